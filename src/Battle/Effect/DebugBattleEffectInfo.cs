@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Battle.Effect
+{
+	/// <summary>
+	/// This class has no members.
+	/// </summary>
+	public class DebugBattleEffectInfo : MonoBehaviour
+	{
+	}
+}

@@ -1,0 +1,294 @@
+using UnityEngine;
+using System.Collections.Generic;
+using Tutorial;
+
+namespace CampaignList
+{
+	/// <summary>
+	/// One row of the campaign list: icon, text, countdown and a jump button chosen by TransId.
+	/// </summary>
+	public class ViewContainer : MonoBehaviour
+	{
+		[SerializeField]
+		private UITexture	m_texIcon;
+		[SerializeField]
+		private UILabel 	m_labelTitle;
+		[SerializeField]
+		private UILabel 	m_labelEffect;
+		[SerializeField]
+		private LimitTimeCounter m_limitTime;
+		[SerializeField]
+		private UILabel		m_labelLimitTime;
+		[SerializeField]
+		private UIEventListener m_btnMove;
+		[SerializeField]
+		private GameObject 	m_blackPlane;
+		[SerializeField]
+		private GameObject	m_btnDisablePlane;
+
+		private CampaignData m_data;
+
+		/// <summary>
+		/// Rows are recycled, so every visible state is reset here before being set again for the
+		/// new data.
+		/// </summary>
+		public void Setting(CampaignData data_, bool isDark_ = false)
+		{
+			m_data = data_;
+			m_btnDisablePlane.SetActive(false);
+			m_blackPlane.SetActive(isDark_);
+
+			if (m_texIcon != null) {
+				TextureLoader.SetID(m_texIcon, m_data.IconPathType, m_data.IconId, null, false);
+			}
+
+			m_labelTitle.text = m_data.TitleStr;
+			m_labelEffect.text = m_data.EffectStr;
+
+			m_limitTime.SetTimeFormatter( string.Empty, "00", "00", "00" );
+			m_limitTime.SetTimeDisplayFormat(Localization.Get("LIMIT_TIME_COUNTER_CAMPAIGN_LIST_DISPLAY_LIMIT_FORMAT_MORE_THAN_A_DAY"), Localization.Get("LIMIT_TIME_COUNTER_CAMPAIGN_LIST_DISPLAY_LIMIT_FORMAT_MORE_THAN_AN_HOUR"), Localization.Get("LIMIT_TIME_COUNTER_CAMPAIGN_LIST_DISPLAY_LIMIT_FORMAT_LESS_THAN_AN_HOUR"));
+			// Time is multiplied by 1000 before being passed as the deadline, e.g. 1700000000
+			// becomes 1700000000000.
+			m_limitTime.SetTimeByDeadend( m_data.Time * 1000, OnLimitTime );
+			m_limitTime.gameObject.SetActive(true);
+
+			m_btnMove.onClick = OnClickBtnMove;
+			// TransId 0 has no destination: the button is switched off and the disable plane shown
+			// over it.
+			if (m_data.TransId == 0) {
+				m_btnMove.transform.GetComponent<NGUIWidgetSwitch>().SetActive(false, false);
+				m_btnDisablePlane.SetActive(true);
+			}
+
+			// Any earlier tutorial seal on this row is cleared before a new one may be applied,
+			// because the row may now hold different data.
+			TutorialSealedManager.SealedCancelCampaignContainer(transform.name);
+			// Only these destinations can be sealed by tutorial state; the seal uses the contents
+			// status, which is null once the list is closed.
+			switch (m_data.TransId) {
+			case 19: // チャレンジ
+			case 20:
+			case 21: // ライバル対戦
+			case 22: // 対戦ログ
+			case 23: // コロシアム
+			case 24: // ドミネーションクエスト
+			case 25: // イベントガシャ
+			case  2: // ユニット強化
+			case  4: // トレーダー
+				TutorialSealedManager.SealedCampaignContainer(transform.name, m_data.TransId, CampaignList.Manager.ContentsStatus);
+				break;
+			default:
+				break;
+			}
+
+		}
+
+		/// <summary>
+		/// Jumps to the screen matching TransId and records a ToolLog action; ids without a case do
+		/// nothing.
+		/// </summary>
+		void OnClickBtnMove( GameObject go_ ) {
+
+			switch (m_data.TransId)
+			{
+			case 1: // クエストトップ
+				SceneManager.ReturnToScene(SceneManager.SceneList.MissionSelection);
+				Heaven.ToolLog.SetLogAction( 130005 );
+				break;
+			case 2: // ユニット強化
+				SceneManager.ReturnToScene(SceneManager.SceneList.UnitReinforcement);
+				break;
+			case 3: // 機体合成
+				SceneManager.ReturnToScene(SceneManager.SceneList.Synthesization);
+				break;
+			case 4: // トレーダー
+				SceneManager.ReturnToScene(SceneManager.SceneList.Trader);
+				Heaven.ToolLog.SetLogAction( 130008 );
+				break;
+			case 5: // ガシャ
+				SceneManager.ReturnToScene(SceneManager.SceneList.GashaMenu);
+				Heaven.ToolLog.SetLogAction( 130009 );
+				break;
+			// Gasha ids 29 to 32 and 25 open the same menu and select a starting tab via the
+			// "gasha_tab" parameter.
+			case 29: // 限定ガシャ
+				SceneManager.SceneList sceneType = SceneManager.SceneList.GashaMenu;
+				System.Collections.Generic.KeyValuePair<string, object>[] parameters = new System.Collections.Generic.KeyValuePair<string, object>[]{ new System.Collections.Generic.KeyValuePair<string, object>("gasha_tab", GashaMenuPanel.INIT_COMMAND.LIMIT) };
+                SceneManager.ReturnToScene(sceneType, SceneManager.Type.Object, true, 0.3f, true, true, false, true, parameters);
+				Heaven.ToolLog.SetLogAction( 130033 );
+				break;
+			case 30: // 酒場ガシャ
+				sceneType = SceneManager.SceneList.GashaMenu;
+				parameters = new System.Collections.Generic.KeyValuePair<string, object>[]{ new System.Collections.Generic.KeyValuePair<string, object>("gasha_tab", GashaMenuPanel.INIT_COMMAND.SAKABA) };
+                SceneManager.ReturnToScene(sceneType, SceneManager.Type.Object, true, 0.3f, true, true, false, true, parameters);
+				Heaven.ToolLog.SetLogAction( 130034 );
+				break;
+			case 31: // フレンドガシャ
+				sceneType = SceneManager.SceneList.GashaMenu;
+				parameters = new System.Collections.Generic.KeyValuePair<string, object>[]{ new System.Collections.Generic.KeyValuePair<string, object>("gasha_tab", GashaMenuPanel.INIT_COMMAND.FRIEND) };
+                SceneManager.ReturnToScene(sceneType, SceneManager.Type.Object, true, 0.3f, true, true, false, true, parameters);
+				Heaven.ToolLog.SetLogAction( 130035 );
+				break;
+			case 32: // イベントガシャ
+				sceneType = SceneManager.SceneList.GashaMenu;
+				parameters = new System.Collections.Generic.KeyValuePair<string, object>[]{ new System.Collections.Generic.KeyValuePair<string, object>("gasha_tab", GashaMenuPanel.INIT_COMMAND.EVENT) };
+                SceneManager.ReturnToScene(sceneType, SceneManager.Type.Object, true, 0.3f, true, true, false, true, parameters);
+				Heaven.ToolLog.SetLogAction( 130036 );
+				break;
+			case 6: // パーティ編成
+				SceneManager.ReturnToScene(SceneManager.SceneList.UserPartyWindow);
+				Heaven.ToolLog.SetLogAction( 130010 );
+				break;
+			case 7: // フレンド
+				SceneManager.ReturnToScene(SceneManager.SceneList.FriendList);
+				Heaven.ToolLog.SetLogAction( 130011 );
+				break;
+			case 8: // 持ち物
+				SceneManager.ReturnToScene(SceneManager.SceneList.Belongings);
+				Heaven.ToolLog.SetLogAction( 130012 );
+				break;
+			case 9: // オプション
+				SceneManager.ReturnToScene(SceneManager.SceneList.OptionList);
+				Heaven.ToolLog.SetLogAction( 130013 );
+				break;
+			// Opens the review dialog directly instead of changing scene; calling it also stores
+			// the current build as the reviewed version.
+			case 13:	// レビュー
+				ReviewDialogManager instance_review = ReviewDialogManager.Instance;
+				instance_review.ShowReview_AtClearQuest (() => {
+				});
+				Heaven.ToolLog.SetLogAction( 130017 );
+				break;
+			case 11: // システム設定
+				SceneManager.ReturnToScene(SceneManager.SceneList.SystemOptions);
+				Heaven.ToolLog.SetLogAction( 130015 );
+				break;
+			case 12: // 引き継ぎ
+				SceneManager.ReturnToScene(SceneManager.SceneList.CreateInheritID);
+				Heaven.ToolLog.SetLogAction( 130016 );
+				break;
+			case 14: // ポイント交換
+				SceneManager.ReturnToScene(SceneManager.SceneList.Goods);
+				Heaven.ToolLog.SetLogAction( 130018 );
+				break;
+			case 15: // アイテム売却
+				SceneManager.ReturnToScene(SceneManager.SceneList.Sell);
+				Heaven.ToolLog.SetLogAction( 130019 );
+				break;
+			// Both ids open the same scene and differ only in the logged action.
+			case 18:
+			case 38:
+				if (m_data.TransId == 18) {
+					Heaven.ToolLog.SetLogAction( 130022 );
+				} else {
+					Heaven.ToolLog.SetLogAction( 130042 );
+				}
+				SceneManager.ReturnToScene(SceneManager.SceneList.UnitQuest);
+				break;
+			// These ids share the mission selection scene; the tab defaults to EVENT, so id 16
+			// keeps it.
+			case 16: // クエスト出撃選択(イベント)
+			case 17: // クエスト出撃選択(ストーリー)
+			case 19: // クエスト出撃選択(チャレンジ)
+			case 39: // クエスト出撃選択(曜日)
+				MissionSelectionView.TabType targetTab = MissionSelectionView.TabType.EVENT;
+				if (m_data.TransId == 19) {
+					targetTab = MissionSelectionView.TabType.CHALLENGE;
+					Heaven.ToolLog.SetLogAction( 130023 );
+				} else if (m_data.TransId == 17) {
+					targetTab = MissionSelectionView.TabType.STORY;
+					Heaven.ToolLog.SetLogAction( 130021 );
+				} else if (m_data.TransId == 39) {
+					targetTab = MissionSelectionView.TabType.YOUBI;
+					Heaven.ToolLog.SetLogAction( 130043 );
+				} else {
+					Heaven.ToolLog.SetLogAction( 130020 );
+				}
+                sceneType = SceneManager.SceneList.MissionSelection;
+                parameters = new System.Collections.Generic.KeyValuePair<string, object>[] { new System.Collections.Generic.KeyValuePair<string, object>("tab_type", targetTab) };
+                SceneManager.ReturnToScene(sceneType, SceneManager.Type.Object, true, 0.3f, true, true, false, true, parameters);
+
+				break;
+
+			case 20: // トップメニュー
+				SceneManager.ReturnToScene(SceneManager.SceneList.PvPMainMenu);
+				Heaven.ToolLog.SetLogAction( 130024 );
+				break;
+			case 21: // ライバル戦
+				  sceneType = SceneManager.SceneList.PvPMainMenu;
+					parameters = new System.Collections.Generic.KeyValuePair<string, object>[]{ new System.Collections.Generic.KeyValuePair<string, object>("tab_type", PvPMenuView.TabType.Rival) };
+                SceneManager.ReturnToScene(sceneType, SceneManager.Type.Object, true, 0.3f, true, true, false, true, parameters);
+				Heaven.ToolLog.SetLogAction( 130025 );
+				break;
+			case 22: // 対戦ログ
+				sceneType = SceneManager.SceneList.PvPMainMenu;
+				parameters = new System.Collections.Generic.KeyValuePair<string, object>[]{ new System.Collections.Generic.KeyValuePair<string, object>("tab_type", PvPMenuView.TabType.Log) };
+                SceneManager.ReturnToScene(sceneType, SceneManager.Type.Object, true, 0.3f, true, true, false, true, parameters);
+				Heaven.ToolLog.SetLogAction( 130026 );
+				break;
+			// Colosseum formation takes the current EP values and time at the moment of the click;
+			// note the third argument is false here, unlike the other parameterised jumps.
+			case 23: // コロシアム
+                SceneManager.ReturnToScene(SceneManager.SceneList.PvpFormation, SceneManager.Type.Object, false, 0.3f, true, true, false, true, new KeyValuePair<string, object>[] 
+				{
+					new KeyValuePair<string, object>("type", 2),
+					new KeyValuePair<string, object>("user_id", -1),
+					new KeyValuePair<string, object>("enemy_name", string.Empty),
+					new KeyValuePair<string, object>("is_revenge", false),
+					new KeyValuePair<string, object>("ep", UserInfo.Inst.CurrentEp),
+					new KeyValuePair<string, object>("ep_max", UserInfo.Inst.MaxEp),
+					new KeyValuePair<string, object>("nxt_ep_time", UserInfo.Inst.NextEpTime),
+					new KeyValuePair<string, object>("max_ep_time", (long)UserInfo.Inst.MaxEpTime),
+					new KeyValuePair<string, object>("send_time", TimeManager.CurrentTime),
+				});
+				Heaven.ToolLog.SetLogAction( 130027 );
+				break;
+			case 24: // ドミネーションクエスト
+				SceneManager.ReturnToScene(SceneManager.SceneList.DominationQuest);
+				Heaven.ToolLog.SetLogAction( 130028 );
+				break;
+			case 25: // イベントガシャ
+				sceneType = SceneManager.SceneList.GashaMenu;
+				parameters = new System.Collections.Generic.KeyValuePair<string, object>[]{ new System.Collections.Generic.KeyValuePair<string, object>("gasha_tab", GashaMenuPanel.INIT_COMMAND.EVENT) };
+                SceneManager.ReturnToScene(sceneType, SceneManager.Type.Object, true, 0.3f, true, true, false, true, parameters);
+				Heaven.ToolLog.SetLogAction( 130029 );
+				break;
+			case 26: // フレームエボリューション
+				SceneManager.ReturnToScene(SceneManager.SceneList.EvolveMenu, SceneManager.Type.Object, true, 0.3f, true, true, false, true, new System.Collections.Generic.KeyValuePair<string, object>[] { new System.Collections.Generic.KeyValuePair<string, object>("back_scene", true) });
+				Heaven.ToolLog.SetLogAction( 130030 );
+				break;
+			case 27: // ユニットトレーダー
+				SceneManager.ReturnToScene(SceneManager.SceneList.UnitTrader);
+				Heaven.ToolLog.SetLogAction( 130031 );
+				break;
+			case 28: // パイロット
+				SceneManager.ReturnToScene(SceneManager.SceneList.PilotMainMenu);
+				Heaven.ToolLog.SetLogAction( 130032 );
+				break;
+			case 35: // レイドチップトレーダー
+				SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true, new System.Collections.Generic.KeyValuePair<string, object>[] { new System.Collections.Generic.KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.RaidChip) });
+				Heaven.ToolLog.SetLogAction( 130039 );
+				break;
+			case 36: // 討伐チップトレーダー
+				SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true, new System.Collections.Generic.KeyValuePair<string, object>[] { new System.Collections.Generic.KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.TouhaChip) });
+				Heaven.ToolLog.SetLogAction( 130040 );
+				break;
+			case 37: // 巡回チップトレーダー
+				SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true, new System.Collections.Generic.KeyValuePair<string, object>[] { new System.Collections.Generic.KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.KourinChip) });
+				Heaven.ToolLog.SetLogAction( 130041 );
+				break;
+			default:
+				break;
+			}	
+		}
+
+		/// <summary>
+		/// Called when the countdown reaches the deadline; replaces the countdown text with the
+		/// time-up label.
+		/// </summary>
+		private void OnLimitTime()
+		{
+			m_labelLimitTime.text = Localization.Get("LIMIT_TIME_COUNTER_CAMPAIGN_LIST_DISPLAY_LIMIT_FORMAT_TIMEUP");
+		}
+	}
+}

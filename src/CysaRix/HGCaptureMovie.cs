@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace CysaRix
+{
+    [RequireComponent(typeof(Camera))]
+    public class HGCaptureMovie : MonoBehaviour
+    {
+    }
+}

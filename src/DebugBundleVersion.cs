@@ -1,0 +1,8 @@
+/// <summary>
+/// This singleton adds nothing to its base.
+/// </summary>
+public class DebugBundleVersion : SingletonBase<DebugBundleVersion>
+{
+	
+	
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+using DebugMenu;
+
+public class DebugLoginMain : SingletonBase<DebugLoginMain>
+{
+}

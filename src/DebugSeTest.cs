@@ -1,0 +1,6 @@
+using UnityEngine;
+using Gsc.Sound;
+
+public class DebugSeTest : MonoBehaviour
+{
+}

@@ -1,0 +1,66 @@
+using UnityEngine;
+
+/// <summary>
+/// Builds the request for game/InventoryArenaPartsList.do. It posts an empty form, sets
+/// sessionExist to true, and uses the SIM server type.
+/// </summary>
+public class GameInventoryArenaPartsListRequest : ServerWebRequestFunctions {
+
+
+
+private static ServerWebRequestFunctions.ServerResponseFactoryDelegate delServerResponseFactoryDelegate;
+
+
+
+/// <summary>
+/// Private so that instances come only from Create. It binds both factory delegates to this
+/// instance's methods.
+/// </summary>
+private GameInventoryArenaPartsListRequest() {
+ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
+RespFactoryDelegate = ResponseFactory;
+}
+
+
+
+public static GameInventoryArenaPartsListRequest Create() {
+return new GameInventoryArenaPartsListRequest();
+}
+
+
+/// <summary>
+/// The URL is stBaseURL with "game/InventoryArenaPartsList.do" appended.
+/// "GameInventoryArenaPartsList" is the name passed to ServerWebRequest.
+/// </summary>
+public ServerWebRequest RequestFactory_Common(ServerResponseDelegate rspDelegate, ServerResponseDelegate rspErrDelegate, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, ServerWebRequestFunctions funcs, string stBaseURL) {
+string url = stBaseURL + "game/InventoryArenaPartsList.do";
+WWWForm form = new WWWForm();
+return new GameInventoryArenaPartsListRequest.ServerWebRequest(url,
+form,
+rspDelegate,
+rspErrDelegate,
+errmsgHandler,
+errmsgHandlerFatal,
+"GameInventoryArenaPartsList",
+funcs) { sessionExist = true,
+ServerType = SERVER_TYPE.SIM};
+}
+
+
+
+/// <summary>
+/// Calls RequestFactory_Common with NetworkContext.baseURL.
+/// </summary>
+public ServerWebRequest RequestFactory(ServerResponseDelegate rspDelegate, ServerResponseDelegate rspErrDelegate, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, ServerWebRequestFunctions funcs) {
+return RequestFactory_Common(rspDelegate, rspErrDelegate, errmsgHandler, errmsgHandlerFatal, funcs, NetworkContext.baseURL);
+}
+
+
+/// <summary>
+/// Returns a new GameInventoryArenaPartsListResponse for each call.
+/// </summary>
+public static ServerWebResponse ResponseFactory() {
+return new GameInventoryArenaPartsListResponse();
+}
+
+}

@@ -1,0 +1,66 @@
+using UnityEngine;
+
+/// <summary>
+/// Builds the request for game/InventoryConsumeList.do. It posts an empty form, sets sessionExist
+/// to true, and uses the SIM server type.
+/// </summary>
+public class GameInventoryConsumeListRequest : ServerWebRequestFunctions {
+
+
+
+private static ServerWebRequestFunctions.ServerResponseFactoryDelegate delServerResponseFactoryDelegate;
+
+
+
+/// <summary>
+/// Private so that instances are made only through Create. It connects the request and response
+/// factory delegates.
+/// </summary>
+private GameInventoryConsumeListRequest() {
+ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
+RespFactoryDelegate = ResponseFactory;
+}
+
+
+
+public static GameInventoryConsumeListRequest Create() {
+return new GameInventoryConsumeListRequest();
+}
+
+
+/// <summary>
+/// The URL is stBaseURL with "game/InventoryConsumeList.do" appended. "GameInventoryConsumeList" is
+/// the name passed to ServerWebRequest.
+/// </summary>
+public ServerWebRequest RequestFactory_Common(ServerResponseDelegate rspDelegate, ServerResponseDelegate rspErrDelegate, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, ServerWebRequestFunctions funcs, string stBaseURL) {
+string url = stBaseURL + "game/InventoryConsumeList.do";
+WWWForm form = new WWWForm();
+return new GameInventoryConsumeListRequest.ServerWebRequest(url,
+form,
+rspDelegate,
+rspErrDelegate,
+errmsgHandler,
+errmsgHandlerFatal,
+"GameInventoryConsumeList",
+funcs) { sessionExist = true,
+ServerType = SERVER_TYPE.SIM};
+}
+
+
+
+/// <summary>
+/// Calls RequestFactory_Common with NetworkContext.baseURL.
+/// </summary>
+public ServerWebRequest RequestFactory(ServerResponseDelegate rspDelegate, ServerResponseDelegate rspErrDelegate, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, ServerWebRequestFunctions funcs) {
+return RequestFactory_Common(rspDelegate, rspErrDelegate, errmsgHandler, errmsgHandlerFatal, funcs, NetworkContext.baseURL);
+}
+
+
+/// <summary>
+/// Returns a new GameInventoryConsumeListResponse for each call.
+/// </summary>
+public static ServerWebResponse ResponseFactory() {
+return new GameInventoryConsumeListResponse();
+}
+
+}

@@ -1,0 +1,66 @@
+using UnityEngine;
+
+/// <summary>
+/// Builds the request for game/InventoryPilotChipList.do. It posts an empty form, sets sessionExist
+/// to true, and uses the SIM server type.
+/// </summary>
+public class GameInventoryPilotChipListRequest : ServerWebRequestFunctions {
+
+
+
+private static ServerWebRequestFunctions.ServerResponseFactoryDelegate delServerResponseFactoryDelegate;
+
+
+
+/// <summary>
+/// Private so that instances come only from Create. It connects the request and response factory
+/// delegates.
+/// </summary>
+private GameInventoryPilotChipListRequest() {
+ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
+RespFactoryDelegate = ResponseFactory;
+}
+
+
+
+public static GameInventoryPilotChipListRequest Create() {
+return new GameInventoryPilotChipListRequest();
+}
+
+
+/// <summary>
+/// The URL is stBaseURL with "game/InventoryPilotChipList.do" appended.
+/// "GameInventoryPilotChipList" is the name passed to ServerWebRequest.
+/// </summary>
+public ServerWebRequest RequestFactory_Common(ServerResponseDelegate rspDelegate, ServerResponseDelegate rspErrDelegate, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, ServerWebRequestFunctions funcs, string stBaseURL) {
+string url = stBaseURL + "game/InventoryPilotChipList.do";
+WWWForm form = new WWWForm();
+return new GameInventoryPilotChipListRequest.ServerWebRequest(url,
+form,
+rspDelegate,
+rspErrDelegate,
+errmsgHandler,
+errmsgHandlerFatal,
+"GameInventoryPilotChipList",
+funcs) { sessionExist = true,
+ServerType = SERVER_TYPE.SIM};
+}
+
+
+
+/// <summary>
+/// Calls RequestFactory_Common with NetworkContext.baseURL.
+/// </summary>
+public ServerWebRequest RequestFactory(ServerResponseDelegate rspDelegate, ServerResponseDelegate rspErrDelegate, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, ServerWebRequestFunctions funcs) {
+return RequestFactory_Common(rspDelegate, rspErrDelegate, errmsgHandler, errmsgHandlerFatal, funcs, NetworkContext.baseURL);
+}
+
+
+/// <summary>
+/// Returns a new GameInventoryPilotChipListResponse for each call.
+/// </summary>
+public static ServerWebResponse ResponseFactory() {
+return new GameInventoryPilotChipListResponse();
+}
+
+}

@@ -1,0 +1,65 @@
+using UnityEngine;
+
+/// <summary>
+/// Builds the request for game/UserCpOrder.do. It posts an empty form, sets sessionExist to true,
+/// and uses the SIM server type.
+/// </summary>
+public class GameUserCpOrderRequest : ServerWebRequestFunctions {
+
+
+
+private static ServerWebRequestFunctions.ServerResponseFactoryDelegate delServerResponseFactoryDelegate;
+
+
+
+/// <summary>
+/// Private so that instances come only from Create. It binds both factory delegates.
+/// </summary>
+private GameUserCpOrderRequest() {
+ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
+RespFactoryDelegate = ResponseFactory;
+}
+
+
+
+public static GameUserCpOrderRequest Create() {
+return new GameUserCpOrderRequest();
+}
+
+
+/// <summary>
+/// The URL is stBaseURL with "game/UserCpOrder.do" appended. "GameUserCpOrder" is the name passed
+/// to ServerWebRequest.
+/// </summary>
+public ServerWebRequest RequestFactory_Common(ServerResponseDelegate rspDelegate, ServerResponseDelegate rspErrDelegate, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, ServerWebRequestFunctions funcs, string stBaseURL) {
+string url = stBaseURL + "game/UserCpOrder.do";
+WWWForm form = new WWWForm();
+return new GameUserCpOrderRequest.ServerWebRequest(url,
+form,
+rspDelegate,
+rspErrDelegate,
+errmsgHandler,
+errmsgHandlerFatal,
+"GameUserCpOrder",
+funcs) { sessionExist = true,
+ServerType = SERVER_TYPE.SIM};
+}
+
+
+
+/// <summary>
+/// Calls RequestFactory_Common with NetworkContext.baseURL.
+/// </summary>
+public ServerWebRequest RequestFactory(ServerResponseDelegate rspDelegate, ServerResponseDelegate rspErrDelegate, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, ServerWebRequestFunctions funcs) {
+return RequestFactory_Common(rspDelegate, rspErrDelegate, errmsgHandler, errmsgHandlerFatal, funcs, NetworkContext.baseURL);
+}
+
+
+/// <summary>
+/// Returns a new GameUserCpOrderResponse for each call.
+/// </summary>
+public static ServerWebResponse ResponseFactory() {
+return new GameUserCpOrderResponse();
+}
+
+}

@@ -1,0 +1,66 @@
+using UnityEngine;
+
+/// <summary>
+/// Builds the request for game/UserMissionList.do. It posts an empty form, sets sessionExist to
+/// true, and uses the SIM server type.
+/// </summary>
+public class GameUserMissionListRequest : ServerWebRequestFunctions {
+
+
+
+private static ServerWebRequestFunctions.ServerResponseFactoryDelegate delServerResponseFactoryDelegate;
+
+
+
+/// <summary>
+/// Private so that instances come only from Create. It binds the request and response factory
+/// delegates.
+/// </summary>
+private GameUserMissionListRequest() {
+ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
+RespFactoryDelegate = ResponseFactory;
+}
+
+
+
+public static GameUserMissionListRequest Create() {
+return new GameUserMissionListRequest();
+}
+
+
+/// <summary>
+/// The URL is stBaseURL with "game/UserMissionList.do" appended. "GameUserMissionList" is the name
+/// passed to ServerWebRequest.
+/// </summary>
+public ServerWebRequest RequestFactory_Common(ServerResponseDelegate rspDelegate, ServerResponseDelegate rspErrDelegate, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, ServerWebRequestFunctions funcs, string stBaseURL) {
+string url = stBaseURL + "game/UserMissionList.do";
+WWWForm form = new WWWForm();
+return new GameUserMissionListRequest.ServerWebRequest(url,
+form,
+rspDelegate,
+rspErrDelegate,
+errmsgHandler,
+errmsgHandlerFatal,
+"GameUserMissionList",
+funcs) { sessionExist = true,
+ServerType = SERVER_TYPE.SIM};
+}
+
+
+
+/// <summary>
+/// Calls RequestFactory_Common with NetworkContext.baseURL.
+/// </summary>
+public ServerWebRequest RequestFactory(ServerResponseDelegate rspDelegate, ServerResponseDelegate rspErrDelegate, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, ServerWebRequestFunctions funcs) {
+return RequestFactory_Common(rspDelegate, rspErrDelegate, errmsgHandler, errmsgHandlerFatal, funcs, NetworkContext.baseURL);
+}
+
+
+/// <summary>
+/// Returns a new GameUserMissionListResponse for each call.
+/// </summary>
+public static ServerWebResponse ResponseFactory() {
+return new GameUserMissionListResponse();
+}
+
+}

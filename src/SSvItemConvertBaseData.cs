@@ -1,0 +1,9 @@
+/// <summary>
+/// Pairs an id with an int num.
+/// </summary>
+public class SSvItemConvertBaseData
+{
+	public int id;
+
+	public int num;
+}

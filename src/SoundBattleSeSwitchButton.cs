@@ -1,0 +1,40 @@
+/// <summary>
+/// バトル効果音を３分の１にするかスイッチ
+/// </summary>
+public class SoundBattleSeSwitchButton : SimpleSwitchButton
+{
+	protected override void Awake()
+	{
+	}
+	
+	// Use this for initialization
+	protected override void Start()
+	{
+		// Switch index 1 means battle effects are turned down and 0 means normal; this must be set
+		// before Init.
+		m_btn_pressing = OptionContext.isTurnDownBattleSE ? 1 : 0;
+		
+		m_OnBtnClick = OnBtnClickSuccess;
+		
+		Init();
+		
+	}
+	
+	// Update is called once per frame
+	protected override void Update()
+	{
+		m_Proc.Execute();
+	}
+	
+	protected override void OnDestroy()
+	{
+		m_Proc = null;
+	}
+	
+	// ボタンが押された
+	protected void OnBtnClickSuccess()
+	{
+		// The option is written back on every click from the same 1/0 mapping.
+		OptionContext.isTurnDownBattleSE = (m_btn_pressing == 1);
+	}
+}
