@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Battle;
 using BattleData;
 using Battle.UI;
-using Ability;
 using UnityEngine;
 
 public class AbilityManager
@@ -620,7 +619,7 @@ public class AbilityManager
                 }
 
                 // PVPで使用することはないとは思うがシャットアウトしておく
-                if (BattleData.BattleDataManager.battle.rule.isPVP)
+                if (BattleDataManager.battle.rule.isPVP)
                 {
                     return false;
                 }

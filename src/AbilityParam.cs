@@ -1,9 +1,6 @@
 using UnityEngine;
 
-using Enum;
 
-using Battle.Menu;
-using Battle.Mode;
 using Battle.UI;
 
 /// <summary>

@@ -65,7 +65,7 @@ public class AccountTransferView : MonoBehaviour
 				{
 					dlg(obj: false);
 				}
-			}, throwOnNetLock: true);
+			}, connectCommonError: true);
 		}
 
 		public bool RequestAccountTransfer(string account, string password, string uuid, int lang, System.Action<bool> dlg)
@@ -91,7 +91,7 @@ public class AccountTransferView : MonoBehaviour
 				{
 					dlg(success);
 				}
-			}, throwOnNetLock: true);
+			}, connectCommonError: true);
 		}
 	}
 
@@ -118,7 +118,7 @@ public class AccountTransferView : MonoBehaviour
 	private void Awake()
 	{
 		StaticManager.Push(base.gameObject);
-		CommonDialog.SwitchExec(go_base: false, pooling: true);
+		CommonDialog.SwitchExec(isClose: false, isLock: true);
 	}
 
 	private void Start()
@@ -182,7 +182,7 @@ public class AccountTransferView : MonoBehaviour
 	private void OnDestroy()
 	{
 		StaticManager.Pop(base.gameObject);
-		CommonDialog.SwitchExec(go_base: true, pooling: true);
+		CommonDialog.SwitchExec(isClose: true, isLock: true);
 	}
 
 	/// <summary>

@@ -3,7 +3,6 @@ using System.IO;
 using System.Net;
 using System.Collections.Generic;
 using UnityEngine;
-using Fate.Crypt;
 
 /// <summary>
 /// This component downloads the asset list and manifest over a per-frame step sequence driven by
@@ -854,7 +853,7 @@ public class AssetBundleData : MonoBehaviour
         }
     }
 
-    public static void Unload(string file,bool unloadAllLoadedObjects)
+    public static void Unload(string file,bool unloadAllLoadedObjects = false)
     {
         if (!ResourceLoader.NeedDownloadData) return;
 

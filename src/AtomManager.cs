@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using CommonPlugin;
 
 /// <summary>
 /// ATOM流入シリアルコードマネージャ.

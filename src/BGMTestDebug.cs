@@ -73,9 +73,9 @@ public class BGMTestDebug : MonoBehaviour
 			(DebugSimpleUI.View.DebugSimpleUIViewGrid grid_view) => {
 				grid_view.AddButton("BGM再生", (DebugSimpleUI.View.DebugSimpleUIViewButton buttonView, GameObject go) => 
 				{
-					// When UNDEFINED is selected, pressing play stops the current BGM instead of
+					// When None is selected, pressing play stops the current BGM instead of
 					// starting one.
-					if (bType == BGMType.UNDEFINED )
+					if (bType == BGMType.None )
 					{
 						BgmManager.EndCurrentBGM();
 					}

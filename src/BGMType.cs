@@ -9,6 +9,7 @@ public enum BGMType
 	/// return an empty string for it.
 	/// </summary>
 	None = -1,
+	NONE = None,
 	
 	/// <summary>
 	/// These attribute strings are not read by the extension methods. Adding a track needs the

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Heaven;
-using Heaven.MasterData;
 
 /// <summary>
 /// Carries out banner taps: moves to a game screen, opens a browser or web view, or opens a
@@ -305,7 +304,7 @@ public class BannerAction {
         break;
       case 26:
         ToolLog.SetLogAction((int)Heaven.Type.Log.Action.MenuBannerTwitter);
-        TwitterCampaignInfo.Open(bannerFileName, param);
+        TwitterCampaignInfo.Open(bannerFileName, param, null);
         break;
     }
   }

@@ -210,7 +210,7 @@ public class BattleDataManager : ScriptableObject
     /// <param name="waveNo">
     /// 戦闘で設定したときの敵WAVENOを指定
     /// </param>
-    public static EnesetList GetNowEneset(int waveNo)
+    public static EnesetList GetNowEneset(int waveNo = 0)
     {
         // An index out of range gives null instead of throwing. The list itself must already be
         // built.

@@ -1,14 +1,7 @@
 #define RECORD_ACTION_LOG
 using Battle;
-using Message;
 using System.Security.Cryptography;
 using UnityEngine;
-using BattleDataCache;
-using Heaven.Asset;
-using Heaven.File;
-using Heaven.Task;
-using MultiDeviceLinker;
-using OutCacheAnalog;
 
 /// <summary>
 /// バトル用デバッグメニュー

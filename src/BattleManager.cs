@@ -4,7 +4,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-public class BattleManager : BattleManagerCommon 
+public partial class BattleManager : BattleManagerCommon 
 {
 	// ゲームスピードのpublicアクセス
 	public float GameSpeed
@@ -36,6 +36,7 @@ public class BattleManager : BattleManagerCommon
 	public enum BATTLE_SPEED
 	{
 		SLOW    = 0,
+		X1      = SLOW,	// 1x speed (Constants.BATTLE_SPEED_SLOW), the default
 		MIDDLE  = 1,
 		FAST    = 2,
 	}
@@ -391,7 +392,7 @@ public class BattleManager : BattleManagerCommon
         MiniMapManager.AddMarker(chr.name, mtype, chr);
     }
 
-    public void deleteCharaBehavior(CharaBehavior chr, bool forceDelete)
+    public void deleteCharaBehavior(CharaBehavior chr, bool forceDelete = false)
     {
         if (chr._charaStatus != null)
         {
@@ -1365,7 +1366,7 @@ public class BattleManager : BattleManagerCommon
 
 	private void UpdateLoseWait()
 	{
-		this._waitCounter -= this.GetDeltaTime();
+		this._waitCounter -= GetDeltaTime();
 		if (this._waitCounter > 0f)
 		{
 			return;
@@ -1651,7 +1652,7 @@ public class BattleManager : BattleManagerCommon
 
     private void UpdateTime()
     {
-        this._battleTime += this.GetDeltaTime();
+        this._battleTime += GetDeltaTime();
     }
 
     public bool EnableUpateTime()

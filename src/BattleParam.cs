@@ -500,7 +500,7 @@ public class BattleParam {
 	/// Skill hits use the current skill's own paralyze rate and active time; other hit types defer
 	/// to abilityData.
 	/// </summary>
-	public float CalcParalyzedAttack(eDamageType type, float resist, bool counter, bool death)
+	public float CalcParalyzedAttack(eDamageType type, float resist, bool counter = false, bool death = false)
 	{
 		StatusAbnormalInfo info = new StatusAbnormalInfo();
 		if( type == eDamageType.Skill )
@@ -541,7 +541,7 @@ public class BattleParam {
 	/// <summary>
 	/// A null result means the skill roll failed. Non-skill hits take whatever abilityData returns.
 	/// </summary>
-	public CharaStatus.PoisonData CalcPoisonAttack(eDamageType type, float resist, bool death)
+	public CharaStatus.PoisonData CalcPoisonAttack(eDamageType type, float resist, bool death = false)
 	{
 		CharaStatus.PoisonData info = new CharaStatus.PoisonData();
 		if( type == eDamageType.Skill )
@@ -575,7 +575,7 @@ public class BattleParam {
 		rate -= this.charaStat._resistDownRate;
 		return rate;
 	}
-	public CharaStatus.BlindData CalcBlindAttack(eDamageType type, float resist, bool death)
+	public CharaStatus.BlindData CalcBlindAttack(eDamageType type, float resist, bool death = false)
 	{
 		CharaStatus.BlindData info = new CharaStatus.BlindData();
 		if( type == eDamageType.Skill )
@@ -599,7 +599,7 @@ public class BattleParam {
 		rate -= this.charaStat._resistDownRate;
 		return rate;
 	}
-	public CharaStatus.SlowData CalcSlowAttack(eDamageType type, float resist, bool death)
+	public CharaStatus.SlowData CalcSlowAttack(eDamageType type, float resist, bool death = false)
 	{
 		CharaStatus.SlowData info = new CharaStatus.SlowData();
 		if( type == eDamageType.Skill )
@@ -614,7 +614,7 @@ public class BattleParam {
 		return info;
 	}
 
-	public CharaStatus.HealDownData CalcHealDownAttack(eDamageType type, float resist, bool death)
+	public CharaStatus.HealDownData CalcHealDownAttack(eDamageType type, float resist, bool death = false)
 	{
 		CharaStatus.HealDownData info = new CharaStatus.HealDownData();
 		if( type == eDamageType.Skill )
@@ -630,7 +630,7 @@ public class BattleParam {
 		return info;
 	}
 
-	public CharaStatus.ResistDownData CalcResistDownAttack(eDamageType type, float resist, bool death)
+	public CharaStatus.ResistDownData CalcResistDownAttack(eDamageType type, float resist, bool death = false)
 	{
 		CharaStatus.ResistDownData info = new CharaStatus.ResistDownData();
 		if( type == eDamageType.Skill )
@@ -644,7 +644,7 @@ public class BattleParam {
 		return info;
 	}
 
-	public CharaStatus.AtkSpdDownData CalcAtkSpdDownAttack(eDamageType type, float resist, bool death)
+	public CharaStatus.AtkSpdDownData CalcAtkSpdDownAttack(eDamageType type, float resist, bool death = false)
 	{
 		var info = this.abilityData.CalcAtkSpdDownInfo( type == eDamageType.Critical, false, death, resist );
 		return info;
@@ -668,7 +668,7 @@ public class BattleParam {
 		rate -= this.charaStat._resistDownRate;
 		return rate;
 	}
-	public float CalcSkillBanAttack(eDamageType type, bool death)
+	public float CalcSkillBanAttack(eDamageType type, bool death = false)
 	{
 		StatusAbnormalInfo info = new StatusAbnormalInfo();
 		if( type == eDamageType.Skill )
@@ -684,7 +684,7 @@ public class BattleParam {
 		return this.CalcAbnormalTime(info);
 	}
 
-	public CharaStatus.DebuffData CalcDebufInfo( eDamageType type, bool death )
+	public CharaStatus.DebuffData CalcDebufInfo( eDamageType type, bool death = false )
 	{
 		return abilityData.CalcDebufInfo(type, death);
 	}
@@ -711,7 +711,7 @@ public class BattleParam {
 		rate -= this.charaStat._resistDownRate;
 		return rate;
 	}
-	public float CalcMindBanAttack(eDamageType type, bool death)
+	public float CalcMindBanAttack(eDamageType type, bool death = false)
 	{
 		StatusAbnormalInfo info = new StatusAbnormalInfo();
 		if( type == eDamageType.Skill )

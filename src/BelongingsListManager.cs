@@ -1079,12 +1079,12 @@ public class BelongingsListManager : ObjectGroupTransformerBaseView
 
     public void MoveIn(Action onFinishedAction = null)
     {
-        MoveWindowIn(onFinishedAction: onFinishedAction);
+        MoveWindowIn(onFinish: onFinishedAction);
     }
 
     public void MoveOut(Action onFinishedAction = null)
     {
-        MoveWindowOut(onFinishedAction: onFinishedAction);
+        MoveWindowOut(onFinish: onFinishedAction);
     }
 
     private void SetupSortAndFilter()
@@ -1554,7 +1554,7 @@ public class BelongingsListManager : ObjectGroupTransformerBaseView
 
         ToolLog.SetLogAction(15001);
 
-        SceneManager.ReturnToScene(SceneManager.SceneList.Sell, arg);
+        SceneManager.ReturnToScene(SceneManager.SceneList.Sell, args: arg);
     }
 
     public void ClickChangeSceneReinforceButton(GameObject go)
@@ -1605,7 +1605,7 @@ public class BelongingsListManager : ObjectGroupTransformerBaseView
 
         ToolLog.SetLogAction(15004);
 
-        SceneManager.ReturnToScene(SceneManager.SceneList.Trader, arg);
+        SceneManager.ReturnToScene(SceneManager.SceneList.Trader, args: arg);
     }
 
     public void ClickChangeScenePilotPartsTraderButton(GameObject go)
@@ -1616,7 +1616,7 @@ public class BelongingsListManager : ObjectGroupTransformerBaseView
         
         ToolLog.SetLogAction(15005);
 
-        SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.PilotParts));
+        SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, args: new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.PilotParts));
     }
 
     private void ReSizePanel(NGUIScrollPanel panel)

@@ -131,9 +131,9 @@ public class BelongingsMain : SingletonBase<BelongingsMain>
 		// 所持品のマネージャー作成
 		belongingsListManager = BelongingsListManager.CreateInstance(	Localization.Get( "POSSESSION_LIST" ),
 																		Localization.Get( "TOP_BAR_SUB_MESSAGE_BELONGINGS" ),
-																		showFilterButton: true,
-																		depth: 33,
-																		dispType: dispType
+																		clearUnitCache: true,
+																		helpType: 33,
+																		displayType: dispType
 														   );
 
 		// 戻るボタンをスタックに追加

@@ -48,7 +48,7 @@ public class BgmManager {
             case "mission_selection": startType = BGMType.BGM_M01; break;
             case "pvp_menu": startType = BGMType.BGM_A01; break;
             // Domination uses D02 for endless mode and D03 for every other mode.
-            case "domination_challenge": startType = (DominationMain.BattleMode == DominationMain.BATTLE_MODE.ENDLESS) ?  BGMType.BGM_D02 : BGMType.BGM_D03; break;
+            case "domination_challenge": startType = (DominationMain.BattleMode == DominationDatamodel.BATTLE_MODE.ARENA) ?  BGMType.BGM_D02 : BGMType.BGM_D03; break;
         }
 
         // Unlisted scenes leave the current BGM playing unchanged.

@@ -420,7 +420,7 @@ public class BulletBehavior : MonoBehaviour
 	                            foreach (var charaBehavior in foundList)
 	                            {
 	                                _parentChara.pvpCharaAction.Param.AtkInfo.Attack(
-	                                    _damageType == eDamageType.Skill ? PVPCharaAttack.PVPDamageType.Skill : PVPCharaAttack.PVPDamageType.Normal,
+	                                    _damageType == eDamageType.Skill ? PVPCharaAttack.PVPDamageType.SKILL : PVPCharaAttack.PVPDamageType.NORMAL,
 	                                    charaBehavior,
 	                                    0f,
 	                                    _attackFlag,
@@ -440,7 +440,7 @@ public class BulletBehavior : MonoBehaviour
 	                    else
 	                    {
 	                        _parentChara.pvpCharaAction.Param.AtkInfo.Attack(
-	                            _damageType == eDamageType.Skill ? PVPCharaAttack.PVPDamageType.Skill : PVPCharaAttack.PVPDamageType.Normal,
+	                            _damageType == eDamageType.Skill ? PVPCharaAttack.PVPDamageType.SKILL : PVPCharaAttack.PVPDamageType.NORMAL,
 	                            _target,
 	                            0f,
 	                            _attackFlag,

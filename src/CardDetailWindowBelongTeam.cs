@@ -27,7 +27,7 @@ public class CardDetailWindowBelongTeam : CommonDialog
     {
         var win =
             ShowOKDialogBase(WinPrefabPath, Localization.Get("USER_PARTY_WINDOW_BELONG_TEAM_WINDOW_TITLE"), string.Empty,
-                onFinishedAction: onFinished).GetComponent<CardDetailWindowBelongTeam>();
+                onClosed: onFinished).GetComponent<CardDetailWindowBelongTeam>();
 
         if ((bool)win)
         {

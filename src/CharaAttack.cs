@@ -248,7 +248,7 @@ public class CharaAttack
 	/// <summary>
 	/// ダメージ取得
 	/// </summary>
-	public static void AttackOther(eDamageType damageType, CharaBehavior target, int damage, float pushPower, int attackFlag, GameObject hitEffectPrefab)
+	public static void AttackOther(eDamageType damageType, CharaBehavior target, int damage, float pushPower, int attackFlag, GameObject hitEffectPrefab = null)
 	{
 		// Passing damage as checkDamage too, with a null attacker, keeps the number yellow unless
 		// the poison flag turns it magenta.

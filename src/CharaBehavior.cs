@@ -3,7 +3,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using Battle;
-using Battle.Status;
 using Battle.Sound;
 using Battle.Effect;
 using Battle.UI;
@@ -1863,7 +1862,7 @@ public class CharaBehavior : MonoBehaviour
 	/// <summary>
 	/// 自分を消す予約
 	/// </summary>
-	public void SetReleaseInvoke(float time)
+	public void SetReleaseInvoke(float time = 0f)
 	{
 		Invoke("ReleaseSelf", time);
 	}

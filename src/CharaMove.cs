@@ -129,7 +129,7 @@ public class CharaMove
     /// <param name="checkDir">移動時の向き変更を行うかどうか</param>
     /// <param name="pvpMoveSpeed">振いないの時の移動速度(-1の場合は-デフォルトの処理にする)</param>
 	/// <returns>currentPosの残りの移動距離 目的以上移動し終わっていれば 0</returns>
-	public float MoveTo( Vector3 target, bool force, bool noCutin = false, bool isSkill = false, float pvpMoveSpeed = -1, bool checkDir = true )
+	public float MoveTo( Vector3 target, bool force = false, bool noCutin = false, bool isSkill = false, float pvpMoveSpeed = -1, bool checkDir = true )
 	{
 		// Steps toward target by at most speed × delta time × walk rate. Returns the distance
 		// still left, or 0 once the step reaches or overshoots the target.
@@ -200,7 +200,7 @@ public class CharaMove
 	/// </summary>
 	/// <param name="pos">移動先位置</param>
 	/// <param name="force"></param>
-	public void RequestMoveTarget( Vector3 pos, bool force )
+	public void RequestMoveTarget( Vector3 pos, bool force = false )
 	{
 		// Map-chip and ship units never accept move orders.
 		if( (myBehavior._battleParamInfo.moveType == MOVE_TYPE.MAP_CHIP) ||

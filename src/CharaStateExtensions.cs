@@ -1,4 +1,3 @@
-using Battle.CharaMotion;
 
 /// <summary>
 /// キャラクターモーション拡張メソッド

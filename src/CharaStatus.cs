@@ -1137,10 +1137,10 @@ public class CharaStatus
 		}
 
 		//全弱体効果耐性
-		AbilityParam abilityParam = this._myBehavior._battleParamInfo.abilityData;
+		var abilityParam = this._myBehavior._battleParamInfo.abilityData;
 		// When an all-debuff resist rate is present, only its icon is shown and the per-stat
 		// resist icons are skipped, so the gauge never shows both.
-		float allDebuffResistRate = abilityParam.GetResistRate();
+		float allDebuffResistRate = abilityParam.GetResistRate(0f);
 		if (allDebuffResistRate > 0f)
 		{
 			buffList.Add(StatusIconType.AllDebuffResistRate);

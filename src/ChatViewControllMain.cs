@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using MenuUI.Logic;
 using System.Xml.Serialization;
 
 /// <summary>
@@ -312,7 +311,7 @@ public class ChatViewControllMain : SingletonBase< ChatViewControllMain >
 			//  続けてメッセージを取る
 			SingletonBase<ChatManager>.Instance.RequestReload();
 			dlgt( success );
-		});
+		}, null);
 	}
 	
 	/// <summary>

@@ -1,5 +1,4 @@
-using SceneManager;
-using StageConductorInfo;
+using static SceneManager;
 using System;
 using System.Collections.Generic;
 using Tutorial;
@@ -58,7 +57,7 @@ public class ConnectManager : SingletonBase<ConnectManager>
 
 	public static bool Request(string scene, Action<bool> dlgt, Dictionary<string, object> args)
 	{
-		if (!SceneManager.SceneManager.sceneDir.ContainsValue(scene))
+		if (!SceneManager.sceneDir.ContainsValue(scene))
 		{
 			return false;
 		}
@@ -66,7 +65,7 @@ public class ConnectManager : SingletonBase<ConnectManager>
 		// Scans the whole map rather than stopping at the first hit. If several scenes share the
 		// same name, the last one enumerated wins. The ContainsValue check above guarantees at
 		// least one match, so key is never left as None here.
-		using (Dictionary<SceneList, string>.Enumerator enumerator = SceneManager.SceneManager.sceneDir.GetEnumerator())
+		using (Dictionary<SceneList, string>.Enumerator enumerator = SceneManager.sceneDir.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
 			{
@@ -423,7 +422,7 @@ public class ConnectManager : SingletonBase<ConnectManager>
 	{
 		// The lineup depends on the static mode of UnitTraderMain. That mode must be set before
 		// this screen loads.
-		if (UnitTraderMain.Mode == UnitTraderMain.TYPE.CHANGE_SPECIAL)
+		if (UnitTraderMain.Mode == TraderMode.SP)
 		{
 			return ConnectManager.Request(GameChipChangeSpecialUnitLineupRequest.Create(), dlgt);
 		}
@@ -467,7 +466,7 @@ public class ConnectManager : SingletonBase<ConnectManager>
 			{
 				if (response != null && response.res == 21012)
 				{
-					SceneManager.SceneManager.ReturnToScene(SceneList.MyPage);
+					SceneManager.ReturnToScene(SceneList.MyPage);
 				}
 			}, null);
 			return true;

@@ -3,7 +3,7 @@ using System;
 using System.Text;
 using UnityEngine;
 
-public class Constants {
+public partial class Constants {
     // フィールドに表示するキャラ人数
     public static int MAX_FIELD_CHARA_NUM = 4;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using local;
 
 /// <summary>
 /// 引き継ぎ作成

@@ -86,9 +86,9 @@ public class CreateInheritIDView : ObjectGroupTransformerBaseView
 			{
 				CommonDialog.ShowOKDialog
 				(
-					onPushedOKBtn:null,
-					msg:Localization.Get("ACCOUNT_CREATE_PASSWORD_INPUT_EMPTY_ERROR"),
-					ok:Localization.Get("ACCOUNT_CREATE_PASSWORD_INPUT_ERROR_OK")
+					caption:null,
+					message:Localization.Get("ACCOUNT_CREATE_PASSWORD_INPUT_EMPTY_ERROR"),
+					labelCenter:Localization.Get("ACCOUNT_CREATE_PASSWORD_INPUT_ERROR_OK")
 				);
 				return;
 			}
@@ -98,9 +98,9 @@ public class CreateInheritIDView : ObjectGroupTransformerBaseView
 			{
 	            CommonDialog.ShowOKDialog
 				(
-					onPushedOKBtn: null,
-					msg:Localization.Get("ACCOUNT_CREATE_PASSWORD_INPUT_DIGITS_ERROR"),
-					ok:Localization.Get("ACCOUNT_CREATE_PASSWORD_INPUT_ERROR_OK")
+					caption: null,
+					message:Localization.Get("ACCOUNT_CREATE_PASSWORD_INPUT_DIGITS_ERROR"),
+					labelCenter:Localization.Get("ACCOUNT_CREATE_PASSWORD_INPUT_ERROR_OK")
 				);
 				return;
 			}
@@ -109,9 +109,9 @@ public class CreateInheritIDView : ObjectGroupTransformerBaseView
 			{
 	            CommonDialog.ShowOKDialog
 				(
-					onPushedOKBtn: null,
-					msg:Localization.Get("ACCOUNT_CREATE_PASSWORD_INPUT_AYA_ERROR"),
-					ok:Localization.Get("ACCOUNT_CREATE_PASSWORD_INPUT_ERROR_OK")
+					caption: null,
+					message:Localization.Get("ACCOUNT_CREATE_PASSWORD_INPUT_AYA_ERROR"),
+					labelCenter:Localization.Get("ACCOUNT_CREATE_PASSWORD_INPUT_ERROR_OK")
 				);
 				return;
 			}
@@ -125,15 +125,11 @@ public class CreateInheritIDView : ObjectGroupTransformerBaseView
 			    passwordOnMore.value = string.Empty;
                 CommonDialog.ShowOKDialogBase
                 (
-                  prefabPath: "Assets/Design/MenuUI/MenuFlow/Option/CreateInheritID/Prefab/panel_pop_inherit_id.prefab",
-                  onPushedOKBtn: null,
-                  msg: Localization.Get("ACCOUNT_CREATE_PASSWORD_INPUT_SUCCESS_MESSAGE"),
-                  ok:Localization.Get("ACCOUNT_CREATE_PASSWORD_INPUT_SUCCESS_BUTTON_OK"),
-				  onPushedAnyBtn: null,
-				  padingW: 0f,
-				  padingH: 0f,
-				  showMainPanel: false,
-				  sendClosedMessage: false
+                  path: "Assets/Design/MenuUI/MenuFlow/Option/CreateInheritID/Prefab/panel_pop_inherit_id.prefab",
+                  caption: null,
+                  message: Localization.Get("ACCOUNT_CREATE_PASSWORD_INPUT_SUCCESS_MESSAGE"),
+                  labelCenter:Localization.Get("ACCOUNT_CREATE_PASSWORD_INPUT_SUCCESS_BUTTON_OK"),
+				  onClosed: null
                 );
 
 			      // パスワード設定時にミッションへ通知

@@ -185,7 +185,7 @@ public class DamageManager : MonoBehaviour {
 		return fix;
 	}
 
-	public float CalcBaseDamage( CharaBehavior attacker, CharaBehavior defender, float skillRate )
+	public float CalcBaseDamage( CharaBehavior attacker, CharaBehavior defender = null, float skillRate = 1f )
 	{
 		// atk is read before the null check, so a null _battleParamInfo throws here.
 		float fix = attacker._battleParamInfo.atk;

@@ -1301,7 +1301,7 @@ public class DataContext
     /// バナーIDからバナーを得る
     static public SSvBannerBaseData GetBannerDataFromID(int bannerID )
     {
-        return banner.FirstOrDefault( a => a.id == bannerID );
+        return Array.Find( banner, a => a.id == bannerID );
     }
 
 	//ミッション

@@ -1,11 +1,7 @@
 using System;
 using UnityEngine;
 
-using BattleDataEditer;
-using Master;
 
-using BattleDataUtil;
-using Utility;
 using BattleData;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Gsc.Sound;
 
 public class DebugSeTest : MonoBehaviour
 {

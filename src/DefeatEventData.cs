@@ -667,7 +667,7 @@ public class DefeatEventData : MonoBehaviour
 	/// <summary>
 	/// 編成画面用にユニットの復活時間情報を取得する
 	/// </summary>
-	public void RequestPartySelect(System.Action dlg, System.Action err)
+	public void RequestPartySelect(System.Action dlg, System.Action err = null)
 	{
 		// Recovery info is cached until GoBattle clears it, so the formation screen reuses it
 		// across openings.
@@ -911,7 +911,7 @@ public class DefeatEventData : MonoBehaviour
 		return false;
 	}
 
-	public void RequestBonusInfo(System.Action<GameGekitaiEntryBonusResponse> dlg, System.Action err)
+	public void RequestBonusInfo(System.Action<GameGekitaiEntryBonusResponse> dlg = null, System.Action err = null)
 	{
 		if (BonusInfo != null)
 		{

@@ -1,6 +1,4 @@
 using System;
-using Heaven.Any;
-using Heaven.Response.Enum;
 using UnityEngine;
 
 public class DefeatRankingMain : SingletonBase<DefeatRankingMain>
@@ -74,7 +72,7 @@ public class DefeatRankingMain : SingletonBase<DefeatRankingMain>
 		};
 		view.CloseButtonDelegate = delegate
 		{
-			view.SetEnable(open: false);
+			view.SetEnable(bl: false);
 			isWaitTap = false;
 		};
 		view.ClosedDelegate = delegate
@@ -192,7 +190,7 @@ public class DefeatRankingMain : SingletonBase<DefeatRankingMain>
 	{
 		if ((bool)view)
 		{
-			view.SetEnable(open: false, isFriendOffer: true);
+			view.SetEnable(bl: false, withEscape: true);
 			data.RequestOfferFriend(view.LatestTapIndex, delegate(int rescode)
 			{
 				// Taps are re-enabled whatever rescode comes back; only success shows the
@@ -205,7 +203,7 @@ public class DefeatRankingMain : SingletonBase<DefeatRankingMain>
 						CommonDialog.ClosePeekDialog();
 					});
 				}
-				view.SetEnable(open: true, isFriendOffer: true);
+				view.SetEnable(bl: true, withEscape: true);
 			}, ErrorHandlerResponse);
 		}
 	}

@@ -1,5 +1,4 @@
 using System;
-using SortAndFilter;
 using UnityEngine;
 
 [Serializable]

@@ -1,11 +1,8 @@
 using Battle;
-using Battle.EffectDef;
 using Battle.Sound;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Live2DUnity.Motion;
-using CommandRead;
 
 /// <summary>
 /// Turns finger input into unit commands. Selecting a unit, dragging from it and releasing on

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System;
-using Ichiran.Dataset;
 using UnityEngine;
 
 /// <summary>

@@ -5,7 +5,7 @@ using DataStruct;
 /// Spawn data for one enemy. It is built from server data, optionally scaled by raid strength, or
 /// copied from another EnemyInfo.
 /// </summary>
-public class EnemyInfo
+public partial class EnemyInfo
 {
 	public int eneid;							// 敵のID
 	public int wait;							// 出現するまでの時間

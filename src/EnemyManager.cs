@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Battle;
 using Battle.Tutorial;
-using daBattleRule;
+using static daBattleRule;
 using UnityEngine;
 
 /// <summary>
@@ -10,7 +10,7 @@ using UnityEngine;
 /// state per frame while the battle sequence runs and is not paused, then expires lane and circle
 /// warnings whose time has passed.
 /// </summary>
-public class EnemyManager : MonoBehaviour
+public partial class EnemyManager : MonoBehaviour
 {
 	public delegate void WaveModeChangeEvent(WaveMode current);
 
@@ -421,7 +421,7 @@ public class EnemyManager : MonoBehaviour
 			// mode moves on to End.
 			if (nextWave())
 			{
-				StoryManager.Start(2, is_loop: false, call_end_story_event: true);
+				StoryManager.Start(2, false, true);
 				nextMode = WaveMode.ResultEpisode;
 			}
 			ChangeWaveMode(nextMode);
@@ -435,7 +435,7 @@ public class EnemyManager : MonoBehaviour
 			if (!waveScroll.IsPlaying && _nextGenerated)
 			{
 				SSvEnemyWave nowEnemyWave = BattleDataManager.GetNowEnemyWave(_nNowWave);
-				StoryManager.Start(nowEnemyWave.wave_id, is_loop: true, call_end_story_event: true);
+				StoryManager.Start(nowEnemyWave.wave_id, true, true);
 				ChangeWaveMode(WaveMode.WaitEpisode);
 			}
 			break;
@@ -499,8 +499,8 @@ public class EnemyManager : MonoBehaviour
 	private bool nextWave()
 	{
 		_interfaceManager.MarkerReset();
-		_interfaceManager.SetTimerOnOff(isTimerOn: false);
-		_interfaceManager.SetRuleOnOff(isRuleOn: false);
+		_interfaceManager.SetTimerOnOff(false);
+		_interfaceManager.SetRuleOnOff(false);
 		// On the last wave, only the enemy ship is removed and the wave index stays in range.
 		if (_nNowWave + 1 >= BattleDataManager.MaxWaveNo)
 		{
@@ -947,7 +947,7 @@ public class EnemyManager : MonoBehaviour
 		{
 			charaBehavior._statusGauge.UpdatePosition(charaBehavior._bodyTransform.position);
 		}
-		charaBehavior.SetActive(isActive: true);
+		charaBehavior.SetActive(true);
 		if (charaBehavior._battleParamInfo.moveType != MOVE_TYPE.SHIP && charaBehavior._battleParamInfo.moveType != MOVE_TYPE.MAP_CHIP)
 		{
 			charaBehavior.SetExBehaviorMode(eBehaviorMode.exAppear);
@@ -1021,7 +1021,7 @@ public class EnemyManager : MonoBehaviour
 	public void PlayBeforeStory()
 	{
 		_nNowWave = -1;
-		StoryManager.Start(0, is_loop: false, call_end_story_event: true);
+		StoryManager.Start(0, false, true);
 		ChangeWaveMode(WaveMode.WaitEpisode);
 	}
 
@@ -1034,7 +1034,7 @@ public class EnemyManager : MonoBehaviour
 			return;
 		}
 		SSvEnemyWave nowEnemyWave = BattleDataManager.GetNowEnemyWave(_nNowWave);
-		StoryManager.Start(nowEnemyWave.wave_id, is_loop: true, call_end_story_event: true);
+		StoryManager.Start(nowEnemyWave.wave_id, true, true);
 		ChangeWaveMode(WaveMode.WaitEpisode);
 	}
 
@@ -1145,7 +1145,7 @@ public class EnemyManager : MonoBehaviour
 		CharaManager.Search(TagChara.Enemy, TagMove.All, TagStatus.Alive).SafeForEach(delegate(CharaBehavior cb)
 		{
 			cb._transform.position = cb._charaParamInfo.startPos;
-			cb.SetActive(isActive: false);
+			cb.SetActive(false);
 			if (cb._statusGauge != null)
 			{
 				cb._statusGauge.QueueClear();
@@ -1162,7 +1162,7 @@ public class EnemyManager : MonoBehaviour
 				cb._marker.RangeStage = CharaMarker.DispRangeState.Off;
 				cb._marker.MindRangeState = CharaMarker.DispMindRangeState.Off;
 			}
-			baseBehavior[] behaviorArray = cb._behaviorArray;
+			var behaviorArray = cb._behaviorArray;
 			foreach (baseBehavior baseBehavior in behaviorArray)
 			{
 				if (baseBehavior is bhSkill)
@@ -1180,8 +1180,8 @@ public class EnemyManager : MonoBehaviour
 			{
 				cb._battleShipData.Clear();
 			}
-			cb._charaStatus.InitParam(isContinueAdd: true);
-			cb._animInfo.ChangeStopState(isStop: false);
+			cb._charaStatus.InitParam(true);
+			cb._animInfo.ChangeStopState(false);
 		});
 		_nNowEnemy = 0;
 		_lastEmitTime = _battleManager._battleTime;
@@ -1213,7 +1213,7 @@ public class EnemyManager : MonoBehaviour
 		{
 			// The raid timer is refilled to the full limit on continue.
 			RaidLimitTime = BattleDataManager.limit_time;
-			_interfaceManager.SetTimerOnOff(isTimerOn: true);
+			_interfaceManager.SetTimerOnOff(true);
 			_interfaceManager.SetTimeCounter(RaidLimitTime);
 		}
 		else
@@ -1223,7 +1223,7 @@ public class EnemyManager : MonoBehaviour
 			_interfaceManager.SetTimerOnOff(LimitTime > 0f);
 			_interfaceManager.SetTimeCounter(LimitTime);
 		}
-		_interfaceManager.SetRuleOnOff(isRuleOn: true);
+		_interfaceManager.SetRuleOnOff(true);
 		IsLose = false;
 		IsTimeUpLose = false;
 		IsOverLine = false;
@@ -1261,7 +1261,7 @@ public class EnemyManager : MonoBehaviour
 		_interfaceManager._panelBattleGUI.DispWaveRule();
 		if (IsRaidBattle)
 		{
-			_interfaceManager.SetTimerOnOff(isTimerOn: true);
+			_interfaceManager.SetTimerOnOff(true);
 			_interfaceManager.SetTimeCounter(RaidLimitTime);
 		}
 		else
@@ -1269,7 +1269,7 @@ public class EnemyManager : MonoBehaviour
 			_interfaceManager.SetTimerOnOff(LimitTime > 0f);
 			_interfaceManager.SetTimeCounter(LimitTime);
 		}
-		_interfaceManager.SetRuleOnOff(isRuleOn: true);
+		_interfaceManager.SetRuleOnOff(true);
 		PlayerManager.Get().SetWaitAutoTime();
 		UpdateCaptaimManaCount();
 	}

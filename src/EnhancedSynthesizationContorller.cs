@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using BattleData;
-using CockpitGame;
 using SortAndFilterDef;
 
 public class EnhancedSynthesizationContorller : MonoBehaviour

@@ -200,7 +200,7 @@ public class EquipPartsListWin : SingletonBase<EquipPartsListWin>
 				SSvCard currentCard = null;
 				if(UserInfo.Inst != null && partsList[next].unit_id > 0 && UserInfo.Inst.CardList != null)
 					currentCard = UserInfo.Inst.CardList.Find(t => t.uniq_id == partsList[next].unit_id);
-				conView.SetData(partsList[next], currentCard, partsList[next].unit_id > 0 ? EquipPartsContainerView.PartsIconStatus.EQUALED : EquipPartsContainerView.PartsIconStatus.NONE);
+				conView.SetData(partsList[next], currentCard, partsList[next].unit_id > 0 ? EquipPartsContainerView.PartsIconStatus.EQUIPMENT : EquipPartsContainerView.PartsIconStatus.NONE);
 
 				if(grayoutState)
 				{

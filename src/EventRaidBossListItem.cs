@@ -117,7 +117,7 @@ public class EventRaidBossListItem : MonoBehaviour
       this.rootBackPattern[index].SetActive(index == (int) bg);
     SSvUnitBaseData unitBaseData = DataContext.GetUnitBaseData(unitBaseID, false);
     this.textureIcon.enabled = false;
-    TextureLoader.SetID(this.textureUnitIcon, TextureUtil.Path.UNIT_ICON, unitBaseData.id, (TextureLoader.LoadCompletedFunc) null, false);
+    TextureLoader.SetID(this.textureUnitIcon, TextureUtil.Path.UNIT_ICON, unitBaseData.id, null, false);
     this.textBossName.text = unitBaseData.m_name;
     this.textLevel.text = difficultyLv.ToString();
     // NONE hides the label. The switch below has no NONE case, so the previous text and colour

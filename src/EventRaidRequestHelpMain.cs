@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Heaven.Linq;
-using SceneAttachment;
 
 /// <summary>
 /// Drives the raid help scene: confirm dialog, then a user list, then the server call to send help

@@ -74,7 +74,7 @@ public class EventRankingListItem : MonoBehaviour
         this.rankingNumber[index].rootObject.SetActive(false);
     }
     this.textName.text = listitem.name;
-    TextureLoader.SetID(this.texIcon, TextureUtil.Path.UNIT_ICON, listitem.l_bid, (TextureLoader.LoadCompletedFunc) null, false);
+    TextureLoader.SetID(this.texIcon, TextureUtil.Path.UNIT_ICON, listitem.l_bid, null, false);
     IconBaseManager.SetEffect(this.texIcon.transform, listitem.l_bid, listitem.skl_omega != 0, listitem.skl_xomega != 0, listitem.pc_personalize_id == listitem.l_bid);
     SSvUnitBaseData unitBaseData = DataContext.GetUnitBaseData(listitem.l_bid, false);
     // With no unit data, specificIcon keeps its previous state. Awake starts it hidden.
@@ -134,7 +134,7 @@ public class EventRankingListItem : MonoBehaviour
         this.rankingNumber[index].rootObject.SetActive(false);
     }
     this.textName.text = listitem.name;
-    TextureLoader.SetID(this.texIcon, TextureUtil.Path.UNIT_ICON, listitem.l_bid, (TextureLoader.LoadCompletedFunc) null, false);
+    TextureLoader.SetID(this.texIcon, TextureUtil.Path.UNIT_ICON, listitem.l_bid, null, false);
     IconBaseManager.SetEffect(this.texIcon.transform, listitem.l_bid, listitem.skl_omega != 0, listitem.skl_xomega != 0, listitem.pc_personalize_id == listitem.l_bid);
     SSvUnitBaseData unitBaseData = DataContext.GetUnitBaseData(listitem.l_bid, false);
     if (unitBaseData != null)
@@ -190,7 +190,7 @@ public class EventRankingListItem : MonoBehaviour
         this.rankingNumber[index].rootObject.SetActive(false);
     }
     this.textName.text = listitem.name;
-    TextureLoader.SetID(this.texIcon, TextureUtil.Path.UNIT_ICON, listitem.l_bid, (TextureLoader.LoadCompletedFunc) null, false);
+    TextureLoader.SetID(this.texIcon, TextureUtil.Path.UNIT_ICON, listitem.l_bid, null, false);
     IconBaseManager.SetEffect(this.texIcon.transform, listitem.l_bid, listitem.skl_omega != 0, listitem.skl_xomega != 0, listitem.pc_personalize_id == listitem.l_bid);
     SSvUnitBaseData unitBaseData = DataContext.GetUnitBaseData(listitem.l_bid, false);
     if (unitBaseData != null)

@@ -455,7 +455,7 @@ public class FindChara
 	/// <summary>
 	/// 同じ列
 	/// </summary>
-	public static List<Pair<CharaBehavior, float>> FindLine(CharaBehavior myBehavior, eCharaType charaType, float fLength, bool checkRight, bool checkLeft, bool checkDirection = true)
+	public static List<Pair<CharaBehavior, float>> FindLine(CharaBehavior myBehavior, eCharaType charaType, float fLength, bool checkRight = true, bool checkLeft = true, bool checkDirection = true)
 	{
 		List<Pair<CharaBehavior, float>> result = new List<Pair<CharaBehavior, float>>();
 

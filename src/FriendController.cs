@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using Emblem;
 
-using Conditions;
 
 public class FriendController : MonoBehaviour
 {

@@ -128,8 +128,8 @@ public class FriendSearchWin : MonoBehaviour
         //表示
         FriendConfirmation.Open(friend, false,
             Localization.Get("FRIEND_ADD_TITLE"), Localization.Get("FRIEND_ADD_MESSAGE"), Localization.Get("FRIEND_ADD_BUTTON_NO"), Localization.Get("FRIEND_ADD_BUTTON_OK"),
-            decline: null,
-            accept: () => datamodel.FriendRequest(friend.user_id, () =>  CommonDialog.ShowOKDialog(null, Localization.Get("FRIEND_ADD_SUCCESS_MESSAGE"), Localization.Get("FRIEND_ADD_SUCCESS_BUTTON"), null)));
+            leftAction: null,
+            rightAction: () => datamodel.FriendRequest(friend.user_id, () =>  CommonDialog.ShowOKDialog(null, Localization.Get("FRIEND_ADD_SUCCESS_MESSAGE"), Localization.Get("FRIEND_ADD_SUCCESS_BUTTON"), null)));
     }
 
 	#endregion

@@ -39,7 +39,7 @@ string url = stBaseURL + "game/DramaBase.do";
 WWWForm form = new WWWForm();
 // The id is sent as decimal text, for example 42 becomes "42". Negative values are sent unchanged.
 form.AddField("id", id.ToString());
-return new GameDramaBaseRequest.ServerWebRequest(url,
+return new ServerWebRequest(url,
 form,
 rspDelegate,
 rspErrDelegate,

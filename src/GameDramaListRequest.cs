@@ -35,7 +35,7 @@ return new GameDramaListRequest();
 public ServerWebRequest RequestFactory_Common(ServerResponseDelegate rspDelegate, ServerResponseDelegate rspErrDelegate, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, ServerWebRequestFunctions funcs, string stBaseURL) {
 string url = stBaseURL + "game/DramaList.do";
 WWWForm form = new WWWForm();
-return new GameDramaListRequest.ServerWebRequest(url,
+return new ServerWebRequest(url,
 form,
 rspDelegate,
 rspErrDelegate,

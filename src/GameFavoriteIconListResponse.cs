@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Response with favourite icon ids grouped by unit, ship, support and pilot.

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using Heaven.Asset;
 using UnityEngine;
 
 // レスポンス

@@ -35,7 +35,7 @@ return new GameInventoryArenaPartsListRequest();
 public ServerWebRequest RequestFactory_Common(ServerResponseDelegate rspDelegate, ServerResponseDelegate rspErrDelegate, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, ServerWebRequestFunctions funcs, string stBaseURL) {
 string url = stBaseURL + "game/InventoryArenaPartsList.do";
 WWWForm form = new WWWForm();
-return new GameInventoryArenaPartsListRequest.ServerWebRequest(url,
+return new ServerWebRequest(url,
 form,
 rspDelegate,
 rspErrDelegate,

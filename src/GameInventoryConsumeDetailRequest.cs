@@ -39,7 +39,7 @@ string url = stBaseURL + "game/InventoryConsumeDetail.do";
 WWWForm form = new WWWForm();
 // The field name must be "item_id". The value is decimal text, for example 1005 becomes "1005".
 form.AddField("item_id", item_id.ToString());
-return new GameInventoryConsumeDetailRequest.ServerWebRequest(url,
+return new ServerWebRequest(url,
 form,
 rspDelegate,
 rspErrDelegate,

@@ -35,7 +35,7 @@ return new GameInventoryConsumeListRequest();
 public ServerWebRequest RequestFactory_Common(ServerResponseDelegate rspDelegate, ServerResponseDelegate rspErrDelegate, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, ServerWebRequestFunctions funcs, string stBaseURL) {
 string url = stBaseURL + "game/InventoryConsumeList.do";
 WWWForm form = new WWWForm();
-return new GameInventoryConsumeListRequest.ServerWebRequest(url,
+return new ServerWebRequest(url,
 form,
 rspDelegate,
 rspErrDelegate,

@@ -35,7 +35,7 @@ return new GameInventoryPilotChipListRequest();
 public ServerWebRequest RequestFactory_Common(ServerResponseDelegate rspDelegate, ServerResponseDelegate rspErrDelegate, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, ServerWebRequestFunctions funcs, string stBaseURL) {
 string url = stBaseURL + "game/InventoryPilotChipList.do";
 WWWForm form = new WWWForm();
-return new GameInventoryPilotChipListRequest.ServerWebRequest(url,
+return new ServerWebRequest(url,
 form,
 rspDelegate,
 rspErrDelegate,

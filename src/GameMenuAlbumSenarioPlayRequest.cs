@@ -39,7 +39,7 @@ string url = stBaseURL + "game/MenuAlbumSenarioPlay.do";
 WWWForm form = new WWWForm();
 // qid is sent as decimal text, for example 17 becomes "17". No range check is made on the client.
 form.AddField("qid", qid.ToString());
-return new GameMenuAlbumSenarioPlayRequest.ServerWebRequest(url,
+return new ServerWebRequest(url,
 form,
 rspDelegate,
 rspErrDelegate,

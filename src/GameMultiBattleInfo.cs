@@ -62,18 +62,3 @@ public class GameMultiBattleInfoRequest : ServerWebRequestFunctions
         return new GameMultiBattleInfoResponse();
     }
 }
-
-public class GameMultiBattleInfoResponse : ServerWebResponse
-{
-
-
-    /// <summary>
-    /// res is kept even when the error check fails.
-    /// </summary>
-    public override bool ParseResponseData(Json_BootstrapResponse res)
-    {
-
-        this.res = res;
-        return NetworkUtil.CheckResponseErrorCode(res);
-    }
-}

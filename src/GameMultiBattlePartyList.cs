@@ -61,18 +61,3 @@ public class GameMultiBattlePartyListRequest : ServerWebRequestFunctions
         return new GameMultiBattlePartyListResponse();
     }
 }
-
-public class GameMultiBattlePartyListResponse : ServerWebResponse
-{
-
-
-    /// <summary>
-    /// Returns the error-code check after storing res.
-    /// </summary>
-    public override bool ParseResponseData(Json_BootstrapResponse res)
-    {
-
-        this.res = res;
-        return NetworkUtil.CheckResponseErrorCode(res);
-    }
-}

@@ -98,18 +98,3 @@ public class GameMultiBattlePartySetRequest : ServerWebRequestFunctions
         return new GameMultiBattlePartySetResponse();
     }
 }
-
-public class GameMultiBattlePartySetResponse : ServerWebResponse
-{
-
-
-    /// <summary>
-    /// Stores res and returns only the error-code check.
-    /// </summary>
-    public override bool ParseResponseData(Json_BootstrapResponse res)
-    {
-
-        this.res = res;
-        return NetworkUtil.CheckResponseErrorCode(res);
-    }
-}

@@ -65,18 +65,3 @@ public class GameMultiBattlePlayRequest : ServerWebRequestFunctions
         return new GameMultiBattlePlayResponse();
     }
 }
-
-public class GameMultiBattlePlayResponse : ServerWebResponse
-{
-
-
-    /// <summary>
-    /// The error-code check alone decides success; res is kept either way.
-    /// </summary>
-    public override bool ParseResponseData(Json_BootstrapResponse res)
-    {
-
-        this.res = res;
-        return NetworkUtil.CheckResponseErrorCode(res);
-    }
-}

@@ -55,18 +55,3 @@ public class GameMultiBattleRewardRecvRequest : ServerWebRequestFunctions
         return new GameMultiBattleRewardRecvResponse();
     }
 }
-
-public class GameMultiBattleRewardRecvResponse : ServerWebResponse
-{
-
-
-    /// <summary>
-    /// Stores res before the check, so a failed reply is still kept.
-    /// </summary>
-    public override bool ParseResponseData(Json_BootstrapResponse res)
-    {
-
-        this.res = res;
-        return NetworkUtil.CheckResponseErrorCode(res);
-    }
-}

@@ -46,18 +46,3 @@ public class GameMultiFieldRequest : ServerWebRequestFunctions
         return new GameMultiFieldResponse();
     }
 }
-
-public class GameMultiFieldResponse : ServerWebResponse
-{
-
-
-    /// <summary>
-    /// Returns the error-code check after storing res.
-    /// </summary>
-    public override bool ParseResponseData(Json_BootstrapResponse res)
-    {
-
-        this.res = res;
-        return NetworkUtil.CheckResponseErrorCode(res);
-    }
-}

@@ -51,18 +51,3 @@ public class GameMultiMemberRequest : ServerWebRequestFunctions
         return new GameMultiMemberResponse();
     }
 }
-
-public class GameMultiMemberResponse : ServerWebResponse
-{
-
-
-    /// <summary>
-    /// res is kept whatever the error check returns.
-    /// </summary>
-    public override bool ParseResponseData(Json_BootstrapResponse res)
-    {
-
-        this.res = res;
-        return NetworkUtil.CheckResponseErrorCode(res);
-    }
-}

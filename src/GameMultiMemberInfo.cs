@@ -51,18 +51,3 @@ public class GameMultiMemberInfoRequest : ServerWebRequestFunctions
         return new GameMultiMemberInfoResponse();
     }
 }
-
-public class GameMultiMemberInfoResponse : ServerWebResponse
-{
-
-
-    /// <summary>
-    /// Returns only the error-code check; res is stored first.
-    /// </summary>
-    public override bool ParseResponseData(Json_BootstrapResponse res)
-    {
-
-        this.res = res;
-        return NetworkUtil.CheckResponseErrorCode(res);
-    }
-}

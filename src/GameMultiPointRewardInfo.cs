@@ -51,18 +51,3 @@ public class GameMultiPointRewardInfoRequest : ServerWebRequestFunctions
         return new GameMultiPointRewardInfoResponse();
     }
 }
-
-public class GameMultiPointRewardInfoResponse : ServerWebResponse
-{
-
-
-    /// <summary>
-    /// res is stored before the error-code check decides the result.
-    /// </summary>
-    public override bool ParseResponseData(Json_BootstrapResponse res)
-    {
-
-        this.res = res;
-        return NetworkUtil.CheckResponseErrorCode(res);
-    }
-}

@@ -57,18 +57,3 @@ public class GameMultiSearchRequest : ServerWebRequestFunctions
         return new GameMultiSearchResponse();
     }
 }
-
-public class GameMultiSearchResponse : ServerWebResponse
-{
-
-
-    /// <summary>
-    /// Keeps res even when the error check fails, so callers can still read the reply.
-    /// </summary>
-    public override bool ParseResponseData(Json_BootstrapResponse res)
-    {
-
-        this.res = res;
-        return NetworkUtil.CheckResponseErrorCode(res);
-    }
-}

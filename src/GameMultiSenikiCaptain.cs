@@ -54,18 +54,3 @@ public class GameMultiSenikiCaptainRequest : ServerWebRequestFunctions
         return new GameMultiSenikiCaptainResponse();
     }
 }
-
-public class GameMultiSenikiCaptainResponse : ServerWebResponse
-{
-
-
-    /// <summary>
-    /// res is stored before the error check, so a failed reply is still kept.
-    /// </summary>
-    public override bool ParseResponseData(Json_BootstrapResponse res)
-    {
-
-        this.res = res;
-        return NetworkUtil.CheckResponseErrorCode(res);
-    }
-}

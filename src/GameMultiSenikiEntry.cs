@@ -46,18 +46,3 @@ public class GameMultiSenikiEntryRequest : ServerWebRequestFunctions
         return new GameMultiSenikiEntryResponse();
     }
 }
-
-public class GameMultiSenikiEntryResponse : ServerWebResponse
-{
-
-
-    /// <summary>
-    /// The result is only the error-code check; res is stored first either way.
-    /// </summary>
-    public override bool ParseResponseData(Json_BootstrapResponse res)
-    {
-
-        this.res = res;
-        return NetworkUtil.CheckResponseErrorCode(res);
-    }
-}

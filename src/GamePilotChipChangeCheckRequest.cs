@@ -1,4 +1,3 @@
-using Network;
 using UnityEngine;
 
 /// <summary>
@@ -61,7 +60,7 @@ public class GamePilotChipChangeCheckRequest : ServerWebRequestFunctions {
 		
 		// Sent with the session to the SIM server type, like the other pilot chip requests.
 		req.sessionExist = true;
-		req.ServerType = ServerWebRequest.SERVER_TYPE.SIM;
+		req.ServerType = SERVER_TYPE.SIM;
 		
 		return req;
 	}

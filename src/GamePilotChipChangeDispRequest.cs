@@ -1,4 +1,3 @@
-using Network;
 using UnityEngine;
 
 /// <summary>
@@ -71,7 +70,7 @@ public class GamePilotChipChangeDispRequest : ServerWebRequestFunctions {
 		
 		// Requires a session and goes to the SIM server type like the other pilot chip calls.
 		req.sessionExist = true;
-		req.ServerType = ServerWebRequest.SERVER_TYPE.SIM;
+		req.ServerType = SERVER_TYPE.SIM;
 		
 		return req;
 	}

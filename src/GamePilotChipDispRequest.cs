@@ -1,4 +1,3 @@
-using Network;
 using UnityEngine;
 
 /// <summary>
@@ -61,7 +60,7 @@ public class GamePilotChipDispRequest : ServerWebRequestFunctions {
 		
 		// Needs a session and goes to the SIM server type.
 		req.sessionExist = true;
-		req.ServerType = ServerWebRequest.SERVER_TYPE.SIM;
+		req.ServerType = SERVER_TYPE.SIM;
 		
 		return req;
 	}

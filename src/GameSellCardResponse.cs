@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Response to a card sale, filled by ParseResponse from the server reply; fields stay zero until

@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Response to a parts sale; gold before and after lets callers show the change without further

@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Response to a pilot chip sale, holding only gold values; unlike the card and parts sales it has

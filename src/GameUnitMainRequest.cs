@@ -1,6 +1,4 @@
 using MasterDataTable;
-using Coffee.UIExtensions;
-using DG.Tweening;
 
 /// <summary>
 /// チェンジユニット選択

@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Response holding the two unique ids for the main unit; both stay zero when the reply leaves them

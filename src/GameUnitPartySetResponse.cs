@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Response with no fields of its own; only the parse outcome matters to callers.

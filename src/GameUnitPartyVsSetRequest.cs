@@ -1,6 +1,4 @@
 using MasterDataTable;
-using Coffee.UIExtensions;
-using DG.Tweening;
 
 /// <summary>
 /// ユニットパーティー対戦相手登録

@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Fieldless response for choosing a remodel bonus; any failure is reported only through

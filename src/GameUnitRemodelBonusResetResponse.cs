@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Response to a remodel bonus reset, carrying the bonus array sent back by the server.

@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Response to a remodel execution, with a flag and the resulting bonus array.

@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Response to setting the main unit; it has the same fields as GameUnitMainResponse but a

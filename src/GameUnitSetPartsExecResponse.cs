@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Fieldless response to equipping parts; callers check only whether parsing stored an exception.

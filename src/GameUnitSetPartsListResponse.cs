@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Response listing inventory parts that can be set on a unit.

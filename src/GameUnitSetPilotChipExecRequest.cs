@@ -1,4 +1,3 @@
-using Network;
 using UnityEngine;
 
 /// <summary>
@@ -68,7 +67,7 @@ public class GameUnitSetPilotChipExecRequest : ServerWebRequestFunctions {
 		
 		// Marks the call as needing a logged-in session, sent to the SIM server type.
 		req.sessionExist = true;
-		req.ServerType = ServerWebRequest.SERVER_TYPE.SIM;
+		req.ServerType = SERVER_TYPE.SIM;
 		
 		return req;
 	}

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using SerializeExtension;
-using ServerWeb;
 using UnityEngine;
 
 public class GameUnitSetPilotChipListResponse : ServerWebResponse
@@ -65,7 +63,7 @@ public class GameUnitSetPilotChipListRequest : ServerWebRequestFunctions
 		return new GameUnitSetPilotChipListRequest(uniq_id, slot);
 	}
 
-	public ServerWebRequest RequestFactory_Common(ServerWeb.ServerResponseDelegate rspDelegate, ServerWeb.ServerResponseDelegate rspErrDelegate, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, ServerWebRequestFunctions funcs, string stBaseURL)
+	public ServerWebRequest RequestFactory_Common(ServerResponseDelegate rspDelegate, ServerResponseDelegate rspErrDelegate, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, ServerWebRequestFunctions funcs, string stBaseURL)
 	{
 		// stBaseURL is concatenated directly, so it must end with a slash.
 		string text = stBaseURL + "game/UnitSetPilotChipList.do";
@@ -81,7 +79,7 @@ public class GameUnitSetPilotChipListRequest : ServerWebRequestFunctions
 		};
 	}
 
-	public ServerWebRequest RequestFactory(ServerWeb.ServerResponseDelegate rspDelegate, ServerWeb.ServerResponseDelegate rspErrDelegate, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, ServerWebRequestFunctions funcs)
+	public ServerWebRequest RequestFactory(ServerResponseDelegate rspDelegate, ServerResponseDelegate rspErrDelegate, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, ServerWebRequestFunctions funcs)
 	{
 		return RequestFactory_Common(rspDelegate, rspErrDelegate, errmsgHandler, errmsgHandlerFatal, funcs, NetworkContext.baseURL);
 	}

@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Fieldless response to setting a finisher skill; errors reach the caller only through

@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Fieldless response to setting a mind skill, parsed only so that reply errors are recorded.

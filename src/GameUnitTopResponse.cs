@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Response for the unit top screen: a campaign list and three integer flags.

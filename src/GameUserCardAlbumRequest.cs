@@ -12,7 +12,7 @@ public class GameUserCardAlbumRequest : ServerWebRequestFunctions
 		// The request and response factories are bound together here, so this request always gets
 		// a GameUserCardAlbumResponse back.
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(this.RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate) this.ResponseFactory;
+		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate) ResponseFactory;
 	}
 
 	public static GameUserCardAlbumRequest Create()

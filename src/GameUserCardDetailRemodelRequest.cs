@@ -1,6 +1,4 @@
 using MasterDataTable;
-using Coffee.UIExtensions;
-using DG.Tweening;
 
 /// <summary>
 /// ユニットの概要画面を開く（育成専用）

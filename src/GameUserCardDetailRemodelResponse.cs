@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Response for a card's remodel detail, including the cost of resetting its bonuses.

@@ -1,6 +1,4 @@
 using MasterDataTable;
-using Coffee.UIExtensions;
-using DG.Tweening;
 
 /// <summary>
 /// ユニット強化/付替え

@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Fieldless response to spending Ep; callers judge success only by the stored exception.

@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Fieldless response to spending Mp, parsed only so that reply errors are recorded.

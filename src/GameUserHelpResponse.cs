@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Response holding the server time and three friend lists: members, friends and helpers.

@@ -47,7 +47,7 @@ form.AddField("ids", id.ToString());
 
 // type is always posted, even when no ids are present.
 form.AddField("type", type.ToString());
-return new GameUserMissionAllGetPrizeRequest.ServerWebRequest(url,
+return new ServerWebRequest(url,
 form,
 rspDelegate,
 rspErrDelegate,

@@ -7,6 +7,24 @@ using System.Collections.Generic;
 /// </summary>
 public class GameUserMissionAllGetPrizeResponse : ServerWebResponse
 {
+	/// <summary>
+	/// err の値 (通常ミッション)
+	/// </summary>
+	public static class ERR
+	{
+		public const int SUCCESS = 0;
+		public const int EXPIRED = 1;	// 期限切れ
+	}
+
+	/// <summary>
+	/// e_err の値 (イベントミッション)
+	/// </summary>
+	public static class E_ERR
+	{
+		public const int SUCCESS = 0;
+		public const int EXPIRED = 1;	// 期限切れ
+	}
+
 	public int err = 0;
 
 	public int e_err = 0;

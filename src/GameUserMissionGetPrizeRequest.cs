@@ -43,7 +43,7 @@ WWWForm form = new WWWForm();
 // added before "type".
 form.AddField("id", id.ToString());
 form.AddField("type", type.ToString());
-return new GameUserMissionGetPrizeRequest.ServerWebRequest(url,
+return new ServerWebRequest(url,
 form,
 rspDelegate,
 rspErrDelegate,

@@ -35,7 +35,7 @@ return new GameUserMissionListRequest();
 public ServerWebRequest RequestFactory_Common(ServerResponseDelegate rspDelegate, ServerResponseDelegate rspErrDelegate, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, ServerWebRequestFunctions funcs, string stBaseURL) {
 string url = stBaseURL + "game/UserMissionList.do";
 WWWForm form = new WWWForm();
-return new GameUserMissionListRequest.ServerWebRequest(url,
+return new ServerWebRequest(url,
 form,
 rspDelegate,
 rspErrDelegate,

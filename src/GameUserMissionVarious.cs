@@ -52,24 +52,3 @@ public class GameUserMissionVariousRequest : ServerWebRequestFunctions
         return new GameUserMissionVariousResponse();
     }
 }
-
-public class GameUserMissionVariousResponse : ServerWebResponse
-{
-
-
-    /// <summary>
-    /// Stores res first, then returns false on an error code and true otherwise, which is the same
-    /// result as returning the check directly.
-    /// </summary>
-    public override bool ParseResponseData(Json_BootstrapResponse res)
-    {
-        this.res = res;
-        
-        if(!NetworkUtil.CheckResponseErrorCode(res))
-        {
-            return false;
-        }
-        
-        return true;
-    }
-}

@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Response listing the user's parties with the main party, the displayed party number, a cost and

@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Response for versus parties: the user's own parties and the enemy waves, plus the main and

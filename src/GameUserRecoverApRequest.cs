@@ -12,7 +12,7 @@ public class GameUserRecoverApRequest : ServerWebRequestFunctions
 	private GameUserRecoverApRequest(int type,int id)
 	{
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(this.RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate) this.ResponseFactory;
+		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate) ResponseFactory;
 		this.type = type;
 		this.id = id;
 	}

@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Response to restoring Ap: a count, the updated stamina, and two cp values.

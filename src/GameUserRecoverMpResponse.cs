@@ -1,5 +1,4 @@
 using System;
-using WWWParam;
 
 /// <summary>
 /// Response to restoring Mp; unlike the other restore responses, it also returns the server time.

@@ -368,6 +368,17 @@ public class GashaMenuPanel : ObjectGroupTransformerBaseView {
 		PICKUP,
 	}
 
+	/// <summary>
+	/// What a draw costs (g1_type / g2_type, GameDef.GACHA_POINT_TYPE_*).
+	/// </summary>
+	public enum ConsumeType
+	{
+		Free = GameDef.GACHA_POINT_TYPE_FREE,
+		Item = GameDef.GACHA_POINT_TYPE_ITEM,
+		StoneFree = GameDef.GACHA_POINT_TYPE_CP,
+		StonePaid = GameDef.GACHA_POINT_TYPE_CP_BUY,
+	}
+
 	private INIT_COMMAND m_init_command = INIT_COMMAND.NONE;
 	/// <summary>
 	/// Group id to focus after the first top response. callback_WaitRequestGachaTop clears it after

@@ -70,7 +70,7 @@ public class GashaMenuTicketWindow : SimpleOKWindow
 						// Rows past the list end are left as they were.
 						if (component != null && next < m_total_list.Count)
 						{
-							component.Init(m_total_list[next], OnTicketBtnPressed, groupData);
+							component.Init(m_total_list[next], OnTicketBtnPressed, groupData, OnTicketBtnLongPressed);
 						}
 					}
 				};
@@ -101,7 +101,7 @@ public class GashaMenuTicketWindow : SimpleOKWindow
 
 	private void OnTicketBtnLongPressed(SSvGachaList gasha_data)
 	{
-		LimitItemMain.CreateAdditiveScene(gasha_data.g1_id);
+		LimitItemMain.CreateAdditiveScene(gasha_data.g1_id, null);
 	}
 
 	/// <summary>

@@ -1,6 +1,4 @@
 using UnityEngine;
-using ValraLix;
-using ValraLix.Net.API;
 
 /// <summary>
 /// ギルドチャットのユーザー情報

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Heaven.Protocol;
 
 /// <summary>
 /// Wires the guild intro buttons to the guild create and guild search scenes.

@@ -342,7 +342,7 @@ public class GuildProfileEditMain : SingletonBase<GuildProfileEditMain>
 			yield return null;
 		}
 		// プロフィール作成に必要な情報取得要求.
-		ConnectManager.RequestGuildCreateSearch( RequestGuildCreateSearchFinished );
+		ConnectManager.RequestGuildCreateSearch( RequestGuildCreateSearchFinished, null );
 		
 		// A failed request never sets the flag, so the coroutine waits here forever.
 		while( is_connect_done==false ){

@@ -50,7 +50,7 @@ public class HelpWindow : CommonDialog
 
     public static void OpenHelpWindow(string helpMessage, System.Action closeAtion = null)
     {
-        var go = ShowOKDialogBase(HelpWindowPrefab, Localization.Get("HELP_WINDOW_TITLE"), helpMessage, closeAction: closeAtion);
+        var go = ShowOKDialogBase(HelpWindowPrefab, Localization.Get("HELP_WINDOW_TITLE"), helpMessage, onClosed: closeAtion);
         var help = go.GetComponent<HelpWindow>();
 
         if (help)

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using TypeDefine;
-using Package.SchemaTables.LinqModels;
 
 public class HelperSelectionView : ObjectGroupTransformerBaseView
 {

@@ -215,7 +215,7 @@ public class IconBaseManager : MonoBehaviour
 	/// name, and any missing child is skipped. Every overlay is hidden first, so only the ones that
 	/// still qualify come back.
 	/// </summary>
-	public static void SetEffect(Transform tex, int bid, bool omega_awake, bool isCrossOmega, bool isDesignated)
+	public static void SetEffect(Transform tex, int bid, bool omega_awake = false, bool isCrossOmega = false, bool isDesignated = false)
 	{
 		// mOwner is null when the texture's parent has no IconBaseManager; then only the overlays
 		// change and no colour or state is updated.
@@ -532,7 +532,7 @@ public class IconBaseManager : MonoBehaviour
 	/// to the full Setup. An explicit pilotChip_ takes priority over looking up the user's chip
 	/// list.
 	/// </summary>
-	public void Setup(SSvCard card, Action<SSvCard, IconBaseManager> onClickCardDel, bool longPress = true, Action<long, int> onCloseAction = null, bool lockStateFlag=false, bool showLockIcon = true, int userId = -1, SSvInventoryPilotChip pilotChip_ = null)
+	public void Setup(SSvCard card, Action<SSvCard, IconBaseManager> onClickCardDel = null, bool longPress = true, Action<long, int> onCloseAction = null, bool lockStateFlag=false, bool showLockIcon = true, int userId = -1, SSvInventoryPilotChip pilotChip_ = null)
 	{
 		this.card = card;
 		bool is_medal = card.bns1 > 0 || card.bns2 > 0 || card.bns3 > 0;
@@ -627,7 +627,7 @@ public class IconBaseManager : MonoBehaviour
 	/// Resets every overlay, then rebuilds overlays, limit/pilot badges, lock state, icon texture,
 	/// tap and long-press handling for one card.
 	/// </summary>
-	public void Setup(int cardType, int cardId, long uniqId, byte limit_break , int pilot_element_bid, int userId, Action<SSvCard, IconBaseManager> onClickCardDel, int locked = 0, bool longPress = true , bool is_medal = false,
+	public void Setup(int cardType, int cardId, long uniqId, byte limit_break , int pilot_element_bid, int userId, Action<SSvCard, IconBaseManager> onClickCardDel = null, int locked = 0, bool longPress = true , bool is_medal = false,
 		Action<long, int> onCloseAction = null, bool lockStateFlag = false, bool showLockIcon = true, bool addDragComponent = false, bool maxDetail = false, bool omegaAwake = false, bool crossOmega = false, bool isDesignated = false)
 	{
 		this.SortText = string.Empty;
@@ -943,7 +943,7 @@ public class IconBaseManager : MonoBehaviour
 	}
 
 	// 外部から必要に応じてロックタイプを切り替える
-	public void UpdateLockType(int lockType, bool force_grayOut)
+	public void UpdateLockType(int lockType, bool force_grayOut = false)
 	{
 		if (lockIcon == null)
 		{
@@ -970,7 +970,7 @@ public class IconBaseManager : MonoBehaviour
 	}
 
 	//カード枠
-	public void SetIconType(IconType type, bool grayOut, int selectIdx = -1)
+	public void SetIconType(IconType type, bool grayOut = false, int selectIdx = -1)
 	{
 		// The _setup copies keep the caller's frame and grey-out so lock changes can go back to
 		// them after SetIconTypeCore overwrites iconType.

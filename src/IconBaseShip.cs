@@ -2,7 +2,6 @@
 
 using System;
 using UnityEngine;
-using ValraLix.Net.API;
 
 /**
  * @class IconBaseShip

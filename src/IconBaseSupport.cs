@@ -1,6 +1,5 @@
 using System.Linq;
 using System;
-using UI;
 using UnityEngine;
 
 

@@ -56,7 +56,7 @@ public class IconDetailTxtInfoController : MonoBehaviour
 		}
 	}
 
-	public virtual void MoveTxtWindowIn(bool is_reset_pos, bool is_incluse_obj = true, System.Action onFinish = null)
+	public virtual void MoveTxtWindowIn(bool is_reset_pos = false, bool is_incluse_obj = true, System.Action onFinish = null)
 	{
 		if (this.m_txt_window_trans_controller == null)
 		{
@@ -96,7 +96,7 @@ public class IconDetailTxtInfoController : MonoBehaviour
 		};
 	}
 
-	public virtual void MoveTxtWindowOut(bool is_reset_pos, bool is_incluse_obj = true, System.Action onFinish = null)
+	public virtual void MoveTxtWindowOut(bool is_reset_pos = false, bool is_incluse_obj = true, System.Action onFinish = null)
 	{
 		if (this.m_txt_window_trans_controller == null)
 		{

@@ -2,7 +2,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using ModestTree;
 using PP = PilotDesignated;
 #if RECORD_ACTION_LOG
 using RAL = Heaven.ToolLog;

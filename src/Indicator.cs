@@ -1,4 +1,3 @@
-using SDS.Constant;
 using UnityEngine;
 
 /// <summary>

@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// アイテム情報
 /// </summary>
-public class ItemContext
+public partial class ItemContext
 {
 	/// <summary>
 	/// おまけチケットのIDか？

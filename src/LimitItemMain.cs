@@ -4,7 +4,6 @@
 
 using System.Collections;
 using ServerDataDefine;
-using ServerLogic;
 using UnityEngine;
 
 /// @addtogroup Scene

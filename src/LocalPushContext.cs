@@ -15,7 +15,7 @@ public static class LocalPushContext
 
 	public static int LoadMessageID(LocalPushManager.PUSH_KEY _key)
 	{
-		return SystemFunction.LoadLocalInt("LOCAL_PUSH_PREVIOUSE_MESS_ID_" + _key);
+		return SystemFunction.LoadLocalInt("LOCAL_PUSH_PREVIOUSE_MESS_ID_" + _key, 0);
 	}
 
 	public static void SaveMessageTime(LocalPushManager.PUSH_KEY _key, string _message_time)
@@ -27,7 +27,7 @@ public static class LocalPushContext
 
 	public static string LoadMessageTime(LocalPushManager.PUSH_KEY _key)
 	{
-		return SystemFunction.LoadLocalString("LOCAL_PUSH_PREVIOUSE_MESS_TIME" + _key);
+		return SystemFunction.LoadLocalString("LOCAL_PUSH_PREVIOUSE_MESS_TIME" + _key, "");
 	}
 
 	public static void SaveGekitaiEventID(int event_id)
@@ -37,6 +37,6 @@ public static class LocalPushContext
 
 	public static int LoadGekitaiEventID()
 	{
-		return SystemFunction.LoadLocalInt("PUSH_GEKITAI_EVENT_ID_SAVE_KEY");
+		return SystemFunction.LoadLocalInt("PUSH_GEKITAI_EVENT_ID_SAVE_KEY", 0);
 	}
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Dorbetor.PnoteUnity;
 
 public class LocalPushManager : SingletonBase<LocalPushManager>
 {

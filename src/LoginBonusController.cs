@@ -392,13 +392,13 @@ public class LoginBonusController : MonoBehaviour
             if (m_view_special_bonus.m_obj_timer.activeSelf)
             {
                 // リセット時刻表示
-                 Heaven.CountdownTimer.SetTimer(m_view_special_bonus.gameObject, TimeManager.CurrentTime, special_data.sp_stamp_next,
-                     Heaven.CountdownTimer.TIMETYPE.SEC, (remainingSec) =>
+                 CountdownTimer.SetTimer(m_view_special_bonus.gameObject, TimeManager.CurrentTime, special_data.sp_stamp_next,
+                     CountdownTimer.TIMETYPE.SEC, (remainingSec) =>
                     {
                         // CalcTime takes this copy by ref and removes each part in turn. Example:
                         // 3725 seconds becomes 01:02:05.
                         long lngDwnSec = remainingSec;
-                        m_view_special_bonus.m_txt_timer.text = string.Format("{0:D2}:{1:D2}:{2:D2}", Heaven.CountdownTimer.CalcTime(Heaven.CountdownTimer.TIMETYPE.HOUR, ref lngDwnSec), Heaven.CountdownTimer.CalcTime(Heaven.CountdownTimer.TIMETYPE.MIN, ref lngDwnSec), Heaven.CountdownTimer.CalcTime(Heaven.CountdownTimer.TIMETYPE.SEC, ref lngDwnSec));    
+                        m_view_special_bonus.m_txt_timer.text = string.Format("{0:D2}:{1:D2}:{2:D2}", CountdownTimer.CalcTime(CountdownTimer.TIMETYPE.HOUR, ref lngDwnSec), CountdownTimer.CalcTime(CountdownTimer.TIMETYPE.MIN, ref lngDwnSec), CountdownTimer.CalcTime(CountdownTimer.TIMETYPE.SEC, ref lngDwnSec));    
                      });
             }
 

@@ -5,7 +5,7 @@ using System;
 using Heaven;
 #endregion
 
-public class MenuBarManager : MonoBehaviour
+public partial class MenuBarManager : MonoBehaviour
 {
     #region フィールド
     // メニューバー情報

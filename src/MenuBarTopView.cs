@@ -2,7 +2,7 @@
 using UnityEngine;
 #endregion
 
-public class MenuBarTopView : MonoBehaviour
+public partial class MenuBarTopView : MonoBehaviour
 {
     #region 変数
     public System.Action myPageAction;

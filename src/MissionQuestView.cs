@@ -2,10 +2,7 @@
 
 using UnityEngine;
 using System;
-using OpenAPI;
-using Tips;
 using Tutorial;
-using C2dl;
 
 public class MissionQuestView : MonoBehaviour {
 

@@ -116,8 +116,8 @@ public class MultiComboAppear : MonoBehaviour
         UISprite[] oneUnitSprites = new[]
         {
             oneUnitSprite,
-            tenUnitSprites[0],
-            handredUnitSprites[0]
+            this.tenUnitSprites[0],
+            this.handredUnitSprites[0]
         };
         // Each local array holds, per layout, the sprite for one place; null means that layout has
         // no such place.
@@ -125,7 +125,7 @@ public class MultiComboAppear : MonoBehaviour
         {
             (UISprite)null,
             this.tenUnitSprites[1],
-            handredUnitSprites[1]
+            this.handredUnitSprites[1]
         };
         UISprite[] handredUnitSprites = new[]
         {

@@ -1,9 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using UI.Multi;
-using UI.Multi.Entry;
-using UI.Multi.Ship;
-using UI.Multi.Top;
 using UnityEngine;
 
 /// <summary>

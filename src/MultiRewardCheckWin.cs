@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using human.server;
 
 /// <summary>
 /// マルチ報酬確認ウィンドウ

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using human.server;
 
 /// <summary>
 /// ルーム作成結果表示ウィンドウ

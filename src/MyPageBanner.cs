@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UI.MyPage;
 using UnityEngine;
 
 public class MyPageBanner : MonoBehaviour

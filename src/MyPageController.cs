@@ -244,7 +244,7 @@ public class MyPageController : SingletonBase<MyPageController> {
 			}
 		}
 		
-		view.premiumPackBtn.gameObject.SetActive(datamodel.PremiumPackState != PremiumPackState.NOT_PREMIUM_PACK);
+		view.premiumPackBtn.gameObject.SetActive(datamodel.PremiumPackState != CommonDefine.PremiumPackState.DEACTIVE);
 		Action<System.Action> premiumPackExec = (System.Action faileAction) => {
 			Heaven.ToolLog.SetLogAction(2020);
 			PurchasePremiumPackMain.CreateAdditiveScene(
@@ -480,8 +480,8 @@ public class MyPageController : SingletonBase<MyPageController> {
 					"premium_pack_end",
 					"Assets/Design/MenuUI/MenuFlow/MyPage/Prefab/panel_premium_pack_end.prefab",
 					true,
-					onLoadSuccess: null,
-					onFinished: (SimpleWin simpleWin) => {
+					onOkAction: null,
+					onCloseAction: (SimpleWin simpleWin) => {
 						if (simpleWin.IsOK) {
 							premiumPackExec(limitedOfferAction);
 						} else {

@@ -153,6 +153,10 @@ public class SSvMultiBossPoint
 }
 public class SSvMultiBoss
 {
+	public const int DEF_STATUS_UNSPAWN = 1;	// 未出現
+	public const int DEF_STATUS_FIGHTING = 2;	// 戦闘中
+	public const int DEF_STATUS_OVERTIME = 3;	// 超過討伐戦
+	public const int DEF_STATUS_CLEAR = 4;		// 討伐・撤退済み
 	public long	id;				// Event occurrence ID
 	public int	boss_id;		// Boss's ID
 	public int	img;			// Boss image ID

@@ -208,7 +208,7 @@ public class NameChangeMain : SingletonBase<NameChangeMain>
 			// which OnSingletonDestroy clears, so the group must be closed before the UI lookups
 			// below.
 			UIManager.BeginGroup( m_groupName );
-			UILayer pLayer = UIManager.Instantiate( PanelType.Main, ResourceLoader.Load( m_path + m_prefabFile ) );
+			GameObject pLayer = UIManager.Instantiate( PanelType.Main, ResourceLoader.Load( m_path + m_prefabFile ) );
 			NameChangeView nameView = pLayer.GetComponent<NameChangeView>();
 			
 			// closeAction is set before EndGroup so the view's Start, which hands it to the menu

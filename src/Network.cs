@@ -204,7 +204,7 @@ public class ServerWebAccessControl : MonoBehaviour {
 		// Only the registered instance clears its slot, so a destroyed duplicate cannot unregister
 		// the live one.
 		if (ServerWebAccessControl.instanceDic.ContainsKey(this.ServerType) && ServerWebAccessControl.instanceDic[this.ServerType] == this) {
-			ServerWebAccessControl.instanceDic[this.ServerType] = null;
+			ServerWebAccessControl.instanceDic.Remove(this.ServerType);
 		}
 	}
 #endregion

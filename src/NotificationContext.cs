@@ -5,7 +5,7 @@ public class NotificationContext
 {
     #region バッジ関連ロジック
     [Serializable]
-    public struct BadgeInfo
+    public class BadgeInfo
     {
         public GameObject obj;
         public UILabel    label;

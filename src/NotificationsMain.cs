@@ -185,7 +185,7 @@ public class NotificationsMain : SingletonBase<NotificationsMain>
 			UIManager.BeginGroup( m_groupName );
 			// Instantiate happens before any asset check on the prefab itself; the step waits only
 			// for AssetBundleManager.IsDone.
-			UILayer view = UIManager.Instantiate( PanelType.Main, ResourceLoader.Load( m_path + m_prefabFile ) );
+			GameObject view = UIManager.Instantiate( PanelType.Main, ResourceLoader.Load( m_path + m_prefabFile ) );
 			m_view = view.GetComponent<NotificationsView>();
 			// m_view is dereferenced here before the null check below, so that check does not
 			// guard this line.

@@ -44,7 +44,7 @@ public class ObjectGroupTransformerBaseView : MonoBehaviour
 	/// <summary>
 	/// ウインドウを出現させる
 	/// </summary>
-	public virtual void MoveWindowIn(bool is_reset_pos, Action onFinish = null)
+	public virtual void MoveWindowIn(bool is_reset_pos = false, Action onFinish = null)
 	{
         if (is_reset_pos)
         {
@@ -72,7 +72,7 @@ public class ObjectGroupTransformerBaseView : MonoBehaviour
 	/// <summary>
 	/// ウインドウを消滅させる
 	/// </summary>
-	public virtual void MoveWindowOut(bool is_reset_pos, Action onFinish = null)
+	public virtual void MoveWindowOut(bool is_reset_pos = false, Action onFinish = null)
 	{
         if (is_reset_pos)
         {

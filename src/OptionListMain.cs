@@ -191,7 +191,7 @@ public class OptionListMain : SingletonBase<OptionListMain>
 			// Panels made inside this group are removed by ClearGroup when the screen is
 			// destroyed.
 			UIManager.BeginGroup( m_groupName );
-			UILayer pLayer = UIManager.Instantiate( PanelType.Main, ResourceLoader.Load( m_path + m_prefabFile ) );
+			GameObject pLayer = UIManager.Instantiate( PanelType.Main, ResourceLoader.Load( m_path + m_prefabFile ) );
 			// m_view is null if the prefab has no OptionListView; then no close action is set and
 			// the buttons are not managed.
 			m_view = pLayer.GetComponent<OptionListView>();
@@ -212,7 +212,7 @@ public class OptionListMain : SingletonBase<OptionListMain>
 
 
 			// チュートリアル開放処理.
-			TutorialOpenMain.StartOperator( TutorialOpenMain.OpenType.Menu, parentObj:null, isSingleWindow: true);
+			TutorialOpenMain.StartOperator( TutorialOpenMain.OpenType.Menu, endFunc:null, checkLoadFlag: true);
 
 			// The unlock popup starts here, before the fade-in step unlocks the buttons.
 			m_proc.Func = WaitFadeIn;

@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Battle;
-using Battle.Define;
-using Battle.CAS;
+using static Battle.UI.StatusMessage;
 using Battle.UI;
 
 /// <summary>
@@ -2489,7 +2488,7 @@ public class PVPAdditionAbilityParam
 
     private bool HasEnoughMana(int num, JOB_TYPE job)
     {
-        var costList = Battle.BattleData.BattleDataUtil.GetManaCost(num, job);
+        var costList = BattleData.BattleDataUtil.GetManaCost(num, job);
 
         if (cb._charaParamInfo.IsPlayerChara)
         {
@@ -3925,19 +3924,19 @@ public class PVPAdditionAbilityParam
 
         switch (chara._battleParamInfo.jobType)
         {
-            case Battle.Define.JOB_TYPE.FIGHTER:
+            case JOB_TYPE.FIGHTER:
                 return id == 2;
-            case Battle.Define.JOB_TYPE.SHOOTER:
+            case JOB_TYPE.SHOOTER:
                 return id == 3;
-            case Battle.Define.JOB_TYPE.TANK:
+            case JOB_TYPE.TANK:
                 return id == 4;
-            case Battle.Define.JOB_TYPE.BRAVE:
+            case JOB_TYPE.BRAVE:
                 return id == 5;
-            case Battle.Define.JOB_TYPE.CANNON:
+            case JOB_TYPE.CANNON:
                 return id == 6;
-            case Battle.Define.JOB_TYPE.ALL_FIGHTER:
+            case JOB_TYPE.ALL_FIGHTER:
                 return id == 7;
-            case Battle.Define.JOB_TYPE.ALL_SHOOTER:
+            case JOB_TYPE.ALL_SHOOTER:
                 return id == 8;
         }
         return false;

@@ -1,15 +1,11 @@
 #define RECORD_ACTION_LOG
 
-using Cutin;
-using Quest.SphereIndicator;
 using System;
 using System.Collections.Generic;
 using Heaven;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using XUNITY_ResourceManager;
 using Tutorial;
-using Earth;
 
 public class PVPBattleManager : BattleManagerCommon
 {

@@ -2014,7 +2014,7 @@ public class PVPCharaAttack {
 
 		// A core from an enemy unit goes to the enemy manager, and any other type goes to the
 		// player manager at the unit's mana icon position.
-		if(cb._charaParamInfo.type == TYPE.ENEMY) {
+		if(cb._charaParamInfo.type == eCharaType.ENEMY) {
 
 			PVPEnemyManager.Inst.AddMana(manaColor, cb._statusGauge.GetManaIconPos());
 

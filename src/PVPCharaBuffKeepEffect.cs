@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using SkillDataManager;
 using Stage;
 using Battle;
 using Battle.Effect;

@@ -237,7 +237,7 @@ public class PVPCharaMotionEvent {
 		else if( atkType == PvPCharaAction.AttackType.NORMAL )
 		{
 			//通常攻撃
-			IAddUnitParam param = cb.pvpCharaAction.Param.AddUnitParam;
+			PVPAdditionUnitParam param = cb.pvpCharaAction.Param.AddUnitParam;
 			AtkCommonExec();
 
 			if (cb._charaParamInfo.IsEnemyChara && param.IsBigBoss)
@@ -251,7 +251,7 @@ public class PVPCharaMotionEvent {
 			}
 			else
 			{
-				IAddAbilityParam ability = cb.pvpCharaAction.Param.AddAbilityParam;
+				PVPAdditionAbilityParam ability = cb.pvpCharaAction.Param.AddAbilityParam;
 				int wararinf = ability.GetWideAttackRange();
 				if (wararinf != 0)
 				{
@@ -880,7 +880,7 @@ public class PVPCharaMotionEvent {
 		if (chara == null)
 			return eDirectionType.LEFT;
 
-		if (chara._skillForceDirection != CharaBehavior.eSkillForceDirection.NONE)
+		if (chara._skillForceDirection != CharaBehavior.eSkillForceDirection.DEFAULT)
 			return (chara._skillForceDirection == CharaBehavior.eSkillForceDirection.LEFT) ? eDirectionType.LEFT : eDirectionType.RIGHT;
 
 		return chara._charaParamInfo.IsPlayerChara ? eDirectionType.LEFT : eDirectionType.RIGHT;
@@ -1162,7 +1162,7 @@ public class PVPCharaMotionEvent {
 	{
 		//ステータスをもとに戻す
 		List<CharaBehavior> list = new List<CharaBehavior>();
-        IAddUnitParam param = cb.pvpCharaAction.Param.AddUnitParam;
+        PVPAdditionUnitParam param = cb.pvpCharaAction.Param.AddUnitParam;
         // A big boss, or any attack with a target list, restores all listed targets; otherwise
         // only the single target, which may be null and is skipped below.
         if (param.IsBigBoss || (targetList.Count > 0) )

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using PVPStandAlone.DataModel;
 using Battle;
 using Battle.UI;
 

@@ -524,7 +524,7 @@ public class PVPInterfaceManager : MonoBehaviour
 		view.DispSystemButton(disp);
 	}
 
-	public void ChangeCharaUI(CharaBehavior current, bool reset = true)
+	public void ChangeCharaUI(CharaBehavior current = null, bool reset = true)
 	{
 		// 心情を閉じる
 		if (reset)

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Network.BakeDefinition;
-using GameUtils;
 
 public class PVPLogDetailDialog : WindowBase
 {

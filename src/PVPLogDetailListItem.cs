@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Network.BakeDefinition;
 
 public class PVPLogDetailListItem : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Network.BakeDefinition;
 
 /// <summary>
 /// バトルログ詳細一覧用アイコンの親クラスで、アイコンの情報を設定する各メソッドを実装。

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Network;
-using Grpc.Kairos;
 
 /// <summary>
 /// PVP試合結果

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Grpc.Kairos;
 using System;
 
 /// <summary>

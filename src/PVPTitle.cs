@@ -1,6 +1,5 @@
 using UnityEngine;
 using Battle;
-using daBattleRule;
 
 using Emblem;
 

@@ -3,7 +3,6 @@
 using UnityEngine;
 using System.Collections;
 using Battle;
-using Battle.GUI;
 using Battle.UI;
 
 public class PanelBattleGUI : MonoBehaviour

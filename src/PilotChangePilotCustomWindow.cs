@@ -2,8 +2,6 @@
 * パイロット外見を変更
 */
 using UnityEngine;
-using Network;
-using DeckPair = SystemConstantMaster.PARTY_NO;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using EventSound;
-using ExpitionPrepare;
-using Constants;
 
 /// <summary>
 /// パイロットチップコンテナ - ユニット装着

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using DispInfo;
+using static DispInfo;
 using SortAndFilterDef;
-using CardUtilData;
 
 /// <summary>
 /// イベントから呼ばれるリスト処理
@@ -550,13 +549,13 @@ public class PilotChipListWin : SingletonBase<PilotChipListWin>
         pilotChipContainerView.SetData(
             pilotChipData,
             cardData,
-            showBa: false, //必殺技のオンオフ
-            iconStatus: (1 <= pilotChipData.unit_bid ? PilotChipContainerView.PilotChipIconStatus.STORE : PilotChipContainerView.PilotChipIconStatus.NONE),
-            haveAction: false,
-            grayOut: grayoutState, //グレーアウトのオンオフ
-            isLongPressDisable: isLongPressDisable,
-            isForDispOnly: false,
-            coloringAction: null
+            false, //必殺技のオンオフ
+            (1 <= pilotChipData.unit_bid ? PilotChipContainerView.PilotChipIconStatus.EQUIPMENT : PilotChipContainerView.PilotChipIconStatus.NONE),
+            false,
+            grayoutState, //グレーアウトのオンオフ
+            isLongPressDisable,
+            false,
+            null
             );
 
         // The grayOut value passed to SetData is replaced by the per-chip rule when greying is

@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using Template.Data;
-using TextureUtil;
 
 /// <summary>
 /// Plays a character's voice cues in a fixed order, one per button press, after the cue sheet has

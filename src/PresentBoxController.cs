@@ -1,7 +1,6 @@
 #define RECORD_ACTION_LOG
 using UnityEngine;
 using System.Collections.Generic;
-using CALL;
 using SMS.Define;
 using Heaven;
 

@@ -3,7 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using HttpWWW_Heaven;
 using UnityEngine;
 using InAppPurchase;
 
@@ -1048,7 +1047,7 @@ public class PurchaseCpMain : SingletonBase<PurchaseCpMain>
 			offerWin.SetCp(haveCP_);
 			offerWin.OnAction = delegate (LimitedOfferWindow.Action act)
 			{
-				if( act == LimitedOfferWindow.Action.CLICK_ACT_ON_TRANSACTION )
+				if( act == LimitedOfferWindow.Action.CLICK_SPECIFIED_COMMERCIAL_TRANSACTION_ACT )
 				{
 					m_btn_state = BTN_STATE.OPEN_SPECIFIED_COMMERCIAL_TRANSACTION_ACT;
 					m_proc.Func = WaitTouch;
@@ -1216,7 +1215,7 @@ public class PurchaseCpMain : SingletonBase<PurchaseCpMain>
 		{
 			offerWin.SetCp (haveCP_);
 			offerWin.OnAction = delegate (LimitedOfferWindow.Action act) {
-				if (act == LimitedOfferWindow.Action.CLICK_ACT_ON_TRANSACTION) {
+				if (act == LimitedOfferWindow.Action.CLICK_SPECIFIED_COMMERCIAL_TRANSACTION_ACT) {
 					m_btn_state = BTN_STATE.OPEN_SPECIFIED_COMMERCIAL_TRANSACTION_ACT;
 					m_proc.Func = WaitTouch;
 					SetDialogEnable (false);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DeckDef = SortAndFilterDef.DeckSortType;
 using UnitDef = SortAndFilterDef.UnitSortType;
 
 public class PvPRankingContainer : MonoBehaviour

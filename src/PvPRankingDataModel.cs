@@ -75,7 +75,7 @@ public class PvPRankingDataModel : ConnectBase
 
         // The callback and the count are set only after the request is accepted. A refused request
         // leaves both unchanged and returns false.
-        var accepted = Request(apiRequest, callbackRankingList, errorHandler: errorHandler);
+        var accepted = Request(apiRequest, callbackRankingList, errorMessageHandler: errorHandler);
         if (accepted)
         {
             this.dlgtCallbackRankingList = dlgt;
@@ -120,7 +120,7 @@ public class PvPRankingDataModel : ConnectBase
     {
         var apiRequest = GameArenaRankingRewardInfoRequest.Create();
 
-        var accepted = Request(apiRequest, callbackRankingRewardInfo, errorHandler: errorHandler);
+        var accepted = Request(apiRequest, callbackRankingRewardInfo, errorMessageHandler: errorHandler);
         if (accepted)
         {
             this.dlgtCallbackRankingRewardInfo = dlgt;
@@ -169,7 +169,7 @@ public class PvPRankingDataModel : ConnectBase
     {
         var apiReqest = GameArenaRookieRewardInfoRequest.Create();
 
-        var accepted = Request(apiReqest, callbackRookieRewardInfo, errorHandler: errorHandler);
+        var accepted = Request(apiReqest, callbackRookieRewardInfo, errorMessageHandler: errorHandler);
         if (accepted)
         {
             // The rookie request stores its callback in the same field as the ranking-reward

@@ -1,10 +1,5 @@
 using System;
 using UnityEngine;
-using GameUtils;
-using Network;
-using Network.ConfigDefinition.UserConfig;
-using Network.BakeDefinition;
-using Network.ConfigDefinition;
 
 /// <summary>
 /// ランキング一覧画面の Window.

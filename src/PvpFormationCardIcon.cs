@@ -585,7 +585,7 @@ public class PvpFormationCardIcon : UIDragDropItem
 
                         ///////////////////////////
                         // カードの表示情報設定
-                        iconBase.Setup(data, user_id: user_id, p: m_main_pilot);
+                        iconBase.Setup(data, userId: user_id, pilotChip_: m_main_pilot);
 
                         // 指定ユニット
                         if(isDesignated)
@@ -1499,7 +1499,7 @@ public class PvpFormationCardIcon : UIDragDropItem
                                         // first match opens.
                                         if (m_enemy_ship != null && iconBase.CardBID == m_enemy_ship.bid)
                                         {
-                                            CardDetailManager.ShowCardDetailCaptain(m_enemy_ship);
+                                            CardDetailManager.ShowCardDetailCaptain(m_enemy_ship, false);
                                             isSeSelect = true;
                                         }
 

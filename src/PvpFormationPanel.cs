@@ -1601,7 +1601,7 @@ public class PvpFormationPanel : ObjectGroupTransformerBaseView
         }
     }
 
-    public void UpdateIconStatus(bool is_anim)
+    public void UpdateIconStatus(bool is_anim = false)
 	{
         var ally_row = m_scene_mode == (int)SCENE_MODE.ALLY_SELECT_MODE || m_scene_mode == (int)SCENE_MODE.LOG_DEFENSE_MODE || m_scene_mode == (int)SCENE_MODE.LOG_GUILD_DEFENSE_MODE ? m_formation_right.Count : m_formation_right.Count - 1;
 		var enemy_row = m_scene_mode == (int)SCENE_MODE.ENEMY_SELECT_MODE ? m_formation_left.Count : m_formation_left.Count - 1;

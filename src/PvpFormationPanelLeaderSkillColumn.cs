@@ -46,7 +46,7 @@ public class PvpFormationPanelLeaderSkillColumn : MonoBehaviour
     /// Shows the "no leader skill" text first, so a zero or negative id, or an id with no data,
     /// leaves that text in place.
     /// </summary>
-    public void SetLeaderSkill(int leader_skill_bid) {
+    public void SetLeaderSkill(int leader_skill_bid = 0) {
         m_txt_leader_skill_detail.text = Localization.Get("PVP_FORMATION_TXT_NO_LEADER_SKILL");
         if(leader_skill_bid > 0) {
             SSvSkillLeaderBaseData slbd = DataContext.GetSkillLeaderBaseData(leader_skill_bid, false);

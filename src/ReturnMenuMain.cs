@@ -1,17 +1,7 @@
 using System;
 using System.Collections.Generic;
-using BattleDataCache;
-using DominationDatamodel;
-using Heaven.Task;
-using SNUH.CommonBridge;
 using Tutorial;
 using UnityEngine;
-using UnityEngine.UI;
-using GameMessage;
-using Message;
-using LocalPushNotification = Heaven.LocalPushNotification;
-using Heaven.Notification;
-using HeavenNotification = Heaven.HeavenNotification;
 
 /// <summary>
 /// ホーム画面に返るには必須クラスです。
@@ -224,7 +214,7 @@ public class ReturnMenuMain : SingletonBase<ReturnMenuMain>
                 }
                 else
                 {
-                    GameMultiBattleResultResponse multiResultResponse = BattleDataManager.vs_data.resultResponse as Message.GameMultiBattleResultResponse;
+                    GameMultiBattleResultResponse multiResultResponse = BattleDataManager.vs_data.resultResponse as GameMultiBattleResultResponse;
                     //強制終了だった場合に拠点に返すために情報を渡す
                     if ( multiResultResponse != null
                         && 1 == multiResultResponse.is_destroy )
@@ -349,12 +339,12 @@ public class ReturnMenuMain : SingletonBase<ReturnMenuMain>
 					        { "raid_level", raidLevel },
 				        });
                     }
-                    else if (DataContext.GetQuestBaseData(BattleDataManager.quest_id).type == BaseQuestData.QUEST_TYPE.RAID)
+                    else if (DataContext.GetQuestBaseData(BattleDataManager.quest_id).type == GameDef.QUEST_TYPE_RAID)
                     {
                         MissionSelectionDataInfo.UnlockQuest unlockInfo = new MissionSelectionDataInfo.UnlockQuest();
                         if (BattleManager.Get().ResultConnecter.Response != null)
                         {
-                            Message.GameRaidResultResponse response = BattleManager.Get().ResultConnecter.Response as Message.GameRaidResultResponse;
+                            GameRaidResultResponse response = BattleManager.Get().ResultConnecter.Response as GameRaidResultResponse;
                             unlockInfo.unlockIds = response.next_id_list;
                         }
 
@@ -372,7 +362,7 @@ public class ReturnMenuMain : SingletonBase<ReturnMenuMain>
                         MissionSelectionDataInfo.UnlockQuest unlockInfo = new MissionSelectionDataInfo.UnlockQuest();
                         if (BattleManager.Get().ResultConnecter.Response != null)
                         {
-                            Message.GameQuestResultResponse response = BattleManager.Get().ResultConnecter.Response as Message.GameQuestResultResponse;
+                            GameQuestResultResponse response = BattleManager.Get().ResultConnecter.Response as GameQuestResultResponse;
 
                             dropInfo.clear = response.clear;
                             dropInfo.comp = response.comp;

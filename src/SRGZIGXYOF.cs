@@ -1,11 +1,4 @@
 using UnityEngine;
-using SRGZIGXYOF;
-using SRGZIGXYOF.Enums;
-using SRGZIGXYOF.MasterInfo;
-using SRGZIGXYOF.User;
-using SRGZIGXYOF.Util;
-using SRGZIGXYOF.WebUtil;
-using SRGZIGXYOF.WebUtil.Response;
 
 /// <summary>
 /// Builds the post for game/QuestSpecialAbilityList.do with a single "qid" field. The same pattern

@@ -1,7 +1,5 @@
 using Newtonsoft.Json;
 
-using JALTARO_Data;
-using JALTARO;
 /// <summary>
 /// #. アリーナクエストマスタクラス
 /// クエストの情報を保持するクラス

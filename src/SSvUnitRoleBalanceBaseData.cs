@@ -1,6 +1,4 @@
 using UnityEngine;
-using Extensions;
-using Scm.Common.Master;
 
 /// <summary>
 /// 初期化系の対象

@@ -726,7 +726,7 @@ public class SceneManager : SingletonBase<SceneManager>
 									  bool release = true,
 									  bool initialize = false,
 									  bool fadeout = true,
-									  KeyValuePair<string, object>[] args = null )
+									  params KeyValuePair<string, object>[] args )
 	{
 
 		string dir = string.Empty;

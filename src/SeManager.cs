@@ -1,7 +1,7 @@
-using CriWare;
-using SDS.Sound;
 using System;
 using System.Collections.Generic;
+using Battle.Sound;
+using Multi.Sound;
 
 /// <summary>SE管理クラス</summary>
 public partial class SeManager

@@ -120,14 +120,14 @@ public class SellPilotChip : SellCommon
 				pilotChipList.ToArray(),
 				nextGold,
 				addGold,
-				nextCampaign: null,
-				next_text: null,
-				sellWindowCloseAction: () => { SeManager.PlaySE(SECommonDef.WINDOW_CLOSE, false); },
-				sellAction: () => { CheckCampaign(pilotChipList); },
-				selectCloseAction: null,
-				ok: Localization.Get("SELL_CONFIRMATION_OK"),
-				cancel: Localization.Get("SELL_CONFIRMATION_NO"),
-				option: DialogBase.Option.None
+				null,
+				null,
+				() => { SeManager.PlaySE(SECommonDef.WINDOW_CLOSE, false); },
+				() => { CheckCampaign(pilotChipList); },
+				null,
+				Localization.Get("SELL_CONFIRMATION_OK"),
+				Localization.Get("SELL_CONFIRMATION_NO"),
+				DialogBase.Option.None
 			);
 		}
 	}

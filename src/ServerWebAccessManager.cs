@@ -223,7 +223,7 @@ public class ServerWebAccessManager : MonoBehaviour {
 					m_Phase = Phase.WaitRetry;
 				} else if (m_ErrorFlg) {
 					if (m_ErrMsgHandler == null || m_ErrMsgHandler(oResponse) == false) {
-						NetworkExceptionDialog.Request(NetworkExceptionDialog.CALLER_ID.WEBACCESS_NORMAL, m_Exception);
+						NetworkExceptionDialog.Request(NetworkExceptionDialog.CALLER_ID.WEBACCESS_NORMAL, m_Exception, null);
 					}
 					m_Phase = Phase.Error;
 				} else {
@@ -345,9 +345,7 @@ public class ServerWebAccessManager : MonoBehaviour {
 		m_WebResponseQueue.Clear();
 		// 自身が終了した時にディクショナリの値を削除する。
 		if (instanceDic.ContainsKey(this.ServerType) && instanceDic[this.ServerType] == this) {
-			// The key is set to null, not removed, so Init treats the type as still taken. A later
-			// manager for the same type is destroyed, and Instance returns null.
-			instanceDic[this.ServerType] = null;
+			instanceDic.Remove(this.ServerType);
 		}
 	}
 

@@ -3,7 +3,6 @@ using System.Security.Cryptography;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Runtime.Remoting;
-using UMM;
 
 /// <summary>
 /// Holds one server call from request through parsed reply; the phase only moves WaitResponse -&gt;
@@ -44,9 +43,9 @@ public class ServerWebRequest {
 	/// commonInitialize clears every handler and m_FuncObj, so it must run before the handlers
 	/// below are assigned or they would be wiped.
 	/// </summary>
-	public ServerWebRequest(string stURL,  WWWForm oWWWForm, ServerResponseDelegate dlgt, ServerResponseDelegate errDlgt, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, string Type, ServerWebRequestFunctions funcObj) {
+	public ServerWebRequest(string stURL,  WWWForm oWWWForm, ServerResponseDelegate dlgt, ServerResponseDelegate errDlgt, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, string sw_tag, ServerWebRequestFunctions funcs) {
 	
-		commonInitialize(stURL, Type);
+		commonInitialize(stURL, sw_tag);
 
 		this.oWWWForm = oWWWForm;
 		m_respDlgt    = dlgt;
@@ -54,7 +53,7 @@ public class ServerWebRequest {
 		m_errmsgHandler = errmsgHandler;
 		m_errmsgHandlerFatal = errmsgHandlerFatal;
 		m_isRetryFunc = null;
-		m_FuncObj = funcObj;
+		m_FuncObj = funcs;
 	}
 
 	public Phase    phase     { get { return ePhase;}}	// 現在の段階

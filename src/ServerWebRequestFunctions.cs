@@ -6,6 +6,20 @@ using UnityEngine;
 public abstract class ServerWebRequestFunctions
 {
 	/// <summary>
+	/// どこのサーバに投げるか: ゲーム(SIM)サーバとチャットサーバ
+	/// </summary>
+	public enum SERVER_TYPE
+	{
+		SIM,
+		CHAT,
+	}
+
+	/// <summary>
+	/// Called with the server type when a request ends (the success or the error handler).
+	/// </summary>
+	public delegate void ServerResponseDelegate(SERVER_TYPE serverType);
+
+	/// <summary>
 	/// Factory pair that each request type registers in its constructor, so callers build requests
 	/// and responses without knowing the concrete type.
 	/// </summary>

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using GooglePlayGames;
 using UnityEngine.SocialPlatforms;
-using GooglePlayGames.BasicApi;
 
 //---------------------------------------------
 //

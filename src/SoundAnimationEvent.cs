@@ -1,8 +1,6 @@
 using UnityEngine;
 using Battle.Sound;
-using Battle.Ui;
 using Multi.Sound;
-using UI.MultiMission;
 
 // アニメーションイベントからSEを鳴らす
 public class SoundAnimationEvent : MonoBehaviour

@@ -336,7 +336,7 @@ public class SystemOptionsMain : SingletonBase<SystemOptionsMain>
 		if( m_trans_controller != null &&
 			m_trans_controller.IsAnyObjMoving_cb() )
 		{
-			SceneManager.ReturnToScene( SceneManager.SceneList.MyPage, SceneManager.Type.Object, isUnloadClear: true );
+			SceneManager.ReturnToScene( SceneManager.SceneList.MyPage, SceneManager.Type.Object, true );
 			m_proc.Func = null;
 		}
 	}

@@ -298,7 +298,7 @@ public class TitleMain : SingletonBase<TitleMain>
 		case RequestStatus.Fail:
 			if (isRegistFatalError)
 			{
-				SceneManager.ReturnToScene(SceneManager.SceneList.Title, SceneManager.Type.Object, is_pooling: true, 0.3f, is_skip: true, is_immediate: true);
+				SceneManager.ReturnToScene(SceneManager.SceneList.Title, SceneManager.Type.Object, true, 0.3f, true, true);
 				proc.Func = null;
 			}
 			else
@@ -343,15 +343,15 @@ public class TitleMain : SingletonBase<TitleMain>
 		// achievement 10001.
 		if (buttonBattleStartPressed)
 		{
-			SceneManager.ReturnToScene(SceneManager.SceneList.TitleDebugBattle, SceneManager.Type.Object, is_pooling: false, 0.3f, is_skip: true, is_immediate: true);
+			SceneManager.ReturnToScene(SceneManager.SceneList.TitleDebugBattle, SceneManager.Type.Object, false, 0.3f, true, true);
 		}
 		else if (buttonTutorialPressed)
 		{
-			SceneManager.ReturnToScene(SceneManager.SceneList.TutorialDebug, SceneManager.Type.Object, is_pooling: false, 0.3f, is_skip: true, is_immediate: true);
+			SceneManager.ReturnToScene(SceneManager.SceneList.TutorialDebug, SceneManager.Type.Object, false, 0.3f, true, true);
 		}
 		else if (buttonTestBattleStartPressed)
 		{
-			SceneManager.ReturnToScene(SceneManager.SceneList.TestBattleSelecet, SceneManager.Type.Object, is_pooling: true, 0.3f, is_skip: true, is_immediate: true);
+			SceneManager.ReturnToScene(SceneManager.SceneList.TestBattleSelecet, SceneManager.Type.Object, true, 0.3f, true, true);
 		}
 		else if (!SaveContext.IsTutorialClear)
 		{
@@ -360,7 +360,7 @@ public class TitleMain : SingletonBase<TitleMain>
 		else
 		{
 			SocialAchievement.ReportAchievement(10001);
-			SceneManager.ReturnToScene(SceneManager.SceneList.WebView, SceneManager.Type.Object, is_pooling: false, 0.3f, is_skip: true, is_immediate: true);
+			SceneManager.ReturnToScene(SceneManager.SceneList.WebView, SceneManager.Type.Object, false, 0.3f, true, true);
 		}
 		proc.Func = null;
 	}

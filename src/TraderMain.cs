@@ -72,7 +72,7 @@ public class TraderMain : SingletonBase<TraderMain>
         if (m_view != null) {
             m_view.OnClickBackBtn();
         } else {
-            Disposable.SeManager.PlaySE(SECommonDef.BUTTON_OK);
+            SeManager.PlaySE(SECommonDef.BUTTON_OK);
             SceneManager.BackScene();
         }
     }
@@ -169,7 +169,7 @@ public class TraderMain : SingletonBase<TraderMain>
             UIManager.BeginGroup(m_groupName);
 
             {
-                GameObject prefab = ResourceLoader.Load(m_path + m_prefabFile);
+                GameObject prefab = ResourceLoader.Load(m_path + m_prefabFile) as GameObject;
                 GameObject panel_object = UIManager.Instantiate(PanelType.Main, prefab);
                 m_view = panel_object.GetComponent<TraderView>();
                 m_view.m_closeAction = delegate() { BackAction(); };

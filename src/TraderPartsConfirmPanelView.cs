@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Disposable;
 
 public class TraderPartsConfirmPanelView : ObjectGroupTransformerBaseView 
 {

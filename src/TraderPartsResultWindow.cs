@@ -19,7 +19,7 @@ public class TraderPartsResultWindow : SimpleOKWindow
                 this.m_parts_detail_draw.SetTouchState(false);
                 this.m_parts_detail_draw.SetData(data);
 				// The obtain sound plays only when the parts data resolves.
-				Disposable.SeManager.PlaySE(SECommonDef.CARD_OBTAIN_CUC);
+				SeManager.PlaySE(SECommonDef.CARD_OBTAIN_CUC);
             }
         }
     }

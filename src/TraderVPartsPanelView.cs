@@ -311,7 +311,7 @@ public class TraderVPartsPanelView : ObjectGroupTransformerBaseView
 					// shown as equipped.
 					item.Dimmed = true;
 					item.StateEquip = enforce_display_data[next].vpartsInfo.unit_id > 0 ?
-						VPartsItemView.EQUIP_STATE.EQUIPED :
+						VPartsItemView.EQUIP_STATE.EQUIPMENT :
 						VPartsItemView.EQUIP_STATE.NONE;
 				}
 			};

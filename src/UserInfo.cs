@@ -970,7 +970,7 @@ public class UserInfo : ConnectBase
 				}
 				, true
 			);
-		});
+		}, null);
 	}
 
 	/// <summary>
@@ -1095,13 +1095,13 @@ public class UserInfo : ConnectBase
 				}
 				, true
 			);
-		});
+		}, null);
 	}
 
 	/// <summary>
 	/// 所持ユニットリストの更新
 	/// </summary>
-	public bool UpdateCardList(Action<bool> onFinished)
+	public bool UpdateCardList(Action<bool> onFinished = null)
 	{
 		return Request(GameUserCardListRequest.Create(), (bool success, ServerWebResponse response) =>
 			{

@@ -1,4 +1,3 @@
-using MainGameFlow;
 using System;
 using UnityEngine;
 

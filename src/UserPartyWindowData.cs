@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 //部隊編成ウィンドウのデータ管理クラス アウトゲームの表示系ではない
-public class UserPartyWindowData
+public partial class UserPartyWindowData
 {
 	//チーム数　部隊編成クラスから参照される
 	private const int m_team_max = 10;

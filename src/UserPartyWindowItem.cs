@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class UserPartyWindowItem : MonoBehaviour
+public partial class UserPartyWindowItem : MonoBehaviour
 {
 	public SpriteUnitRoleIcon m_sprRole;
 

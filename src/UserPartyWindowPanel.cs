@@ -1228,7 +1228,7 @@ public class UserPartyWindowPanel : ObjectGroupTransformerBaseView
                 listManager.UnitListController.LoadItemStart(
                     listManager.LoadUnitSortInfo(BATTLE_FORMATION_SHIP_SORT_KEY, new[] { SortAndFilterDef.UnitSortType.GET_HIGH }),
                     DispInfo.ShowTarget.SHIP, DispInfo.ShowTarget.SHIP,
-                    onLoadFinish: () =>
+                    onLoadStart: () =>
                     {
                         // リスト画面に渡すカード情報作成
                         List<Tuple<IconBaseManager.IconType, bool, int, SSvCard>> iconType = GetEquipedCardList( caller );
@@ -1263,12 +1263,12 @@ public class UserPartyWindowPanel : ObjectGroupTransformerBaseView
                         }
                         listManager.UnitListController.IconState( iconType );
                     },
-                    languge: () =>
+                    onLoaded: () =>
                     {
                         listManager.MoveIn();
                         listManager.SetActivePossessionInfo( false );
                     },
-                    bIsDisableSearchButton: false,
+                    lockStateFlag: false,
                     specificAbilityType: StructDefExtentions.SpecificAbilityType.NONE
                 );
 
@@ -1436,7 +1436,7 @@ public class UserPartyWindowPanel : ObjectGroupTransformerBaseView
                 listManager.UnitListController.LoadItemStart(
                     listManager.LoadUnitSortInfo(BATTLE_FORMATION_UNIT_SORT_KEY, new[] { SortAndFilterDef.UnitSortType.GET_HIGH }),
                     DispInfo.ShowTarget.UNIT, DispInfo.ShowTarget.UNIT,
-                    onLoadFinish: ()=>
+                    onLoadStart: ()=>
                     {
                        // リスト画面に渡すカード情報作成
                         List<Tuple<IconBaseManager.IconType, bool, int, SSvCard>> iconType = GetEquipedCardList( caller );
@@ -1471,14 +1471,14 @@ public class UserPartyWindowPanel : ObjectGroupTransformerBaseView
                         }
                         listManager.UnitListController.IconState( iconType );
                     },
-                    languge: ()=>
+                    onLoaded: ()=>
                     {
                         listManager.MoveIn();
                         listManager.SetActivePossessionInfo( true );
                         listManager.PossessionNum = UserInfo.Inst.CardNum;
                         listManager.PossessionMax = UserInfo.Inst.CardMax;
                     },
-                    bIsDisableSearchButton: false,
+                    lockStateFlag: false,
                     specificAbilityType: SpecificAbilityType
                 );
 
@@ -1704,7 +1704,7 @@ public class UserPartyWindowPanel : ObjectGroupTransformerBaseView
                 listManager.UnitListController.LoadItemStart(
                     listManager.LoadUnitSortInfo(BATTLE_FORMATION_SUP_SORT_KEY, new[] { SortAndFilterDef.UnitSortType.GET_HIGH }),
                     DispInfo.ShowTarget.SUPPORT, DispInfo.ShowTarget.SUPPORT,
-                    onLoadFinish: () =>
+                    onLoadStart: () =>
                     {
                         // The data may have been reset while the list loaded, so the icons are
                         // skipped in that case.
@@ -1741,12 +1741,12 @@ public class UserPartyWindowPanel : ObjectGroupTransformerBaseView
                         }
                         listManager.UnitListController.IconState( iconType );
                     },
-                    languge: () =>
+                    onLoaded: () =>
                     {
                         listManager.MoveIn();
                         listManager.SetActivePossessionInfo( false );
                     },
-                    bIsDisableSearchButton: false,
+                    lockStateFlag: false,
                     specificAbilityType: StructDefExtentions.SpecificAbilityType.NONE
                 );
 

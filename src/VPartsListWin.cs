@@ -297,8 +297,8 @@ public class VPartsListWin : SingletonBase<VPartsListWin>
 				SSvCard currentCard = null;
 				if(UserInfo.Inst != null && vpartsList[next].unit_id > 0 && UserInfo.Inst.CardList != null)
 					currentCard = UserInfo.Inst.CardList.Find(t => t.uniq_id == vpartsList[next].unit_id);
-                conView.Draw(new InventoryVPartsItemData() { vpartsInfo=vpartsList[next], isDispNew=false, isNew=false });
-                conView.StateEquip = vpartsList[next].unit_bid > 0 ? VPartsItemView.EQUIP_STATE.EQUIP_THE_REST : VPartsItemView.EQUIP_STATE.NONE;
+                conView.Draw(new InventoryVPartsItemData() { vpartsInfo=vpartsList[next], isDispNew=false, isNew=false }, null);
+                conView.StateEquip = vpartsList[next].unit_bid > 0 ? VPartsItemView.EQUIP_STATE.EQUIPMENT_OTHER : VPartsItemView.EQUIP_STATE.NONE;
 
 				if(grayoutState)
 					conView.GrayOut = IsGreyOut(conView, vpartsList[next]);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CommonTransitionScrollView;
 
 // 報酬系のウィンドウはもれなくスクリプトをアタッチ
 public class VPartsObtainWindow : VPartsDetailWindow

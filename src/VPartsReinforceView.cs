@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using SMVoiceDef;
 
 public class VPartsReinforceView : VPartsDetailView
 {
@@ -123,6 +122,18 @@ public class VPartsReinforceView : VPartsDetailView
 	
 	[SerializeField]
 	private GameObject objEnforceCampaignFlag_CP = null;
+
+	[SerializeField]
+	private UILabel txtValMain = null;
+
+	[SerializeField]
+	private List<UILabel> txtLabelSubNum = null;
+
+	[SerializeField]
+	private List<UILabel> txtLabelSub = null;
+
+	[SerializeField]
+	private List<UILabel> txtValSub = null;
 
 	[SerializeField]
 	private Transform transSubOpenEffect = null;

@@ -1,5 +1,4 @@
 using System;
-using UniLinq;
 using UnityEngine;
 
 public class VPartsSortWin : SortAndFilterBase

@@ -9,7 +9,7 @@ using Stage;
 /// Tracks how a battle wave resolves. The wave's win_cond value decides which enemies must fall,
 /// and the battle rule decides what counts as a party loss.
 /// </summary>
-public class WinCondition
+public partial class WinCondition
 {
     /// <summary>
     /// Display names keyed by win_cond. A key with no entry falls back to entry 0 in

@@ -1,5 +1,4 @@
 using UnityEngine;
-using chCommon.Debugger;
 using lormeLor;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Elements.EventCommand;
 using Heaven.Linq;
 using System.Linq;
 /// <summary>

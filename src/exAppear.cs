@@ -2,7 +2,6 @@ using UnityEngine;
 
 using Heaven.Linq;
 
-using PvpBattle.Command;
 using Battle.Sound;
 
 /// <summary>

@@ -1,5 +1,5 @@
 using Battle.Extensions;
-using Battle.BattleData;
+using BattleData;
 
 namespace Battle
 {

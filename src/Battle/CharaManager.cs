@@ -512,7 +512,7 @@ namespace Battle
                 }
 
                 // コンビNPC
-                if (target_._battleParamInfo.helperType != eHelperType.NONE ||
+                if (target_._battleParamInfo.helperType != HelperType.None ||
                     target_._battleParamInfo.moveType == MOVE_TYPE.SHIP)
                 {
                     return combi;
@@ -579,7 +579,7 @@ namespace Battle
                 foreach (var chara in searchCombiChara.Copy())
                 {
                     // コンビNPC
-                    if (chara._battleParamInfo.helperType != eHelperType.NONE)
+                    if (chara._battleParamInfo.helperType != HelperType.None)
                     {
                         continue;
                     }

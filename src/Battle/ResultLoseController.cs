@@ -1,20 +1,8 @@
 using UnityEngine;
-using SimpleJSON;
 using System;
-using Evolve;
 using Battle;
-using Battle.View;
-using Player;
 using Heaven;
 
-using EvolutionDefine;
-using eOverkillType = EvolutionDefine.eOverkillType;
-using eMaterialType = EvolutionDefine.eMaterialType;
-using MaterialData = EvolutionDefine.MaterialData;
-using eEvolutionResult = EvolutionDefine.eEvolutionResult;
-using Check = ParameterController.eEvolutionCheckCode;
-using CheckMax = ParameterController.eEvolutionCheckCodeMax;
-using CheckResult = ParameterController.EvolutionCheckResult;
 
 namespace Battle
 {

@@ -16,7 +16,7 @@ namespace BattleData
 		/// <param name="image">画像.</param>
 		/// <param name="abilityID">アビリティID.引数で受けているのは、発動したアビリティのID特定に使用されるから.</param>
 		/// <param name="isPVP">PVPかどうか.</param>
-		public static AbilityParam Create(int[] conds, float[] condVals, int[] paramTypes, float[] paramValues, string errorPrefix, string image, int abilityID, bool isPVP)
+		public static AbilityParam Create(int[] conds, float[] condVals, int[] paramTypes, float[] paramValues, string errorPrefix, string image, int abilityID, bool isPVP = false)
 		{
 			// Prefix for any range-check error, so a failing entry can be traced back to the data
 			// row that produced it.

@@ -96,7 +96,7 @@ namespace BattleData
 				return;
 			}
 
-			BaseData.GetBaseData baseData = new BaseData.GetBaseData();
+			GetBaseData baseData = new GetBaseData();
 			var info = baseData.MakeInfo(unit, checkArena);
 			makeUnitInfo(info, checkArena);
 		}
@@ -111,7 +111,7 @@ namespace BattleData
 				return;
 			}
 
-			BaseData.GetBaseData baseData = new BaseData.GetBaseData();
+			GetBaseData baseData = new GetBaseData();
 			var info = baseData.MakeInfo(unitID, -1, checkArena);
 			makeUnitInfo(info, checkArena);
 		}
@@ -125,7 +125,7 @@ namespace BattleData
 		/// <summary>
 		/// A null baseInfo adds nothing, which covers unit IDs that have no base data.
 		/// </summary>
-		private void makeUnitInfo(BaseData.BaseDataInfo baseInfo, bool checkArena)
+		private void makeUnitInfo(BaseDataInfo baseInfo, bool checkArena)
 		{
 			if (baseInfo == null)
 			{
@@ -375,7 +375,7 @@ namespace BattleData
 		/// </summary>
 		public void MakeMiniUnitInfo(int unitID)
 		{
-			BaseData.GetBaseData baseData = new BaseData.GetBaseData();
+			GetBaseData baseData = new GetBaseData();
 			var info = baseData.MakeInfo(unitID, -1, false);
 			if (info == null)
 			{
@@ -398,7 +398,7 @@ namespace BattleData
 				return;
 			}
 
-			BaseData.GetBaseData baseData = new BaseData.GetBaseData();
+			GetBaseData baseData = new GetBaseData();
 			var info = baseData.MakeCapInfo(capID);
 			makeShipInfo(info, isArena);
 		}
@@ -407,7 +407,7 @@ namespace BattleData
 		/// omega_movie, and there is only the normal finish, so the arena and story branches each
 		/// add at most one movie set.
 		/// </summary>
-		private void makeShipInfo(BaseData.CapBaseDataInfo baseInfo, bool isArena)
+		private void makeShipInfo(CapBaseDataInfo baseInfo, bool isArena)
 		{
 			if (baseInfo == null)
 			{
@@ -622,7 +622,7 @@ namespace BattleData
 				return;
 			}
 
-			BaseData.GetBaseData baseData = new BaseData.GetBaseData();
+			GetBaseData baseData = new GetBaseData();
 			var info = baseData.MakeInfo(unit, checkArena);
 			if (info == null)
 			{
@@ -638,7 +638,7 @@ namespace BattleData
 		/// </summary>
 		public void MakeUnitTexInfo(int unitID, bool checkArena)
 		{
-			BaseData.GetBaseData baseData = new BaseData.GetBaseData();
+			GetBaseData baseData = new GetBaseData();
 			var info = baseData.MakeInfo(unitID, -1, checkArena);
 			if (info == null)
 			{
@@ -674,7 +674,7 @@ namespace BattleData
 		//-------------------------------------
 		public void MakeCaptainTexInfo(int capID)
 		{
-			BaseData.GetBaseData baseData = new BaseData.GetBaseData();
+			GetBaseData baseData = new GetBaseData();
 			var info = baseData.MakeCapInfo(capID);
 			if (info == null)
 			{

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using BattleData;
-using Utility;
-using JALTARO;
-using BattleStateMachineInternal;
 
 namespace BattleData
 {

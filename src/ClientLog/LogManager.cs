@@ -4,7 +4,7 @@ using System;
 using System.Linq;
 
 namespace ClientLog {
-	public class LogManager : SingletonBase<LogManager> {
+	public partial class LogManager : SingletonBase<LogManager> {
 		public class LogInfo {
 			public long time;
 			public int logAction;

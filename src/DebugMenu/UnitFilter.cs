@@ -1,6 +1,4 @@
-using Heaven.Collections;
 using Heaven.Linq;
-using Heaven.Std;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,3 @@
-using Live2DModelAssets;
-using MainGameFlow;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

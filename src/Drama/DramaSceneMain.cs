@@ -1,5 +1,3 @@
-using Live2DModelAssets;
-using MainGameFlow;
 using System;
 using System.Linq;
 using UnityEngine;

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Security.Cryptography;
 using UnityEngine;
 using Heaven_Script = global::Heaven;
-using SortAndFilter;
-using ChipPopup;
 
 namespace EvolveMenu {
 	/// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Gsc.View;
 
 namespace GashaStepupDescriptionList
 {

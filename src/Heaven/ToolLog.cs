@@ -7,7 +7,7 @@ namespace Heaven
 	/// Keeps the most recent 20 player actions, newest at index 0, and forwards each one to the
 	/// client log and SmartBeat.
 	/// </summary>
-	public class ToolLog
+	public partial class ToolLog
 	{
 		public static Action onSetLog;
 

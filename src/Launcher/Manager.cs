@@ -139,51 +139,51 @@ namespace Launcher
         /// <summary>
         /// ランチャー通知
         /// </summary>
-        [SerializeField] NotificationContext.BadgeInfo m_launcherNotificationInfo = null;
+        [SerializeField] NotificationContext.BadgeInfo m_launcherNotificationInfo;
         /// <summary>
         /// オプション通知
         /// </summary>
-        [SerializeField] NotificationContext.BadgeInfo m_optionNotificationInfo = null;
+        [SerializeField] NotificationContext.BadgeInfo m_optionNotificationInfo;
         /// <summary>
         /// リスト通知
         /// </summary>
-        [SerializeField] NotificationContext.BadgeInfo m_listNotificationInfo = null;
+        [SerializeField] NotificationContext.BadgeInfo m_listNotificationInfo;
         /// <summary>
         /// ショップ通知
         /// </summary>
-        [SerializeField] NotificationContext.BadgeInfo m_shopNotificationInfo = null;
+        [SerializeField] NotificationContext.BadgeInfo m_shopNotificationInfo;
         /// <summary>
         /// フレンド通知
         /// </summary>
-        [SerializeField] NotificationContext.BadgeInfo m_friendNotificationInfo = null;
+        [SerializeField] NotificationContext.BadgeInfo m_friendNotificationInfo;
         /// <summary>
         /// チップトレーダー通知
         /// </summary>
-        [SerializeField] NotificationContext.BadgeInfo m_chipTradeNotificationInfo = null;
+        [SerializeField] NotificationContext.BadgeInfo m_chipTradeNotificationInfo;
         /// <summary>
         /// 他のチップトレーダー通知
         /// </summary>
-        [SerializeField] NotificationContext.BadgeInfo m_chipTradeOtherNotificationInfo = null;
+        [SerializeField] NotificationContext.BadgeInfo m_chipTradeOtherNotificationInfo;
         /// <summary>
         /// ギルド通知
         /// </summary>
-        [SerializeField] NotificationContext.BadgeInfo m_guildNotificationInfo = null;
+        [SerializeField] NotificationContext.BadgeInfo m_guildNotificationInfo;
         /// <summary>
         /// ユニット通知
         /// </summary>
-        [SerializeField] NotificationContext.BadgeInfo m_unitNotificationInfo = null;
+        [SerializeField] NotificationContext.BadgeInfo m_unitNotificationInfo;
         /// <summary>
         /// プレゼント通知
         /// </summary>
-        [SerializeField] NotificationContext.BadgeInfo m_presentNotificationInfo = null;
+        [SerializeField] NotificationContext.BadgeInfo m_presentNotificationInfo;
         /// <summary>
         /// スペシャルストア通知
         /// </summary>
-        [SerializeField] NotificationContext.BadgeInfo m_spStoreNotificationInfo = null;
+        [SerializeField] NotificationContext.BadgeInfo m_spStoreNotificationInfo;
         /// <summary>
         /// スペシャルガチャ通知
         /// </summary>
-        [SerializeField] NotificationContext.BadgeInfo m_spGashaNotificationInfo = null;
+        [SerializeField] NotificationContext.BadgeInfo m_spGashaNotificationInfo;
 
         /// <summary>
         /// ユニットボタン解放演出用オブジェクト
@@ -1188,7 +1188,7 @@ namespace Launcher
             { return; }
 
             Heaven.ToolLog.SetLogAction(2011);
-            SceneManager.ReturnToScene(SceneManager.SceneList.FriendList, SceneManager.Type.Object,
+            SceneManager.ReturnToScene(SceneManager.SceneList.FriendList, SceneManager.Type.Object, true, 0.3f, true, true, false, true,
                         new KeyValuePair<string, object>("friend_notification", m_dataModel.FriendNotificationNum),
                         new KeyValuePair<string, object>("emblem_notification", m_dataModel.EmblemNotificationNum),
                         new KeyValuePair<string, object>("from_guild_top", 0));
@@ -1232,7 +1232,7 @@ namespace Launcher
             
             // Opens the gacha menu on the pickup tab with the group of the gacha whose deadline is
             // nearest.
-            SceneManager.ReturnToScene(SceneManager.SceneList.GashaMenu, SceneManager.Type.Object,
+            SceneManager.ReturnToScene(SceneManager.SceneList.GashaMenu, SceneManager.Type.Object, true, 0.3f, true, true, false, true,
                         new KeyValuePair<string,object>("gasha_tab",GashaMenuPanel.INIT_COMMAND.PICKUP),  
                         new KeyValuePair<string, object>("gasha_default_group",specialGashaGGID));
         }
@@ -1296,7 +1296,7 @@ namespace Launcher
                     if (m_checkMoveSceneDelegate("chip_trader"))
                     {
                         Heaven.ToolLog.SetLogAction(9007);
-                        SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.SSChip));
+                        SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true, new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.SSChip));
                     }
                 });
         }

@@ -1,5 +1,3 @@
-using BattleParameter.SkillParam;
-using BattleParameter.NormalAttackParam;
 
 namespace MultiBattleInfo{
 	// -------------------------------------------

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using JALTARO;
-using JALTARONetwork;
-using BattleStateMachineInternal;
 
 namespace PilotDesignated {
 	public class DataUtil {

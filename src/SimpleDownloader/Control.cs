@@ -335,7 +335,7 @@ namespace SimpleDownloader
 
             if (SingletonBase<AssetBundleWaitMain>.Instance != null)
             {
-                SingletonBase<AssetBundleWaitMain>.Instance.Complete();
+                SingletonBase<AssetBundleWaitMain>.Instance.Complete(true);
             }
         }
 
@@ -397,7 +397,7 @@ namespace SimpleDownloader
             IsLoadDone = success;
             if (SingletonBase<AssetBundleWaitMain>.Instance != null)
             {
-                SingletonBase<AssetBundleWaitMain>.Instance.Complete();
+                SingletonBase<AssetBundleWaitMain>.Instance.Complete(true);
             }
 
             if (!success)

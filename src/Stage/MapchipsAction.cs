@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using gu3.Device;
 using System.Text;
 
 namespace Stage {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using VelraTor.UniRuntime;
-using gu3.Device;
 
 namespace Stage {
 	/// <summary>

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using DuelData;
-using SubTitles;
 
 namespace Subsecne
 {

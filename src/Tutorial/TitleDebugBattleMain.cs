@@ -96,12 +96,12 @@ namespace Tutorial
 			if (decide)
 			{
 				BattleDataManager.LoadLocalData(selectBattleNo, selectDBData, selectEventID);
-				SceneManager.ReturnToScene(SceneManager.SceneList.BattleDownload, SceneManager.Type.Object, is_pooling: false, 0.3f, is_skip: true, is_immediate: true);
+				SceneManager.ReturnToScene(SceneManager.SceneList.BattleDownload, SceneManager.Type.Object, stack: false, 0.3f, fadein: true, release: true);
 				proc.Func = null;
 			}
 			if (decideBack)
 			{
-				SceneManager.ReturnToScene(SceneManager.SceneList.Title, SceneManager.Type.Object, is_pooling: true, 0.3f, is_skip: true, is_immediate: true);
+				SceneManager.ReturnToScene(SceneManager.SceneList.Title, SceneManager.Type.Object, stack: true, 0.3f, fadein: true, release: true);
 				proc.Func = null;
 			}
 		}

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
-using SceneManager;
+using static SceneManager;
 
 namespace Tutorial
 {

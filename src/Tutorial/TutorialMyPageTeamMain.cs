@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Tutorial;
-using local;
 
 namespace Tutorial
 {

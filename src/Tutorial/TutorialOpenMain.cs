@@ -1,4 +1,3 @@
-using Scenes.Title.TopMenu;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -301,7 +301,7 @@ namespace Tutorial
 		public static void OpenArenaMain(bool rookie)
 		{
 
-            TutorialOpenMain.OpenType type = rookie ? TutorialOpenMain.OpenType.ArenaMainRookie : TutorialOpenMain.OpenType.ArenaMain;
+            TutorialOpenMain.OpenType type = rookie ? TutorialOpenMain.OpenType.ArenaRookie : TutorialOpenMain.OpenType.ArenaMain;
             bool loadFlag = TutorialOpenMain.LoadFlag(type);
             if (loadFlag == true) return;
 			if (TutorialManager.IsTutorial == true) return;

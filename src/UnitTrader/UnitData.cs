@@ -107,7 +107,7 @@ namespace UnitTrader
             // Stores the key as a side effect, so SaveShowFlag writes to this entry's key; prefix
             // "trade_sp_unit" and ID 25 give "trade_sp_unit25".
             keyShow = keyPrefix + id;
-            int flag = SystemFunction.LoadLocalInt(keyShow);
+            int flag = SystemFunction.LoadLocalInt(keyShow, 0);
             // Only a stored 1 counts as seen; any other value marks the entry new.
             return !(flag == 1);
         }

@@ -225,7 +225,7 @@ namespace Battle.Effect
         /// 使用中のエフェクトのアクティブ状態切り替え
         /// </summary>
         /// <param name="isActive">アクティブにするかどうか</param>
-        public static void SetActiveCharaEffect( bool isActive, CharaBehavior self )
+        public static void SetActiveCharaEffect( bool isActive, CharaBehavior self = null )
         {
             if( SingletonBase<EffectManager>.Instance == null ) return;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using BattleData;
-using CallbackDefs;
 
 namespace Battle.UI
 {

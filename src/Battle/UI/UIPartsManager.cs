@@ -1,7 +1,6 @@
 namespace Battle.UI
 {
     using UnityEngine;
-    using Save;
     using Battle;
 
     /// <summary>

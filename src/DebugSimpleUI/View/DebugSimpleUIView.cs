@@ -1,8 +1,6 @@
 using UnityEngine;
-using SMS.UI.View;
 using System.Collections.Generic;
 using System;
-using Extensions;
 
 namespace DebugSimpleUI.View
 {

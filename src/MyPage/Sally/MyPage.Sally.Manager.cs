@@ -485,8 +485,8 @@ namespace MyPage.Sally
 					SceneManager.ReturnToScene(
 						SceneManager.SceneList.MissionSelection,
 						SceneManager.Type.Object,
-						isAddToBackLog: true,
-						delay: 0.3f);
+						stack: true,
+						fadeTime: 0.3f);
 
 					Invoke("Destroy", 0.3f);
 					break;
@@ -494,8 +494,8 @@ namespace MyPage.Sally
 					SceneManager.ReturnToScene(
 						SceneManager.SceneList.MultiLobby,
 						SceneManager.Type.Object,
-						isAddToBackLog: true,
-						delay: 0.3f);
+						stack: true,
+						fadeTime: 0.3f);
 
 					Invoke("Destroy", 0.3f);
 					break;
@@ -503,8 +503,8 @@ namespace MyPage.Sally
 					SceneManager.ReturnToScene(
 						SceneManager.SceneList.PvPMainMenu,
 						SceneManager.Type.Object,
-						isAddToBackLog: true,
-						delay: 0.3f);
+						stack: true,
+						fadeTime: 0.3f);
 
 					Invoke("Destroy", 0.3f);
 					break;
@@ -512,8 +512,8 @@ namespace MyPage.Sally
 					SceneManager.ReturnToScene(
 						SceneManager.SceneList.DominationQuest,
 						SceneManager.Type.Object,
-						isAddToBackLog: true,
-						delay: 0.3f);
+						stack: true,
+						fadeTime: 0.3f);
 
 					Invoke("Destroy", 0.3f);
 					break;

@@ -1,8 +1,6 @@
 namespace PilotDesignated.Common
 {
     using System;
-    using Template.Data;
-    using Template.Event;
     using UnityEngine;
 
     /// <summary>

@@ -1,8 +1,7 @@
 namespace PilotDesignated.Common
 {
     using System;
-    using Template.Data;
-    using TextureUtil;
+    using static TextureUtil;
     using UnityEngine;
 
     [Serializable]

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using PilotDesignated.Common;
 using PilotDesignated.TACTree.TreeView;
-using XDATA;
 using PilotDesignated.AbilityDetail;
 
 namespace PilotDesignated.TACTree

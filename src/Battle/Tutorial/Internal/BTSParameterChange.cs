@@ -1,6 +1,5 @@
 namespace Battle.Tutorial.Internal
 {
-	using Battle.Tutorial.BattleData;
 
 	/// <summary>
 	/// Tutorial step that changes fighter stats or mana once in Prepare and finishes on its first
@@ -90,9 +89,9 @@ namespace Battle.Tutorial.Internal
 					var 乙名 = Battle.CharaManager.Search(Battle.SearchTag.PlayerCharaAliveActive).FirstOrNull(chara => chara._charaParamInfo.index == 2);
 					if (乙名 != null)
 					{
-						乙名._transform.position = Battle.GroundManager.GetPos(5, 0, false);
-						乙名._moveInfo.moveTarget = Battle.GroundManager.GetPos(5, 0, false);
-						乙名._moveInfo.returnTarget = Battle.GroundManager.GetPos(5, 0, false);
+						乙名._transform.position = GroundManager.GetPos(5, 0, false);
+						乙名._moveInfo.moveTarget = GroundManager.GetPos(5, 0, false);
+						乙名._moveInfo.returnTarget = GroundManager.GetPos(5, 0, false);
 					}
 					break;
 				case ParameterChangeType.AddManaForSkillFast:

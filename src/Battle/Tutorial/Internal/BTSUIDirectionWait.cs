@@ -3,7 +3,6 @@ namespace Battle.Tutorial.Internal
 	using UnityEngine;
 	using Battle.UI;
 	using Battle.Effect;
-	using Battle.Tutorial.BattleData;
 
     /// <summary>
     /// Plays one presentation (cut-in, wave scroll, boss warning, mana cut-in) and blocks the
@@ -54,9 +53,9 @@ namespace Battle.Tutorial.Internal
 						{
 							chara._moveInfo.isMoveReq = false;
 							chara._moveInfo.enemyTarget = null;
-							chara._moveInfo.directionType = Battle.eDirectionType.LEFT;
-							chara._animInfo.SetState(Battle.eCharaState.Wait);
-							chara._charaMat.InitDirection(Battle.eDirectionType.LEFT);
+							chara._moveInfo.directionType = eDirectionType.LEFT;
+							chara._animInfo.SetState(eCharaState.Wait);
+							chara._charaMat.InitDirection(eDirectionType.LEFT);
 						});
 					});
 					break;
@@ -72,19 +71,19 @@ namespace Battle.Tutorial.Internal
 							switch ((this.isShip ? 0 : 1) + chara._charaParamInfo.index)
 							{
 								case 1:
-									座標 = Battle.GroundManager.GetPos(3, 2, false);
+									座標 = GroundManager.GetPos(3, 2, false);
 									break;
 								case 2:
-									座標 = Battle.GroundManager.GetPos(3, 1, false);
+									座標 = GroundManager.GetPos(3, 1, false);
 									break;
 								case 3:
-									座標 = Battle.GroundManager.GetPos(3, 0, false);
+									座標 = GroundManager.GetPos(3, 0, false);
 									break;
 								case 4:
-									座標 = Battle.GroundManager.GetPos(3, 3, false);
+									座標 = GroundManager.GetPos(3, 3, false);
 									break;
 								case 5:
-									座標 = Battle.GroundManager.GetPos(4, 2, false);
+									座標 = GroundManager.GetPos(4, 2, false);
 									break;
 							}
 							// Position, move target and return target are all set to the same
@@ -94,9 +93,9 @@ namespace Battle.Tutorial.Internal
 							chara._moveInfo.returnTarget = 座標;
 							chara._moveInfo.isMoveReq = false;
 							chara._moveInfo.enemyTarget = null;
-							chara._moveInfo.directionType = Battle.eDirectionType.LEFT;
-							chara._animInfo.SetState(Battle.eCharaState.Wait);
-							chara._charaMat.InitDirection(Battle.eDirectionType.LEFT);
+							chara._moveInfo.directionType = eDirectionType.LEFT;
+							chara._animInfo.SetState(eCharaState.Wait);
+							chara._charaMat.InitDirection(eDirectionType.LEFT);
 						});
 					});
 					break;
@@ -111,19 +110,19 @@ namespace Battle.Tutorial.Internal
 							switch ((this.isShip ? 0 : 1) + chara._charaParamInfo.index)
 							{
 								case 1:
-									座標 = Battle.GroundManager.GetPos(4, 1, false);
+									座標 = GroundManager.GetPos(4, 1, false);
 									break;
 								case 2:
-									座標 = Battle.GroundManager.GetPos(5, 2, false);
+									座標 = GroundManager.GetPos(5, 2, false);
 									break;
 								case 3:
-									座標 = Battle.GroundManager.GetPos(3, 2, false);
+									座標 = GroundManager.GetPos(3, 2, false);
 									break;
 								case 4:
-									座標 = Battle.GroundManager.GetPos(3, 0, false);
+									座標 = GroundManager.GetPos(3, 0, false);
 									break;
 								case 5:
-									座標 = Battle.GroundManager.GetPos(5, 1, false);
+									座標 = GroundManager.GetPos(5, 1, false);
 									break;
 							}
 							chara._transform.position = 座標;
@@ -131,9 +130,9 @@ namespace Battle.Tutorial.Internal
 							chara._moveInfo.returnTarget = 座標;
 							chara._moveInfo.isMoveReq = false;
 							chara._moveInfo.enemyTarget = null;
-							chara._moveInfo.directionType = Battle.eDirectionType.LEFT;
-							chara._animInfo.SetState(Battle.eCharaState.Wait);
-							chara._charaMat.InitDirection(Battle.eDirectionType.LEFT);
+							chara._moveInfo.directionType = eDirectionType.LEFT;
+							chara._animInfo.SetState(eCharaState.Wait);
+							chara._charaMat.InitDirection(eDirectionType.LEFT);
 						});
 					});
 					break;

@@ -54,10 +54,10 @@ namespace Battle.Tutorial.Internal
 				InterfaceManager.Get().OnClickExecSpMind();
 				// Each press counts one use and refreshes the counter shown on the mission row.
 				mindCount++;
-				this.panelTutorial.RenewMissionCount(this.missionUIIdx, this.mindCount, this.mindNum);
+				panelTutorial.RenewMissionCount(this.missionUIIdx, this.mindCount, this.mindNum);
 			});
 			// Shows 0 out of N before any press.
-			this.panelTutorial.RenewMissionCount(this.missionUIIdx, this.mindCount, this.mindNum);
+			panelTutorial.RenewMissionCount(this.missionUIIdx, this.mindCount, this.mindNum);
 
 
 			this.hasSkillButtonClicked = false;
@@ -69,9 +69,9 @@ namespace Battle.Tutorial.Internal
 				InterfaceManager.Get().OnClickExecSpSkill();
 				skillCount++;
 				// Skill progress uses the row just below the mind row.
-				this.panelTutorial.RenewMissionCount(this.missionUIIdx + 1, this.skillCount, this.skillNum);
+				panelTutorial.RenewMissionCount(this.missionUIIdx + 1, this.skillCount, this.skillNum);
 			});
-			this.panelTutorial.RenewMissionCount(this.missionUIIdx + 1, this.skillCount, this.skillNum);
+			panelTutorial.RenewMissionCount(this.missionUIIdx + 1, this.skillCount, this.skillNum);
 		}
 
 		public override bool Update()

@@ -10,7 +10,7 @@ namespace Battle.Tutorial.Internal
 		private bool hasMindButtonClicked;
 		private float waitTimer = 1f;
 		private int useIndex;
-		private Battle.CharaBehavior useChara;
+		private CharaBehavior useChara;
 
 		public BTSUseMindWait(int useCharaIndex)
 		{

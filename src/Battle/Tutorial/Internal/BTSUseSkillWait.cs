@@ -9,7 +9,7 @@ namespace Battle.Tutorial.Internal
 		private bool hasSkillButtonClicked;
 		private float waitTimer = 3f;
 		private int useIndex;
-		private Battle.CharaBehavior useChara;
+		private CharaBehavior useChara;
 		private bool waitAfterSkill;
 
 		public BTSUseSkillWait(int useCharaIndex, bool waitAfterSkill = true)
@@ -35,14 +35,14 @@ namespace Battle.Tutorial.Internal
 					var 乙名 = Battle.CharaManager.Search(Battle.SearchTag.PlayerCharaAliveActive).FirstOrNull(chara => chara._charaParamInfo.index == 4);
 					if (乙名 != null)
 					{
-						乙名._transform.position = Battle.GroundManager.GetPos(5, 0, false);
-						乙名._moveInfo.moveTarget = Battle.GroundManager.GetPos(5, 0, false);
-						乙名._moveInfo.returnTarget = Battle.GroundManager.GetPos(5, 0, false);
+						乙名._transform.position = GroundManager.GetPos(5, 0, false);
+						乙名._moveInfo.moveTarget = GroundManager.GetPos(5, 0, false);
+						乙名._moveInfo.returnTarget = GroundManager.GetPos(5, 0, false);
 						乙名._moveInfo.isMoveReq = false;
 						乙名._moveInfo.enemyTarget = null;
-						乙名._moveInfo.directionType = Battle.eDirectionType.LEFT;
-						乙名._animInfo.SetState(Battle.eCharaState.Wait);
-						乙名._charaMat.InitDirection(Battle.eDirectionType.LEFT);
+						乙名._moveInfo.directionType = eDirectionType.LEFT;
+						乙名._animInfo.SetState(eCharaState.Wait);
+						乙名._charaMat.InitDirection(eDirectionType.LEFT);
 					}
 				}
 			});
@@ -54,7 +54,7 @@ namespace Battle.Tutorial.Internal
 			{
 				// Once no skill request is pending and the fighter is in neither the Skill nor the
 				// Combi state, all fighters are frozen and the step ends.
-				if (!this.useChara._charaParamInfo.skillRequest && this.useChara._animInfo.state != Battle.eCharaState.Skill && this.useChara._animInfo.state != Battle.eCharaState.Combi)
+				if (!this.useChara._charaParamInfo.skillRequest && this.useChara._animInfo.state != eCharaState.Skill && this.useChara._animInfo.state != eCharaState.Combi)
 				{
 					Battle.CharaManager.Search(Battle.SearchTag.PlayerCharaAliveActive).ReadonlyForEach(chara => chara._animInfo.ChangeStopState(true));
 					return true;

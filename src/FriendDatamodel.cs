@@ -1,0 +1,6 @@
+/// <summary>
+/// Data of the friend screen.
+/// </summary>
+public class FriendDatamodel
+{
+}

@@ -1,0 +1,10 @@
+namespace Heaven
+{
+	/// <summary>
+	/// 操作ログの種類: ステージ
+	/// </summary>
+	public enum StageLogAction
+	{
+		CloseUnitDetail,
+	}
+}

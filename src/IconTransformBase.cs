@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Common base of the icon view panels (unit, ship, support, reinforce card, pilot element).
+/// </summary>
+public class IconTransformBase : MonoBehaviour
+{
+}

@@ -1,0 +1,43 @@
+/// <summary>
+/// Item ids by kind, as the belongings window counts them. The role pieces are the limit-break
+/// fragments (ItemDef.LIMIT_BREAK_FRAGMENT_*); the energies are the evolve cells
+/// (ItemDef.CELL_*: one colour a role, S/M/L the low, mid and high grade). The support tickets
+/// have no id fixed anywhere in the code and follow in order.
+/// </summary>
+public class ItemMaster
+{
+	public enum ITEM_TYPE
+	{
+		JOB_ATTACKER_PIECE = ItemDef.LIMIT_BREAK_FRAGMENT_ATTACK,
+		JOB_SHOOTER_PIECE = ItemDef.LIMIT_BREAK_FRAGMENT_SHOOTER,
+		JOB_TANK_PIECE = ItemDef.LIMIT_BREAK_FRAGMENT_TANK,
+		JOB_FIGHTER_PIECE = ItemDef.LIMIT_BREAK_FRAGMENT_BRAVE,
+		JOB_BRASTER_PIECE = ItemDef.LIMIT_BREAK_FRAGMENT_CANNON,
+		JOB_ALL_PIECE = ItemDef.LIMIT_BREAK_FRAGMENT_ALL,
+		ENERGY_RED_S = ItemDef.CELL_ATTACKER_A,
+		ENERGY_RED_M = ItemDef.CELL_ATTACKER_B,
+		ENERGY_RED_L = ItemDef.CELL_ATTACKER_C,
+		ENERGY_BLUE_S = ItemDef.CELL_TANK_A,
+		ENERGY_BLUE_M = ItemDef.CELL_TANK_B,
+		ENERGY_BLUE_L = ItemDef.CELL_TANK_C,
+		ENERGY_YELLOW_S = ItemDef.CELL_SHOOTER_A,
+		ENERGY_YELLOW_M = ItemDef.CELL_SHOOTER_B,
+		ENERGY_YELLOW_L = ItemDef.CELL_SHOOTER_C,
+		ENERGY_PURPLE_S = ItemDef.CELL_FIGHTER_A,
+		ENERGY_PURPLE_M = ItemDef.CELL_FIGHTER_B,
+		ENERGY_PURPLE_L = ItemDef.CELL_FIGHTER_C,
+		ENERGY_GRAY_S = ItemDef.CELL_BLASTER_A,
+		ENERGY_GRAY_M = ItemDef.CELL_BLASTER_B,
+		ENERGY_GRAY_L = ItemDef.CELL_BLASTER_C,
+		ENERGY_PINK_S = ItemDef.CELL_ALL_A,
+		ENERGY_PINK_M = ItemDef.CELL_ALL_B,
+		ENERGY_PINK_L = ItemDef.CELL_ALL_C,
+		SUPPORT_TICKET_DIAMOND = ItemDef.LIMIT_BREAK_FRAGMENT_ALL + 1,
+		SUPPORT_TICKET_SAPPHIRE,
+		SUPPORT_TICKET_S_SSR,
+		SUPPORT_TICKET_S_SR,
+		SUPPORT_TICKET_S_R,
+		SUPPORT_TICKET_S_UC,
+		SUPPORT_TICKET_S_C,
+	}
+}

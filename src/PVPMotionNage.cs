@@ -1,0 +1,87 @@
+using System.Collections.Generic;
+using Battle.Effect;
+using UnityEngine;
+
+/// <summary>
+/// PvP throw skill: the target is caught at the motion's skill event, takes a small hit at each
+/// ranbu timing, and the finishing throw at the finish.
+/// </summary>
+public class PVPMotionNage
+{
+    private CharaBehavior cb;
+
+    public PVPMotionNage(CharaBehavior cb)
+    {
+        this.cb = cb;
+    }
+
+    private bool isCaught;
+
+    /// <summary>
+    /// The motion's skill event: the target is caught.
+    /// </summary>
+    public void ExexAction()
+    {
+        isCaught = true;
+    }
+
+    /// <summary>
+    /// Called every frame with the finish event: on the event, the finishing throw; false, as
+    /// the caller keeps the flag it gets back.
+    /// </summary>
+    public bool Attack(CharaBehavior target, bool startEvent)
+    {
+        if (!startEvent)
+        {
+            return false;
+        }
+        Hit(target, SKILL_DAMAGE_TYPE.FINISH, SkillRate(), cb._battleParamInfo.skill.blowPower);
+        isCaught = false;
+        return false;
+    }
+
+    /// <summary>
+    /// A small hit at a ranbu timing.
+    /// </summary>
+    public void Attack(CharaBehavior target, SKILL_DAMAGE_TYPE type)
+    {
+        Hit(target, type, RanbuRate(), 0f);
+    }
+
+    public void End()
+    {
+        isCaught = false;
+    }
+
+    /// <summary>
+    /// Damage rate of the skill: its damageRate, or 1 when it has none.
+    /// </summary>
+    private float SkillRate()
+    {
+        float rate = cb._battleParamInfo.skill.damageRate;
+        return rate > 0f ? rate : 1f;
+    }
+
+    /// <summary>
+    /// The skill's hit on one unit: its blow, its flags, its hit effect of the timing.
+    /// </summary>
+    private void Hit(CharaBehavior target, SKILL_DAMAGE_TYPE timing, float rate, float blowPower)
+    {
+        if (target == null || !target.IsAlive())
+        {
+            return;
+        }
+        cb.pvpCharaAction.Param.AtkInfo.Attack(PVPCharaAttack.PVPDamageType.SKILL, target, blowPower,
+            cb._battleParamInfo.skill.flag, cb.GetSkillHitEffectPrefab(timing), rate);
+    }
+
+    /// <summary>
+    /// Damage rate of one ranbu hit: the skill rate times its ranbuDamageRate (the plain rate
+    /// when that is not positive), as bhSkillRanbu takes it.
+    /// </summary>
+    private float RanbuRate()
+    {
+        float rate = SkillRate() * cb._battleParamInfo.skill.ranbuDamageRate;
+        return rate > 0f ? rate : SkillRate();
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>メッセージフィルタ カテゴリデータ.</summary>
+public class SSvMessageFilterCategoryBaseData
+{
+	public int id;
+	public string category;
+}

@@ -1,0 +1,15 @@
+/// <summary>ロールバランス_闘技場データ.</summary>
+public class SSvUnitRoleBalanceArenaBaseData
+{
+	public int role;
+	public float to_atk;
+	public float to_sht;
+	public float to_tnk;
+	public float to_brv;
+	public float to_can;
+	public float to_all_atk;
+	public float to_all_sht;
+	public float blw;
+	public float range;
+	public float range_rate;
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Display state of a barrier.
+/// </summary>
+public enum eBarrierState
+{
+	Base,
+	Hit,
+	Break,
+}

@@ -1,0 +1,38 @@
+/// <summary>
+/// Behaviour of a battle unit; MAX stands for no behaviour running.
+/// </summary>
+public enum eBehaviorMode
+{
+	Base,
+	Wait,
+	Skill,
+	Mind,
+	MoveToTarget,
+	MoveToEnemy,
+	MoveToPlayer,
+	MoveWeak,
+	MoveNear,
+	MoveProvoke,
+	MoveShip,
+	MoveRandomShip,
+	AttackNear,
+	AttackLine,
+	SearchLine,
+	SaveField,
+	HitStop,
+	AttackShip,
+	AttackBigBoss,
+	AttackLineBigBoss,
+	SelfBomb,
+	AutoSkill,
+	AutoMind,
+	SkillShip,
+	AutoSkillShip,
+	exAppear,
+	exAppearRight,
+	exWait,
+	exRunAway,
+	exResult,
+	exShipAppear,
+	MAX,
+}

@@ -1,0 +1,228 @@
+// The start: the host's part that Unity's player plays on a device, and no more.
+//  - engine settings: the persistent data folder (GAME_DATA, else ./.gamedata), the resources folder
+//    (GAME_RESOURCES, else the `resources` folder found upward, see Resources.cs), and the host map
+//    that sends the game's fixed server host to the server stand-in (UNITY_HOST_MAP when set, else
+//    api.example -> 127.0.0.1:PORT, PORT being the first argument or GAME_SERVER_PORT, default 8080);
+//  - the bootstrap scene: one root object per file resources/bootstrap/*.prefab, built whenever the
+//    level "bootstrap" loads (at start and when the game calls SceneManager.LoadScene("bootstrap")),
+//    with the two things of that scene the prefab text cannot hold: SceneManager's boot scene (the
+//    logo) and the Init of the server access objects named server_<type>;
+//  - the player loop and the touch screen and display, read from standard input, one command a line:
+//      tap PATH          NGUI click on the active object at that hierarchy path (root/child/...)
+//      type PATH TEXT    sets the value of the UIInput at PATH and submits it
+//      show              prints the active hierarchy with each label's text, sprite and texture name
+//      wait N            runs N seconds of frames
+//    End of input or Application.Quit ends the run.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+public static class Program
+{
+	private const string GameHost = "api.example";
+
+	public static int Main(string[] args)
+	{
+		string port = args.Length > 0 ? args[0] : (Environment.GetEnvironmentVariable("GAME_SERVER_PORT") ?? "8080");
+		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("UNITY_HOST_MAP")))
+		{
+			Environment.SetEnvironmentVariable("UNITY_HOST_MAP", GameHost + "=127.0.0.1:" + port);
+		}
+		string data = Environment.GetEnvironmentVariable("GAME_DATA");
+		Application.persistentDataPath = Path.GetFullPath(string.IsNullOrEmpty(data) ? ".gamedata" : data);
+		if (Resources.Root == null)
+		{
+			Console.Error.WriteLine("start: no resources folder (set GAME_RESOURCES)");
+			return 1;
+		}
+
+		Engine.SceneLoader = LoadLevel;
+		UnityEngine.SceneManagement.SceneManager.LoadScene("bootstrap");
+		Engine.Step();
+
+		string line;
+		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+		{
+			Command(line.Trim());
+		}
+		return 0;
+	}
+
+	// Builds a level (Engine.SceneLoader): the bootstrap scene, or the prefab scenes/<name> of the
+	// resources folder.
+	public static void LoadLevel(string name, bool additive)
+	{
+		if (name != "bootstrap")
+		{
+			if (File.Exists(Path.Combine(Resources.Root, "scenes", name + ".prefab")))
+			{
+				UnityEngine.Object.Instantiate(Resources.Load("scenes/" + name)).name = name;
+			}
+			return;
+		}
+		List<GameObject> roots = new List<GameObject>();
+		string[] files = Directory.GetFiles(Path.Combine(Resources.Root, "bootstrap"), "*.prefab");
+		Array.Sort(files, StringComparer.Ordinal);
+		foreach (string file in files)
+		{
+			string objName = Path.GetFileNameWithoutExtension(file);
+			GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("bootstrap/" + objName));
+			go.name = objName;
+			roots.Add(go);
+		}
+		foreach (GameObject go in roots)
+		{
+			// a duplicate singleton destroys its own object in Awake: only the live ones are set up
+			if (go == null)
+			{
+				continue;
+			}
+			// GetComponents, not GetComponent: on a placeholder object GetComponent adds what it asks for
+			foreach (SceneManager sceneManager in go.GetComponents<SceneManager>())
+			{
+				typeof(SceneManager).GetField("m_BootScene", BindingFlags.Instance | BindingFlags.NonPublic)
+					.SetValue(sceneManager, new SceneManager.Scene(SceneManager.sceneDir[SceneManager.SceneList.Logo], SceneManager.Type.Object, false));
+			}
+			foreach (ServerWebRequestFunctions.SERVER_TYPE type in Enum.GetValues(typeof(ServerWebRequestFunctions.SERVER_TYPE)))
+			{
+				if (go.name != "server_" + type.ToString().ToLowerInvariant())
+				{
+					continue;
+				}
+				// the game's user agents of ServerDef; the request body goes out as plain form fields
+				// (encryptParam stays false)
+				ServerWebAccessControl.ConfigParam config = new ServerWebAccessControl.ConfigParam();
+				config.stUserAgent = type == ServerWebRequestFunctions.SERVER_TYPE.CHAT ? ServerDef.userAgent_CHAT : ServerDef.userAgent_SIM;
+				ServerWebAccessControl control = go.GetComponents<ServerWebAccessControl>()[0].Init(type, config);
+				go.GetComponents<ServerWebAccessManager>()[0].Init(type, control, new ServerWebAccessManager.ConfigParam());
+			}
+		}
+	}
+
+	public static void Command(string line)
+	{
+		if (line.Length == 0 || line.StartsWith("#"))
+		{
+			return;
+		}
+		string[] parts = line.Split(new char[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		switch (parts[0])
+		{
+		case "tap":
+			if (parts.Length < 2)
+			{
+				break;
+			}
+			GameObject target = FindPath(line.Substring(4).Trim());
+			Console.WriteLine(target != null && UICamera.Tap(target) ? "tapped" : "tap: nothing at " + line.Substring(4).Trim());
+			return;
+		case "type":
+			if (parts.Length < 2)
+			{
+				break;
+			}
+			GameObject field = FindPath(parts[1]);
+			UIInput[] inputs = field != null ? field.GetComponents<UIInput>() : new UIInput[0];
+			if (inputs.Length == 0)
+			{
+				Console.WriteLine("type: no input at " + parts[1]);
+				return;
+			}
+			inputs[0].value = parts.Length > 2 ? parts[2] : string.Empty;
+			inputs[0].Submit();
+			Console.WriteLine("typed");
+			return;
+		case "show":
+			StringBuilder sb = new StringBuilder();
+			foreach (Transform root in Roots())
+			{
+				Show(root, 0, sb);
+			}
+			Console.Write(sb.ToString());
+			Console.WriteLine(".");
+			return;
+		case "wait":
+			float seconds;
+			if (parts.Length < 2 || !float.TryParse(parts[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
+			{
+				break;
+			}
+			Engine.Run(seconds);
+			Console.WriteLine("waited " + parts[1]);
+			return;
+		}
+		Console.WriteLine("commands: tap PATH | type PATH TEXT | show | wait SECONDS");
+	}
+
+	private static List<Transform> Roots()
+	{
+		List<Transform> roots = new List<Transform>();
+		foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+		{
+			if (t.parent == null)
+			{
+				roots.Add(t);
+			}
+		}
+		return roots;
+	}
+
+	// The active object at a path of names from a root; reads the hierarchy only (Transform.Find
+	// would make the children it names on placeholders).
+	private static GameObject FindPath(string path)
+	{
+		List<Transform> level = Roots();
+		Transform found = null;
+		foreach (string name in path.Trim('/').Split('/'))
+		{
+			found = null;
+			foreach (Transform t in level)
+			{
+				if (t.name == name && t.gameObject.activeInHierarchy)
+				{
+					found = t;
+					break;
+				}
+			}
+			if (found == null)
+			{
+				return null;
+			}
+			level = new List<Transform>();
+			foreach (Transform child in found)
+			{
+				level.Add(child);
+			}
+		}
+		return found != null ? found.gameObject : null;
+	}
+
+	private static void Show(Transform t, int depth, StringBuilder sb)
+	{
+		if (!t.gameObject.activeInHierarchy)
+		{
+			return;
+		}
+		sb.Append(' ', depth * 2).Append(t.name);
+		foreach (UILabel label in t.gameObject.GetComponents<UILabel>())
+		{
+			sb.Append(" label=\"").Append(label.text).Append('"');
+		}
+		foreach (UISprite sprite in t.gameObject.GetComponents<UISprite>())
+		{
+			sb.Append(" sprite=").Append(sprite.spriteName);
+		}
+		foreach (UITexture texture in t.gameObject.GetComponents<UITexture>())
+		{
+			sb.Append(" texture=").Append(texture.mainTexture != null ? texture.mainTexture.name : string.Empty);
+		}
+		sb.AppendLine();
+		foreach (Transform child in t)
+		{
+			Show(child, depth + 1, sb);
+		}
+	}
+}

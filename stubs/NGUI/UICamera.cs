@@ -1,0 +1,178 @@
+// Stand-in for NGUI's UICamera: the component on the interface camera that turns touches into
+// messages (OnPress, OnSelect, OnClick, OnDoubleClick) sent to the touched object's components.
+// There is no touch screen: the start and the tests deliver a tap to an object through
+// UICamera.Tap(GameObject). Raycast casts against the colliders of the engine stand-in.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+	static List<UICamera> list = new List<UICamera>();
+
+	/// Receives the events of touches that hit no object.
+	public static GameObject fallThrough;
+
+	/// The camera that delivers the current event (the first interface camera, each frame).
+	public static Camera currentCamera;
+
+	/// The hit of the last touch on the tapped object's collider (none if it has none).
+	public static RaycastHit lastHit;
+
+	/// The screen position of the last touch.
+	public static Vector2 lastTouchPosition = Vector2.zero;
+
+	static GameObject mSelected;
+	static GameObject mLastClicked;
+	static float mLastClickTime = -1f;
+
+	/// Layers whose objects receive events.
+	public LayerMask eventReceiverMask = -1;
+	public bool allowMultiTouch = true;
+
+	[System.NonSerialized]
+	Camera mCam;
+
+	internal Camera cachedCamera
+	{
+		get
+		{
+			if (mCam == null) mCam = GetComponent<Camera>();
+			return mCam;
+		}
+	}
+
+	/// The camera of the first enabled interface camera that draws one of the layers, or null.
+	internal static Camera FindCameraFor(int layerMask)
+	{
+		for (int i = 0; i < list.Count; ++i)
+		{
+			UICamera c = list[i];
+			if (c != null && c.enabled && c.cachedCamera != null && (c.cachedCamera.cullingMask & layerMask) != 0) return c.cachedCamera;
+		}
+		return null;
+	}
+
+	/// Casts a ray from each enabled interface camera (deepest first) through the screen
+	/// position against the colliders of the layers it receives events from; true on a hit.
+	public static bool Raycast(Vector3 inPos, out RaycastHit hit)
+	{
+		List<UICamera> cams = new List<UICamera>();
+		for (int i = 0; i < list.Count; ++i)
+		{
+			if (list[i] != null && list[i].enabled && list[i].cachedCamera != null) cams.Add(list[i]);
+		}
+		cams.Sort((a, b) => b.cachedCamera.depth.CompareTo(a.cachedCamera.depth));
+		for (int i = 0; i < cams.Count; ++i)
+		{
+			Camera cam = cams[i].cachedCamera;
+			Ray ray = cam.ScreenPointToRay(inPos);
+			int mask = cam.cullingMask & cams[i].eventReceiverMask;
+			if (Physics.Raycast(ray, out hit, cam.farClipPlane, mask))
+			{
+				currentCamera = cam;
+				return true;
+			}
+		}
+		hit = new RaycastHit();
+		return false;
+	}
+
+	/// A tap on the object (or, for null, on empty space, which reaches fallThrough): sends
+	/// OnPress(true), OnSelect, OnPress(false), OnClick and, for a second tap within a quarter
+	/// second, OnDoubleClick to the components of the object, each only while it is still active.
+	/// An object that is inactive, whose collider is disabled or whose layer the eventReceiverMask
+	/// of the interface camera drawing it leaves out gets nothing. Returns whether the tap reached
+	/// an object.
+	public static bool Tap(GameObject go)
+	{
+		if (go == null)
+		{
+			go = fallThrough;
+			if (go == null) return false;
+		}
+		else
+		{
+			if (!go.activeInHierarchy) return false;
+			Collider col = go.GetComponent<Collider>();
+			if (col != null && !col.enabled) return false;
+		}
+		if (!go.activeInHierarchy) return false;
+
+		// The interface camera that draws the object's layer (the first one for fallThrough).
+		UICamera cam = null;
+		for (int i = 0; i < list.Count && cam == null; ++i)
+		{
+			UICamera c = list[i];
+			if (c == null || !c.enabled) continue;
+			if (go == fallThrough || c.cachedCamera == null || (c.cachedCamera.cullingMask & (1 << go.layer)) != 0) cam = c;
+		}
+		if (cam != null && go != fallThrough && (cam.eventReceiverMask.value & (1 << go.layer)) == 0) return false;
+
+		currentCamera = cam != null ? cam.cachedCamera : null;
+		lastHit = new RaycastHit();
+		if (currentCamera != null)
+		{
+			Vector3 sp = currentCamera.WorldToScreenPoint(go.transform.position);
+			lastTouchPosition = new Vector2(sp.x, sp.y);
+			RaycastHit hit;
+			if (go != fallThrough && Physics.Raycast(currentCamera.ScreenPointToRay(sp), out hit, currentCamera.farClipPlane, 1 << go.layer) && hit.collider.gameObject == go)
+			{
+				lastHit = hit;
+			}
+		}
+
+		Notify(go, "OnPress", true);
+		if (mSelected != go)
+		{
+			GameObject previous = mSelected;
+			mSelected = go;
+			if (previous != null) Notify(previous, "OnSelect", false);
+			Notify(go, "OnSelect", true);
+		}
+		Notify(go, "OnPress", false);
+		Notify(go, "OnClick", null);
+
+		float now = Time.realtimeSinceStartup;
+		if (mLastClicked == go && mLastClickTime >= 0f && now - mLastClickTime < 0.25f)
+		{
+			Notify(go, "OnDoubleClick", null);
+			mLastClicked = null;
+		}
+		else
+		{
+			mLastClicked = go;
+			mLastClickTime = now;
+		}
+		return true;
+	}
+
+	static void Notify(GameObject go, string funcName, object obj)
+	{
+		if (go != null && go.activeInHierarchy)
+		{
+			go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+
+	void OnEnable()
+	{
+		if (!list.Contains(this)) list.Add(this);
+	}
+
+	void Update()
+	{
+		for (int i = 0; i < list.Count; ++i)
+		{
+			if (list[i] != null && list[i].enabled)
+			{
+				if (list[i] == this) currentCamera = cachedCamera;
+				break;
+			}
+		}
+	}
+
+	void OnDisable()
+	{
+		list.Remove(this);
+	}
+}

@@ -1,0 +1,219 @@
+// The game server's stand-in: the calls of the boot flow, each answering what the matching Response
+// class of the game parses (ServerResponseParseHelper.ParseClass_<Call>Response), computed from the
+// player state. Keys a reply leaves out are left at their defaults by the game's parser.
+using System;
+using System.Collections.Generic;
+
+public class GameCalls
+{
+	private readonly Players players;
+	private readonly string root;
+
+	public GameCalls(Players players, string root)
+	{
+		this.players = players;
+		this.root = root;
+	}
+
+	// The game's error shape: a non-zero res with its msg.
+	public static Dictionary<string, object> Error(string msg)
+	{
+		return new Dictionary<string, object> { { "res", -1 }, { "msg", msg } };
+	}
+
+	private static Dictionary<string, object> Ok()
+	{
+		return new Dictionary<string, object> { { "res", 0 }, { "server_tm", Now() } };
+	}
+
+	private static long Now()
+	{
+		return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+	}
+
+	public Dictionary<string, object> Call(string call, Dictionary<string, string> form, string session, ref string setSession)
+	{
+		if (call == "common/GetUrl.do")
+		{
+			return GetUrl();
+		}
+		if (call == "game/RegistAccount.do")
+		{
+			return RegistAccount(Field(form, "uuid"));
+		}
+		if (call == "game/Login.do")
+		{
+			Player player = players.Find(Field(form, "account"));
+			if (player == null)
+			{
+				return Error("no such account");
+			}
+			setSession = player.account_id;
+			return Login(player);
+		}
+		if (BaseData.Knows(call))
+		{
+			Dictionary<string, object> reply = Ok();
+			BaseData.Fill(call, reply);
+			return reply;
+		}
+		Player current = players.Find(session);
+		if (current == null)
+		{
+			return Error("unknown call " + call);
+		}
+		switch (call)
+		{
+		case "game/LoginStamp.do":
+			return LoginStamp(current);
+		case "game/LoginStampList.do":
+			return LoginStampList(current);
+		case "game/Home.do":
+			return Home(current);
+		case "game/ContentsReleaseList.do":
+			Dictionary<string, object> released = Ok();
+			released["cont_rel"] = new int[0];
+			return released;
+		}
+		return Error("unknown call " + call);
+	}
+
+	private static string Field(Dictionary<string, string> form, string key)
+	{
+		string value;
+		return form.TryGetValue(key, out value) ? value : string.Empty;
+	}
+
+	// CommonGetUrlResponse: the addresses the game uses next, all on the same (mapped) host.
+	private Dictionary<string, object> GetUrl()
+	{
+		Dictionary<string, object> reply = Ok();
+		reply["cl_data_ver"] = "1";
+		reply["asset_bundle_url"] = root + "asset/";
+		reply["base_data_url"] = root + "basedata/";
+		reply["notice_url"] = root + "notice/";
+		reply["help_url"] = root + "help/";
+		reply["atom_url"] = root + "atom/";
+		reply["chat_url"] = root + "chat/";
+		reply["server_rev"] = "0";
+		reply["noah_flg"] = 0;
+		reply["asset_schedule_use"] = 0;
+		reply["asset_prefix"] = new object[0];
+		reply["basedata_schedule_id"] = 0;
+		return reply;
+	}
+
+	// GameRegistAccountResponse: a new account for a new uuid; a uuid already taken answers 207,
+	// on which the game retries with another uuid.
+	private Dictionary<string, object> RegistAccount(string uuid)
+	{
+		if (players.FindByUuid(uuid) != null)
+		{
+			Dictionary<string, object> taken = Error("uuid already registered");
+			taken["res"] = 207;
+			return taken;
+		}
+		Dictionary<string, object> reply = Ok();
+		reply["account_id"] = players.Add(uuid).account_id;
+		return reply;
+	}
+
+	// GameLoginResponse: the tutorial step, and the day's login stamp when this is the first login
+	// of the day.
+	private Dictionary<string, object> Login(Player player)
+	{
+		Dictionary<string, object> reply = LoginStamp(player);
+		reply["tutorial_seq"] = player.tutorial_seq;
+		reply["reboot_tm"] = 0;
+		reply["user_id"] = player.user_id;
+		reply["transition_exec_on"] = 0;
+		reply["param_array"] = new object[0];
+		return reply;
+	}
+
+	// GameLoginStampResponse: counts the day's login (total days, and days in a row).
+	private Dictionary<string, object> LoginStamp(Player player)
+	{
+		DateTime today = DateTime.Now.Date;
+		int day = int.Parse(today.ToString("yyyyMMdd"));
+		bool first = player.last_login_day != day;
+		if (first)
+		{
+			int yesterday = int.Parse(today.AddDays(-1).ToString("yyyyMMdd"));
+			player.day_continue = player.last_login_day == yesterday ? player.day_continue + 1 : 1;
+			player.day_total++;
+			player.last_login_day = day;
+			players.Save();
+		}
+		Dictionary<string, object> reply = Ok();
+		reply["is_stamp"] = first ? 1 : 0;
+		reply["stamp"] = Stamp(player);
+		reply["help"] = new Dictionary<string, object>();
+		reply["popup_list"] = new object[0];
+		reply["is_awake"] = 0;
+		reply["offer_ids"] = new long[0];
+		return reply;
+	}
+
+	private static Dictionary<string, object> Stamp(Player player)
+	{
+		return new Dictionary<string, object>
+		{
+			{ "day_continue", player.day_continue },
+			{ "day_total", player.day_total },
+			{ "day_total_bonus", new int[0] },
+			{ "stamp_total", new object[0] },
+			{ "continue_stamp_detail", new object[0] },
+			{ "awake_stamp_detail", new object[0] },
+			{ "special_stamp", new object[0] },
+			{ "is_comeback", 0 },
+		};
+	}
+
+	// GameLoginStampListResponse: the stamp card seen from the menu.
+	private Dictionary<string, object> LoginStampList(Player player)
+	{
+		Dictionary<string, object> reply = Ok();
+		foreach (KeyValuePair<string, object> entry in Stamp(player))
+		{
+			reply[entry.Key] = entry.Value;
+		}
+		return reply;
+	}
+
+	// GameHomeResponse: my page's figures from the player state. The party is the main party with
+	// its captain slot and no units (the stand-in holds no cards).
+	private Dictionary<string, object> Home(Player player)
+	{
+		Dictionary<string, object> reply = Ok();
+		reply["user"] = new Dictionary<string, object>
+		{
+			{ "name", player.name },
+			{ "rank", player.rank },
+			{ "exp", player.exp },
+			{ "st", player.st },
+			{ "st_max", player.st_max },
+			{ "cp_buy", 0 },
+			{ "cp_free", player.cp_free },
+			{ "i_list", new object[0] },
+		};
+		reply["new_stock"] = new Dictionary<string, object> { { "present", 0 }, { "gacha", 0 }, { "friend", 0 } };
+		reply["party"] = new object[]
+		{
+			new Dictionary<string, object> { { "id", 1 }, { "unit", new object[0] }, { "cap", new Dictionary<string, object> { { "bid", 0 } } }, { "sup", new object[0] } },
+		};
+		reply["main"] = 0;
+		reply["c_list"] = new object[0];
+		reply["now_event_ids"] = new int[0];
+		reply["p_list"] = new object[0];
+		reply["offer"] = new object[0];
+		reply["term"] = new object[0];
+		reply["rp_list"] = new object[0];
+		reply["pilot_list"] = new object[0];
+		reply["mission_list"] = new object[0];
+		reply["is_sp_login_bonus"] = 0;
+		reply["arena"] = 0;
+		reply["p_end"] = 0;
+		return reply;
+	}
+}

@@ -1,0 +1,83 @@
+// The game server's stand-in: the players it knows, kept in a JSON file so that a second start of the
+// game finds the saved player. Only what the boot flow's calls read or change is kept.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+
+public class Player
+{
+	public string account_id { get; set; }
+	public int user_id { get; set; }
+	public string uuid { get; set; }
+	public string name { get; set; }
+	public int rank { get; set; }
+	public int exp { get; set; }
+	public int st { get; set; }
+	public int st_max { get; set; }
+	public int cp_free { get; set; }
+	public int tutorial_seq { get; set; }
+	public int day_total { get; set; }
+	public int day_continue { get; set; }
+	public int last_login_day { get; set; }
+}
+
+public class Players
+{
+	public readonly string File;
+	private readonly Dictionary<string, Player> byAccount;
+
+	public Players(string file)
+	{
+		File = file;
+		byAccount = System.IO.File.Exists(file)
+			? JsonSerializer.Deserialize<Dictionary<string, Player>>(System.IO.File.ReadAllText(file))
+			: new Dictionary<string, Player>();
+	}
+
+	public Player Find(string account)
+	{
+		Player player;
+		return account != null && byAccount.TryGetValue(account, out player) ? player : null;
+	}
+
+	public Player FindByUuid(string uuid)
+	{
+		foreach (Player player in byAccount.Values)
+		{
+			if (player.uuid == uuid)
+			{
+				return player;
+			}
+		}
+		return null;
+	}
+
+	// A new player: rank 1, full stamina, and past the tutorial (step 13, the step the game's
+	// TutorialManager treats as finished), since the tutorial's calls are not part of this flow.
+	public Player Add(string uuid)
+	{
+		int userId = byAccount.Count + 1;
+		Player player = new Player
+		{
+			account_id = (1000000000 + userId).ToString(),
+			user_id = userId,
+			uuid = uuid,
+			name = "Player" + userId,
+			rank = 1,
+			exp = 0,
+			st = 20,
+			st_max = 20,
+			cp_free = 0,
+			tutorial_seq = 13,
+		};
+		byAccount[player.account_id] = player;
+		Save();
+		return player;
+	}
+
+	public void Save()
+	{
+		System.IO.File.WriteAllText(File, JsonSerializer.Serialize(byAccount, new JsonSerializerOptions { WriteIndented = true }));
+	}
+}

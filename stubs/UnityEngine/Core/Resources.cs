@@ -1,0 +1,339 @@
+// Stand-in for Unity's UnityEngine.Resources and TextAsset: content from the resources folder that
+// ships beside src/. The folder is Resources.Root: settable; by default the environment variable
+// GAME_RESOURCES, else the first folder named `resources` found walking up from the current
+// directory or from the program's folder. Paths are matched without regard to case, like Unity's.
+//
+// Resources.Load(path) (or with typeof(Object)/typeof(GameObject)) gives, in this order:
+//   resources/<path>.prefab                   a prefab, see below
+//   resources/<path>.txt | .json | .bytes     a TextAsset holding that file (typeof(Object) only)
+//   otherwise                                 a blank placeholder GameObject named after the
+//                                             path's last part
+// Load(path, typeof(TextAsset)) reads the text file (a blank TextAsset when there is none); other
+// engine object types give a blank instance of that type named after the path's last part.
+// A loaded prefab is an asset: it is not in the scene and runs nothing until it is instantiated.
+//
+// Prefab file format, one entry a line, blank lines and lines starting with # ignored:
+//   tag: <Tag>                    the root object's tag (default Untagged)
+//   layer: <number>               the root object's layer (default 0)
+//   component: <FullTypeName>     a component on the root object; the type is looked up by its
+//                                 full name in every loaded assembly (and the ones they reference)
+// The root is named after the file and is a placeholder: everything under it comes from
+// placeholders (see Engine: Find creates the children it names, GetComponent adds the component,
+// null [SerializeField]/public fields get placeholder children).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public static class Resources
+	{
+		private static string s_Root;
+		private static bool s_RootSearched;
+		private static Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
+
+		public static string Root
+		{
+			get
+			{
+				if (s_Root == null && !s_RootSearched)
+				{
+					s_RootSearched = true;
+					s_Root = Environment.GetEnvironmentVariable("GAME_RESOURCES");
+					if (string.IsNullOrEmpty(s_Root))
+					{
+						s_Root = SearchUp(Directory.GetCurrentDirectory()) ?? SearchUp(AppContext.BaseDirectory);
+					}
+				}
+				return s_Root;
+			}
+			set
+			{
+				s_Root = value;
+				s_RootSearched = true;
+				s_Cache.Clear();
+			}
+		}
+
+		private static string SearchUp(string dir)
+		{
+			for (DirectoryInfo d = string.IsNullOrEmpty(dir) ? null : new DirectoryInfo(dir); d != null; d = d.Parent)
+			{
+				string candidate = Path.Combine(d.FullName, "resources");
+				if (Directory.Exists(candidate))
+				{
+					return candidate;
+				}
+			}
+			return null;
+		}
+
+		public static Object Load(string path)
+		{
+			return Load(path, typeof(Object));
+		}
+
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			if (path == null)
+			{
+				return null;
+			}
+			Type type = systemTypeInstance ?? typeof(Object);
+			string key = path.ToLowerInvariant() + "|" + type.FullName;
+			Object cached;
+			if (s_Cache.TryGetValue(key, out cached) && cached)
+			{
+				return cached;
+			}
+			Object asset = LoadUncached(path, type);
+			if (asset != null)
+			{
+				s_Cache[key] = asset;
+			}
+			return asset;
+		}
+
+		private static Object LoadUncached(string path, Type type)
+		{
+			string name = LastPart(path);
+			if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+			{
+				Object prefab = LoadPrefabFile(path);
+				if (prefab == null && type == typeof(Object))
+				{
+					string text = FindFile(path, ".txt", ".json", ".bytes");
+					if (text != null)
+					{
+						return NewTextAsset(name, text);
+					}
+				}
+				GameObject go = (GameObject)prefab ?? Engine.PlaceholderRoot(name, true);
+				if (typeof(Component).IsAssignableFrom(type))
+				{
+					return go.GetComponent(type);
+				}
+				return go;
+			}
+			if (type == typeof(TextAsset))
+			{
+				return NewTextAsset(name, FindFile(path, ".txt", ".json", ".bytes"));
+			}
+			if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract)
+			{
+				try
+				{
+					Object blank = (Object)Activator.CreateInstance(type, true);
+					blank.name = name;
+					return blank;
+				}
+				catch (MissingMethodException)
+				{
+					return null;
+				}
+			}
+			return null;
+		}
+
+		private static string LastPart(string path)
+		{
+			string trimmed = path.TrimEnd('/');
+			int slash = trimmed.LastIndexOf('/');
+			return slash < 0 ? trimmed : trimmed.Substring(slash + 1);
+		}
+
+		private static TextAsset NewTextAsset(string name, string file)
+		{
+			TextAsset asset = new TextAsset();
+			asset.name = name;
+			if (file != null)
+			{
+				asset.m_Bytes = File.ReadAllBytes(file);
+				asset.m_Text = File.ReadAllText(file);
+			}
+			return asset;
+		}
+
+		// Builds the asset of resources/<path>.prefab; null when there is no such file.
+		internal static Object LoadPrefabFile(string path)
+		{
+			string file = FindFile(path, ".prefab");
+			if (file == null)
+			{
+				return null;
+			}
+			GameObject go = Engine.PlaceholderRoot(LastPart(path), true);
+			foreach (string raw in File.ReadAllLines(file))
+			{
+				string line = raw.Trim();
+				if (line.Length == 0 || line.StartsWith("#"))
+				{
+					continue;
+				}
+				int colon = line.IndexOf(':');
+				if (colon < 0)
+				{
+					Debug.LogWarning(file + ": unreadable line '" + line + "'");
+					continue;
+				}
+				string field = line.Substring(0, colon).Trim();
+				string value = line.Substring(colon + 1).Trim();
+				switch (field)
+				{
+				case "tag":
+					go.tag = value;
+					break;
+				case "layer":
+					go.layer = int.Parse(value);
+					break;
+				case "component":
+					Type type = FindType(value);
+					if (type == null)
+					{
+						Debug.LogError(file + ": no component type " + value);
+					}
+					else
+					{
+						go.AddComponent(type);
+					}
+					break;
+				default:
+					Debug.LogWarning(file + ": unknown entry '" + field + "'");
+					break;
+				}
+			}
+			return go;
+		}
+
+		internal static Type FindType(string fullName)
+		{
+			HashSet<string> seen = new HashSet<string>();
+			List<Assembly> assemblies = new List<Assembly>(AppDomain.CurrentDomain.GetAssemblies());
+			for (int i = 0; i < assemblies.Count; i++)
+			{
+				Assembly assembly = assemblies[i];
+				if (!seen.Add(assembly.FullName))
+				{
+					continue;
+				}
+				Type type = assembly.GetType(fullName, false);
+				if (type != null)
+				{
+					return type;
+				}
+				if (i == assemblies.Count - 1)
+				{
+					// not among the loaded ones: try the assemblies they reference
+					foreach (Assembly loaded in assemblies.ToArray())
+					{
+						foreach (AssemblyName reference in loaded.GetReferencedAssemblies())
+						{
+							if (seen.Contains(reference.FullName))
+							{
+								continue;
+							}
+							try
+							{
+								assemblies.Add(Assembly.Load(reference));
+							}
+							catch (Exception)
+							{
+								seen.Add(reference.FullName);
+							}
+						}
+					}
+				}
+			}
+			return null;
+		}
+
+		// The file resources/<path><ext> for the first extension that exists, matching names
+		// without regard to case; null when there is none.
+		private static string FindFile(string path, params string[] extensions)
+		{
+			string root = Root;
+			if (root == null || !Directory.Exists(root))
+			{
+				return null;
+			}
+			string[] parts = path.Replace('\\', '/').Trim('/').Split('/');
+			string dir = root;
+			for (int i = 0; i < parts.Length - 1; i++)
+			{
+				dir = Match(Directory.GetDirectories(dir), parts[i]);
+				if (dir == null)
+				{
+					return null;
+				}
+			}
+			string[] files = Directory.GetFiles(dir);
+			foreach (string ext in extensions)
+			{
+				string found = Match(files, parts[parts.Length - 1] + ext);
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+
+		private static string Match(string[] entries, string name)
+		{
+			foreach (string entry in entries)
+			{
+				if (Path.GetFileName(entry) == name)
+				{
+					return entry;
+				}
+			}
+			foreach (string entry in entries)
+			{
+				if (string.Equals(Path.GetFileName(entry), name, StringComparison.OrdinalIgnoreCase))
+				{
+					return entry;
+				}
+			}
+			return null;
+		}
+
+		public static AsyncOperation UnloadUnusedAssets()
+		{
+			return new AsyncOperation(true);
+		}
+
+		public static void UnloadAsset(Object assetToUnload)
+		{
+			foreach (KeyValuePair<string, Object> entry in new List<KeyValuePair<string, Object>>(s_Cache))
+			{
+				if ((object)entry.Value == assetToUnload)
+				{
+					s_Cache.Remove(entry.Key);
+				}
+			}
+		}
+
+		internal static void ClearCache()
+		{
+			s_Cache.Clear();
+		}
+	}
+
+	// Stand-in for Unity's UnityEngine.TextAsset: a text file of the resources folder.
+	public class TextAsset : Object
+	{
+		internal string m_Text = string.Empty;
+		internal byte[] m_Bytes = new byte[0];
+
+		public string text
+		{
+			get { return m_Text; }
+		}
+
+		public byte[] bytes
+		{
+			get { return m_Bytes; }
+		}
+	}
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class EngineLoopTests
+{
+	static GameObject NewFade()
+	{
+		Engine.Reset();
+		var go = new GameObject("fade");
+		go.AddComponent<UISprite>();
+		go.AddComponent<BoxCollider>();
+		go.AddComponent<Fade>();
+		return go;
+	}
+
+	[Fact]
+	public void DelayedFadeRunsThroughCoroutineAndUpdate()
+	{
+		var go = NewFade();
+		Fade.SetColor(Color.black);
+		Fade.Start(Color.clear, 0.5f, 0.5f);
+		Assert.True(go.GetComponent<BoxCollider>().enabled);
+
+		Engine.Run(0.4f);	// still waiting out the delay
+		Assert.False(Fade.IsDone);
+		Assert.Equal(1f, Fade.GetAlpha());
+
+		Engine.Run(0.4f);	// fading
+		Assert.False(Fade.IsDone);
+		Assert.InRange(Fade.GetAlpha(), 0.02f, 0.99f);
+
+		Engine.Run(0.3f);
+		Assert.True(Fade.IsDone);
+		Assert.False(go.GetComponent<UISprite>().enabled);
+		Assert.False(go.GetComponent<BoxCollider>().enabled);
+	}
+
+	[Fact]
+	public void SecondSingletonDestroysItselfAtFrameEnd()
+	{
+		var first = NewFade();
+		var second = new GameObject("fade2");
+		second.AddComponent<UISprite>();
+		second.AddComponent<BoxCollider>();
+		second.AddComponent<Fade>();
+		Engine.Step();
+		Assert.True(second == null);
+		Assert.Same(first.GetComponent<Fade>(), SingletonBase<Fade>.Instance);
+		Engine.Reset();
+		Assert.Null(SingletonBase<Fade>.Instance);
+	}
+}
