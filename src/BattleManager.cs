@@ -481,7 +481,7 @@ public partial class BattleManager : BattleManagerCommon
         };
         CommonDialogSE seCommonDlg = new CommonDialogSE();
         seCommonDlg.center = SECommonDef.BUTTON_OK;
-        CommonDialog.ShowOKDialog(msg, ok_msg, btn_msg, null, okAction, seCommonDlg, isCloseForce: false, requestingCommon: null);
+        CommonDialog.ShowOKDialog(msg, ok_msg, btn_msg, null, okAction, seCommonDlg);
     }
 
     private void ShowTimeUpDialog()
@@ -801,12 +801,7 @@ public partial class BattleManager : BattleManagerCommon
 		SceneManager.ReturnToScene(
 			SceneManager.SceneList.BattleToMenu,
 			SceneManager.Type.Object,
-			false,
-			debugAssetInterval : 0.3f,
-			speedChange        : true,
-			isFirstWait        : true,
-			onceDelete         : false,
-			destroyBackScene   : true
+			false
 			);
 		// The sequence is set after the scene load is requested, so Update stops advancing battle
 		// states from here on.
@@ -1137,7 +1132,7 @@ public partial class BattleManager : BattleManagerCommon
 				col = Constants.GetSkillColor(chara._battleParamInfo.skill.color);
 				dispList = FindChara.GetSkillHitChara(chara, 0.65f);
 			}
-			else if (chara._marker.MindRangeState == CharaMarker.DispRangeState.SkillOff)
+			else if (chara._marker.MindRangeState == CharaMarker.DispMindRangeState.On)
 			{
 				eDirectionType direc = Constants.GetDefaultDirectionType(chara._charaParamInfo.type);
 
@@ -1514,7 +1509,7 @@ public partial class BattleManager : BattleManagerCommon
 						{
 							// Only the first entry of raid_list is used. An empty list would throw
 							// here.
-							SshRaidData data = response.raid_list[0];
+							SSvRaidBossInfo data = response.raid_list[0];
 							bool isGuild = (response.is_guild > 0);
 							// The callback clears _helpWinFlag, which releases UpdateRaidHelpWait.
 							// _helpWinErrorFlag decides whether the player goes on to Continue or

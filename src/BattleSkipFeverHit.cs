@@ -50,7 +50,7 @@ public class BattleSkipFeverHit : MonoBehaviour
 			Localization.Get("BATTLE_EVENT_DIRECTION_FEVER_TITLE")
 			, desc
 			, Localization.Get("BATTLE_EVENT_DIRECTION_DIALOG_OK")
-			, close: this.onFinish
+			, onClosed: this.onFinish
 		);
 	}
 		

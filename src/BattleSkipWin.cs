@@ -333,7 +333,7 @@ public class BattleSkipWin : MonoBehaviour
 		// index is 1-based: the first item means one skip.
 		container.Setup(
 			index: next + 1,
-			oneTimeCost: questAPCost
+			apCost: questAPCost
 		);
 
 		if (centerOnChild.CenteredObject == null)
@@ -435,10 +435,10 @@ public class BattleSkipWin : MonoBehaviour
 		else
 		{
 			//時間切れのため延長不可
-			CommonDialog.ShowOKDialog(messageCaption: Localization.Get("EVENT_TOUHA_CONFIRM_USE_FEVER_CANT_EXTEND_CAPTION"),
-									  text: Localization.Get("EVENT_TOUHA_CONFIRM_USE_FEVER_CANT_EXTEND_MESSAGE"),
-									  messageButton: Localization.Get("EVENT_TOUHA_CONFIRM_USE_FEVER_CANT_EXTEND_BTN_OK"),
-									  onClosedOk: () => QuestPlayStart(UseFeverItem: 0));
+			CommonDialog.ShowOKDialog(caption: Localization.Get("EVENT_TOUHA_CONFIRM_USE_FEVER_CANT_EXTEND_CAPTION"),
+									  message: Localization.Get("EVENT_TOUHA_CONFIRM_USE_FEVER_CANT_EXTEND_MESSAGE"),
+									  labelCenter: Localization.Get("EVENT_TOUHA_CONFIRM_USE_FEVER_CANT_EXTEND_BTN_OK"),
+									  onClosed: () => QuestPlayStart(UseFeverItem: 0));
 		}
 	}
 
@@ -487,7 +487,7 @@ public class BattleSkipWin : MonoBehaviour
 			{
 				string message = consume_type == 0 ? string.Format(Localization.Get("CP_USE_SUCCESS"), 1) : Localization.Get("ITEM_USE_ITEM_SUCCESS");
 
-				CommonDialog.ShowOKDialog(null, message, Localization.Get("ITEM_WIN_BUTTON"), null, onClosedOk: ReOpen);
+				CommonDialog.ShowOKDialog(null, message, Localization.Get("ITEM_WIN_BUTTON"), null, onClosed: ReOpen);
 				MissionSelectionController.Instance.UpdateStanima();
 			}
 		});

@@ -109,7 +109,7 @@ public class CameraManager : MonoBehaviour
 		m_Camera = GetComponent<Camera>();
 		m_Camera.transform.position = new Vector3(MiniMapManager.CameraRightX, m_Camera.transform.position.y, m_Camera.transform.position.z);
 		daBattleRule.GridLine line = BattleDataManager.battle.rule.line;
-		if (line == daBattleRule.GridLine.c4_3Line && m_Camera != null)
+		if (line == daBattleRule.GridLine.Line3 && m_Camera != null)
 		{
 			m_Camera.transform.position = new Vector3(m_Camera.transform.position.x, m_Camera.transform.position.y + -1f, m_Camera.transform.position.z);
 		}

@@ -1005,7 +1005,7 @@ public class CharaBehavior : MonoBehaviour
 
 			//カーソル更新
 			bool isCursor = CharaManager.Current == this &&
-			                (_marker.RangeStage != CharaMarker.DispRangeState.Hide) &&
+			                (_marker.RangeStage != CharaMarker.DispRangeState.Off) &&
 			                !(_marker.MindRangeState == CharaMarker.DispMindRangeState.On);
 			_statusGauge.UpdateCurrentCursor(isCursor);
 		}

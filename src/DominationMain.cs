@@ -257,8 +257,8 @@ public class DominationMain : SingletonBase<DominationMain>
 		// メインビュー
 		view = UIManager.InstantiatePanel(DominationPrefabPath, GroupName).GetComponent<DominationView>();
 		view.SetButtonLabel(BattleMode == DominationDatamodel.BATTLE_MODE.NORMAL ? 
-		                    				  	DominationView.BUTTON_LABEL.SWITCH_BATTLE_MODE_NORMAL : 
-		                    				  	DominationView.BUTTON_LABEL.SWITCH_BATTLE_MODE_ARENA);
+		                    				  	DominationView.BUTTON_LABEL.NORMAL : 
+		                    				  	DominationView.BUTTON_LABEL.ARENA);
 		view.SceneTitle = BattleMode == DominationDatamodel.BATTLE_MODE.NORMAL ? 
 			Localization.Get("DOMINATION_TOP_TITLE") : Localization.Get("DOMINATION_VS_TOP_TITLE");
 		// 14 and 46 select the help page for normal and versus mode. SetBattleUI repeats this
@@ -504,8 +504,8 @@ public class DominationMain : SingletonBase<DominationMain>
 	//--------------------------------------------------------------------------------
 	{
 		view.SetButtonLabel(battleMode == DominationDatamodel.BATTLE_MODE.NORMAL ? 
-		                    				  	DominationView.BUTTON_LABEL.SWITCH_BATTLE_MODE_NORMAL : 
-		                    				  	DominationView.BUTTON_LABEL.SWITCH_BATTLE_MODE_ARENA);
+		                    				  	DominationView.BUTTON_LABEL.NORMAL : 
+		                    				  	DominationView.BUTTON_LABEL.ARENA);
 		view.GashaNotificationNum = datamodel.GachaNum;
 		view.Campaign = datamodel.Campaign;
 		view.Term = datamodel.Term;

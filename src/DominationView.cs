@@ -355,6 +355,16 @@ public class DominationView : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Banner display type (SSvBannerBaseData.disp_type) shown beside the mode switch button.
+	/// The code fixes no numbers; they are numbered in order.
+	/// </summary>
+	public enum BATTLE_MODE
+	{
+		PVP = 0,
+		AP,
+	}
+
+	/// <summary>
 	/// NORMAL shows the label for switching to arena and the PvP banner; ARENA shows the label for
 	/// switching to solo and the AP banner.
 	/// </summary>

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public class HelpWindow : CommonDialog
+public partial class HelpWindow : CommonDialog
 {
     private const string HelpWindowPrefab = "Assets/Resources/Prefabs/System/common_dialog_help.prefab";
     private const string GroupName = "help_window";

@@ -6,7 +6,7 @@ using System.Linq;
 /// Lazily created singleton holding per-battle statistics and forwarding mission requests to a
 /// nested connector. Not thread-safe; intended for main-thread use only.
 /// </summary>
-public class MissionDataManager
+public partial class MissionDataManager
 {
 	static private MissionDataManager inst;
 	CharaBehavior playerShip;

@@ -1605,7 +1605,7 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 			int BossEnemyId = appearBoss.boss_param.boss_eneid;
 			int BossLevel = appearBoss.boss_param.lv;
 			bool IsReraise = (appearBoss.type == 0 ? false : true);
-			int MovType = appearBoss.mov;
+			string MovType = appearBoss.mov;
 
 			EventRaidBossAppear.CreateAdditiveScene
 			(BossEnemyId,BossLevel,IsReraise,MovType,

@@ -567,7 +567,7 @@ public class MissionSelectionView: SingletonBase<MissionSelectionView>
 							{
 								MissionSelectionController.Instance.AddQuestList
 								(
-									userInfo.list, userInfo.c_list, userInfo.ap_list
+									userInfo.list, userInfo.c_list, userInfo.ap_list, TabType.STORY
 								);
 
 								// UIのリセットとタブ移動
@@ -626,7 +626,7 @@ public class MissionSelectionView: SingletonBase<MissionSelectionView>
 							{
 								MissionSelectionController.Instance.AddQuestList
 								(
-									userInfo.list, userInfo.c_list, userInfo.ap_list
+									userInfo.list, userInfo.c_list, userInfo.ap_list, TabType.CHARACTER
 								);
 
 								// UIのリセットとタブ移動
@@ -681,7 +681,7 @@ public class MissionSelectionView: SingletonBase<MissionSelectionView>
 								#region EventController
 								MissionSelectionController.Instance.AddQuestList
 								(
-									response.list, response.c_list, response.ap_list
+									response.list, response.c_list, response.ap_list, TabType.EVENT
 								);
 								MissionSelectionController.Instance.UpdateEventData(response);
 								#endregion
@@ -738,7 +738,7 @@ public class MissionSelectionView: SingletonBase<MissionSelectionView>
 							{
 								MissionSelectionController.Instance.AddQuestList
 								(
-									response.list, response.c_list, response.ap_list
+									response.list, response.c_list, response.ap_list, TabType.YOUBI
 								);
 								MissionSelectionController.Instance.UpdateYoubiData(response);
 
@@ -829,7 +829,7 @@ public class MissionSelectionView: SingletonBase<MissionSelectionView>
 						{
 							MissionSelectionController.Instance.AddQuestList
 							(
-								userInfo.list, userInfo.c_list, userInfo.ap_list
+								userInfo.list, userInfo.c_list, userInfo.ap_list, TabType.CHALLENGE
 							);
 
 							// UIのリセットとタブ移動

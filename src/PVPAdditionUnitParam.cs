@@ -94,7 +94,7 @@ public class PVPAdditionUnitParam
 			this.cType = cType;
 			// The boss icon is shown only on non-leader helper units; BIG_BOSS also moves the
 			// gauge.
-			if (cb._battleParamInfo.helperType == HELPER_TYPE.HELPER && !cb._charaParamInfo.isLeader)
+			if (cb._battleParamInfo.helperType == HelperType.Friend && !cb._charaParamInfo.isLeader)
 			{
 				cb._statusGauge.PVPBossIcon(true);
 				if (cType == CharaType.BIG_BOSS)

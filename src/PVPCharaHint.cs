@@ -68,7 +68,7 @@ public class PVPCharaHint
 			&& PVPEnemyManager.Inst.CurrentBigBossNum > 0;
 
 		// スキルタイプを調べて表示内容を分ける
-		if (atkType == PvPCharaAction.AttackType.ATK)
+		if (atkType == PvPCharaAction.AttackType.NORMAL)
 		{
 			ShowAtkSelectableChara(currentChara, allHintEnemy);
 		}
@@ -261,7 +261,7 @@ public class PVPCharaHint
 			foreach (CharaBehavior c in charaList)
 			{
 				c._marker.PVPHitAtkHintState = expectedAtkHitCharaList.Contains(c) ?
-					CharaMarker.PVPHitAtkHint.HIT : CharaMarker.PVPHitAtkHint.NO_HIT;
+					CharaMarker.PVPHitAtkHint.ON : CharaMarker.PVPHitAtkHint.OFF;
 			}
 		}
 

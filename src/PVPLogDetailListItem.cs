@@ -45,19 +45,19 @@ public class PVPLogDetailListItem : MonoBehaviour
                 // Spark also change its sprite, and that change persists for reused rows.
                 sprIconSkill.gameObject.SetActive(true);
                 if (type == (int)PVPLogDetailDialog.DamageType.Skill) {
-                    var skill = DataContext.GetSkillFinisherArenaBaseData(id, means_rarity: false);
+                    var skill = DataContext.GetSkillFinisherArenaBaseData(id, warning: false);
                     if (skill != null) {
                         act = skill.name;
                     }
                 }
                 else if (type == (int)PVPLogDetailDialog.DamageType.OmegaSkill) {
-                    var skill = DataContext.GetSkillFinisherOmegaArenaBaseData(id, means_rarity: false, omegar_skill: true);
+                    var skill = DataContext.GetSkillFinisherOmegaArenaBaseData(id, warning: false, isLog: true);
                     if (skill != null) {
                         act = skill.name;
                     }
                 }
 				else if (type == (int)PVPLogDetailDialog.DamageType.XOmegaSkill) {
-					var skill = DataContext.GetSkillFinisherCombiArenaBaseData(id, means_rarity: false, omegar_skill: true);
+					var skill = DataContext.GetSkillFinisherCombiArenaBaseData(id, warning: false, isLog: true);
 					if (skill != null) {
 						act = skill.name;
 					}

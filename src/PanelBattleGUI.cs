@@ -127,7 +127,7 @@ public class PanelBattleGUI : MonoBehaviour
 		Vector3 posGui = CameraManager.Get().GetPositionWorldToGui( pos3d );
 		posGui.z = 0.0f;
 		
-		SeManager.PlaySE(SEBattleDef.DROP_CONTAINER);
+		SeManager.PlaySE(Battle.Sound.SEBattleDef.DROP_CONTAINER);
 		_lastTreasureIcon = UIPartsManager.TakeTreasureIcon(treasureBoxRoot.transform);
 		// When no icon is available the drop sound has already played and IsEndTreasureEffect
 		// reports finished.

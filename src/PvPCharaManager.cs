@@ -719,7 +719,7 @@ public class PvPCharaManager
 
                     // After the counter, CheckExtraAttack sees IsCounterAttack set and gets no
                     // extra list, so the turn moves on.
-                    targetChara.pvpCharaAction.Start(PvPCharaAction.AttackType.NORMAL, currentChara, this.CheckExtraAttack, null, isCounter: true);
+                    targetChara.pvpCharaAction.Start(PvPCharaAction.AttackType.NORMAL, currentChara, this.CheckExtraAttack, null, isCounterAction: true);
 
                     Battle.CharaManager.SelectChara(null);
 
@@ -802,7 +802,7 @@ public class PvPCharaManager
 
             extraAttackCount++;
 
-            extraAttacker.pvpCharaAction.Start(PvPCharaAction.AttackType.NORMAL, target, finishedCallback, isExtra: true);
+            extraAttacker.pvpCharaAction.Start(PvPCharaAction.AttackType.NORMAL, target, finishedCallback, isExtraAttack: true);
             // Each later extra attacker starts 0.3 seconds after the one before it.
             rushInterval = 0.3f;
         }

@@ -127,7 +127,7 @@ public class ScenarioController : MonoBehaviour
 	private void LoadTop()
 	{
 		view.ScrollPanel.onLoadedItem = () => {
-			view.CenterMove(ScenarioView.CenterMoveType.IN);
+			view.CenterMove(ScenarioView.CenterMoveType.IN, null);
 			view.Title = Localization.Get("SCENARIO_SELECTION_SUBTITLE_TYPE_SELECTION");
 			view.ShowLongPressIcon = false;
 			// After the saved position has been restored, it is reset so that the next fresh entry
@@ -169,7 +169,7 @@ public class ScenarioController : MonoBehaviour
 		selectedChapterIndex = 0;
 
 		view.ScrollPanel.onLoadedItem = () => {
-			view.CenterMove(ScenarioView.CenterMoveType.IN);
+			view.CenterMove(ScenarioView.CenterMoveType.IN, null);
 			view.Title = Localization.Get("SCENARIO_SELECTION_SUBTITLE_VOLUME_SELECTION");  
 			view.ShowLongPressIcon = false;
 			scrollPos = Vector3.zero;
@@ -201,7 +201,7 @@ public class ScenarioController : MonoBehaviour
 		selectedEpisodeIndex = 0;
 		
 		view.ScrollPanel.onLoadedItem = () => {
-			view.CenterMove(ScenarioView.CenterMoveType.IN);
+			view.CenterMove(ScenarioView.CenterMoveType.IN, null);
 			view.Title = Localization.Get("SCENARIO_SELECTION_SUBTITLE_CHAPTER_SELECTION");
 			view.ShowLongPressIcon = false;
 			scrollPos = Vector3.zero;
@@ -252,7 +252,7 @@ public class ScenarioController : MonoBehaviour
 		selectedQuestID = 0;
 		
 		view.ScrollPanel.onLoadedItem = () => {
-			view.CenterMove(ScenarioView.CenterMoveType.IN);
+			view.CenterMove(ScenarioView.CenterMoveType.IN, null);
 			view.Title = Localization.Get("SCENARIO_SELECTION_SUBTITLE_EPISODE_SELECTION");
 			view.ShowLongPressIcon = false;
 			scrollPos = Vector3.zero;
@@ -283,7 +283,7 @@ public class ScenarioController : MonoBehaviour
 		selectedEpisodeIndex = 0;
 
 		view.ScrollPanel.onLoadedItem = () => {
-			view.CenterMove(ScenarioView.CenterMoveType.IN);
+			view.CenterMove(ScenarioView.CenterMoveType.IN, null);
 			view.Title = Localization.Get("SCENARIO_SELECTION_SUBTITLE_EVENT_SELECTION");   
 			view.ShowLongPressIcon = true;
 			scrollPos = Vector3.zero;
@@ -319,7 +319,7 @@ public class ScenarioController : MonoBehaviour
 		selectedQuestID = 0;
 		
 		view.ScrollPanel.onLoadedItem = () => {
-			view.CenterMove(ScenarioView.CenterMoveType.IN);
+			view.CenterMove(ScenarioView.CenterMoveType.IN, null);
 			view.Title = Localization.Get("SCENARIO_SELECTION_SUBTITLE_EPISODE_SELECTION");
 			view.ShowLongPressIcon = false;
 			scrollPos = Vector3.zero;

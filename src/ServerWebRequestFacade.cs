@@ -144,7 +144,15 @@ public class ServerWebRequestFacade : SingletonBase<ServerWebRequestFacade>{
 
 		// Drives the parser to completion within this frame with no yield, so the parse is not
 		// spread over frames.
-		while(itr.MoveNext()){
+		while(true){
+			// A value the parser cannot read throws out of MoveNext; it is recorded like the others.
+			try{
+				if(!itr.MoveNext()) break;
+			} catch(System.Exception e) {
+				oServerWebResponse.SetException(e);
+				dicServerWebResponse[handle] = oServerWebResponse;
+				yield break;
+			}
 
 			// 例外が飛んだら終了
 			if(parser.Exception != null) {

@@ -165,12 +165,12 @@ public class bhMind : baseBehavior {
 
     if( isBuff ) {
       if( btlPrm.mind.healPer>0 || btlPrm.mind.healVal>0 || btlPrm.mind.healShipPer > 0 || btlPrm.mind.healShipVal > 0 ) {
-        SeManager.PlaySE( Sound.SEBattleDef.HEAL_SKILL );
+        SeManager.PlaySE( Battle.Sound.SEBattleDef.HEAL_SKILL );
       } else {
-        SeManager.PlaySE( Sound.SEBattleDef.BUFF_SKILL );
+        SeManager.PlaySE( Battle.Sound.SEBattleDef.BUFF_SKILL );
       }
     } else {
-      SeManager.PlaySE( Sound.SEBattleDef.DEBUFF_SKILL );
+      SeManager.PlaySE( Battle.Sound.SEBattleDef.DEBUFF_SKILL );
     }
 
     // Ship healing applies to every alive ship on the caster's side. It uses the percent when that

@@ -7,7 +7,7 @@ namespace Heaven
 		/// <summary>
 		/// The array counterparts of HeavenLinqForList.
 		/// </summary>
-		public static class HeavenLinqForArray
+		public static partial class HeavenLinqForArray
 		{
 			/// <summary>
 			/// True for a null array as well as for an empty one.

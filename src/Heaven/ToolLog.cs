@@ -9,7 +9,7 @@ namespace Heaven
 	/// </summary>
 	public partial class ToolLog
 	{
-		public static Action onSetLog;
+		public static System.Action onSetLog;
 
 		private const int LIST_CAPACITY = 20;
 		private static List<int> action_list = new List<int>(LIST_CAPACITY);
@@ -46,6 +46,12 @@ namespace Heaven
 			string action_log = log_action.ToString ();
 
 			SmartBeat.SmartBeat.leaveBreadcrumb (action_log);
+		}
+
+		[System.Diagnostics.Conditional("RECORD_ACTION_LOG")]
+		public static void SetLogAction(uint log_action)
+		{
+			SetLogAction((int)log_action);
 		}
 	}
 }

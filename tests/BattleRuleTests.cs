@@ -1,0 +1,18 @@
+using BattleData;
+using Xunit;
+
+public class BattleRuleTests
+{
+	[Fact]
+	public void PartsRaiseStatsPercentBeforeFlat()
+	{
+		StartUpParam up = PowerUpMaker.CreatePowerUp(new[] { 4, 15, 1, 12, 7 }, new[] { 50f, 0.1f, 10f, 0.5f, 0.05f });
+		int hp = 1000, atk = 200, def = 80, agi = 30, range = 3;
+		float crit = 0.1f, move = 1f;
+		PowerUpMaker.UpParam(up, ref hp, ref atk, ref def, ref agi, ref range, ref crit, ref move);
+		Assert.Equal(1150, hp);
+		Assert.Equal(310, atk);
+		Assert.Equal(80, def);
+		Assert.Equal(0.15f, crit, 4);
+	}
+}
