@@ -1293,7 +1293,8 @@ public class daBattleRule
 	public enum GridLine
 	{
 		Line3,
-		Line4
+		Line4,
+		EXTENSION1
 	};
 	public GridLine line;
 	

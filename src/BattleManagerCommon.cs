@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Common base of the quest battle's BattleManager and the PvP battle's PVPBattleManager.
 /// </summary>
-public class BattleManagerCommon : MonoBehaviour
+public partial class BattleManagerCommon : MonoBehaviour
 {
 	/// <summary>
 	/// Frame time of the battle. A counter time (isCounterTime) stands still while a skill cut-in

@@ -289,14 +289,14 @@ public class BattleSkipWin : MonoBehaviour
 			var icon = unitIcon.GetComponent<IconBaseManager>();
 
 			this.unitLV.text = string.Format("Lv.{0}", unit.lv);
-			icon.Setup(cardID: 0,
-				cardBID: unit.bid,
-				limit: unit.limit,
-				p_chip_bid: unit.p_chip_bid,
-				lv: 0, callback: null,
-				sick_hp: 0,
-				is_Item_select_Icon: false,
-				is_knighthood: unit.bns1 > 0 || unit.bns2 > 0 || unit.bns3 > 0);
+			icon.Setup(cardType: 0,
+				cardId: unit.bid, uniqId: -1,
+				limit_break: unit.limit,
+				pilot_element_bid: unit.p_chip_bid,
+				userId: -1, onClickCardDel: null,
+				locked: 0,
+				longPress: false,
+				is_medal: unit.bns1 > 0 || unit.bns2 > 0 || unit.bns3 > 0);
 
 			icon.DisableSortText();
 		}

@@ -166,7 +166,7 @@ public class BelongingsMain : SingletonBase<BelongingsMain>
 		belongingsListManager.LoadStart( startTab );
 
 		//ランチャー初期化
-		Launcher.Manager.Setup( (LAUNCHER_SHORTCUT.Constant)null );
+		Launcher.Manager.Setup( null );
 		// Places the launcher 10 below the list's depth of 33, at 23.
 		Launcher.Manager.SetDepth( 33 - 10 );
 		Launcher.Manager.SetOpenBtnColliderSize( new Vector3( 120, 190, 0 ), Vector3.zero );

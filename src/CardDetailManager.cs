@@ -595,11 +595,11 @@ public class CardDetailManager : SingletonBase<CardDetailManager>
 
 	private void CreatePilotChipPanelCommon()
 	{
-		GameObject bg = UIManager.InstantiatePanel(pilotChipBgPanelObjPath, group: CardDetailManager.Group);
+		GameObject bg = UIManager.InstantiatePanel(pilotChipBgPanelObjPath, groupName: CardDetailManager.Group);
 		bg.transform.parent = this.transform;
 		pilotChipBgPanel = bg.GetComponent<IconPilotElementViewBGPanel>();
 
-		GameObject panel = UIManager.InstantiatePanel(pilotChipPanelObjPath, group: CardDetailManager.Group);
+		GameObject panel = UIManager.InstantiatePanel(pilotChipPanelObjPath, groupName: CardDetailManager.Group);
 		panel.transform.parent = this.transform;
 		pilotChipPanel = panel.GetComponent<IconPilotElementViewPilotElementPanel>();
 		pilotChipMoveCtrl = panel.GetComponent<CardDetailPanelPilotElement>();

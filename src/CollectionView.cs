@@ -37,8 +37,8 @@ public class CollectionView : ObjectGroupTransformerBaseView {
         MenuBarManager.CreateMenuBar(this.topMenuParent, this.bottomMenuParent,
                                      Localization.Get("CARD_COLLECTION_TITLE"),
                                      Localization.Get("CARD_COLLECTION_TITLE_MESSAGE"),
-                                     closeBtn1stAction: this.closeAction,
-                                     lineSpan: 60);
+                                     backDlg: this.closeAction,
+                                     helpType: 60);
     }
 	
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Heaven;
 
 /// <summary>
 /// 撃滅マップイベントに関するデータ
@@ -1148,10 +1149,10 @@ public class DefeatEventData : MonoBehaviour
 		{
 			NetworkExceptionDialog.Request(NetworkExceptionDialog.CALLER_ID.WEBACCESS_NORMAL, resp.exception, () =>
 			{
-				// Error 20002 returns to Home after the network dialog closes; 20004, 20005 and
+				// Error 20002 returns to Title after the network dialog closes; 20004, 20005 and
 				// 20006 return to MyPage. Any other code yields false so the common error handling
 				// takes over.
-				SceneManager.SceneList dest = resp.res == 20002 ? SceneManager.SceneList.Home : SceneManager.SceneList.MyPage;
+				SceneManager.SceneList dest = resp.res == 20002 ? SceneManager.SceneList.Title : SceneManager.SceneList.MyPage;
 
 				SceneManager.ReturnToScene(dest);
 			});

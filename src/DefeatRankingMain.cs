@@ -210,7 +210,7 @@ public class DefeatRankingMain : SingletonBase<DefeatRankingMain>
 
 	private bool ErrorHandlerResponse(ServerWebResponse resp)
 	{
-		// Code 20002 returns to login; 20004 to 20006 go to maintenance. Returning true marks the
+		// Code 20002 and 20004 to 20006 return to the title. Returning true marks the
 		// error as handled here.
 		if (resp.res == 20002 || resp.res == 20004 || resp.res == 20005 || resp.res == 20006)
 		{
@@ -220,7 +220,7 @@ public class DefeatRankingMain : SingletonBase<DefeatRankingMain>
 				{
 					UnityEngine.Object.Destroy(obj);
 				}
-				SceneManager.SceneList sceneList = ((resp.res == 20002) ? SceneManager.SceneList.Login : SceneManager.SceneList.Maintenance);
+				SceneManager.SceneList sceneList = ((resp.res == 20002) ? SceneManager.SceneList.Title : SceneManager.SceneList.Title);
 				SceneManager.ReturnToScene(sceneList, SceneManager.Type.Object);
 			});
 			return true;

@@ -5,7 +5,7 @@ using Heaven.Linq;
 /// Holds the conquest mode quest lists and status for both the normal and arena variants. The mode
 /// set by SetBattleMode picks which set the mode-dependent members read.
 /// </summary>
-public class DominationDatamodel : ConnectBase
+public partial class DominationDatamodel : ConnectBase
 {
     // バトル種別
     public enum BATTLE_MODE

@@ -452,7 +452,7 @@ public class DominationMain : SingletonBase<DominationMain>
 		StartCoroutine("StartSeihaScene", battleMode);
 		
 		// BGM再生
-		BgmManager.StartByType(BattleMode == DominationDatamodel.BATTLE_MODE.NORMAL ? BGMType.MY_PAGE : BGMType.MY_PAGE2);
+		BgmManager.StartByType(BattleMode == DominationDatamodel.BATTLE_MODE.NORMAL ? BGMType.BGM_D03 : BGMType.BGM_D02);
 	}
 
 	//--------------------------------------------------------------------------------
@@ -674,10 +674,10 @@ public class DominationMain : SingletonBase<DominationMain>
 		{
 			SkillNotice.ShowGetAbility(
 				title: Localization.Get("NOTICE_ABILITY_TITLE"),
-				unitId: baseData.unit_id,
-				skillId: baseData.skill_id,
-				accessoryBit: 0,
-				onFinished: onFinished);
+				unitID: baseData.unit_id,
+				abilityID: baseData.skill_id,
+				pilot_chip_bid: 0,
+				onCloseAction: onFinished);
 		}
 		else {
 			if (onFinished != null) {

@@ -10,7 +10,7 @@ using UnityEngine;
 /// attack. Each unit's last order is kept, keyed by _charaParamInfo.index, so its marker can be
 /// shown again when that unit is reselected.
 /// </summary>
-public class DragMarker : MonoBehaviour
+public partial class DragMarker : MonoBehaviour
 {
     private int RayHitLayer;
     public const string TAG_CHARA = "Character";

@@ -579,7 +579,7 @@ public class EnhancedSynthesizationContorller : MonoBehaviour
                                                 SSvUnitBaseData select_unit_base = DataContext.GetUnitBaseData(card.bid);
                                                 bool is_crossomegaabe = (card.skl_omega != 0);
                                                 selectedIcons.Add(new Tuple<IconBaseManager.IconUniq, SSvCard>(
-                                                                      is_crossomegaabe ? IconBaseManager.IconUniq.CrossOmegaAbe : IconBaseManager.IconUniq.CrossOmega, card));
+                                                                      is_crossomegaabe ? IconBaseManager.IconUniq.CrossOmegaCombinAwakeOmega : IconBaseManager.IconUniq.CrossOmegaCombin, card));
                                             }
                                             else if (iconUniq != IconBaseManager.IconUniq.None)
                                             {

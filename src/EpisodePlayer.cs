@@ -1952,10 +1952,10 @@ public class EpisodePlayer : MonoBehaviour {
     _charaCommand = command;
     
     bool isNext = false;
-    // On an empty slot, every command except Null, Hide and Show is skipped, and the story moves
+    // On an empty slot, every command except In, Hide and Show is skipped, and the story moves
     // on.
     if(_charaTex[(int)posType].mainTexture == null) {
-        if( (command != EpisodeParser.Chara_CommandType.Null)
+        if( (command != EpisodeParser.Chara_CommandType.In)
           && (command != EpisodeParser.Chara_CommandType.Hide)
           && (command != EpisodeParser.Chara_CommandType.Show) )
         {

@@ -63,7 +63,7 @@ public class EventRankingRewardListItem : MonoBehaviour
 				t_obj.SetParent( parent );
 				t_obj.ResetLocalTransform();
 				// Its event sound is disabled below so a list of rewards does not trigger sounds.
-				ibmu.Init( prize.prize_id, -1, 0, 0, 0, true, instantiateCollider: true );
+				ibmu.Init( prize.prize_id, -1, 0, 0, 0, true );
 
 				// イベントサウンドを出さないように消しておく
 				EventSound.EventSound es = ibmu.GetComponentInChildren<EventSound.EventSound>();

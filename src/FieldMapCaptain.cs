@@ -620,11 +620,11 @@ public class FieldMapCaptain : FieldMapChipBase
 		// end of the sequence to the treasure path.
 		if(enemy == true)
 		{
-			MultiEnemyAppear.Play(type: 0,
-			                      is_add_next : enemy & item,
-			                      is_rare : rareEnemy,
-			                      enemy_id : maxEnemyID,
-			endCallback: ()=>
+			MultiEnemyAppear.Play(enemyID: 0,
+			                      shift : enemy & item,
+			                      rare : rareEnemy,
+			                      maxEnemyID : maxEnemyID,
+			onFinish: ()=>
 			{
 				if (false == item )
 				{
@@ -639,7 +639,7 @@ public class FieldMapCaptain : FieldMapChipBase
 		{
 			MultiTreasureAppear.Play(enemy & item,
 			                         item_type_higher,
-			endCallback :() =>
+			onFinish :() =>
 			{
 				foreach (var treasure in treasureQueue.ToArray())
 				{

@@ -103,7 +103,7 @@ public class FriendSearchWin : MonoBehaviour
                                 FriendConfirmation.Open(friend, true,
                                     Localization.Get("FRIEND_SEARCH_ERROR_IS_FRIEND_TITLE"),
                                     Localization.Get("FRIEND_SEARCH_ERROR_IS_FRIEND_MESSAGE"),
-                                    Localization.Get("FRIEND_SEARCH_ERROR_IS_FRIEND_BUTTON"));
+                                    Localization.Get("FRIEND_SEARCH_ERROR_IS_FRIEND_BUTTON"), null);
                             }
                             else
                             {

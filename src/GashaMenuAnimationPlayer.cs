@@ -149,7 +149,7 @@ public class GashaMenuAnimationPlayer : SingletonBase<GashaMenuAnimationPlayer>
 		{
 			UIManager.BeginGroup(m_groupName);
 
-			GameObject obj_fr = UIManager.Instantiate(UIManager.PanelType.Main, ResourceLoader.Load(m_FR_OBJ_PATH)) as GameObject;
+			GameObject obj_fr = UIManager.Instantiate(PanelType.Main, ResourceLoader.Load(m_FR_OBJ_PATH)) as GameObject;
 			if (null != obj_fr)
 			{
 				m_instance = obj_fr.GetComponent<GashaMenuAnimationPlayer>();
@@ -157,7 +157,7 @@ public class GashaMenuAnimationPlayer : SingletonBase<GashaMenuAnimationPlayer>
 				{
 					m_instance.m_unload_3d_robot = new System.Action(m_instance.Unload3DRobot);
 
-					GameObject obj_bg = UIManager.Instantiate(UIManager.PanelType.Main, ResourceLoader.Load(m_BG_OBJ_PATH)) as GameObject;
+					GameObject obj_bg = UIManager.Instantiate(PanelType.Main, ResourceLoader.Load(m_BG_OBJ_PATH)) as GameObject;
 					if (null != obj_bg)
 					{
 						m_instance.m_objAnimBG = obj_bg.GetComponent<GashaMenuAnimationBG>();
@@ -1320,7 +1320,7 @@ public class GashaMenuAnimationPlayer : SingletonBase<GashaMenuAnimationPlayer>
 								}
 								
 								UIManager.ClearGroup(m_groupName);
-								SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.SSChip));
+								SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, args: new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.SSChip));
 							}else {
 								OnClickReturn_cb(null);
 							}
@@ -1769,7 +1769,7 @@ public class GashaMenuAnimationPlayer : SingletonBase<GashaMenuAnimationPlayer>
 											}
 
 											UIManager.ClearGroup(m_groupName);
-											SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.SSChip));
+											SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, args: new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.SSChip));
 										}
 										else
 										{

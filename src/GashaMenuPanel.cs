@@ -760,7 +760,7 @@ public class GashaMenuPanel : ObjectGroupTransformerBaseView {
 		// Assigned without a null check, unlike the listeners above.
 		m_cbHistoryBtn.onClick = delegate(GameObject self)
 		{
-			Heaven.ToolLog.SetLogAction((uint)ToolLog.ACTION.GASYA_CPHISTORY);
+			Heaven.ToolLog.SetLogAction((uint)Heaven.ToolLog.ACTION.GASYA_CPHISTORY);
 			CpOrderWin.Open();
 		};
 
@@ -1032,7 +1032,7 @@ public class GashaMenuPanel : ObjectGroupTransformerBaseView {
 
 		if (m_index_in_current_group > -1 && m_index_in_current_group < m_data.Count && 0 < m_data[m_index_in_current_group].unit_list_req_gid)
 		{
-			Heaven.ToolLog.SetLogAction((uint)ToolLog.ACTION.GASYA_LINEUP_OPEN);
+			Heaven.ToolLog.SetLogAction((uint)Heaven.ToolLog.ACTION.GASYA_LINEUP_OPEN);
 			// While this flag is set, the 3D banner swap and the deadline refresh are held back
 			// until the lineup closes or fails.
 			m_isWaitingLineup = true; // ラインナップ取得中は別の処理を呼び出さないようにする
@@ -1050,7 +1050,7 @@ public class GashaMenuPanel : ObjectGroupTransformerBaseView {
 		List<SSvGachaList> gasha_tickets = GetValidTicketGashaListIfExist();
 		if (gasha_tickets != null)
 		{
-			Heaven.ToolLog.SetLogAction((uint)ToolLog.ACTION.GASYA_COIN_OPEN);
+			Heaven.ToolLog.SetLogAction((uint)Heaven.ToolLog.ACTION.GASYA_COIN_OPEN);
 			// An open ticket window is reused rather than created a second time.
 			GameObject window = UIManager.GetUIObject(m_NAME_PREF_TICKET_WIN);
 			if (window == null)
@@ -1083,7 +1083,7 @@ public class GashaMenuPanel : ObjectGroupTransformerBaseView {
 		// SetOmakeBtnSprite left it in.
 		if (((UnityEngine.Component)m_btnOmake).GetComponent<UISprite>().spriteName == "gashamenu_btn_stepup")
 		{
-			Heaven.ToolLog.SetLogAction((uint)ToolLog.ACTION.GASYA_GARA_OPEN);
+			Heaven.ToolLog.SetLogAction((uint)Heaven.ToolLog.ACTION.GASYA_GARA_OPEN);
 			// A step-up URL opens a web view. Without a URL the local step-up description list is
 			// shown.
 			if( m_data[m_index_in_current_group].step_info.url != string.Empty )
@@ -1135,7 +1135,7 @@ public class GashaMenuPanel : ObjectGroupTransformerBaseView {
 			}
 			if (omake_gashas != null)
 			{
-				Heaven.ToolLog.SetLogAction((uint)ToolLog.ACTION.GASYA_OMAKE_OPEN);
+				Heaven.ToolLog.SetLogAction((uint)Heaven.ToolLog.ACTION.GASYA_OMAKE_OPEN);
 				// The list is shown in ascending gasha id order.
 				omake_gashas.Sort(delegate(SSvGachaList a, SSvGachaList b) {
 					return a.id - b.id;
@@ -1151,7 +1151,7 @@ public class GashaMenuPanel : ObjectGroupTransformerBaseView {
 
 	public void OnBtnPurchaseClick_cb(GameObject btn_obj = null)
 	{
-		Heaven.ToolLog.SetLogAction((uint)ToolLog.ACTION.GASYA_CP_OPEN);
+		Heaven.ToolLog.SetLogAction((uint)Heaven.ToolLog.ACTION.GASYA_CP_OPEN);
 		SetAllBtnActive(false);
 
 		PurchaseCpMain purchaeCpScene = SceneManager.LoadAdditive("purchase_cp").GetComponent<PurchaseCpMain>();
@@ -2451,7 +2451,7 @@ public class GashaMenuPanel : ObjectGroupTransformerBaseView {
 				// とりあえず受け取ってきたカードを見れる状態にしておく
 				if (GashaMenuAnimationPlayer.m_instance != null)
 				{
-					Heaven.ToolLog.SetLogAction((uint)ToolLog.ACTION.GASYA_DRAW_ANIMATION);
+					Heaven.ToolLog.SetLogAction((uint)Heaven.ToolLog.ACTION.GASYA_DRAW_ANIMATION);
 					GashaMenuAnimationPlayer.m_instance.SetAnimData(
 						m_UpdateConnector.m_resGameGachaExec.get_cards,			// ガシャの1枚目の排出カード
 						m_UpdateConnector.m_resGameGachaExec.get_prize,			// ガシャの結果カード
@@ -2594,11 +2594,11 @@ public class GashaMenuPanel : ObjectGroupTransformerBaseView {
 	{
 		switch( m_current_tab )
 		{
-			case (int)GameDefine.GACHA_TAB.LIMITED		: Heaven.ToolLog.SetLogAction((uint)ToolLog.ACTION.GASYA_LIMITED_DRAW); break;
-			case (int)GameDefine.GACHA_TAB.SAKABA		: Heaven.ToolLog.SetLogAction((uint)ToolLog.ACTION.GASYA_SAKABA_DRAW); break;
-			case (int)GameDefine.GACHA_TAB.FRIEND		: Heaven.ToolLog.SetLogAction((uint)ToolLog.ACTION.GASYA_FRIEND_DRAW); break;
-			case (int)GameDefine.GACHA_TAB.EVENT		: Heaven.ToolLog.SetLogAction((uint)ToolLog.ACTION.GASYA_EVENT_DRAW); break;
-			case (int)GameDefine.GACHA_TAB.PICKUP		: Heaven.ToolLog.SetLogAction((uint)ToolLog.ACTION.GASYA_PICKUP_DRAW); break;
+			case (int)GameDefine.GACHA_TAB.LIMITED		: Heaven.ToolLog.SetLogAction((uint)Heaven.ToolLog.ACTION.GASYA_LIMITED_DRAW); break;
+			case (int)GameDefine.GACHA_TAB.SAKABA		: Heaven.ToolLog.SetLogAction((uint)Heaven.ToolLog.ACTION.GASYA_SAKABA_DRAW); break;
+			case (int)GameDefine.GACHA_TAB.FRIEND		: Heaven.ToolLog.SetLogAction((uint)Heaven.ToolLog.ACTION.GASYA_FRIEND_DRAW); break;
+			case (int)GameDefine.GACHA_TAB.EVENT		: Heaven.ToolLog.SetLogAction((uint)Heaven.ToolLog.ACTION.GASYA_EVENT_DRAW); break;
+			case (int)GameDefine.GACHA_TAB.PICKUP		: Heaven.ToolLog.SetLogAction((uint)Heaven.ToolLog.ACTION.GASYA_PICKUP_DRAW); break;
 		}
 	}
 	#endregion GLOBAL_ACTION

@@ -26,6 +26,7 @@ public class GroundManager : MonoBehaviour
 		Grid4Line3Screen,
 		Grid3Line2Screen,
 		Grid3Line3Screen,
+		Grid3Line3ScreenBoth,
 	}
 
 	/// <summary>

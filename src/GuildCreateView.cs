@@ -111,7 +111,7 @@ public class GuildCreateView : ObjectGroupTransformerBaseView {
     void Start()
     {
         MenuBarManager.CreateMenuBar(topMenuParent, null, Localization.Get("GUILD_CREATE_TOP_BAR_TITLE"), null, closeAction, mypageAction);
-        MenuBarManager.ShowHelpBtn(ToolLog.ActionKind.GuildCreateLogHelp);
+        MenuBarManager.ShowHelpBtn(Heaven.ToolLog.ActionKind.GuildCreateLogHelp);
     }
 
     private void OnDestroy()

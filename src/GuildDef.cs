@@ -1,5 +1,5 @@
 // ギルドで定数的に使われるものはここに記述する
-public class GuildDef
+public partial class GuildDef
 {
 	// ギルドプロフィール編集（称号）
 	public const int GUILD_PROFILE_TITLE_NONE    = -1;

@@ -507,7 +507,7 @@ public class GuildRequestListWin : MonoBehaviour
 			return;
 		
 		// Only member rows open details; join request rows do nothing here.
-		if ( _conView.DispListType == GuildMemberListContainer.DisplayListType.MemberList )
+		if ( _conView.DispListType == GuildMemberListContainer.ListType.MemberList )
 		{
 			// The flag stops repeat taps while a friend info request is pending; it is cleared
 			// whatever the result.

@@ -176,7 +176,7 @@ public class HelperSelectionView : ObjectGroupTransformerBaseView
 			}
 		}
 
-		sortButton.onClick = (GameObject go) => { UnitSortWin.Open((SceneManager.CurrentScene.name == "pvp_formation") ? DispInfo.DispMode.PvpModeHelperUnitList : DispInfo.DispMode.HelperUnitList,
+		sortButton.onClick = (GameObject go) => { UnitSortWin.Open((SceneManager.CurrentScene.name == "pvp_formation") ? DispInfo.DispMode.VS_HELPER : DispInfo.DispMode.NORMAL_HELPER,
 		                                                           DispInfo.ShowTarget.UNIT,
 		                                                           UnitSortWin.Load(saveKey, new SortAndFilterDef.UnitSortType[]{ SortAndFilterDef.UnitSortType.LOGIN_HIGH }),
 		                                                           (changeSort) =>
@@ -194,7 +194,7 @@ public class HelperSelectionView : ObjectGroupTransformerBaseView
 				                                                       m_panel.ClearItem();
                                                                        m_panel.StartLoad(m_whole_list.Count);
 			                                                       }); };
-		filterButton.onClick = (GameObject go) => { UnitFilterWin.Open((SceneManager.CurrentScene.name == "pvp_formation") ? DispInfo.DispMode.PvpModeHelperUnitList : DispInfo.DispMode.HelperUnitList,
+		filterButton.onClick = (GameObject go) => { UnitFilterWin.Open((SceneManager.CurrentScene.name == "pvp_formation") ? DispInfo.DispMode.VS_HELPER : DispInfo.DispMode.NORMAL_HELPER,
 		                                                               DispInfo.ShowTarget.UNIT,
 		                                                               currentFilterList,
 		                                                               (filterGroupList) =>
@@ -358,7 +358,7 @@ public class HelperSelectionView : ObjectGroupTransformerBaseView
 				if (m_sp_guest_unit != null)
 				{
 					dispInfoType = (FriendButtonForTeamSelect.DispInfoType)(dispInfoType+1);
-					if (dispInfoType >= FriendButtonForTeamSelect.DispInfoType.Num_SP_Guest)
+					if (dispInfoType >= FriendButtonForTeamSelect.DispInfoType.GuildInfo)
 					{
 						dispInfoType = FriendButtonForTeamSelect.DispInfoType.Default;
 					}
@@ -366,7 +366,7 @@ public class HelperSelectionView : ObjectGroupTransformerBaseView
 				else
 				{
 					dispInfoType = (FriendButtonForTeamSelect.DispInfoType)(dispInfoType+1);
-					if (dispInfoType >= FriendButtonForTeamSelect.DispInfoType.Num)
+					if (dispInfoType >= FriendButtonForTeamSelect.DispInfoType.Max)
 					{
 						dispInfoType = FriendButtonForTeamSelect.DispInfoType.Default;
 					}

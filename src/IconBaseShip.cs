@@ -446,7 +446,7 @@ public class IconBaseShip : IconTransformBase {
 		// mShipItem.
 		m_view_ship_panel.UpdatePanelnfoTraderMode(
 				mTraderView, mShipItem.shipInfo, mIsEnforce,
-				request_ship_trade, BackDelegate, is_lvup: true);
+				request_ship_trade, BackDelegate, isLvUp: true);
 	}
 
 	public void InitTraderMode(

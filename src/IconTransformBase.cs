@@ -3,6 +3,6 @@ using UnityEngine;
 /// <summary>
 /// Common base of the icon view panels (unit, ship, support, reinforce card, pilot element).
 /// </summary>
-public class IconTransformBase : MonoBehaviour
+public partial class IconTransformBase : MonoBehaviour
 {
 }

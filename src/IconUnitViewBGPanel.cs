@@ -6,7 +6,7 @@ using UnityEngine;
 /// detail text window, and the buttons that switch between them. Built like the ship's
 /// (IconShipViewBGPanel), with the pilot in the captain's place and the robot in the ship's.
 /// </summary>
-public class IconUnitViewBGPanel : IconTransformBase
+public partial class IconUnitViewBGPanel : IconTransformBase
 {
 	// events
 	public UIEventListener	backBtn;

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Card detail panel (IconUnitViewBriefPanel).
 /// </summary>
-public class IconUnitViewBriefPanel : IconTransformBase
+public partial class IconUnitViewBriefPanel : IconTransformBase
 {
 	/// <summary>
 	/// The sprite of a finisher's weapon attribute (MasterDataTable.skill_finisher_attr): beam and

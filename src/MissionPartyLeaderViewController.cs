@@ -343,7 +343,7 @@ public class IconPilotElementViewPilotElementPanel : IconTransformBase
         {
             return;
         }
-        m_btn_voice.InitUnit(pilot_element_base);
+        m_btn_voice.InitUnit(pilot_element_base, 0);
         TextureLoader.SetID(m_tex_pilot_element_rarity, TextureUtil.Path.RARE_ICON, pilot_element_base.pilot_rarity);
 
         m_txt_pilot_element_name_pilot_element.text = pilot_element_base.pilot_chip_name;

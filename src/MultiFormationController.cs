@@ -192,7 +192,7 @@ public class MultiFormationController : MonoBehaviour
 		}
 		view.SetAllyInfo(list.ToArray(), GetSelectPartyIndex(), TeamIndexDelegate);
 		view.UpdateIconStatus();
-		view.MoveWindowIn(isSkip: false, delegate
+		view.MoveWindowIn(is_reset_pos: false, delegate
 		{
 			if (view != null)
 			{
@@ -232,7 +232,7 @@ public class MultiFormationController : MonoBehaviour
 				return;
 			}
 		}
-		view.SetCenterObjActive(active: true);
+		view.SetCenterObjActive(is_active: true);
 		m_proc = null;
 	}
 
@@ -255,7 +255,7 @@ public class MultiFormationController : MonoBehaviour
 			if (success)
 			{
 				BattleDataManager.VsPlay(res.party_own[0], res.enemy_wave, res.situation, _multiData, res.assist);
-				SceneManager.ReturnToScene(SceneManager.SceneList.BattleDownload, SceneManager.Type.Object, is_reload: false, 0.1f, is_bridge: true, is_delaydestroy: true, is_delaydestroy_forwardscene: false, is_pushscene: true, new KeyValuePair<string, object>("telopType", AssetBundleWaitMain.TelopType.MULTI), new KeyValuePair<string, object>("LastSelectPosion", lastPosition));
+				SceneManager.ReturnToScene(SceneManager.SceneList.BattleDownload, SceneManager.Type.Object, false, 0.1f, true, true, false, true, new KeyValuePair<string, object>("telopType", AssetBundleWaitMain.TelopType.MULTI), new KeyValuePair<string, object>("LastSelectPosion", lastPosition));
 			}
 			battle_start = false;
 		}, ErrorHandlerResponse);
@@ -306,7 +306,7 @@ public class MultiFormationController : MonoBehaviour
 			SeManager.PlaySE(SECommonDef.BUTTON_OK);
 			if (lastPosition != null)
 			{
-				SceneManager.ReturnToScene(SceneManager.SceneList.Multi, SceneManager.Type.Object, is_reload: false, 0.1f, is_bridge: true, is_delaydestroy: true, is_delaydestroy_forwardscene: false, is_pushscene: true, new KeyValuePair<string, object>("LastSelectPosion", lastPosition));
+				SceneManager.ReturnToScene(SceneManager.SceneList.Multi, SceneManager.Type.Object, false, 0.1f, true, true, false, true, new KeyValuePair<string, object>("LastSelectPosion", lastPosition));
 			}
 			else
 			{
@@ -344,7 +344,7 @@ public class MultiFormationController : MonoBehaviour
 				view.MovePoint = $"{current_mp}/{datamodel.max_mp}";
 				view.MovePointBar = startBarValue + (float)lapseTime * increaseBar;
 				long remainTime = endTime - TimeManager.CurrentTime;
-				view.WaitTimeText = TimeUtil.Time2String(remainTime);
+				view.WaitTimeText = TimeUtil.Time2String(remainTime, TimeUtil.TIME_TYPE.AUTO_TOP);
 				yield return new WaitForSeconds(1f);
 			}
 			ManaPointFull();
@@ -361,7 +361,7 @@ public class MultiFormationController : MonoBehaviour
 		view.MovePointBar = 1f;
 		// Points above the maximum are shown in yellow using NGUI colour markup.
 		view.MovePoint = ((num > datamodel.max_mp) ? $"[ffff00]{num}[-]/{datamodel.max_mp}" : $"{num}/{datamodel.max_mp}");
-		view.WaitTimeText = TimeUtil.Time2String(0L);
+		view.WaitTimeText = TimeUtil.Time2String(0L, TimeUtil.TIME_TYPE.AUTO_TOP);
 	}
 
 	private void RequestPartySetAction(int formation_type, int partyNo, List<PvpFormationCardIcon> party, Action<bool> dlgt)

@@ -163,7 +163,7 @@ public class MultiFormationView : PvpFormationPanel
 		m_btn_battle = m_btn_battle_seiha;
 
 		SetSceneMode(scene_type);
-		CreateMenuBar(m_topMenuParent, m_bottomMenuParent, Localization.Get("MULTI_FORMATION_SETTING_TITLE"), Localization.Get("MULTI_FORMATION_ATACK_SETTING_MESSAGE"), close_action, return_mypage, UIDefaultMenuBarController.ContentsHelpHeaderIds.MULTI_FORMATION_SETTING, overrideTitle);
+		CreateMenuBar(m_topMenuParent, m_bottomMenuParent, Localization.Get("MULTI_FORMATION_SETTING_TITLE"), Localization.Get("MULTI_FORMATION_ATACK_SETTING_MESSAGE"), close_action, return_mypage, (int)MenuBarTopView.HelpType.MULTI_SETTING, overrideTitle);
 
 	}
 

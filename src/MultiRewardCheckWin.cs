@@ -124,7 +124,7 @@ public class MultiRewardCheckWin : MonoBehaviour
 		/// </summary>
 		public void GetRewardInfo(Action<bool, GameMultiPointRewardInfoResponse> onFinish)
 		{
-			Request(GameMultiPointRewardInfoRequest.Create(), (bool success, ServerWebResponse res) =>
+			Request(GameMultiPointRewardInfoRequest.Create(0), (bool success, ServerWebResponse res) =>
 			{
 				GameMultiPointRewardInfoResponse response = null;
 				if(success) response = res as GameMultiPointRewardInfoResponse;

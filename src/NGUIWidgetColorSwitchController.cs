@@ -6,7 +6,7 @@ using UnityEngine;
 /// Groups every NGUIWidgetColorSwitch under this object by groupIndex, so one colour index can be
 /// set per group or for all switches at once.
 /// </summary>
-public class NGUIWidgetColorSwitchController : MonoBehaviour
+public partial class NGUIWidgetColorSwitchController : MonoBehaviour
 {
   private List<NGUIWidgetColorSwitch> all_list = new List<NGUIWidgetColorSwitch>();
   /// <summary>

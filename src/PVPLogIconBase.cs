@@ -61,7 +61,7 @@ public class PVPLogIconBase : IconBaseManager
 		bool is_bonus = unit.bns1 > 0 || unit.bns2 > 0 || unit.bns3 > 0;
         bool is_omega = unit.HasOmegaFinisher();
         Setup( is_captain, bid, eid, limit, p_chip_bid, cnt, pre_touch, is_lock, equip_icon, is_bonus, null,
-               is_disable_touch:false, isbuttonEvent:false, isNewTouch:false, is_new:false, is_omegaUnit:is_omega,is_convert_omegaSP:false, personalize_flag:personalize_flag);
+               lockStateFlag:false, showLockIcon:false, addDragComponent:false, maxDetail:false, omegaAwake:is_omega,crossOmega:false, isDesignated:personalize_flag);
         
         // The sort label is cleared so that the inherited setup's sort text does not show on log
         // icons.
@@ -73,9 +73,9 @@ public class PVPLogIconBase : IconBaseManager
     public void Setup(SSvCaptain captain, Transform trans)
     {
         // The captain icon passes 1 as its first argument, 9 in the p_chip_bid slot and true for
-        // isbuttonEvent, unlike the unit icon.
+        // showLockIcon, unlike the unit icon.
         Setup(1, captain.bid, -1, captain.limit, 9, 0, null, captain.is_lock, false, false, null,
-              is_disable_touch:false, isbuttonEvent:true, isNewTouch:false, is_new:false, is_omegaUnit:false, is_convert_omegaSP:false, personalize_flag:false);
+              lockStateFlag:false, showLockIcon:true, addDragComponent:false, maxDetail:false, omegaAwake:false, crossOmega:false, isDesignated:false);
         
         SortText = null;
 

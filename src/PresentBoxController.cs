@@ -490,7 +490,7 @@ public class PresentBoxController : MonoBehaviour
 		VPartsSelectWin selectWin = null;
 		selectWin = VPartsSelectWin.CreateWin(groupName, (act)=>{
 
-			if (act == VPartsSelectWin.Action.CLOSE) {
+			if (act == VPartsSelectWin.Action.CLICK_BUTTON_LEFT) {
 				selectWin.Close(activePresentBox);
 			}
 			else if (act == VPartsSelectWin.Action.CLICK_BUTTON_RIGHT) {
@@ -841,7 +841,7 @@ public class PresentBoxController : MonoBehaviour
 					CardObtainView.ActivePilotChipSkinNewMark(isNewPilotChipSkinFlag);
 				}, () => {
 					ShowCardObtain(++index, endAction);
-				}, skipPilotChipCheck : false, skipPilotChipCheckBtnPid : -1, isFromPresentBox : false);
+				}, false, -1, false);
 				CardObtainView.CharaQuestOpen();
 			}
 

@@ -3,7 +3,7 @@ using System;
 using Heaven;
 using Tutorial;
 
-public class PvpFormationMain : SingletonBase<PvpFormationMain>
+public partial class PvpFormationMain : SingletonBase<PvpFormationMain>
 {
     //--------------------------------定数群--------------------------------
     private const string m_groupName = "pvp_formation";

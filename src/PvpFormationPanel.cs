@@ -615,7 +615,7 @@ public class PvpFormationPanel : ObjectGroupTransformerBaseView
 			} else {
 				for (int i = 0; i < icon_list.Count; ++i) {
                     int tgt_user_id = icon_list[i].m_is_help_card ? PvpFormationMain.Instance.HelpUserId : -1;
-                    icon_list[i].UpdateIconDraw(is_anim: true, tgt_user_id: tgt_user_id, isViewableV: isViewableV);
+                    icon_list[i].UpdateIconDraw(is_anim: true, user_id: tgt_user_id, show_enemy_vcost: isViewableV);
 				}
 			}
 		}
@@ -731,7 +731,7 @@ public class PvpFormationPanel : ObjectGroupTransformerBaseView
 			}
 
 			for (int i = 0; i < m_formation_left.Count; ++i) {
-				m_formation_left [i].UpdateIconDraw (is_anim: true, isViewableV: this.show_enemy_vcost);
+				m_formation_left [i].UpdateIconDraw (is_anim: true, show_enemy_vcost: this.show_enemy_vcost);
 				m_formation_left [i].DisableColliderIfEmpty ();
 			}
 		}
@@ -3441,7 +3441,7 @@ public class PvpFormationPanel : ObjectGroupTransformerBaseView
 				long logId = rslt.log_id;
 
                 PVPContext.SetData(m_user_id, false, null);
-                BattleDataManager.VsPlay(party_ally, party_enemy, m_rensyo_bns, UserInfo.Inst.Rank, m_user_id, m_enemy_type, m_enemy_name, logId);
+                BattleDataManager.VsPlay(party_ally, party_enemy, m_rensyo_bns, UserInfo.Inst.Rank, m_user_id, m_enemy_type, m_enemy_name, logId, false);
 
 				SceneManager.ReturnToScene( SceneManager.SceneList.BattleDownload ,
 					SceneManager.Type.Object ,

@@ -146,8 +146,9 @@ public class ServerWebRequestFacade : SingletonBase<ServerWebRequestFacade>{
 		// spread over frames.
 		while(true){
 			// A value the parser cannot read throws out of MoveNext; it is recorded like the others.
+			bool more;
 			try{
-				if(!itr.MoveNext()) break;
+				more = itr.MoveNext();
 			} catch(System.Exception e) {
 				oServerWebResponse.SetException(e);
 				dicServerWebResponse[handle] = oServerWebResponse;
@@ -160,15 +161,16 @@ public class ServerWebRequestFacade : SingletonBase<ServerWebRequestFacade>{
 				dicServerWebResponse[handle] = oServerWebResponse;
 				yield break;
 			}
+			if(!more) break;
 		}
 
 		Dictionary<string,object> dicParsedResult = parser.ResultDictionary;
 		if(dicParsedResult == null){
-			// A missing parse result becomes an error-shaped reply with res_code -1 so
+			// A missing parse result becomes an error-shaped reply with res -1 so
 			// ParseResponse still gets a dictionary.
 			dicParsedResult = new Dictionary<string, object>();
-			dicParsedResult["res_code"]   = -1;
-			dicParsedResult["error_msg"]  = "(no message)";
+			dicParsedResult["res"]   = -1;
+			dicParsedResult["msg"]  = "(no message)";
 		}
 
 		// Response解析処理へ

@@ -77,7 +77,7 @@ public class SimpleMovieManager : UnityEngine.MonoBehaviour
 
 	private void OnFinishedDownload(SimpleDownloader.Control.State result_)
 	{
-		if (result_ == SimpleDownloader.Control.State.Finished)
+		if (result_ == SimpleDownloader.Control.State.SUCCESS)
 		{
 			StartMovie();
         }

@@ -10,6 +10,8 @@ using System;
 public class SimpleOKWindow : MonoBehaviour {
 
     public UIEventListener m_BtnClose;
+    public UILabel m_txtTitle;
+    public UILabel m_txtInfo;
 
     public Action m_OnWindowClose = null;
 
@@ -62,6 +64,22 @@ public class SimpleOKWindow : MonoBehaviour {
         StaticManager.Push( this.gameObject );
         if ( m_BtnClose != null ) {
             m_BtnClose.onClick += this.OnCloseButton;
+        }
+    }
+
+    /// <summary>
+    /// An empty string keeps the label's current text.
+    /// </summary>
+    public void SetInfo( string title="", string info="" )
+    {
+        if ( m_txtTitle != null && title     != string.Empty ) m_txtTitle.text = title ;
+        if ( m_txtInfo  != null && info      != string.Empty ) m_txtInfo.text  = info ;
+    }
+
+    public void SetCloseMethod( Action on_close )
+    {
+        if ( on_close != null )  {
+            this.m_OnWindowClose = on_close;
         }
     }
 }

@@ -80,7 +80,7 @@ public class SortAndFilterCache
 				}
 				if (unitBaseData.skl_f_omega > 0)
 				{
-					ssvSkillFinisherArenaBaseData = DataContext.GetSkillFinisherOmegaArenaBaseData(num, is_omega_finisher: true);
+					ssvSkillFinisherArenaBaseData = DataContext.GetSkillFinisherOmegaArenaBaseData(num, true);
 				}
 				SSvSkillFinisherArenaBaseData[] array2 = new SSvSkillFinisherArenaBaseData[2] { skillFinisherArenaBaseData, ssvSkillFinisherArenaBaseData };
 				foreach (SSvSkillFinisherArenaBaseData ssvSkillFinisherArenaBaseData2 in array2)
@@ -103,7 +103,7 @@ public class SortAndFilterCache
 			// is still cached by bid alone.
 			if (StructDefExtentions.HasCrossOmegaFinisher(card))
 			{
-				SSvSkillFinisherArenaBaseData ssvSkillFinisherArenaBaseData3 = DataContext.GetSkillFinisherCombiArenaBaseData(card.skl_xomega, is_omega_finisher: true);
+				SSvSkillFinisherArenaBaseData ssvSkillFinisherArenaBaseData3 = DataContext.GetSkillFinisherCombiArenaBaseData(card.skl_xomega, true);
 				if (ssvSkillFinisherArenaBaseData3 != null)
 				{
 					hashSet.Add(ssvSkillFinisherArenaBaseData3.p1t);

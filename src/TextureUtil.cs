@@ -305,6 +305,14 @@ public class TextureUtil
 		{
 			TextureUtil.Path.PILOT_SS,
 			new TextureUtil.TextureInfo("PortraitTextures/PortraitPilotSS/", "pilot_ss", DataStruct.IDType.Unknown, string.Empty, -1, "png")
+		},
+		{
+			TextureUtil.Path.topBanner,
+			new TextureUtil.TextureInfo("TopBanner/", "top_banner", DataStruct.IDType.Unknown, string.Empty, -1, "png")
+		},
+		{
+			TextureUtil.Path.mypoageBanner,
+			new TextureUtil.TextureInfo("MyPageBanner/", "mypage_banner", DataStruct.IDType.Unknown, string.Empty, -1, "png")
 		}
 	};
 
@@ -388,6 +396,8 @@ public class TextureUtil
 		COLLECTION_LOGO,
 		PILOT_SS,
 		MULTI_BOSS,
+		topBanner,
+		mypoageBanner,
 		MAX
 	}
 }

@@ -134,9 +134,9 @@ public class UnitCardListView : MonoBehaviour
 
 						icon.Setup(
 							card: card_list[i + startIndex],
-							OnSelect: selectDel,
-							SExist: !isAppendCardInfo,
-							isLimitLock: lockStateFlag
+							onClickCardDel: selectDel,
+							longPress: !isAppendCardInfo,
+							lockStateFlag: lockStateFlag
 						);
 
 						if(isAppendCardInfo){
@@ -149,7 +149,7 @@ public class UnitCardListView : MonoBehaviour
                         {
                             SSvInventoryPilotChip equipping_chip = UserInfo.Inst.GetPilotChipBySSvCard(card_list[i + startIndex]);
                             int pvp_vcost = DataContext.GetUnitVCostReflectedPilotRankBonus(card_list[i + startIndex].bid, equipping_chip);
-                            icon.SetVcost(pvp_vcost, isShowPlus: false);
+                            icon.SetVcost(pvp_vcost, hideLevel: false);
                         }
 
                         // Both state lists are fetched again for each icon, so their callbacks run

@@ -1,4 +1,5 @@
 using System.Collections;
+using Heaven;
 
 public class UnitMenuMain : SingletonBase<UnitMenuMain>
 {

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Heaven;
 
 public class UnitMenuView : ObjectGroupTransformerBaseView
 {

@@ -1133,7 +1133,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 					if (UserPartyWindowModelController.IsDownloadLoadFinished())
 					{
 						SeManager.PlaySE(SECommonDef.BUTTON_OK);
-						CardDetailManager.ShowCardDetailUnit(spUnit, is_recovery: false, null, null, is_spguest: true);
+						CardDetailManager.ShowCardDetailUnit(spUnit, is_max_param: false, null, null, isGuest: true);
 					}
 				};
 			}

@@ -1566,7 +1566,7 @@ public class bhSkill : baseBehavior
 			eCharaType targetType = _chara._charaParamInfo.TargetCharaType;
 			List<Pair<CharaBehavior, float>> rtn = FindChara.FindBox(_chara, targetType,
 			                                                         btlPrm.skill.atkLength, btlPrm.skill.boxWidth, btlPrm.skill.boxHeight,
-			                                                         canSameDirection: false, notSameYCharge: true);
+			                                                         false, true);
 
 			if(isNeedHitStop)
 			{
@@ -1992,7 +1992,7 @@ public class bhSkill : baseBehavior
 		{
 			_enemyList = FindChara.FindBox(_chara, targetType,
 			                               btlPrm.skill.atkLength, btlPrm.skill.boxWidth, btlPrm.skill.boxHeight,
-			                               canSameDirection:false, notSameYCharge:true);
+			                               false, true);
 		}
 		else
 		{
@@ -2327,7 +2327,7 @@ public class bhSkill : baseBehavior
 			return eDirectionType.LEFT;
 		}
 
-		if(chara._skillForceDirection != CharaBehavior.eSkillForceDirection.NORMAL)
+		if(chara._skillForceDirection != CharaBehavior.eSkillForceDirection.DEFAULT)
 		{
 			return (chara._skillForceDirection == CharaBehavior.eSkillForceDirection.LEFT) ? eDirectionType.LEFT : eDirectionType.RIGHT;
 		}

@@ -15,4 +15,24 @@ public class BattleRuleTests
 		Assert.Equal(80, def);
 		Assert.Equal(0.15f, crit, 4);
 	}
+
+	[Theory]
+	[InlineData(eWeaponType.BEAM, eBarrierActiveType.NEAR, true)]
+	[InlineData(eWeaponType.NONE_SHOOT, eBarrierActiveType.NEAR, false)]
+	[InlineData(eWeaponType.BEAM_SHOOT, eBarrierActiveType.SHOOT_ALL, true)]
+	[InlineData(eWeaponType.BEAM, eBarrierActiveType.NONE_SHOOT, false)]
+	[InlineData(eWeaponType.NONE_NEAR, eBarrierActiveType.ALL, true)]
+	public void BarrierStopsOnlyTheWeaponsItCovers(eWeaponType weapon, eBarrierActiveType barrier, bool stops)
+	{
+		Assert.Equal(stops, Constants.IsExecBarrier(weapon, barrier));
+	}
+
+	[Fact]
+	public void AttackFlagsAreSeparateBits()
+	{
+		int flags = Constants.AddAttackFlag(Constants.AddAttackFlag(0, ATTACK_FLAG.POISON), ATTACK_FLAG.MULTIHIT);
+		Assert.True(Constants.GetAttackFlag(flags, ATTACK_FLAG.POISON));
+		Assert.True(Constants.GetAttackFlag(flags, ATTACK_FLAG.MULTIHIT));
+		Assert.False(Constants.GetAttackFlag(flags, ATTACK_FLAG.SPARK));
+	}
 }

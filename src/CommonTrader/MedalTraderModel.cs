@@ -25,13 +25,13 @@ namespace CommonTrader
         {
             return Request(
                 GameArenaMedalChangeExecRequest.Create(
-                    serverItemID: item.ID,
-                    itemGroupId: item.Data.group_id,
-                    itemType: item.Data.item_type,
-                    itemBaseID: item.Data.base_id,
-                    itemNum: item.Data.num,
-                    costNum: item.Data.cost_num,
-                    changeNum: changeNum
+                    id: item.ID,
+                    type: item.Data.group_id,
+                    item_type: item.Data.item_type,
+                    item_id: item.Data.base_id,
+                    item_num: item.Data.num,
+                    price: item.Data.cost_num,
+                    change_num: changeNum
                 ),
                 (bool success, ServerWebResponse response) =>
                 {

@@ -25,12 +25,12 @@ namespace CommonTrader
         {
             return Request(
                 GamePilotChipChangeExecRequest.Create(
-                    serverItemID: item.ID,
-                    itemGroupId: item.Data.group_id,
-                    itemType: item.Data.item_type,
-                    itemBaseID: item.Data.base_id,
-                    itemNum: item.Data.num,
-                    costNum: item.Data.cost_num
+                    id: item.ID,
+                    type: item.Data.group_id,
+                    item_type: item.Data.item_type,
+                    item_id: item.Data.base_id,
+                    item_num: item.Data.num,
+                    price: item.Data.cost_num
                 ),
                 (bool success, ServerWebResponse response) =>
                 {

@@ -474,8 +474,8 @@ namespace DebugMenu
 		//---------------------------------------
 		// 必殺情報
 		//---------------------------------------
-		BaseDataFirstConnectMain m_BaseDataFirstMain = null;
-		BaseDataSecondConnectMain m_BaseDataSecondMain = null;
+		BaseDataConnectMain m_BaseDataFirstMain = null;
+		BaseDataConnectMain m_BaseDataSecondMain = null;
 		Dictionary<int, SSvSkillFinisherBaseData> finnisher_dictionary      = new Dictionary<int, SSvSkillFinisherBaseData>();
 		Dictionary<int, SSvSkillFinisherBaseData> finnisher_omega_dictionary = new Dictionary<int, SSvSkillFinisherBaseData>();
 		Dictionary<int, SSvSkillFinisherArenaBaseData> finnisher_arena_dictionary      = new Dictionary<int, SSvSkillFinisherArenaBaseData>();

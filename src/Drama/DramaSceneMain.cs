@@ -8,7 +8,7 @@ namespace Drama
     /// Entry point of the story scene; reads the story type from scene arguments and starts the
     /// matching transition.
     /// </summary>
-    public class DramaSceneMain : MonoBehaviour
+    public partial class DramaSceneMain : MonoBehaviour
     {
         public enum DramaType
         {

@@ -1,6 +1,6 @@
 namespace Heaven
 {
-	public class ActionLog
+	public partial class ActionLog
 	{
 		/// <summary>
 		/// 操作ログの種類: メニュー

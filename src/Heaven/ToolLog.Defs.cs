@@ -126,5 +126,21 @@ namespace Heaven
 			public const uint GASYA_PICKUP_DRAW = 11;
 			public const uint UNIT_DETAIL_CLOSE = 12;
 		}
+
+		/// <summary>
+		/// 操作ログの種類: ユニット詳細
+		/// </summary>
+		public static class ACTION_CONTROL_TYPE
+		{
+			public const int PILOT_CLICK_FROM_UNIT_DETAIL_WINDOW = 0;
+		}
+
+		/// <summary>
+		/// 操作ログの種類: 対戦中
+		/// </summary>
+		public enum ActionLog
+		{
+			PvPBattleGiveUp,
+		}
 	}
 }

@@ -32,7 +32,7 @@ public class MissionSortieCheck : MonoBehaviour
 	{
 		public bool ExtensionRequest(int itemID, Action<bool> onFinished)
 		{
-			return Request(GameShopPurchaseRequest.Create(itemID: itemID, Num: 1), (success, response) =>
+			return Request(GameShopPurchaseRequest.Create(shopitem_id: itemID, cnt: 1), (success, response) =>
 			{
 				if (onFinished != null) onFinished(success);
 			});
@@ -243,7 +243,7 @@ public class MissionSortieCheck : MonoBehaviour
 	{
 		CommonDialog.ClosePeekDialog(true);
 
-		SceneManager.ReturnToScene(SceneManager.SceneList.Sell, new KeyValuePair<string, object>("tabType", tabType));
+		SceneManager.ReturnToScene(SceneManager.SceneList.Sell, args: new KeyValuePair<string, object>("tabType", tabType));
 	}
 
 	//------------------------------------------------

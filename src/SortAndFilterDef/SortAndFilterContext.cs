@@ -3,7 +3,7 @@ namespace SortAndFilterDef
 	using System;
 	using System.Collections.Generic;
 
-	public class SortAndFilterContext
+	public partial class SortAndFilterContext
 	{
 		/// <summary>
 		/// HIGH means descending and LOW means ascending in the comparers below.

@@ -199,7 +199,7 @@ namespace Stage
 
                 // Opposing characters are faded only when the hide type is NONE, and only if they
                 // are not in front of self.
-                if (self._hideTargetType == eHideTargetType.NONE)
+                if (self._hideTargetType == CharaBehavior.HideTargetType.NONE)
                 {
                     if (!isForwardEnemy(self, chr))
                     {

@@ -78,7 +78,7 @@ namespace UnitTrader
 			int maxtradeCount = 1;
 
 			// eチップ交換最大時100枚まで
-			if (UnitTraderMain.Mode == TraderMode.SP_Trade)
+			if (UnitTraderMain.Mode == TraderMode.SP)
 			{
 				maxtradeCount = dataModel.ItemNum / data.NeedItemNum;
 				if (data.Remain > 0 && data.Remain < maxtradeCount) maxtradeCount = data.Remain;
@@ -133,7 +133,7 @@ namespace UnitTrader
 					CommonDialog.ClosePeekDialog();
 					
 					// ユニット交換
-					if (dataModel.Mode == TraderMode.SP_Trade)
+					if (dataModel.Mode == TraderMode.SP)
 					{
 #if RECORD_ACTION_LOG
 						Heaven.ToolLog.SetLogAction(21004);

@@ -768,7 +768,7 @@ namespace Battle.UI
         /// バフアイコン設定
         /// </summary>
         /// <param name="setList">アイコン表示したい状態のリスト(先頭が1)</param>
-        public void UpdatePVPBuffIcon(List<Tuple<bool, StatusIconType>> setList)
+        public void UpdatePVPBuffIcon(List<global::Tuple<bool, StatusIconType>> setList)
         {
             for (int i = 0; i < StatusGaugeChara.PVPBuffIconNum; ++i)
             {

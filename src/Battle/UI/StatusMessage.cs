@@ -84,6 +84,7 @@ namespace Battle.UI
 			WasteOfCore,				//PVP:コアを無駄に.
 			DefVoid,					//PVP:防御無効.
 			ForceHit,					//PVP:命中強制状態.
+			HealDownHalf,				//PVP:回復力ダウン(半減未満).
 		};
 
 		/// <summary>

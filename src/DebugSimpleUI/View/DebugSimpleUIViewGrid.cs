@@ -97,7 +97,7 @@ namespace DebugSimpleUI.View
 
         public DebugSimpleUIViewButton AddLabel( string text, string tag = null )
         {
-            var btn = original_button.Clone();
+            var btn = original_button.Clone<DebugSimpleUIViewButton>();
             btn.SetLabel();
             btn.SetText( text );
             // The suffix is the current count of button views under the grid, formatted as three
@@ -118,7 +118,7 @@ namespace DebugSimpleUI.View
 
         public DebugSimpleUIViewButton AddButton( string text, DebugSimpleUIViewButton.ButtonDelegate onClick, DebugSimpleUIViewButton.BtnColor color = DebugSimpleUIViewButton.BtnColor.Green, string tag = null )
         {
-            var btn = original_button.Clone();
+            var btn = original_button.Clone<DebugSimpleUIViewButton>();
             btn.SetBtnColor( color );
             btn.SetText( text );
             btn.SetOnClick( onClick );
@@ -140,7 +140,7 @@ namespace DebugSimpleUI.View
             DebugSimpleUIViewInput.InputChangeDelegate inputChangeDelegate = null, 
             DebugSimpleUIViewInput.InputSubmitDelegate inputSubmitDelegate = null )
         {
-            var input_view = original_input.Clone();
+            var input_view = original_input.Clone<DebugSimpleUIViewInput>();
             input_view.SetText( text );
             input_view.SetInputDelegate( inputChangeDelegate, inputSubmitDelegate );
             input_view.SetTag( _tag );

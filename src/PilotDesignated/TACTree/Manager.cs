@@ -262,7 +262,7 @@ namespace PilotDesignated.TACTree
 			UIManager.ClearGroup(group);
 			m_instance = null;
 
-			PilotDesignated.Window.Clear();
+			PilotDesignated.TACTree.Window.Clear();
 		}
 
 

@@ -212,6 +212,7 @@ namespace UnityEngine
 		public Vector3 forward
 		{
 			get { return rotation * Vector3.forward; }
+			set { rotation = Quaternion.FromToRotation(Vector3.forward, value); }
 		}
 
 		public Vector3 up

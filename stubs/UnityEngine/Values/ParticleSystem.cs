@@ -118,9 +118,15 @@ namespace UnityEngine
 		// Moves the systems on by t seconds and leaves them paused, as Unity does.
 		public void Simulate(float t)
 		{
-			foreach (ParticleSystem ps in Systems(true))
+			Simulate(t, true, false);
+		}
+
+		// withChildren takes the child systems too; restart starts them from time 0.
+		public void Simulate(float t, bool withChildren, bool restart)
+		{
+			foreach (ParticleSystem ps in Systems(withChildren))
 			{
-				if (!ps.m_Playing)
+				if (!ps.m_Playing || restart)
 				{
 					ps.m_Time = 0f;
 				}

@@ -1,0 +1,284 @@
+using UnityEngine;
+
+namespace BattleData
+{
+	/// <summary>
+	/// Builds the BattleParam of a player's unit, a player's battleship and an enemy from their
+	/// base data (GetBaseData), stats (GetBasicParam), remodel and parts bonuses (BonusMaker,
+	/// PowerUpMaker), support skills (SupportMaker) and unit abilities (AbilityMaker).
+	/// </summary>
+	public class CreateBattleParam
+	{
+		/// <summary>
+		/// A player's unit: its stats scaled by costRatio (and by the raid parameter when there is
+		/// one), with its finisher, omega and combi skills and the abilities of its supports.
+		/// Null when the unit's base data is missing.
+		/// </summary>
+		public BattleParam CreatePlayer(SSvUnit unit, SSvSupport[] supports, float costRatio, HelperType helperType, SSvRaidBattleParameter raidParam)
+		{
+			bool isPVP = BattleDataManager.battle != null && BattleDataManager.battle.rule.isPVP;
+			BaseDataInfo info = new GetBaseData().MakeInfo(unit, isPVP);
+			if (info == null)
+			{
+				return null;
+			}
+			StructDefExtentions.BasicParam basic = unit.GetBasicParam();
+			if (basic == null)
+			{
+				return null;
+			}
+
+			BattleParam param = new BattleParam();
+			param.helperType = helperType;
+			param.unique_id = unit.uid;
+			param.posi = unit.posi;
+			param.limitBreak = unit.limit;
+			SetUnitBase(param, info.unit);
+			if (info.pilot_chip != null)
+			{
+				param.pilot_chip_id = info.pilot_chip.pilot_chip_id;
+			}
+
+			int hp = basic.Hp;
+			int atk = basic.Atk;
+			int def = basic.Def;
+			int agi = basic.Agi;
+			if (isPVP)
+			{
+				hp += unit.v_hp;
+				atk += unit.v_atk;
+				def += unit.v_def;
+				agi += unit.v_agi;
+			}
+			hp = (int)(hp * costRatio);
+			atk = (int)(atk * costRatio);
+			def = (int)(def * costRatio);
+			agi = (int)(agi * costRatio);
+			if (raidParam != null)
+			{
+				hp = (int)(hp * raidParam.hp);
+				atk = (int)(atk * raidParam.atk);
+				def = (int)(def * raidParam.def);
+				agi = (int)(agi * raidParam.agi);
+			}
+			SetStatus(param, hp, atk, def, agi);
+
+			// 必殺技
+			if (isPVP)
+			{
+				SetSkill(param.skill_normal, info.pvpFinish, param.jobType);
+				SetSkill(param.skill_omega, info.pvpFinishOmega, param.jobType);
+				SetSkill(param.skill_combi_base, info.pvpFinishCombi, param.jobType);
+			}
+			else
+			{
+				SetSkill(param.skill_normal, info.finish, param.jobType);
+				SetSkill(param.skill_omega, info.finishOmega, param.jobType);
+				SetSkill(param.skill_combi_base, info.finishCombi, param.jobType);
+			}
+			param.skill_id = param.skill_normal.id;
+			param.combi_skill_id = param.skill_combi_base.id;
+			param.mind.id = isPVP ? (info.pvpMind != null ? info.pvpMind.id : 0) : (info.mind != null ? info.mind.id : 0);
+
+			// ユニットアビリティ
+			AddUnitAbilities(param, isPVP ? info.pvpUnitSkillList : info.unitSkillList, isPVP);
+			if (isPVP)
+			{
+				AddUnitAbilities(param, info.pvpUnitPAbilityList, true);
+				AddUnitAbilities(param, info.pvpUnitDesignatedList, true);
+			}
+
+			// サポート
+			if (supports != null)
+			{
+				foreach (SSvSupport sup in supports)
+				{
+					if (sup == null)
+					{
+						continue;
+					}
+					AbilityParam ability = SupportMaker.CreateSupportSkill(unit.bid, sup, isPVP);
+					if (ability != null)
+					{
+						param.abilityData.abilityList.Add(ability);
+					}
+				}
+			}
+			return param;
+		}
+
+		/// <summary>
+		/// A player's battleship: the captain's hp at its level scaled by costRatio, by the raid
+		/// parameter and by (1 + coreRate); shipHp gets the resulting hp. Null without base data.
+		/// </summary>
+		public BattleParam CreatePlayerShip(SSvCaptain cap, float costRatio, out float shipHp, SSvRaidBattleParameter raidParam, float coreRate)
+		{
+			shipHp = 0f;
+			SSvCaptainBaseData capBase = DataContext.GetCaptainBaseData(cap.bid);
+			if (capBase == null)
+			{
+				return null;
+			}
+			BattleParam param = new BattleParam();
+			param.unique_id = cap.uid;
+			param.cid = capBase.id;
+			param.moveType = MOVE_TYPE.SHIP;
+			param.machineName = capBase.ship_name;
+			param.pilotName = capBase.cap_name;
+			param.title = capBase.title;
+			param.limitBreak = cap.limit;
+			param.img_cap = capBase.img_c;
+			param.shootRange = capBase.attack_range;
+			param.shipManaGaugeMax = capBase.mp_max;
+
+			float hp = cap.GetHP() * costRatio;
+			float atk = cap.GetAtk() * costRatio;
+			if (raidParam != null)
+			{
+				hp *= raidParam.hp;
+				atk *= raidParam.atk;
+			}
+			hp *= 1f + coreRate;
+			SetStatus(param, (int)hp, (int)atk, 0, 0);
+			shipHp = param.hp;
+			return param;
+		}
+
+		/// <summary>
+		/// An enemy: the unit base data of its eneid with the stats, move type and skill of the
+		/// EnemyInfo. Null when the base data is missing.
+		/// </summary>
+		public BattleParam CreateEnemy(EnemyInfo info, bool getArenaData)
+		{
+			BaseDataInfo baseInfo = new GetBaseData().MakeInfo(info.eneid, info.skill_id > 0 ? info.skill_id : -1, getArenaData);
+			SSvUnitBaseData unitBase = (baseInfo != null) ? baseInfo.unit : DataContext.GetUnitBaseData(info.eneid);
+			if (unitBase == null)
+			{
+				return null;
+			}
+			BattleParam param = new BattleParam();
+			param.helperType = HelperType.None;
+			SetUnitBase(param, unitBase);
+			param.moveType = info.move_type;
+			SetStatus(param, info.hp, info.attack, info.defence, info.agility);
+			if (info.raidHpMax > 0)
+			{
+				param.hpMax = info.raidHpMax;
+				param.hpMaxStart = info.raidHpMax;
+			}
+			if (baseInfo != null)
+			{
+				SetSkill(param.skill_normal, baseInfo.finish, param.jobType);
+				if (info.skl_omega > 0)
+				{
+					SetSkill(param.skill_omega, DataContext.GetSkillFinisherOmegaBaseData(info.skl_omega), param.jobType);
+				}
+			}
+			param.skill_id = param.skill_normal.id;
+			if (baseInfo != null)
+			{
+				AddUnitAbilities(param, getArenaData ? baseInfo.pvpUnitSkillList : baseInfo.unitSkillList, getArenaData);
+			}
+			param.autoSkill = info.skill_time;
+			param.firstAutoSkill = info.first_skill;
+			param.skillNortice = info.skill_notice;
+			return param;
+		}
+
+		private static void SetUnitBase(BattleParam param, SSvUnitBaseData b)
+		{
+			param.cid = b.id;
+			param.machineName = b.m_name;
+			param.pilotName = b.p_nick;
+			param.title = b.title;
+			param.pfb_id = b.pfb_id1;
+			param.jobType = BattleDataUtil.GetJobType(b.role);
+			param.moveSpeed = b.mv;
+			param.attackSpeed = b.atk_speed;
+			param.shotSpeed = b.shot_speed;
+			param.shootRange = b.range;
+			param.weaponType = (eWeaponType)b.w_attr;
+			param.criticalRate = b.critical;
+			param.criticalDamageRate = b.critical_rate;
+			param.guardRate = b.guard;
+			param.guardCutRate = b.cut;
+			param.bodyRadius = b.rds_bd;
+			param.attackRadius = b.rds_atk_b;
+			param.extendAttackRadius = b.rds_atk_f;
+			param.damageLowerRate = b.lower;
+			param.damageUpperRate = b.upper;
+			param.machineSize = b.size;
+			param.modelScale = b.scale;
+			param.fly = b.fly;
+			param.img_pilot = b.img_p;
+			param.img_machine = b.img_m;
+			param.live2d_pilot = b.live2d;
+			// Keys as PowerUpAdptMaker.AdptParam reads them: 0 field, 1 sea, 2 sky, 3 space.
+			param.fieldCompatibility[0] = b.adapt_fld;
+			param.fieldCompatibility[1] = b.adapt_sea;
+			param.fieldCompatibility[2] = b.adapt_sky;
+			param.fieldCompatibility[3] = b.adapt_spc;
+		}
+
+		private static void AddUnitAbilities(BattleParam param, System.Collections.Generic.List<SSvSkillUnitBaseData> skills, bool isPVP)
+		{
+			if (skills == null)
+			{
+				return;
+			}
+			foreach (SSvSkillUnitBaseData skill in skills)
+			{
+				if (skill == null)
+				{
+					continue;
+				}
+				AbilityParam ability = AbilityMaker.Create(
+					new int[] { skill.cond1_type },
+					new float[] { skill.cond1_val },
+					new int[] {
+						skill.prm1_type, skill.prm2_type, skill.prm3_type, skill.prm4_type, skill.prm5_type,
+						skill.prm6_type, skill.prm7_type, skill.prm8_type, skill.prm9_type, skill.prm10_type
+					}, new float[] {
+						skill.prm1_val, skill.prm2_val, skill.prm3_val, skill.prm4_val, skill.prm5_val,
+						skill.prm6_val, skill.prm7_val, skill.prm8_val, skill.prm9_val, skill.prm10_val
+					}, "[CreateUnitAbility]", skill.image, skill.id, isPVP);
+				if (ability != null)
+				{
+					param.abilityData.abilityList.Add(ability);
+				}
+			}
+		}
+
+		private static void SetStatus(BattleParam param, int hp, int atk, int def, int agi)
+		{
+			param.hp = hp;
+			param.hpMax = hp;
+			param.hpMaxStart = hp;
+			param.atk = atk;
+			param.def = def;
+			param.agi = agi;
+		}
+
+		private static void SetSkill(SkillParam skill, SSvSkillFinisherBaseData data, JOB_TYPE jobType)
+		{
+			if (data == null)
+			{
+				return;
+			}
+			skill.id = data.id;
+			skill.name = data.name;
+			skill.cost = BattleDataUtil.GetManaCost(data.cost, jobType);
+		}
+
+		private static void SetSkill(SkillParam skill, SSvSkillFinisherArenaBaseData data, JOB_TYPE jobType)
+		{
+			if (data == null)
+			{
+				return;
+			}
+			skill.id = data.id;
+			skill.name = data.name;
+			skill.cost = BattleDataUtil.GetManaCost(data.cost, jobType);
+		}
+	}
+}
