@@ -85,7 +85,7 @@ public class PVPMotionFrontAreaAtk
         return false;
     }
 
-    private void ReleaseHitStop()
+    protected void ReleaseHitStop()
     {
         foreach (CharaBehavior target in hitStopList)
         {

@@ -1,13 +1,18 @@
 // The game server's stand-in: the asset server of the first download (AssetBundleData and
-// DownloadData). Under <asset_bundle_url>Android/<data version>/jp/ it serves
+// DownloadData). The asset folder is GAME_ASSET_DIR, default the folder `assets` shipped beside this
+// program (stubs/Server/assets: blank files for the assets that the first download and load ask for
+// by name or tag). Each top-level folder of it names the tags (comma separated) of the files under it,
+// and the path under that folder is the file's path in the game. Under
+// <asset_bundle_url>Android/<data version>/jp/ it serves
 //   DownloadAssetBundleFilesAndroid.txt.gz  the asset list (gzip): the asset version (GAME_ASSET_VERSION,
 //                                           default 1.0.0; the game compares its major and minor parts
 //                                           with its build version), rev:, loc:, the counts, and under
-//                                           [assets] one "file|ext|md5|size|" line per file of the
-//                                           folder GAME_ASSET_DIR, after a "<directory/>" line for its
-//                                           folder; no folder, no entries
+//                                           [assets] one "file|ext|md5|size|tags" line per file of the
+//                                           asset folder, after a "<directory/>" line for its path;
+//                                           no folder, no entries
 //   ABManifestAndroid.json.gz               the dependency list (gzip): empty, no asset depends on another
-//   <directory/><file>.<ext>                the listed files themselves
+//   <directory/><file>.<ext>.unity3d        the listed files themselves (the game fetches each entry of
+//                                           [assets], a single bundle, with the suffix .unity3d)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -46,14 +51,29 @@ public static class AssetFiles
 		{
 			return null;
 		}
-		string file = Path.Combine(dir, name);
-		return File.Exists(file) ? File.ReadAllBytes(file) : null;
+		if (name.EndsWith(".unity3d", StringComparison.Ordinal))
+		{
+			name = name.Substring(0, name.Length - ".unity3d".Length);
+		}
+		foreach (string tagDir in Directory.GetDirectories(dir))
+		{
+			string file = Path.Combine(tagDir, name);
+			if (File.Exists(file))
+			{
+				return File.ReadAllBytes(file);
+			}
+		}
+		return null;
 	}
 
 	private static string Folder()
 	{
 		string dir = Environment.GetEnvironmentVariable("GAME_ASSET_DIR");
-		return !string.IsNullOrEmpty(dir) && Directory.Exists(dir) ? Path.GetFullPath(dir) : null;
+		if (string.IsNullOrEmpty(dir))
+		{
+			dir = Path.Combine(AppContext.BaseDirectory, "assets");
+		}
+		return Directory.Exists(dir) ? Path.GetFullPath(dir) : null;
 	}
 
 	private static string List()
@@ -63,11 +83,16 @@ public static class AssetFiles
 		string dir = Folder();
 		if (dir != null)
 		{
-			string[] files = Directory.GetFiles(dir, "*", SearchOption.AllDirectories);
+			string[] tagDirs = Directory.GetDirectories(dir);
+			Array.Sort(tagDirs, StringComparer.Ordinal);
+			foreach (string tagDir in tagDirs)
+			{
+			string tags = Path.GetFileName(tagDir);
+			string[] files = Directory.GetFiles(tagDir, "*", SearchOption.AllDirectories);
 			Array.Sort(files, StringComparer.Ordinal);
 			foreach (string file in files)
 			{
-				string relative = Path.GetRelativePath(dir, file).Replace('\\', '/');
+				string relative = Path.GetRelativePath(tagDir, file).Replace('\\', '/');
 				int slash = relative.LastIndexOf('/');
 				string name = relative.Substring(slash + 1);
 				int dot = name.LastIndexOf('.');
@@ -77,7 +102,8 @@ public static class AssetFiles
 				}
 				byte[] data = File.ReadAllBytes(file);
 				entries.Add("<" + relative.Substring(0, slash + 1) + ">");
-				entries.Add(name.Substring(0, dot) + "|" + name.Substring(dot + 1) + "|" + Convert.ToHexString(MD5.HashData(data)).ToLowerInvariant() + "|" + data.Length + "|");
+				entries.Add(name.Substring(0, dot) + "|" + name.Substring(dot + 1) + "|" + Convert.ToHexString(MD5.HashData(data)).ToLowerInvariant() + "|" + data.Length + "|" + tags);
+			}
 			}
 		}
 		StringBuilder sb = new StringBuilder();

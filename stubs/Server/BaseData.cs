@@ -1,10 +1,17 @@
-// The game server's stand-in: base and master data (game/GetBaseData*.do). The stand-in holds no rows:
-// each call answers its data versions and, for every table its Response class parses
-// (ServerResponseParseHelper.ParseClass_GameGetBaseData*Response), an empty table.
+// The game server's stand-in: base and master data (game/GetBaseData*.do). Each call answers its data
+// versions and, for every table its Response class parses
+// (ServerResponseParseHelper.ParseClass_GameGetBaseData*Response), a table: empty, except the rows of
+// the starting captain that every new player owns (its captain row, and the captain skill row its two
+// skill slots name), which the game looks up when it builds the captain's ship.
 using System.Collections.Generic;
 
 public static class BaseData
 {
+	// The starting captain: a captain id is eight digits starting with 4, a captain skill id six
+	// digits starting with 6 (the game's DataStruct.IDTypeUtility).
+	public const int StartCaptainId = 40000001;
+	public const int StartCaptainSkillId = 600001;
+
 	private static readonly Dictionary<string, string[]> Tables = new Dictionary<string, string[]>
 	{
 		{ "game/GetBaseDataMission.do", new string[] { "mission" } },
@@ -39,10 +46,50 @@ public static class BaseData
 		if (call == "game/GetBaseData.do")
 		{
 			reply["card_exp"] = new Dictionary<string, object>();
+			reply["captain"] = new object[] { StartCaptain() };
+		}
+		if (call == "game/GetBaseDataSkill.do")
+		{
+			reply["skill_captain"] = new object[] { StartCaptainSkill() };
 		}
 		if (call == "game/GetBaseDataUnit.do" || call == "game/GetBaseDataUnitParamArena.do")
 		{
 			reply["total"] = 0;
 		}
+	}
+
+	// SSvCaptainBaseData: a plain captain, cost 1, both skill slots on the starting captain skill,
+	// no finisher.
+	private static Dictionary<string, object> StartCaptain()
+	{
+		return new Dictionary<string, object>
+		{
+			{ "id", StartCaptainId },
+			{ "cap_name", "Captain" },
+			{ "ship_name", "Ship" },
+			{ "rarity", 1 },
+			{ "cost", 1 },
+			{ "cost_arena", 1 },
+			{ "hp", 1000 },
+			{ "rec", 100 },
+			{ "atk", 100 },
+			{ "skl_id", StartCaptainSkillId },
+			{ "skl_id2", StartCaptainSkillId },
+			{ "move_range", 1 },
+			{ "search_range", 1 },
+			{ "attack_range", 1 },
+			{ "f_skl_id", 0 },
+		};
+	}
+
+	// SSvSkillCaptainBaseData: a skill with no condition and no effect.
+	private static Dictionary<string, object> StartCaptainSkill()
+	{
+		return new Dictionary<string, object>
+		{
+			{ "id", StartCaptainSkillId },
+			{ "name", "Skill" },
+			{ "detail", string.Empty },
+		};
 	}
 }

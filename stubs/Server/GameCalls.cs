@@ -74,6 +74,17 @@ public class GameCalls
 			Dictionary<string, object> released = Ok();
 			released["cont_rel"] = new int[0];
 			return released;
+		case "game/UserCardList.do":
+			// GameUserCardListResponse: the player's unit and reinforce cards; the stand-in's player
+			// holds none (its captain is not a card)
+			Dictionary<string, object> cards = Ok();
+			cards["list"] = new object[0];
+			return cards;
+		case "iap/CpProductList.do":
+			// IapCpProductListResponse: the store stand-in sells nothing, so no product is listed
+			Dictionary<string, object> products = Ok();
+			products["product_list"] = new object[0];
+			return products;
 		}
 		return Error("unknown call " + call);
 	}
@@ -182,7 +193,7 @@ public class GameCalls
 	}
 
 	// GameHomeResponse: my page's figures from the player state. The party is the main party with
-	// its captain slot and no units (the stand-in holds no cards).
+	// the player's captain and no units (the stand-in holds no unit cards).
 	private Dictionary<string, object> Home(Player player)
 	{
 		Dictionary<string, object> reply = Ok();
@@ -200,7 +211,7 @@ public class GameCalls
 		reply["new_stock"] = new Dictionary<string, object> { { "present", 0 }, { "gacha", 0 }, { "friend", 0 } };
 		reply["party"] = new object[]
 		{
-			new Dictionary<string, object> { { "id", 1 }, { "unit", new object[0] }, { "cap", new Dictionary<string, object> { { "bid", 0 } } }, { "sup", new object[0] } },
+			new Dictionary<string, object> { { "id", 1 }, { "unit", new object[0] }, { "cap", new Dictionary<string, object> { { "uid", player.captain_uid }, { "bid", player.captain_bid }, { "lv", 1 }, { "skl_lv", 1 } } }, { "sup", new object[0] } },
 		};
 		reply["main"] = 0;
 		reply["c_list"] = new object[0];

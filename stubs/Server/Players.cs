@@ -20,6 +20,8 @@ public class Player
 	public int day_total { get; set; }
 	public int day_continue { get; set; }
 	public int last_login_day { get; set; }
+	public long captain_uid { get; set; }
+	public int captain_bid { get; set; }
 }
 
 public class Players
@@ -53,8 +55,9 @@ public class Players
 		return null;
 	}
 
-	// A new player: rank 1, full stamina, and past the tutorial (step 13, the step the game's
-	// TutorialManager treats as finished), since the tutorial's calls are not part of this flow.
+	// A new player: rank 1, full stamina, the starting captain (level 1) as the main party's captain,
+	// and past the tutorial (step 13, the step the game's TutorialManager treats as finished), since
+	// the tutorial's calls are not part of this flow.
 	public Player Add(string uuid)
 	{
 		int userId = byAccount.Count + 1;
@@ -70,6 +73,8 @@ public class Players
 			st_max = 20,
 			cp_free = 0,
 			tutorial_seq = 13,
+			captain_uid = userId,
+			captain_bid = BaseData.StartCaptainId,
 		};
 		byAccount[player.account_id] = player;
 		Save();

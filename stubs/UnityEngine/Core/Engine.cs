@@ -1268,7 +1268,14 @@ namespace UnityEngine
 		private static void FillPlaceholderFields(Component c)
 		{
 			GameObject go = c.m_GameObject;
-			bool children = go.m_PlaceholderDepth < PlaceholderMaxDepth && s_FillMade < PlaceholderBudget;
+			FillFields(c, go, go.m_PlaceholderDepth < PlaceholderMaxDepth && s_FillMade < PlaceholderBudget, 0);
+		}
+
+		// Fills the null serialized fields of a component, or of a [Serializable] class of the game's
+		// held in one (Unity always makes those; their object fields become children of a child
+		// named after the field holding them).
+		private static void FillFields(object c, GameObject go, bool children, int nesting)
+		{
 			foreach (FieldInfo f in KeptFields(c.GetType()))
 			{
 				// only the game's own fields: a stand-in's fields are its own business
@@ -1280,7 +1287,12 @@ namespace UnityEngine
 				object value = null;
 				try
 				{
-					if (ft == typeof(GameObject))
+					if (ft.IsClass && ft.IsSerializable && !ft.IsAbstract && nesting < 2 && ft.Assembly != typeof(object).Assembly && ft.Assembly != typeof(Object).Assembly && !typeof(Object).IsAssignableFrom(ft) && !(ft.IsGenericType) && ft.GetConstructor(Type.EmptyTypes) != null)
+					{
+						value = Activator.CreateInstance(ft);
+						FillFields(value, children ? PlaceholderChild(go, f.Name) : go, children, nesting + 1);
+					}
+					else if (ft == typeof(GameObject))
 					{
 						if (children)
 						{

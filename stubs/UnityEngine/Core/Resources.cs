@@ -17,6 +17,8 @@
 //   layer: <number>               the root object's layer (default 0)
 //   component: <FullTypeName>     a component on the root object; the type is looked up by its
 //                                 full name in every loaded assembly (and the ones they reference)
+//   child: <name/name/...>        the placeholder child at that path under the root: the tag, layer
+//                                 and component lines after it apply to that child
 // The root is named after the file and is a placeholder: everything under it comes from
 // placeholders (see Engine: Find creates the children it names, GetComponent adds the component,
 // null [SerializeField]/public fields get placeholder children).
@@ -163,7 +165,8 @@ namespace UnityEngine
 			{
 				return null;
 			}
-			GameObject go = Engine.PlaceholderRoot(LastPart(path), true);
+			GameObject root = Engine.PlaceholderRoot(LastPart(path), true);
+			GameObject go = root;
 			foreach (string raw in File.ReadAllLines(file))
 			{
 				string line = raw.Trim();
@@ -187,6 +190,13 @@ namespace UnityEngine
 				case "layer":
 					go.layer = int.Parse(value);
 					break;
+				case "child":
+					go = root;
+					foreach (string part in value.Split('/'))
+					{
+						go = Engine.PlaceholderChild(go, part);
+					}
+					break;
 				case "component":
 					Type type = FindType(value);
 					if (type == null)
@@ -203,7 +213,7 @@ namespace UnityEngine
 					break;
 				}
 			}
-			return go;
+			return root;
 		}
 
 		internal static Type FindType(string fullName)
