@@ -56,13 +56,8 @@ public class BaseDataConnectMain : SingletonBase<BaseDataConnectMain>
 
 	private void RequestBaseData()
 	{
-		connector.Request(GameGetBaseDataRequest.Create(lang, platform), delegate(bool success, ServerWebResponse response)
+		Request<GameGetBaseDataResponse>(GameGetBaseDataRequest.Create(lang, platform), delegate(GameGetBaseDataResponse res)
 		{
-			GameGetBaseDataResponse res = response as GameGetBaseDataResponse;
-			if (!success || res == null)
-			{
-				return;
-			}
 			DataContext.svDataVer = res.sv_data_ver;
 			DataContext.clDataVer = res.cl_data_ver;
 			DataContext.unit_attr = res.unit_attr;
@@ -144,13 +139,8 @@ public class BaseDataConnectMain : SingletonBase<BaseDataConnectMain>
 
 	private void RequestSkill()
 	{
-		connector.Request(GameGetBaseDataSkillRequest.Create(lang, platform), delegate(bool success, ServerWebResponse response)
+		Request<GameGetBaseDataSkillResponse>(GameGetBaseDataSkillRequest.Create(lang, platform), delegate(GameGetBaseDataSkillResponse res)
 		{
-			GameGetBaseDataSkillResponse res = response as GameGetBaseDataSkillResponse;
-			if (!success || res == null)
-			{
-				return;
-			}
 			DataContext.skill_unit = res.skill_unit;
 			DataContext.skill_mind = res.skill_mind;
 			DataContext.skill_leader = res.skill_leader;
@@ -171,13 +161,8 @@ public class BaseDataConnectMain : SingletonBase<BaseDataConnectMain>
 
 	private void RequestSkillArena()
 	{
-		connector.Request(GameGetBaseDataSkillArenaRequest.Create(lang, platform), delegate(bool success, ServerWebResponse response)
+		Request<GameGetBaseDataSkillArenaResponse>(GameGetBaseDataSkillArenaRequest.Create(lang, platform), delegate(GameGetBaseDataSkillArenaResponse res)
 		{
-			GameGetBaseDataSkillArenaResponse res = response as GameGetBaseDataSkillArenaResponse;
-			if (!success || res == null)
-			{
-				return;
-			}
 			DataContext.skill_unit_arena = res.skill_unit_arena;
 			DataContext.skill_mind_arena = res.skill_mind_arena;
 			DataContext.skill_finisher_arena = res.skill_finisher_arena;
@@ -194,13 +179,8 @@ public class BaseDataConnectMain : SingletonBase<BaseDataConnectMain>
 
 	private void RequestQuest()
 	{
-		connector.Request(GameGetBaseDataQuestRequest.Create(lang, platform), delegate(bool success, ServerWebResponse response)
+		Request<GameGetBaseDataQuestResponse>(GameGetBaseDataQuestRequest.Create(lang, platform), delegate(GameGetBaseDataQuestResponse res)
 		{
-			GameGetBaseDataQuestResponse res = response as GameGetBaseDataQuestResponse;
-			if (!success || res == null)
-			{
-				return;
-			}
 			DataContext.quest = res.quest;
 			RequestQuestDrop();
 		});
@@ -208,13 +188,8 @@ public class BaseDataConnectMain : SingletonBase<BaseDataConnectMain>
 
 	private void RequestQuestDrop()
 	{
-		connector.Request(GameGetBaseDataQuestDropRequest.Create(lang, platform), delegate(bool success, ServerWebResponse response)
+		Request<GameGetBaseDataQuestDropResponse>(GameGetBaseDataQuestDropRequest.Create(lang, platform), delegate(GameGetBaseDataQuestDropResponse res)
 		{
-			GameGetBaseDataQuestDropResponse res = response as GameGetBaseDataQuestDropResponse;
-			if (!success || res == null)
-			{
-				return;
-			}
 			if (res.quest_drop != null && res.quest_drop.Length > 0)
 			{
 				DataContext.ForceConvertBaseDataQuestDrop(res.quest_drop);
@@ -225,13 +200,8 @@ public class BaseDataConnectMain : SingletonBase<BaseDataConnectMain>
 
 	private void RequestQuestBonus()
 	{
-		connector.Request(GameGetBaseDataQuestBonusRequest.Create(lang, platform), delegate(bool success, ServerWebResponse response)
+		Request<GameGetBaseDataQuestBonusResponse>(GameGetBaseDataQuestBonusRequest.Create(lang, platform), delegate(GameGetBaseDataQuestBonusResponse res)
 		{
-			GameGetBaseDataQuestBonusResponse res = response as GameGetBaseDataQuestBonusResponse;
-			if (!success || res == null)
-			{
-				return;
-			}
 			DataContext.quest_bonus = res.quest_bonus;
 			RequestQuestUnit();
 		});
@@ -239,13 +209,8 @@ public class BaseDataConnectMain : SingletonBase<BaseDataConnectMain>
 
 	private void RequestQuestUnit()
 	{
-		connector.Request(GameGetBaseDataQuestUnitRequest.Create(lang, platform), delegate(bool success, ServerWebResponse response)
+		Request<GameGetBaseDataQuestUnitResponse>(GameGetBaseDataQuestUnitRequest.Create(lang, platform), delegate(GameGetBaseDataQuestUnitResponse res)
 		{
-			GameGetBaseDataQuestUnitResponse res = response as GameGetBaseDataQuestUnitResponse;
-			if (!success || res == null)
-			{
-				return;
-			}
 			DataContext.unit_quest_base = res.quest_unit;
 			RequestMission();
 		});
@@ -253,13 +218,8 @@ public class BaseDataConnectMain : SingletonBase<BaseDataConnectMain>
 
 	private void RequestMission()
 	{
-		connector.Request(GameGetBaseDataMissionRequest.Create(lang, platform), delegate(bool success, ServerWebResponse response)
+		Request<GameGetBaseDataMissionResponse>(GameGetBaseDataMissionRequest.Create(lang, platform), delegate(GameGetBaseDataMissionResponse res)
 		{
-			GameGetBaseDataMissionResponse res = response as GameGetBaseDataMissionResponse;
-			if (!success || res == null)
-			{
-				return;
-			}
 			DataContext.missionBase = res.mission;
 			RequestPilotChip();
 		});
@@ -267,13 +227,8 @@ public class BaseDataConnectMain : SingletonBase<BaseDataConnectMain>
 
 	private void RequestPilotChip()
 	{
-		connector.Request(GameGetBaseDataPilotChipRequest.Create(lang, platform), delegate(bool success, ServerWebResponse response)
+		Request<GameGetBaseDataPilotChipResponse>(GameGetBaseDataPilotChipRequest.Create(lang, platform), delegate(GameGetBaseDataPilotChipResponse res)
 		{
-			GameGetBaseDataPilotChipResponse res = response as GameGetBaseDataPilotChipResponse;
-			if (!success || res == null)
-			{
-				return;
-			}
 			DataContext.skill_unit_arena_pilot = res.skill_unit_arena_pilot;
 			DataContext.pilot_chip_growth = res.pilot_chip_growth;
 			DataContext.pilot_chip_rank_growth = res.pilot_chip_rank_growth;
@@ -288,13 +243,8 @@ public class BaseDataConnectMain : SingletonBase<BaseDataConnectMain>
 	/// </summary>
 	private void RequestUnit(int cnt)
 	{
-		connector.Request(GameGetBaseDataUnitRequest.Create(lang, platform, cnt), delegate(bool success, ServerWebResponse response)
+		Request<GameGetBaseDataUnitResponse>(GameGetBaseDataUnitRequest.Create(lang, platform, cnt), delegate(GameGetBaseDataUnitResponse res)
 		{
-			GameGetBaseDataUnitResponse res = response as GameGetBaseDataUnitResponse;
-			if (!success || res == null)
-			{
-				return;
-			}
 			if (res.unit != null)
 			{
 				unitPages.AddRange(res.unit);
@@ -317,13 +267,8 @@ public class BaseDataConnectMain : SingletonBase<BaseDataConnectMain>
 
 	private void RequestUnitParamArena(int cnt)
 	{
-		connector.Request(GameGetBaseDataUnitParamArenaRequest.Create(lang, platform, cnt), delegate(bool success, ServerWebResponse response)
+		Request<GameGetBaseDataUnitParamArenaResponse>(GameGetBaseDataUnitParamArenaRequest.Create(lang, platform, cnt), delegate(GameGetBaseDataUnitParamArenaResponse res)
 		{
-			GameGetBaseDataUnitParamArenaResponse res = response as GameGetBaseDataUnitParamArenaResponse;
-			if (!success || res == null)
-			{
-				return;
-			}
 			if (res.unit != null)
 			{
 				unitArenaPages.AddRange(res.unit);
@@ -340,6 +285,22 @@ public class BaseDataConnectMain : SingletonBase<BaseDataConnectMain>
 			}
 			DataContext.arena_unit_base = units;
 			IsCompleted = true;
+		});
+	}
+
+	/// <summary>
+	/// Sends one request; a reply that came back as its response class is handed to store, anything
+	/// else stops the sequence.
+	/// </summary>
+	private void Request<T>(ServerWebRequestFunctions req, Action<T> store) where T : ServerWebResponse
+	{
+		connector.Request(req, delegate(bool success, ServerWebResponse response)
+		{
+			T res = response as T;
+			if (success && res != null)
+			{
+				store(res);
+			}
 		});
 	}
 }
