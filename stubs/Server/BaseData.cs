@@ -2,7 +2,8 @@
 // versions and, for every table its Response class parses
 // (ServerResponseParseHelper.ParseClass_GameGetBaseData*Response), a table: empty, except the rows of
 // the starting captain that every new player owns (its captain row, and the captain skill row its two
-// skill slots name), which the game looks up when it builds the captain's ship.
+// skill slots name), which the game looks up when it builds the captain's ship, and the player ranks
+// (my page reads the current and the next rank's exp for its exp bar).
 using System.Collections.Generic;
 
 public static class BaseData
@@ -47,6 +48,7 @@ public static class BaseData
 		{
 			reply["card_exp"] = new Dictionary<string, object>();
 			reply["captain"] = new object[] { StartCaptain() };
+			reply["user_rank"] = UserRanks();
 		}
 		if (call == "game/GetBaseDataSkill.do")
 		{
@@ -56,6 +58,28 @@ public static class BaseData
 		{
 			reply["total"] = 0;
 		}
+	}
+
+	// SSvUserRankBaseData: ranks 1 to MaxRank, 100 exp a rank apart; the stamina ceiling starts at a
+	// new player's st_max (Players.Add) and grows by one a rank.
+	public const int MaxRank = 10;
+
+	private static object[] UserRanks()
+	{
+		object[] ranks = new object[MaxRank];
+		for (int rank = 1; rank <= MaxRank; rank++)
+		{
+			ranks[rank - 1] = new Dictionary<string, object>
+			{
+				{ "rank", rank },
+				{ "exp", (rank - 1) * 100 },
+				{ "sta", 19 + rank },
+				{ "cost", 50 + rank },
+				{ "fri", 20 },
+				{ "cont_rel", new int[0] },
+			};
+		}
+		return ranks;
 	}
 
 	// SSvCaptainBaseData: a plain captain, cost 1, both skill slots on the starting captain skill,

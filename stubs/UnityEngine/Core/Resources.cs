@@ -19,6 +19,9 @@
 //                                 full name in every loaded assembly (and the ones they reference)
 //   child: <name/name/...>        the placeholder child at that path under the root: the tag, layer
 //                                 and component lines after it apply to that child
+//   array: <field> <count>        the array field of that name on the object's components gets
+//                                 count blank placeholder assets (GameObjects, or carrying the
+//                                 element's component type), as a prefab's list of asset links
 // The root is named after the file and is a placeholder: everything under it comes from
 // placeholders (see Engine: Find creates the children it names, GetComponent adds the component,
 // null [SerializeField]/public fields get placeholder children).
@@ -208,12 +211,37 @@ namespace UnityEngine
 						go.AddComponent(type);
 					}
 					break;
+				case "array":
+					string[] words = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					FillArray(go, words[0], int.Parse(words[1]));
+					break;
 				default:
 					Debug.LogWarning(file + ": unknown entry '" + field + "'");
 					break;
 				}
 			}
 			return root;
+		}
+
+		// Sets the array field `field` of each component on go to count blank placeholder assets.
+		private static void FillArray(GameObject go, string field, int count)
+		{
+			foreach (Component c in go.GetComponents<Component>())
+			{
+				FieldInfo info = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				if (info == null || !info.FieldType.IsArray)
+				{
+					continue;
+				}
+				Type element = info.FieldType.GetElementType();
+				Array items = Array.CreateInstance(element, count);
+				for (int i = 0; i < count; i++)
+				{
+					GameObject item = Engine.PlaceholderRoot(field + "_" + i, true);
+					items.SetValue(element == typeof(GameObject) ? (object)item : item.GetComponent(element), i);
+				}
+				info.SetValue(c, items);
+			}
 		}
 
 		internal static Type FindType(string fullName)

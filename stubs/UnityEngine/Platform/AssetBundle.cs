@@ -1,7 +1,8 @@
 // Stand-in for Unity's UnityEngine.AssetBundle: a downloaded content bundle. No real bundles exist
 // here, so a bundle only holds its name and its bytes; LoadAsset gives a blank asset named after the
-// asset asked for, of the engine type its file extension names: a .prefab gives a blank placeholder
-// GameObject (as Resources.Load does for content never written), an image a 2x2 Texture2D, a text
+// asset asked for, of the engine type its file extension names: a .prefab gives the prefab file of
+// that asset path in the resources folder (resources/Assets/...prefab) when one ships, else a blank
+// placeholder GameObject (as Resources.Load does for content never written), an image a 2x2 Texture2D, a text
 // file an empty TextAsset, and so on (see Blank); a file kind it does not know gives a blank Object.
 // Unload drops the bytes, and with unloadAllLoadedObjects also destroys the assets loaded from it.
 using System.Collections.Generic;
@@ -28,7 +29,8 @@ namespace UnityEngine
 				return null;
 			}
 			string assetName = Path.GetFileNameWithoutExtension(name);
-			Object asset = Blank(Path.GetExtension(name).ToLowerInvariant(), assetName);
+			string extension = Path.GetExtension(name).ToLowerInvariant();
+			Object asset = (extension == ".prefab" ? Resources.LoadPrefabFile(name.Substring(0, name.Length - extension.Length)) : null) ?? Blank(extension, assetName);
 			asset.name = assetName;
 			loaded.Add(asset);
 			return asset;
