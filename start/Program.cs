@@ -1,8 +1,9 @@
 // The start: the host's part that Unity's player plays on a device, and no more.
-//  - engine settings: the persistent data folder (GAME_DATA, else ./.gamedata), the resources folder
-//    (GAME_RESOURCES, else the `resources` folder found upward, see Resources.cs), and the host map
-//    that sends the game's fixed server host to the server stand-in (UNITY_HOST_MAP when set, else
-//    api.example -> 127.0.0.1:PORT, PORT being the first argument or GAME_SERVER_PORT, default 8080);
+//  - engine settings: the platform (Android, the build whose assets the game downloads), the
+//    persistent data folder (GAME_DATA, else ./.gamedata), the resources folder (GAME_RESOURCES,
+//    else the `resources` folder found upward, see Resources.cs), and the host map that sends the
+//    game's fixed server host to the server stand-in (UNITY_HOST_MAP when set, else api.example ->
+//    127.0.0.1:PORT, PORT being the first argument or GAME_SERVER_PORT, default 8080);
 //  - the bootstrap scene: one root object per file resources/bootstrap/*.prefab, built whenever the
 //    level "bootstrap" loads (at start and when the game calls SceneManager.LoadScene("bootstrap")),
 //    with the two things of that scene the prefab text cannot hold: SceneManager's boot scene (the
@@ -31,6 +32,7 @@ public static class Program
 		{
 			Environment.SetEnvironmentVariable("UNITY_HOST_MAP", GameHost + "=127.0.0.1:" + port);
 		}
+		Application.platform = RuntimePlatform.Android;
 		string data = Environment.GetEnvironmentVariable("GAME_DATA");
 		Application.persistentDataPath = Path.GetFullPath(string.IsNullOrEmpty(data) ? ".gamedata" : data);
 		if (Resources.Root == null)
