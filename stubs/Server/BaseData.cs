@@ -1,17 +1,30 @@
 // The game server's stand-in: base and master data (game/GetBaseData*.do). Each call answers its data
 // versions and, for every table its Response class parses
-// (ServerResponseParseHelper.ParseClass_GameGetBaseData*Response), a table: empty, except the rows of
-// the starting captain that every new player owns (its captain row, and the captain skill row its two
-// skill slots name), which the game looks up when it builds the captain's ship, and the player ranks
-// (my page reads the current and the next rank's exp for its exp bar).
+// (ServerResponseParseHelper.ParseClass_GameGetBaseData*Response), the rows of that table in the data
+// file basedata.json beside this program (table name -> rows, in the shape the table's parser reads;
+// made-up figures whose ids follow the game's DataStruct.IDTypeUtility), or an empty table where the
+// file has none. The player ranks are computed here (my page reads the current and the next rank's
+// exp for its exp bar).
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
 
 public static class BaseData
 {
-	// The starting captain: a captain id is eight digits starting with 4, a captain skill id six
-	// digits starting with 6 (the game's DataStruct.IDTypeUtility).
+	// The starting captain that every new player owns (its row is in basedata.json): a captain id is
+	// eight digits starting with 4.
 	public const int StartCaptainId = 40000001;
-	public const int StartCaptainSkillId = 600001;
+
+	private static readonly Dictionary<string, JsonElement> Rows =
+		JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "basedata.json")));
+
+	// The rows of one table of the data file (none where it has no such table).
+	public static IEnumerable<JsonElement> Table(string table)
+	{
+		JsonElement rows;
+		return Rows.TryGetValue(table, out rows) && rows.ValueKind == JsonValueKind.Array ? rows.EnumerateArray() : new JsonElement[0];
+	}
 
 	private static readonly Dictionary<string, string[]> Tables = new Dictionary<string, string[]>
 	{
@@ -42,17 +55,14 @@ public static class BaseData
 		reply["cl_data_ver"] = "1";
 		foreach (string table in Tables[call])
 		{
-			reply[table] = new object[0];
+			JsonElement rows;
+			reply[table] = Rows.TryGetValue(table, out rows) ? rows : new object[0];
 		}
 		if (call == "game/GetBaseData.do")
 		{
-			reply["card_exp"] = new Dictionary<string, object>();
-			reply["captain"] = new object[] { StartCaptain() };
+			JsonElement cardExp;
+			reply["card_exp"] = Rows.TryGetValue("card_exp", out cardExp) ? cardExp : new Dictionary<string, object>();
 			reply["user_rank"] = UserRanks();
-		}
-		if (call == "game/GetBaseDataSkill.do")
-		{
-			reply["skill_captain"] = new object[] { StartCaptainSkill() };
 		}
 		if (call == "game/GetBaseDataUnit.do" || call == "game/GetBaseDataUnitParamArena.do")
 		{
@@ -80,40 +90,5 @@ public static class BaseData
 			};
 		}
 		return ranks;
-	}
-
-	// SSvCaptainBaseData: a plain captain, cost 1, both skill slots on the starting captain skill,
-	// no finisher.
-	private static Dictionary<string, object> StartCaptain()
-	{
-		return new Dictionary<string, object>
-		{
-			{ "id", StartCaptainId },
-			{ "cap_name", "Captain" },
-			{ "ship_name", "Ship" },
-			{ "rarity", 1 },
-			{ "cost", 1 },
-			{ "cost_arena", 1 },
-			{ "hp", 1000 },
-			{ "rec", 100 },
-			{ "atk", 100 },
-			{ "skl_id", StartCaptainSkillId },
-			{ "skl_id2", StartCaptainSkillId },
-			{ "move_range", 1 },
-			{ "search_range", 1 },
-			{ "attack_range", 1 },
-			{ "f_skl_id", 0 },
-		};
-	}
-
-	// SSvSkillCaptainBaseData: a skill with no condition and no effect.
-	private static Dictionary<string, object> StartCaptainSkill()
-	{
-		return new Dictionary<string, object>
-		{
-			{ "id", StartCaptainSkillId },
-			{ "name", "Skill" },
-			{ "detail", string.Empty },
-		};
 	}
 }

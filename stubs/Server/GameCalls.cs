@@ -1,6 +1,8 @@
 // The game server's stand-in: the calls of the boot flow, each answering what the matching Response
 // class of the game parses (ServerResponseParseHelper.ParseClass_<Call>Response), computed from the
-// player state. Keys a reply leaves out are left at their defaults by the game's parser.
+// player state. Keys a reply leaves out are left at their defaults by the game's parser. The calls of
+// each job group after the boot flow are answered in that group's own file (Units.cs, Quests.cs, ...),
+// listed in Groups: a group answers null for a call that is not its own.
 using System;
 using System.Collections.Generic;
 
@@ -21,7 +23,12 @@ public class GameCalls
 		return new Dictionary<string, object> { { "res", -1 }, { "msg", msg } };
 	}
 
-	private static Dictionary<string, object> Ok()
+	// call, the logged-in player, the posted fields, all players (to save a change or to look up others)
+	private static readonly Func<string, Player, Dictionary<string, string>, Players, Dictionary<string, object>>[] Groups =
+	{
+	};
+
+	public static Dictionary<string, object> Ok()
 	{
 		return new Dictionary<string, object> { { "res", 0 }, { "server_tm", Now() } };
 	}
@@ -86,10 +93,18 @@ public class GameCalls
 			products["product_list"] = new object[0];
 			return products;
 		}
+		foreach (Func<string, Player, Dictionary<string, string>, Players, Dictionary<string, object>> group in Groups)
+		{
+			Dictionary<string, object> reply = group(call, current, form, players);
+			if (reply != null)
+			{
+				return reply;
+			}
+		}
 		return Error("unknown call " + call);
 	}
 
-	private static string Field(Dictionary<string, string> form, string key)
+	public static string Field(Dictionary<string, string> form, string key)
 	{
 		string value;
 		return form.TryGetValue(key, out value) ? value : string.Empty;
