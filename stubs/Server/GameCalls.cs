@@ -26,6 +26,7 @@ public class GameCalls
 	// call, the logged-in player, the posted fields, all players (to save a change or to look up others)
 	private static readonly Func<string, Player, Dictionary<string, string>, Players, Dictionary<string, object>>[] Groups =
 	{
+		Units.Call,
 	};
 
 	public static Dictionary<string, object> Ok()
@@ -81,12 +82,6 @@ public class GameCalls
 			Dictionary<string, object> released = Ok();
 			released["cont_rel"] = new int[0];
 			return released;
-		case "game/UserCardList.do":
-			// GameUserCardListResponse: the player's unit and reinforce cards; the stand-in's player
-			// holds none (its captain is not a card)
-			Dictionary<string, object> cards = Ok();
-			cards["list"] = new object[0];
-			return cards;
 		case "iap/CpProductList.do":
 			// IapCpProductListResponse: the store stand-in sells nothing, so no product is listed
 			Dictionary<string, object> products = Ok();
@@ -207,8 +202,8 @@ public class GameCalls
 		return reply;
 	}
 
-	// GameHomeResponse: my page's figures from the player state. The party is the main party with
-	// the player's captain and no units (the stand-in holds no unit cards).
+	// GameHomeResponse: my page's figures from the player state; the parties (with the main one)
+	// and the pilot chips from the player's cards (Units.cs).
 	private Dictionary<string, object> Home(Player player)
 	{
 		Dictionary<string, object> reply = Ok();
@@ -222,20 +217,21 @@ public class GameCalls
 			{ "cp_buy", 0 },
 			{ "cp_free", player.cp_free },
 			{ "i_list", new object[0] },
+			{ "card", player.cards.Count },
+			{ "card_max", Units.CardMax },
+			{ "parts", player.parts.Count },
+			{ "parts_max", Units.PartsMax },
 		};
 		reply["new_stock"] = new Dictionary<string, object> { { "present", 0 }, { "gacha", 0 }, { "friend", 0 } };
-		reply["party"] = new object[]
-		{
-			new Dictionary<string, object> { { "id", 1 }, { "unit", new object[0] }, { "cap", new Dictionary<string, object> { { "uid", player.captain_uid }, { "bid", player.captain_bid }, { "lv", 1 }, { "skl_lv", 1 } } }, { "sup", new object[0] } },
-		};
-		reply["main"] = 0;
+		reply["party"] = Units.Parties(player);
+		reply["main"] = player.main_party;
 		reply["c_list"] = new object[0];
 		reply["now_event_ids"] = new int[0];
 		reply["p_list"] = new object[0];
 		reply["offer"] = new object[0];
 		reply["term"] = new object[0];
 		reply["rp_list"] = new object[0];
-		reply["pilot_list"] = new object[0];
+		reply["pilot_list"] = Units.PilotChips(player);
 		reply["mission_list"] = new object[0];
 		reply["is_sp_login_bonus"] = 0;
 		reply["arena"] = 0;

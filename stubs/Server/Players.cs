@@ -22,6 +22,13 @@ public class Player
 	public int last_login_day { get; set; }
 	public long captain_uid { get; set; }
 	public int captain_bid { get; set; }
+	// units and pilots group (stubs/Server/Units.cs)
+	public List<OwnedCard> cards { get; set; }
+	public List<OwnedParty> parties { get; set; }
+	public int main_party { get; set; }
+	public List<OwnedPilotChip> pilot_chips { get; set; }
+	public List<OwnedParts> parts { get; set; }
+	public long next_uid { get; set; }
 }
 
 public class Players
@@ -75,6 +82,13 @@ public class Players
 			tutorial_seq = 13,
 			captain_uid = userId,
 			captain_bid = BaseData.StartCaptainId,
+			// units and pilots group: unit and reinforce cards, the parties, pilot chips and parts
+			cards = Units.StartingCards(),
+			parties = Units.StartingParties(),
+			main_party = 0,
+			pilot_chips = Units.StartingPilotChips(),
+			parts = Units.StartingParts(),
+			next_uid = 1000,
 		};
 		byAccount[player.account_id] = player;
 		Save();

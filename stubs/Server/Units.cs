@@ -1,0 +1,271 @@
+// The game server's stand-in: the calls of the units and pilots group (unit cards, reinforce cards,
+// parties, pilot chips and parts), each answering what the matching Response class of the game parses,
+// computed from the player's holdings (Player.cards, parties, pilot_chips, parts) and the master rows
+// of basedata.json (unit, rein_card, pilot_chip, parts; card exp from BaseData.CardExp).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
+
+// One card the player owns: a unit (type 0) or a reinforce card (type 3), GameDef.CARD_TYPE_*.
+public class OwnedCard
+{
+	public long uniq_id { get; set; }
+	public int type { get; set; }
+	public int bid { get; set; }
+	public int exp { get; set; }
+	public int limit { get; set; }
+	public int is_lock { get; set; }
+	public long p_chip_uid { get; set; }
+}
+
+// One of the player's parties: its unit cards in positions 1 to 6 (0: none), and its captain.
+public class OwnedParty
+{
+	public int id { get; set; }
+	public long[] units { get; set; }
+}
+
+// A pilot chip the player owns, on the unit card unit_uid (0: on none).
+public class OwnedPilotChip
+{
+	public long u_id { get; set; }
+	public int b_id { get; set; }
+	public long unit_uid { get; set; }
+	public int rank { get; set; }
+	public int is_lock { get; set; }
+}
+
+// A part the player owns, on the unit card unit_id (0: on none).
+public class OwnedParts
+{
+	public long uniq_id { get; set; }
+	public int id { get; set; }
+	public long unit_id { get; set; }
+	public int is_lock { get; set; }
+}
+
+public static class Units
+{
+	public const int CardTypeUnit = 0;
+	public const int CardTypeReinforce = 3;
+	public const int PartyCount = 10;
+	public const int PartyUnits = 6;
+	public const int CardMax = 100;
+	public const int PartsMax = 50;
+
+	// What a new player owns: six unit cards of five kinds and rarities (three of them, and the
+	// captain, in the main party), four reinforce cards, two pilot chips (one on a party unit) and
+	// three parts. Card ids are the player's own, from 101 on.
+	public static List<OwnedCard> StartingCards()
+	{
+		return new List<OwnedCard>
+		{
+			new OwnedCard { uniq_id = 101, type = CardTypeUnit, bid = 10000003, exp = BaseData.CardExp(1, 10), p_chip_uid = 301 },
+			new OwnedCard { uniq_id = 102, type = CardTypeUnit, bid = 10000002, exp = BaseData.CardExp(0, 5) },
+			new OwnedCard { uniq_id = 103, type = CardTypeUnit, bid = 10000001, exp = BaseData.CardExp(0, 8) },
+			new OwnedCard { uniq_id = 104, type = CardTypeUnit, bid = 10000004, exp = 0 },
+			new OwnedCard { uniq_id = 105, type = CardTypeUnit, bid = 10000005, exp = 0 },
+			new OwnedCard { uniq_id = 106, type = CardTypeUnit, bid = 10000001, exp = 0 },
+			new OwnedCard { uniq_id = 201, type = CardTypeReinforce, bid = 60000001 },
+			new OwnedCard { uniq_id = 202, type = CardTypeReinforce, bid = 60000001 },
+			new OwnedCard { uniq_id = 203, type = CardTypeReinforce, bid = 60000002 },
+			new OwnedCard { uniq_id = 204, type = CardTypeReinforce, bid = 60000003 },
+		};
+	}
+
+	public static List<OwnedParty> StartingParties()
+	{
+		List<OwnedParty> parties = new List<OwnedParty>();
+		for (int id = 0; id < PartyCount; id++)
+		{
+			parties.Add(new OwnedParty { id = id, units = new long[PartyUnits] });
+		}
+		parties[0].units = new long[] { 101, 102, 103, 0, 0, 0 };
+		return parties;
+	}
+
+	public static List<OwnedPilotChip> StartingPilotChips()
+	{
+		return new List<OwnedPilotChip>
+		{
+			new OwnedPilotChip { u_id = 301, b_id = 70000001, unit_uid = 101, rank = 1 },
+			new OwnedPilotChip { u_id = 302, b_id = 70000002, unit_uid = 0, rank = 1 },
+		};
+	}
+
+	public static List<OwnedParts> StartingParts()
+	{
+		return new List<OwnedParts>
+		{
+			new OwnedParts { uniq_id = 401, id = 3000001 },
+			new OwnedParts { uniq_id = 402, id = 3000002 },
+			new OwnedParts { uniq_id = 403, id = 3000003 },
+		};
+	}
+
+	public static Dictionary<string, object> Call(string call, Player player, Dictionary<string, string> form, Players players)
+	{
+		switch (call)
+		{
+		case "game/UserCardList.do":
+			// GameUserCardListResponse: the player's unit and reinforce cards
+			Dictionary<string, object> cards = GameCalls.Ok();
+			cards["list"] = player.cards.Select(card => (object)Card(player, card)).ToArray();
+			return cards;
+		}
+		return null;
+	}
+
+	private static JsonElement Row(string table, string key, int id)
+	{
+		foreach (JsonElement row in BaseData.Table(table))
+		{
+			if (row.GetProperty(key).GetInt32() == id)
+			{
+				return row;
+			}
+		}
+		throw new InvalidOperationException(table + " has no row " + id);
+	}
+
+	private static int Int(JsonElement row, string key)
+	{
+		JsonElement value;
+		return row.TryGetProperty(key, out value) ? value.GetInt32() : 0;
+	}
+
+	// A unit's level from its exp on its growth curve (BaseData.CardExp), held at its rarity's
+	// level cap (GameDef.RARITY_MAXLV_*, 5 more a limit break).
+	public static int Level(OwnedCard card)
+	{
+		if (card.type != CardTypeUnit)
+		{
+			return 1;
+		}
+		JsonElement unit = Row("unit", "id", card.bid);
+		int expType = Int(unit, "exp_type");
+		int lv = 1;
+		while (lv < BaseData.MaxCardLv && BaseData.CardExp(expType, lv + 1) <= card.exp)
+		{
+			lv++;
+		}
+		return Math.Min(lv, MaxLevel(Int(unit, "rarity"), card.limit));
+	}
+
+	public static int MaxLevel(int rarity, int limit)
+	{
+		int[] caps = { 99, 20, 30, 40, 50, 60, 70, 40, 45, 50, 55 };
+		return (rarity >= 0 && rarity < caps.Length ? caps[rarity] : 99) + limit * 5;
+	}
+
+	// hp, atk, def, agi at the card's level: *_s at level 1 to *_e at the rarity's cap, and *_lb a
+	// limit break (the game's StructDefExtentions.GetBasicParam).
+	private static int[] Figures(OwnedCard card, int lv)
+	{
+		JsonElement unit = Row("unit", "id", card.bid);
+		int maxLv = MaxLevel(Int(unit, "rarity"), 0);
+		float rate = maxLv > 1 ? (float)(lv - 1) / (maxLv - 1) : 0f;
+		return new string[] { "hp", "atk", "def", "agi" }
+			.Select(name => Int(unit, name + "_s") + (int)((Int(unit, name + "_e") - Int(unit, name + "_s")) * rate) + Int(unit, name + "_lb") * card.limit)
+			.ToArray();
+	}
+
+	private static OwnedPilotChip ChipOn(Player player, OwnedCard card)
+	{
+		return player.pilot_chips.FirstOrDefault(chip => chip.u_id == card.p_chip_uid);
+	}
+
+	// SSvCard: one card of the card list
+	public static Dictionary<string, object> Card(Player player, OwnedCard card)
+	{
+		Dictionary<string, object> reply = new Dictionary<string, object>
+		{
+			{ "uniq_id", card.uniq_id },
+			{ "type", card.type },
+			{ "bid", card.bid },
+			{ "is_lock", card.is_lock },
+			{ "limit", card.limit },
+			{ "exp", card.exp },
+			{ "lv", Level(card) },
+		};
+		if (card.type == CardTypeUnit)
+		{
+			int[] figures = Figures(card, Level(card));
+			JsonElement unit = Row("unit", "id", card.bid);
+			reply["hp"] = figures[0];
+			reply["atk"] = figures[1];
+			reply["def"] = figures[2];
+			reply["agi"] = figures[3];
+			reply["mov"] = unit.GetProperty("mv").GetDouble();
+			reply["total"] = figures.Sum();
+			reply["f1_lv"] = 1;
+			reply["skl_lv"] = 1;
+			reply["team"] = player.parties.Count(party => party.units.Contains(card.uniq_id));
+			OwnedPilotChip chip = ChipOn(player, card);
+			reply["p_chip_uid"] = chip != null ? chip.u_id : 0;
+			reply["p_chip_bid"] = chip != null ? chip.b_id : 0;
+		}
+		return reply;
+	}
+
+	// SSvUnit: a unit card in a party, at its position (1 to 6)
+	private static Dictionary<string, object> PartyUnit(Player player, OwnedCard card, int posi)
+	{
+		int lv = Level(card);
+		int[] figures = Figures(card, lv);
+		OwnedPilotChip chip = ChipOn(player, card);
+		return new Dictionary<string, object>
+		{
+			{ "posi", posi },
+			{ "uid", card.uniq_id },
+			{ "bid", card.bid },
+			{ "is_lock", card.is_lock },
+			{ "lv", lv },
+			{ "limit", card.limit },
+			{ "exp", card.exp },
+			{ "total", figures.Sum() },
+			{ "f1_lv", 1 },
+			{ "m1_lv", 1 },
+			{ "p_chip_uid", chip != null ? chip.u_id : 0 },
+			{ "p_chip_bid", chip != null ? chip.b_id : 0 },
+			{ "chip", chip != null ? PilotChip(player, chip) : new Dictionary<string, object>() },
+		};
+	}
+
+	// SSvUnitParty: the party's units (positions 1 to 6) and the player's captain
+	public static object[] Parties(Player player)
+	{
+		return player.parties.Select(party => (object)new Dictionary<string, object>
+		{
+			{ "id", party.id },
+			{ "unit", party.units
+				.Select((uid, i) => new { card = player.cards.FirstOrDefault(card => card.uniq_id == uid), posi = i + 1 })
+				.Where(entry => entry.card != null)
+				.Select(entry => (object)PartyUnit(player, entry.card, entry.posi)).ToArray() },
+			{ "cap", new Dictionary<string, object> { { "uid", player.captain_uid }, { "bid", player.captain_bid }, { "lv", 1 }, { "skl_lv", 1 } } },
+			{ "sup", new object[0] },
+		}).ToArray();
+	}
+
+	// SSvInventoryPilotChip: a pilot chip the player owns, with the unit it is on
+	public static Dictionary<string, object> PilotChip(Player player, OwnedPilotChip chip)
+	{
+		OwnedCard unit = player.cards.FirstOrDefault(card => card.uniq_id == chip.unit_uid);
+		return new Dictionary<string, object>
+		{
+			{ "u_id", chip.u_id },
+			{ "b_id", chip.b_id },
+			{ "unit_uid", chip.unit_uid },
+			{ "unit_bid", unit != null ? unit.bid : 0 },
+			{ "is_lock", chip.is_lock },
+			{ "rank", chip.rank },
+			{ "skill", new object[0] },
+		};
+	}
+
+	public static object[] PilotChips(Player player)
+	{
+		return player.pilot_chips.Select(chip => (object)PilotChip(player, chip)).ToArray();
+	}
+}
