@@ -52,6 +52,7 @@ public static class Units
 	public const int PartyCount = 10;
 	public const int PartyUnits = 6;
 	public const int CardMax = 100;
+	public const int CombineCost = 10;
 	public const int PartsMax = 50;
 
 	// What a new player owns: six unit cards of five kinds and rarities (three of them, and the
@@ -122,6 +123,14 @@ public static class Units
 		case "game/GetServerTm.do":
 			// GameGetServerTmResponse: the server time that Ok() carries, asked before the launcher opens
 			return GameCalls.Ok();
+		case "game/CardCombineTop.do":
+			// GameCardCombineTopResponse: the player's money, the combine cost (money a base level a
+			// material) and its cards
+			Dictionary<string, object> top = GameCalls.Ok();
+			top["gold"] = Money(player);
+			top["cost"] = CombineCost;
+			top["list"] = player.cards.Select(card => (object)Card(player, card)).ToArray();
+			return top;
 		case "game/UserCardList.do":
 			// GameUserCardListResponse: the player's unit and reinforce cards
 			Dictionary<string, object> cards = GameCalls.Ok();
@@ -129,6 +138,12 @@ public static class Units
 			return cards;
 		}
 		return null;
+	}
+
+	// The player's money (held by the items group)
+	private static int Money(Player player)
+	{
+		return 0;
 	}
 
 	private static JsonElement Row(string table, string key, int id)

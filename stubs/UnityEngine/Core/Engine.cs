@@ -1261,6 +1261,15 @@ namespace UnityEngine
 			return AddComponent(go, type);
 		}
 
+		// A new instance of a [Serializable] class of the game, its fields filled as a prefab's
+		// (object fields: placeholder children of go).
+		internal static object PlaceholderSerializable(Type type, GameObject go)
+		{
+			object value = Activator.CreateInstance(type, true);
+			FillFields(value, go, true, 1);
+			return value;
+		}
+
 		// Fills the null serialized fields (public or [SerializeField]) that the game's classes
 		// declare on a component added to a placeholder, as a prefab would have them: a field of a
 		// GameObject or component type gets a placeholder child named after the field carrying that

@@ -19,9 +19,16 @@
 //                                 full name in every loaded assembly (and the ones they reference)
 //   child: <name/name/...>        the placeholder child at that path under the root: the tag, layer
 //                                 and component lines after it apply to that child
-//   array: <field> <count>        the array field of that name on the object's components gets
+//   field: <field> <path>         the object field of that name on the object's components (a
+//                                 stand-in's too) links the placeholder child at path under the
+//                                 object, or its component of the field's type, as a prefab's
+//                                 reference to one of its parts
+//   array: <field> <count>        the array (or List) field of that name on the object's components gets
 //                                 count blank placeholder assets (GameObjects, or carrying the
-//                                 element's component type), as a prefab's list of asset links
+//                                 element's component type), as a prefab's list of asset links;
+//                                 for a [Serializable] class of the game, count instances whose
+//                                 object fields are placeholders under the child <field>_<i>;
+//                                 a.b names the array b in the [Serializable] class field a
 // The root is named after the file and is a placeholder: everything under it comes from
 // placeholders (see Engine: Find creates the children it names, GetComponent adds the component,
 // null [SerializeField]/public fields get placeholder children).
@@ -211,6 +218,10 @@ namespace UnityEngine
 						go.AddComponent(type);
 					}
 					break;
+				case "field":
+					string[] link = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					SetField(go, link[0], link[1]);
+					break;
 				case "array":
 					string[] words = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 					FillArray(go, words[0], int.Parse(words[1]));
@@ -223,24 +234,60 @@ namespace UnityEngine
 			return root;
 		}
 
-		// Sets the array field `field` of each component on go to count blank placeholder assets.
-		private static void FillArray(GameObject go, string field, int count)
+		// Sets the object field `field` of each component on go (a stand-in's too) to the placeholder
+		// child at `path` under go, or to its component of the field's type.
+		private static void SetField(GameObject go, string field, string path)
 		{
 			foreach (Component c in go.GetComponents<Component>())
 			{
 				FieldInfo info = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				if (info == null || !info.FieldType.IsArray)
+				if (info == null)
 				{
 					continue;
 				}
-				Type element = info.FieldType.GetElementType();
+				GameObject target = go;
+				foreach (string part in path.Split('/'))
+				{
+					target = Engine.PlaceholderChild(target, part);
+				}
+				info.SetValue(c, info.FieldType == typeof(GameObject) ? (object)target : (target.GetComponent(info.FieldType) ?? target.AddComponent(info.FieldType)));
+			}
+		}
+
+		// Sets the array field `field` of each component on go to count blank placeholder assets.
+		private static void FillArray(GameObject go, string field, int count)
+		{
+			foreach (Component component in go.GetComponents<Component>())
+			{
+				// a dotted field names an array in a [Serializable] class field of the component
+				object c = component;
+				string[] path = field.Split('.');
+				for (int p = 0; c != null && p < path.Length - 1; p++)
+				{
+					FieldInfo holder = c.GetType().GetField(path[p], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+					c = holder != null ? holder.GetValue(c) : null;
+				}
+				FieldInfo info = c != null ? c.GetType().GetField(path[path.Length - 1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
+				bool list = info != null && info.FieldType.IsGenericType && info.FieldType.GetGenericTypeDefinition() == typeof(List<>);
+				if (info == null || !(info.FieldType.IsArray || list))
+				{
+					continue;
+				}
+				Type element = list ? info.FieldType.GetGenericArguments()[0] : info.FieldType.GetElementType();
 				Array items = Array.CreateInstance(element, count);
 				for (int i = 0; i < count; i++)
 				{
+					if (element != typeof(GameObject) && !typeof(Component).IsAssignableFrom(element))
+					{
+						// a [Serializable] class of the game: made in place, its object fields
+						// under the child <field>_<i>
+						items.SetValue(Engine.PlaceholderSerializable(element, Engine.PlaceholderChild(go, field + "_" + i)), i);
+						continue;
+					}
 					GameObject item = Engine.PlaceholderRoot(field + "_" + i, true);
 					items.SetValue(element == typeof(GameObject) ? (object)item : item.GetComponent(element), i);
 				}
-				info.SetValue(c, items);
+				info.SetValue(c, list ? Activator.CreateInstance(info.FieldType, items) : items);
 			}
 		}
 
