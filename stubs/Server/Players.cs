@@ -22,6 +22,11 @@ public class Player
 	public int last_login_day { get; set; }
 	public long captain_uid { get; set; }
 	public int captain_bid { get; set; }
+
+	// QUESTS group: the story quests cleared (status 1 in the quest list) and those started but not
+	// cleared (status 0); the quest after the last cleared one is open (status -1).
+	public List<int> cleared_quests { get; set; } = new List<int>();
+	public List<int> played_quests { get; set; } = new List<int>();
 }
 
 public class Players
@@ -75,6 +80,8 @@ public class Players
 			tutorial_seq = 13,
 			captain_uid = userId,
 			captain_bid = BaseData.StartCaptainId,
+			// QUESTS group: past the tutorial's quests (episode 1) and the whole of episode 2
+			cleared_quests = new List<int> { 15100001, 15100002, 15100003, 15100004, 15100005 },
 		};
 		byAccount[player.account_id] = player;
 		Save();
