@@ -29,6 +29,11 @@ public class Player
 	public List<OwnedPilotChip> pilot_chips { get; set; }
 	public List<OwnedParts> parts { get; set; }
 	public long next_uid { get; set; }
+
+	// QUESTS group: the story quests cleared (status 1 in the quest list) and those started but not
+	// cleared (status 0); the quest after the last cleared one is open (status -1).
+	public List<int> cleared_quests { get; set; } = new List<int>();
+	public List<int> played_quests { get; set; } = new List<int>();
 }
 
 public class Players
@@ -89,6 +94,8 @@ public class Players
 			pilot_chips = Units.StartingPilotChips(),
 			parts = Units.StartingParts(),
 			next_uid = 1000,
+			// QUESTS group: past the tutorial's quests (episode 1) and the whole of episode 2
+			cleared_quests = new List<int> { 15100001, 15100002, 15100003, 15100004, 15100005 },
 		};
 		byAccount[player.account_id] = player;
 		Save();
