@@ -70,9 +70,10 @@ public static class BaseData
 		}
 	}
 
-	// SSvUserRankBaseData: ranks 1 to MaxRank, 100 exp a rank apart; the stamina ceiling starts at a
-	// new player's st_max (Players.Add) and grows by one a rank.
-	public const int MaxRank = 10;
+	// SSvUserRankBaseData: ranks 1 to MaxRank, 100 exp a rank apart; the stamina ceiling is a new
+	// player's st_max (Players.Add) at its starting rank and grows by one a rank; cont_rel: the
+	// contents each rank releases (Items.ReleasedAt).
+	public const int MaxRank = 20;
 
 	private static object[] UserRanks()
 	{
@@ -83,10 +84,10 @@ public static class BaseData
 			{
 				{ "rank", rank },
 				{ "exp", (rank - 1) * 100 },
-				{ "sta", 19 + rank },
+				{ "sta", 20 + rank - Items.StartRank },
 				{ "cost", 50 + rank },
 				{ "fri", 20 },
-				{ "cont_rel", new int[0] },
+				{ "cont_rel", Items.ReleasedAt(rank) },
 			};
 		}
 		return ranks;

@@ -26,6 +26,7 @@ public class GameCalls
 	// call, the logged-in player, the posted fields, all players (to save a change or to look up others)
 	private static readonly Func<string, Player, Dictionary<string, string>, Players, Dictionary<string, object>>[] Groups =
 	{
+		Items.Call,
 	};
 
 	public static Dictionary<string, object> Ok()
@@ -77,10 +78,6 @@ public class GameCalls
 			return LoginStampList(current);
 		case "game/Home.do":
 			return Home(current);
-		case "game/ContentsReleaseList.do":
-			Dictionary<string, object> released = Ok();
-			released["cont_rel"] = new int[0];
-			return released;
 		case "game/UserCardList.do":
 			// GameUserCardListResponse: the player's unit and reinforce cards; the stand-in's player
 			// holds none (its captain is not a card)
@@ -221,7 +218,7 @@ public class GameCalls
 			{ "st_max", player.st_max },
 			{ "cp_buy", 0 },
 			{ "cp_free", player.cp_free },
-			{ "i_list", new object[0] },
+			{ "i_list", Items.Inventory(player) },
 		};
 		reply["new_stock"] = new Dictionary<string, object> { { "present", 0 }, { "gacha", 0 }, { "friend", 0 } };
 		reply["party"] = new object[]

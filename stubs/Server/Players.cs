@@ -22,6 +22,11 @@ public class Player
 	public int last_login_day { get; set; }
 	public long captain_uid { get; set; }
 	public int captain_bid { get; set; }
+
+	// ITEMS group: the items owned (ItemDef id -> count; money is the gold item, medals the arena
+	// medal item) and the released contents whose notice the player has seen.
+	public Dictionary<int, int> items { get; set; }
+	public List<int> cont_rel_seen { get; set; }
 }
 
 public class Players
@@ -55,7 +60,7 @@ public class Players
 		return null;
 	}
 
-	// A new player: rank 1, full stamina, the starting captain (level 1) as the main party's captain,
+	// A new player: at the rank that opens the game's menus (Items.StartRank), full stamina, the starting captain (level 1) as the main party's captain,
 	// and past the tutorial (step 13, the step the game's TutorialManager treats as finished), since
 	// the tutorial's calls are not part of this flow.
 	public Player Add(string uuid)
@@ -67,14 +72,22 @@ public class Players
 			user_id = userId,
 			uuid = uuid,
 			name = "Player" + userId,
-			rank = 1,
-			exp = 0,
+			rank = Items.StartRank,
+			exp = (Items.StartRank - 1) * 100,
 			st = 20,
 			st_max = 20,
-			cp_free = 0,
+			cp_free = 150,
 			tutorial_seq = 13,
 			captain_uid = userId,
 			captain_bid = BaseData.StartCaptainId,
+			// ITEMS group: money, medals, stamina and other potions, materials, energy, fragments
+			// and a ticket; the release notices of what its rank opens are seen
+			items = new Dictionary<int, int>
+			{
+				{ Items.Gold, 50000 }, { Items.ArenaMedal, 300 }, { 1, 5 }, { 2, 3 }, { 4, 2 }, { 11, 1200 }, { 13, 20 },
+				{ 101, 10 }, { 102, 6 }, { 103, 3 }, { 501, 8 }, { 504, 4 }, { 601, 3 }, { 606, 1 }, { 10000, 2 },
+			},
+			cont_rel_seen = Items.ReleasedUpTo(Items.StartRank),
 		};
 		byAccount[player.account_id] = player;
 		Save();
