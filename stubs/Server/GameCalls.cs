@@ -27,6 +27,7 @@ public class GameCalls
 	private static readonly Func<string, Player, Dictionary<string, string>, Players, Dictionary<string, object>>[] Groups =
 	{
 		Units.Call,
+		Items.Call,
 	};
 
 	public static Dictionary<string, object> Ok()
@@ -78,10 +79,6 @@ public class GameCalls
 			return LoginStampList(current);
 		case "game/Home.do":
 			return Home(current);
-		case "game/ContentsReleaseList.do":
-			Dictionary<string, object> released = Ok();
-			released["cont_rel"] = new int[0];
-			return released;
 		case "iap/CpProductList.do":
 			// IapCpProductListResponse: the store stand-in sells nothing, so no product is listed
 			Dictionary<string, object> products = Ok();
@@ -216,7 +213,7 @@ public class GameCalls
 			{ "st_max", player.st_max },
 			{ "cp_buy", 0 },
 			{ "cp_free", player.cp_free },
-			{ "i_list", new object[0] },
+			{ "i_list", Items.Inventory(player) },
 			{ "card", player.cards.Count },
 			{ "card_max", Units.CardMax },
 			{ "parts", player.parts.Count },
