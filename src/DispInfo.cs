@@ -31,8 +31,9 @@ public class DispInfo
         SUPPORT   = 1 << 2,
         PILOT     = 1 << 3,
         REINFORCE = 1 << 4,
-        BATTLE    = 1 << 5,
-        LEVEL     = 1 << 6,
+        // the synthesis materials' list (BATTLE | LEVEL): the battle units and the level-up cards
+        BATTLE    = UNIT,
+        LEVEL     = REINFORCE,
         EVO_UNIT  = 1 << 7,
         ALL       = 1 << 0 | 1 << 1 | 1 << 2 | 1 << 3,
     }

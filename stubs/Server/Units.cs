@@ -131,6 +131,93 @@ public static class Units
 			top["cost"] = CombineCost;
 			top["list"] = player.cards.Select(card => (object)Card(player, card)).ToArray();
 			return top;
+		case "game/CardCombineMatSelect.do":
+		{
+			// GameCardCombineMatSelectResponse: the base unit's figures after taking the chosen
+			// materials' exp
+			OwnedCard baseCard = CardsOf(player, GameCalls.Field(form, "uniq_id")).FirstOrDefault();
+			List<OwnedCard> materials = CardsOf(player, GameCalls.Field(form, "mat"));
+			if (baseCard == null || baseCard.type != CardTypeUnit || materials.Contains(null))
+			{
+				return GameCalls.Error("no such card");
+			}
+			OwnedCard after = new OwnedCard { uniq_id = baseCard.uniq_id, type = baseCard.type, bid = baseCard.bid, limit = baseCard.limit, exp = baseCard.exp + CombineExp(baseCard, materials) };
+			int[] figures = Figures(after, Level(after));
+			Dictionary<string, object> preview = GameCalls.Ok();
+			foreach (string rate in new string[] { "f1rate", "f2rate", "f3rate", "fa1rate", "fa2rate", "fa3rate" })
+			{
+				preview[rate] = 0;
+			}
+			preview["hp"] = figures[0];
+			preview["atk"] = figures[1];
+			preview["def"] = figures[2];
+			preview["agi"] = figures[3];
+			preview["total"] = figures.Sum();
+			preview["limit"] = after.limit;
+			return preview;
+		}
+		case "game/CardCombineExec.do":
+		{
+			// GameCardCombineExecResponse: the materials go, their exp goes to the base unit, and
+			// the cost (base level x CombineCost a material) comes off the money
+			OwnedCard baseCard = CardsOf(player, GameCalls.Field(form, "uniq_id")).FirstOrDefault();
+			List<OwnedCard> materials = CardsOf(player, GameCalls.Field(form, "mat"));
+			if (baseCard == null || baseCard.type != CardTypeUnit || materials.Count == 0 || materials.Contains(null) || materials.Contains(baseCard))
+			{
+				return GameCalls.Error("no such card");
+			}
+			int cost = Level(baseCard) * CombineCost * materials.Count;
+			if (Money(player) < cost)
+			{
+				return GameCalls.Error("not enough money");
+			}
+			int beforeLv = Level(baseCard);
+			int beforeExp = baseCard.exp;
+			int[] before = Figures(baseCard, beforeLv);
+			int maxLv = MaxLevel(Int(Row("unit", "id", baseCard.bid), "rarity"), baseCard.limit);
+			baseCard.exp = Math.Min(baseCard.exp + CombineExp(baseCard, materials), BaseData.CardExp(Int(Row("unit", "id", baseCard.bid), "exp_type"), maxLv));
+			foreach (OwnedCard material in materials)
+			{
+				player.cards.Remove(material);
+				foreach (OwnedParty party in player.parties)
+				{
+					party.units = party.units.Select(uid => uid == material.uniq_id ? 0 : uid).ToArray();
+				}
+				player.pilot_chips.Where(chip => chip.unit_uid == material.uniq_id).ToList().ForEach(chip => chip.unit_uid = 0);
+			}
+			player.items[Items.Gold] = Money(player) - cost;
+			players.Save();
+			int afterLv = Level(baseCard);
+			int[] after = Figures(baseCard, afterLv);
+			Dictionary<string, object> result = GameCalls.Ok();
+			result["result"] = 0;
+			result["gold"] = cost;
+			result["mae_lv"] = beforeLv;
+			result["mae_exp"] = beforeExp;
+			result["mae_lb"] = baseCard.limit;
+			result["mae_hp"] = before[0];
+			result["mae_atk"] = before[1];
+			result["mae_def"] = before[2];
+			result["mae_agi"] = before[3];
+			result["mae_ttl"] = before.Sum();
+			result["ato_lv"] = afterLv;
+			result["ato_exp"] = baseCard.exp;
+			result["ato_lb"] = baseCard.limit;
+			result["ato_hp"] = after[0];
+			result["ato_atk"] = after[1];
+			result["ato_def"] = after[2];
+			result["ato_agi"] = after[3];
+			result["ato_ttl"] = after.Sum();
+			foreach (string skill in new string[] { "f1", "f2", "f3", "fa1", "fa2", "fa3", "m1", "m2", "m3" })
+			{
+				result["mae_" + skill] = 1;
+				result["ato_" + skill] = 1;
+			}
+			result["learn_mind"] = new int[0];
+			result["learn_skill"] = new int[0];
+			result["did"] = new int[0];
+			return result;
+		}
 		case "game/UserCardList.do":
 			// GameUserCardListResponse: the player's unit and reinforce cards
 			Dictionary<string, object> cards = GameCalls.Ok();
@@ -140,10 +227,43 @@ public static class Units
 		return null;
 	}
 
-	// The player's money (held by the items group)
+	// The player's money: the gold item of the items group
 	private static int Money(Player player)
 	{
-		return 0;
+		int gold;
+		return player.items != null && player.items.TryGetValue(Items.Gold, out gold) ? gold : 0;
+	}
+
+	// The cards of a comma-separated list of uniq ids (a form field posted once per card)
+	private static List<OwnedCard> CardsOf(Player player, string uids)
+	{
+		return uids.Split(',', StringSplitOptions.RemoveEmptyEntries)
+			.Select(uid => player.cards.FirstOrDefault(card => card.uniq_id == long.Parse(uid)))
+			.ToList();
+	}
+
+	// The game's job of a role (BattleDataUtil.GetJobType): roles without one count as role 0's
+	private static int Job(int role)
+	{
+		return role == 0 || role == 1 || role == 2 || role == 3 || role == 4 || role == 6 || role == 7 ? role : 0;
+	}
+
+	// The exp that materials give a base unit (as the synthesis screen shows it): a unit its exp and
+	// 1000 a level above 1, a reinforce card its exp_u; 0.6 of it where the job differs from the
+	// base's (role 5 suits every job).
+	private static int CombineExp(OwnedCard baseCard, List<OwnedCard> materials)
+	{
+		int baseJob = Job(Int(Row("unit", "id", baseCard.bid), "role"));
+		int exp = 0;
+		foreach (OwnedCard material in materials)
+		{
+			JsonElement row = material.type == CardTypeUnit ? Row("unit", "id", material.bid) : Row("rein_card", "id", material.bid);
+			int role = Int(row, "role");
+			bool sameJob = role == 5 || Job(role) == baseJob;
+			int value = material.type == CardTypeUnit ? Int(row, "exp") + (Level(material) - 1) * 1000 : Int(row, "exp_u");
+			exp += (int)Math.Round(value * (sameJob ? 1 : 0.6), MidpointRounding.AwayFromZero);
+		}
+		return exp;
 	}
 
 	private static JsonElement Row(string table, string key, int id)
