@@ -7,7 +7,8 @@
 //  - the bootstrap scene: one root object per file resources/bootstrap/*.prefab, built whenever the
 //    level "bootstrap" loads (at start and when the game calls SceneManager.LoadScene("bootstrap")),
 //    with the two things of that scene the prefab text cannot hold: SceneManager's boot scene (the
-//    logo) and the Init of the server access objects named server_<type>;
+//    scene named by GAME_BOOT_SCENE, a scene prefab name such as debug_dlsize, else the logo) and the
+//    Init of the server access objects named server_<type>;
 //  - the player loop and the touch screen and display, read from standard input, one command a line:
 //      tap PATH          NGUI click on the active object at that hierarchy path (root/child/...)
 //      type PATH TEXT    sets the value of the UIInput at PATH and submits it
@@ -85,8 +86,9 @@ public static class Program
 			// GetComponents, not GetComponent: on a placeholder object GetComponent adds what it asks for
 			foreach (SceneManager sceneManager in go.GetComponents<SceneManager>())
 			{
+				string boot = Environment.GetEnvironmentVariable("GAME_BOOT_SCENE");
 				typeof(SceneManager).GetField("m_BootScene", BindingFlags.Instance | BindingFlags.NonPublic)
-					.SetValue(sceneManager, new SceneManager.Scene(SceneManager.sceneDir[SceneManager.SceneList.Logo], SceneManager.Type.Object, false));
+					.SetValue(sceneManager, new SceneManager.Scene(string.IsNullOrEmpty(boot) ? SceneManager.sceneDir[SceneManager.SceneList.Logo] : boot, SceneManager.Type.Object, false));
 			}
 			foreach (ServerWebRequestFunctions.SERVER_TYPE type in Enum.GetValues(typeof(ServerWebRequestFunctions.SERVER_TYPE)))
 			{
