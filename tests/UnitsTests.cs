@@ -40,4 +40,20 @@ public class UnitsTests
 			Assert.Contains("\"10\": 50000", run.Saved);
 		}
 	}
+
+	[Fact]
+	public void CollectionShowsTheOwnedUnitsOfEachTitle()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/launcherBtn;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnCollection;wait 10;show;tap " + R + "/panel_collection/titleScrollPanel/m_Grid/0001/selectEvent;wait 3;show");
+			string first = s.Substring(0, s.LastIndexOf("tapped"));
+			string second = s.Substring(s.LastIndexOf("tapped"));
+			Assert.Contains("title label=\"First Front\"", first);
+			Assert.Contains("unitName label=\"Striker\"", first);
+			Assert.DoesNotContain("unitName label=\"Paladin\"", first);
+			Assert.Contains("unitName label=\"Paladin\"", second);
+			Assert.DoesNotContain("unitName label=\"Striker\"", second);
+		}
+	}
 }

@@ -29,6 +29,7 @@ public class Player
 	public List<OwnedPilotChip> pilot_chips { get; set; }
 	public List<OwnedParts> parts { get; set; }
 	public long next_uid { get; set; }
+	public List<int> album { get; set; }
 
 	// QUESTS group: the story quests cleared (status 1 in the quest list) and those started but not
 	// cleared (status 0); the quest after the last cleared one is open (status -1).

@@ -176,6 +176,7 @@ public static class Units
 			int[] before = Figures(baseCard, beforeLv);
 			int maxLv = MaxLevel(Int(Row("unit", "id", baseCard.bid), "rarity"), baseCard.limit);
 			baseCard.exp = Math.Min(baseCard.exp + CombineExp(baseCard, materials), BaseData.CardExp(Int(Row("unit", "id", baseCard.bid), "exp_type"), maxLv));
+			player.album = Album(player).ToList();
 			foreach (OwnedCard material in materials)
 			{
 				player.cards.Remove(material);
@@ -218,6 +219,12 @@ public static class Units
 			result["did"] = new int[0];
 			return result;
 		}
+		case "game/UserCardAlbum.do":
+			// GameUserCardAlbumResponse: the units the player has owned (album) and those it owns
+			Dictionary<string, object> album = GameCalls.Ok();
+			album["card_ids"] = Album(player);
+			album["rewards"] = new object[0];
+			return album;
 		case "game/UserCardList.do":
 			// GameUserCardListResponse: the player's unit and reinforce cards
 			Dictionary<string, object> cards = GameCalls.Ok();
@@ -225,6 +232,13 @@ public static class Units
 			return cards;
 		}
 		return null;
+	}
+
+	// The unit ids the player has owned: those it owns now and those it had (Player.album)
+	public static int[] Album(Player player)
+	{
+		return player.cards.Where(card => card.type == CardTypeUnit).Select(card => card.bid)
+			.Concat(player.album ?? new List<int>()).Distinct().OrderBy(id => id).ToArray();
 	}
 
 	// The player's money: the gold item of the items group
