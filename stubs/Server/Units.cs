@@ -48,6 +48,7 @@ public class OwnedParts
 public static class Units
 {
 	public const int CardTypeUnit = 0;
+	public const int CardTypeCaptain = 1;
 	public const int CardTypeReinforce = 3;
 	public const int PartyCount = 10;
 	public const int PartyUnits = 6;
@@ -225,6 +226,94 @@ public static class Units
 			album["card_ids"] = Album(player);
 			album["rewards"] = new object[0];
 			return album;
+		case "game/UserPartyList.do":
+		{
+			// GameUserPartyListResponse: the parties, the main one, the one to show (party_no, or
+			// the main one for -1) and the cost ceiling of the player's rank (user_rank)
+			int partyNo;
+			if (!int.TryParse(GameCalls.Field(form, "party_no"), out partyNo) || partyNo < 0 || partyNo >= player.parties.Count)
+			{
+				partyNo = player.main_party;
+			}
+			Dictionary<string, object> list = GameCalls.Ok();
+			list["party"] = Parties(player);
+			list["main_pt"] = player.main_party;
+			list["disp_party_no"] = partyNo;
+			list["cost"] = CostMax(player);
+			list["end_time"] = 0;
+			return list;
+		}
+		case "game/UnitPartySet.do":
+		{
+			// GameUnitPartySetResponse: the party pt_no takes the unit cards u1 to u6 (0: none) and,
+			// with main 1, becomes the main party; their cost stays within the rank's ceiling
+			int partyNo;
+			if (!int.TryParse(GameCalls.Field(form, "pt_no"), out partyNo) || partyNo < 0 || partyNo >= player.parties.Count)
+			{
+				return GameCalls.Error("no such party");
+			}
+			long[] units = new long[PartyUnits];
+			for (int i = 0; i < PartyUnits; i++)
+			{
+				long.TryParse(GameCalls.Field(form, "u" + (i + 1)), out units[i]);
+				if (units[i] != 0 && !player.cards.Any(card => card.uniq_id == units[i] && card.type == CardTypeUnit))
+				{
+					return GameCalls.Error("no such card");
+				}
+			}
+			if (units.Where(uid => uid != 0).Distinct().Count() != units.Count(uid => uid != 0))
+			{
+				return GameCalls.Error("a card twice in the party");
+			}
+			int cost = units.Where(uid => uid != 0).Sum(uid => Int(Row("unit", "id", player.cards.First(card => card.uniq_id == uid).bid), "cost"))
+				+ Int(Row("captain", "id", player.captain_bid), "cost");
+			if (cost > CostMax(player))
+			{
+				return GameCalls.Error("over the cost");
+			}
+			player.parties[partyNo].units = units;
+			if (GameCalls.Field(form, "main") == "1")
+			{
+				player.main_party = partyNo;
+			}
+			players.Save();
+			return GameCalls.Ok();
+		}
+		case "game/UserCardDetail.do":
+		{
+			// GameUserCardDetailResponse: one of the player's cards (a unit with its chip, a
+			// reinforce card, or its captain)
+			long uid;
+			long.TryParse(GameCalls.Field(form, "uniq_id"), out uid);
+			OwnedCard card = player.cards.FirstOrDefault(c => c.uniq_id == uid);
+			Dictionary<string, object> detail = GameCalls.Ok();
+			if (card != null && card.type == CardTypeUnit)
+			{
+				detail["type"] = CardTypeUnit;
+				detail["maxlv"] = MaxLevel(Int(Row("unit", "id", card.bid), "rarity"), card.limit);
+				detail["unit"] = PartyUnit(player, card, 0);
+				OwnedPilotChip chip = ChipOn(player, card);
+				if (chip != null)
+				{
+					detail["chip"] = PilotChip(player, chip);
+				}
+			}
+			else if (card != null)
+			{
+				detail["type"] = CardTypeReinforce;
+				detail["rein"] = new Dictionary<string, object> { { "uid", card.uniq_id }, { "bid", card.bid }, { "is_lock", card.is_lock } };
+			}
+			else if (uid == player.captain_uid)
+			{
+				detail["type"] = CardTypeCaptain;
+				detail["cap"] = Captain(player);
+			}
+			else
+			{
+				return GameCalls.Error("no such card");
+			}
+			return detail;
+		}
 		case "game/UserCardList.do":
 			// GameUserCardListResponse: the player's unit and reinforce cards
 			Dictionary<string, object> cards = GameCalls.Ok();
@@ -239,6 +328,12 @@ public static class Units
 	{
 		return player.cards.Where(card => card.type == CardTypeUnit).Select(card => card.bid)
 			.Concat(player.album ?? new List<int>()).Distinct().OrderBy(id => id).ToArray();
+	}
+
+	// The party cost ceiling of the player's rank (the "cost" of BaseData.UserRanks: 50 + rank)
+	private static int CostMax(Player player)
+	{
+		return 50 + player.rank;
 	}
 
 	// The player's money: the gold item of the items group
@@ -406,9 +501,15 @@ public static class Units
 				.Select((uid, i) => new { card = player.cards.FirstOrDefault(card => card.uniq_id == uid), posi = i + 1 })
 				.Where(entry => entry.card != null)
 				.Select(entry => (object)PartyUnit(player, entry.card, entry.posi)).ToArray() },
-			{ "cap", new Dictionary<string, object> { { "uid", player.captain_uid }, { "bid", player.captain_bid }, { "lv", 1 }, { "skl_lv", 1 } } },
+			{ "cap", Captain(player) },
 			{ "sup", new object[0] },
 		}).ToArray();
+	}
+
+	// SSvCaptain: the player's captain
+	private static Dictionary<string, object> Captain(Player player)
+	{
+		return new Dictionary<string, object> { { "uid", player.captain_uid }, { "bid", player.captain_bid }, { "lv", 1 }, { "skl_lv", 1 } };
 	}
 
 	// SSvInventoryPilotChip: a pilot chip the player owns, with the unit it is on

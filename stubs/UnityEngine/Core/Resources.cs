@@ -22,7 +22,8 @@
 //   field: <field> <path>         the object field of that name on the object's components (a
 //                                 stand-in's too) links the placeholder child at path under the
 //                                 object, or its component of the field's type, as a prefab's
-//                                 reference to one of its parts
+//                                 reference to one of its parts (an array or List field gets it
+//                                 added at its end)
 //   array: <field> <count>        the array (or List) field of that name on the object's components gets
 //                                 count blank placeholder assets (GameObjects, or carrying the
 //                                 element's component type), as a prefab's list of asset links;
@@ -250,7 +251,22 @@ namespace UnityEngine
 				{
 					target = Engine.PlaceholderChild(target, part);
 				}
-				info.SetValue(c, info.FieldType == typeof(GameObject) ? (object)target : (target.GetComponent(info.FieldType) ?? target.AddComponent(info.FieldType)));
+				bool list = info.FieldType.IsGenericType && info.FieldType.GetGenericTypeDefinition() == typeof(List<>);
+				Type type = list ? info.FieldType.GetGenericArguments()[0] : info.FieldType.IsArray ? info.FieldType.GetElementType() : info.FieldType;
+				object value = type == typeof(GameObject) ? (object)target : (target.GetComponent(type) ?? target.AddComponent(type));
+				if (list || info.FieldType.IsArray)
+				{
+					// a list of parts: the part is added at its end
+					System.Collections.IList before = (System.Collections.IList)info.GetValue(c);
+					Array items = Array.CreateInstance(type, (before != null ? before.Count : 0) + 1);
+					for (int i = 0; i < items.Length - 1; i++)
+					{
+						items.SetValue(before[i], i);
+					}
+					items.SetValue(value, items.Length - 1);
+					value = list ? Activator.CreateInstance(info.FieldType, items) : items;
+				}
+				info.SetValue(c, value);
 			}
 		}
 
