@@ -56,4 +56,22 @@ public class UnitsTests
 			Assert.DoesNotContain("unitName label=\"Striker\"", second);
 		}
 	}
+
+	[Fact]
+	public void PartyWindowAddsAUnitAndSavesTheParty()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string party = "tap " + R + "/panel_my_page/launcherBtn;wait 2;tap " + R + "/panel_launcher/m_btnPrepare;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare/m_btnNormal;wait 10;";
+			string s = run.Play(GameRun.MyPage + party + "show;tap " + R + "/panel_user_party_window/m_card_columns_scroll/item_unit_main_04/m_btnMainCard;wait 5;tap " + Grid + "0004/cardPoolPrefab_4/cardPrefab(Clone)/cardIcon;wait 5;show;tap " + R + "/panel_user_party_window/m_btnDecide;wait 5;show");
+			// the main party: three units and the captain, cost 19 of the rank's 62
+			Assert.Contains("m_txtCurrentCost label=\"19\"", s);
+			Assert.Contains("m_txtMaxCost label=\"62\"", s);
+			// the SR Lancer chosen for the fourth place: cost 10 more
+			Assert.True(s.IndexOf("m_txtCurrentCost label=\"29\"") > s.IndexOf("m_txtCurrentCost label=\"19\""));
+			// decided: saved, and back on my page
+			Assert.Contains("\"units\": [\n          101,\n          102,\n          103,\n          104,", run.Saved);
+			Assert.Contains("panel_my_page", s.Substring(s.LastIndexOf("tapped")));
+		}
+	}
 }
