@@ -83,6 +83,12 @@ public static class Items
 			return ContentsReleaseView(player, form, players);
 		case "game/ContentsStatus.do":
 			return ContentsStatus(player);
+		case "game/PresentList.do":
+			return PresentList(player);
+		case "game/PresentRecv.do":
+			return PresentRecv(player, form, players);
+		case "game/PresentRecvHistoryList.do":
+			return PresentRecvHistoryList(player);
 		}
 		return null;
 	}
@@ -131,4 +137,168 @@ public static class Items
 		reply["is_open_multi"] = released.Contains(2) ? 1 : 0;
 		return reply;
 	}
+
+	// Prize types (GameDef.PRIZE_TYPE_*) of the presents the stand-in gives: an item, CP.
+	public const int PrizeItem = 6;
+	public const int PrizeCp = 7;
+
+	// The presents a new player finds in its box: money, CP, stamina potions and materials, one of
+	// them to be received within a week.
+	public static List<Present> StartingPresents()
+	{
+		long week = DateTimeOffset.UtcNow.AddDays(7).ToUnixTimeSeconds();
+		return new List<Present>
+		{
+			new Present { uid = 1, type = PrizeItem, pid = Gold, num = 5000, text = "Welcome gift" },
+			new Present { uid = 2, type = PrizeCp, pid = 0, num = 50, text = "Welcome gift" },
+			new Present { uid = 3, type = PrizeItem, pid = 1, num = 3, text = "Login bonus" },
+			new Present { uid = 4, type = PrizeItem, pid = 101, num = 5, text = "Campaign bonus", r_time = week },
+		};
+	}
+
+	// Which presents a tab of the box (PresentBoxView.Tabtype, the cmd of PresentRecv) holds, as
+	// PresentBoxDatamodel sorts them: 1 all, 2 units and reinforce cards, 3 parts, 5 items and
+	// the rest, 6 pilot chips, 7 arena parts, 8 ships, 9 supports.
+	private static bool InTab(int tab, int type)
+	{
+		switch (tab)
+		{
+		case 1: return true;
+		case 2: return type == 1 || type == 4;
+		case 3: return type == 5;
+		case 6: return type == 9;
+		case 7: return type == 10;
+		case 8: return type == 2;
+		case 9: return type == 3;
+		case 5: return type != 1 && type != 2 && type != 3 && type != 4 && type != 5 && type != 9 && type != 10;
+		}
+		return false;
+	}
+
+	private static Dictionary<string, object> PresentRow(Present present)
+	{
+		return new Dictionary<string, object>
+		{
+			{ "uid", present.uid }, { "text", present.text }, { "type", present.type }, { "pid", present.pid },
+			{ "num", present.num }, { "r_time", present.r_time }, { "vid", 0 },
+		};
+	}
+
+	// GamePresentListResponse: the presents in the player's box.
+	private static Dictionary<string, object> PresentList(Player player)
+	{
+		List<object> list = new List<object>();
+		foreach (Present present in player.presents ?? new List<Present>())
+		{
+			list.Add(PresentRow(present));
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["list"] = list.ToArray();
+		return reply;
+	}
+
+	// GamePresentRecvResponse: receives the presents p (cmd 0) or every present of the tab cmd.
+	// Items and CP go to the player and the present leaves the box for the history; ids lists
+	// those not received (kinds this stand-in does not hand out).
+	private static Dictionary<string, object> PresentRecv(Player player, Dictionary<string, string> form, Players players)
+	{
+		int cmd;
+		int.TryParse(GameCalls.Field(form, "cmd"), out cmd);
+		List<long> chosen = new List<long>();
+		foreach (string p in GameCalls.Field(form, "p").Split(',', StringSplitOptions.RemoveEmptyEntries))
+		{
+			long uid;
+			if (long.TryParse(p, out uid))
+			{
+				chosen.Add(uid);
+			}
+		}
+		if (player.presents == null)
+		{
+			player.presents = new List<Present>();
+		}
+		if (player.present_history == null)
+		{
+			player.present_history = new List<Present>();
+		}
+		List<long> notReceived = new List<long>();
+		long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		foreach (Present present in player.presents.ToArray())
+		{
+			if (cmd == 0 ? !chosen.Contains(present.uid) : !InTab(cmd, present.type))
+			{
+				continue;
+			}
+			if (present.type == PrizeItem)
+			{
+				AddItem(player, present.pid, present.num);
+			}
+			else if (present.type == PrizeCp)
+			{
+				player.cp_free += present.num;
+			}
+			else
+			{
+				notReceived.Add(present.uid);
+				continue;
+			}
+			player.presents.Remove(present);
+			present.time = now;
+			player.present_history.Add(present);
+		}
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["ids"] = notReceived.ToArray();
+		reply["new_ids"] = new int[0];
+		reply["is_new_p"] = new int[0];
+		reply["new_ps_ids"] = new int[0];
+		reply["gg_id"] = 0;
+		reply["vparts"] = new object[0];
+		reply["err"] = 0;
+		reply["err_vparts"] = 0;
+		return reply;
+	}
+
+	// GamePresentRecvHistoryListResponse: what the player received (or sold) from the box.
+	private static Dictionary<string, object> PresentRecvHistoryList(Player player)
+	{
+		List<object> list = new List<object>();
+		foreach (Present present in player.present_history ?? new List<Present>())
+		{
+			list.Add(new Dictionary<string, object>
+			{
+				{ "uid", present.uid }, { "text", present.text }, { "type", present.type }, { "pid", present.pid },
+				{ "num", present.num }, { "time", present.time }, { "name", string.Empty }, { "rarity", 0 },
+				{ "equip", 0 }, { "is_sell", present.is_sell },
+			});
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["list"] = list.ToArray();
+		return reply;
+	}
+
+	public static void AddItem(Player player, int id, int num)
+	{
+		if (player.items == null)
+		{
+			player.items = new Dictionary<int, int>();
+		}
+		int have;
+		player.items.TryGetValue(id, out have);
+		player.items[id] = have + num;
+	}
+}
+
+// A present in the player's box (SSvPresentList), and once received or sold in its history
+// (SSvPresentHistoryList: the time it left the box, is_sell).
+public class Present
+{
+	public long uid { get; set; }
+	public string text { get; set; }
+	public int type { get; set; }
+	public int pid { get; set; }
+	public int num { get; set; }
+	public long r_time { get; set; }
+	public long time { get; set; }
+	public int is_sell { get; set; }
 }

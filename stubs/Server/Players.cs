@@ -27,6 +27,9 @@ public class Player
 	// medal item) and the released contents whose notice the player has seen.
 	public Dictionary<int, int> items { get; set; }
 	public List<int> cont_rel_seen { get; set; }
+	// the presents in its box and those received from it
+	public List<Present> presents { get; set; }
+	public List<Present> present_history { get; set; }
 }
 
 public class Players
@@ -88,6 +91,8 @@ public class Players
 				{ 101, 10 }, { 102, 6 }, { 103, 3 }, { 501, 8 }, { 504, 4 }, { 601, 3 }, { 606, 1 }, { 10000, 2 },
 			},
 			cont_rel_seen = Items.ReleasedUpTo(Items.StartRank),
+			presents = Items.StartingPresents(),
+			present_history = new List<Present>(),
 		};
 		byAccount[player.account_id] = player;
 		Save();

@@ -105,7 +105,10 @@ public static class Program
 		{
 			int eq = pair.IndexOf('=');
 			string key = WebUtility.UrlDecode(eq < 0 ? pair : pair.Substring(0, eq));
-			form[key] = eq < 0 ? string.Empty : WebUtility.UrlDecode(pair.Substring(eq + 1));
+			string value = eq < 0 ? string.Empty : WebUtility.UrlDecode(pair.Substring(eq + 1));
+			// a field posted more than once (one "p" per id) keeps all its values, comma separated
+			string before;
+			form[key] = form.TryGetValue(key, out before) ? before + "," + value : value;
 		}
 		return form;
 	}

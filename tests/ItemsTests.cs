@@ -1,0 +1,31 @@
+using Xunit;
+
+// The items and presents jobs (shared/jobs.md "Items and presents"), from my page, as the README's
+// Items section walks them.
+public class ItemsTests
+{
+	const string Box = GameRun.Root + "/panel_present_box";
+	const string Ok = GameRun.Root + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone)";
+
+	// The present box lists the new player's presents; receiving the chosen one puts it in the
+	// saved player and the box's history shows it.
+	[Fact]
+	public void PresentBoxReceivesTheChosenPresent()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/presentboxBtn;wait 10;show;"
+				+ "tap " + Box + "/panel/m_Grid/0001/onClickBtn;wait 1;tap " + Box + "/selectBtn;wait 10;show;"
+				+ "tap " + Ok + ";wait 3;tap " + Box + "/historyBtn;wait 5;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("presentName label=\"ITEM_TYPE_POT_STAMINA\"", shows[0]);
+			Assert.Contains("presentName label=\"ITEM_TYPE_GOLD\"", shows[0]);
+			Assert.Contains("m_message label=\"PRESENTBOX_RESULT_MESSAGE\"", shows[1]);
+			Assert.DoesNotContain("presentName label=\"ITEM_TYPE_POT_STAMINA\"", shows[1]);
+			Assert.Contains("panel_window_history", shows[2]);
+			Assert.Contains("timeLabel label=\"PRESENTBOX_GET_DATE\"", shows[2]);
+			Assert.Matches("\"1\": 8,", run.Saved);
+			Assert.Matches("\"present_history\": \\[\\s*\\{\\s*\"uid\": 3,", run.Saved);
+		}
+	}
+}
