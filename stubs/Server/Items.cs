@@ -4,6 +4,7 @@
 // of the items and presents jobs.
 using System;
 using System.Collections.Generic;
+using System.Text.Json;
 
 public static class Items
 {
@@ -83,6 +84,15 @@ public static class Items
 			return ContentsReleaseView(player, form, players);
 		case "game/ContentsStatus.do":
 			return ContentsStatus(player);
+		case "game/CommonMainMenuInfo.do":
+			return CommonMainMenuInfo(player);
+		case "game/GetServerTm.do":
+			// GameGetServerTmResponse: the server time (Ok() carries it), asked before the launcher opens
+			return GameCalls.Ok();
+		case "game/ShopSelect.do":
+			return ShopSelect(player);
+		case "game/ShopPurchase.do":
+			return ShopPurchase(player, form, players);
 		case "game/PresentList.do":
 			return PresentList(player);
 		case "game/PresentRecv.do":
@@ -91,6 +101,18 @@ public static class Items
 			return PresentRecvHistoryList(player);
 		}
 		return null;
+	}
+
+	// GameCommonMainMenuInfoResponse: the launcher's marks: the presents waiting in the box; no
+	// limited gacha, offer or campaign.
+	private static Dictionary<string, object> CommonMainMenuInfo(Player player)
+	{
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["p_list"] = new object[0];
+		reply["offer"] = new object[0];
+		reply["present"] = player.presents != null ? player.presents.Count : 0;
+		reply["image"] = string.Empty;
+		return reply;
 	}
 
 	// GameContentsReleaseListResponse: the contents the player's rank has released that it has not
@@ -274,6 +296,86 @@ public static class Items
 		}
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["list"] = list.ToArray();
+		return reply;
+	}
+
+	// The goods of the shop (basedata.json "shop", read by the stand-in only): an item (val, num a
+	// piece) for a price in CP; limit > 0 caps how many the player may buy.
+	private static JsonElement? Goods(int id)
+	{
+		foreach (JsonElement row in BaseData.Table("shop"))
+		{
+			if (row.GetProperty("id").GetInt32() == id)
+			{
+				return row;
+			}
+		}
+		return null;
+	}
+
+	private static int Bought(Player player, int id)
+	{
+		int bought = 0;
+		if (player.shop_bought != null)
+		{
+			player.shop_bought.TryGetValue(id, out bought);
+		}
+		return bought;
+	}
+
+	// GameShopSelectResponse: the goods with what the player has bought of each, and its CP (all
+	// of it free: the store stand-in sells none).
+	private static Dictionary<string, object> ShopSelect(Player player)
+	{
+		List<object> list = new List<object>();
+		foreach (JsonElement row in BaseData.Table("shop"))
+		{
+			Dictionary<string, object> goods = JsonSerializer.Deserialize<Dictionary<string, object>>(row.GetRawText());
+			goods["bought"] = Bought(player, row.GetProperty("id").GetInt32());
+			list.Add(goods);
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["list"] = list.ToArray();
+		reply["cs_cnt"] = 0;
+		reply["cp"] = player.cp_free;
+		reply["cp_buy"] = 0;
+		return reply;
+	}
+
+	// GameShopPurchaseResponse: buys cnt of the goods shopitem_id for its price in CP; the item goes
+	// to the player.
+	private static Dictionary<string, object> ShopPurchase(Player player, Dictionary<string, string> form, Players players)
+	{
+		int id, cnt;
+		int.TryParse(GameCalls.Field(form, "shopitem_id"), out id);
+		int.TryParse(GameCalls.Field(form, "cnt"), out cnt);
+		JsonElement? found = Goods(id);
+		if (found == null || cnt <= 0)
+		{
+			return GameCalls.Error("no such goods");
+		}
+		JsonElement goods = found.Value;
+		int limit = goods.GetProperty("limit").GetInt32();
+		int price = goods.GetProperty("price").GetInt32() * cnt;
+		if (limit > 0 && Bought(player, id) + cnt > limit)
+		{
+			return GameCalls.Error("over the limit");
+		}
+		if (goods.GetProperty("is_buy").GetInt32() == 1 || player.cp_free < price)
+		{
+			return GameCalls.Error("not enough CP");
+		}
+		player.cp_free -= price;
+		AddItem(player, goods.GetProperty("val").GetInt32(), goods.GetProperty("num").GetInt32() * cnt);
+		if (player.shop_bought == null)
+		{
+			player.shop_bought = new Dictionary<int, int>();
+		}
+		player.shop_bought[id] = Bought(player, id) + cnt;
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["cp_buy"] = 0;
+		reply["cp_free"] = player.cp_free;
 		return reply;
 	}
 

@@ -42,6 +42,8 @@ public class Player
 	// the presents in its box and those received from it
 	public List<Present> presents { get; set; }
 	public List<Present> present_history { get; set; }
+	// goods bought in the shop (shop id -> count)
+	public Dictionary<int, int> shop_bought { get; set; }
 }
 
 public class Players
