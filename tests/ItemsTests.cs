@@ -15,7 +15,7 @@ public class ItemsTests
 		using (GameRun run = new GameRun())
 		{
 			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/presentboxBtn;wait 10;show;"
-				+ "tap " + Box + "/panel/m_Grid/0001/onClickBtn;wait 1;tap " + Box + "/selectBtn;wait 10;show;"
+				+ "tap " + Box + "/panel/m_Grid/0002/onClickBtn;wait 1;tap " + Box + "/selectBtn;wait 10;show;"
 				+ "tap " + Ok + ";wait 3;tap " + Box + "/historyBtn;wait 5;show");
 			string[] shows = s.Split("\n.\n");
 			Assert.Contains("presentName label=\"ITEM_TYPE_POT_STAMINA\"", shows[0]);
@@ -48,6 +48,26 @@ public class ItemsTests
 			Assert.Contains("remainingNum label=\"2\"", shows[1]);
 			Assert.Contains("\"cp_free\": 120", run.Saved);
 			Assert.Contains("\"101\": 20", run.Saved);
+		}
+	}
+
+	// An item received with a time limit that ends within a day: the next start's my page lists
+	// it in the limited items window, which its OK button closes.
+	[Fact]
+	public void LimitItemListShowsItemsNearTheirEnd()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/presentboxBtn;wait 10;"
+				+ "tap " + Box + "/panel/m_Grid/0000/onClickBtn;wait 1;tap " + Box + "/selectBtn;wait 10");
+			Assert.Matches("\"10001\": \\[\\s*\\d+\\s*\\]", run.Saved);
+			string s = run.Play(GameRun.Login + "wait 10;show;tap " + GameRun.Root + "/panel_window_item_limit_info/btnOK;wait 3;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("txtTitle label=\"LIMIT_ITEM_LIST_MYPAGE_TITLE\"", shows[0]);
+			Assert.Contains("txtName label=\"Event Ticket\"", shows[0]);
+			Assert.Contains("txtRemain label=\"LIMIT_ITEM_LIST_CONTAINER_REMAIN_HOUR\"", shows[0]);
+			Assert.DoesNotContain("panel_window_item_limit_info", shows[1]);
+			Assert.Contains("userName label=\"Player1\"", shows[1]);
 		}
 	}
 }

@@ -226,7 +226,7 @@ public class GameCalls
 		reply["now_event_ids"] = new int[0];
 		reply["p_list"] = new object[0];
 		reply["offer"] = new object[0];
-		reply["term"] = new object[0];
+		reply["term"] = Items.Terms(player);
 		reply["rp_list"] = new object[0];
 		reply["pilot_list"] = Units.PilotChips(player);
 		reply["mission_list"] = new object[0];

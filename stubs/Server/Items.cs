@@ -67,7 +67,8 @@ public static class Items
 			{
 				if (item.Value > 0)
 				{
-					list.Add(new Dictionary<string, object> { { "id", item.Key }, { "num", item.Value }, { "term_fg", 0 } });
+					bool limited = player.item_limits != null && player.item_limits.ContainsKey(item.Key);
+					list.Add(new Dictionary<string, object> { { "id", item.Key }, { "num", item.Value }, { "term_fg", limited ? 1 : 0 } });
 				}
 			}
 		}
@@ -93,6 +94,16 @@ public static class Items
 			return ShopSelect(player);
 		case "game/ShopPurchase.do":
 			return ShopPurchase(player, form, players);
+		case "game/InventoryConsumeList.do":
+			// GameInventoryConsumeListResponse: the items the player holds
+			Dictionary<string, object> consume = GameCalls.Ok();
+			consume["list"] = Inventory(player);
+			consume["tac_fg"] = 0;
+			return consume;
+		case "game/InventoryConsumeDetail.do":
+			return InventoryConsumeDetail(player, form);
+		case "game/UserRecoverAp.do":
+			return UserRecoverAp(player, form, players);
 		case "game/PresentList.do":
 			return PresentList(player);
 		case "game/PresentRecv.do":
@@ -164,8 +175,9 @@ public static class Items
 	public const int PrizeItem = 6;
 	public const int PrizeCp = 7;
 
-	// The presents a new player finds in its box: money, CP, stamina potions and materials, one of
-	// them to be received within a week.
+	// The presents a new player finds in its box: money, CP, stamina potions, materials and an
+	// event ticket; the materials are to be received within a week, the ticket once received is to
+	// be used within half a day (limit_sec).
 	public static List<Present> StartingPresents()
 	{
 		long week = DateTimeOffset.UtcNow.AddDays(7).ToUnixTimeSeconds();
@@ -175,6 +187,7 @@ public static class Items
 			new Present { uid = 2, type = PrizeCp, pid = 0, num = 50, text = "Welcome gift" },
 			new Present { uid = 3, type = PrizeItem, pid = 1, num = 3, text = "Login bonus" },
 			new Present { uid = 4, type = PrizeItem, pid = 101, num = 5, text = "Campaign bonus", r_time = week },
+			new Present { uid = 5, type = PrizeItem, pid = 10001, num = 1, text = "Event ticket, to be used within half a day", limit_sec = 12 * 3600 },
 		};
 	}
 
@@ -254,6 +267,18 @@ public static class Items
 			if (present.type == PrizeItem)
 			{
 				AddItem(player, present.pid, present.num);
+				if (present.limit_sec > 0)
+				{
+					if (player.item_limits == null)
+					{
+						player.item_limits = new Dictionary<int, List<long>>();
+					}
+					if (!player.item_limits.ContainsKey(present.pid))
+					{
+						player.item_limits[present.pid] = new List<long>();
+					}
+					player.item_limits[present.pid].Add(now + present.limit_sec);
+				}
 			}
 			else if (present.type == PrizeCp)
 			{
@@ -379,6 +404,88 @@ public static class Items
 		return reply;
 	}
 
+	// The items a new player holds with a time limit (ItemDef id -> the end time of each one, in
+	// seconds): the two bonus tickets, one ending in three days and one in ten.
+	public static Dictionary<int, List<long>> StartingItemLimits()
+	{
+		DateTimeOffset now = DateTimeOffset.UtcNow;
+		return new Dictionary<int, List<long>>
+		{
+			{ 10000, new List<long> { now.AddDays(3).ToUnixTimeSeconds(), now.AddDays(10).ToUnixTimeSeconds() } },
+		};
+	}
+
+	// SSvItemTerm rows (Home's term): the items whose time limit ends within a day, with the end
+	// time (seconds) of the first to end, as my page's data model reads it.
+	public static object[] Terms(Player player)
+	{
+		List<object> terms = new List<object>();
+		long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		foreach (KeyValuePair<int, List<long>> limit in player.item_limits ?? new Dictionary<int, List<long>>())
+		{
+			long first = long.MaxValue;
+			foreach (long end in limit.Value)
+			{
+				if (end > now && end < first)
+				{
+					first = end;
+				}
+			}
+			if (first - now <= 24 * 3600)
+			{
+				terms.Add(new Dictionary<string, object> { { "item_id", limit.Key }, { "r_time", first } });
+			}
+		}
+		return terms.ToArray();
+	}
+
+	// GameInventoryConsumeDetailResponse: the end times of the player's item_id with a time limit.
+	private static Dictionary<string, object> InventoryConsumeDetail(Player player, Dictionary<string, string> form)
+	{
+		int id;
+		int.TryParse(GameCalls.Field(form, "item_id"), out id);
+		List<long> ends;
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["remain_list"] = player.item_limits != null && player.item_limits.TryGetValue(id, out ends) ? ends.ToArray() : new long[0];
+		return reply;
+	}
+
+	// Stamina a recovery item gives (ItemDef POT_STAMINA: the player's whole stamina, POT_STAMINA_10: ten).
+	private static int Recovers(Player player, int id)
+	{
+		return id == 1 ? player.st_max : id == 300 ? 10 : 0;
+	}
+
+	// GameUserRecoverApResponse: uses one stamina recovery item (type 1, id the item): the item's
+	// count goes down and the player's stamina up; cnt is the count left.
+	private static Dictionary<string, object> UserRecoverAp(Player player, Dictionary<string, string> form, Players players)
+	{
+		int type, id, have = 0;
+		int.TryParse(GameCalls.Field(form, "type"), out type);
+		int.TryParse(GameCalls.Field(form, "id"), out id);
+		if (player.items != null)
+		{
+			player.items.TryGetValue(id, out have);
+		}
+		if (type != 1 || Recovers(player, id) == 0)
+		{
+			return GameCalls.Error("no such recovery");
+		}
+		if (have <= 0)
+		{
+			return GameCalls.Error("no item left");
+		}
+		player.items[id] = have - 1;
+		player.st += Recovers(player, id);
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["cnt"] = have - 1;
+		reply["stamina"] = new Dictionary<string, object> { { "st", player.st }, { "st_max", player.st_max }, { "st_time", 0 }, { "st_time_max", 0 } };
+		reply["cp_buy"] = 0;
+		reply["cp_free"] = player.cp_free;
+		return reply;
+	}
+
 	public static void AddItem(Player player, int id, int num)
 	{
 		if (player.items == null)
@@ -403,4 +510,6 @@ public class Present
 	public long r_time { get; set; }
 	public long time { get; set; }
 	public int is_sell { get; set; }
+	// an item received from it is to be used within this many seconds (0: no limit)
+	public long limit_sec { get; set; }
 }

@@ -44,6 +44,8 @@ public class Player
 	public List<Present> present_history { get; set; }
 	// goods bought in the shop (shop id -> count)
 	public Dictionary<int, int> shop_bought { get; set; }
+	// the items held with a time limit (item id -> the end time of each, seconds)
+	public Dictionary<int, List<long>> item_limits { get; set; }
 }
 
 public class Players
@@ -116,6 +118,7 @@ public class Players
 			cont_rel_seen = Items.ReleasedUpTo(Items.StartRank),
 			presents = Items.StartingPresents(),
 			present_history = new List<Present>(),
+			item_limits = Items.StartingItemLimits(),
 		};
 		byAccount[player.account_id] = player;
 		Save();
