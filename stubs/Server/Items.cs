@@ -104,6 +104,10 @@ public static class Items
 			return InventoryConsumeDetail(player, form);
 		case "game/UserRecoverAp.do":
 			return UserRecoverAp(player, form, players);
+		case "game/SellCard.do":
+			return SellCard(player, form, players);
+		case "game/SellParts.do":
+			return SellParts(player, form, players);
 		case "game/PresentList.do":
 			return PresentList(player);
 		case "game/PresentRecv.do":
@@ -484,6 +488,111 @@ public static class Items
 		reply["cp_buy"] = 0;
 		reply["cp_free"] = player.cp_free;
 		return reply;
+	}
+
+	public const int Ring = 13;
+
+	private static JsonElement? Row(string table, int id)
+	{
+		foreach (JsonElement row in BaseData.Table(table))
+		{
+			if (row.GetProperty("id").GetInt32() == id)
+			{
+				return row;
+			}
+		}
+		return null;
+	}
+
+	private static int Int(JsonElement? row, string key)
+	{
+		JsonElement value;
+		return row != null && row.Value.TryGetProperty(key, out value) && value.ValueKind == JsonValueKind.Number ? value.GetInt32() : 0;
+	}
+
+	private static List<long> Uids(Dictionary<string, string> form, string key)
+	{
+		List<long> uids = new List<long>();
+		foreach (string text in GameCalls.Field(form, key).Split(',', StringSplitOptions.RemoveEmptyEntries))
+		{
+			long uid;
+			if (long.TryParse(text, out uid))
+			{
+				uids.Add(uid);
+			}
+		}
+		return uids;
+	}
+
+	// The reply of a sale (GameSellCardResponse, GameSellPartsResponse): the money and rings it
+	// brought, the money before and after.
+	private static Dictionary<string, object> Sold(Player player, Players players, int gold, int ring)
+	{
+		int before = 0;
+		if (player.items != null)
+		{
+			player.items.TryGetValue(Gold, out before);
+		}
+		AddItem(player, Gold, gold);
+		AddItem(player, Ring, ring);
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["get_ring"] = ring;
+		reply["get_gold"] = gold;
+		reply["get_ss"] = 0;
+		reply["before_gold"] = before;
+		reply["after_gold"] = before + gold;
+		return reply;
+	}
+
+	// GameSellCardResponse: sells the cards c (their uniq ids): a unit brings its row's gold times
+	// (level + 9), a reinforce card its row's gold, and their rings; a card in a party or locked is
+	// not sold.
+	private static Dictionary<string, object> SellCard(Player player, Dictionary<string, string> form, Players players)
+	{
+		List<long> uids = Uids(form, "c");
+		List<OwnedCard> cards = player.cards.FindAll(card => uids.Contains(card.uniq_id));
+		if (cards.Count == 0 || cards.Count != uids.Count)
+		{
+			return GameCalls.Error("no such card");
+		}
+		foreach (OwnedCard card in cards)
+		{
+			if (card.is_lock != 0 || player.parties.Exists(party => Array.IndexOf(party.units, card.uniq_id) >= 0))
+			{
+				return GameCalls.Error("the card is locked or in a party");
+			}
+		}
+		int gold = 0, ring = 0;
+		foreach (OwnedCard card in cards)
+		{
+			JsonElement? row = card.type == Units.CardTypeUnit ? Row("unit", card.bid) : Row("rein_card", card.bid);
+			gold += card.type == Units.CardTypeUnit ? Int(row, "gold") * (Units.Level(card) + 9) : Int(row, "gold");
+			ring += Int(row, "ring");
+			player.cards.Remove(card);
+		}
+		return Sold(player, players, gold, ring);
+	}
+
+	// GameSellPartsResponse: sells the parts p (their uniq ids) for their rows' sell_gold and
+	// sell_ring; parts on a unit are not sold.
+	private static Dictionary<string, object> SellParts(Player player, Dictionary<string, string> form, Players players)
+	{
+		List<long> uids = Uids(form, "p");
+		List<OwnedParts> parts = player.parts.FindAll(part => uids.Contains(part.uniq_id));
+		if (parts.Count == 0 || parts.Count != uids.Count || parts.Exists(part => part.unit_id != 0 || part.is_lock != 0))
+		{
+			return GameCalls.Error("no such parts, or on a unit");
+		}
+		int gold = 0, ring = 0;
+		foreach (OwnedParts part in parts)
+		{
+			JsonElement? row = Row("parts", part.id);
+			gold += Int(row, "sell_gold");
+			ring += Int(row, "sell_ring");
+			player.parts.Remove(part);
+		}
+		return Sold(player, players, gold, ring);
 	}
 
 	public static void AddItem(Player player, int id, int num)
