@@ -40,6 +40,13 @@ public class Player
 	// medal item) and the released contents whose notice the player has seen.
 	public Dictionary<int, int> items { get; set; }
 	public List<int> cont_rel_seen { get; set; }
+	// the presents in its box and those received from it
+	public List<Present> presents { get; set; }
+	public List<Present> present_history { get; set; }
+	// goods bought in the shop (shop id -> count)
+	public Dictionary<int, int> shop_bought { get; set; }
+	// the items held with a time limit (item id -> the end time of each, seconds)
+	public Dictionary<int, List<long>> item_limits { get; set; }
 }
 
 public class Players
@@ -110,6 +117,9 @@ public class Players
 				{ 101, 10 }, { 102, 6 }, { 103, 3 }, { 501, 8 }, { 504, 4 }, { 601, 3 }, { 606, 1 }, { 10000, 2 },
 			},
 			cont_rel_seen = Items.ReleasedUpTo(Items.StartRank),
+			presents = Items.StartingPresents(),
+			present_history = new List<Present>(),
+			item_limits = Items.StartingItemLimits(),
 		};
 		byAccount[player.account_id] = player;
 		Save();
