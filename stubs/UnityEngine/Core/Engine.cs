@@ -1135,7 +1135,7 @@ namespace UnityEngine
 				return !declared.IsValueType;
 			}
 			Type type = value.GetType();
-			if (type.IsPrimitive || type.IsEnum || value is string || type.IsValueType)
+			if (type.IsPrimitive || type.IsEnum || value is string || (type.IsValueType && !IsGameStruct(type)))
 			{
 				return true;
 			}
@@ -1184,7 +1184,7 @@ namespace UnityEngine
 				result = dst;
 				return true;
 			}
-			if (type.IsClass && type.IsSerializable && !(value is IDictionary))
+			if ((type.IsClass || IsGameStruct(type)) && type.IsSerializable && !(value is IDictionary))
 			{
 				object copy;
 				try
@@ -1271,6 +1271,21 @@ namespace UnityEngine
 			FillFields(c, go, go.m_PlaceholderDepth < PlaceholderMaxDepth && s_FillMade < PlaceholderBudget, 0);
 		}
 
+		// A [Serializable] struct declared by the game (not the engine's or the runtime's own).
+		private static bool IsGameStruct(Type type)
+		{
+			return type.IsValueType && !type.IsPrimitive && !type.IsEnum && type.IsSerializable && type.Assembly != typeof(object).Assembly && type.Assembly != typeof(Object).Assembly;
+		}
+
+		// A new instance of a [Serializable] class of the game with its fields filled, its object
+		// fields as children of holder (a prefab's array of such entries).
+		internal static object NewSerializable(Type type, GameObject holder)
+		{
+			object value = Activator.CreateInstance(type);
+			FillFields(value, holder, true, 1);
+			return value;
+		}
+
 		// Fills the null serialized fields of a component, or of a [Serializable] class of the game's
 		// held in one (Unity always makes those; their object fields become children of a child
 		// named after the field holding them).
@@ -1279,6 +1294,14 @@ namespace UnityEngine
 			foreach (FieldInfo f in KeptFields(c.GetType()))
 			{
 				// only the game's own fields: a stand-in's fields are its own business
+				if (f.DeclaringType.Assembly != typeof(Object).Assembly && IsGameStruct(f.FieldType) && nesting < 2)
+				{
+					// a [Serializable] struct of the game: Unity fills its fields as a class's
+					object boxed = f.GetValue(c);
+					FillFields(boxed, children ? PlaceholderChild(go, f.Name) : go, children, nesting + 1);
+					f.SetValue(c, boxed);
+					continue;
+				}
 				if (f.DeclaringType.Assembly == typeof(Object).Assembly || f.FieldType.IsValueType || f.GetValue(c) != null)
 				{
 					continue;

@@ -21,7 +21,20 @@
 //                                 and component lines after it apply to that child
 //   array: <field> <count>        the array field of that name on the object's components gets
 //                                 count blank placeholder assets (GameObjects, or carrying the
-//                                 element's component type), as a prefab's list of asset links
+//                                 element's component type), as a prefab's list of asset links;
+//                                 an array of a [Serializable] class of the game gets count
+//                                 instances whose fields are filled as a placeholder's are;
+//                                 <field> may be a.b, the array b of the class held in field a
+//   clip: <name>                  a blank clip of that name in the object's Animation, as a
+//                                 prefab's animation lists its clips
+//   asset: <field> <path>         the object field of that name on the object's components gets
+//                                 the asset Load(path) gives (a prefab file of its own, or a
+//                                 placeholder), as a prefab links another prefab
+//   field: <field> <path>         the object field of that name on the object's components gets
+//                                 the placeholder child at that path under the root ("." is the
+//                                 root itself) (the object,
+//                                 or its component of the field's type), as a prefab links a
+//                                 component of the engine's or a kit's to a part of its own
 // The root is named after the file and is a placeholder: everything under it comes from
 // placeholders (see Engine: Find creates the children it names, GetComponent adds the component,
 // null [SerializeField]/public fields get placeholder children).
@@ -211,6 +224,24 @@ namespace UnityEngine
 						go.AddComponent(type);
 					}
 					break;
+				case "clip":
+					AnimationClip clip = new AnimationClip();
+					clip.name = value;
+					go.GetComponent<Animation>().AddClip(clip, value);
+					break;
+				case "asset":
+					string[] words2 = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					LinkField(go, words2[0], (GameObject)Load(words2[1], typeof(GameObject)));
+					break;
+				case "field":
+					string[] link = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					GameObject target = root;
+					foreach (string part in link[1].Split('/'))
+					{
+						target = part == "." ? target : Engine.PlaceholderChild(target, part);
+					}
+					LinkField(go, link[0], target);
+					break;
 				case "array":
 					string[] words = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 					FillArray(go, words[0], int.Parse(words[1]));
@@ -223,12 +254,35 @@ namespace UnityEngine
 			return root;
 		}
 
-		// Sets the array field `field` of each component on go to count blank placeholder assets.
-		private static void FillArray(GameObject go, string field, int count)
+		// Sets the object field `field` of each component on go to target (or its component of the
+		// field's type).
+		private static void LinkField(GameObject go, string field, GameObject target)
 		{
 			foreach (Component c in go.GetComponents<Component>())
 			{
 				FieldInfo info = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				if (info == null)
+				{
+					continue;
+				}
+				info.SetValue(c, info.FieldType == typeof(GameObject) ? (object)target : target.GetComponent(info.FieldType));
+			}
+		}
+
+		// Sets the array field `field` of each component on go to count blank placeholder assets.
+		private static void FillArray(GameObject go, string field, int count)
+		{
+			string[] path = field.Split('.');
+			foreach (Component c in go.GetComponents<Component>())
+			{
+				// a.b: the array b of the [Serializable] class instance held in the field a
+				object holder = c;
+				for (int p = 0; p < path.Length - 1 && holder != null; p++)
+				{
+					FieldInfo part = holder.GetType().GetField(path[p], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+					holder = part == null || part.FieldType.IsValueType ? null : part.GetValue(holder);
+				}
+				FieldInfo info = holder == null ? null : holder.GetType().GetField(path[path.Length - 1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 				if (info == null || !info.FieldType.IsArray)
 				{
 					continue;
@@ -238,9 +292,14 @@ namespace UnityEngine
 				for (int i = 0; i < count; i++)
 				{
 					GameObject item = Engine.PlaceholderRoot(field + "_" + i, true);
+					if (element != typeof(GameObject) && !typeof(Component).IsAssignableFrom(element))
+					{
+						items.SetValue(Engine.NewSerializable(element, item), i);
+						continue;
+					}
 					items.SetValue(element == typeof(GameObject) ? (object)item : item.GetComponent(element), i);
 				}
-				info.SetValue(c, items);
+				info.SetValue(holder, items);
 			}
 		}
 
