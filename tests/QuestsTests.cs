@@ -14,9 +14,9 @@ public class QuestsTests
 		using (GameRun run = new GameRun())
 		{
 			string s = run.Play(GameRun.MyPage + "tap " + Root + "/panel_my_page/battleBtn;wait 3;show;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0001;wait 3;show");
-			// the sortie dialog: quest open, the menus above the player's rank sealed
+			// the sortie dialog: all four menus open at the player's rank (their seals faded out)
 			Assert.Contains("panel_sally_type", s);
-			Assert.Contains("null_sealed label=\"TUTORIAL_SEALED_MESSAGE\"", s);
+			Assert.DoesNotContain("conquest_seal", s);
 			// the chapter's episodes, newest first: 4 locked, 3 open with one new quest, 2 cleared
 			Assert.Contains("name label=\"QUEST_SELECT_LOCKED_QUEST_NAME\"", s);
 			Assert.Contains("name label=\"Highway Run\"", s);

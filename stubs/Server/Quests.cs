@@ -27,11 +27,13 @@ public static class Quests
 			return BattleMenu(player);
 		case "game/QuestList.do":
 			return QuestList(player, Int(GameCalls.Field(form, "tab")));
+		case "game/UserHelp.do":
+			return UserHelp(player, players);
 		case "game/InventoryConsumeList.do":
-			// GameInventoryConsumeListResponse: the consumable items that mission selection reads
-			// before it builds (stamina recovery and the like); the stand-in's player holds none
+			// GameInventoryConsumeListResponse: the items that mission selection reads before it
+			// builds (stamina recovery and the like), the player's inventory
 			Dictionary<string, object> consume = GameCalls.Ok();
-			consume["list"] = new object[0];
+			consume["list"] = Items.Inventory(player);
 			consume["tac_fg"] = 0;
 			return consume;
 		}
@@ -131,7 +133,11 @@ public static class Quests
 			{ "cost_max", 50 + player.rank },
 			{ "cp_buy", 0 },
 			{ "cp_free", player.cp_free },
-			{ "i_list", new object[0] },
+			{ "i_list", Items.Inventory(player) },
+			{ "card", player.cards.Count },
+			{ "card_max", Units.CardMax },
+			{ "parts", player.parts.Count },
+			{ "parts_max", Units.PartsMax },
 		};
 	}
 
@@ -167,6 +173,58 @@ public static class Quests
 		reply["raid_info"] = new Dictionary<string, object> { { "atk_info", new object[0] } };
 		reply["raid_list"] = new object[0];
 		reply["close_list"] = new int[0];
+		return reply;
+	}
+
+	// The other players the stand-in knows (read from its data file; the quests group changes none
+	// of them).
+	private static IEnumerable<Player> Others(Player player, Players players)
+	{
+		if (!System.IO.File.Exists(players.File))
+		{
+			return new Player[0];
+		}
+		Dictionary<string, Player> all = JsonSerializer.Deserialize<Dictionary<string, Player>>(System.IO.File.ReadAllText(players.File));
+		return all.Values.Where(p => p.user_id != player.user_id).OrderBy(p => p.user_id);
+	}
+
+	// SSvFriendList: a player offered as a supporter, with the leader of its main party (the unit
+	// card at its first position) and that card's figures.
+	private static Dictionary<string, object> Helper(Player other)
+	{
+		Dictionary<string, object> row = new Dictionary<string, object>
+		{
+			{ "user_id", other.user_id },
+			{ "name", other.name },
+			{ "rank", other.rank },
+			{ "lasttime", 0 },
+			{ "comment", string.Empty },
+			{ "is_g_member", 0 },
+			{ "is_friend", 0 },
+		};
+		OwnedParty party = other.parties == null ? null : other.parties.FirstOrDefault(p => p.id == other.main_party);
+		OwnedCard leader = party == null ? null : other.cards.FirstOrDefault(c => party.units.Length > 0 && c.uniq_id == party.units[0]);
+		if (leader != null)
+		{
+			Dictionary<string, object> card = Units.Card(other, leader);
+			row["l_uid"] = leader.uniq_id;
+			row["l_bid"] = leader.bid;
+			foreach (string key in new string[] { "lv", "hp", "atk", "def", "agi", "mov", "total" })
+			{
+				row["l_" + key] = card[key];
+			}
+		}
+		return row;
+	}
+
+	// GameUserHelpResponse: the supporters of team confirmation, the other players of the stand-in
+	// (none is a guild member or a friend of this player here).
+	private static Dictionary<string, object> UserHelp(Player player, Players players)
+	{
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["member_list"] = new object[0];
+		reply["friend_list"] = new object[0];
+		reply["helper_list"] = Others(player, players).Select(p => (object)Helper(p)).ToArray();
 		return reply;
 	}
 }

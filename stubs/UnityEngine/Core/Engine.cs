@@ -1261,6 +1261,21 @@ namespace UnityEngine
 			return AddComponent(go, type);
 		}
 
+		// A [Serializable] struct declared by the game (not the engine's or the runtime's own).
+		private static bool IsGameStruct(Type type)
+		{
+			return type.IsValueType && !type.IsPrimitive && !type.IsEnum && type.IsSerializable && type.Assembly != typeof(object).Assembly && type.Assembly != typeof(Object).Assembly;
+		}
+
+		// A new instance of a [Serializable] class of the game, its fields filled as a prefab's
+		// (object fields: placeholder children of go).
+		internal static object PlaceholderSerializable(Type type, GameObject go)
+		{
+			object value = Activator.CreateInstance(type, true);
+			FillFields(value, go, true, 1);
+			return value;
+		}
+
 		// Fills the null serialized fields (public or [SerializeField]) that the game's classes
 		// declare on a component added to a placeholder, as a prefab would have them: a field of a
 		// GameObject or component type gets a placeholder child named after the field carrying that
@@ -1269,21 +1284,6 @@ namespace UnityEngine
 		{
 			GameObject go = c.m_GameObject;
 			FillFields(c, go, go.m_PlaceholderDepth < PlaceholderMaxDepth && s_FillMade < PlaceholderBudget, 0);
-		}
-
-		// A [Serializable] struct declared by the game (not the engine's or the runtime's own).
-		private static bool IsGameStruct(Type type)
-		{
-			return type.IsValueType && !type.IsPrimitive && !type.IsEnum && type.IsSerializable && type.Assembly != typeof(object).Assembly && type.Assembly != typeof(Object).Assembly;
-		}
-
-		// A new instance of a [Serializable] class of the game with its fields filled, its object
-		// fields as children of holder (a prefab's array of such entries).
-		internal static object NewSerializable(Type type, GameObject holder)
-		{
-			object value = Activator.CreateInstance(type);
-			FillFields(value, holder, true, 1);
-			return value;
 		}
 
 		// Fills the null serialized fields of a component, or of a [Serializable] class of the game's

@@ -19,22 +19,21 @@
 //                                 full name in every loaded assembly (and the ones they reference)
 //   child: <name/name/...>        the placeholder child at that path under the root: the tag, layer
 //                                 and component lines after it apply to that child
-//   array: <field> <count>        the array field of that name on the object's components gets
-//                                 count blank placeholder assets (GameObjects, or carrying the
-//                                 element's component type), as a prefab's list of asset links;
-//                                 an array of a [Serializable] class of the game gets count
-//                                 instances whose fields are filled as a placeholder's are;
-//                                 <field> may be a.b, the array b of the class held in field a
-//   clip: <name>                  a blank clip of that name in the object's Animation, as a
-//                                 prefab's animation lists its clips
+//   field: <field> <path>         the object field of that name on the object's components (a
+//                                 stand-in's too) links the placeholder child at path under the
+//                                 object ("." the object itself), or its component of the field's
+//                                 type, as a prefab's reference to one of its parts
 //   asset: <field> <path>         the object field of that name on the object's components gets
 //                                 the asset Load(path) gives (a prefab file of its own, or a
 //                                 placeholder), as a prefab links another prefab
-//   field: <field> <path>         the object field of that name on the object's components gets
-//                                 the placeholder child at that path under the root ("." is the
-//                                 root itself) (the object,
-//                                 or its component of the field's type), as a prefab links a
-//                                 component of the engine's or a kit's to a part of its own
+//   clip: <name>                  a blank clip of that name in the object's Animation, as a
+//                                 prefab's animation lists its clips
+//   array: <field> <count>        the array (or List) field of that name on the object's components gets
+//                                 count blank placeholder assets (GameObjects, or carrying the
+//                                 element's component type), as a prefab's list of asset links;
+//                                 for a [Serializable] class of the game, count instances whose
+//                                 object fields are placeholders under the child <field>_<i>;
+//                                 a.b names the array b in the [Serializable] class field a
 // The root is named after the file and is a placeholder: everything under it comes from
 // placeholders (see Engine: Find creates the children it names, GetComponent adds the component,
 // null [SerializeField]/public fields get placeholder children).
@@ -224,23 +223,26 @@ namespace UnityEngine
 						go.AddComponent(type);
 					}
 					break;
+				case "asset":
+					string[] asset = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					foreach (Component c in go.GetComponents<Component>())
+					{
+						FieldInfo info = c.GetType().GetField(asset[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+						if (info != null)
+						{
+							GameObject linked = (GameObject)Load(asset[1], typeof(GameObject));
+							info.SetValue(c, info.FieldType == typeof(GameObject) ? (object)linked : linked.GetComponent(info.FieldType));
+						}
+					}
+					break;
 				case "clip":
 					AnimationClip clip = new AnimationClip();
 					clip.name = value;
 					go.GetComponent<Animation>().AddClip(clip, value);
 					break;
-				case "asset":
-					string[] words2 = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-					LinkField(go, words2[0], (GameObject)Load(words2[1], typeof(GameObject)));
-					break;
 				case "field":
 					string[] link = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-					GameObject target = root;
-					foreach (string part in link[1].Split('/'))
-					{
-						target = part == "." ? target : Engine.PlaceholderChild(target, part);
-					}
-					LinkField(go, link[0], target);
+					SetField(go, link[0], link[1]);
 					break;
 				case "array":
 					string[] words = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
@@ -254,9 +256,9 @@ namespace UnityEngine
 			return root;
 		}
 
-		// Sets the object field `field` of each component on go to target (or its component of the
-		// field's type).
-		private static void LinkField(GameObject go, string field, GameObject target)
+		// Sets the object field `field` of each component on go (a stand-in's too) to the placeholder
+		// child at `path` under go, or to its component of the field's type.
+		private static void SetField(GameObject go, string field, string path)
 		{
 			foreach (Component c in go.GetComponents<Component>())
 			{
@@ -265,41 +267,49 @@ namespace UnityEngine
 				{
 					continue;
 				}
-				info.SetValue(c, info.FieldType == typeof(GameObject) ? (object)target : target.GetComponent(info.FieldType));
+				GameObject target = go;
+				foreach (string part in path.Split('/'))
+				{
+					target = part == "." ? target : Engine.PlaceholderChild(target, part);
+				}
+				info.SetValue(c, info.FieldType == typeof(GameObject) ? (object)target : (target.GetComponent(info.FieldType) ?? target.AddComponent(info.FieldType)));
 			}
 		}
 
 		// Sets the array field `field` of each component on go to count blank placeholder assets.
 		private static void FillArray(GameObject go, string field, int count)
 		{
-			string[] path = field.Split('.');
-			foreach (Component c in go.GetComponents<Component>())
+			foreach (Component component in go.GetComponents<Component>())
 			{
-				// a.b: the array b of the [Serializable] class instance held in the field a
-				object holder = c;
-				for (int p = 0; p < path.Length - 1 && holder != null; p++)
+				// a dotted field names an array in a [Serializable] class field of the component
+				object c = component;
+				string[] path = field.Split('.');
+				for (int p = 0; c != null && p < path.Length - 1; p++)
 				{
-					FieldInfo part = holder.GetType().GetField(path[p], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-					holder = part == null || part.FieldType.IsValueType ? null : part.GetValue(holder);
+					FieldInfo holder = c.GetType().GetField(path[p], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+					c = holder != null ? holder.GetValue(c) : null;
 				}
-				FieldInfo info = holder == null ? null : holder.GetType().GetField(path[path.Length - 1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				if (info == null || !info.FieldType.IsArray)
+				FieldInfo info = c != null ? c.GetType().GetField(path[path.Length - 1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
+				bool list = info != null && info.FieldType.IsGenericType && info.FieldType.GetGenericTypeDefinition() == typeof(List<>);
+				if (info == null || !(info.FieldType.IsArray || list))
 				{
 					continue;
 				}
-				Type element = info.FieldType.GetElementType();
+				Type element = list ? info.FieldType.GetGenericArguments()[0] : info.FieldType.GetElementType();
 				Array items = Array.CreateInstance(element, count);
 				for (int i = 0; i < count; i++)
 				{
-					GameObject item = Engine.PlaceholderRoot(field + "_" + i, true);
 					if (element != typeof(GameObject) && !typeof(Component).IsAssignableFrom(element))
 					{
-						items.SetValue(Engine.NewSerializable(element, item), i);
+						// a [Serializable] class of the game: made in place, its object fields
+						// under the child <field>_<i>
+						items.SetValue(Engine.PlaceholderSerializable(element, Engine.PlaceholderChild(go, field + "_" + i)), i);
 						continue;
 					}
+					GameObject item = Engine.PlaceholderRoot(field + "_" + i, true);
 					items.SetValue(element == typeof(GameObject) ? (object)item : item.GetComponent(element), i);
 				}
-				info.SetValue(holder, items);
+				info.SetValue(c, list ? Activator.CreateInstance(info.FieldType, items) : items);
 			}
 		}
 
