@@ -28,6 +28,7 @@ public class GameCalls
 	{
 		Units.Call,
 		Items.Call,
+		Quests.Call,
 	};
 
 	public static Dictionary<string, object> Ok()

@@ -21,8 +21,13 @@
 //                                 and component lines after it apply to that child
 //   field: <field> <path>         the object field of that name on the object's components (a
 //                                 stand-in's too) links the placeholder child at path under the
-//                                 object, or its component of the field's type, as a prefab's
-//                                 reference to one of its parts
+//                                 object ("." the object itself), or its component of the field's
+//                                 type, as a prefab's reference to one of its parts
+//   asset: <field> <path>         the object field of that name on the object's components gets
+//                                 the asset Load(path) gives (a prefab file of its own, or a
+//                                 placeholder), as a prefab links another prefab
+//   clip: <name>                  a blank clip of that name in the object's Animation, as a
+//                                 prefab's animation lists its clips
 //   array: <field> <count>        the array (or List) field of that name on the object's components gets
 //                                 count blank placeholder assets (GameObjects, or carrying the
 //                                 element's component type), as a prefab's list of asset links;
@@ -218,6 +223,23 @@ namespace UnityEngine
 						go.AddComponent(type);
 					}
 					break;
+				case "asset":
+					string[] asset = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					foreach (Component c in go.GetComponents<Component>())
+					{
+						FieldInfo info = c.GetType().GetField(asset[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+						if (info != null)
+						{
+							GameObject linked = (GameObject)Load(asset[1], typeof(GameObject));
+							info.SetValue(c, info.FieldType == typeof(GameObject) ? (object)linked : linked.GetComponent(info.FieldType));
+						}
+					}
+					break;
+				case "clip":
+					AnimationClip clip = new AnimationClip();
+					clip.name = value;
+					go.GetComponent<Animation>().AddClip(clip, value);
+					break;
 				case "field":
 					string[] link = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 					SetField(go, link[0], link[1]);
@@ -248,7 +270,7 @@ namespace UnityEngine
 				GameObject target = go;
 				foreach (string part in path.Split('/'))
 				{
-					target = Engine.PlaceholderChild(target, part);
+					target = part == "." ? target : Engine.PlaceholderChild(target, part);
 				}
 				info.SetValue(c, info.FieldType == typeof(GameObject) ? (object)target : (target.GetComponent(info.FieldType) ?? target.AddComponent(info.FieldType)));
 			}
