@@ -26,6 +26,7 @@ public class GameCalls
 	// call, the logged-in player, the posted fields, all players (to save a change or to look up others)
 	private static readonly Func<string, Player, Dictionary<string, string>, Players, Dictionary<string, object>>[] Groups =
 	{
+		MyPage.Call,
 	};
 
 	public static Dictionary<string, object> Ok()
@@ -183,17 +184,17 @@ public class GameCalls
 
 	private static Dictionary<string, object> Stamp(Player player)
 	{
-		return new Dictionary<string, object>
+		Dictionary<string, object> stamp = new Dictionary<string, object>
 		{
 			{ "day_continue", player.day_continue },
 			{ "day_total", player.day_total },
 			{ "day_total_bonus", new int[0] },
-			{ "stamp_total", new object[0] },
-			{ "continue_stamp_detail", new object[0] },
 			{ "awake_stamp_detail", new object[0] },
 			{ "special_stamp", new object[0] },
 			{ "is_comeback", 0 },
 		};
+		MyPage.StampCard(player, stamp);
+		return stamp;
 	}
 
 	// GameLoginStampListResponse: the stamp card seen from the menu.

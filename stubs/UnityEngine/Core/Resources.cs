@@ -22,6 +22,8 @@
 //   array: <field> <count>        the array field of that name on the object's components gets
 //                                 count blank placeholder assets (GameObjects, or carrying the
 //                                 element's component type), as a prefab's list of asset links
+//   array: <field> <count> children   the same with count placeholder children of the object
+//                                 (field_0, field_1, ...), as a prefab's list of its own parts
 // The root is named after the file and is a placeholder: everything under it comes from
 // placeholders (see Engine: Find creates the children it names, GetComponent adds the component,
 // null [SerializeField]/public fields get placeholder children).
@@ -213,7 +215,7 @@ namespace UnityEngine
 					break;
 				case "array":
 					string[] words = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-					FillArray(go, words[0], int.Parse(words[1]));
+					FillArray(go, words[0], int.Parse(words[1]), words.Length > 2 && words[2] == "children");
 					break;
 				default:
 					Debug.LogWarning(file + ": unknown entry '" + field + "'");
@@ -223,8 +225,9 @@ namespace UnityEngine
 			return root;
 		}
 
-		// Sets the array field `field` of each component on go to count blank placeholder assets.
-		private static void FillArray(GameObject go, string field, int count)
+		// Sets the array field `field` of each component on go to count blank placeholder assets (or,
+		// with children, to count placeholder children of go named field_0, field_1, ...).
+		private static void FillArray(GameObject go, string field, int count, bool children)
 		{
 			foreach (Component c in go.GetComponents<Component>())
 			{
@@ -237,7 +240,7 @@ namespace UnityEngine
 				Array items = Array.CreateInstance(element, count);
 				for (int i = 0; i < count; i++)
 				{
-					GameObject item = Engine.PlaceholderRoot(field + "_" + i, true);
+					GameObject item = children ? Engine.PlaceholderChild(go, field + "_" + i) : Engine.PlaceholderRoot(field + "_" + i, true);
 					items.SetValue(element == typeof(GameObject) ? (object)item : item.GetComponent(element), i);
 				}
 				info.SetValue(c, items);

@@ -1,0 +1,111 @@
+// The game server's stand-in: the calls of my page's own buttons and windows (the MYPAGE group), and
+// the login stamp card that the login and the login bonus scene (menu mode) show.
+using System;
+using System.Collections.Generic;
+using System.Text.Json;
+
+public static class MyPage
+{
+	public static Dictionary<string, object> Call(string call, Player player, Dictionary<string, string> form, Players players)
+	{
+		switch (call)
+		{
+		case "game/ContentsStatus.do":
+			return ContentsStatus(player);
+		case "game/CampaignGetList.do":
+			return CampaignGetList();
+		}
+		return null;
+	}
+
+	// GameContentsStatusResponse: the arena, conquest and multi-play contents, open to a player past
+	// the tutorial (step 13, see Players.Add).
+	private static Dictionary<string, object> ContentsStatus(Player player)
+	{
+		byte open = (byte)(player.tutorial_seq >= 13 ? 1 : 0);
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["is_open_arena"] = open;
+		reply["is_open_seiha"] = open;
+		reply["is_open_multi"] = open;
+		return reply;
+	}
+
+	// GameCampaignGetListResponse: the campaigns of the campaign table (its rows also carry the
+	// list's detail, the days a campaign runs from today and the scene its button moves to, tran).
+	private static Dictionary<string, object> CampaignGetList()
+	{
+		long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		long today = now - now % 86400;
+		List<object> list = new List<object>();
+		foreach (JsonElement row in BaseData.Table("campaign"))
+		{
+			long end = today + row.GetProperty("days").GetInt32() * 86400L;
+			list.Add(new Dictionary<string, object>
+			{
+				{ "g_id", row.GetProperty("id").GetInt32() },
+				{ "name", row.GetProperty("name").GetString() },
+				{ "detail", row.GetProperty("detail").GetString() },
+				{ "start_ts", today },
+				{ "end_ts", end },
+				{ "end_remain_ts", end },
+				{ "tran", row.GetProperty("tran").GetInt32() },
+				{ "image", string.Empty },
+			});
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["c_list"] = list;
+		return reply;
+	}
+
+	// The login stamp card (SSvLoginStamp's keys): a week of days in a row, day N paying N x 10 CP
+	// and the last day 100 CP (the card's big prize, medama); the stamp of the player's current day
+	// in the week is pressed; every fifth login in total pays 5 CP a milestone.
+	public const int StampWeek = 7;
+
+	public static void StampCard(Player player, Dictionary<string, object> stamp)
+	{
+		int day = player.day_continue < 1 ? 0 : (player.day_continue - 1) % StampWeek + 1;
+		object[] detail = new object[StampWeek];
+		for (int d = 1; d <= StampWeek; d++)
+		{
+			bool big = d == StampWeek;
+			detail[d - 1] = new Dictionary<string, object>
+			{
+				{ "id", d }, { "day", d }, { "medama", big ? 1 : 0 }, { "navi_id", 0 },
+				{ "msg_today", string.Empty }, { "msg_tomorrow", string.Empty }, { "msg_next", string.Empty },
+				{ "pp", new object[] { Prize(d, big ? BigPrize : d * 10) } },
+				{ "cue_sheet", string.Empty }, { "voice", string.Empty },
+			};
+		}
+		object[] total = new object[9];
+		for (int i = 0; i < total.Length; i++)
+		{
+			int at = (i + 1) * 5;
+			total[i] = new Dictionary<string, object>
+			{
+				{ "day", at }, { "navi_id", 0 }, { "msg", string.Empty },
+				{ "pp", new object[] { Prize(100 + at, at) } },
+				{ "cue_sheet", string.Empty }, { "voice", string.Empty },
+			};
+		}
+		stamp["continue_stamp_day"] = day;
+		stamp["continue_stamp_image"] = "login_stamp";
+		stamp["continue_stamp_detail"] = detail;
+		stamp["stamp_total"] = total;
+		stamp["daily_pp"] = new object[0];
+		// the big prize, and the days left until it (0 on its day)
+		stamp["mdm_day"] = StampWeek - Math.Max(day, 1);
+		stamp["mdm_pty"] = CpPrize;
+		stamp["mdm_pid"] = 0;
+		stamp["mdm_pnm"] = BigPrize;
+	}
+
+	// a prize pack of CP (GameDef.PRIZE_TYPE_CP)
+	private const int CpPrize = 7;
+	private const int BigPrize = 100;
+
+	private static Dictionary<string, object> Prize(int id, int num)
+	{
+		return new Dictionary<string, object> { { "id", id }, { "idx", 0 }, { "p_type", CpPrize }, { "p_id", 0 }, { "p_num", num }, { "name", string.Empty } };
+	}
+}

@@ -1,0 +1,40 @@
+using Xunit;
+
+// My page's own buttons and windows (issue 28), each from a first start that reaches my page.
+public class MyPageTests
+{
+	const string Page = GameRun.Root + "/panel_my_page/";
+
+	// The login bonus in menu mode: the week's stamp card (day 1 pressed, N x 10 CP a day, 100 on
+	// the seventh) and the total-days card, from the stamp days the stand-in counted.
+	[Fact]
+	public void LoginBonusShowsTheStampCards()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + Page + "btnLoginBonus;wait 10;show");
+			Assert.Contains("title label=\"LOGIN_BONUS_CONFIRM_TITLE\"", s);
+			Assert.Contains("m_stamps_0\n            m_icon texture=\n            m_stamp\n            m_num label=\"×10\"", s);
+			Assert.Contains("m_num label=\"×100\"", s);
+			Assert.Contains("m_dateMarks_6 label=\"7\"", s);
+			Assert.Contains("m_num label=\"×45\"", s);
+			Assert.Contains("\"day_continue\": 1", run.Saved);
+		}
+	}
+
+	// The campaign list: the stand-in's campaign rows, soonest end first; its close button shuts it.
+	[Fact]
+	public void CampaignListShowsTheCampaignRows()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + Page + "campaignBtn;wait 10;show;tap " + GameRun.Root + "/panel_campaign_list/window/m_BtnClose;wait 5;show");
+			int closed = s.LastIndexOf("asset_bundle_manager");
+			Assert.Contains("m_labelTitle label=\"Stamina half\"", s);
+			Assert.Contains("m_labelEffect label=\"Pickup units appear twice as often\"", s);
+			Assert.True(s.IndexOf("label=\"Stamina half\"") < s.IndexOf("label=\"Exp up\"") && s.IndexOf("label=\"Exp up\"") < s.IndexOf("label=\"Gasha pickup\""));
+			Assert.DoesNotContain("panel_campaign_list", s.Substring(closed));
+			Assert.Contains("\"tutorial_seq\": 13", run.Saved);
+		}
+	}
+}
