@@ -37,4 +37,22 @@ public class MyPageTests
 			Assert.Contains("\"tutorial_seq\": 13", run.Saved);
 		}
 	}
+
+	// The scroll banner and the telop from the banner and telop rows: the banners after the first
+	// (three, doubled to loop), the telops in turn (each scrolls by in 20 s); a tap on a banner goes
+	// where the banner says (the notice web view) and the stand-in keeps the tap.
+	[Fact]
+	public void BannerTapOpensItsTargetAndTelopCycles()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "show;tap " + GameRun.Root + "/my_page_scroll_banner/grid/0000;wait 10;show;wait 10;show");
+			int second = s.LastIndexOf("asset_bundle_manager");
+			Assert.Contains("telopMessage label=\"Welcome back, pilot\"", s);
+			Assert.Contains("grid\n          0000 texture=\n          0001 texture=\n          0002 texture=\n          0003 texture=\n          0004 texture=\n          0005 texture=\n", s);
+			Assert.Contains("panel_login_news\n          title label=\"MYPAGE_NOTIFICATION\"", s.Substring(second));
+			Assert.Contains("telopMessage label=\"Campaigns run this week\"", s);
+			Assert.Matches("\"banner_log\": \\[\\s*2\\s*\\]", run.Saved);
+		}
+	}
 }

@@ -14,6 +14,16 @@ public static class MyPage
 			return ContentsStatus(player);
 		case "game/CampaignGetList.do":
 			return CampaignGetList();
+		case "game/BannerLog.do":
+			// GameBannerLogResponse: the tap on a banner (its id) is kept with the player
+			int banner;
+			if (!int.TryParse(GameCalls.Field(form, "id"), out banner))
+			{
+				return GameCalls.Error("no banner id");
+			}
+			player.banner_log.Add(banner);
+			players.Save();
+			return GameCalls.Ok();
 		}
 		return null;
 	}

@@ -22,6 +22,8 @@ public class Player
 	public int last_login_day { get; set; }
 	public long captain_uid { get; set; }
 	public int captain_bid { get; set; }
+	// MYPAGE group: the ids of the my page banners the player tapped, in order (game/BannerLog.do)
+	public List<int> banner_log { get; set; } = new List<int>();
 }
 
 public class Players
