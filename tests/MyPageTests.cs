@@ -55,4 +55,19 @@ public class MyPageTests
 			Assert.Matches("\"banner_log\": \\[\\s*2\\s*\\]", run.Saved);
 		}
 	}
+
+	// The notice button: the notice window (the web view at the notice URL the stand-in gave), and
+	// its close button.
+	[Fact]
+	public void NoticeWindowOpensAndCloses()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + Page + "eventNotification;wait 5;show;tap " + GameRun.Root + "/dialog_panel/panel_login_news/closebtn;wait 3;show");
+			int closed = s.LastIndexOf("asset_bundle_manager");
+			Assert.Contains("panel_login_news\n          title label=\"MYPAGE_NOTIFICATION\"\n          closebtn\n          uiwebView", s.Substring(0, closed));
+			Assert.DoesNotContain("panel_login_news", s.Substring(closed));
+			Assert.Contains("\"name\": \"Player1\"", run.Saved);
+		}
+	}
 }
