@@ -10,6 +10,10 @@
 //    logo) and the Init of the server access objects named server_<type>;
 //  - the player loop and the touch screen and display, read from standard input, one command a line:
 //      tap PATH          NGUI click on the active object at that hierarchy path (root/child/...)
+//      hold PATH N       a finger down on the active object at PATH (NGUI press and the gesture
+//                        library's finger events), held for N seconds of frames
+//      swipe X Y X2 Y2   one finger down at screen point X,Y, dragged in ten steps (a frame each)
+//                        to X2,Y2 and lifted there (the gesture library's finger events)
 //      type PATH TEXT    sets the value of the UIInput at PATH and submits it
 //      show              prints the active hierarchy with each label's text, sprite and texture name
 //      wait N            runs N seconds of frames
@@ -137,6 +141,58 @@ public static class Program
 			inputs[0].Submit();
 			Console.WriteLine("typed");
 			return;
+		case "hold":
+			string[] held = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			float holdFor;
+			if (held.Length < 3 || !float.TryParse(held[held.Length - 1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out holdFor))
+			{
+				break;
+			}
+			string heldPath = line.Substring(5, line.LastIndexOf(' ') - 5).Trim();
+			GameObject pressed = FindPath(heldPath);
+			if (pressed == null)
+			{
+				Console.WriteLine("hold: nothing at " + heldPath);
+				return;
+			}
+			// the finger is down on the screen (the gesture library sees it) while NGUI presses the object
+			Camera seen = null;
+			foreach (Camera c in UnityEngine.Object.FindObjectsOfType<Camera>())
+			{
+				if (seen == null && (c.cullingMask & (1 << pressed.layer)) != 0)
+				{
+					seen = c;
+				}
+			}
+			Vector3 point = seen != null ? seen.WorldToScreenPoint(pressed.transform.position) : Vector3.zero;
+			FingerGestures.RaiseFingerDown(0, new Vector2(point.x, point.y));
+			pressed.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+			Engine.Run(holdFor);
+			if (pressed != null && pressed.activeInHierarchy)
+			{
+				pressed.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+			}
+			FingerGestures.RaiseFingerUp(0, new Vector2(point.x, point.y));
+			Console.WriteLine("held");
+			return;
+		case "swipe":
+			string[] xy = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			float[] at = new float[4];
+			if (xy.Length < 5 || !Array.TrueForAll(new int[] { 0, 1, 2, 3 }, i => float.TryParse(xy[i + 1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out at[i])))
+			{
+				break;
+			}
+			Vector2 from = new Vector2(at[0], at[1]);
+			Vector2 to = new Vector2(at[2], at[3]);
+			FingerGestures.RaiseFingerDown(0, from);
+			for (int step = 1; step <= 10; step++)
+			{
+				Engine.Step();
+				FingerGestures.RaiseFingerMove(0, from + (to - from) * (step / 10f));
+			}
+			FingerGestures.RaiseFingerUp(0, to);
+			Console.WriteLine("swiped");
+			return;
 		case "show":
 			StringBuilder sb = new StringBuilder();
 			foreach (Transform root in Roots())
@@ -156,7 +212,7 @@ public static class Program
 			Console.WriteLine("waited " + parts[1]);
 			return;
 		}
-		Console.WriteLine("commands: tap PATH | type PATH TEXT | show | wait SECONDS");
+		Console.WriteLine("commands: tap PATH | hold PATH SECONDS | swipe X Y X2 Y2 | type PATH TEXT | show | wait SECONDS");
 	}
 
 	private static List<Transform> Roots()

@@ -70,4 +70,26 @@ public class MyPageTests
 			Assert.Contains("\"name\": \"Player1\"", run.Saved);
 		}
 	}
+
+	// The shown unit of the main party: its pilot, robot and skill names; a swipe across the middle
+	// of the screen shows the next unit, the other way back past the first to the last; holding the
+	// robot opens the shown unit's card detail.
+	[Fact]
+	public void SwipeSwitchesTheShownUnitAndHoldOpensItsDetail()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "show;swipe 700 320 450 320;wait 3;show;swipe 450 320 700 320;wait 3;swipe 450 320 700 320;wait 3;show;hold " + Page + "robotBtn 1;wait 5;show");
+			string[] shows = s.Split("asset_bundle_manager");
+			Assert.Contains("pilotName label=\"Cleo\"", shows[1]);
+			Assert.Contains("robotName label=\"Striker\"", shows[1]);
+			Assert.Contains("skillName label=\"Beam Saber\"", shows[1]);
+			Assert.Contains("robotName label=\"Guard\"", shows[2]);
+			Assert.Contains("pilotName label=\"Ben\"", shows[2]);
+			Assert.Contains("robotName label=\"Scout\"", shows[3]);
+			Assert.DoesNotContain("panel_unit_card_detail_unit", shows[3]);
+			Assert.Contains("panel_unit_card_detail_unit", shows[4]);
+			Assert.Matches("\"units\": \\[\\s*101,\\s*102,\\s*103", run.Saved);
+		}
+	}
 }

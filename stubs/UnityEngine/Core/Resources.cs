@@ -15,6 +15,7 @@
 // Prefab file format, one entry a line, blank lines and lines starting with # ignored:
 //   tag: <Tag>                    the root object's tag (default Untagged)
 //   layer: <number>               the root object's layer (default 0)
+//   position: <x> <y> <z>         the object's local position (default 0 0 0)
 //   component: <FullTypeName>     a component on the root object; the type is looked up by its
 //                                 full name in every loaded assembly (and the ones they reference)
 //   child: <name/name/...>        the placeholder child at that path under the root: the tag, layer
@@ -194,6 +195,10 @@ namespace UnityEngine
 					break;
 				case "layer":
 					go.layer = int.Parse(value);
+					break;
+				case "position":
+					string[] xyz = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					go.transform.localPosition = new Vector3(float.Parse(xyz[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xyz[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xyz[2], System.Globalization.CultureInfo.InvariantCulture));
 					break;
 				case "child":
 					go = root;
