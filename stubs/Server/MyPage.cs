@@ -10,8 +10,6 @@ public static class MyPage
 	{
 		switch (call)
 		{
-		case "game/ContentsStatus.do":
-			return ContentsStatus(player);
 		case "game/CampaignGetList.do":
 			return CampaignGetList();
 		case "game/BannerLog.do":
@@ -26,18 +24,6 @@ public static class MyPage
 			return GameCalls.Ok();
 		}
 		return null;
-	}
-
-	// GameContentsStatusResponse: the arena, conquest and multi-play contents, open to a player past
-	// the tutorial (step 13, see Players.Add).
-	private static Dictionary<string, object> ContentsStatus(Player player)
-	{
-		byte open = (byte)(player.tutorial_seq >= 13 ? 1 : 0);
-		Dictionary<string, object> reply = GameCalls.Ok();
-		reply["is_open_arena"] = open;
-		reply["is_open_seiha"] = open;
-		reply["is_open_multi"] = open;
-		return reply;
 	}
 
 	// GameCampaignGetListResponse: the campaigns of the campaign table (its rows also carry the
