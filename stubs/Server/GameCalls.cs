@@ -29,6 +29,7 @@ public class GameCalls
 		Units.Call,
 		Items.Call,
 		Quests.Call,
+		MyPage.Call,
 	};
 
 	public static Dictionary<string, object> Ok()
@@ -176,17 +177,17 @@ public class GameCalls
 
 	private static Dictionary<string, object> Stamp(Player player)
 	{
-		return new Dictionary<string, object>
+		Dictionary<string, object> stamp = new Dictionary<string, object>
 		{
 			{ "day_continue", player.day_continue },
 			{ "day_total", player.day_total },
 			{ "day_total_bonus", new int[0] },
-			{ "stamp_total", new object[0] },
-			{ "continue_stamp_detail", new object[0] },
 			{ "awake_stamp_detail", new object[0] },
 			{ "special_stamp", new object[0] },
 			{ "is_comeback", 0 },
 		};
+		MyPage.StampCard(player, stamp);
+		return stamp;
 	}
 
 	// GameLoginStampListResponse: the stamp card seen from the menu.

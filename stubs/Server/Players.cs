@@ -47,6 +47,8 @@ public class Player
 	public Dictionary<int, int> shop_bought { get; set; }
 	// the items held with a time limit (item id -> the end time of each, seconds)
 	public Dictionary<int, List<long>> item_limits { get; set; }
+	// MYPAGE group: the ids of the my page banners the player tapped, in order (game/BannerLog.do)
+	public List<int> banner_log { get; set; } = new List<int>();
 }
 
 public class Players
