@@ -12,6 +12,7 @@
 //      tap PATH          NGUI click on the active object at that hierarchy path (root/child/...)
 //      type PATH TEXT    sets the value of the UIInput at PATH and submits it
 //      show              prints the active hierarchy with each label's text, sprite and texture name
+//                        and each widget's colour where it is not white
 //      wait N            runs N seconds of frames
 //    End of input or Application.Quit ends the run.
 using System;
@@ -220,6 +221,13 @@ public static class Program
 		foreach (UITexture texture in t.gameObject.GetComponents<UITexture>())
 		{
 			sb.Append(" texture=").Append(texture.mainTexture != null ? texture.mainTexture.name : string.Empty);
+		}
+		foreach (UIWidget widget in t.gameObject.GetComponents<UIWidget>())
+		{
+			if (widget.color != Color.white)
+			{
+				sb.Append(" color=").Append(widget.color.ToString());
+			}
 		}
 		sb.AppendLine();
 		foreach (Transform child in t)

@@ -22,6 +22,9 @@ public class Player
 	public int last_login_day { get; set; }
 	public long captain_uid { get; set; }
 	public int captain_bid { get; set; }
+
+	// Account and options (Options.cs): the push switches of the system options, key -> 0/1
+	public Dictionary<string, int> push_options { get; set; }
 }
 
 public class Players

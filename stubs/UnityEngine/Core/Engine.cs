@@ -124,23 +124,22 @@ namespace UnityEngine
 			Time.Advance(FrameStep);
 			RunPendingLoads();
 
-			// Start, then Update
+			// every pending Start, then Update (as Unity's player loop: the delayed start-up phase
+			// runs before the scripts' Update)
 			foreach (Component c in s_Scripts.ToArray())
 			{
-				if (!ScriptRuns(c))
-				{
-					continue;
-				}
-				if (!c.m_Started)
+				if (!c.m_Started && ScriptRuns(c))
 				{
 					c.m_Started = true;
 					CallMessage(c, "Start");
-					if (!ScriptRuns(c))
-					{
-						continue;
-					}
 				}
-				CallMessage(c, "Update");
+			}
+			foreach (Component c in s_Scripts.ToArray())
+			{
+				if (c.m_Started && ScriptRuns(c))
+				{
+					CallMessage(c, "Update");
+				}
 			}
 
 			RunInvokes();
@@ -1259,6 +1258,15 @@ namespace UnityEngine
 				return null;
 			}
 			return AddComponent(go, type);
+		}
+
+		// A new instance of a [Serializable] class of the game, its fields filled as a prefab's
+		// (object fields: placeholder children of go).
+		internal static object PlaceholderSerializable(Type type, GameObject go)
+		{
+			object value = Activator.CreateInstance(type, true);
+			FillFields(value, go, true, 1);
+			return value;
 		}
 
 		// Fills the null serialized fields (public or [SerializeField]) that the game's classes

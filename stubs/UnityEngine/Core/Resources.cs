@@ -19,9 +19,11 @@
 //                                 full name in every loaded assembly (and the ones they reference)
 //   child: <name/name/...>        the placeholder child at that path under the root: the tag, layer
 //                                 and component lines after it apply to that child
-//   array: <field> <count>        the array field of that name on the object's components gets
+//   array: <field> <count>        the array (or List) field of that name on the object's components gets
 //                                 count blank placeholder assets (GameObjects, or carrying the
-//                                 element's component type), as a prefab's list of asset links
+//                                 element's component type), as a prefab's list of asset links;
+//                                 for a [Serializable] class of the game, count instances whose
+//                                 object fields are placeholders under the child <field>_<i>
 // The root is named after the file and is a placeholder: everything under it comes from
 // placeholders (see Engine: Find creates the children it names, GetComponent adds the component,
 // null [SerializeField]/public fields get placeholder children).
@@ -229,18 +231,26 @@ namespace UnityEngine
 			foreach (Component c in go.GetComponents<Component>())
 			{
 				FieldInfo info = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				if (info == null || !info.FieldType.IsArray)
+				bool list = info != null && info.FieldType.IsGenericType && info.FieldType.GetGenericTypeDefinition() == typeof(List<>);
+				if (info == null || !(info.FieldType.IsArray || list))
 				{
 					continue;
 				}
-				Type element = info.FieldType.GetElementType();
+				Type element = list ? info.FieldType.GetGenericArguments()[0] : info.FieldType.GetElementType();
 				Array items = Array.CreateInstance(element, count);
 				for (int i = 0; i < count; i++)
 				{
+					if (element != typeof(GameObject) && !typeof(Component).IsAssignableFrom(element))
+					{
+						// a [Serializable] class of the game: made in place, its object fields
+						// under the child <field>_<i>
+						items.SetValue(Engine.PlaceholderSerializable(element, Engine.PlaceholderChild(go, field + "_" + i)), i);
+						continue;
+					}
 					GameObject item = Engine.PlaceholderRoot(field + "_" + i, true);
 					items.SetValue(element == typeof(GameObject) ? (object)item : item.GetComponent(element), i);
 				}
-				info.SetValue(c, items);
+				info.SetValue(c, list ? Activator.CreateInstance(info.FieldType, items) : items);
 			}
 		}
 

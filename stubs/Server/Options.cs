@@ -1,0 +1,68 @@
+// The game server's stand-in: the calls of the account and options group (option list, system
+// options, name change, account transfer, notifications), each answering what the matching Response
+// class parses, from and into the saved player.
+using System;
+using System.Collections.Generic;
+
+public static class Options
+{
+	// The push switches of the system options: the id the game posts in OptionSet's p
+	// (SystemOptionsManager.PUSH_SETTING) and the key OptionGet answers it under (the keys
+	// SystemOptionsMain reads; id 3, the slow-attack flag, has none there).
+	private static readonly string[] PushKeys =
+	{
+		"PUSH_AP_FULL_RECOVER", "PUSH_BP_FULL_RECOVER", "PUSH_FRIEND_REQUEST", "PUSH_SLOW_ATTACK",
+		"PUSH_EN_FULL_RECOVER", "PUSH_MP_FULL_RECOVER", "PUSH_GEKITAI_RECOVER",
+	};
+
+	public static Dictionary<string, object> Call(string call, Player player, Dictionary<string, string> form, Players players)
+	{
+		switch (call)
+		{
+		case "game/OptionGet.do":
+			return OptionGet(player);
+		case "game/OptionSet.do":
+			return OptionSet(player, GameCalls.Field(form, "p"), players);
+		case "game/UserMissionVarious.do":
+			// GameUserMissionVariousResponse: the common part only (the option list reports its
+			// opening; the stand-in keeps no mission counts)
+			return GameCalls.Ok();
+		}
+		return null;
+	}
+
+	// GameOptionGetResponse: the player's push switches (on until the player turns one off) and no
+	// linked SNS account.
+	private static Dictionary<string, object> OptionGet(Player player)
+	{
+		List<object> list = new List<object>();
+		foreach (string key in PushKeys)
+		{
+			int val;
+			list.Add(new Dictionary<string, object> { { "key", key }, { "val", player.push_options != null && player.push_options.TryGetValue(key, out val) ? val : 1 } });
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["param_array"] = list;
+		reply["auth_flg"] = 0;
+		return reply;
+	}
+
+	// GameOptionSetResponse: p is "id,flag" pairs joined by ':'; each known id's flag is saved.
+	private static Dictionary<string, object> OptionSet(Player player, string p, Players players)
+	{
+		Dictionary<string, int> options = player.push_options ?? new Dictionary<string, int>();
+		foreach (string pair in p.Split(':', StringSplitOptions.RemoveEmptyEntries))
+		{
+			string[] parts = pair.Split(',');
+			int id, flag;
+			if (parts.Length != 2 || !int.TryParse(parts[0], out id) || !int.TryParse(parts[1], out flag) || id < 0 || id >= PushKeys.Length)
+			{
+				return GameCalls.Error("bad option " + pair);
+			}
+			options[PushKeys[id]] = flag;
+		}
+		player.push_options = options;
+		players.Save();
+		return GameCalls.Ok();
+	}
+}
