@@ -38,4 +38,23 @@ public class OptionsTests
 			Assert.DoesNotContain("m_toggle_switch_push_ap" + Off, second);
 		}
 	}
+
+	[Fact]
+	public void NameChangeSavesTheNewNameThatMyPageThenShows()
+	{
+		using (GameRun run = new GameRun())
+		{
+			const string Name = GameRun.Root + "/panel_name_change/script_group_transformer/null_postisions/anc_center/holder_p_center/";
+			const string Ok = "tap " + GameRun.Root + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone);";
+			string s = run.Play(GameRun.MyPage + Options + "tap " + GameRun.Root + "/panel_option_list/NameBtn;wait 5;"
+				+ "type " + Name + "spr_id_title_bg/txt_id;tap " + Name + "btn_chg;"
+				+ "type " + Name + "spr_id_title_bg/txt_id ABCDEFGHIJKL;tap " + Name + "btn_chg;wait 2;show;" + Ok + "wait 2;"
+				+ "type " + Name + "spr_id_title_bg/txt_id Kazuma;tap " + Name + "btn_chg;wait 3;" + Ok + "wait 3;"
+				+ "tap " + GameRun.Root + "/panel_option_list/topMenuParent/panel_top_bar(Clone)/backBtn;wait 8;show");
+			Assert.Contains("tap: nothing at " + Name + "btn_chg", s);
+			Assert.Contains("m_message label=\"OPTION_NAME_CHANGE_NG_LENGTH_OVER\"", s);
+			Assert.Contains("userName label=\"Kazuma\"", s);
+			Assert.Contains("\"name\": \"Kazuma\"", run.Saved);
+		}
+	}
 }

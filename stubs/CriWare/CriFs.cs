@@ -95,7 +95,9 @@ public class CriFsInstallRequest
 
 	internal void Start(HttpClient client)
 	{
-		Task.Run(async () =>
+		// tracked as the engine's other real I/O: the next frame waits for the file, so an install
+		// takes the same game time however busy the machine is
+		UnityEngine.Engine.Track(Task.Run(async () =>
 		{
 			try
 			{
@@ -144,7 +146,7 @@ public class CriFsInstallRequest
 			{
 				done = true;
 			}
-		});
+		}));
 	}
 
 	internal void Fail(string message)

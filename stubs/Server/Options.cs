@@ -23,12 +23,23 @@ public static class Options
 			return OptionGet(player);
 		case "game/OptionSet.do":
 			return OptionSet(player, GameCalls.Field(form, "p"), players);
+		case "game/UserRename.do":
+			return UserRename(player, GameCalls.Field(form, "name"), players);
 		case "game/UserMissionVarious.do":
 			// GameUserMissionVariousResponse: the common part only (the option list reports its
 			// opening; the stand-in keeps no mission counts)
 			return GameCalls.Ok();
 		}
 		return null;
+	}
+
+	// An ordinary refusal: a res the game hands to the call's own error handler (-1 is its fatal
+	// internal error).
+	private static Dictionary<string, object> Refused(string msg)
+	{
+		Dictionary<string, object> reply = GameCalls.Error(msg);
+		reply["res"] = 1;
+		return reply;
 	}
 
 	// GameOptionGetResponse: the player's push switches (on until the player turns one off) and no
@@ -64,5 +75,19 @@ public static class Options
 		player.push_options = options;
 		players.Save();
 		return GameCalls.Ok();
+	}
+
+	// GameUserRenameResponse: the new name, saved; a name that is empty or only spaces is refused.
+	private static Dictionary<string, object> UserRename(Player player, string name, Players players)
+	{
+		if (name.Trim(' ', '\u3000').Length == 0)
+		{
+			return Refused("the name is empty");
+		}
+		player.name = name;
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["name"] = player.name;
+		return reply;
 	}
 }

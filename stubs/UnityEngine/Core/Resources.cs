@@ -24,6 +24,10 @@
 //                                 element's component type), as a prefab's list of asset links;
 //                                 for a [Serializable] class of the game, count instances whose
 //                                 object fields are placeholders under the child <field>_<i>
+//   link: <field> <name/name/...> the field of that name on the object's components refers to the
+//                                 object at that path under the root (no path: the root), or to its
+//                                 component of the field's type, as a prefab's reference within
+//                                 itself
 // The root is named after the file and is a placeholder: everything under it comes from
 // placeholders (see Engine: Find creates the children it names, GetComponent adds the component,
 // null [SerializeField]/public fields get placeholder children).
@@ -217,12 +221,35 @@ namespace UnityEngine
 					string[] words = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 					FillArray(go, words[0], int.Parse(words[1]));
 					break;
+				case "link":
+					string[] link = value.Split(new char[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+					GameObject target = root;
+					foreach (string part in (link.Length > 1 ? link[1] : string.Empty).Split('/', StringSplitOptions.RemoveEmptyEntries))
+					{
+						target = Engine.PlaceholderChild(target, part);
+					}
+					Link(go, link[0], target);
+					break;
 				default:
 					Debug.LogWarning(file + ": unknown entry '" + field + "'");
 					break;
 				}
 			}
 			return root;
+		}
+
+		// Sets the field `field` of each component on go to target (a GameObject field) or to
+		// target's component of the field's type.
+		private static void Link(GameObject go, string field, GameObject target)
+		{
+			foreach (Component c in go.GetComponents<Component>())
+			{
+				FieldInfo info = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				if (info != null && (info.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(info.FieldType)))
+				{
+					info.SetValue(c, info.FieldType == typeof(GameObject) ? (object)target : target.GetComponent(info.FieldType));
+				}
+			}
 		}
 
 		// Sets the array field `field` of each component on go to count blank placeholder assets.
