@@ -156,7 +156,7 @@ public class AccountTransferView : MonoBehaviour
 				};
 				// Events stay disabled for the whole check-then-transfer chain and are re-enabled
 				// on every path that reports a result.
-				SystemFunction.DisableEvents(base.gameObject);
+				SystemFunction.DisableEvents(base.gameObject, true);
 				connecter.RequestCheckTransferAccount(idInput.value, UUID, SaveContext.language, passwordInput.value, delegate(bool success)
 				{
 					if (success)

@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 
 // The account and options group: my page's option button, the option list and the scenes it leads
@@ -7,6 +8,10 @@ public class OptionsTests
 	const string Options = "tap " + GameRun.Root + "/panel_my_page/optionBtn;wait 5;";
 	const string System = Options + "tap " + GameRun.Root + "/panel_option_list/SysBtn;wait 5;";
 	const string Switches = GameRun.Root + "/panel_system_options/";
+	const string Ok = "tap " + GameRun.Root + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone);";
+	const string Inherit = GameRun.Root + "/panel_create_inherit_id/";
+	const string CreateId = Options + "tap " + GameRun.Root + "/panel_option_list/IdBtn;wait 5;";
+	const string Register = CreateId + "type " + Inherit + "password secret1;type " + Inherit + "passwordOnMore secret1;tap " + Inherit + "okBtn;wait 3;";
 
 	[Fact]
 	public void OptionListShowsItsMenu()
@@ -45,7 +50,6 @@ public class OptionsTests
 		using (GameRun run = new GameRun())
 		{
 			const string Name = GameRun.Root + "/panel_name_change/script_group_transformer/null_postisions/anc_center/holder_p_center/";
-			const string Ok = "tap " + GameRun.Root + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone);";
 			string s = run.Play(GameRun.MyPage + Options + "tap " + GameRun.Root + "/panel_option_list/NameBtn;wait 5;"
 				+ "type " + Name + "spr_id_title_bg/txt_id;tap " + Name + "btn_chg;"
 				+ "type " + Name + "spr_id_title_bg/txt_id ABCDEFGHIJKL;tap " + Name + "btn_chg;wait 2;show;" + Ok + "wait 2;"
@@ -55,6 +59,41 @@ public class OptionsTests
 			Assert.Contains("m_message label=\"OPTION_NAME_CHANGE_NG_LENGTH_OVER\"", s);
 			Assert.Contains("userName label=\"Kazuma\"", s);
 			Assert.Contains("\"name\": \"Kazuma\"", run.Saved);
+		}
+	}
+
+	[Fact]
+	public void CreateInheritIdRegistersTheTransferPassword()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + CreateId + "show;"
+				+ "type " + Inherit + "password abc;type " + Inherit + "passwordOnMore abc;tap " + Inherit + "okBtn;wait 2;show;" + Ok + "wait 2;"
+				+ "type " + Inherit + "password secret1;type " + Inherit + "passwordOnMore secret2;tap " + Inherit + "okBtn;wait 2;show;" + Ok + "wait 2;"
+				+ "type " + Inherit + "passwordOnMore secret1;tap " + Inherit + "okBtn;wait 3;show");
+			Assert.Contains("account label=\"1000000001\"", s);
+			Assert.Contains("m_message label=\"ACCOUNT_CREATE_PASSWORD_INPUT_DIGITS_ERROR\"", s);
+			Assert.Contains("m_message label=\"ACCOUNT_CREATE_PASSWORD_INPUT_AYA_ERROR\"", s);
+			Assert.Contains("m_message label=\"ACCOUNT_CREATE_PASSWORD_INPUT_SUCCESS_MESSAGE\"", s);
+			Assert.Matches("\"transfer_password\": \"[0-9a-f]{32}\"", run.Saved);
+		}
+	}
+
+	[Fact]
+	public void TransferOnANewDeviceTakesOverTheAccount()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage + Register);
+			const string Transfer = GameRun.Root + "/panel_appli_starting_id/";
+			string s = run.Play("wait 5;tap " + GameRun.Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 15;tap " + GameRun.Root + "/panel_point_utility_confirm/useStartBtn;wait 2;"
+				+ "tap " + GameRun.Root + "/panel_title_frame/anc_bottom_right/null_btn_id/btn_id_copy;wait 2;"
+				+ "type " + Transfer + "idInput 1000000001;type " + Transfer + "passwordInput wrong99;tap " + Transfer + "okBtn;wait 3;show;" + Ok + "wait 2;"
+				+ "type " + Transfer + "passwordInput secret1;tap " + Transfer + "okBtn;wait 15;tap " + GameRun.Root + "/dialog_panel/panel_login_news/closebtn;wait 15;show", "other");
+			Assert.Contains("m_message label=\"the id or the password is wrong\"", s);
+			Assert.Contains("userName label=\"Player1\"", s);
+			Assert.DoesNotContain("Player2", run.Saved);
+			Assert.Contains(File.ReadAllText(Path.Combine(run.Dir, "other", "device_uuid")).Trim().ToUpperInvariant(), run.Saved);
 		}
 	}
 }

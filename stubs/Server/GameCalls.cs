@@ -67,6 +67,11 @@ public class GameCalls
 			BaseData.Fill(call, reply);
 			return reply;
 		}
+		Dictionary<string, object> account = Options.Account(call, form, players);
+		if (account != null)
+		{
+			return account;
+		}
 		Player current = players.Find(session);
 		if (current == null)
 		{

@@ -33,6 +33,56 @@ public static class Options
 		return null;
 	}
 
+	// The account transfer's calls, made without a session (the title's transfer runs before any
+	// login): the player is the posted account; null for any other call.
+	public static Dictionary<string, object> Account(string call, Dictionary<string, string> form, Players players)
+	{
+		if (call != "common/AccountTransferPasswordRegist.do" && call != "common/CheckAccountTransfer.do" && call != "common/AccountTransfer.do")
+		{
+			return null;
+		}
+		Player player = players.Find(GameCalls.Field(form, "account"));
+		string password = GameCalls.Field(form, "password");
+		switch (call)
+		{
+		case "common/AccountTransferPasswordRegist.do":
+			// CommonAccountTransferPasswordRegistResponse: the password's digest kept for the
+			// account, registered from the device that owns it
+			if (player == null || player.uuid != GameCalls.Field(form, "uuid") || password.Length == 0)
+			{
+				return Refused("no such account on this device");
+			}
+			player.transfer_password = password;
+			players.Save();
+			return GameCalls.Ok();
+		case "common/CheckAccountTransfer.do":
+			// CommonCheckAccountTransferResponse: the account and password match; the data is of
+			// the same platform
+			if (player == null || string.IsNullOrEmpty(player.transfer_password) || player.transfer_password != password)
+			{
+				return Refused("the id or the password is wrong");
+			}
+			Dictionary<string, object> check = GameCalls.Ok();
+			check["flag_other_platform"] = 0;
+			check["flag_cross_platform_disabled"] = 0;
+			return check;
+		default:
+			// CommonAccountTransferResponse: the account now belongs to the posted device; no
+			// birthday is kept
+			if (player == null || string.IsNullOrEmpty(player.transfer_password) || player.transfer_password != password)
+			{
+				return Refused("the id or the password is wrong");
+			}
+			player.uuid = GameCalls.Field(form, "uuid");
+			players.Save();
+			Dictionary<string, object> reply = GameCalls.Ok();
+			reply["year"] = 0;
+			reply["month"] = 0;
+			reply["day"] = 0;
+			return reply;
+		}
+	}
+
 	// An ordinary refusal: a res the game hands to the call's own error handler (-1 is its fatal
 	// internal error).
 	private static Dictionary<string, object> Refused(string msg)

@@ -42,6 +42,8 @@ public class Player
 
 	// Account and options (Options.cs): the push switches of the system options, key -> 0/1
 	public Dictionary<string, int> push_options { get; set; }
+	// the digest of the account transfer's password (none until the player registers one)
+	public string transfer_password { get; set; }
 }
 
 public class Players
