@@ -30,6 +30,7 @@ public class GameCalls
 		Items.Call,
 		Quests.Call,
 		MyPage.Call,
+		Options.Call,
 	};
 
 	public static Dictionary<string, object> Ok()
@@ -67,6 +68,11 @@ public class GameCalls
 			Dictionary<string, object> reply = Ok();
 			BaseData.Fill(call, reply);
 			return reply;
+		}
+		Dictionary<string, object> account = Options.Account(call, form, players);
+		if (account != null)
+		{
+			return account;
 		}
 		Player current = players.Find(session);
 		if (current == null)

@@ -49,6 +49,11 @@ public class Player
 	public Dictionary<int, List<long>> item_limits { get; set; }
 	// MYPAGE group: the ids of the my page banners the player tapped, in order (game/BannerLog.do)
 	public List<int> banner_log { get; set; } = new List<int>();
+
+	// Account and options (Options.cs): the push switches of the system options, key -> 0/1
+	public Dictionary<string, int> push_options { get; set; }
+	// the digest of the account transfer's password (none until the player registers one)
+	public string transfer_password { get; set; }
 }
 
 public class Players

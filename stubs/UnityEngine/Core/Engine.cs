@@ -124,23 +124,22 @@ namespace UnityEngine
 			Time.Advance(FrameStep);
 			RunPendingLoads();
 
-			// Start, then Update
+			// every pending Start, then Update (as Unity's player loop: the delayed start-up phase
+			// runs before the scripts' Update)
 			foreach (Component c in s_Scripts.ToArray())
 			{
-				if (!ScriptRuns(c))
-				{
-					continue;
-				}
-				if (!c.m_Started)
+				if (!c.m_Started && ScriptRuns(c))
 				{
 					c.m_Started = true;
 					CallMessage(c, "Start");
-					if (!ScriptRuns(c))
-					{
-						continue;
-					}
 				}
-				CallMessage(c, "Update");
+			}
+			foreach (Component c in s_Scripts.ToArray())
+			{
+				if (c.m_Started && ScriptRuns(c))
+				{
+					CallMessage(c, "Update");
+				}
 			}
 
 			RunInvokes();
