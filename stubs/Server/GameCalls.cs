@@ -26,6 +26,7 @@ public class GameCalls
 	// call, the logged-in player, the posted fields, all players (to save a change or to look up others)
 	private static readonly Func<string, Player, Dictionary<string, string>, Players, Dictionary<string, object>>[] Groups =
 	{
+		Friends.Call,
 	};
 
 	public static Dictionary<string, object> Ok()

@@ -22,6 +22,15 @@ public class Player
 	public int last_login_day { get; set; }
 	public long captain_uid { get; set; }
 	public int captain_bid { get; set; }
+
+	// Friends (Friends.cs): the code other players search by, when the player was last seen in the
+	// menus, the user ids of its friends, of the players it asked, and of the players who asked it
+	// and whose requests it has not yet seen.
+	public int friend_code { get; set; }
+	public long last_play { get; set; }
+	public List<int> friends { get; set; } = new List<int>();
+	public List<int> offers_sent { get; set; } = new List<int>();
+	public List<int> offers_new { get; set; } = new List<int>();
 }
 
 public class Players
@@ -75,10 +84,30 @@ public class Players
 			tutorial_seq = 13,
 			captain_uid = userId,
 			captain_bid = BaseData.StartCaptainId,
+			// Friends: a nine-digit friend code made from the user id
+			friend_code = 100000000 + userId * 7919,
 		};
 		byAccount[player.account_id] = player;
 		Save();
 		return player;
+	}
+
+	// Friends: every player, and the player of a user id
+	public IEnumerable<Player> All
+	{
+		get { return byAccount.Values; }
+	}
+
+	public Player ByUserId(int userId)
+	{
+		foreach (Player player in byAccount.Values)
+		{
+			if (player.user_id == userId)
+			{
+				return player;
+			}
+		}
+		return null;
 	}
 
 	public void Save()

@@ -1,0 +1,231 @@
+// The game server's stand-in: the calls of the friend screen (friend_list) and of the launcher that
+// leads to it (menu info and server time), between the players this stand-in knows. A player finds another by the other's friend code
+// and asks to be friends (the asker keeps the request in offers_sent, the one asked gets it in
+// offers_new until the list of received requests is read); accepting makes both friends of each
+// other, refusing drops the request, releasing ends the friendship on both sides.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+public static class Friends
+{
+	// The most friends a player may have: the fri of the user_rank rows (BaseData.UserRanks).
+	public const int FriendMax = 20;
+
+	public static Dictionary<string, object> Call(string call, Player player, Dictionary<string, string> form, Players players)
+	{
+		switch (call)
+		{
+		case "game/CommonMainMenuInfo.do":
+			return MainMenuInfo(player, players);
+		case "game/GetServerTm.do":
+			// GameGetServerTmResponse: the launcher takes the server's time before it opens
+			return GameCalls.Ok();
+		case "game/FriendList.do":
+			return FriendList(player, players);
+		case "game/FriendOffered.do":
+			return Offered(player, players);
+		case "game/FriendOfferedCnt.do":
+			Dictionary<string, object> count = GameCalls.Ok();
+			count["cnt"] = Received(player, players).Count();
+			return count;
+		case "game/FriendSearch.do":
+			return Search(player, Number(form, "code"), players);
+		case "game/FriendOffer.do":
+			return Offer(player, players.ByUserId(Number(form, "user_id")), players);
+		case "game/FriendAccept.do":
+			return Accept(player, new Player[] { players.ByUserId(Number(form, "user_id")) }, players);
+		case "game/FriendAcceptAll.do":
+			return Accept(player, Received(player, players).ToArray(), players);
+		case "game/FriendRemoveOffer.do":
+			return Refuse(player, Received(player, players).Where(p => p.user_id == Number(form, "user_id")).ToArray(), players);
+		case "game/FriendRemoveAllOffer.do":
+			return Refuse(player, Received(player, players).ToArray(), players);
+		case "game/FriendRelease.do":
+			return Release(player, players.ByUserId(Number(form, "user_id")), players);
+		}
+		return null;
+	}
+
+	private static int Number(Dictionary<string, string> form, string key)
+	{
+		int value;
+		return int.TryParse(GameCalls.Field(form, key), out value) ? value : 0;
+	}
+
+	// A refusal the game shows and goes on from (a res the game neither retries nor treats as
+	// fatal): the server's message in the game's error dialog.
+	private static Dictionary<string, object> Refusal(string msg)
+	{
+		Dictionary<string, object> reply = GameCalls.Error(msg);
+		reply["res"] = 1;
+		return reply;
+	}
+
+	// The players who asked this player to be friends.
+	private static IEnumerable<Player> Received(Player player, Players players)
+	{
+		return players.All.Where(p => p.offers_sent.Contains(player.user_id));
+	}
+
+	// GameCommonMainMenuInfoResponse: the launcher's badges; f_cnt counts the friend requests not
+	// yet seen. The launcher shows on every menu screen, so this call also marks when the player was
+	// last seen in the game (a friend row's last play time).
+	private static Dictionary<string, object> MainMenuInfo(Player player, Players players)
+	{
+		player.last_play = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["p_list"] = new object[0];
+		reply["offer"] = new object[0];
+		reply["f_cnt"] = player.offers_new.Count;
+		reply["e_new_cnt"] = 0;
+		reply["image"] = string.Empty;
+		return reply;
+	}
+
+	// SSvFriendList: a player as another sees it, with the leader unit of its main party.
+	private static Dictionary<string, object> Row(Player other, Player viewer)
+	{
+		return new Dictionary<string, object>
+		{
+			{ "user_id", other.user_id },
+			{ "name", other.name },
+			{ "rank", other.rank },
+			{ "lasttime", other.last_play },
+			{ "l_bid", 0 },
+			{ "l_uid", 0 },
+			{ "l_lv", 0 },
+			{ "comment", string.Empty },
+			{ "is_g_member", 0 },
+			{ "is_friend", viewer.friends.Contains(other.user_id) ? 1 : 0 },
+		};
+	}
+
+	private static object[] Rows(IEnumerable<Player> others, Player viewer)
+	{
+		return others.Select(p => (object)Row(p, viewer)).ToArray();
+	}
+
+	// GameFriendListResponse: the friends, and the player's own friend code.
+	private static Dictionary<string, object> FriendList(Player player, Players players)
+	{
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["list"] = Rows(player.friends.Select(players.ByUserId).Where(p => p != null), player);
+		reply["my_code"] = player.friend_code;
+		reply["e_new_cnt"] = 0;
+		return reply;
+	}
+
+	// GameFriendOfferedResponse: the requests received, and which of them are new; reading them
+	// makes them seen.
+	private static Dictionary<string, object> Offered(Player player, Players players)
+	{
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["list"] = Rows(Received(player, players), player);
+		reply["new_friends"] = player.offers_new.ToArray();
+		player.offers_new.Clear();
+		players.Save();
+		return reply;
+	}
+
+	// GameFriendSearchResponse: the player with that friend code.
+	private static Dictionary<string, object> Search(Player player, int code, Players players)
+	{
+		Player found = players.All.FirstOrDefault(p => p.friend_code == code);
+		if (found == null)
+		{
+			return Refusal("No player has the friend ID " + code + ".");
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["my_code"] = player.friend_code;
+		reply["friend"] = Row(found, player);
+		reply["is_friend"] = player.friends.Contains(found.user_id) ? 1 : 0;
+		return reply;
+	}
+
+	// GameFriendOfferResponse: a request to another player.
+	private static Dictionary<string, object> Offer(Player player, Player other, Players players)
+	{
+		if (other == null || other == player)
+		{
+			return Refusal("There is no such player.");
+		}
+		if (player.friends.Contains(other.user_id))
+		{
+			return Refusal(other.name + " is already your friend.");
+		}
+		if (player.offers_sent.Contains(other.user_id))
+		{
+			return Refusal("You have already asked " + other.name + ".");
+		}
+		if (player.friends.Count >= FriendMax)
+		{
+			return Refusal("Your friend list is full.");
+		}
+		player.offers_sent.Add(other.user_id);
+		other.offers_new.Add(player.user_id);
+		players.Save();
+		return GameCalls.Ok();
+	}
+
+	// GameFriendAcceptResponse / GameFriendAcceptAllResponse: the askers become friends while
+	// there is room on both lists; the others stay asking (ignore_ids).
+	private static Dictionary<string, object> Accept(Player player, Player[] askers, Players players)
+	{
+		List<int> ignored = new List<int>();
+		int accepted = 0;
+		foreach (Player asker in askers)
+		{
+			if (asker == null || !asker.offers_sent.Contains(player.user_id))
+			{
+				continue;
+			}
+			if (player.friends.Count >= FriendMax || asker.friends.Count >= FriendMax)
+			{
+				ignored.Add(asker.user_id);
+				continue;
+			}
+			asker.offers_sent.Remove(player.user_id);
+			player.offers_new.Remove(asker.user_id);
+			asker.friends.Add(player.user_id);
+			player.friends.Add(asker.user_id);
+			accepted++;
+		}
+		if (askers.Length == 1 && accepted == 0)
+		{
+			return Refusal(ignored.Count > 0 ? "Your friend list is full." : "There is no such request.");
+		}
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["req_cnt"] = askers.Length;
+		reply["new_friend_cnt"] = accepted;
+		reply["ignore_ids"] = ignored.ToArray();
+		return reply;
+	}
+
+	// GameFriendRemoveOfferResponse / GameFriendRemoveAllOfferResponse: the requests refused.
+	private static Dictionary<string, object> Refuse(Player player, Player[] askers, Players players)
+	{
+		foreach (Player asker in askers)
+		{
+			asker.offers_sent.Remove(player.user_id);
+			player.offers_new.Remove(asker.user_id);
+		}
+		players.Save();
+		return GameCalls.Ok();
+	}
+
+	// GameFriendReleaseResponse: no longer friends, on both sides.
+	private static Dictionary<string, object> Release(Player player, Player other, Players players)
+	{
+		if (other == null || !player.friends.Contains(other.user_id))
+		{
+			return Refusal("That player is not your friend.");
+		}
+		player.friends.Remove(other.user_id);
+		other.friends.Remove(player.user_id);
+		players.Save();
+		return GameCalls.Ok();
+	}
+}
