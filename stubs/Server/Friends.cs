@@ -84,22 +84,31 @@ public static class Friends
 		return reply;
 	}
 
-	// SSvFriendList: a player as another sees it, with the leader unit of its main party.
+	// SSvFriendList: a player as another sees it, with the leader unit of its main party (the
+	// card at its first position, as the units' card list gives it).
 	private static Dictionary<string, object> Row(Player other, Player viewer)
 	{
-		return new Dictionary<string, object>
+		Dictionary<string, object> row = new Dictionary<string, object>
 		{
 			{ "user_id", other.user_id },
 			{ "name", other.name },
 			{ "rank", other.rank },
 			{ "lasttime", other.last_play },
-			{ "l_bid", 0 },
-			{ "l_uid", 0 },
-			{ "l_lv", 0 },
 			{ "comment", string.Empty },
 			{ "is_g_member", 0 },
 			{ "is_friend", viewer.friends.Contains(other.user_id) ? 1 : 0 },
 		};
+		OwnedParty party = other.parties == null ? null : other.parties.FirstOrDefault(p => p.id == other.main_party);
+		OwnedCard leader = party == null || party.units.Length == 0 ? null : other.cards.FirstOrDefault(c => c.uniq_id == party.units[0]);
+		if (leader != null)
+		{
+			Dictionary<string, object> card = Units.Card(other, leader);
+			foreach (string key in new string[] { "uid", "bid", "lv", "hp", "atk", "def", "agi", "mov", "total" })
+			{
+				row["l_" + key] = card[key == "uid" ? "uniq_id" : key];
+			}
+		}
+		return row;
 	}
 
 	private static object[] Rows(IEnumerable<Player> others, Player viewer)

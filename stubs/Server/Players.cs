@@ -22,6 +22,18 @@ public class Player
 	public int last_login_day { get; set; }
 	public long captain_uid { get; set; }
 	public int captain_bid { get; set; }
+	// units and pilots group (stubs/Server/Units.cs)
+	public List<OwnedCard> cards { get; set; }
+	public List<OwnedParty> parties { get; set; }
+	public int main_party { get; set; }
+	public List<OwnedPilotChip> pilot_chips { get; set; }
+	public List<OwnedParts> parts { get; set; }
+	public long next_uid { get; set; }
+
+	// QUESTS group: the story quests cleared (status 1 in the quest list) and those started but not
+	// cleared (status 0); the quest after the last cleared one is open (status -1).
+	public List<int> cleared_quests { get; set; } = new List<int>();
+	public List<int> played_quests { get; set; } = new List<int>();
 
 	// Friends (Friends.cs): the code other players search by, when the player was last seen in the
 	// menus, the user ids of its friends, of the players it asked, and of the players who asked it
@@ -84,6 +96,15 @@ public class Players
 			tutorial_seq = 13,
 			captain_uid = userId,
 			captain_bid = BaseData.StartCaptainId,
+			// units and pilots group: unit and reinforce cards, the parties, pilot chips and parts
+			cards = Units.StartingCards(),
+			parties = Units.StartingParties(),
+			main_party = 0,
+			pilot_chips = Units.StartingPilotChips(),
+			parts = Units.StartingParts(),
+			next_uid = 1000,
+			// QUESTS group: past the tutorial's quests (episode 1) and the whole of episode 2
+			cleared_quests = new List<int> { 15100001, 15100002, 15100003, 15100004, 15100005 },
 			// Friends: a nine-digit friend code made from the user id
 			friend_code = 100000000 + userId * 7919,
 		};

@@ -1,0 +1,105 @@
+using System.Linq;
+using System.Text.Json;
+using Xunit;
+
+// The friend screen (friend_list) from the launcher's friend button, with players of one server
+// stand-in on devices of their own (game, game2, game3): searching a friend code and asking,
+// accepting and refusing the requests received, and the friends list and ending a friendship.
+public class FriendsTests
+{
+	const string R = GameRun.Root;
+	const string Friend = "tap " + R + "/panel_my_page/launcherBtn;wait 3;tap " + R + "/panel_launcher/m_btnFriend;wait 15;";
+	const string Player1Code = "100007919";
+	const string Confirm = R + "/dialog_panel/panel_friend_confirmation/";
+	const string Ok = "tap " + R + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 2;";
+
+	static string Search(string code)
+	{
+		return "tap " + R + "/panel_friend/searchBtn;wait 3;type " + R + "/panel_friend_search/friendCode " + code + ";tap " + R + "/panel_friend_search/searchBtn;wait 3;";
+	}
+
+	const string AskPlayer1 = "tap " + R + "/panel_friend/searchBtn;wait 3;type " + R + "/panel_friend_search/friendCode " + Player1Code + ";tap " + R + "/panel_friend_search/searchBtn;wait 3;tap " + Confirm + "m_buttonRightEvent;wait 3;";
+
+	static JsonElement Player(GameRun run, string name)
+	{
+		return JsonDocument.Parse(run.Saved).RootElement.EnumerateObject().Select(p => p.Value).First(p => p.GetProperty("name").GetString() == name);
+	}
+
+	static int[] Ids(JsonElement player, string list)
+	{
+		return player.GetProperty(list).EnumerateArray().Select(e => e.GetInt32()).ToArray();
+	}
+
+	[Fact]
+	public void SearchingAFriendCodeSendsARequest()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string first = run.Play(GameRun.MyPage + Friend + "show;" + Search("123456789") + "show;" + Ok + Search("abc") + "show");
+			Assert.Contains("MyCode label=\"" + Player1Code + "\"", first);
+			Assert.Contains("m_message label=\"No player has the friend ID 123456789.\"", first);
+			Assert.Contains("m_message label=\"FRIEND_ADD_ERROR_MESSAGE\"", first);
+
+			string second = run.Play(GameRun.MyPage + Friend + Search(Player1Code) + "show;tap " + Confirm + "m_buttonRightEvent;wait 3;show", "game2");
+			Assert.Contains("m_caption label=\"FRIEND_ADD_TITLE\"", second);
+			Assert.Contains("name label=\"Player1\"", second);
+			Assert.Contains("m_message label=\"FRIEND_ADD_SUCCESS_MESSAGE\"", second);
+			Assert.Equal(new[] { 1 }, Ids(Player(run, "Player2"), "offers_sent"));
+			Assert.Equal(new[] { 2 }, Ids(Player(run, "Player1"), "offers_new"));
+		}
+	}
+
+	[Fact]
+	public void ReceivedRequestsAreAcceptedAndRefused()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage + "show");
+			run.Play(GameRun.MyPage + Friend + AskPlayer1, "game2");
+			run.Play(GameRun.MyPage + Friend + AskPlayer1, "game3");
+
+			string s = run.Play(GameRun.Login + Friend + "tap " + R + "/panel_friend/tglNotification;wait 3;show;"
+				+ "tap " + R + "/panel_friend/Panel/m_Grid/0000/btn;wait 3;tap " + Confirm + "m_buttonRightEvent;wait 3;show;" + Ok
+				+ "tap " + R + "/panel_friend/Panel/m_Grid/0000/btn;wait 3;tap " + Confirm + "m_buttonLeftEvent;wait 3;show");
+			Assert.Contains("labelFriendNotificationNum label=\"2\"", s);
+			Assert.Contains("name label=\"Player2\"", s);
+			Assert.Contains("name label=\"Player3\"", s);
+			Assert.Contains("m_message label=\"FRIEND_MESSAGE_APPROVAL\"", s);
+			Assert.Contains("m_message label=\"FRIEND_MESSAGE_DENIA\"", s);
+			Assert.Contains("labelFriendNum label=\"1\"", s);
+
+			JsonElement player1 = Player(run, "Player1");
+			int friend = Assert.Single(Ids(player1, "friends"));
+			Assert.Equal(new[] { 1 }, Ids(Player(run, "Player" + friend), "friends"));
+			Assert.Empty(Ids(player1, "offers_new"));
+			Assert.Empty(Ids(Player(run, "Player2"), "offers_sent"));
+			Assert.Empty(Ids(Player(run, "Player3"), "offers_sent"));
+		}
+	}
+
+	[Fact]
+	public void FriendsAreListedAndReleased()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage + "show");
+			run.Play(GameRun.MyPage + Friend + AskPlayer1, "game2");
+			run.Play(GameRun.MyPage + Friend + AskPlayer1, "game3");
+			run.Play(GameRun.Login + Friend + "tap " + R + "/panel_friend/tglNotification;wait 3;tap " + R + "/panel_friend/notifiAll_AgreeBtn;wait 3;"
+				+ "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 3");
+			Assert.Equal(new[] { 2, 3 }, Ids(Player(run, "Player1"), "friends").OrderBy(i => i));
+
+			string s = run.Play(GameRun.Login + Friend + "show;tap " + R + "/panel_friend/Panel/m_Grid/0001/btn;wait 3;tap " + Confirm + "m_buttonRightEvent;wait 3;show");
+			Assert.Contains("labelFriendNum label=\"2\"", s);
+			Assert.Contains("name label=\"Player2\"", s);
+			Assert.Contains("name label=\"Player3\"", s);
+			Assert.Contains("m_caption label=\"FRIEND_FRIEND_RELEASE_COMFIRMATION_TITLE\"", s);
+			Assert.Contains("m_message label=\"FRIEND_MESSAGE_RELEASE\"", s);
+			Assert.Contains("labelFriendNum label=\"1\"", s);
+
+			int left = Assert.Single(Ids(Player(run, "Player1"), "friends"));
+			int released = left == 2 ? 3 : 2;
+			Assert.Empty(Ids(Player(run, "Player" + released), "friends"));
+		}
+	}
+}
