@@ -8,6 +8,8 @@ using Xunit;
 public class FriendsTests
 {
 	const string R = GameRun.Root;
+	// the README's first start, with more time for the first download on a busy machine
+	static readonly string MyPage = GameRun.MyPage.Replace("wait 15;", "wait 40;");
 	const string Friend = "tap " + R + "/panel_my_page/launcherBtn;wait 3;tap " + R + "/panel_launcher/m_btnFriend;wait 15;";
 	const string Player1Code = "100007919";
 	const string Confirm = R + "/dialog_panel/panel_friend_confirmation/";
@@ -35,12 +37,12 @@ public class FriendsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string first = run.Play(GameRun.MyPage + Friend + "show;" + Search("123456789") + "show;" + Ok + Search("abc") + "show");
+			string first = run.Play(MyPage + Friend + "show;" + Search("123456789") + "show;" + Ok + Search("abc") + "show");
 			Assert.Contains("MyCode label=\"" + Player1Code + "\"", first);
 			Assert.Contains("m_message label=\"No player has the friend ID 123456789.\"", first);
 			Assert.Contains("m_message label=\"FRIEND_ADD_ERROR_MESSAGE\"", first);
 
-			string second = run.Play(GameRun.MyPage + Friend + Search(Player1Code) + "show;tap " + Confirm + "m_buttonRightEvent;wait 3;show", "game2");
+			string second = run.Play(MyPage + Friend + Search(Player1Code) + "show;tap " + Confirm + "m_buttonRightEvent;wait 3;show", "game2");
 			Assert.Contains("m_caption label=\"FRIEND_ADD_TITLE\"", second);
 			Assert.Contains("name label=\"Player1\"", second);
 			Assert.Contains("m_message label=\"FRIEND_ADD_SUCCESS_MESSAGE\"", second);
@@ -54,9 +56,9 @@ public class FriendsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(GameRun.MyPage + "show");
-			run.Play(GameRun.MyPage + Friend + AskPlayer1, "game2");
-			run.Play(GameRun.MyPage + Friend + AskPlayer1, "game3");
+			run.Play(MyPage + "show");
+			run.Play(MyPage + Friend + AskPlayer1, "game2");
+			run.Play(MyPage + Friend + AskPlayer1, "game3");
 
 			string s = run.Play(GameRun.Login + Friend + "tap " + R + "/panel_friend/tglNotification;wait 3;show;"
 				+ "tap " + R + "/panel_friend/Panel/m_Grid/0000/btn;wait 3;tap " + Confirm + "m_buttonRightEvent;wait 3;show;" + Ok
@@ -82,14 +84,14 @@ public class FriendsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(GameRun.MyPage + "show");
-			run.Play(GameRun.MyPage + Friend + AskPlayer1, "game2");
-			run.Play(GameRun.MyPage + Friend + AskPlayer1, "game3");
+			run.Play(MyPage + "show");
+			run.Play(MyPage + Friend + AskPlayer1, "game2");
+			run.Play(MyPage + Friend + AskPlayer1, "game3");
 			run.Play(GameRun.Login + Friend + "tap " + R + "/panel_friend/tglNotification;wait 3;tap " + R + "/panel_friend/notifiAll_AgreeBtn;wait 3;"
 				+ "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 3");
 			Assert.Equal(new[] { 2, 3 }, Ids(Player(run, "Player1"), "friends").OrderBy(i => i));
 
-			string s = run.Play(GameRun.Login + Friend + "show;tap " + R + "/panel_friend/Panel/m_Grid/0001/btn;wait 3;tap " + Confirm + "m_buttonRightEvent;wait 3;show");
+			string s = run.Play(GameRun.Login + Friend + "show;tap " + R + "/panel_friend/Panel/m_Grid/0001/btn;wait 3;show;tap " + Confirm + "m_buttonRightEvent;wait 3;show");
 			Assert.Contains("labelFriendNum label=\"2\"", s);
 			Assert.Contains("name label=\"Player2\"", s);
 			Assert.Contains("name label=\"Player3\"", s);
