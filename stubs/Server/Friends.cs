@@ -43,6 +43,25 @@ public static class Friends
 			return Refuse(player, Received(player, players).ToArray(), players);
 		case "game/FriendRelease.do":
 			return Release(player, players.ByUserId(Number(form, "user_id")), players);
+		case "game/FriendInfo.do":
+			return Info(player, players.ByUserId(Number(form, "uid")));
+		case "chat/ChatEntry.do":
+			// ChatChatEntryResponse: the key the chat server's start takes
+			Dictionary<string, object> entry = GameCalls.Ok();
+			entry["key"] = ChatKey(player);
+			return entry;
+		case "chat/ChatStart.do":
+			return ChatStart(player, GameCalls.Field(form, "key"));
+		case "chat/ChatGroupRoomList.do":
+			Dictionary<string, object> rooms = GameCalls.Ok();
+			rooms["list"] = BaseData.Table("chat_room").Select(room => (object)Room(room, players)).ToArray();
+			return rooms;
+		case "chat/ChatGroupRoomJoin.do":
+			return RoomJoin(player, Number(form, "channel"), players);
+		case "chat/Chat.do":
+			return Chat(player, GameCalls.Field(form, "category"), GameCalls.Field(form, "message"), players);
+		case "chat/ChatUnfairReport.do":
+			return UnfairReport(player, Number(form, "uniq_id"), players);
 		}
 		return null;
 	}
@@ -237,4 +256,133 @@ public static class Friends
 		players.Save();
 		return GameCalls.Ok();
 	}
+
+	// GameFriendInfoResponse: another player's profile, as the chat's user window shows it.
+	private static Dictionary<string, object> Info(Player player, Player other)
+	{
+		if (other == null)
+		{
+			return Refusal("There is no such player.");
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		foreach (KeyValuePair<string, object> entry in Row(other, player))
+		{
+			reply[entry.Key] = entry.Value;
+		}
+		reply["friend"] = player.friends.Contains(other.user_id) ? 1 : 0;
+		reply["fcd"] = other.friend_code;
+		reply["emblem"] = new object[0];
+		return reply;
+	}
+
+	// The chat: rooms of the chat_room rows (channel, title); a player is in the room it last
+	// joined. Each line is kept with the player who wrote it (uid numbers the lines of every player
+	// in order); Chat.do posts the player's line, if any, and answers the room's lines, without
+	// those of the players it reported (its blacklist).
+	public const int ChatLines = 100;
+
+	private static string ChatKey(Player player)
+	{
+		return "chat" + player.account_id;
+	}
+
+	// ChatChatStartResponse: the session id and the blacklist.
+	private static Dictionary<string, object> ChatStart(Player player, string key)
+	{
+		if (key != ChatKey(player))
+		{
+			return Refusal("The chat key is not valid.");
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["sid"] = player.user_id;
+		reply["black_list"] = player.chat_blacklist.Select(id => (object)new Dictionary<string, object> { { "user_id", id } }).ToArray();
+		return reply;
+	}
+
+	// SSvChatRoomList: a room and the players in it.
+	private static Dictionary<string, object> Room(System.Text.Json.JsonElement room, Players players)
+	{
+		int chan = room.GetProperty("chan").GetInt32();
+		return new Dictionary<string, object>
+		{
+			{ "chan", chan },
+			{ "title", room.GetProperty("title").GetString() },
+			{ "user_num", players.All.Count(p => p.chat_room == chan) },
+		};
+	}
+
+	// ChatChatGroupRoomJoinResponse: the player moves to the room of that channel.
+	private static Dictionary<string, object> RoomJoin(Player player, int channel, Players players)
+	{
+		System.Text.Json.JsonElement room = BaseData.Table("chat_room").FirstOrDefault(r => r.GetProperty("chan").GetInt32() == channel);
+		if (room.ValueKind == System.Text.Json.JsonValueKind.Undefined)
+		{
+			return Refusal("There is no such room.");
+		}
+		player.chat_room = channel;
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["room_name"] = room.GetProperty("title").GetString();
+		return reply;
+	}
+
+	// ChatChatResponse: the line posted (if any) and the room's lines, oldest first.
+	private static Dictionary<string, object> Chat(Player player, string category, string message, Players players)
+	{
+		if (player.chat_room < 0)
+		{
+			return Refusal("Join a room first.");
+		}
+		if (!string.IsNullOrEmpty(message))
+		{
+			long uid = players.All.SelectMany(p => p.chat_lines).Select(l => l.uid).DefaultIfEmpty(0).Max() + 1;
+			player.chat_lines.Add(new ChatLine { uid = uid, chan = player.chat_room, cat = category, msg = message, msg_ts = DateTimeOffset.UtcNow.ToUnixTimeSeconds() });
+			players.Save();
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["chat"] = players.All
+			.Where(p => !player.chat_blacklist.Contains(p.user_id))
+			.SelectMany(p => p.chat_lines.Where(l => l.chan == player.chat_room).Select(l => new { p, l }))
+			.OrderBy(e => e.l.uid)
+			.Select(e => (object)new Dictionary<string, object>
+			{
+				{ "uid", e.l.uid },
+				{ "cat", e.l.cat },
+				{ "user_id", e.p.user_id },
+				{ "user", e.p.name },
+				{ "msg", e.l.msg },
+				{ "msg_ts", e.l.msg_ts },
+				{ "msg_type", 0 },
+			})
+			.TakeLast(ChatLines)
+			.ToArray();
+		reply["interval"] = 0;
+		return reply;
+	}
+
+	// ChatChatUnfairReportResponse: the line's writer goes on the player's blacklist.
+	private static Dictionary<string, object> UnfairReport(Player player, long uid, Players players)
+	{
+		Player writer = players.All.FirstOrDefault(p => p.chat_lines.Any(l => l.uid == uid));
+		if (writer == null)
+		{
+			return Refusal("There is no such line.");
+		}
+		if (!player.chat_blacklist.Contains(writer.user_id))
+		{
+			player.chat_blacklist.Add(writer.user_id);
+			players.Save();
+		}
+		return GameCalls.Ok();
+	}
+}
+
+// A line of the chat, kept with the player who wrote it.
+public class ChatLine
+{
+	public long uid { get; set; }
+	public int chan { get; set; }
+	public string cat { get; set; }
+	public string msg { get; set; }
+	public long msg_ts { get; set; }
 }

@@ -43,6 +43,10 @@ public class Player
 	public List<int> friends { get; set; } = new List<int>();
 	public List<int> offers_sent { get; set; } = new List<int>();
 	public List<int> offers_new { get; set; } = new List<int>();
+	// Chat (Friends.cs): the room joined (-1: none), the lines written, the players reported
+	public int chat_room { get; set; } = -1;
+	public List<ChatLine> chat_lines { get; set; } = new List<ChatLine>();
+	public List<int> chat_blacklist { get; set; } = new List<int>();
 }
 
 public class Players
