@@ -54,6 +54,18 @@ public class Player
 	public Dictionary<string, int> push_options { get; set; }
 	// the digest of the account transfer's password (none until the player registers one)
 	public string transfer_password { get; set; }
+	// Friends (Friends.cs): the code other players search by, when the player was last seen in the
+	// menus, the user ids of its friends, of the players it asked, and of the players who asked it
+	// and whose requests it has not yet seen.
+	public int friend_code { get; set; }
+	public long last_play { get; set; }
+	public List<int> friends { get; set; } = new List<int>();
+	public List<int> offers_sent { get; set; } = new List<int>();
+	public List<int> offers_new { get; set; } = new List<int>();
+	// Chat (Friends.cs): the room joined (-1: none), the lines written, the players reported
+	public int chat_room { get; set; } = -1;
+	public List<ChatLine> chat_lines { get; set; } = new List<ChatLine>();
+	public List<int> chat_blacklist { get; set; } = new List<int>();
 }
 
 public class Players
@@ -127,10 +139,30 @@ public class Players
 			presents = Items.StartingPresents(),
 			present_history = new List<Present>(),
 			item_limits = Items.StartingItemLimits(),
+			// Friends: a nine-digit friend code made from the user id
+			friend_code = 100000000 + userId * 7919,
 		};
 		byAccount[player.account_id] = player;
 		Save();
 		return player;
+	}
+
+	// Friends: every player, and the player of a user id
+	public IEnumerable<Player> All
+	{
+		get { return byAccount.Values; }
+	}
+
+	public Player ByUserId(int userId)
+	{
+		foreach (Player player in byAccount.Values)
+		{
+			if (player.user_id == userId)
+			{
+				return player;
+			}
+		}
+		return null;
 	}
 
 	public void Save()
