@@ -1,14 +1,18 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// アプリ内課金の基本クラス. The server side (product list, start and completion of a purchase)
-/// is left to the subclass; this class holds the products and the store's side of a purchase.
-/// No store is on this device: it describes no product (ProductInfo.valid stays false, no price)
-/// and takes no purchase, so every purchase ends unpaid, and it holds no pending transaction.
+/// is left to the subclass; this class holds the products and the store's side of a purchase,
+/// through the billing plug-in's Java class: the store describes the products (their price), and
+/// a purchase it takes is completed on the server with the store's purchase data as the receipt.
+/// It holds no pending transaction.
 /// </summary>
 public abstract class InAppPurchaseControl : SingletonBase<InAppPurchaseControl>
 {
+	private const string StoreClass = "com.lib.IAP15.AndroidUnityActivity";
+
 	/// <summary>
 	/// サーバの商品情報
 	/// </summary>
@@ -174,6 +178,20 @@ public abstract class InAppPurchaseControl : SingletonBase<InAppPurchaseControl>
 
 	private void OnFetchProductList(ProductInfoBase[] products)
 	{
+		// ストアの商品情報: a product the store does not describe stays without a price
+		List<InAppPurchase.ProductInfo> described = new List<InAppPurchase.ProductInfo>();
+		using (AndroidJavaClass store = new AndroidJavaClass(StoreClass))
+		{
+			foreach (ProductInfoBase product in products)
+			{
+				Dictionary<string, object> sku = MiniJSON.Json.Deserialize(store.CallStatic<string>("AndroidIap_GetSkuDetails", product.productID)) as Dictionary<string, object>;
+				if (sku != null)
+				{
+					described.Add(new InAppPurchase.ProductInfo { valid = true, productID = product.productID, currency = (string)sku["price_currency_code"], numPrice = Convert.ToDouble(sku["price_amount_micros"]) / 1000000 });
+				}
+			}
+		}
+		m_productInfo = described.ToArray();
 		m_products = products;
 		m_prepared = true;
 	}
@@ -185,18 +203,37 @@ public abstract class InAppPurchaseControl : SingletonBase<InAppPurchaseControl>
 	}
 
 	/// <summary>
-	/// サーバが購入を受け付けた: the store is asked to take the payment. No store is here, so it
-	/// takes none and the purchase ends unpaid.
+	/// サーバが購入を受け付けた: the store is asked to take the payment, with the server's uniq_id as
+	/// its payload. Not purchased (no purchase data) returns false; a purchase is completed on the
+	/// server with the purchase data as its receipt.
 	/// </summary>
 	private bool OnStartPurchase(string item_id, string uniq_id)
 	{
+		string purchase;
+		using (AndroidJavaClass store = new AndroidJavaClass(StoreClass))
+		{
+			purchase = store.CallStatic<string>("AndroidIap_Purchase", item_id, uniq_id);
+		}
+		Dictionary<string, object> data = MiniJSON.Json.Deserialize(purchase) as Dictionary<string, object>;
+		if (data == null)
+		{
+			return false;
+		}
 		m_currentTransaction = new InAppPurchase.TransactionInfo
 		{
-			transactionID = string.Empty,
+			transactionID = (string)data["orderId"],
 			productID = item_id,
-			receipt = string.Empty,
+			receipt = purchase,
 		};
-		return false;
+		return CompletePurchase(m_currentTransaction.transactionID, item_id, purchase, false, OnCompletePurchase, OnCompletePurchaseFailure);
+	}
+
+	private void OnCompletePurchase()
+	{
+	}
+
+	private void OnCompletePurchaseFailure(PURCHASE_COMPLETE_RESULT result)
+	{
 	}
 
 	private void OnStartPurchaseFailure(PURCHASE_START_RESULT result)

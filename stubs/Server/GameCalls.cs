@@ -26,6 +26,7 @@ public class GameCalls
 	// call, the logged-in player, the posted fields, all players (to save a change or to look up others)
 	private static readonly Func<string, Player, Dictionary<string, string>, Players, Dictionary<string, object>>[] Groups =
 	{
+		Shop.Call,
 	};
 
 	public static Dictionary<string, object> Ok()
@@ -87,11 +88,6 @@ public class GameCalls
 			Dictionary<string, object> cards = Ok();
 			cards["list"] = new object[0];
 			return cards;
-		case "iap/CpProductList.do":
-			// IapCpProductListResponse: the store stand-in sells nothing, so no product is listed
-			Dictionary<string, object> products = Ok();
-			products["product_list"] = new object[0];
-			return products;
 		}
 		foreach (Func<string, Player, Dictionary<string, string>, Players, Dictionary<string, object>> group in Groups)
 		{
@@ -219,7 +215,7 @@ public class GameCalls
 			{ "exp", player.exp },
 			{ "st", player.st },
 			{ "st_max", player.st_max },
-			{ "cp_buy", 0 },
+			{ "cp_buy", player.cp_buy },
 			{ "cp_free", player.cp_free },
 			{ "i_list", new object[0] },
 		};

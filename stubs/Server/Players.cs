@@ -22,6 +22,19 @@ public class Player
 	public int last_login_day { get; set; }
 	public long captain_uid { get; set; }
 	public int captain_bid { get; set; }
+
+	// SHOP group: the paid cp, the birthday (yyyy-MM-dd, empty until the player enters it), what was
+	// spent in the month cp_spent_month (yyyyMM), the purchase waiting for the store's receipt, and the
+	// premium pack bought (its offer and end time)
+	public int cp_buy { get; set; }
+	public string birthday { get; set; }
+	public int cp_spent { get; set; }
+	public string cp_spent_month { get; set; }
+	public string iap_uniq_id { get; set; }
+	public string iap_product_id { get; set; }
+	public long iap_offer_id { get; set; }
+	public long premium_offer_id { get; set; }
+	public long premium_end { get; set; }
 }
 
 public class Players
@@ -75,6 +88,9 @@ public class Players
 			tutorial_seq = 13,
 			captain_uid = userId,
 			captain_bid = BaseData.StartCaptainId,
+			// SHOP group: no paid cp, no birthday given yet
+			cp_buy = 0,
+			birthday = string.Empty,
 		};
 		byAccount[player.account_id] = player;
 		Save();

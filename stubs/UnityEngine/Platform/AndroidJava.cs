@@ -3,7 +3,8 @@
 // (false, 0), a static field reads as its type's default, a Java string is empty, and a Java object
 // asked for is an inert one of these, whose calls answer the same. Only the device's ids answer:
 // getUUID the device's own id (made once, kept in the file device_uuid under
-// Application.persistentDataPath) and getRandomUUID a new random id at each call.
+// Application.persistentDataPath) and getRandomUUID a new random id at each call. The static calls of
+// the billing plug-in's class (AndroidIapStore.JavaClass) go to its stand-in, stubs/AndroidIap.
 using System;
 using System.IO;
 
@@ -11,6 +12,8 @@ namespace UnityEngine
 {
 	public class AndroidJavaObject : IDisposable
 	{
+		protected string className;
+
 		public void Call(string methodName, params object[] args)
 		{
 		}
@@ -30,7 +33,8 @@ namespace UnityEngine
 
 		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
 		{
-			return NotThere<ReturnType>();
+			object answer = className == AndroidIapStore.JavaClass ? AndroidIapStore.CallStatic(methodName, args) : null;
+			return answer is ReturnType ? (ReturnType)answer : NotThere<ReturnType>();
 		}
 
 		public FieldType GetStatic<FieldType>(string fieldName)
@@ -67,6 +71,7 @@ namespace UnityEngine
 	{
 		public AndroidJavaClass(string className)
 		{
+			this.className = className;
 		}
 	}
 }
