@@ -9,12 +9,12 @@ using System.Text.Json;
 
 public static class Shop
 {
-	// Error codes the game's shop handles: 50208 sends the player to the birthday input, 50301 drops
-	// an offer that is not (or no longer) on sale, 301 is a receipt the server does not accept.
-	const int NeedAge = 50208;
+	// Error codes the game's shop handles: 50208 is the age-based charge limit (no birthday known, or
+	// a minor's monthly limit reached), on which the game asks the birthday again; 50301 drops an
+	// offer that is not (or no longer) on sale; 301 is a receipt the server does not accept.
+	const int AgeLimit = 50208;
 	const int OfferGone = 50301;
 	const int InvalidReceipt = 301;
-	const int OverMonthlyLimit = 50209;
 
 	public static Dictionary<string, object> Call(string call, Player player, Dictionary<string, string> form, Players players)
 	{
@@ -97,14 +97,14 @@ public static class Shop
 		if (string.IsNullOrEmpty(player.birthday))
 		{
 			Dictionary<string, object> needAge = GameCalls.Error("enter your birthday");
-			needAge["res"] = NeedAge;
+			needAge["res"] = AgeLimit;
 			return needAge;
 		}
 		int limit = MonthlyLimit(player);
 		if (limit > 0 && Spent(player) + row.GetProperty("price").GetInt32() > limit)
 		{
 			Dictionary<string, object> over = GameCalls.Error("this purchase goes over the monthly limit of " + limit + " for your age");
-			over["res"] = OverMonthlyLimit;
+			over["res"] = AgeLimit;
 			return over;
 		}
 		player.iap_uniq_id = Guid.NewGuid().ToString("N");
