@@ -32,6 +32,7 @@ public class GameCalls
 		MyPage.Call,
 		Options.Call,
 		Friends.Call,
+		Shop.Call,
 	};
 
 	public static Dictionary<string, object> Ok()
@@ -88,11 +89,6 @@ public class GameCalls
 			return LoginStampList(current);
 		case "game/Home.do":
 			return Home(current);
-		case "iap/CpProductList.do":
-			// IapCpProductListResponse: the store stand-in sells nothing, so no product is listed
-			Dictionary<string, object> products = Ok();
-			products["product_list"] = new object[0];
-			return products;
 		}
 		foreach (Func<string, Player, Dictionary<string, string>, Players, Dictionary<string, object>> group in Groups)
 		{
@@ -220,7 +216,7 @@ public class GameCalls
 			{ "exp", player.exp },
 			{ "st", player.st },
 			{ "st_max", player.st_max },
-			{ "cp_buy", 0 },
+			{ "cp_buy", player.cp_buy },
 			{ "cp_free", player.cp_free },
 			{ "i_list", Items.Inventory(player) },
 			{ "card", player.cards.Count },

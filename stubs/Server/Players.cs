@@ -66,6 +66,19 @@ public class Player
 	public int chat_room { get; set; } = -1;
 	public List<ChatLine> chat_lines { get; set; } = new List<ChatLine>();
 	public List<int> chat_blacklist { get; set; } = new List<int>();
+
+	// SHOP group: the paid cp, the birthday (yyyy-MM-dd, empty until the player enters it), what was
+	// spent in the month cp_spent_month (yyyyMM), the purchase waiting for the store's receipt, and the
+	// premium pack bought (its offer and end time)
+	public int cp_buy { get; set; }
+	public string birthday { get; set; }
+	public int cp_spent { get; set; }
+	public string cp_spent_month { get; set; }
+	public string iap_uniq_id { get; set; }
+	public string iap_product_id { get; set; }
+	public long iap_offer_id { get; set; }
+	public long premium_offer_id { get; set; }
+	public long premium_end { get; set; }
 }
 
 public class Players
@@ -141,6 +154,9 @@ public class Players
 			item_limits = Items.StartingItemLimits(),
 			// Friends: a nine-digit friend code made from the user id
 			friend_code = 100000000 + userId * 7919,
+			// SHOP group: no paid cp, no birthday given yet
+			cp_buy = 0,
+			birthday = string.Empty,
 		};
 		byAccount[player.account_id] = player;
 		Save();
