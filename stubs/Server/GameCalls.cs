@@ -28,6 +28,7 @@ public class GameCalls
 	{
 		Units.Call,
 		Items.Call,
+		Gasha.Call,
 	};
 
 	public static Dictionary<string, object> Ok()
@@ -224,7 +225,7 @@ public class GameCalls
 		reply["main"] = player.main_party;
 		reply["c_list"] = new object[0];
 		reply["now_event_ids"] = new int[0];
-		reply["p_list"] = new object[0];
+		reply["p_list"] = Gasha.PickupOffers(player);
 		reply["offer"] = new object[0];
 		reply["term"] = new object[0];
 		reply["rp_list"] = new object[0];

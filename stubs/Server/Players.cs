@@ -39,6 +39,12 @@ public class Player
 	// medal item) and the released contents whose notice the player has seen.
 	public Dictionary<int, int> items { get; set; }
 	public List<int> cont_rel_seen { get; set; }
+
+	// GASHA group (stubs/Server/Gasha.cs): the step each step-up group is at (sgid -> steps drawn in
+	// the round), the draws made (gasha id -> count), and when the player's pickup offer ends.
+	public Dictionary<int, int> gasha_steps { get; set; } = new Dictionary<int, int>();
+	public Dictionary<int, int> gasha_draws { get; set; } = new Dictionary<int, int>();
+	public long gasha_pickup_end { get; set; }
 }
 
 public class Players
@@ -109,6 +115,8 @@ public class Players
 				{ 101, 10 }, { 102, 6 }, { 103, 3 }, { 501, 8 }, { 504, 4 }, { 601, 3 }, { 606, 1 }, { 10000, 2 },
 			},
 			cont_rel_seen = Items.ReleasedUpTo(Items.StartRank),
+			// GASHA group: a pickup offer that runs for three days from registering
+			gasha_pickup_end = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + Gasha.PickupSeconds,
 		};
 		byAccount[player.account_id] = player;
 		Save();

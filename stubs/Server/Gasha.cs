@@ -1,0 +1,260 @@
+// The game server's stand-in: the gasha group. The gasha lineups the stand-in holds (Rows: the
+// SSvGachaList fields the menu reads, and the unit ids of basedata.json's unit table each one draws
+// from), the menu's top list (Gacha.do), a lineup (GachaList.do), a draw (GachaExec.do) that picks
+// the cards by their rarity's rate with a random generator, spends the cost (cp_free, or an item of
+// Player.items: tickets, friend coins) and adds the cards to Player.cards, and the consumable list
+// the menu reads its ticket counts from (InventoryConsumeList.do). The player's step-up progress,
+// draw counts and pickup offer are kept in Player.gasha_*.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
+
+public static class Gasha
+{
+	// GameDef.GACHA_TYPE_* (the menu's tabs) and GACHA_POINT_TYPE_* (what a draw costs)
+	private const int TabFriend = 1, TabLimited = 2, TabEvent = 3, TabPickup = 5;
+	private const int CostItem = 2, CostCp = 3;
+	// ItemDef ids of the costs: friend coins and the bonus ticket (item table of basedata.json)
+	private const int FriendCoin = 11, BonusTicket = 10000;
+	// The answers the game's draw checks by number (GashaMenuPanel.ErrorHandler_RequestGashaDraw)
+	private const int ResShortCp = 10003, ResShortItem = 40012;
+	// How long a new player's pickup offer runs
+	public const long PickupSeconds = 3 * 24 * 3600;
+
+	private class Row
+	{
+		public int id, type, ggid, pri1, pri2, g1_type, g1_id, g1_num, card_num, sgid, sg_cnt;
+		public string name, image;
+		public int[] lineup;
+	}
+
+	// pri2 0 is the group's main draw (the menu's right cursor slot), 1 its second (left slot); a
+	// step-up group (sgid) has one draw a step (sg_cnt 1, 2, 3).
+	private static readonly Row[] Rows =
+	{
+		new Row { id = 2000101, name = "Premium Single", image = "gasha_banner_premium", type = TabLimited, ggid = 100, pri1 = 1, pri2 = 0, g1_type = CostCp, g1_num = 50, card_num = 1, lineup = new[] { 10000001, 10000002, 10000003, 10000004, 10000005 } },
+		new Row { id = 2000102, name = "Premium x10", image = "gasha_banner_premium", type = TabLimited, ggid = 100, pri1 = 1, pri2 = 1, g1_type = CostCp, g1_num = 450, card_num = 10, lineup = new[] { 10000001, 10000002, 10000003, 10000004, 10000005 } },
+		new Row { id = 2000111, name = "Step 1", image = "gasha_banner_stepup", type = TabLimited, ggid = 110, pri1 = 2, pri2 = 0, g1_type = CostCp, g1_num = 30, card_num = 2, sgid = 1, sg_cnt = 1, lineup = new[] { 10000002, 10000003, 10000004, 10000006 } },
+		new Row { id = 2000112, name = "Step 2", image = "gasha_banner_stepup", type = TabLimited, ggid = 110, pri1 = 2, pri2 = 1, g1_type = CostCp, g1_num = 60, card_num = 3, sgid = 1, sg_cnt = 2, lineup = new[] { 10000002, 10000003, 10000004, 10000006 } },
+		new Row { id = 2000113, name = "Step 3", image = "gasha_banner_stepup", type = TabLimited, ggid = 110, pri1 = 2, pri2 = 2, g1_type = CostCp, g1_num = 90, card_num = 5, sgid = 1, sg_cnt = 3, lineup = new[] { 10000003, 10000004, 10000005, 10000006 } },
+		new Row { id = 2000201, name = "Friend Single", image = "gasha_banner_friend", type = TabFriend, ggid = 200, pri1 = 1, pri2 = 0, g1_type = CostItem, g1_id = FriendCoin, g1_num = 200, card_num = 1, lineup = new[] { 10000001, 10000002, 10000003 } },
+		new Row { id = 2000202, name = "Friend x10", image = "gasha_banner_friend", type = TabFriend, ggid = 200, pri1 = 1, pri2 = 1, g1_type = CostItem, g1_id = FriendCoin, g1_num = 2000, card_num = 10, lineup = new[] { 10000001, 10000002, 10000003 } },
+		new Row { id = 2000301, name = "Bonus Ticket", image = "gasha_banner_ticket", type = TabEvent, ggid = 300, pri1 = 1, pri2 = 0, g1_type = CostItem, g1_id = BonusTicket, g1_num = 1, card_num = 1, lineup = new[] { 10000003, 10000004, 10000005 } },
+		new Row { id = 2000501, name = "Pickup Single", image = "gasha_banner_pickup", type = TabPickup, ggid = 500, pri1 = 1, pri2 = 0, g1_type = CostCp, g1_num = 40, card_num = 1, lineup = new[] { 10000004, 10000005, 10000006 } },
+		new Row { id = 2000502, name = "Pickup x5", image = "gasha_banner_pickup", type = TabPickup, ggid = 500, pri1 = 1, pri2 = 1, g1_type = CostCp, g1_num = 200, card_num = 5, lineup = new[] { 10000004, 10000005, 10000006 } },
+	};
+
+	// The pickup group's featured unit (SSvGachaPickup.bid)
+	private const int PickupUnit = 10000006;
+
+	private static readonly Random Rng = new Random();
+
+	public static Dictionary<string, object> Call(string call, Player player, Dictionary<string, string> form, Players players)
+	{
+		switch (call)
+		{
+		case "game/Gacha.do":
+			return Top(player);
+		case "game/GachaList.do":
+			return Lineup(Int(GameCalls.Field(form, "gacha_id")));
+		case "game/GachaExec.do":
+			return Exec(player, Int(GameCalls.Field(form, "gacha_id")), players);
+		case "game/InventoryConsumeList.do":
+			// GameInventoryConsumeListResponse: the items the player holds (tickets, coins, ...)
+			Dictionary<string, object> consume = GameCalls.Ok();
+			consume["list"] = Items.Inventory(player);
+			consume["tac_fg"] = 0;
+			return consume;
+		}
+		return null;
+	}
+
+	// GameHomeResponse.p_list: the player's pickup offer while it runs (gg_id, seconds left).
+	public static object[] PickupOffers(Player player)
+	{
+		long left = player.gasha_pickup_end - DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		if (left <= 0)
+		{
+			return new object[0];
+		}
+		return new object[] { new Dictionary<string, object> { { "gg_id", Rows.First(row => row.type == TabPickup).ggid }, { "rg_time", left } } };
+	}
+
+	private static int Int(string text)
+	{
+		int value;
+		return int.TryParse(text, out value) ? value : 0;
+	}
+
+	private static int Count(Dictionary<int, int> counts, int key)
+	{
+		int value;
+		return counts != null && counts.TryGetValue(key, out value) ? value : 0;
+	}
+
+	private static JsonElement Unit(int id)
+	{
+		return BaseData.Table("unit").First(row => row.GetProperty("id").GetInt32() == id);
+	}
+
+	// A unit's draw weight from its rarity: the rarer, the less often.
+	private static int Weight(int unit)
+	{
+		int[] weights = { 0, 40, 30, 15, 10, 5 };
+		int rarity = Unit(unit).GetProperty("rarity").GetInt32();
+		return rarity > 0 && rarity < weights.Length ? weights[rarity] : 1;
+	}
+
+	private static bool Shown(Player player, Row row)
+	{
+		return row.type != TabPickup || PickupOffers(player).Length > 0;
+	}
+
+	// GameGachaResponse: every draw shown to this player with its step and draw count, the player's
+	// cp, the step-up descriptions and the pickup's featured unit.
+	private static Dictionary<string, object> Top(Player player)
+	{
+		long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["cp"] = player.cp_free;
+		reply["cp_buy"] = 0;
+		reply["coin_n"] = Count(player.items, FriendCoin);
+		List<object> list = new List<object>();
+		foreach (Row row in Rows.Where(row => Shown(player, row)))
+		{
+			list.Add(new Dictionary<string, object>
+			{
+				{ "id", row.id }, { "name", row.name }, { "image", row.image }, { "pri1", row.pri1 }, { "pri2", row.pri2 },
+				{ "g1_type", row.g1_type }, { "g1_id", row.g1_id }, { "g1_num", row.g1_num }, { "card_num", row.card_num },
+				{ "start", now - 3600 }, { "end", row.type == TabPickup ? player.gasha_pickup_end : 0 }, { "ggid", row.ggid },
+				{ "omake_list_cnt", new object[0] }, { "omake_list_rate", new object[0] },
+				{ "sgid", row.sgid }, { "sg_cnt", row.sg_cnt }, { "sg_now", Count(player.gasha_steps, row.sgid) },
+				{ "type", row.type }, { "r_time", row.type == TabPickup ? player.gasha_pickup_end - now : 0 },
+			});
+		}
+		reply["list"] = list.ToArray();
+		reply["gacha_cnt"] = Rows.Where(row => Count(player.gasha_draws, row.id) > 0)
+			.Select(row => (object)new Dictionary<string, object> { { "id", row.id }, { "cnt", Count(player.gasha_draws, row.id) } }).ToArray();
+		reply["pickup"] = Rows.Where(row => row.type == TabPickup && row.pri2 == 0)
+			.Select(row => (object)new Dictionary<string, object> { { "gid", row.id }, { "type", row.type }, { "bid", PickupUnit }, { "cnt", 1 }, { "str", "" } }).ToArray();
+		reply["sakaba"] = new object[0];
+		reply["gacha_c"] = new object[0];
+		reply["count_bonus_remain"] = new object[0];
+		reply["stepup_info"] = Rows.Where(row => row.sgid > 0).GroupBy(row => row.sgid).Select(steps => (object)new Dictionary<string, object>
+		{
+			{ "sgid", steps.Key }, { "url", "" }, { "is_no_bonus", 0 },
+			{ "note", "Each step draws from its own lineup; after the last step the steps start again." },
+			{ "step_info", steps.OrderBy(row => row.sg_cnt).Select(row => (object)new Dictionary<string, object>
+				{
+					{ "need_type", row.g1_type }, { "need_item_id", row.g1_id }, { "need_num", row.g1_num },
+					{ "unit_num", row.card_num.ToString() }, { "ssr_rate", Rate(row).ToString() + "%" }, { "bonus", "" },
+				}).ToArray() },
+		}).ToArray();
+		return reply;
+	}
+
+	// The chance in percent that a draw of this row gives a unit of the lineup's top rarity.
+	private static int Rate(Row row)
+	{
+		int top = row.lineup.Max(unit => Unit(unit).GetProperty("rarity").GetInt32());
+		int all = row.lineup.Sum(Weight);
+		return row.lineup.Where(unit => Unit(unit).GetProperty("rarity").GetInt32() == top).Sum(Weight) * 100 / all;
+	}
+
+	// GameGachaListResponse: the units a draw can give.
+	private static Dictionary<string, object> Lineup(int id)
+	{
+		Row row = Rows.FirstOrDefault(candidate => candidate.id == id);
+		if (row == null)
+		{
+			return GameCalls.Error("no such gasha");
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["ids"] = row.lineup;
+		reply["items"] = new object[0];
+		return reply;
+	}
+
+	// GameGachaExecResponse: one press of a draw button.
+	private static Dictionary<string, object> Exec(Player player, int id, Players players)
+	{
+		Row row = Rows.FirstOrDefault(candidate => candidate.id == id);
+		if (row == null || !Shown(player, row))
+		{
+			return GameCalls.Error("no such gasha");
+		}
+		if (row.sgid > 0 && row.sg_cnt != Count(player.gasha_steps, row.sgid) + 1)
+		{
+			return GameCalls.Error("not this step");
+		}
+		if (row.g1_type == CostCp && player.cp_free < row.g1_num)
+		{
+			return new Dictionary<string, object> { { "res", ResShortCp }, { "msg", "not enough cp" } };
+		}
+		if (row.g1_type == CostItem && Count(player.items, row.g1_id) < row.g1_num)
+		{
+			return new Dictionary<string, object> { { "res", ResShortItem }, { "msg", "not enough items" } };
+		}
+		if (player.cards.Count + row.card_num > Units.CardMax)
+		{
+			return GameCalls.Error("too many cards");
+		}
+
+		if (row.g1_type == CostCp)
+		{
+			player.cp_free -= row.g1_num;
+		}
+		else
+		{
+			player.items[row.g1_id] -= row.g1_num;
+		}
+
+		int total = row.lineup.Sum(Weight);
+		List<object> cards = new List<object>();
+		List<object> prizes = new List<object>();
+		for (int i = 0; i < row.card_num; i++)
+		{
+			int pick = Rng.Next(total);
+			int bid = row.lineup.First(unit => (pick -= Weight(unit)) < 0);
+			bool isNew = !player.cards.Any(card => card.type == Units.CardTypeUnit && card.bid == bid);
+			OwnedCard drawn = new OwnedCard { uniq_id = player.next_uid++, type = Units.CardTypeUnit, bid = bid };
+			player.cards.Add(drawn);
+			cards.Add(new Dictionary<string, object> { { "bid", bid }, { "uid", drawn.uniq_id }, { "type", Units.CardTypeUnit }, { "is_new", isNew ? 1 : 0 }, { "is_new_ps", 0 } });
+			prizes.Add(new Dictionary<string, object> { { "idx", i }, { "p_type", 1 }, { "p_id", bid }, { "p_num", 1 } });
+		}
+
+		if (player.gasha_draws == null)
+		{
+			player.gasha_draws = new Dictionary<int, int>();
+		}
+		player.gasha_draws[row.id] = Count(player.gasha_draws, row.id) + 1;
+		int next = 0;
+		if (row.sgid > 0)
+		{
+			if (player.gasha_steps == null)
+			{
+				player.gasha_steps = new Dictionary<int, int>();
+			}
+			next = row.sg_cnt % Rows.Where(step => step.sgid == row.sgid).Max(step => step.sg_cnt);
+			player.gasha_steps[row.sgid] = next;
+		}
+		players.Save();
+
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["cp"] = player.cp_free;
+		reply["cp_buy"] = 0;
+		reply["item"] = row.g1_type == CostItem
+			? new object[] { new Dictionary<string, object> { { "item_id", row.g1_id }, { "cnt", player.items[row.g1_id] } } }
+			: new object[0];
+		reply["get_cards"] = cards.ToArray();
+		reply["get_prize"] = prizes.ToArray();
+		reply["get_cards_pb"] = new object[0];
+		reply["is_pb"] = 0;
+		reply["offer"] = new object[0];
+		reply["omake"] = new object[0];
+		reply["count_bonus_remain"] = new Dictionary<string, object> { { "gg_id", row.ggid }, { "cnt", 0 }, { "type", row.type } };
+		reply["sg_next"] = row.sgid > 0 ? next : -1;
+		return reply;
+	}
+}
