@@ -33,6 +33,7 @@ public class GameCalls
 		Options.Call,
 		Friends.Call,
 		Shop.Call,
+		Gasha.Call,
 	};
 
 	public static Dictionary<string, object> Ok()
@@ -229,7 +230,7 @@ public class GameCalls
 		reply["main"] = player.main_party;
 		reply["c_list"] = new object[0];
 		reply["now_event_ids"] = new int[0];
-		reply["p_list"] = new object[0];
+		reply["p_list"] = Gasha.PickupOffers(player);
 		reply["offer"] = new object[0];
 		reply["term"] = Items.Terms(player);
 		reply["rp_list"] = new object[0];

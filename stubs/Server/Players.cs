@@ -79,6 +79,12 @@ public class Player
 	public long iap_offer_id { get; set; }
 	public long premium_offer_id { get; set; }
 	public long premium_end { get; set; }
+
+	// GASHA group (stubs/Server/Gasha.cs): the step each step-up group is at (sgid -> steps drawn in
+	// the round), the draws made (gasha id -> count), and when the player's pickup offer ends.
+	public Dictionary<int, int> gasha_steps { get; set; } = new Dictionary<int, int>();
+	public Dictionary<int, int> gasha_draws { get; set; } = new Dictionary<int, int>();
+	public long gasha_pickup_end { get; set; }
 }
 
 public class Players
@@ -157,6 +163,8 @@ public class Players
 			// SHOP group: no paid cp, no birthday given yet
 			cp_buy = 0,
 			birthday = string.Empty,
+			// GASHA group: a pickup offer that runs for three days from registering
+			gasha_pickup_end = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + Gasha.PickupSeconds,
 		};
 		byAccount[player.account_id] = player;
 		Save();
