@@ -109,6 +109,13 @@ public class FriendDatamodel : ConnectBase
 		{
 			GameFriendAcceptAllResponse response = res as GameFriendAcceptAllResponse;
 			bool all = success && response != null && response.new_friend_cnt >= response.req_cnt;
+			if (success && response != null)
+			{
+				// The accepted requests move to the friends; those the server left (ignore_ids) stay.
+				Predicate<SSvFriendList> accepted = t => response.ignore_ids == null || Array.IndexOf(response.ignore_ids, t.user_id) < 0;
+				FriendList.AddRange(NotificationList.FindAll(accepted));
+				NotificationList.RemoveAll(accepted);
+			}
 			if (onFinished != null)
 			{
 				onFinished(success, all);

@@ -124,23 +124,22 @@ namespace UnityEngine
 			Time.Advance(FrameStep);
 			RunPendingLoads();
 
-			// Start, then Update
+			// every pending Start, then Update (as Unity's player loop: the delayed start-up phase
+			// runs before the scripts' Update)
 			foreach (Component c in s_Scripts.ToArray())
 			{
-				if (!ScriptRuns(c))
-				{
-					continue;
-				}
-				if (!c.m_Started)
+				if (!c.m_Started && ScriptRuns(c))
 				{
 					c.m_Started = true;
 					CallMessage(c, "Start");
-					if (!ScriptRuns(c))
-					{
-						continue;
-					}
 				}
-				CallMessage(c, "Update");
+			}
+			foreach (Component c in s_Scripts.ToArray())
+			{
+				if (c.m_Started && ScriptRuns(c))
+				{
+					CallMessage(c, "Update");
+				}
 			}
 
 			RunInvokes();
@@ -1135,7 +1134,7 @@ namespace UnityEngine
 				return !declared.IsValueType;
 			}
 			Type type = value.GetType();
-			if (type.IsPrimitive || type.IsEnum || value is string || type.IsValueType)
+			if (type.IsPrimitive || type.IsEnum || value is string || (type.IsValueType && !IsGameStruct(type)))
 			{
 				return true;
 			}
@@ -1184,7 +1183,7 @@ namespace UnityEngine
 				result = dst;
 				return true;
 			}
-			if (type.IsClass && type.IsSerializable && !(value is IDictionary))
+			if ((type.IsClass || IsGameStruct(type)) && type.IsSerializable && !(value is IDictionary))
 			{
 				object copy;
 				try
@@ -1261,6 +1260,12 @@ namespace UnityEngine
 			return AddComponent(go, type);
 		}
 
+		// A [Serializable] struct declared by the game (not the engine's or the runtime's own).
+		private static bool IsGameStruct(Type type)
+		{
+			return type.IsValueType && !type.IsPrimitive && !type.IsEnum && type.IsSerializable && type.Assembly != typeof(object).Assembly && type.Assembly != typeof(Object).Assembly;
+		}
+
 		// A new instance of a [Serializable] class of the game, its fields filled as a prefab's
 		// (object fields: placeholder children of go).
 		internal static object PlaceholderSerializable(Type type, GameObject go)
@@ -1288,6 +1293,14 @@ namespace UnityEngine
 			foreach (FieldInfo f in KeptFields(c.GetType()))
 			{
 				// only the game's own fields: a stand-in's fields are its own business
+				if (f.DeclaringType.Assembly != typeof(Object).Assembly && IsGameStruct(f.FieldType) && nesting < 2)
+				{
+					// a [Serializable] struct of the game: Unity fills its fields as a class's
+					object boxed = f.GetValue(c);
+					FillFields(boxed, children ? PlaceholderChild(go, f.Name) : go, children, nesting + 1);
+					f.SetValue(c, boxed);
+					continue;
+				}
 				if (f.DeclaringType.Assembly == typeof(Object).Assembly || f.FieldType.IsValueType || f.GetValue(c) != null)
 				{
 					continue;
