@@ -110,20 +110,6 @@ public static class Units
 	{
 		switch (call)
 		{
-		case "game/CommonMainMenuInfo.do":
-			// GameCommonMainMenuInfoResponse: the launcher's marks; the unit menus' campaign and
-			// "new" flags are off (no campaign runs), and the stand-in counts nothing else yet
-			Dictionary<string, object> menu = GameCalls.Ok();
-			foreach (string flag in new string[] { "tac_fg", "album_fg", "remodel_fg", "sell_fg", "combine_fg", "present", "f_cnt", "e_new_cnt", "ts_cnt", "ts_max", "tp_cnt", "rc_fg", "cs_cnt", "p_icon", "p_time" })
-			{
-				menu[flag] = 0;
-			}
-			menu["p_list"] = new object[0];
-			menu["offer"] = new object[0];
-			return menu;
-		case "game/GetServerTm.do":
-			// GameGetServerTmResponse: the server time that Ok() carries, asked before the launcher opens
-			return GameCalls.Ok();
 		case "game/CardCombineTop.do":
 			// GameCardCombineTopResponse: the player's money, the combine cost (money a base level a
 			// material) and its cards
@@ -314,6 +300,16 @@ public static class Units
 			}
 			return detail;
 		}
+		case "game/PilotChipMain.do":
+			// GamePilotChipMainResponse: the pilots the pilot menu features (every pilot chip of the
+			// base data, no banner, no time limit)
+			Dictionary<string, object> pilots = GameCalls.Ok();
+			pilots["list"] = BaseData.Table("pilot_chip").Select((chip, i) => (object)new Dictionary<string, object>
+			{
+				{ "id", i + 1 }, { "p_bid", chip.GetProperty("pilot_chip_id").GetInt32() }, { "bid", -1 }, { "start", 0 }, { "end", 0 },
+			}).ToArray();
+			pilots["tpc_fg"] = 0;
+			return pilots;
 		case "game/UserCardList.do":
 			// GameUserCardListResponse: the player's unit and reinforce cards
 			Dictionary<string, object> cards = GameCalls.Ok();
