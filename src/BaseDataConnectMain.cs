@@ -233,6 +233,15 @@ public class BaseDataConnectMain : SingletonBase<BaseDataConnectMain>
 			DataContext.pilot_chip_growth = res.pilot_chip_growth;
 			DataContext.pilot_chip_rank_growth = res.pilot_chip_rank_growth;
 			DataContext.pilot_chip_skill = res.pilot_chip_skill;
+			// the lookups DataContext reads the pilot chip tables through
+			DataContext.dic_skill_unit_arena_pilot = new Dictionary<KeyValuePair<int, int>, SSvSkillUnitArenaPilotBaseData>();
+			Array.ForEach(res.skill_unit_arena_pilot ?? new SSvSkillUnitArenaPilotBaseData[0], t => DataContext.dic_skill_unit_arena_pilot[new KeyValuePair<int, int>(t.id, t.rank)] = t);
+			DataContext.dic_pilot_chip_growth = new Dictionary<int, SSvPilotChipGrowthBaseData>();
+			Array.ForEach(res.pilot_chip_growth ?? new SSvPilotChipGrowthBaseData[0], t => DataContext.dic_pilot_chip_growth[t.id] = t);
+			DataContext.dic_pilot_chip_rank_growth = new Dictionary<int, SSvPilotChipRankGrowthBaseData>();
+			Array.ForEach(res.pilot_chip_rank_growth ?? new SSvPilotChipRankGrowthBaseData[0], t => DataContext.dic_pilot_chip_rank_growth[t.id] = t);
+			DataContext.dic_pilot_chip_skill = new Dictionary<KeyValuePair<int, int>, SSvPilotChipSkillBaseData>();
+			Array.ForEach(res.pilot_chip_skill ?? new SSvPilotChipSkillBaseData[0], t => DataContext.dic_pilot_chip_skill[new KeyValuePair<int, int>(t.pilot_chip_id, t.skill_pos)] = t);
 			unitPages.Clear();
 			RequestUnit(0);
 		});

@@ -310,6 +310,12 @@ public static class Units
 			}).ToArray();
 			pilots["tpc_fg"] = 0;
 			return pilots;
+		case "game/InventoryPilotChipList.do":
+			// GameInventoryPilotChipListResponse: the player's pilot chips, each with the unit it is on
+			Dictionary<string, object> chips = GameCalls.Ok();
+			chips["list"] = PilotChips(player);
+			chips["rc_fg"] = 0;
+			return chips;
 		case "game/UserCardList.do":
 			// GameUserCardListResponse: the player's unit and reinforce cards
 			Dictionary<string, object> cards = GameCalls.Ok();
