@@ -74,4 +74,21 @@ public class UnitsTests
 			Assert.Contains("panel_my_page", s.Substring(s.LastIndexOf("tapped")));
 		}
 	}
+
+	[Fact]
+	public void PilotMenuPutsAChipOnAUnit()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string chips = R + "/panel_belongs_list/pilotChipListView/panel/m_Grid/0000/";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/launcherBtn;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnPilot;wait 10;tap " + R + "/panel_pilot_change_top/m_btn_equip;wait 5;show;tap " + chips + "m_pilotChipContainerViewList_1/select;wait 5;tap " + Grid + "0000/cardPoolPrefab_0/cardPrefab(Clone)/cardIcon;wait 5;tap " + R + "/panel_pilot_change_confirm_window/m_BtnYes;wait 15;show");
+			string before = s.Substring(0, s.LastIndexOf("tapped"));
+			// the chips: the Ace Pilot on the party's Striker (level 10), the Veteran Pilot on none
+			Assert.Contains("pilotChipName label=\"Veteran Pilot\"", before);
+			Assert.DoesNotContain("txtUnitLv label=\"Lv.1\"", before);
+			Assert.Contains("m_message label=\"PILOT_CHANGE_EXEC_FINISH_WINDOW_INFO_EQUIP_FINISHED\"", s);
+			Assert.Contains("txtUnitLv label=\"Lv.1\"", s.Substring(s.LastIndexOf("tapped")));
+			Assert.Contains("\"u_id\": 302,\n        \"b_id\": 70000002,\n        \"unit_uid\": 104", run.Saved);
+		}
+	}
 }

@@ -316,6 +316,34 @@ public static class Units
 			chips["list"] = PilotChips(player);
 			chips["rc_fg"] = 0;
 			return chips;
+		case "game/UnitSetPilotChipExec.do":
+		{
+			// GameUnitSetPilotChipExecResponse: slot 1 puts the pilot chip p_chip_uid on the unit
+			// card uniq_id (off the unit it was on, and the unit's chip off it), slot 0 takes it off
+			long uid, chipUid;
+			long.TryParse(GameCalls.Field(form, "uniq_id"), out uid);
+			long.TryParse(GameCalls.Field(form, "p_chip_uid"), out chipUid);
+			OwnedCard unit = player.cards.FirstOrDefault(card => card.uniq_id == uid && card.type == CardTypeUnit);
+			OwnedPilotChip chip = player.pilot_chips.FirstOrDefault(c => c.u_id == chipUid);
+			if (unit == null || chip == null)
+			{
+				return GameCalls.Error("no such card");
+			}
+			foreach (OwnedCard card in player.cards.Where(card => card.p_chip_uid == chip.u_id || card == unit))
+			{
+				player.pilot_chips.Where(c => c.u_id == card.p_chip_uid).ToList().ForEach(c => c.unit_uid = 0);
+				card.p_chip_uid = 0;
+			}
+			if (GameCalls.Field(form, "slot") == "1")
+			{
+				unit.p_chip_uid = chip.u_id;
+				chip.unit_uid = unit.uniq_id;
+			}
+			players.Save();
+			Dictionary<string, object> set = GameCalls.Ok();
+			set["gold"] = 0;
+			return set;
+		}
 		case "game/UserCardList.do":
 			// GameUserCardListResponse: the player's unit and reinforce cards
 			Dictionary<string, object> cards = GameCalls.Ok();
