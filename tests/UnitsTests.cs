@@ -91,4 +91,21 @@ public class UnitsTests
 			Assert.Contains("\"u_id\": 302,\n        \"b_id\": 70000002,\n        \"unit_uid\": 104", run.Saved);
 		}
 	}
+
+	[Fact]
+	public void EvolveTurnsTheUnitIntoItsEvolvedFormForMoneyAndMaterials()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/launcherBtn;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnRareAwake;wait 10;tap " + R + "/panel_evolve_top/ButtonEvolve;wait 5;tap " + Grid + "0000/cardPoolPrefab_0/cardPrefab(Clone)/cardIcon;wait 5;show;tap " + R + "/panel_evolve_unit/WinParam/Exec/common_button_green(Clone);wait 5;tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 15;show");
+			// the Striker's evolution: 1000 money and 2 of the 8 attacker energies
+			Assert.Contains("MachineName label=\"Striker\"", s);
+			Assert.Contains("NeedGold label=\"1000\"", s);
+			Assert.Contains("NeedNum label=\"8/2\"", s);
+			Assert.Contains("panel_evolve_anim", s.Substring(s.LastIndexOf("tapped")));
+			Assert.Contains("\"uniq_id\": 101,\n        \"type\": 0,\n        \"bid\": 10000006,", run.Saved);
+			Assert.Contains("\"10\": 49000", run.Saved);
+			Assert.Contains("\"501\": 6", run.Saved);
+		}
+	}
 }

@@ -344,6 +344,56 @@ public static class Units
 			set["gold"] = 0;
 			return set;
 		}
+		case "game/CardCombineEvolveExec.do":
+		{
+			// GameCardCombineEvolveExecResponse: the unit card becomes the unit its combine_evolve
+			// row names, for the money and materials (items) of its combine_evolve_cost row
+			long uid;
+			long.TryParse(GameCalls.Field(form, "uniq_id"), out uid);
+			OwnedCard unit = player.cards.FirstOrDefault(card => card.uniq_id == uid && card.type == CardTypeUnit);
+			JsonElement evolve = unit != null ? BaseData.Table("combine_evolve").FirstOrDefault(row => Int(row, "id") == unit.bid) : default(JsonElement);
+			if (unit == null || evolve.ValueKind != JsonValueKind.Object)
+			{
+				return GameCalls.Error("no such evolution");
+			}
+			JsonElement cost = Row("combine_evolve_cost", "e_type", Int(evolve, "e_type"));
+			int gold = Int(cost, "gold");
+			List<object> spent = new List<object>();
+			for (int m = 1; m <= 4; m++)
+			{
+				int item = Int(cost, "m" + m + "_type");
+				int num = Int(cost, "m" + m + "_num");
+				int owned;
+				if (item != 0 && (!player.items.TryGetValue(item, out owned) || owned < num))
+				{
+					return GameCalls.Error("not enough materials");
+				}
+			}
+			if (Money(player) < gold)
+			{
+				return GameCalls.Error("not enough money");
+			}
+			for (int m = 1; m <= 4; m++)
+			{
+				int item = Int(cost, "m" + m + "_type");
+				if (item != 0)
+				{
+					player.items[item] -= Int(cost, "m" + m + "_num");
+					spent.Add(new Dictionary<string, object> { { "id", item }, { "num", player.items[item] } });
+				}
+			}
+			player.items[Items.Gold] = Money(player) - gold;
+			unit.bid = Int(evolve, "e_id");
+			player.album = Album(player).ToList();
+			players.Save();
+			Dictionary<string, object> evolved = GameCalls.Ok();
+			evolved["gold"] = gold;
+			evolved["gg_id"] = 0;
+			evolved["evolve_flg"] = 0;
+			evolved["list"] = spent.ToArray();
+			evolved["is_new_ps"] = 0;
+			return evolved;
+		}
 		case "game/UserCardList.do":
 			// GameUserCardListResponse: the player's unit and reinforce cards
 			Dictionary<string, object> cards = GameCalls.Ok();
