@@ -28,7 +28,12 @@ public class GameCalls
 	{
 		Units.Call,
 		Items.Call,
+		Quests.Call,
+		MyPage.Call,
+		Options.Call,
+		Friends.Call,
 		Shop.Call,
+		Gasha.Call,
 	};
 
 	public static Dictionary<string, object> Ok()
@@ -66,6 +71,11 @@ public class GameCalls
 			Dictionary<string, object> reply = Ok();
 			BaseData.Fill(call, reply);
 			return reply;
+		}
+		Dictionary<string, object> account = Options.Account(call, form, players);
+		if (account != null)
+		{
+			return account;
 		}
 		Player current = players.Find(session);
 		if (current == null)
@@ -171,17 +181,17 @@ public class GameCalls
 
 	private static Dictionary<string, object> Stamp(Player player)
 	{
-		return new Dictionary<string, object>
+		Dictionary<string, object> stamp = new Dictionary<string, object>
 		{
 			{ "day_continue", player.day_continue },
 			{ "day_total", player.day_total },
 			{ "day_total_bonus", new int[0] },
-			{ "stamp_total", new object[0] },
-			{ "continue_stamp_detail", new object[0] },
 			{ "awake_stamp_detail", new object[0] },
 			{ "special_stamp", new object[0] },
 			{ "is_comeback", 0 },
 		};
+		MyPage.StampCard(player, stamp);
+		return stamp;
 	}
 
 	// GameLoginStampListResponse: the stamp card seen from the menu.
@@ -220,14 +230,16 @@ public class GameCalls
 		reply["main"] = player.main_party;
 		reply["c_list"] = new object[0];
 		reply["now_event_ids"] = new int[0];
-		reply["p_list"] = new object[0];
+		reply["p_list"] = Gasha.PickupOffers(player);
 		reply["offer"] = new object[0];
-		reply["term"] = new object[0];
+		reply["term"] = Items.Terms(player);
 		reply["rp_list"] = new object[0];
 		reply["pilot_list"] = Units.PilotChips(player);
 		reply["mission_list"] = new object[0];
 		reply["is_sp_login_bonus"] = 0;
 		reply["arena"] = 0;
+		// the chat is open (its calls are answered in Friends.cs)
+		reply["chat_exec_on"] = 1;
 		reply["p_end"] = 0;
 		return reply;
 	}
