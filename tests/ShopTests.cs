@@ -4,21 +4,45 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The shop, headless: my page's premium pack button lists the server stand-in's packs with the
-// store's prices; buying one asks the birthday first (the server knows none), then goes to the
-// store, which answers unpaid: the game shows its "not purchased" result and the player's cp stays.
-// The paid case runs the game in the test's own process, where the test sets the store stand-in to
-// take the payment.
+// The shop, headless: the launcher's shop (goods list) opens the cp products and my page's premium
+// pack button the packs, each with the store's prices; buying one asks the birthday first (the
+// server knows none; a minor also needs the guardian's consent), then goes to the store, which
+// answers unpaid: the game shows its "not purchased" result and the player's cp stays. The paid case
+// runs the game in the test's own process, where the test sets the store stand-in to take the
+// payment.
 public class ShopTests
 {
 	const string R = GameRun.Root;
-	// the README's starts with longer waits: on a busy machine the downloads of a start lag behind
-	// the engine's clock
-	static readonly string MyPage = GameRun.MyPage.Replace("wait 15;", "wait 40;");
-	static readonly string Login = GameRun.Login.Replace("wait 15;", "wait 30;");
+	const string MyPage = GameRun.MyPage;
+	const string Login = GameRun.Login;
+	const string Age = R + "/panel_point_age1/anc_center/null_age1";
+	const string List = R + "/panel_point_charge_list/anc_center/null_charge_list";
 	const string Pack = "tap " + R + "/panel_my_page/premiumPackBtn;wait 5;";
 	const string BuyFirst = "tap " + R + "/panel_limited_offer_win/scrollPanel/m_Grid/0000/button;wait 5;";
 	const string Birthday = "tap " + R + "/panel_point_age1/anc_center/null_age1/btn_next;wait 3;show;tap " + R + "/panel_point_age2_confirm/anc_center/null_age2/btn_yes;wait 5;";
+
+	[Fact]
+	public void CpPurchaseOfAMinorEndsUnpaid()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(MyPage);
+			string before = run.Saved;
+			string s = run.Play(Login + "tap " + R + "/panel_my_page/launcherBtn;wait 5;tap " + R + "/panel_launcher/m_btnShop;wait 10;tap " + R + "/panel_goods_list/buyBtn;wait 5;show;"
+				+ "tap " + List + "/null_btn_root/btn_cont_crystal_03;wait 5;type " + Age + "/null_age_input/spr_year_base 2030;tap " + Age + "/btn_next;wait 3;show;"
+				+ "tap " + R + "/panel_point_age3_error/m_BtnClose;wait 3;type " + Age + "/null_age_input/spr_year_base 2009;tap " + Age + "/btn_next;wait 3;"
+				+ "tap " + R + "/panel_point_age2_confirm/anc_center/null_age2/btn_yes;wait 5;show;tap " + R + "/panel_point_age4_consent/anc_center/null_age4/btn_buy;wait 5;show");
+			Assert.Contains("txt_crystal_01 label=\"220 CP\"", s);
+			Assert.Contains("txt_crystal_01_price label=\"1200 JPY\"", s);
+			Assert.Contains("txt_crystal_01_explain label=\"50 CP and 2 free CP\"", s);
+			Assert.Contains("panel_point_age3_error", s);
+			Assert.Contains("panel_point_age4_consent", s);
+			Assert.Contains("txt_message label=\"PURCHASE_CP_RESULT_FAILED\"", s);
+			Assert.Contains("\"birthday\": \"2009-01-01\"", run.Saved);
+			Assert.Contains(Cp(before, "cp_free"), run.Saved);
+			Assert.Contains("\"cp_buy\": 0", run.Saved);
+		}
+	}
 
 	[Fact]
 	public void PremiumPackPurchaseEndsUnpaid()
