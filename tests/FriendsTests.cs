@@ -93,6 +93,9 @@ public class FriendsTests
 
 			string s = run.Play(GameRun.Login + Friend + "show;tap " + R + "/panel_friend/Panel/m_Grid/0001/btn;wait 3;show;tap " + Confirm + "m_buttonRightEvent;wait 3;show");
 			Assert.Contains("labelFriendNum label=\"2\"", s);
+			// each friend's row with the leader unit of its main party (the starting party's first card)
+			Assert.Contains("lv label=\"Lv.10\"", s);
+			Assert.Contains("total label=\"1555\"", s);
 			Assert.Contains("name label=\"Player2\"", s);
 			Assert.Contains("name label=\"Player3\"", s);
 			Assert.Contains("m_caption label=\"FRIEND_FRIEND_RELEASE_COMFIRMATION_TITLE\"", s);
@@ -102,6 +105,43 @@ public class FriendsTests
 			int left = Assert.Single(Ids(Player(run, "Player1"), "friends"));
 			int released = left == 2 ? 3 : 2;
 			Assert.Empty(Ids(Player(run, "Player" + released), "friends"));
+		}
+	}
+
+	// The chat on my page (chat_view_controll, opened by ChatManager): the rooms, joining one,
+	// posting a line and reading the room's lines, and putting a writer on the blacklist with the
+	// report of the line.
+	const string Chat = R + "/panel_chat_main/";
+	const string JoinBeginners = "tap " + Chat + "btnChat;wait 2;tap " + Chat + "btnSelectRoom;wait 3;show;tap " + R + "/panel_chat_dialog_list/scrollList/m_Grid/0001/btnItem;wait 3;"
+		+ "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 3;show;tap " + R + "/dialog_panel/common_dialog_normal0/buttonCenterLocator/common_button_green(Clone);wait 2;";
+
+	[Fact]
+	public void ChatLinesArePostedReadAndReported()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string first = run.Play(MyPage + JoinBeginners + "type " + Chat + "inputMessage Hi beginners;tap " + Chat + "btnSendMessage;wait 5;show");
+			Assert.Contains("textRoomName label=\"Lobby\"", first);
+			Assert.Contains("textRoomName label=\"Beginners\"", first);
+			Assert.Contains("m_caption label=\"CHAT_SELECT_ROOM_SUCCESS_TITLE\"", first);
+			Assert.Contains("textWindowTitle label=\"Beginners\"", first);
+			Assert.Contains("txtMessage label=\"Hi beginners\"", first);
+			Assert.Equal(1, Player(run, "Player1").GetProperty("chat_room").GetInt32());
+			Assert.Equal("Hi beginners", Player(run, "Player1").GetProperty("chat_lines")[0].GetProperty("msg").GetString());
+
+			// the second player's window: two join lines, then Player1's line (row 0002) and its own
+			string second = run.Play(MyPage + JoinBeginners + "type " + Chat + "inputMessage Hello one;tap " + Chat + "btnSendMessage;wait 5;show;"
+				+ "tap " + Chat + "scrollMessage/m_Grid/0002/btnItem;wait 3;show;tap " + R + "/panel_guild_chat_userDateil/btnAddBlackList;wait 2;"
+				+ "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 5;show", "game2");
+			Assert.Contains("txtMessage label=\"Hi beginners\"", second);
+			Assert.Contains("txtMessage label=\"Hello one\"", second);
+			Assert.Contains("panel_guild_chat_userDateil", second);
+			Assert.Equal(new[] { 1 }, Ids(Player(run, "Player2"), "chat_blacklist"));
+
+			// a later start: the blacklisted writer's lines are no longer sent
+			string third = run.Play(GameRun.Login + JoinBeginners + "wait 5;show", "game2");
+			Assert.Contains("txtMessage label=\"Hello one\"", third);
+			Assert.DoesNotContain("Hi beginners", third);
 		}
 	}
 }

@@ -46,7 +46,10 @@ public static class Friends
 		case "game/FriendInfo.do":
 			return Info(player, players.ByUserId(Number(form, "uid")));
 		case "chat/ChatEntry.do":
-			// ChatChatEntryResponse: the key the chat server's start takes
+			// ChatChatEntryResponse: the key the chat server's start takes; the chat starts on my
+			// page, so the player is seen in the game (a friend row's last play time)
+			player.last_play = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			players.Save();
 			Dictionary<string, object> entry = GameCalls.Ok();
 			entry["key"] = ChatKey(player);
 			return entry;
@@ -88,8 +91,8 @@ public static class Friends
 	}
 
 	// GameCommonMainMenuInfoResponse: the launcher's badges; f_cnt counts the friend requests not
-	// yet seen. The launcher shows on every menu screen, so this call also marks when the player was
-	// last seen in the game (a friend row's last play time).
+	// yet seen. The launcher shows on every menu screen, so this call (like the chat's entry on my
+	// page) also marks when the player was last seen in the game (a friend row's last play time).
 	private static Dictionary<string, object> MainMenuInfo(Player player, Players players)
 	{
 		player.last_play = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
