@@ -27,7 +27,13 @@ public class GameCalls
 	private static readonly Func<string, Player, Dictionary<string, string>, Players, Dictionary<string, object>>[] Groups =
 	{
 		Units.Call,
+		Items.Call,
+		Quests.Call,
+		MyPage.Call,
+		Options.Call,
 		Friends.Call,
+		Shop.Call,
+		Gasha.Call,
 	};
 
 	public static Dictionary<string, object> Ok()
@@ -66,6 +72,11 @@ public class GameCalls
 			BaseData.Fill(call, reply);
 			return reply;
 		}
+		Dictionary<string, object> account = Options.Account(call, form, players);
+		if (account != null)
+		{
+			return account;
+		}
 		Player current = players.Find(session);
 		if (current == null)
 		{
@@ -79,15 +90,6 @@ public class GameCalls
 			return LoginStampList(current);
 		case "game/Home.do":
 			return Home(current);
-		case "game/ContentsReleaseList.do":
-			Dictionary<string, object> released = Ok();
-			released["cont_rel"] = new int[0];
-			return released;
-		case "iap/CpProductList.do":
-			// IapCpProductListResponse: the store stand-in sells nothing, so no product is listed
-			Dictionary<string, object> products = Ok();
-			products["product_list"] = new object[0];
-			return products;
 		}
 		foreach (Func<string, Player, Dictionary<string, string>, Players, Dictionary<string, object>> group in Groups)
 		{
@@ -179,17 +181,17 @@ public class GameCalls
 
 	private static Dictionary<string, object> Stamp(Player player)
 	{
-		return new Dictionary<string, object>
+		Dictionary<string, object> stamp = new Dictionary<string, object>
 		{
 			{ "day_continue", player.day_continue },
 			{ "day_total", player.day_total },
 			{ "day_total_bonus", new int[0] },
-			{ "stamp_total", new object[0] },
-			{ "continue_stamp_detail", new object[0] },
 			{ "awake_stamp_detail", new object[0] },
 			{ "special_stamp", new object[0] },
 			{ "is_comeback", 0 },
 		};
+		MyPage.StampCard(player, stamp);
+		return stamp;
 	}
 
 	// GameLoginStampListResponse: the stamp card seen from the menu.
@@ -215,9 +217,9 @@ public class GameCalls
 			{ "exp", player.exp },
 			{ "st", player.st },
 			{ "st_max", player.st_max },
-			{ "cp_buy", 0 },
+			{ "cp_buy", player.cp_buy },
 			{ "cp_free", player.cp_free },
-			{ "i_list", new object[0] },
+			{ "i_list", Items.Inventory(player) },
 			{ "card", player.cards.Count },
 			{ "card_max", Units.CardMax },
 			{ "parts", player.parts.Count },
@@ -228,9 +230,9 @@ public class GameCalls
 		reply["main"] = player.main_party;
 		reply["c_list"] = new object[0];
 		reply["now_event_ids"] = new int[0];
-		reply["p_list"] = new object[0];
+		reply["p_list"] = Gasha.PickupOffers(player);
 		reply["offer"] = new object[0];
-		reply["term"] = new object[0];
+		reply["term"] = Items.Terms(player);
 		reply["rp_list"] = new object[0];
 		reply["pilot_list"] = Units.PilotChips(player);
 		reply["mission_list"] = new object[0];

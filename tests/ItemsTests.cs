@@ -1,0 +1,73 @@
+using Xunit;
+
+// The items and presents jobs (shared/jobs.md "Items and presents"), from my page, as the README's
+// Items section walks them.
+public class ItemsTests
+{
+	const string Box = GameRun.Root + "/panel_present_box";
+	const string Ok = GameRun.Root + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone)";
+
+	// The present box lists the new player's presents; receiving the chosen one puts it in the
+	// saved player and the box's history shows it.
+	[Fact]
+	public void PresentBoxReceivesTheChosenPresent()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/presentboxBtn;wait 10;show;"
+				+ "tap " + Box + "/panel/m_Grid/0002/onClickBtn;wait 1;tap " + Box + "/selectBtn;wait 10;show;"
+				+ "tap " + Ok + ";wait 3;tap " + Box + "/historyBtn;wait 5;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("presentName label=\"ITEM_TYPE_POT_STAMINA\"", shows[0]);
+			Assert.Contains("presentName label=\"ITEM_TYPE_GOLD\"", shows[0]);
+			Assert.Contains("m_message label=\"PRESENTBOX_RESULT_MESSAGE\"", shows[1]);
+			Assert.DoesNotContain("presentName label=\"ITEM_TYPE_POT_STAMINA\"", shows[1]);
+			Assert.Contains("panel_window_history", shows[2]);
+			Assert.Contains("timeLabel label=\"PRESENTBOX_GET_DATE\"", shows[2]);
+			Assert.Matches("\"1\": 8,", run.Saved);
+			Assert.Matches("\"present_history\": \\[\\s*\\{\\s*\"uid\": 3,", run.Saved);
+		}
+	}
+
+	// The shop's goods list from the launcher: buying one of a limited goods spends its price in CP,
+	// the item goes to the saved player and the list shows one fewer left.
+	[Fact]
+	public void GoodsListBuysGoodsForCp()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string goods = GameRun.Root + "/panel_goods_list";
+			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/launcherBtn;wait 5;tap " + GameRun.Root + "/panel_launcher/m_btnShop;wait 10;show;"
+				+ "tap " + goods + "/panel/m_Grid/0002/onClickBtn;wait 3;tap " + GameRun.Root + "/panel_num_select/okBtn;wait 8;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("itemName label=\"Stamina Potion\"", shows[0]);
+			Assert.Contains("itemName label=\"Material A x10\"", shows[0]);
+			Assert.Contains("remainingNum label=\"3\"", shows[0]);
+			Assert.Contains("m_message label=\"SHOP_SELECT_BUY_NUM_RESULT\"", shows[1]);
+			Assert.Contains("freeCp label=\"120\"", shows[1]);
+			Assert.Contains("remainingNum label=\"2\"", shows[1]);
+			Assert.Contains("\"cp_free\": 120", run.Saved);
+			Assert.Contains("\"101\": 20", run.Saved);
+		}
+	}
+
+	// An item received with a time limit that ends within a day: the next start's my page lists
+	// it in the limited items window, which its OK button closes.
+	[Fact]
+	public void LimitItemListShowsItemsNearTheirEnd()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/presentboxBtn;wait 10;"
+				+ "tap " + Box + "/panel/m_Grid/0000/onClickBtn;wait 1;tap " + Box + "/selectBtn;wait 10");
+			Assert.Matches("\"10001\": \\[\\s*\\d+\\s*\\]", run.Saved);
+			string s = run.Play(GameRun.Login + "wait 10;show;tap " + GameRun.Root + "/panel_window_item_limit_info/btnOK;wait 3;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("txtTitle label=\"LIMIT_ITEM_LIST_MYPAGE_TITLE\"", shows[0]);
+			Assert.Contains("txtName label=\"Event Ticket\"", shows[0]);
+			Assert.Contains("txtRemain label=\"LIMIT_ITEM_LIST_CONTAINER_REMAIN_HOUR\"", shows[0]);
+			Assert.DoesNotContain("panel_window_item_limit_info", shows[1]);
+			Assert.Contains("userName label=\"Player1\"", shows[1]);
+		}
+	}
+}
