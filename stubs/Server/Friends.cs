@@ -1,8 +1,8 @@
-// The game server's stand-in: the calls of the friend screen (friend_list) and of the launcher that
-// leads to it (menu info and server time), between the players this stand-in knows. A player finds another by the other's friend code
-// and asks to be friends (the asker keeps the request in offers_sent, the one asked gets it in
-// offers_new until the list of received requests is read); accepting makes both friends of each
-// other, refusing drops the request, releasing ends the friendship on both sides.
+// The game server's stand-in: the calls of the friend screen (friend_list) and of the chat, between
+// the players this stand-in knows. A player finds another by the other's friend code and asks to be
+// friends (the asker keeps the request in offers_sent, the one asked gets it in offers_new until the
+// list of received requests is read); accepting makes both friends of each other, refusing drops
+// the request, releasing ends the friendship on both sides.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,11 +16,6 @@ public static class Friends
 	{
 		switch (call)
 		{
-		case "game/CommonMainMenuInfo.do":
-			return MainMenuInfo(player, players);
-		case "game/GetServerTm.do":
-			// GameGetServerTmResponse: the launcher takes the server's time before it opens
-			return GameCalls.Ok();
 		case "game/FriendList.do":
 			return FriendList(player, players);
 		case "game/FriendOffered.do":
@@ -47,7 +42,8 @@ public static class Friends
 			return Info(player, players.ByUserId(Number(form, "uid")));
 		case "chat/ChatEntry.do":
 			// ChatChatEntryResponse: the key the chat server's start takes; the chat starts on my
-			// page, so the player is seen in the game (a friend row's last play time)
+			// page after each login, so this marks when the player was last seen in the game (a
+			// friend row's last play time)
 			player.last_play = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 			players.Save();
 			Dictionary<string, object> entry = GameCalls.Ok();
@@ -88,22 +84,6 @@ public static class Friends
 	private static IEnumerable<Player> Received(Player player, Players players)
 	{
 		return players.All.Where(p => p.offers_sent.Contains(player.user_id));
-	}
-
-	// GameCommonMainMenuInfoResponse: the launcher's badges; f_cnt counts the friend requests not
-	// yet seen. The launcher shows on every menu screen, so this call (like the chat's entry on my
-	// page) also marks when the player was last seen in the game (a friend row's last play time).
-	private static Dictionary<string, object> MainMenuInfo(Player player, Players players)
-	{
-		player.last_play = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-		players.Save();
-		Dictionary<string, object> reply = GameCalls.Ok();
-		reply["p_list"] = new object[0];
-		reply["offer"] = new object[0];
-		reply["f_cnt"] = player.offers_new.Count;
-		reply["e_new_cnt"] = 0;
-		reply["image"] = string.Empty;
-		return reply;
 	}
 
 	// SSvFriendList: a player as another sees it, with the leader unit of its main party (the

@@ -54,9 +54,9 @@ public class Player
 	public Dictionary<string, int> push_options { get; set; }
 	// the digest of the account transfer's password (none until the player registers one)
 	public string transfer_password { get; set; }
-	// Friends (Friends.cs): the code other players search by, when the player was last seen in the
-	// menus, the user ids of its friends, of the players it asked, and of the players who asked it
-	// and whose requests it has not yet seen.
+	// Friends (Friends.cs): the code other players search by, when the player was last seen (the
+	// chat's entry on my page), the user ids of its friends, of the players it asked, and of the
+	// players who asked it and whose requests it has not yet seen.
 	public int friend_code { get; set; }
 	public long last_play { get; set; }
 	public List<int> friends { get; set; } = new List<int>();
