@@ -70,7 +70,7 @@ public class ShopTests
 		{
 			run.Play(MyPage);
 			int free = int.Parse(Cp(run.Saved, "cp_free").Split(':')[1].Trim(' ', ','));
-			string s = PlayHere(run, Login + Pack + "tap " + R + "/panel_limited_offer_win/scrollPanel/m_Grid/0001/button;wait 5;" + Birthday + "show;tap " + R + "/panel_point_charge_pop/m_BtnClose;wait 10;show");
+			string s = PlayHere(run, Login + Pack + "tap " + R + "/panel_limited_offer_win/scrollPanel/m_Grid/0001/button;wait 5;" + Birthday + "show");
 			Assert.Contains("txt_message label=\"PURCHASE_CP_RESULT_SUCCESS\"", s);
 			Assert.Contains("cp label=\"" + (free + 60 + 50) + "\"", s);
 			Assert.Contains("\"cp_free\": " + (free + 60), run.Saved);
