@@ -394,6 +394,14 @@ public static class Units
 			evolved["is_new_ps"] = 0;
 			return evolved;
 		}
+		case "game/UnitTop.do":
+			// GameUnitTopResponse: the unit menus' campaigns and marks (none run)
+			Dictionary<string, object> unitTop = GameCalls.Ok();
+			unitTop["c_list"] = new object[0];
+			unitTop["rc_fg"] = 0;
+			unitTop["tac_fg"] = 0;
+			unitTop["album_fg"] = 0;
+			return unitTop;
 		case "game/UserCardList.do":
 			// GameUserCardListResponse: the player's unit and reinforce cards
 			Dictionary<string, object> cards = GameCalls.Ok();
