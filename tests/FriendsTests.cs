@@ -8,8 +8,6 @@ using Xunit;
 public class FriendsTests
 {
 	const string R = GameRun.Root;
-	// the README's first start, with more time for the first download on a busy machine
-	static readonly string MyPage = GameRun.MyPage.Replace("wait 15;", "wait 40;");
 	const string Friend = "tap " + R + "/panel_my_page/launcherBtn;wait 3;tap " + R + "/panel_launcher/m_btnFriend;wait 15;";
 	const string Player1Code = "100007919";
 	const string Confirm = R + "/dialog_panel/panel_friend_confirmation/";
@@ -37,12 +35,12 @@ public class FriendsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string first = run.Play(MyPage + Friend + "show;" + Search("123456789") + "show;" + Ok + Search("abc") + "show");
+			string first = run.Play(GameRun.MyPage + Friend + "show;" + Search("123456789") + "show;" + Ok + Search("abc") + "show");
 			Assert.Contains("MyCode label=\"" + Player1Code + "\"", first);
 			Assert.Contains("m_message label=\"No player has the friend ID 123456789.\"", first);
 			Assert.Contains("m_message label=\"FRIEND_ADD_ERROR_MESSAGE\"", first);
 
-			string second = run.Play(MyPage + Friend + Search(Player1Code) + "show;tap " + Confirm + "m_buttonRightEvent;wait 3;show", "game2");
+			string second = run.Play(GameRun.MyPage + Friend + Search(Player1Code) + "show;tap " + Confirm + "m_buttonRightEvent;wait 3;show", "game2");
 			Assert.Contains("m_caption label=\"FRIEND_ADD_TITLE\"", second);
 			Assert.Contains("name label=\"Player1\"", second);
 			Assert.Contains("m_message label=\"FRIEND_ADD_SUCCESS_MESSAGE\"", second);
@@ -56,9 +54,9 @@ public class FriendsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(MyPage + "show");
-			run.Play(MyPage + Friend + AskPlayer1, "game2");
-			run.Play(MyPage + Friend + AskPlayer1, "game3");
+			run.Play(GameRun.MyPage + "show");
+			run.Play(GameRun.MyPage + Friend + AskPlayer1, "game2");
+			run.Play(GameRun.MyPage + Friend + AskPlayer1, "game3");
 
 			string s = run.Play(GameRun.Login + Friend + "tap " + R + "/panel_friend/tglNotification;wait 3;show;"
 				+ "tap " + R + "/panel_friend/Panel/m_Grid/0000/btn;wait 3;tap " + Confirm + "m_buttonRightEvent;wait 3;show;" + Ok
@@ -84,9 +82,9 @@ public class FriendsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(MyPage + "show");
-			run.Play(MyPage + Friend + AskPlayer1, "game2");
-			run.Play(MyPage + Friend + AskPlayer1, "game3");
+			run.Play(GameRun.MyPage + "show");
+			run.Play(GameRun.MyPage + Friend + AskPlayer1, "game2");
+			run.Play(GameRun.MyPage + Friend + AskPlayer1, "game3");
 			run.Play(GameRun.Login + Friend + "tap " + R + "/panel_friend/tglNotification;wait 3;tap " + R + "/panel_friend/notifiAll_AgreeBtn;wait 3;"
 				+ "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 3");
 			Assert.Equal(new[] { 2, 3 }, Ids(Player(run, "Player1"), "friends").OrderBy(i => i));
@@ -120,7 +118,7 @@ public class FriendsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string first = run.Play(MyPage + JoinBeginners + "type " + Chat + "inputMessage Hi beginners;tap " + Chat + "btnSendMessage;wait 5;show");
+			string first = run.Play(GameRun.MyPage + JoinBeginners + "type " + Chat + "inputMessage Hi beginners;tap " + Chat + "btnSendMessage;wait 5;show");
 			Assert.Contains("textRoomName label=\"Lobby\"", first);
 			Assert.Contains("textRoomName label=\"Beginners\"", first);
 			Assert.Contains("m_caption label=\"CHAT_SELECT_ROOM_SUCCESS_TITLE\"", first);
@@ -130,7 +128,7 @@ public class FriendsTests
 			Assert.Equal("Hi beginners", Player(run, "Player1").GetProperty("chat_lines")[0].GetProperty("msg").GetString());
 
 			// the second player's window: two join lines, then Player1's line (row 0002) and its own
-			string second = run.Play(MyPage + JoinBeginners + "type " + Chat + "inputMessage Hello one;tap " + Chat + "btnSendMessage;wait 5;show;"
+			string second = run.Play(GameRun.MyPage + JoinBeginners + "type " + Chat + "inputMessage Hello one;tap " + Chat + "btnSendMessage;wait 5;show;"
 				+ "tap " + Chat + "scrollMessage/m_Grid/0002/btnItem;wait 3;show;tap " + R + "/panel_guild_chat_userDateil/btnAddBlackList;wait 2;"
 				+ "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 5;show", "game2");
 			Assert.Contains("txtMessage label=\"Hi beginners\"", second);

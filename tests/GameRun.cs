@@ -8,13 +8,14 @@ using Xunit;
 // The shared helper of the job tests: the server stand-in as a program on a free port with its own
 // data folder, and starts of the game (the start program) against it, each reading its commands
 // (';' between them) from standard input and giving back what it printed. MyPage is the README's
-// first start, from the logo through the day's login bonus (two taps on its screen) to my page;
+// first start, from the logo through the day's login bonus (two taps on its screen) to my page (with
+// more time there for the my page's downloads on a busy machine);
 // Login is a later start's way there with the saved player (the day's stamp already pressed).
 public sealed class GameRun : IDisposable
 {
 	public const string Root = "static_manager/ui_manager/ui_root";
 	const string Title = "tap " + Root + "/panel_title_frame/anc_center/btn_screen;wait 30;tap " + Root + "/dialog_panel/panel_login_news/closebtn;wait 40;";
-	const string Bonus = "tap " + Root + "/panel_login_bonus/m_btn_screen;wait 2;tap " + Root + "/panel_login_bonus/m_btn_screen;wait 15;";
+	const string Bonus = "tap " + Root + "/panel_login_bonus/m_btn_screen;wait 2;tap " + Root + "/panel_login_bonus/m_btn_screen;wait 40;";
 	public const string MyPage = "wait 5;tap " + Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 40;tap " + Root + "/panel_point_utility_confirm/useStartBtn;wait 2;" + Title + Bonus;
 	public const string Login = "wait 20;" + Title;
 

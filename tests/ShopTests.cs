@@ -12,10 +12,6 @@ using Xunit;
 public class ShopTests
 {
 	const string R = GameRun.Root;
-	// the README's starts with longer waits: on a busy machine the downloads of a start lag behind
-	// the engine's clock
-	static readonly string MyPage = GameRun.MyPage.Replace("wait 15;", "wait 40;");
-	static readonly string Login = GameRun.Login.Replace("wait 15;", "wait 30;");
 	const string Pack = "tap " + R + "/panel_my_page/premiumPackBtn;wait 5;";
 	const string BuyFirst = "tap " + R + "/panel_limited_offer_win/scrollPanel/m_Grid/0000/button;wait 5;";
 	const string Birthday = "tap " + R + "/panel_point_age1/anc_center/null_age1/btn_next;wait 3;show;tap " + R + "/panel_point_age2_confirm/anc_center/null_age2/btn_yes;wait 5;";
@@ -25,9 +21,9 @@ public class ShopTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(MyPage);
+			run.Play(GameRun.MyPage);
 			string before = run.Saved;
-			string s = run.Play(Login + Pack + "show;" + BuyFirst + Birthday + "show");
+			string s = run.Play(GameRun.Login + Pack + "show;" + BuyFirst + Birthday + "show");
 			Assert.Contains("txtPurchasePrice label=\"960 JPY\"", s);
 			Assert.Contains("txtPurchasePrice label=\"2400 JPY\"", s);
 			Assert.Contains("txtBonusNum label=\"60\"", s);
@@ -44,9 +40,9 @@ public class ShopTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(MyPage);
+			run.Play(GameRun.MyPage);
 			int free = int.Parse(Cp(run.Saved, "cp_free").Split(':')[1].Trim(' ', ','));
-			string s = PlayHere(run, Login + Pack + "tap " + R + "/panel_limited_offer_win/scrollPanel/m_Grid/0001/button;wait 5;" + Birthday + "show;tap " + R + "/panel_point_charge_pop/m_BtnClose;wait 10;show");
+			string s = PlayHere(run, GameRun.Login + Pack + "tap " + R + "/panel_limited_offer_win/scrollPanel/m_Grid/0001/button;wait 5;" + Birthday + "show;tap " + R + "/panel_point_charge_pop/m_BtnClose;wait 10;show");
 			Assert.Contains("txt_message label=\"PURCHASE_CP_RESULT_SUCCESS\"", s);
 			Assert.Contains("cp label=\"" + (free + 60 + 50) + "\"", s);
 			Assert.Contains("\"cp_free\": " + (free + 60), run.Saved);

@@ -25,21 +25,21 @@ public static class Friends
 			count["cnt"] = Received(player, players).Count();
 			return count;
 		case "game/FriendSearch.do":
-			return Search(player, Number(form, "code"), players);
+			return Search(player, GameCalls.Number(form, "code"), players);
 		case "game/FriendOffer.do":
-			return Offer(player, players.ByUserId(Number(form, "user_id")), players);
+			return Offer(player, players.ByUserId(GameCalls.Number(form, "user_id")), players);
 		case "game/FriendAccept.do":
-			return Accept(player, new Player[] { players.ByUserId(Number(form, "user_id")) }, players);
+			return Accept(player, new Player[] { players.ByUserId(GameCalls.Number(form, "user_id")) }, players);
 		case "game/FriendAcceptAll.do":
 			return Accept(player, Received(player, players).ToArray(), players);
 		case "game/FriendRemoveOffer.do":
-			return Refuse(player, Received(player, players).Where(p => p.user_id == Number(form, "user_id")).ToArray(), players);
+			return Refuse(player, Received(player, players).Where(p => p.user_id == GameCalls.Number(form, "user_id")).ToArray(), players);
 		case "game/FriendRemoveAllOffer.do":
 			return Refuse(player, Received(player, players).ToArray(), players);
 		case "game/FriendRelease.do":
-			return Release(player, players.ByUserId(Number(form, "user_id")), players);
+			return Release(player, players.ByUserId(GameCalls.Number(form, "user_id")), players);
 		case "game/FriendInfo.do":
-			return Info(player, players.ByUserId(Number(form, "uid")));
+			return Info(player, players.ByUserId(GameCalls.Number(form, "uid")));
 		case "chat/ChatEntry.do":
 			// ChatChatEntryResponse: the key the chat server's start takes; the chat starts on my
 			// page after each login, so this marks when the player was last seen in the game (a
@@ -56,19 +56,13 @@ public static class Friends
 			rooms["list"] = BaseData.Table("chat_room").Select(room => (object)Room(room, players)).ToArray();
 			return rooms;
 		case "chat/ChatGroupRoomJoin.do":
-			return RoomJoin(player, Number(form, "channel"), players);
+			return RoomJoin(player, GameCalls.Number(form, "channel"), players);
 		case "chat/Chat.do":
 			return Chat(player, GameCalls.Field(form, "category"), GameCalls.Field(form, "message"), players);
 		case "chat/ChatUnfairReport.do":
-			return UnfairReport(player, Number(form, "uniq_id"), players);
+			return UnfairReport(player, GameCalls.Number(form, "uniq_id"), players);
 		}
 		return null;
-	}
-
-	private static int Number(Dictionary<string, string> form, string key)
-	{
-		int value;
-		return int.TryParse(GameCalls.Field(form, key), out value) ? value : 0;
 	}
 
 	// A refusal the game shows and goes on from (a res the game neither retries nor treats as

@@ -90,6 +90,11 @@ public class GameCalls
 			return LoginStampList(current);
 		case "game/Home.do":
 			return Home(current);
+		case "game/CommonMainMenuInfo.do":
+			return CommonMainMenuInfo(current);
+		case "game/GetServerTm.do":
+			// GameGetServerTmResponse: the server time (Ok() carries it), asked before the launcher opens
+			return Ok();
 		}
 		foreach (Func<string, Player, Dictionary<string, string>, Players, Dictionary<string, object>> group in Groups)
 		{
@@ -106,6 +111,58 @@ public class GameCalls
 	{
 		string value;
 		return form.TryGetValue(key, out value) ? value : string.Empty;
+	}
+
+	// A posted whole number (0 when the field is missing or not a number).
+	public static int Number(Dictionary<string, string> form, string key)
+	{
+		int value;
+		return int.TryParse(Field(form, key), out value) ? value : 0;
+	}
+
+	// SSvUserStatus: the player's figures that my page and the quest screens show.
+	public static Dictionary<string, object> User(Player player)
+	{
+		return new Dictionary<string, object>
+		{
+			{ "name", player.name },
+			{ "rank", player.rank },
+			{ "exp", player.exp },
+			{ "exp_next", player.rank * 100 },
+			{ "st", player.st },
+			{ "st_max", player.st_max },
+			{ "st_time", 0 },
+			{ "st_time_max", 0 },
+			{ "cost_max", 50 + player.rank },
+			{ "cp_buy", player.cp_buy },
+			{ "cp_free", player.cp_free },
+			{ "i_list", Items.Inventory(player) },
+			{ "card", player.cards.Count },
+			{ "card_max", Units.CardMax },
+			{ "parts", player.parts.Count },
+			{ "parts_max", Units.PartsMax },
+		};
+	}
+
+	// GameCommonMainMenuInfoResponse: the launcher's marks, shown on every menu screen: the presents
+	// waiting in the box, the friend requests not yet seen (f_cnt); no limited gacha, offer or
+	// campaign, and the unit menus' campaign and "new" flags are off. The launcher being shown also
+	// marks when the player was last seen in the game (a friend row's last play time).
+	private Dictionary<string, object> CommonMainMenuInfo(Player player)
+	{
+		player.last_play = Now();
+		players.Save();
+		Dictionary<string, object> menu = Ok();
+		foreach (string flag in new string[] { "tac_fg", "album_fg", "remodel_fg", "sell_fg", "combine_fg", "e_new_cnt", "ts_cnt", "ts_max", "tp_cnt", "rc_fg", "cs_cnt", "p_icon", "p_time" })
+		{
+			menu[flag] = 0;
+		}
+		menu["present"] = player.presents != null ? player.presents.Count : 0;
+		menu["f_cnt"] = player.offers_new.Count;
+		menu["p_list"] = new object[0];
+		menu["offer"] = new object[0];
+		menu["image"] = string.Empty;
+		return menu;
 	}
 
 	// CommonGetUrlResponse: the addresses the game uses next, all on the same (mapped) host.
@@ -210,21 +267,7 @@ public class GameCalls
 	private Dictionary<string, object> Home(Player player)
 	{
 		Dictionary<string, object> reply = Ok();
-		reply["user"] = new Dictionary<string, object>
-		{
-			{ "name", player.name },
-			{ "rank", player.rank },
-			{ "exp", player.exp },
-			{ "st", player.st },
-			{ "st_max", player.st_max },
-			{ "cp_buy", player.cp_buy },
-			{ "cp_free", player.cp_free },
-			{ "i_list", Items.Inventory(player) },
-			{ "card", player.cards.Count },
-			{ "card_max", Units.CardMax },
-			{ "parts", player.parts.Count },
-			{ "parts_max", Units.PartsMax },
-		};
+		reply["user"] = User(player);
 		reply["new_stock"] = new Dictionary<string, object> { { "present", 0 }, { "gacha", 0 }, { "friend", 0 } };
 		reply["party"] = Units.Parties(player);
 		reply["main"] = player.main_party;

@@ -26,24 +26,11 @@ public static class Quests
 		case "game/BattleMenu.do":
 			return BattleMenu(player);
 		case "game/QuestList.do":
-			return QuestList(player, Int(GameCalls.Field(form, "tab")));
+			return QuestList(player, GameCalls.Number(form, "tab"));
 		case "game/UserHelp.do":
 			return UserHelp(player, players);
-		case "game/InventoryConsumeList.do":
-			// GameInventoryConsumeListResponse: the items that mission selection reads before it
-			// builds (stamina recovery and the like), the player's inventory
-			Dictionary<string, object> consume = GameCalls.Ok();
-			consume["list"] = Items.Inventory(player);
-			consume["tac_fg"] = 0;
-			return consume;
 		}
 		return null;
-	}
-
-	private static int Int(string text)
-	{
-		int value;
-		return int.TryParse(text, out value) ? value : 0;
 	}
 
 	private static int Int(JsonElement row, string key)
@@ -117,30 +104,6 @@ public static class Quests
 		return player.played_quests.Contains(qid) ? 0 : -1;
 	}
 
-	// SSvUserStatus: the player's figures that the quest screens show.
-	public static Dictionary<string, object> User(Player player)
-	{
-		return new Dictionary<string, object>
-		{
-			{ "name", player.name },
-			{ "rank", player.rank },
-			{ "exp", player.exp },
-			{ "exp_next", player.rank * 100 },
-			{ "st", player.st },
-			{ "st_max", player.st_max },
-			{ "st_time", 0 },
-			{ "st_time_max", 0 },
-			{ "cost_max", 50 + player.rank },
-			{ "cp_buy", 0 },
-			{ "cp_free", player.cp_free },
-			{ "i_list", Items.Inventory(player) },
-			{ "card", player.cards.Count },
-			{ "card_max", Units.CardMax },
-			{ "parts", player.parts.Count },
-			{ "parts_max", Units.PartsMax },
-		};
-	}
-
 	// GameQuestListResponse: the open quests of the tab (1 story; the stand-in has no quests of the
 	// other tabs) with the player's status of each, and how many are not started yet.
 	private static Dictionary<string, object> QuestList(Player player, int tab)
@@ -164,7 +127,7 @@ public static class Quests
 			}
 		}
 		Dictionary<string, object> reply = GameCalls.Ok();
-		reply["user"] = User(player);
+		reply["user"] = GameCalls.User(player);
 		reply["list"] = list;
 		reply["c_list"] = new object[0];
 		reply["ap_list"] = new object[0];

@@ -109,20 +109,6 @@ public static class Units
 	{
 		switch (call)
 		{
-		case "game/CommonMainMenuInfo.do":
-			// GameCommonMainMenuInfoResponse: the launcher's marks; the unit menus' campaign and
-			// "new" flags are off (no campaign runs), and the stand-in counts nothing else yet
-			Dictionary<string, object> menu = GameCalls.Ok();
-			foreach (string flag in new string[] { "tac_fg", "album_fg", "remodel_fg", "sell_fg", "combine_fg", "present", "f_cnt", "e_new_cnt", "ts_cnt", "ts_max", "tp_cnt", "rc_fg", "cs_cnt", "p_icon", "p_time" })
-			{
-				menu[flag] = 0;
-			}
-			menu["p_list"] = new object[0];
-			menu["offer"] = new object[0];
-			return menu;
-		case "game/GetServerTm.do":
-			// GameGetServerTmResponse: the server time that Ok() carries, asked before the launcher opens
-			return GameCalls.Ok();
 		case "game/CardCombineTop.do":
 			// GameCardCombineTopResponse: the player's money, the combine cost (money a base level a
 			// material) and its cards
