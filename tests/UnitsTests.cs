@@ -108,4 +108,16 @@ public class UnitsTests
 			Assert.Contains("\"501\": 6", run.Saved);
 		}
 	}
+
+	[Fact]
+	public void PartyWindowOpensAUnitsDetail()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string party = "tap " + R + "/panel_my_page/launcherBtn;wait 2;tap " + R + "/panel_launcher/m_btnPrepare;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare/m_btnNormal;wait 10;";
+			string s = run.Play(GameRun.MyPage + party + "tap " + R + "/panel_user_party_window/m_card_columns_scroll/item_unit_main_01/m_btn;wait 10;show");
+			// the first column's unit (UserCardDetail): the Striker at level 10 of 40
+			Assert.Contains("panel_unit_card_detail_unit\n        m_txt_unit_name label=\"Striker\"\n        m_txt_unit_lv label=\"10\"\n        m_txt_unit_lv_max label=\"40\"", s);
+		}
+	}
 }

@@ -402,6 +402,24 @@ public static class Units
 			unitTop["tac_fg"] = 0;
 			unitTop["album_fg"] = 0;
 			return unitTop;
+		case "game/UserCardLock.do":
+		{
+			// GameUserCardLockResponse: the card's lock turned over (a locked card is kept out of
+			// materials and sales)
+			long uid;
+			long.TryParse(GameCalls.Field(form, "uniq_id"), out uid);
+			OwnedCard card = player.cards.FirstOrDefault(c => c.uniq_id == uid);
+			if (card == null)
+			{
+				return GameCalls.Error("no such card");
+			}
+			card.is_lock = card.is_lock == 0 ? 1 : 0;
+			players.Save();
+			Dictionary<string, object> locked = GameCalls.Ok();
+			locked["uniq_id"] = card.uniq_id;
+			locked["is_lock"] = card.is_lock;
+			return locked;
+		}
 		case "game/UserCardList.do":
 			// GameUserCardListResponse: the player's unit and reinforce cards
 			Dictionary<string, object> cards = GameCalls.Ok();
