@@ -597,10 +597,11 @@ public class AssetBundleManager : SingletonBase<AssetBundleManager>
 	private static System.Action m_ErrorDelegate;
 
 	/// <summary>
-	/// True only when neither phase is running. It is also true before anything has ever been
+	/// True only when neither phase is running, nor the load that the download routine starts on its
+	/// own for a file it has just downloaded. It is also true before anything has ever been
 	/// requested.
 	/// </summary>
-	public static bool IsDone => m_DownloadMode == AssetBundleManager.Mode.Wait && m_LoadMode == AssetBundleManager.Mode.Wait;
+	public static bool IsDone => m_DownloadMode == AssetBundleManager.Mode.Wait && m_LoadMode == AssetBundleManager.Mode.Wait && (AssetBundleLoad.Instance == null || !AssetBundleLoad.Instance.IsLoad);
 
 	public static bool IsSuccess => m_DownloadSuccess && m_LoadSuccess;
 
