@@ -28,6 +28,12 @@ public class GameCalls
 	{
 		Units.Call,
 		Items.Call,
+		Quests.Call,
+		MyPage.Call,
+		Options.Call,
+		Friends.Call,
+		Shop.Call,
+		Gasha.Call,
 	};
 
 	public static Dictionary<string, object> Ok()
@@ -66,6 +72,11 @@ public class GameCalls
 			BaseData.Fill(call, reply);
 			return reply;
 		}
+		Dictionary<string, object> account = Options.Account(call, form, players);
+		if (account != null)
+		{
+			return account;
+		}
 		Player current = players.Find(session);
 		if (current == null)
 		{
@@ -79,11 +90,6 @@ public class GameCalls
 			return LoginStampList(current);
 		case "game/Home.do":
 			return Home(current);
-		case "iap/CpProductList.do":
-			// IapCpProductListResponse: the store stand-in sells nothing, so no product is listed
-			Dictionary<string, object> products = Ok();
-			products["product_list"] = new object[0];
-			return products;
 		}
 		foreach (Func<string, Player, Dictionary<string, string>, Players, Dictionary<string, object>> group in Groups)
 		{
@@ -175,17 +181,17 @@ public class GameCalls
 
 	private static Dictionary<string, object> Stamp(Player player)
 	{
-		return new Dictionary<string, object>
+		Dictionary<string, object> stamp = new Dictionary<string, object>
 		{
 			{ "day_continue", player.day_continue },
 			{ "day_total", player.day_total },
 			{ "day_total_bonus", new int[0] },
-			{ "stamp_total", new object[0] },
-			{ "continue_stamp_detail", new object[0] },
 			{ "awake_stamp_detail", new object[0] },
 			{ "special_stamp", new object[0] },
 			{ "is_comeback", 0 },
 		};
+		MyPage.StampCard(player, stamp);
+		return stamp;
 	}
 
 	// GameLoginStampListResponse: the stamp card seen from the menu.
@@ -211,7 +217,7 @@ public class GameCalls
 			{ "exp", player.exp },
 			{ "st", player.st },
 			{ "st_max", player.st_max },
-			{ "cp_buy", 0 },
+			{ "cp_buy", player.cp_buy },
 			{ "cp_free", player.cp_free },
 			{ "i_list", Items.Inventory(player) },
 			{ "card", player.cards.Count },
@@ -224,7 +230,7 @@ public class GameCalls
 		reply["main"] = player.main_party;
 		reply["c_list"] = new object[0];
 		reply["now_event_ids"] = new int[0];
-		reply["p_list"] = new object[0];
+		reply["p_list"] = Gasha.PickupOffers(player);
 		reply["offer"] = new object[0];
 		reply["term"] = Items.Terms(player);
 		reply["rp_list"] = new object[0];
@@ -232,6 +238,8 @@ public class GameCalls
 		reply["mission_list"] = new object[0];
 		reply["is_sp_login_bonus"] = 0;
 		reply["arena"] = 0;
+		// the chat is open (its calls are answered in Friends.cs)
+		reply["chat_exec_on"] = 1;
 		reply["p_end"] = 0;
 		return reply;
 	}

@@ -1,0 +1,95 @@
+using Xunit;
+
+// My page's own buttons and windows (issue 28), each from a first start that reaches my page.
+public class MyPageTests
+{
+	const string Page = GameRun.Root + "/panel_my_page/";
+
+	// The login bonus in menu mode: the week's stamp card (day 1 pressed, N x 10 CP a day, 100 on
+	// the seventh) and the total-days card, from the stamp days the stand-in counted.
+	[Fact]
+	public void LoginBonusShowsTheStampCards()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + Page + "btnLoginBonus;wait 10;show");
+			Assert.Contains("title label=\"LOGIN_BONUS_CONFIRM_TITLE\"", s);
+			Assert.Contains("m_stamps_0\n            m_icon texture=\n            m_stamp\n            m_num label=\"×10\"", s);
+			Assert.Contains("m_num label=\"×100\"", s);
+			Assert.Contains("m_dateMarks_6 label=\"7\"", s);
+			Assert.Contains("m_num label=\"×45\"", s);
+			Assert.Contains("\"day_continue\": 1", run.Saved);
+		}
+	}
+
+	// The campaign list: the stand-in's campaign rows, soonest end first; its close button shuts it.
+	[Fact]
+	public void CampaignListShowsTheCampaignRows()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + Page + "campaignBtn;wait 10;show;tap " + GameRun.Root + "/panel_campaign_list/window/m_BtnClose;wait 5;show");
+			int closed = s.LastIndexOf("asset_bundle_manager");
+			Assert.Contains("m_labelTitle label=\"Stamina half\"", s);
+			Assert.Contains("m_labelEffect label=\"Pickup units appear twice as often\"", s);
+			Assert.True(s.IndexOf("label=\"Stamina half\"") < s.IndexOf("label=\"Exp up\"") && s.IndexOf("label=\"Exp up\"") < s.IndexOf("label=\"Gasha pickup\""));
+			Assert.DoesNotContain("panel_campaign_list", s.Substring(closed));
+			Assert.Contains("\"tutorial_seq\": 13", run.Saved);
+		}
+	}
+
+	// The scroll banner and the telop from the banner and telop rows: the banners after the first
+	// (three, doubled to loop), the telops in turn (each scrolls by in 20 s); a tap on a banner goes
+	// where the banner says (the notice web view) and the stand-in keeps the tap.
+	[Fact]
+	public void BannerTapOpensItsTargetAndTelopCycles()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "show;tap " + GameRun.Root + "/my_page_scroll_banner/grid/0000;wait 10;show;wait 10;show");
+			int second = s.LastIndexOf("asset_bundle_manager");
+			Assert.Contains("telopMessage label=\"Welcome back, pilot\"", s);
+			Assert.Contains("grid\n          0000 texture=\n          0001 texture=\n          0002 texture=\n          0003 texture=\n          0004 texture=\n          0005 texture=\n", s);
+			Assert.Contains("panel_login_news\n          title label=\"MYPAGE_NOTIFICATION\"", s.Substring(second));
+			Assert.Contains("telopMessage label=\"Campaigns run this week\"", s);
+			Assert.Matches("\"banner_log\": \\[\\s*2\\s*\\]", run.Saved);
+		}
+	}
+
+	// The notice button: the notice window (the web view at the notice URL the stand-in gave), and
+	// its close button.
+	[Fact]
+	public void NoticeWindowOpensAndCloses()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + Page + "eventNotification;wait 5;show;tap " + GameRun.Root + "/dialog_panel/panel_login_news/closebtn;wait 3;show");
+			int closed = s.LastIndexOf("asset_bundle_manager");
+			Assert.Contains("panel_login_news\n          title label=\"MYPAGE_NOTIFICATION\"\n          closebtn\n          uiwebView", s.Substring(0, closed));
+			Assert.DoesNotContain("panel_login_news", s.Substring(closed));
+			Assert.Contains("\"name\": \"Player1\"", run.Saved);
+		}
+	}
+
+	// The shown unit of the main party: its pilot, robot and skill names; a swipe across the middle
+	// of the screen shows the next unit, the other way back past the first to the last; holding the
+	// robot opens the shown unit's card detail.
+	[Fact]
+	public void SwipeSwitchesTheShownUnitAndHoldOpensItsDetail()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "show;swipe 700 320 450 320;wait 3;show;swipe 450 320 700 320;wait 3;swipe 450 320 700 320;wait 3;show;hold " + Page + "robotBtn 1;wait 5;show");
+			string[] shows = s.Split("asset_bundle_manager");
+			Assert.Contains("pilotName label=\"Cleo\"", shows[1]);
+			Assert.Contains("robotName label=\"Striker\"", shows[1]);
+			Assert.Contains("skillName label=\"Beam Saber\"", shows[1]);
+			Assert.Contains("robotName label=\"Guard\"", shows[2]);
+			Assert.Contains("pilotName label=\"Ben\"", shows[2]);
+			Assert.Contains("robotName label=\"Scout\"", shows[3]);
+			Assert.DoesNotContain("panel_unit_card_detail_unit", shows[3]);
+			Assert.Contains("panel_unit_card_detail_unit", shows[4]);
+			Assert.Matches("\"units\": \\[\\s*101,\\s*102,\\s*103", run.Saved);
+		}
+	}
+}
