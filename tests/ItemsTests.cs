@@ -70,4 +70,47 @@ public class ItemsTests
 			Assert.Contains("userName label=\"Player1\"", shows[1]);
 		}
 	}
+
+	const string UnitMenu = "tap " + GameRun.Root + "/panel_my_page/launcherBtn;wait 5;tap " + GameRun.Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/";
+	const string List = GameRun.Root + "/panel_belongs_list";
+
+	// Belongings from the launcher's unit menu: the unit cards, then the item tab with the items
+	// the player holds and their counts; an item's tap opens its detail.
+	[Fact]
+	public void BelongingsListsTheItemsAndShowsAnItemsDetail()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + UnitMenu + "m_btnList;wait 10;show;tap " + List + "/tabInfoList_6/tabBtn;wait 5;show;"
+				+ "tap " + List + "/itemListView/panel/m_Grid/0003;wait 3;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("title label=\"POSSESSION_LIST\"", shows[0]);
+			Assert.Contains("cardPrefab(Clone)", shows[0]);
+			Assert.Contains("txt_item_a_name label=\"ITEM_TYPE_POT_STAMINA\"", shows[1]);
+			Assert.Contains("txt_item_a_name label=\"ITEM_TYPE_ARENA_MEDAL\"", shows[1]);
+			Assert.Contains("txt_item_value label=\"300\"", shows[1]);
+			Assert.Contains("panel_item_detail", shows[2]);
+			Assert.Contains("itemName label=\"ITEM_TYPE_ARENA_MEDAL\"", shows[2]);
+			Assert.Contains("m_message label=\"ITEM_TYPE_ARENA_MEDAL_DETAIL\"", shows[2]);
+		}
+	}
+
+	// Selling from the launcher's unit menu: a unit card not in a party is chosen, the confirmation
+	// shows the money it brings, and the sale removes the card and adds the money.
+	[Fact]
+	public void SellItemsSellsTheChosenUnit()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + UnitMenu + "m_btnSell;wait 10;"
+				+ "tap " + List + "/unitListView/panel/m_Grid/0000/cardPoolPrefab_0/cardPrefab(Clone)/cardIcon;wait 2;tap " + List + "/decisionBtn;wait 5;show;"
+				+ "tap " + GameRun.Root + "/panel_sell_pop/m_BtnOK;wait 8;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("sellValue label=\"[00ff00]+3000[-]\"", shows[0]);
+			Assert.DoesNotContain("panel_sell_pop", shows[1]);
+			Assert.Matches("possessionInfo\\s+max label=\"100\"\\s+obj\\s+num label=\"9\"", shows[1]);
+			Assert.Contains("num label=\"53000\"", shows[1]);
+			Assert.Contains("\"10\": 53000", run.Saved);
+		}
+	}
 }

@@ -85,11 +85,6 @@ public static class Items
 			return ContentsReleaseView(player, form, players);
 		case "game/ContentsStatus.do":
 			return ContentsStatus(player);
-		case "game/CommonMainMenuInfo.do":
-			return CommonMainMenuInfo(player);
-		case "game/GetServerTm.do":
-			// GameGetServerTmResponse: the server time (Ok() carries it), asked before the launcher opens
-			return GameCalls.Ok();
 		case "game/ShopSelect.do":
 			return ShopSelect(player);
 		case "game/ShopPurchase.do":
@@ -116,18 +111,6 @@ public static class Items
 			return PresentRecvHistoryList(player);
 		}
 		return null;
-	}
-
-	// GameCommonMainMenuInfoResponse: the launcher's marks: the presents waiting in the box; no
-	// limited gacha, offer or campaign.
-	private static Dictionary<string, object> CommonMainMenuInfo(Player player)
-	{
-		Dictionary<string, object> reply = GameCalls.Ok();
-		reply["p_list"] = new object[0];
-		reply["offer"] = new object[0];
-		reply["present"] = player.presents != null ? player.presents.Count : 0;
-		reply["image"] = string.Empty;
-		return reply;
 	}
 
 	// GameContentsReleaseListResponse: the contents the player's rank has released that it has not
