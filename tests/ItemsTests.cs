@@ -30,7 +30,8 @@ public class ItemsTests
 	}
 
 	// The shop's goods list from the launcher: buying one of a limited goods spends its price in CP,
-	// the item goes to the saved player and the list shows one fewer left.
+	// the item goes to the saved player and the list shows one fewer left; goods dearer than the CP
+	// left are refused with the game's message.
 	[Fact]
 	public void GoodsListBuysGoodsForCp()
 	{
@@ -38,7 +39,8 @@ public class ItemsTests
 		{
 			string goods = GameRun.Root + "/panel_goods_list";
 			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/launcherBtn;wait 5;tap " + GameRun.Root + "/panel_launcher/m_btnShop;wait 10;show;"
-				+ "tap " + goods + "/panel/m_Grid/0002/onClickBtn;wait 3;tap " + GameRun.Root + "/panel_num_select/okBtn;wait 8;show");
+				+ "tap " + goods + "/panel/m_Grid/0002/onClickBtn;wait 3;tap " + GameRun.Root + "/panel_num_select/okBtn;wait 8;show;"
+				+ "tap " + Ok + ";wait 3;tap " + goods + "/panel/m_Grid/0003/onClickBtn;wait 3;tap " + GameRun.Root + "/panel_num_select/okBtn;wait 5;show");
 			string[] shows = s.Split("\n.\n");
 			Assert.Contains("itemName label=\"Stamina Potion\"", shows[0]);
 			Assert.Contains("itemName label=\"Material A x10\"", shows[0]);
@@ -46,8 +48,11 @@ public class ItemsTests
 			Assert.Contains("m_message label=\"SHOP_SELECT_BUY_NUM_RESULT\"", shows[1]);
 			Assert.Contains("freeCp label=\"120\"", shows[1]);
 			Assert.Contains("remainingNum label=\"2\"", shows[1]);
+			// goods dearer than the CP left: the game's own message, and nothing is bought
+			Assert.Contains("m_message label=\"SHOP_BUY_NG\"", shows[2]);
 			Assert.Contains("\"cp_free\": 120", run.Saved);
 			Assert.Contains("\"101\": 20", run.Saved);
+			Assert.DoesNotContain("\"7\":", run.Saved);
 		}
 	}
 
