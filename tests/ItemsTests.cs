@@ -15,7 +15,7 @@ public class ItemsTests
 		using (GameRun run = new GameRun())
 		{
 			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/presentboxBtn;wait 10;show;"
-				+ "tap " + Box + "/panel/m_Grid/0002/onClickBtn;wait 1;tap " + Box + "/selectBtn;wait 10;show;"
+				+ "tap " + Box + "/panel/m_Grid/0003/onClickBtn;wait 1;tap " + Box + "/selectBtn;wait 10;show;"
 				+ "tap " + Ok + ";wait 3;tap " + Box + "/historyBtn;wait 5;show");
 			string[] shows = s.Split("\n.\n");
 			Assert.Contains("presentName label=\"ITEM_TYPE_POT_STAMINA\"", shows[0]);
@@ -56,6 +56,26 @@ public class ItemsTests
 		}
 	}
 
+	// A unit card present sold from the box instead of received: the sale's confirmation shows the
+	// money it brings, the present leaves the box and the money goes to the saved player.
+	[Fact]
+	public void PresentBoxSellsAUnitPresent()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/presentboxBtn;wait 10;"
+				+ "tap " + Box + "/panel/m_Grid/0000/onClickBtn;wait 1;tap " + Box + "/sellBtn;wait 5;show;"
+				+ "tap " + GameRun.Root + "/panel_sell_pop/m_BtnOK;wait 8;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("presentName label=\"Scout\"", shows[0]);
+			Assert.Contains("sellValue label=\"[00ff00]+3000[-]\"", shows[0]);
+			Assert.DoesNotContain("presentName label=\"Scout\"", shows[1]);
+			Assert.Contains("presentName label=\"ITEM_TYPE_GOLD\"", shows[1]);
+			Assert.Contains("\"10\": 53000", run.Saved);
+			Assert.Contains("\"is_sell\": 1", run.Saved);
+		}
+	}
+
 	// An item received with a time limit that ends within a day: the next start's my page lists
 	// it in the limited items window, which its OK button closes.
 	[Fact]
@@ -64,7 +84,7 @@ public class ItemsTests
 		using (GameRun run = new GameRun())
 		{
 			run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/presentboxBtn;wait 10;"
-				+ "tap " + Box + "/panel/m_Grid/0000/onClickBtn;wait 1;tap " + Box + "/selectBtn;wait 10");
+				+ "tap " + Box + "/panel/m_Grid/0001/onClickBtn;wait 1;tap " + Box + "/selectBtn;wait 10");
 			Assert.Matches("\"10001\": \\[\\s*\\d+\\s*\\]", run.Saved);
 			string s = run.Play(GameRun.Login + "wait 10;show;tap " + GameRun.Root + "/panel_window_item_limit_info/btnOK;wait 3;show");
 			string[] shows = s.Split("\n.\n");

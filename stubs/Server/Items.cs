@@ -107,6 +107,8 @@ public static class Items
 			return PresentList(player);
 		case "game/PresentRecv.do":
 			return PresentRecv(player, form, players);
+		case "game/PresentSell.do":
+			return PresentSell(player, form, players);
 		case "game/PresentRecvHistoryList.do":
 			return PresentRecvHistoryList(player);
 		}
@@ -158,12 +160,13 @@ public static class Items
 		return reply;
 	}
 
-	// Prize types (GameDef.PRIZE_TYPE_*) of the presents the stand-in gives: an item, CP.
+	// Prize types (GameDef.PRIZE_TYPE_*) of the presents the stand-in gives: a unit card, an item, CP.
+	public const int PrizeUnit = 1;
 	public const int PrizeItem = 6;
 	public const int PrizeCp = 7;
 
-	// The presents a new player finds in its box: money, CP, stamina potions, materials and an
-	// event ticket; the materials are to be received within a week, the ticket once received is to
+	// The presents a new player finds in its box: money, CP, stamina potions, materials, an event
+	// ticket and a unit card; the materials are to be received within a week, the ticket once received is to
 	// be used within half a day (limit_sec).
 	public static List<Present> StartingPresents()
 	{
@@ -175,6 +178,7 @@ public static class Items
 			new Present { uid = 3, type = PrizeItem, pid = 1, num = 3, text = "Login bonus" },
 			new Present { uid = 4, type = PrizeItem, pid = 101, num = 5, text = "Campaign bonus", r_time = week },
 			new Present { uid = 5, type = PrizeItem, pid = 10001, num = 1, text = "Event ticket, to be used within half a day", limit_sec = 12 * 3600 },
+			new Present { uid = 6, type = PrizeUnit, pid = 10000001, num = 1, text = "Campaign unit" },
 		};
 	}
 
@@ -220,8 +224,9 @@ public static class Items
 	}
 
 	// GamePresentRecvResponse: receives the presents p (cmd 0) or every present of the tab cmd.
-	// Items and CP go to the player and the present leaves the box for the history; ids lists
-	// those not received (kinds this stand-in does not hand out).
+	// Items, CP and unit cards go to the player and the present leaves the box for the history;
+	// ids lists those not received (kinds this stand-in does not hand out); new_ids the units the
+	// player had none of before.
 	private static Dictionary<string, object> PresentRecv(Player player, Dictionary<string, string> form, Players players)
 	{
 		int cmd;
@@ -244,6 +249,7 @@ public static class Items
 			player.present_history = new List<Present>();
 		}
 		List<long> notReceived = new List<long>();
+		List<int> newIds = new List<int>();
 		long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		foreach (Present present in player.presents.ToArray())
 		{
@@ -271,6 +277,17 @@ public static class Items
 			{
 				player.cp_free += present.num;
 			}
+			else if (present.type == PrizeUnit && Row("unit", present.pid) != null)
+			{
+				if (!player.cards.Exists(card => card.type == Units.CardTypeUnit && card.bid == present.pid) && !newIds.Contains(present.pid))
+				{
+					newIds.Add(present.pid);
+				}
+				for (int i = 0; i < present.num; i++)
+				{
+					player.cards.Add(new OwnedCard { uniq_id = player.next_uid++, type = Units.CardTypeUnit, bid = present.pid });
+				}
+			}
 			else
 			{
 				notReceived.Add(present.uid);
@@ -283,13 +300,47 @@ public static class Items
 		players.Save();
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["ids"] = notReceived.ToArray();
-		reply["new_ids"] = new int[0];
+		reply["new_ids"] = newIds.ToArray();
 		reply["is_new_p"] = new int[0];
 		reply["new_ps_ids"] = new int[0];
 		reply["gg_id"] = 0;
 		reply["vparts"] = new object[0];
 		reply["err"] = 0;
 		reply["err_vparts"] = 0;
+		return reply;
+	}
+
+	// GamePresentSellResponse: sells the unit card presents p (their uids) instead of receiving
+	// them, as level 1 cards (their row's gold times 10, and rings); they leave the box for the
+	// history as sold. ids lists those not sold.
+	private static Dictionary<string, object> PresentSell(Player player, Dictionary<string, string> form, Players players)
+	{
+		List<long> uids = Uids(form, "p");
+		List<long> notSold = new List<long>();
+		int gold = 0, ring = 0;
+		long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		foreach (long uid in uids)
+		{
+			Present present = (player.presents ?? new List<Present>()).Find(p => p.uid == uid);
+			JsonElement? row = present != null && present.type == PrizeUnit ? Row("unit", present.pid) : null;
+			if (row == null)
+			{
+				notSold.Add(uid);
+				continue;
+			}
+			gold += Int(row, "gold") * 10 * present.num;
+			ring += Int(row, "ring") * present.num;
+			player.presents.Remove(present);
+			present.time = now;
+			present.is_sell = 1;
+			if (player.present_history == null)
+			{
+				player.present_history = new List<Present>();
+			}
+			player.present_history.Add(present);
+		}
+		Dictionary<string, object> reply = Sold(player, players, gold, ring);
+		reply["ids"] = notSold.ToArray();
 		return reply;
 	}
 
