@@ -49,9 +49,9 @@ public class ShopTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(MyPage);
+			run.Play(GameRun.MyPage);
 			string before = run.Saved;
-			string s = run.Play(Login + Pack + "show;" + BuyFirst + Birthday + "show");
+			string s = run.Play(GameRun.Login + Pack + "show;" + BuyFirst + Birthday + "show");
 			Assert.Contains("txtPurchasePrice label=\"960 JPY\"", s);
 			Assert.Contains("txtPurchasePrice label=\"2400 JPY\"", s);
 			Assert.Contains("txtBonusNum label=\"60\"", s);
@@ -68,7 +68,7 @@ public class ShopTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(MyPage);
+			run.Play(GameRun.MyPage);
 			int free = int.Parse(Cp(run.Saved, "cp_free").Split(':')[1].Trim(' ', ','));
 			string s = PlayHere(run, Login + Pack + "tap " + R + "/panel_limited_offer_win/scrollPanel/m_Grid/0001/button;wait 5;" + Birthday + "show");
 			Assert.Contains("txt_message label=\"PURCHASE_CP_RESULT_SUCCESS\"", s);
