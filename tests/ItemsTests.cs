@@ -15,7 +15,7 @@ public class ItemsTests
 		using (GameRun run = new GameRun())
 		{
 			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/presentboxBtn;wait 10;show;"
-				+ "tap " + Box + "/panel/m_Grid/0002/onClickBtn;wait 1;tap " + Box + "/selectBtn;wait 10;show;"
+				+ "tap " + Box + "/panel/m_Grid/0003/onClickBtn;wait 1;tap " + Box + "/selectBtn;wait 10;show;"
 				+ "tap " + Ok + ";wait 3;tap " + Box + "/historyBtn;wait 5;show");
 			string[] shows = s.Split("\n.\n");
 			Assert.Contains("presentName label=\"ITEM_TYPE_POT_STAMINA\"", shows[0]);
@@ -30,7 +30,8 @@ public class ItemsTests
 	}
 
 	// The shop's goods list from the launcher: buying one of a limited goods spends its price in CP,
-	// the item goes to the saved player and the list shows one fewer left.
+	// the item goes to the saved player and the list shows one fewer left; goods dearer than the CP
+	// left are refused with the game's message.
 	[Fact]
 	public void GoodsListBuysGoodsForCp()
 	{
@@ -38,7 +39,8 @@ public class ItemsTests
 		{
 			string goods = GameRun.Root + "/panel_goods_list";
 			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/launcherBtn;wait 5;tap " + GameRun.Root + "/panel_launcher/m_btnShop;wait 10;show;"
-				+ "tap " + goods + "/panel/m_Grid/0002/onClickBtn;wait 3;tap " + GameRun.Root + "/panel_num_select/okBtn;wait 8;show");
+				+ "tap " + goods + "/panel/m_Grid/0002/onClickBtn;wait 3;tap " + GameRun.Root + "/panel_num_select/okBtn;wait 8;show;"
+				+ "tap " + Ok + ";wait 3;tap " + goods + "/panel/m_Grid/0003/onClickBtn;wait 3;tap " + GameRun.Root + "/panel_num_select/okBtn;wait 5;show");
 			string[] shows = s.Split("\n.\n");
 			Assert.Contains("itemName label=\"Stamina Potion\"", shows[0]);
 			Assert.Contains("itemName label=\"Material A x10\"", shows[0]);
@@ -46,8 +48,31 @@ public class ItemsTests
 			Assert.Contains("m_message label=\"SHOP_SELECT_BUY_NUM_RESULT\"", shows[1]);
 			Assert.Contains("freeCp label=\"120\"", shows[1]);
 			Assert.Contains("remainingNum label=\"2\"", shows[1]);
+			// goods dearer than the CP left: the game's own message, and nothing is bought
+			Assert.Contains("m_message label=\"SHOP_BUY_NG\"", shows[2]);
 			Assert.Contains("\"cp_free\": 120", run.Saved);
 			Assert.Contains("\"101\": 20", run.Saved);
+			Assert.DoesNotContain("\"7\":", run.Saved);
+		}
+	}
+
+	// A unit card present sold from the box instead of received: the sale's confirmation shows the
+	// money it brings, the present leaves the box and the money goes to the saved player.
+	[Fact]
+	public void PresentBoxSellsAUnitPresent()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/presentboxBtn;wait 10;"
+				+ "tap " + Box + "/panel/m_Grid/0000/onClickBtn;wait 1;tap " + Box + "/sellBtn;wait 5;show;"
+				+ "tap " + GameRun.Root + "/panel_sell_pop/m_BtnOK;wait 8;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("presentName label=\"Scout\"", shows[0]);
+			Assert.Contains("sellValue label=\"[00ff00]+3000[-]\"", shows[0]);
+			Assert.DoesNotContain("presentName label=\"Scout\"", shows[1]);
+			Assert.Contains("presentName label=\"ITEM_TYPE_GOLD\"", shows[1]);
+			Assert.Contains("\"10\": 53000", run.Saved);
+			Assert.Contains("\"is_sell\": 1", run.Saved);
 		}
 	}
 
@@ -59,7 +84,7 @@ public class ItemsTests
 		using (GameRun run = new GameRun())
 		{
 			run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/presentboxBtn;wait 10;"
-				+ "tap " + Box + "/panel/m_Grid/0000/onClickBtn;wait 1;tap " + Box + "/selectBtn;wait 10");
+				+ "tap " + Box + "/panel/m_Grid/0001/onClickBtn;wait 1;tap " + Box + "/selectBtn;wait 10");
 			Assert.Matches("\"10001\": \\[\\s*\\d+\\s*\\]", run.Saved);
 			string s = run.Play(GameRun.Login + "wait 10;show;tap " + GameRun.Root + "/panel_window_item_limit_info/btnOK;wait 3;show");
 			string[] shows = s.Split("\n.\n");
@@ -68,6 +93,49 @@ public class ItemsTests
 			Assert.Contains("txtRemain label=\"LIMIT_ITEM_LIST_CONTAINER_REMAIN_HOUR\"", shows[0]);
 			Assert.DoesNotContain("panel_window_item_limit_info", shows[1]);
 			Assert.Contains("userName label=\"Player1\"", shows[1]);
+		}
+	}
+
+	const string UnitMenu = "tap " + GameRun.Root + "/panel_my_page/launcherBtn;wait 5;tap " + GameRun.Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/";
+	const string List = GameRun.Root + "/panel_belongs_list";
+
+	// Belongings from the launcher's unit menu: the unit cards, then the item tab with the items
+	// the player holds and their counts; an item's tap opens its detail.
+	[Fact]
+	public void BelongingsListsTheItemsAndShowsAnItemsDetail()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + UnitMenu + "m_btnList;wait 10;show;tap " + List + "/tabInfoList_6/tabBtn;wait 5;show;"
+				+ "tap " + List + "/itemListView/panel/m_Grid/0003;wait 3;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("title label=\"POSSESSION_LIST\"", shows[0]);
+			Assert.Contains("cardPrefab(Clone)", shows[0]);
+			Assert.Contains("txt_item_a_name label=\"ITEM_TYPE_POT_STAMINA\"", shows[1]);
+			Assert.Contains("txt_item_a_name label=\"ITEM_TYPE_ARENA_MEDAL\"", shows[1]);
+			Assert.Contains("txt_item_value label=\"300\"", shows[1]);
+			Assert.Contains("panel_item_detail", shows[2]);
+			Assert.Contains("itemName label=\"ITEM_TYPE_ARENA_MEDAL\"", shows[2]);
+			Assert.Contains("m_message label=\"ITEM_TYPE_ARENA_MEDAL_DETAIL\"", shows[2]);
+		}
+	}
+
+	// Selling from the launcher's unit menu: a unit card not in a party is chosen, the confirmation
+	// shows the money it brings, and the sale removes the card and adds the money.
+	[Fact]
+	public void SellItemsSellsTheChosenUnit()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + UnitMenu + "m_btnSell;wait 10;"
+				+ "tap " + List + "/unitListView/panel/m_Grid/0000/cardPoolPrefab_0/cardPrefab(Clone)/cardIcon;wait 2;tap " + List + "/decisionBtn;wait 5;show;"
+				+ "tap " + GameRun.Root + "/panel_sell_pop/m_BtnOK;wait 8;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("sellValue label=\"[00ff00]+3000[-]\"", shows[0]);
+			Assert.DoesNotContain("panel_sell_pop", shows[1]);
+			Assert.Matches("possessionInfo\\s+max label=\"100\"\\s+obj\\s+num label=\"9\"", shows[1]);
+			Assert.Contains("num label=\"53000\"", shows[1]);
+			Assert.Contains("\"10\": 53000", run.Saved);
 		}
 	}
 }
