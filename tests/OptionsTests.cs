@@ -96,4 +96,37 @@ public class OptionsTests
 			Assert.Contains(File.ReadAllText(Path.Combine(run.Dir, "other", "device_uuid")).Trim().ToUpperInvariant(), run.Saved);
 		}
 	}
+
+	[Fact]
+	public void NotificationsOpenTheirPages()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + Options + "tap " + GameRun.Root + "/panel_option_list/InfoBtn;wait 5;show;"
+				+ "tap " + GameRun.Root + "/panel_notifications/InfoBtn;wait 3;show");
+			Assert.Contains("title label=\"NOTIFICATIONS_TITLE\"", s);
+			Assert.Contains("PolicyBtn", s);
+			Assert.Contains("title label=\"OPTION_NOTIFICATION_MENU_BTN_TXT_INFO_NEWS\"", s);
+		}
+	}
+
+	[Fact]
+	public void PackageDownloadFetchesEveryAssetOfTheStandIn()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			string assets = Path.Combine(run.Dir, "game");
+			int before = Directory.GetFiles(assets, "*.unity3d", SearchOption.AllDirectories).Length;
+			const string Dialog = GameRun.Root + "/dialog_panel/common_dialog_normal";
+			string s = run.Play(GameRun.Login + Options + "tap " + GameRun.Root + "/panel_option_list/DlBtn;wait 3;show;"
+				+ "tap " + Dialog + "/buttonRightLocator/common_button_green(Clone);wait 10;show;"
+				+ "tap " + Dialog + "0/buttonCenterLocator/common_button_green(Clone);wait 5;show");
+			Assert.Contains("m_message label=\"DOWNLOAD_CONFIRM_MESSAGE\"", s);
+			Assert.Contains("m_message label=\"DOWNLOAD_COMPLETE\"", s);
+			Assert.Contains("txt_dl label=\"100\"", s);
+			Assert.Contains("title label=\"OPTION_TITLE\"", s.Substring(s.LastIndexOf("waited 5")));
+			Assert.True(Directory.GetFiles(assets, "*.unity3d", SearchOption.AllDirectories).Length > before);
+		}
+	}
 }
