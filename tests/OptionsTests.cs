@@ -14,15 +14,19 @@ public class OptionsTests
 	const string Register = CreateId + "type " + Inherit + "password secret1;type " + Inherit + "passwordOnMore secret1;tap " + Inherit + "okBtn;wait 3;";
 
 	[Fact]
-	public void OptionListShowsItsMenu()
+	public void OptionListShowsItsMenuTheUserInfoAndTheBirthdayCheck()
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + Options + "show");
+			string s = run.Play(GameRun.MyPage + Options + "show;tap " + GameRun.Root + "/panel_option_list/ResourceBtn;wait 3;show;"
+				+ "tap " + GameRun.Root + "/panel_player_info/winBase/m_BtnClose;wait 3;tap " + GameRun.Root + "/panel_option_list/BirthdayBtn;wait 2;show");
 			Assert.Contains("title label=\"OPTION_TITLE\"", s);
 			Assert.Contains("SysBtn", s);
 			Assert.Contains("NameBtn", s);
 			Assert.Contains("IdBtn", s);
+			Assert.Matches("gold label=\"[1-9][0-9]*\"", s);
+			Assert.Matches("unit label=\"[1-9][0-9]*/[0-9]+\"", s);
+			Assert.Contains("m_message label=\"OPTION_BIRTHDAY_CONFIRM_ERROR_NO_DATA\"", s);
 		}
 	}
 
