@@ -64,6 +64,7 @@ public class LoginConnector : ConnectBase
 					TopNoticeBanner.PushNoticeIds(res.popup_list);
 				}
 				MyPageDataModel.AddPopupStore(res.offer_ids);
+				LocalPushManager.GameLogin(res.param_array);
 			}
 			if (callback != null)
 			{

@@ -143,7 +143,7 @@ public class GameCalls
 	}
 
 	// GameLoginResponse: the tutorial step, and the day's login stamp when this is the first login
-	// of the day.
+	// of the day, and the push switches of the system options.
 	private Dictionary<string, object> Login(Player player)
 	{
 		Dictionary<string, object> reply = LoginStamp(player);
@@ -151,7 +151,7 @@ public class GameCalls
 		reply["reboot_tm"] = 0;
 		reply["user_id"] = player.user_id;
 		reply["transition_exec_on"] = 0;
-		reply["param_array"] = new object[0];
+		reply["param_array"] = Options.PushList(player);
 		return reply;
 	}
 

@@ -92,9 +92,9 @@ public static class Options
 		return reply;
 	}
 
-	// GameOptionGetResponse: the player's push switches (on until the player turns one off) and no
-	// linked SNS account.
-	private static Dictionary<string, object> OptionGet(Player player)
+	// The player's push switches as SSvOptionList rows (on until the player turns one off), as
+	// OptionGet and the login (GameLoginResponse.param_array) answer them.
+	public static List<object> PushList(Player player)
 	{
 		List<object> list = new List<object>();
 		foreach (string key in PushKeys)
@@ -102,8 +102,14 @@ public static class Options
 			int val;
 			list.Add(new Dictionary<string, object> { { "key", key }, { "val", player.push_options != null && player.push_options.TryGetValue(key, out val) ? val : 1 } });
 		}
+		return list;
+	}
+
+	// GameOptionGetResponse: the player's push switches and no linked SNS account.
+	private static Dictionary<string, object> OptionGet(Player player)
+	{
 		Dictionary<string, object> reply = GameCalls.Ok();
-		reply["param_array"] = list;
+		reply["param_array"] = PushList(player);
 		reply["auth_flg"] = 0;
 		return reply;
 	}
