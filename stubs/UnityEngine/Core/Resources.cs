@@ -19,9 +19,10 @@
 //                                 full name in every loaded assembly (and the ones they reference)
 //   child: <name/name/...>        the placeholder child at that path under the root: the tag, layer
 //                                 and component lines after it apply to that child
-//   array: <field> <count>        the array (or List) field of that name on the object's components gets
-//                                 count blank placeholder assets (GameObjects, or carrying the
-//                                 element's component type), as a prefab's list of asset links;
+//   array: <field> <count>        the array (or List) field of that name on the object's
+//                                 components gets count blank placeholder assets (GameObjects, or
+//                                 carrying the element's component type), as a prefab's list of
+//                                 asset links;
 //                                 for a [Serializable] class of the game, count instances whose
 //                                 object fields are placeholders under the child <field>_<i>
 //   link: <field> <name/name/...> the field of that name on the object's components refers to the
