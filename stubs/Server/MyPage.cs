@@ -1,0 +1,107 @@
+// The game server's stand-in: the calls of my page's own buttons and windows (the MYPAGE group), and
+// the login stamp card that the login and the login bonus scene (menu mode) show.
+using System;
+using System.Collections.Generic;
+using System.Text.Json;
+
+public static class MyPage
+{
+	public static Dictionary<string, object> Call(string call, Player player, Dictionary<string, string> form, Players players)
+	{
+		switch (call)
+		{
+		case "game/CampaignGetList.do":
+			return CampaignGetList();
+		case "game/BannerLog.do":
+			// GameBannerLogResponse: the tap on a banner (its id) is kept with the player
+			int banner;
+			if (!int.TryParse(GameCalls.Field(form, "id"), out banner))
+			{
+				return GameCalls.Error("no banner id");
+			}
+			player.banner_log.Add(banner);
+			players.Save();
+			return GameCalls.Ok();
+		}
+		return null;
+	}
+
+	// GameCampaignGetListResponse: the campaigns of the campaign table (its rows also carry the
+	// list's detail, the days a campaign runs from today and the scene its button moves to, tran).
+	private static Dictionary<string, object> CampaignGetList()
+	{
+		long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		long today = now - now % 86400;
+		List<object> list = new List<object>();
+		foreach (JsonElement row in BaseData.Table("campaign"))
+		{
+			long end = today + row.GetProperty("days").GetInt32() * 86400L;
+			list.Add(new Dictionary<string, object>
+			{
+				{ "g_id", row.GetProperty("id").GetInt32() },
+				{ "name", row.GetProperty("name").GetString() },
+				{ "detail", row.GetProperty("detail").GetString() },
+				{ "start_ts", today },
+				{ "end_ts", end },
+				{ "end_remain_ts", end },
+				{ "tran", row.GetProperty("tran").GetInt32() },
+				{ "image", string.Empty },
+			});
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["c_list"] = list;
+		return reply;
+	}
+
+	// The login stamp card (SSvLoginStamp's keys): a week of days in a row, day N paying N x 10 CP
+	// and the last day 100 CP (the card's big prize, medama); the stamp of the player's current day
+	// in the week is pressed; every fifth login in total pays 5 CP a milestone.
+	public const int StampWeek = 7;
+
+	public static void StampCard(Player player, Dictionary<string, object> stamp)
+	{
+		int day = player.day_continue < 1 ? 0 : (player.day_continue - 1) % StampWeek + 1;
+		object[] detail = new object[StampWeek];
+		for (int d = 1; d <= StampWeek; d++)
+		{
+			bool big = d == StampWeek;
+			detail[d - 1] = new Dictionary<string, object>
+			{
+				{ "id", d }, { "day", d }, { "medama", big ? 1 : 0 }, { "navi_id", 0 },
+				{ "msg_today", string.Empty }, { "msg_tomorrow", string.Empty }, { "msg_next", string.Empty },
+				{ "pp", new object[] { Prize(d, big ? BigPrize : d * 10) } },
+				{ "cue_sheet", string.Empty }, { "voice", string.Empty },
+			};
+		}
+		object[] total = new object[9];
+		for (int i = 0; i < total.Length; i++)
+		{
+			int at = (i + 1) * 5;
+			total[i] = new Dictionary<string, object>
+			{
+				{ "day", at }, { "navi_id", 0 }, { "msg", string.Empty },
+				{ "pp", new object[] { Prize(100 + at, at) } },
+				{ "cue_sheet", string.Empty }, { "voice", string.Empty },
+			};
+		}
+		stamp["continue_stamp_day"] = day;
+		stamp["continue_stamp_image"] = "login_stamp";
+		stamp["continue_stamp_detail"] = detail;
+		stamp["stamp_total"] = total;
+		stamp["daily_pp"] = new object[0];
+		// the big prize, and the days left until it (0 on its day)
+		stamp["mdm_day"] = StampWeek - Math.Max(day, 1);
+		stamp["mdm_pty"] = CpPrize;
+		stamp["mdm_pid"] = 0;
+		stamp["mdm_pnm"] = BigPrize;
+	}
+
+	// a prize pack of CP (GameDef.PRIZE_TYPE_CP)
+	private const int CpPrize = 7;
+	private const int BigPrize = 100;
+
+	private static Dictionary<string, object> Prize(int id, int num)
+	{
+		return new Dictionary<string, object> { { "id", id }, { "idx", 0 }, { "p_type", CpPrize }, { "p_id", 0 }, { "p_num", num }, { "name", string.Empty } };
+	}
+}
