@@ -125,7 +125,9 @@ public class OptionsTests
 			const string Dialog = GameRun.Root + "/dialog_panel/common_dialog_normal";
 			string s = run.Play(GameRun.Login + Options + "tap " + GameRun.Root + "/panel_option_list/DlBtn;wait 3;show;"
 				+ "tap " + Dialog + "/buttonRightLocator/common_button_green(Clone);wait 10;show;"
-				+ "tap " + Dialog + "0/buttonCenterLocator/common_button_green(Clone);wait 5;show");
+				// the completion dialog is named common_dialog_normal0 when it opens while the
+				// confirm dialog is still closing, which depends on how long the download takes
+				+ "tap " + Dialog + "/buttonCenterLocator/common_button_green(Clone);tap " + Dialog + "0/buttonCenterLocator/common_button_green(Clone);wait 5;show");
 			Assert.Contains("m_message label=\"DOWNLOAD_CONFIRM_MESSAGE\"", s);
 			Assert.Contains("m_message label=\"DOWNLOAD_COMPLETE\"", s);
 			Assert.Contains("txt_dl label=\"100\"", s);
