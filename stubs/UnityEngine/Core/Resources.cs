@@ -19,9 +19,11 @@
 //                                 full name in every loaded assembly (and the ones they reference)
 //   child: <name/name/...>        the placeholder child at that path under the root: the tag, layer
 //                                 and component lines after it apply to that child
-//   array: <field> <count>        the array field of that name on the object's components gets
+//   array: <field> <count>        the array (or List) field of that name on the object's components gets
 //                                 count blank placeholder assets (GameObjects, or carrying the
 //                                 element's component type), as a prefab's list of asset links
+//   array: <field> <count> child  the same with placeholder children <field>_0, _1, ... of the
+//                                 object, as a prefab's list of its own parts
 // The root is named after the file and is a placeholder: everything under it comes from
 // placeholders (see Engine: Find creates the children it names, GetComponent adds the component,
 // null [SerializeField]/public fields get placeholder children).
@@ -213,7 +215,7 @@ namespace UnityEngine
 					break;
 				case "array":
 					string[] words = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-					FillArray(go, words[0], int.Parse(words[1]));
+					FillArray(go, words[0], int.Parse(words[1]), words.Length > 2 && words[2] == "child");
 					break;
 				default:
 					Debug.LogWarning(file + ": unknown entry '" + field + "'");
@@ -224,23 +226,25 @@ namespace UnityEngine
 		}
 
 		// Sets the array field `field` of each component on go to count blank placeholder assets.
-		private static void FillArray(GameObject go, string field, int count)
+		private static void FillArray(GameObject go, string field, int count, bool children)
 		{
 			foreach (Component c in go.GetComponents<Component>())
 			{
 				FieldInfo info = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				if (info == null || !info.FieldType.IsArray)
+				// a List<T> field is serialized like an array
+				bool list = info != null && info.FieldType.IsGenericType && info.FieldType.GetGenericTypeDefinition() == typeof(List<>);
+				if (info == null || !(info.FieldType.IsArray || list))
 				{
 					continue;
 				}
-				Type element = info.FieldType.GetElementType();
+				Type element = list ? info.FieldType.GetGenericArguments()[0] : info.FieldType.GetElementType();
 				Array items = Array.CreateInstance(element, count);
 				for (int i = 0; i < count; i++)
 				{
-					GameObject item = Engine.PlaceholderRoot(field + "_" + i, true);
+					GameObject item = children ? Engine.PlaceholderChild(go, field + "_" + i) : Engine.PlaceholderRoot(field + "_" + i, true);
 					items.SetValue(element == typeof(GameObject) ? (object)item : item.GetComponent(element), i);
 				}
-				info.SetValue(c, items);
+				info.SetValue(c, list ? Activator.CreateInstance(info.FieldType, items) : items);
 			}
 		}
 
