@@ -1,0 +1,93 @@
+using Xunit;
+
+// The gasha jobs, headless: the gasha menu from my page, a single and a multi draw, a draw the player
+// cannot afford, and the pickup gasha from my page's special gasha button.
+public class GashaTests
+{
+	const string Menu = "tap " + GameRun.Root + "/panel_my_page/gashaBtn;wait 30;";
+	const string Panel = GameRun.Root + "/panel_gasha_menu";
+	const string Yes = "tap " + GameRun.Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);";
+
+	static string Draw(string slot, int id)
+	{
+		return "tap " + Panel + "/" + slot + "/trans_parent/gashamenu_btn_" + id + "/m_btn;wait 3;" + Yes;
+	}
+
+	[Fact]
+	public void MenuShowsTheLineupsWithTheirCosts()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			string s = run.Play(GameRun.Login + Menu + "show;tap " + Panel + "/m_ArrowBtnRight;wait 5;show;tap " + Panel + "/m_tabGashaFriend;wait 5;show");
+			Assert.Contains("m_txt_step_name label=\"Premium Single\"", s);
+			Assert.Contains("m_txt_consume_num label=\"450\"", s);
+			Assert.Contains("m_txt_free_cp label=\"150\"", s);
+			Assert.Contains("m_txt_step_name label=\"Step 1\"", s);
+			Assert.Contains("m_txt_step_name label=\"Step 2\"", s);
+			Assert.Contains("m_btnOmake sprite=gashamenu_btn_stepup", s);
+			Assert.Contains("m_txt_step_name label=\"Friend x10\"", s);
+			Assert.Contains("m_txt_item label=\"1200\"", s);
+		}
+	}
+
+	[Fact]
+	public void SingleDrawSpendsCpAndAddsTheCard()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			string s = run.Play(GameRun.Login + Menu + Draw("m_btn_pos_l", 2000101) + "wait 30;show;tap static_manager/ui_manager/detail_parent/panel_unit_card_detail_unit/m_btn_back;wait 20;show");
+			Assert.Contains("panel_unit_card_detail_unit", s);
+			Assert.Contains("m_txt_unit_lv label=\"1\"", s);
+			Assert.Contains("m_txt_free_cp label=\"100\"", s);
+			Assert.Contains("\"cp_free\": 100", run.Saved);
+			Assert.Contains("\"uniq_id\": 1000", run.Saved);
+			Assert.DoesNotContain("\"uniq_id\": 1001", run.Saved);
+		}
+	}
+
+	[Fact]
+	public void StepUpDrawShowsEveryCardDrawnAndMovesToTheNextStep()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			string s = run.Play(GameRun.Login + Menu + "tap " + Panel + "/m_ArrowBtnRight;wait 5;" + Draw("m_btn_pos_c", 2000111) + "wait 40;show");
+			Assert.Contains("m_combo_number label=\"2\"", s);
+			Assert.Contains("\"cp_free\": 120", run.Saved);
+			Assert.Contains("\"uniq_id\": 1001", run.Saved);
+			Assert.Matches("\"gasha_steps\": \\{\\s*\"1\": 1\\s*\\}", run.Saved);
+
+			string next = run.Play(GameRun.Login + Menu + "tap " + Panel + "/m_ArrowBtnRight;wait 5;show");
+			Assert.Contains("gashamenu_btn_2000112", next.Substring(next.IndexOf("m_btn_pos_c")));
+		}
+	}
+
+	[Fact]
+	public void DrawThePlayerCannotAffordShowsTheMessageAndChangesNothing()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			string s = run.Play(GameRun.Login + Menu + Draw("m_btn_pos_r", 2000102) + "wait 10;show");
+			Assert.Contains("m_message label=\"GASHA_MAIN_DIALOG_INSUDFFICIENT_CP\"", s);
+			Assert.Contains("m_label label=\"GASHA_MAIN_TXT_BUY_CP_YES\"", s);
+			Assert.Contains("\"cp_free\": 150", run.Saved);
+			Assert.DoesNotContain("\"uniq_id\": 1000", run.Saved);
+		}
+	}
+
+	[Fact]
+	public void SpecialGashaButtonOpensThePickup()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			string s = run.Play(GameRun.Login + "tap " + GameRun.Root + "/panel_my_page/specialGashaBtn;wait 30;show");
+			Assert.Contains("m_txt_step_name label=\"Pickup Single\"", s);
+			Assert.Contains("m_txt_step_name label=\"Pickup x5\"", s);
+			Assert.DoesNotContain("Premium Single", s);
+		}
+	}
+}
