@@ -4,6 +4,11 @@ using Xunit;
 // cannot afford, and the pickup gasha from my page's special gasha button.
 public class GashaTests
 {
+	// GameRun's first start and login with longer waits: on a busy machine the first download and
+	// the login's calls take longer than its 15 seconds of frames
+	const string Title = "tap " + GameRun.Root + "/panel_title_frame/anc_center/btn_screen;wait 30;tap " + GameRun.Root + "/dialog_panel/panel_login_news/closebtn;wait 30;";
+	const string MyPage = "wait 5;tap " + GameRun.Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 60;tap " + GameRun.Root + "/panel_point_utility_confirm/useStartBtn;wait 2;" + Title;
+	const string Login = "wait 10;" + Title;
 	const string Menu = "tap " + GameRun.Root + "/panel_my_page/gashaBtn;wait 30;";
 	const string Panel = GameRun.Root + "/panel_gasha_menu";
 	const string Yes = "tap " + GameRun.Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);";
@@ -18,8 +23,8 @@ public class GashaTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(GameRun.MyPage);
-			string s = run.Play(GameRun.Login + Menu + "show;tap " + Panel + "/m_ArrowBtnRight;wait 5;show;tap " + Panel + "/m_tabGashaFriend;wait 5;show");
+			run.Play(MyPage);
+			string s = run.Play(Login + Menu + "show;tap " + Panel + "/m_ArrowBtnRight;wait 5;show;tap " + Panel + "/m_tabGashaFriend;wait 5;show");
 			Assert.Contains("m_txt_step_name label=\"Premium Single\"", s);
 			Assert.Contains("m_txt_consume_num label=\"450\"", s);
 			Assert.Contains("m_txt_free_cp label=\"150\"", s);
@@ -36,8 +41,8 @@ public class GashaTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(GameRun.MyPage);
-			string s = run.Play(GameRun.Login + Menu + Draw("m_btn_pos_l", 2000101) + "wait 30;show;tap static_manager/ui_manager/detail_parent/panel_unit_card_detail_unit/m_btn_back;wait 20;show");
+			run.Play(MyPage);
+			string s = run.Play(Login + Menu + Draw("m_btn_pos_l", 2000101) + "wait 30;show;tap static_manager/ui_manager/detail_parent/panel_unit_card_detail_unit/m_btn_back;wait 20;show");
 			Assert.Contains("panel_unit_card_detail_unit", s);
 			Assert.Contains("m_txt_unit_lv label=\"1\"", s);
 			Assert.Contains("m_txt_free_cp label=\"100\"", s);
@@ -52,14 +57,14 @@ public class GashaTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(GameRun.MyPage);
-			string s = run.Play(GameRun.Login + Menu + "tap " + Panel + "/m_ArrowBtnRight;wait 5;" + Draw("m_btn_pos_c", 2000111) + "wait 40;show");
+			run.Play(MyPage);
+			string s = run.Play(Login + Menu + "tap " + Panel + "/m_ArrowBtnRight;wait 5;" + Draw("m_btn_pos_c", 2000111) + "wait 40;show");
 			Assert.Contains("m_combo_number label=\"2\"", s);
 			Assert.Contains("\"cp_free\": 120", run.Saved);
 			Assert.Contains("\"uniq_id\": 1001", run.Saved);
 			Assert.Matches("\"gasha_steps\": \\{\\s*\"1\": 1\\s*\\}", run.Saved);
 
-			string next = run.Play(GameRun.Login + Menu + "tap " + Panel + "/m_ArrowBtnRight;wait 5;show");
+			string next = run.Play(Login + Menu + "tap " + Panel + "/m_ArrowBtnRight;wait 5;show");
 			Assert.Contains("gashamenu_btn_2000112", next.Substring(next.IndexOf("m_btn_pos_c")));
 		}
 	}
@@ -69,8 +74,8 @@ public class GashaTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(GameRun.MyPage);
-			string s = run.Play(GameRun.Login + Menu + Draw("m_btn_pos_r", 2000102) + "wait 10;show");
+			run.Play(MyPage);
+			string s = run.Play(Login + Menu + Draw("m_btn_pos_r", 2000102) + "wait 10;show");
 			Assert.Contains("m_message label=\"GASHA_MAIN_DIALOG_INSUDFFICIENT_CP\"", s);
 			Assert.Contains("m_label label=\"GASHA_MAIN_TXT_BUY_CP_YES\"", s);
 			Assert.Contains("\"cp_free\": 150", run.Saved);
@@ -83,8 +88,8 @@ public class GashaTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(GameRun.MyPage);
-			string s = run.Play(GameRun.Login + "tap " + GameRun.Root + "/panel_my_page/specialGashaBtn;wait 30;show");
+			run.Play(MyPage);
+			string s = run.Play(Login + "tap " + GameRun.Root + "/panel_my_page/specialGashaBtn;wait 30;show");
 			Assert.Contains("m_txt_step_name label=\"Pickup Single\"", s);
 			Assert.Contains("m_txt_step_name label=\"Pickup x5\"", s);
 			Assert.DoesNotContain("Premium Single", s);
