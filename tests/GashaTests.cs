@@ -37,6 +37,20 @@ public class GashaTests
 	}
 
 	[Fact]
+	public void LineupAndStepUpDescriptionListTheStandInsRows()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(MyPage);
+			string s = run.Play(Login + Menu + "tap " + Panel + "/m_btnLineUp;wait 10;show;tap " + GameRun.Root + "/panel_gasha_lineup_window/winBase/m_BtnClose;wait 5;tap " + Panel + "/m_ArrowBtnRight;wait 5;tap " + Panel + "/m_btnOmake;wait 10;show");
+			Assert.Contains("unitName label=\"Paladin\"", s);
+			Assert.Contains("m_costLabel label=\"×30\"", s);
+			Assert.Contains("m_costLabel label=\"×90\"", s);
+			Assert.Contains("m_unitNumLabel label=\"5\"", s);
+		}
+	}
+
+	[Fact]
 	public void SingleDrawSpendsCpAndAddsTheCard()
 	{
 		using (GameRun run = new GameRun())
