@@ -29,6 +29,7 @@ public class Player
 	public List<OwnedPilotChip> pilot_chips { get; set; }
 	public List<OwnedParts> parts { get; set; }
 	public long next_uid { get; set; }
+	public List<int> album { get; set; }
 
 	// QUESTS group: the story quests cleared (status 1 in the quest list) and those started but not
 	// cleared (status 0); the quest after the last cleared one is open (status -1).
@@ -39,6 +40,45 @@ public class Player
 	// medal item) and the released contents whose notice the player has seen.
 	public Dictionary<int, int> items { get; set; }
 	public List<int> cont_rel_seen { get; set; }
+	// the presents in its box and those received from it
+	public List<Present> presents { get; set; }
+	public List<Present> present_history { get; set; }
+	// goods bought in the shop (shop id -> count)
+	public Dictionary<int, int> shop_bought { get; set; }
+	// the items held with a time limit (item id -> the end time of each, seconds)
+	public Dictionary<int, List<long>> item_limits { get; set; }
+	// MYPAGE group: the ids of the my page banners the player tapped, in order (game/BannerLog.do)
+	public List<int> banner_log { get; set; } = new List<int>();
+
+	// Account and options (Options.cs): the push switches of the system options, key -> 0/1
+	public Dictionary<string, int> push_options { get; set; }
+	// the digest of the account transfer's password (none until the player registers one)
+	public string transfer_password { get; set; }
+	// Friends (Friends.cs): the code other players search by, when the player was last seen (the
+	// chat's entry on my page), the user ids of its friends, of the players it asked, and of the
+	// players who asked it and whose requests it has not yet seen.
+	public int friend_code { get; set; }
+	public long last_play { get; set; }
+	public List<int> friends { get; set; } = new List<int>();
+	public List<int> offers_sent { get; set; } = new List<int>();
+	public List<int> offers_new { get; set; } = new List<int>();
+	// Chat (Friends.cs): the room joined (-1: none), the lines written, the players reported
+	public int chat_room { get; set; } = -1;
+	public List<ChatLine> chat_lines { get; set; } = new List<ChatLine>();
+	public List<int> chat_blacklist { get; set; } = new List<int>();
+
+	// SHOP group: the paid cp, the birthday (yyyy-MM-dd, empty until the player enters it), what was
+	// spent in the month cp_spent_month (yyyyMM), the purchase waiting for the store's receipt, and the
+	// premium pack bought (its offer and end time)
+	public int cp_buy { get; set; }
+	public string birthday { get; set; }
+	public int cp_spent { get; set; }
+	public string cp_spent_month { get; set; }
+	public string iap_uniq_id { get; set; }
+	public string iap_product_id { get; set; }
+	public long iap_offer_id { get; set; }
+	public long premium_offer_id { get; set; }
+	public long premium_end { get; set; }
 
 	// GASHA group (stubs/Server/Gasha.cs): the step each step-up group is at (sgid -> steps drawn in
 	// the round), the draws made (gasha id -> count), and when the player's pickup offer ends.
@@ -115,12 +155,38 @@ public class Players
 				{ 101, 10 }, { 102, 6 }, { 103, 3 }, { 501, 8 }, { 504, 4 }, { 601, 3 }, { 606, 1 }, { 10000, 2 },
 			},
 			cont_rel_seen = Items.ReleasedUpTo(Items.StartRank),
+			presents = Items.StartingPresents(),
+			present_history = new List<Present>(),
+			item_limits = Items.StartingItemLimits(),
+			// Friends: a nine-digit friend code made from the user id
+			friend_code = 100000000 + userId * 7919,
+			// SHOP group: no paid cp, no birthday given yet
+			cp_buy = 0,
+			birthday = string.Empty,
 			// GASHA group: a pickup offer that runs for three days from registering
 			gasha_pickup_end = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + Gasha.PickupSeconds,
 		};
 		byAccount[player.account_id] = player;
 		Save();
 		return player;
+	}
+
+	// Friends: every player, and the player of a user id
+	public IEnumerable<Player> All
+	{
+		get { return byAccount.Values; }
+	}
+
+	public Player ByUserId(int userId)
+	{
+		foreach (Player player in byAccount.Values)
+		{
+			if (player.user_id == userId)
+			{
+				return player;
+			}
+		}
+		return null;
 	}
 
 	public void Save()
