@@ -2,9 +2,9 @@
 // SSvGachaList fields the menu reads, and the unit ids of basedata.json's unit table each one draws
 // from), the menu's top list (Gacha.do), a lineup (GachaList.do), a draw (GachaExec.do) that picks
 // the cards by their rarity's rate with a random generator, spends the cost (cp_free, or an item of
-// Player.items: tickets, friend coins) and adds the cards to Player.cards, and the consumable list
-// the menu reads its ticket counts from (InventoryConsumeList.do). The player's step-up progress,
-// draw counts and pickup offer are kept in Player.gasha_*.
+// Player.items: tickets, friend coins) and adds the cards to Player.cards. The menu reads its ticket
+// counts from the items group's consumable list. The player's step-up progress, draw counts and
+// pickup offer are kept in Player.gasha_*.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -60,12 +60,6 @@ public static class Gasha
 			return Lineup(Int(GameCalls.Field(form, "gacha_id")));
 		case "game/GachaExec.do":
 			return Exec(player, Int(GameCalls.Field(form, "gacha_id")), players);
-		case "game/InventoryConsumeList.do":
-			// GameInventoryConsumeListResponse: the items the player holds (tickets, coins, ...)
-			Dictionary<string, object> consume = GameCalls.Ok();
-			consume["list"] = Items.Inventory(player);
-			consume["tac_fg"] = 0;
-			return consume;
 		}
 		return null;
 	}
