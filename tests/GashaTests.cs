@@ -89,9 +89,12 @@ public class GashaTests
 		using (GameRun run = new GameRun())
 		{
 			run.Play(MyPage);
-			string s = run.Play(Login + Menu + Draw("m_btn_pos_r", 2000102) + "wait 10;show");
+			// the message is the second dialog of the draw, named common_dialog_normal0; its yes
+			// button goes to the cp shop
+			string s = run.Play(Login + Menu + Draw("m_btn_pos_r", 2000102) + "wait 10;show;tap " + GameRun.Root + "/dialog_panel/common_dialog_normal0/buttonRightLocator/common_button_green(Clone);wait 20;show");
 			Assert.Contains("m_message label=\"GASHA_MAIN_DIALOG_INSUDFFICIENT_CP\"", s);
 			Assert.Contains("m_label label=\"GASHA_MAIN_TXT_BUY_CP_YES\"", s);
+			Assert.Contains("panel_point_charge_list", s);
 			Assert.Contains("\"cp_free\": 150", run.Saved);
 			Assert.DoesNotContain("\"uniq_id\": 1000", run.Saved);
 		}
