@@ -63,6 +63,11 @@ public class GashaTests
 			Assert.Contains("\"cp_free\": 100", run.Saved);
 			Assert.Contains("\"uniq_id\": 1000", run.Saved);
 			Assert.DoesNotContain("\"uniq_id\": 1001", run.Saved);
+
+			// the unit list (the launcher's synthesis base chooser) now lists seven unit cards, the
+			// six a new player owns and the one drawn
+			string list = run.Play(Login + "tap " + GameRun.Root + "/panel_my_page/launcherBtn;wait 2;tap " + GameRun.Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnSynthesization;wait 10;show");
+			Assert.Equal(7, list.Split("cardPrefab(Clone)").Length - 1);
 		}
 	}
 
