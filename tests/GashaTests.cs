@@ -4,11 +4,6 @@ using Xunit;
 // cannot afford, and the pickup gasha from my page's special gasha button.
 public class GashaTests
 {
-	// GameRun's first start and login with longer waits: on a busy machine the first download and
-	// the login's calls take longer than its 15 seconds of frames
-	const string Title = "tap " + GameRun.Root + "/panel_title_frame/anc_center/btn_screen;wait 30;tap " + GameRun.Root + "/dialog_panel/panel_login_news/closebtn;wait 30;";
-	const string MyPage = "wait 5;tap " + GameRun.Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 60;tap " + GameRun.Root + "/panel_point_utility_confirm/useStartBtn;wait 2;" + Title;
-	const string Login = "wait 10;" + Title;
 	const string Menu = "tap " + GameRun.Root + "/panel_my_page/gashaBtn;wait 30;";
 	const string Panel = GameRun.Root + "/panel_gasha_menu";
 	const string Yes = "tap " + GameRun.Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);";
@@ -23,8 +18,10 @@ public class GashaTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(MyPage);
-			string s = run.Play(Login + Menu + "show;tap " + Panel + "/m_ArrowBtnRight;wait 5;show;tap " + Panel + "/m_tabGashaFriend;wait 5;show");
+			run.Play(GameRun.MyPage);
+			string s = run.Play(GameRun.Login + Menu + "show;tap " + Panel + "/m_ArrowBtnRight;wait 5;show;tap " + Panel + "/m_tabGashaFriend;wait 5;show");
+			Assert.Contains("m_banner_tex texture=gasha_banner_premium", s);
+			Assert.Contains("m_banner_tex texture=gasha_banner_stepup", s);
 			Assert.Contains("m_txt_step_name label=\"Premium Single\"", s);
 			Assert.Contains("m_txt_consume_num label=\"450\"", s);
 			Assert.Contains("m_txt_free_cp label=\"150\"", s);
@@ -41,8 +38,8 @@ public class GashaTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(MyPage);
-			string s = run.Play(Login + Menu + "tap " + Panel + "/m_btnLineUp;wait 10;show;tap " + GameRun.Root + "/panel_gasha_lineup_window/winBase/m_BtnClose;wait 5;tap " + Panel + "/m_ArrowBtnRight;wait 5;tap " + Panel + "/m_btnOmake;wait 10;show");
+			run.Play(GameRun.MyPage);
+			string s = run.Play(GameRun.Login + Menu + "tap " + Panel + "/m_btnLineUp;wait 10;show;tap " + GameRun.Root + "/panel_gasha_lineup_window/winBase/m_BtnClose;wait 5;tap " + Panel + "/m_ArrowBtnRight;wait 5;tap " + Panel + "/m_btnOmake;wait 10;show");
 			Assert.Contains("unitName label=\"Paladin\"", s);
 			Assert.Contains("m_costLabel label=\"×30\"", s);
 			Assert.Contains("m_costLabel label=\"×90\"", s);
@@ -55,8 +52,8 @@ public class GashaTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(MyPage);
-			string s = run.Play(Login + Menu + Draw("m_btn_pos_l", 2000101) + "wait 30;show;tap static_manager/ui_manager/detail_parent/panel_unit_card_detail_unit/m_btn_back;wait 20;show");
+			run.Play(GameRun.MyPage);
+			string s = run.Play(GameRun.Login + Menu + Draw("m_btn_pos_l", 2000101) + "wait 30;show;tap static_manager/ui_manager/detail_parent/panel_unit_card_detail_unit/m_btn_back;wait 20;show");
 			Assert.Contains("panel_unit_card_detail_unit", s);
 			Assert.Contains("m_txt_unit_lv label=\"1\"", s);
 			Assert.Contains("m_txt_free_cp label=\"100\"", s);
@@ -66,7 +63,7 @@ public class GashaTests
 
 			// the unit list (the launcher's synthesis base chooser) now lists seven unit cards, the
 			// six a new player owns and the one drawn
-			string list = run.Play(Login + "tap " + GameRun.Root + "/panel_my_page/launcherBtn;wait 2;tap " + GameRun.Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnSynthesization;wait 10;show");
+			string list = run.Play(GameRun.Login + "tap " + GameRun.Root + "/panel_my_page/launcherBtn;wait 2;tap " + GameRun.Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnSynthesization;wait 10;show");
 			Assert.Equal(7, list.Split("cardPrefab(Clone)").Length - 1);
 		}
 	}
@@ -76,14 +73,14 @@ public class GashaTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(MyPage);
-			string s = run.Play(Login + Menu + "tap " + Panel + "/m_ArrowBtnRight;wait 5;" + Draw("m_btn_pos_c", 2000111) + "wait 40;show");
+			run.Play(GameRun.MyPage);
+			string s = run.Play(GameRun.Login + Menu + "tap " + Panel + "/m_ArrowBtnRight;wait 5;" + Draw("m_btn_pos_c", 2000111) + "wait 40;show");
 			Assert.Contains("m_combo_number label=\"2\"", s);
 			Assert.Contains("\"cp_free\": 120", run.Saved);
 			Assert.Contains("\"uniq_id\": 1001", run.Saved);
 			Assert.Matches("\"gasha_steps\": \\{\\s*\"1\": 1\\s*\\}", run.Saved);
 
-			string next = run.Play(Login + Menu + "tap " + Panel + "/m_ArrowBtnRight;wait 5;show");
+			string next = run.Play(GameRun.Login + Menu + "tap " + Panel + "/m_ArrowBtnRight;wait 5;show");
 			Assert.Contains("gashamenu_btn_2000112", next.Substring(next.IndexOf("m_btn_pos_c")));
 		}
 	}
@@ -93,10 +90,10 @@ public class GashaTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(MyPage);
+			run.Play(GameRun.MyPage);
 			// the message is the second dialog of the draw, named common_dialog_normal0; its yes
 			// button goes to the cp shop
-			string s = run.Play(Login + Menu + Draw("m_btn_pos_r", 2000102) + "wait 10;show;tap " + GameRun.Root + "/dialog_panel/common_dialog_normal0/buttonRightLocator/common_button_green(Clone);wait 20;show");
+			string s = run.Play(GameRun.Login + Menu + Draw("m_btn_pos_r", 2000102) + "wait 10;show;tap " + GameRun.Root + "/dialog_panel/common_dialog_normal0/buttonRightLocator/common_button_green(Clone);wait 20;show");
 			Assert.Contains("m_message label=\"GASHA_MAIN_DIALOG_INSUDFFICIENT_CP\"", s);
 			Assert.Contains("m_label label=\"GASHA_MAIN_TXT_BUY_CP_YES\"", s);
 			Assert.Contains("panel_point_charge_list", s);
@@ -110,8 +107,8 @@ public class GashaTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(MyPage);
-			string s = run.Play(Login + "tap " + GameRun.Root + "/panel_my_page/specialGashaBtn;wait 30;show");
+			run.Play(GameRun.MyPage);
+			string s = run.Play(GameRun.Login + "tap " + GameRun.Root + "/panel_my_page/specialGashaBtn;wait 30;show");
 			Assert.Contains("m_txt_step_name label=\"Pickup Single\"", s);
 			Assert.Contains("m_txt_step_name label=\"Pickup x5\"", s);
 			Assert.DoesNotContain("Premium Single", s);

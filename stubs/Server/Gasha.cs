@@ -33,16 +33,16 @@ public static class Gasha
 	// step-up group (sgid) has one draw a step (sg_cnt 1, 2, 3).
 	private static readonly Row[] Rows =
 	{
-		new Row { id = 2000101, name = "Premium Single", image = "gasha_banner_premium", type = TabLimited, ggid = 100, pri1 = 1, pri2 = 0, g1_type = CostCp, g1_num = 50, card_num = 1, lineup = new[] { 10000001, 10000002, 10000003, 10000004, 10000005 } },
-		new Row { id = 2000102, name = "Premium x10", image = "gasha_banner_premium", type = TabLimited, ggid = 100, pri1 = 1, pri2 = 1, g1_type = CostCp, g1_num = 450, card_num = 10, lineup = new[] { 10000001, 10000002, 10000003, 10000004, 10000005 } },
-		new Row { id = 2000111, name = "Step 1", image = "gasha_banner_stepup", type = TabLimited, ggid = 110, pri1 = 2, pri2 = 0, g1_type = CostCp, g1_num = 30, card_num = 2, sgid = 1, sg_cnt = 1, lineup = new[] { 10000002, 10000003, 10000004, 10000006 } },
-		new Row { id = 2000112, name = "Step 2", image = "gasha_banner_stepup", type = TabLimited, ggid = 110, pri1 = 2, pri2 = 1, g1_type = CostCp, g1_num = 60, card_num = 3, sgid = 1, sg_cnt = 2, lineup = new[] { 10000002, 10000003, 10000004, 10000006 } },
-		new Row { id = 2000113, name = "Step 3", image = "gasha_banner_stepup", type = TabLimited, ggid = 110, pri1 = 2, pri2 = 2, g1_type = CostCp, g1_num = 90, card_num = 5, sgid = 1, sg_cnt = 3, lineup = new[] { 10000003, 10000004, 10000005, 10000006 } },
-		new Row { id = 2000201, name = "Friend Single", image = "gasha_banner_friend", type = TabFriend, ggid = 200, pri1 = 1, pri2 = 0, g1_type = CostItem, g1_id = FriendCoin, g1_num = 200, card_num = 1, lineup = new[] { 10000001, 10000002, 10000003 } },
-		new Row { id = 2000202, name = "Friend x10", image = "gasha_banner_friend", type = TabFriend, ggid = 200, pri1 = 1, pri2 = 1, g1_type = CostItem, g1_id = FriendCoin, g1_num = 2000, card_num = 10, lineup = new[] { 10000001, 10000002, 10000003 } },
-		new Row { id = 2000301, name = "Bonus Ticket", image = "gasha_banner_ticket", type = TabEvent, ggid = 300, pri1 = 1, pri2 = 0, g1_type = CostItem, g1_id = BonusTicket, g1_num = 1, card_num = 1, lineup = new[] { 10000003, 10000004, 10000005 } },
-		new Row { id = 2000501, name = "Pickup Single", image = "gasha_banner_pickup", type = TabPickup, ggid = 500, pri1 = 1, pri2 = 0, g1_type = CostCp, g1_num = 40, card_num = 1, lineup = new[] { 10000004, 10000005, 10000006 } },
-		new Row { id = 2000502, name = "Pickup x5", image = "gasha_banner_pickup", type = TabPickup, ggid = 500, pri1 = 1, pri2 = 1, g1_type = CostCp, g1_num = 200, card_num = 5, lineup = new[] { 10000004, 10000005, 10000006 } },
+		new Row { id = 2000101, name = "Premium Single", image = "premium", type = TabLimited, ggid = 100, pri1 = 1, pri2 = 0, g1_type = CostCp, g1_num = 50, card_num = 1, lineup = new[] { 10000001, 10000002, 10000003, 10000004, 10000005 } },
+		new Row { id = 2000102, name = "Premium x10", image = "premium", type = TabLimited, ggid = 100, pri1 = 1, pri2 = 1, g1_type = CostCp, g1_num = 450, card_num = 10, lineup = new[] { 10000001, 10000002, 10000003, 10000004, 10000005 } },
+		new Row { id = 2000111, name = "Step 1", image = "stepup", type = TabLimited, ggid = 110, pri1 = 2, pri2 = 0, g1_type = CostCp, g1_num = 30, card_num = 2, sgid = 1, sg_cnt = 1, lineup = new[] { 10000002, 10000003, 10000004, 10000006 } },
+		new Row { id = 2000112, name = "Step 2", image = "stepup", type = TabLimited, ggid = 110, pri1 = 2, pri2 = 1, g1_type = CostCp, g1_num = 60, card_num = 3, sgid = 1, sg_cnt = 2, lineup = new[] { 10000002, 10000003, 10000004, 10000006 } },
+		new Row { id = 2000113, name = "Step 3", image = "stepup", type = TabLimited, ggid = 110, pri1 = 2, pri2 = 2, g1_type = CostCp, g1_num = 90, card_num = 5, sgid = 1, sg_cnt = 3, lineup = new[] { 10000003, 10000004, 10000005, 10000006 } },
+		new Row { id = 2000201, name = "Friend Single", image = "friend", type = TabFriend, ggid = 200, pri1 = 1, pri2 = 0, g1_type = CostItem, g1_id = FriendCoin, g1_num = 200, card_num = 1, lineup = new[] { 10000001, 10000002, 10000003 } },
+		new Row { id = 2000202, name = "Friend x10", image = "friend", type = TabFriend, ggid = 200, pri1 = 1, pri2 = 1, g1_type = CostItem, g1_id = FriendCoin, g1_num = 2000, card_num = 10, lineup = new[] { 10000001, 10000002, 10000003 } },
+		new Row { id = 2000301, name = "Bonus Ticket", image = "ticket", type = TabEvent, ggid = 300, pri1 = 1, pri2 = 0, g1_type = CostItem, g1_id = BonusTicket, g1_num = 1, card_num = 1, lineup = new[] { 10000003, 10000004, 10000005 } },
+		new Row { id = 2000501, name = "Pickup Single", image = "pickup", type = TabPickup, ggid = 500, pri1 = 1, pri2 = 0, g1_type = CostCp, g1_num = 40, card_num = 1, lineup = new[] { 10000004, 10000005, 10000006 } },
+		new Row { id = 2000502, name = "Pickup x5", image = "pickup", type = TabPickup, ggid = 500, pri1 = 1, pri2 = 1, g1_type = CostCp, g1_num = 200, card_num = 5, lineup = new[] { 10000004, 10000005, 10000006 } },
 	};
 
 	// The pickup group's featured unit (SSvGachaPickup.bid)
