@@ -29,6 +29,25 @@ public static class Quests
 			return QuestList(player, Int(GameCalls.Field(form, "tab")));
 		case "game/UserHelp.do":
 			return UserHelp(player, players);
+		case "game/UserPartyList.do":
+			// GameUserPartyListResponse: the parties of the party window that team confirmation
+			// opens, showing the asked one (-1: the main one)
+			Dictionary<string, object> parties = GameCalls.Ok();
+			parties["party"] = Units.Parties(player);
+			parties["main_pt"] = player.main_party;
+			parties["disp_party_no"] = Int(GameCalls.Field(form, "party_no"));
+			parties["cost"] = 0;
+			parties["end_time"] = 0;
+			return parties;
+		case "game/UserStamina.do":
+			// GameUserStaminaResponse: the stamina the party window shows against the quest's cost
+			Dictionary<string, object> stamina = GameCalls.Ok();
+			stamina["stamina"] = new Dictionary<string, object> { { "st", player.st }, { "st_max", player.st_max }, { "st_time", 0 }, { "st_time_max", 0 } };
+			return stamina;
+		case "game/UserCardDetail.do":
+			return CardDetail(player, Int(GameCalls.Field(form, "user_id")), Long(GameCalls.Field(form, "uniq_id")), players);
+		case "game/QuestPlay.do":
+			return QuestPlay(player, Int(GameCalls.Field(form, "qid")), players);
 		case "game/InventoryConsumeList.do":
 			// GameInventoryConsumeListResponse: the items that mission selection reads before it
 			// builds (stamina recovery and the like), the player's inventory
@@ -44,6 +63,12 @@ public static class Quests
 	{
 		int value;
 		return int.TryParse(text, out value) ? value : 0;
+	}
+
+	private static long Long(string text)
+	{
+		long value;
+		return long.TryParse(text, out value) ? value : 0;
 	}
 
 	private static int Int(JsonElement row, string key)
@@ -225,6 +250,106 @@ public static class Quests
 		reply["member_list"] = new object[0];
 		reply["friend_list"] = new object[0];
 		reply["helper_list"] = Others(player, players).Select(p => (object)Helper(p)).ToArray();
+		return reply;
+	}
+
+	// GameUserCardDetailResponse: a unit card of the player (user_id -1) or of another player (a
+	// supporter's leader), as the party window's columns show it.
+	private static Dictionary<string, object> CardDetail(Player player, int userId, long uniqId, Players players)
+	{
+		Player owner = userId == -1 || userId == player.user_id ? player : Others(player, players).FirstOrDefault(p => p.user_id == userId);
+		OwnedCard card = owner == null ? null : owner.cards.FirstOrDefault(c => c.uniq_id == uniqId);
+		if (card == null || card.type != Units.CardTypeUnit)
+		{
+			return GameCalls.Error("no such unit card");
+		}
+		Dictionary<string, object> figures = Units.Card(owner, card);
+		JsonElement unit = BaseData.Table("unit").First(u => Int(u, "id") == card.bid);
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["type"] = Units.CardTypeUnit;
+		reply["maxlv"] = Units.MaxLevel(Int(unit, "rarity"), card.limit);
+		reply["unit"] = new Dictionary<string, object>
+		{
+			{ "uid", card.uniq_id }, { "bid", card.bid }, { "is_lock", card.is_lock }, { "lv", figures["lv"] }, { "limit", card.limit },
+			{ "exp", card.exp }, { "total", figures["total"] }, { "f1_lv", 1 }, { "m1_lv", 1 },
+		};
+		return reply;
+	}
+
+	// The chance that a drop slot's box (1 bronze, 2 silver, 3 gold) drops from its enemy.
+	private static double DropRate(int box)
+	{
+		return box == 3 ? 0.1 : box == 2 ? 0.3 : 0.5;
+	}
+
+	// GameQuestPlayResponse: the start of a quest the player has open. The quest's stamina is
+	// taken from the saved player (a player without it is refused) and the quest counts as
+	// started; the reply carries the enemy waves of the quest's enemy set (quest_wave rows) and the
+	// drops of its quest_drop row, each slot carried by one of the waves' enemies in turn.
+	private static Dictionary<string, object> QuestPlay(Player player, int qid, Players players)
+	{
+		JsonElement? found = Quest(qid);
+		if (found == null || !OpenQuests(player, Int(found.Value, "type")).Contains(qid))
+		{
+			return GameCalls.Error("quest not open");
+		}
+		JsonElement quest = found.Value;
+		int cost = Int(quest, "stamina");
+		if (player.st < cost)
+		{
+			return GameCalls.Error("not enough stamina");
+		}
+		player.st -= cost;
+		if (!player.cleared_quests.Contains(qid) && !player.played_quests.Contains(qid))
+		{
+			player.played_quests.Add(qid);
+		}
+		players.Save();
+
+		List<object> waves = new List<object>();
+		List<int> enemies = new List<int>();
+		foreach (JsonElement row in BaseData.Table("quest_wave").Where(w => Int(w, "enemy_set") == Int(quest, "enemy_id")))
+		{
+			Dictionary<string, object> wave = new Dictionary<string, object>();
+			foreach (JsonProperty field in row.EnumerateObject())
+			{
+				if (field.Name != "enemy_set")
+				{
+					wave[field.Name] = field.Value;
+				}
+			}
+			waves.Add(wave);
+			enemies.AddRange(row.GetProperty("enemy").EnumerateArray().Select(e => Int(e, "enemy_id")));
+		}
+
+		List<object> drops = new List<object>();
+		JsonElement dropRow = BaseData.Table("quest_drop").FirstOrDefault(d => d.GetProperty("i")[0].GetInt32() == qid);
+		if (dropRow.ValueKind == JsonValueKind.Object && enemies.Count > 0)
+		{
+			int[] i = dropRow.GetProperty("i").EnumerateArray().Select(v => v.GetInt32()).ToArray();
+			for (int slot = 0; slot < 4; slot++)
+			{
+				int box = i[1 + slot * 4], type = i[2 + slot * 4], id = i[3 + slot * 4], num = i[4 + slot * 4];
+				if (type == 0)
+				{
+					continue;
+				}
+				drops.Add(new Dictionary<string, object>
+				{
+					{ "id", slot + 1 }, { "rate", DropRate(box) }, { "enemy", enemies[slot % enemies.Count] }, { "box_type", box },
+					{ "prize_type", type }, { "prize_id", id }, { "prize_num", num },
+				});
+			}
+		}
+
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["enemy_wave"] = waves;
+		reply["drop_list"] = drops;
+		reply["rank_list"] = new object[0];
+		reply["drama"] = new object[0];
+		reply["fe_result"] = 0;
+		reply["event_id"] = 0;
+		reply["bgm_change"] = 0;
 		return reply;
 	}
 }
