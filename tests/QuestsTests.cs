@@ -5,6 +5,8 @@ using Xunit;
 public class QuestsTests
 {
 	const string Root = GameRun.Root;
+	// the first start's way to my page, with time for the first download on a busy machine
+	static readonly string MyPage = GameRun.MyPage.Replace("wait 15;", "wait 40;");
 	const string Sortie = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;";
 	const string Episodes = Root + "/panel_mission_selection/panel/m_Grid";
 
@@ -13,7 +15,7 @@ public class QuestsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + "tap " + Root + "/panel_my_page/battleBtn;wait 3;show;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0001;wait 3;show");
+			string s = run.Play(MyPage + "tap " + Root + "/panel_my_page/battleBtn;wait 3;show;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0001;wait 3;show");
 			// the sortie dialog: all four menus open at the player's rank (their seals faded out)
 			Assert.Contains("panel_sally_type", s);
 			Assert.DoesNotContain("conquest_seal", s);
@@ -26,6 +28,32 @@ public class QuestsTests
 			Assert.Contains("title label=\"Highway Entrance\"", s);
 			Assert.Contains("stamina label=\"4\"", s);
 			Assert.Contains("15100005", run.Saved);
+		}
+	}
+
+	[Fact]
+	public void TeamConfirmationListsTheSupportersAndTheSortieTakesTheQuestsStaminaAndStartsTheBattle()
+	{
+		using (GameRun run = new GameRun())
+		{
+			// two other players of the stand-in, the supporters
+			run.Play(MyPage, "other1");
+			run.Play(MyPage, "other2");
+			string s = run.Play(MyPage + Sortie + "tap " + Episodes + "/0001;wait 3;tap " + Episodes + "/0001/grid/0002/selectBtn;wait 20;show;"
+				+ "tap scene_manager/team_confirmation/m_panel/m_Grid/0001/m_btn_helper;wait 10;show;tap " + Root + "/panel_user_party_window/m_btnSetOff;wait 30;show");
+			Assert.Contains("m_txt_helper_name label=\"Player1\"", s);
+			Assert.Contains("m_txt_helper_name label=\"Player2\"", s);
+			// the party window for the chosen quest, with the player's stamina before the sortie
+			Assert.Contains("m_txtStory label=\"Highway Entrance\"", s);
+			Assert.Contains("m_txtCurrentAp label=\"20\"", s);
+			Assert.Contains("m_txtUP1TotalStrength label=\"1555\"", s);
+			// the sortie: stamina 20 - 4 on the saved player, the quest started, and the game has
+			// left team confirmation and the battle download for the battle
+			Assert.Contains("\"st\": 16", run.Saved);
+			Assert.Matches("\"played_quests\": \\[\\s*15100006", run.Saved);
+			string after = s.Substring(s.LastIndexOf("waited 30"));
+			Assert.DoesNotContain("team_confirmation", after);
+			Assert.DoesNotContain("battle_download", after);
 		}
 	}
 }
