@@ -15,6 +15,7 @@
 // Prefab file format, one entry a line, blank lines and lines starting with # ignored:
 //   tag: <Tag>                    the root object's tag (default Untagged)
 //   layer: <number>               the root object's layer (default 0)
+//   position: <x> <y> <z>         the object's local position (default 0 0 0)
 //   component: <FullTypeName>     a component on the root object; the type is looked up by its
 //                                 full name in every loaded assembly (and the ones they reference)
 //   child: <name/name/...>        the placeholder child at that path under the root: the tag, layer
@@ -34,6 +35,8 @@
 //                                 for a [Serializable] class of the game, count instances whose
 //                                 object fields are placeholders under the child <field>_<i>;
 //                                 a.b names the array b in the [Serializable] class field a
+//   array: <field> <count> children   the same with count placeholder children of the object
+//                                 (field_0, field_1, ...), as a prefab's list of its own parts
 // The root is named after the file and is a placeholder: everything under it comes from
 // placeholders (see Engine: Find creates the children it names, GetComponent adds the component,
 // null [SerializeField]/public fields get placeholder children).
@@ -205,6 +208,10 @@ namespace UnityEngine
 				case "layer":
 					go.layer = int.Parse(value);
 					break;
+				case "position":
+					string[] xyz = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					go.transform.localPosition = new Vector3(float.Parse(xyz[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xyz[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xyz[2], System.Globalization.CultureInfo.InvariantCulture));
+					break;
 				case "child":
 					go = root;
 					foreach (string part in value.Split('/'))
@@ -246,7 +253,7 @@ namespace UnityEngine
 					break;
 				case "array":
 					string[] words = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-					FillArray(go, words[0], int.Parse(words[1]));
+					FillArray(go, words[0], int.Parse(words[1]), words.Length > 2 && words[2] == "children");
 					break;
 				default:
 					Debug.LogWarning(file + ": unknown entry '" + field + "'");
@@ -276,8 +283,9 @@ namespace UnityEngine
 			}
 		}
 
-		// Sets the array field `field` of each component on go to count blank placeholder assets.
-		private static void FillArray(GameObject go, string field, int count)
+		// Sets the array field `field` of each component on go to count blank placeholder assets (or,
+		// with children, to count placeholder children of go named field_0, field_1, ...).
+		private static void FillArray(GameObject go, string field, int count, bool children)
 		{
 			foreach (Component component in go.GetComponents<Component>())
 			{
@@ -306,7 +314,7 @@ namespace UnityEngine
 						items.SetValue(Engine.PlaceholderSerializable(element, Engine.PlaceholderChild(go, field + "_" + i)), i);
 						continue;
 					}
-					GameObject item = Engine.PlaceholderRoot(field + "_" + i, true);
+					GameObject item = children ? Engine.PlaceholderChild(go, field + "_" + i) : Engine.PlaceholderRoot(field + "_" + i, true);
 					items.SetValue(element == typeof(GameObject) ? (object)item : item.GetComponent(element), i);
 				}
 				info.SetValue(c, list ? Activator.CreateInstance(info.FieldType, items) : items);
