@@ -48,13 +48,6 @@ public static class Quests
 			return CardDetail(player, Int(GameCalls.Field(form, "user_id")), Long(GameCalls.Field(form, "uniq_id")), players);
 		case "game/QuestPlay.do":
 			return QuestPlay(player, Int(GameCalls.Field(form, "qid")), players);
-		case "game/InventoryConsumeList.do":
-			// GameInventoryConsumeListResponse: the items that mission selection reads before it
-			// builds (stamina recovery and the like), the player's inventory
-			Dictionary<string, object> consume = GameCalls.Ok();
-			consume["list"] = Items.Inventory(player);
-			consume["tac_fg"] = 0;
-			return consume;
 		}
 		return null;
 	}
