@@ -56,4 +56,22 @@ public class QuestsTests
 			Assert.DoesNotContain("battle_download", after);
 		}
 	}
+
+	[Fact]
+	public void ScenarioSelectionListsTheClearedStoryQuestsByVolumeAndEpisode()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string list = Root + "/panel_scenario_selection/scrollPanel/m_Grid";
+			string s = run.Play(MyPage + "tap " + Root + "/panel_my_page/optionBtn;wait 5;tap " + Root + "/panel_option_list/StoryBtn;wait 8;show;"
+				+ "tap " + list + "/0000/clickEvent;wait 3;tap " + list + "/0000/clickEvent;wait 3;tap " + list + "/0001/clickEvent;wait 3;show");
+			// the album's two kinds, story and event
+			Assert.Contains("messageLabel label=\"SCENARIO_SELECTION_TYPE_EVENT\"", s);
+			// story: one volume; its episodes (the tutorial's first) and an episode's quests, from the
+			// cleared quests the stand-in sends
+			Assert.Contains("messageLabel label=\"SCENARIO_SELECTION_TXT_QUEST_FORMAT\"", s);
+			Assert.Contains("title label=\"SCENARIO_SELECTION_SUBTITLE_EPISODE_SELECTION\"", s);
+			Assert.Contains("15100005", run.Saved);
+		}
+	}
 }

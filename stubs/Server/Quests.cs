@@ -46,6 +46,15 @@ public static class Quests
 			return stamina;
 		case "game/UserCardDetail.do":
 			return CardDetail(player, Int(GameCalls.Field(form, "user_id")), Long(GameCalls.Field(form, "uniq_id")), players);
+		case "game/MenuAlbumSenario.do":
+			// GameMenuAlbumSenarioResponse: the story album of the option list: the tutorial's
+			// quests and the story quests the player has cleared, and the event scenarios
+			// (quest_scenario rows, each with the folder of its story data)
+			Dictionary<string, object> album = GameCalls.Ok();
+			album["tu"] = TutorialQuests.Where(player.cleared_quests.Contains).ToArray();
+			album["st"] = player.cleared_quests.Where(q => !TutorialQuests.Contains(q)).OrderBy(q => q).ToArray();
+			album["ev"] = BaseData.Table("quest_scenario").Select(row => (object)new Dictionary<string, object> { { "id", Int(row, "id") }, { "name", "scenario_" + Int(row, "group") } }).ToArray();
+			return album;
 		case "game/QuestPlay.do":
 			return QuestPlay(player, Int(GameCalls.Field(form, "qid")), players);
 		}
