@@ -74,4 +74,24 @@ public class QuestsTests
 			Assert.Contains("15100005", run.Saved);
 		}
 	}
+
+	[Fact]
+	public void StatusMissionsShowTheProgressAndAReachedMissionsRewardIsReceived()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string window = Root + "/panel_status_mission";
+			string s = run.Play(MyPage + "tap " + Root + "/panel_my_page/statusIconBtn;wait 8;tap " + window + "/normalData/tab;wait 3;show;"
+				+ "tap " + window + "/normalData/panel/m_Grid/0000/clickBtn;wait 5;show");
+			// the daily and the normal missions with the player's progress (five story quests
+			// cleared: the first mission reached, the second not yet)
+			Assert.Contains("rule label=\"[ffffff]Go on 1 sortie today\"", s);
+			Assert.Contains("barData label=\"0/1\"", s);
+			Assert.Contains("rule label=\"[ffffff]Clear 3 story quests\"", s);
+			Assert.Contains("barData label=\"5/6\"", s);
+			// its reward received: 15 cp, kept by the stand-in
+			Assert.Contains("rewardNum label=\"15\"", s);
+			Assert.Matches("\"missions_received\": \\[\\s*1001", run.Saved);
+		}
+	}
 }

@@ -35,6 +35,12 @@ public class Player
 	// cleared (status 0); the quest after the last cleared one is open (status -1).
 	public List<int> cleared_quests { get; set; } = new List<int>();
 	public List<int> played_quests { get; set; } = new List<int>();
+	// the day (yyyymmdd) of the sorties and stamina counted for the daily status missions, and the
+	// status missions whose reward was received
+	public int mission_day { get; set; }
+	public int day_sorties { get; set; }
+	public int day_stamina { get; set; }
+	public List<int> missions_received { get; set; } = new List<int>();
 
 	// ITEMS group: the items owned (ItemDef id -> count; money is the gold item, medals the arena
 	// medal item) and the released contents whose notice the player has seen.

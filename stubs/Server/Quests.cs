@@ -55,6 +55,10 @@ public static class Quests
 			album["st"] = player.cleared_quests.Where(q => !TutorialQuests.Contains(q)).OrderBy(q => q).ToArray();
 			album["ev"] = BaseData.Table("quest_scenario").Select(row => (object)new Dictionary<string, object> { { "id", Int(row, "id") }, { "name", "scenario_" + Int(row, "group") } }).ToArray();
 			return album;
+		case "game/UserMissionList.do":
+			return MissionList(player);
+		case "game/UserMissionGetPrize.do":
+			return MissionPrize(player, Int(GameCalls.Field(form, "id")), players);
 		case "game/QuestPlay.do":
 			return QuestPlay(player, Int(GameCalls.Field(form, "qid")), players);
 		}
@@ -302,6 +306,9 @@ public static class Quests
 			return GameCalls.Error("not enough stamina");
 		}
 		player.st -= cost;
+		Today(player);
+		player.day_sorties++;
+		player.day_stamina += cost;
 		if (!player.cleared_quests.Contains(qid) && !player.played_quests.Contains(qid))
 		{
 			player.played_quests.Add(qid);
@@ -352,6 +359,83 @@ public static class Quests
 		reply["fe_result"] = 0;
 		reply["event_id"] = 0;
 		reply["bgm_change"] = 0;
+		return reply;
+	}
+
+	// Starts the daily counts over on a new day.
+	private static void Today(Player player)
+	{
+		int day = int.Parse(DateTime.Now.ToString("yyyyMMdd"));
+		if (player.mission_day != day)
+		{
+			player.mission_day = day;
+			player.day_sorties = 0;
+			player.day_stamina = 0;
+			player.missions_received.RemoveAll(m => BaseData.Table("mission").Any(row => Int(row, "m_id") == m && Int(row, "mtype") == 2));
+		}
+	}
+
+	// A status mission's count (its ctype: 1 story quests cleared, 2 sorties today, 3 stamina used
+	// today), its status (0 under way, 1 reached and not received, 2 received) and its reward (cp,
+	// five a count it asks for).
+	private static Dictionary<string, object> Mission(Player player, JsonElement row)
+	{
+		int id = Int(row, "m_id");
+		int goal = Int(row, "c_val");
+		int ctype = Int(row, "ctype");
+		int count = ctype == 1 ? player.cleared_quests.Count : ctype == 2 ? player.day_sorties : ctype == 3 ? player.day_stamina : 0;
+		int status = player.missions_received.Contains(id) ? 2 : count >= goal ? 1 : 0;
+		return new Dictionary<string, object>
+		{
+			{ "m_id", id }, { "mtype", Int(row, "mtype") }, { "cnt", Math.Min(count, goal) }, { "status", status },
+			{ "topic", Text(row, "topic") }, { "hint", Text(row, "hint") }, { "attr", Int(row, "attr") },
+			{ "pp", new object[] { new Dictionary<string, object> { { "id", id }, { "idx", 1 }, { "p_type", 7 }, { "p_id", 0 }, { "p_num", goal * 5 }, { "name", string.Empty } } } },
+			{ "premium", 0 }, { "premium_num", 0 },
+		};
+	}
+
+	// GameUserMissionListResponse: the status missions of the mission rows with the player's
+	// progress; the daily ones reset at the end of the day (rtime).
+	private static Dictionary<string, object> MissionList(Player player)
+	{
+		Today(player);
+		List<Dictionary<string, object>> list = BaseData.Table("mission").Select(row => Mission(player, row)).ToList();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["list"] = list;
+		reply["rtime"] = new DateTimeOffset(DateTime.Now.Date.AddDays(1)).ToUnixTimeSeconds();
+		reply["edate"] = 0;
+		reply["pdate"] = 0;
+		reply["d_b_num"] = list.Count(m => (int)m["mtype"] == 2 && (int)m["status"] == 1);
+		reply["n_b_num"] = list.Count(m => (int)m["mtype"] == 0 && (int)m["status"] == 1);
+		reply["e_b_num"] = 0;
+		reply["prtime"] = 0;
+		reply["limit"] = 0;
+		return reply;
+	}
+
+	// GameUserMissionGetPrizeResponse: receives the reward of a reached mission (its cp goes to the
+	// saved player); one not reached or already received is refused (err 1).
+	private static Dictionary<string, object> MissionPrize(Player player, int id, Players players)
+	{
+		Today(player);
+		JsonElement row = BaseData.Table("mission").FirstOrDefault(m => Int(m, "m_id") == id);
+		Dictionary<string, object> reply = GameCalls.Ok();
+		int err = 1;
+		if (row.ValueKind == JsonValueKind.Object && (int)Mission(player, row)["status"] == 1)
+		{
+			player.missions_received.Add(id);
+			player.cp_free += Int(row, "c_val") * 5;
+			players.Save();
+			err = 0;
+		}
+		reply["err"] = err;
+		reply["e_err"] = 0;
+		reply["p_err"] = 0;
+		reply["id"] = new int[0];
+		reply["gg_id"] = 0;
+		reply["pid"] = new int[0];
+		reply["psid"] = new int[0];
+		reply["pp"] = new object[0];
 		return reply;
 	}
 }
