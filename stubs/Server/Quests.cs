@@ -26,7 +26,7 @@ public static class Quests
 		case "game/BattleMenu.do":
 			return BattleMenu(player);
 		case "game/QuestList.do":
-			return QuestList(player, Int(GameCalls.Field(form, "tab")));
+			return QuestList(player, GameCalls.Number(form, "tab"));
 		case "game/UserHelp.do":
 			return UserHelp(player, players);
 		case "game/UserPartyList.do":
@@ -35,7 +35,7 @@ public static class Quests
 			Dictionary<string, object> parties = GameCalls.Ok();
 			parties["party"] = Units.Parties(player);
 			parties["main_pt"] = player.main_party;
-			parties["disp_party_no"] = Int(GameCalls.Field(form, "party_no"));
+			parties["disp_party_no"] = GameCalls.Number(form, "party_no");
 			parties["cost"] = 0;
 			parties["end_time"] = 0;
 			return parties;
@@ -45,7 +45,7 @@ public static class Quests
 			stamina["stamina"] = new Dictionary<string, object> { { "st", player.st }, { "st_max", player.st_max }, { "st_time", 0 }, { "st_time_max", 0 } };
 			return stamina;
 		case "game/UserCardDetail.do":
-			return CardDetail(player, Int(GameCalls.Field(form, "user_id")), Long(GameCalls.Field(form, "uniq_id")), players);
+			return CardDetail(player, GameCalls.Number(form, "user_id"), Long(GameCalls.Field(form, "uniq_id")), players);
 		case "game/MenuAlbumSenario.do":
 			// GameMenuAlbumSenarioResponse: the story album of the option list: the tutorial's
 			// quests and the story quests the player has cleared, and the event scenarios
@@ -58,17 +58,11 @@ public static class Quests
 		case "game/UserMissionList.do":
 			return MissionList(player);
 		case "game/UserMissionGetPrize.do":
-			return MissionPrize(player, Int(GameCalls.Field(form, "id")), players);
+			return MissionPrize(player, GameCalls.Number(form, "id"), players);
 		case "game/QuestPlay.do":
-			return QuestPlay(player, Int(GameCalls.Field(form, "qid")), players);
+			return QuestPlay(player, GameCalls.Number(form, "qid"), players);
 		}
 		return null;
-	}
-
-	private static int Int(string text)
-	{
-		int value;
-		return int.TryParse(text, out value) ? value : 0;
 	}
 
 	private static long Long(string text)
@@ -148,30 +142,6 @@ public static class Quests
 		return player.played_quests.Contains(qid) ? 0 : -1;
 	}
 
-	// SSvUserStatus: the player's figures that the quest screens show.
-	public static Dictionary<string, object> User(Player player)
-	{
-		return new Dictionary<string, object>
-		{
-			{ "name", player.name },
-			{ "rank", player.rank },
-			{ "exp", player.exp },
-			{ "exp_next", player.rank * 100 },
-			{ "st", player.st },
-			{ "st_max", player.st_max },
-			{ "st_time", 0 },
-			{ "st_time_max", 0 },
-			{ "cost_max", 50 + player.rank },
-			{ "cp_buy", 0 },
-			{ "cp_free", player.cp_free },
-			{ "i_list", Items.Inventory(player) },
-			{ "card", player.cards.Count },
-			{ "card_max", Units.CardMax },
-			{ "parts", player.parts.Count },
-			{ "parts_max", Units.PartsMax },
-		};
-	}
-
 	// GameQuestListResponse: the open quests of the tab (1 story; the stand-in has no quests of the
 	// other tabs) with the player's status of each, and how many are not started yet.
 	private static Dictionary<string, object> QuestList(Player player, int tab)
@@ -195,7 +165,7 @@ public static class Quests
 			}
 		}
 		Dictionary<string, object> reply = GameCalls.Ok();
-		reply["user"] = User(player);
+		reply["user"] = GameCalls.User(player);
 		reply["list"] = list;
 		reply["c_list"] = new object[0];
 		reply["ap_list"] = new object[0];
