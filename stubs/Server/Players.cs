@@ -41,6 +41,9 @@ public class Player
 	public int day_sorties { get; set; }
 	public int day_stamina { get; set; }
 	public List<int> missions_received { get; set; } = new List<int>();
+	// when (unix seconds) the stamina last changed below its ceiling, from which it recovers one
+	// point every Quests.StaminaSeconds
+	public long st_at { get; set; }
 
 	// ITEMS group: the items owned (ItemDef id -> count; money is the gold item, medals the arena
 	// medal item) and the released contents whose notice the player has seen.

@@ -19,6 +19,36 @@ public static class Quests
 	private const int ArenaRank = 11;
 	private const int ConquestRank = 12;
 
+	// Stamina recovers one point every this many seconds up to the player's ceiling.
+	public const int StaminaSeconds = 180;
+
+	// Brings the player's stamina up to now (the points recovered since st_at).
+	public static void RecoverStamina(Player player)
+	{
+		long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		if (player.st >= player.st_max)
+		{
+			player.st_at = now;
+			return;
+		}
+		long gained = (now - player.st_at) / StaminaSeconds;
+		player.st = (int)Math.Min(player.st_max, player.st + gained);
+		player.st_at = player.st >= player.st_max ? now : player.st_at + gained * StaminaSeconds;
+	}
+
+	// Seconds to the next point of stamina (st_time), and to a full ceiling (st_time_max); 0 when full.
+	public static int StaminaTime(Player player)
+	{
+		RecoverStamina(player);
+		return player.st >= player.st_max ? 0 : StaminaSeconds - (int)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() - player.st_at);
+	}
+
+	public static int StaminaTimeMax(Player player)
+	{
+		int next = StaminaTime(player);
+		return next == 0 ? 0 : next + StaminaSeconds * (player.st_max - player.st - 1);
+	}
+
 	public static Dictionary<string, object> Call(string call, Player player, Dictionary<string, string> form, Players players)
 	{
 		switch (call)
@@ -42,7 +72,8 @@ public static class Quests
 		case "game/UserStamina.do":
 			// GameUserStaminaResponse: the stamina the party window shows against the quest's cost
 			Dictionary<string, object> stamina = GameCalls.Ok();
-			stamina["stamina"] = new Dictionary<string, object> { { "st", player.st }, { "st_max", player.st_max }, { "st_time", 0 }, { "st_time_max", 0 } };
+			int stTime = StaminaTime(player);
+			stamina["stamina"] = new Dictionary<string, object> { { "st", player.st }, { "st_max", player.st_max }, { "st_time", stTime }, { "st_time_max", StaminaTimeMax(player) } };
 			return stamina;
 		case "game/UserCardDetail.do":
 			return CardDetail(player, GameCalls.Number(form, "user_id"), Long(GameCalls.Field(form, "uniq_id")), players);
@@ -271,9 +302,14 @@ public static class Quests
 		}
 		JsonElement quest = found.Value;
 		int cost = Int(quest, "stamina");
+		RecoverStamina(player);
 		if (player.st < cost)
 		{
 			return GameCalls.Error("not enough stamina");
+		}
+		if (player.st >= player.st_max)
+		{
+			player.st_at = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		}
 		player.st -= cost;
 		Today(player);
