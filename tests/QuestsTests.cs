@@ -94,4 +94,27 @@ public class QuestsTests
 			Assert.Matches("\"missions_received\": \\[\\s*1001", run.Saved);
 		}
 	}
+
+	// The sortie's check of the stamina: four sorties of Ambush (5 stamina, a player alone, so the
+	// party window opens without supporters) spend the 20 a new player has, and the fifth choice
+	// opens the game's stamina recovery window instead of team confirmation.
+	[Fact]
+	public void ASortieWithoutEnoughStaminaOpensTheGamesRecoveryWindow()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string ambush = Sortie + "tap " + Episodes + "/0002;wait 3;tap " + Episodes + "/0002/grid/0000/selectBtn;wait 20;";
+			string setOff = "tap " + Root + "/panel_user_party_window/m_btnSetOff;wait 30";
+			run.Play(MyPage + ambush + setOff);
+			for (int i = 0; i < 3; i++)
+			{
+				run.Play(GameRun.Login + ambush + setOff);
+			}
+			Assert.Contains("\"st\": 0,", run.Saved);
+			string s = run.Play(GameRun.Login + ambush + "show");
+			Assert.Contains("stamina label=\"0/20\"", s);
+			Assert.Contains("titleLabel label=\"QUEST_SELECT_LACK_CP_SELECT_ITEM_TITLE\"", s);
+			Assert.DoesNotContain("team_confirmation", s);
+		}
+	}
 }
