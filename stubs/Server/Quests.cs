@@ -19,6 +19,36 @@ public static class Quests
 	private const int ArenaRank = 11;
 	private const int ConquestRank = 12;
 
+	// Stamina recovers one point every this many seconds up to the player's ceiling.
+	public const int StaminaSeconds = 180;
+
+	// Brings the player's stamina up to now (the points recovered since st_at).
+	public static void RecoverStamina(Player player)
+	{
+		long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		if (player.st >= player.st_max)
+		{
+			player.st_at = now;
+			return;
+		}
+		long gained = (now - player.st_at) / StaminaSeconds;
+		player.st = (int)Math.Min(player.st_max, player.st + gained);
+		player.st_at = player.st >= player.st_max ? now : player.st_at + gained * StaminaSeconds;
+	}
+
+	// Seconds to the next point of stamina (st_time), and to a full ceiling (st_time_max); 0 when full.
+	public static int StaminaTime(Player player)
+	{
+		RecoverStamina(player);
+		return player.st >= player.st_max ? 0 : StaminaSeconds - (int)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() - player.st_at);
+	}
+
+	public static int StaminaTimeMax(Player player)
+	{
+		int next = StaminaTime(player);
+		return next == 0 ? 0 : next + StaminaSeconds * (player.st_max - player.st - 1);
+	}
+
 	public static Dictionary<string, object> Call(string call, Player player, Dictionary<string, string> form, Players players)
 	{
 		switch (call)
@@ -29,8 +59,47 @@ public static class Quests
 			return QuestList(player, GameCalls.Number(form, "tab"));
 		case "game/UserHelp.do":
 			return UserHelp(player, players);
+		case "game/UserPartyList.do":
+			// GameUserPartyListResponse: the parties of the party window that team confirmation
+			// opens, showing the asked one (-1: the main one)
+			Dictionary<string, object> parties = GameCalls.Ok();
+			parties["party"] = Units.Parties(player);
+			parties["main_pt"] = player.main_party;
+			parties["disp_party_no"] = GameCalls.Number(form, "party_no");
+			parties["cost"] = 0;
+			parties["end_time"] = 0;
+			return parties;
+		case "game/UserStamina.do":
+			// GameUserStaminaResponse: the stamina the party window shows against the quest's cost
+			Dictionary<string, object> stamina = GameCalls.Ok();
+			int stTime = StaminaTime(player);
+			stamina["stamina"] = new Dictionary<string, object> { { "st", player.st }, { "st_max", player.st_max }, { "st_time", stTime }, { "st_time_max", StaminaTimeMax(player) } };
+			return stamina;
+		case "game/UserCardDetail.do":
+			return CardDetail(player, GameCalls.Number(form, "user_id"), Long(GameCalls.Field(form, "uniq_id")), players);
+		case "game/MenuAlbumSenario.do":
+			// GameMenuAlbumSenarioResponse: the story album of the option list: the tutorial's
+			// quests and the story quests the player has cleared, and the event scenarios
+			// (quest_scenario rows, each with the folder of its story data)
+			Dictionary<string, object> album = GameCalls.Ok();
+			album["tu"] = TutorialQuests.Where(player.cleared_quests.Contains).ToArray();
+			album["st"] = player.cleared_quests.Where(q => !TutorialQuests.Contains(q)).OrderBy(q => q).ToArray();
+			album["ev"] = BaseData.Table("quest_scenario").Select(row => (object)new Dictionary<string, object> { { "id", Int(row, "id") }, { "name", "scenario_" + Int(row, "group") } }).ToArray();
+			return album;
+		case "game/UserMissionList.do":
+			return MissionList(player);
+		case "game/UserMissionGetPrize.do":
+			return MissionPrize(player, GameCalls.Number(form, "id"), players);
+		case "game/QuestPlay.do":
+			return QuestPlay(player, GameCalls.Number(form, "qid"), players);
 		}
 		return null;
+	}
+
+	private static long Long(string text)
+	{
+		long value;
+		return long.TryParse(text, out value) ? value : 0;
 	}
 
 	private static int Int(JsonElement row, string key)
@@ -188,6 +257,191 @@ public static class Quests
 		reply["member_list"] = new object[0];
 		reply["friend_list"] = new object[0];
 		reply["helper_list"] = Others(player, players).Select(p => (object)Helper(p)).ToArray();
+		return reply;
+	}
+
+	// GameUserCardDetailResponse: a unit card of the player (user_id -1) or of another player (a
+	// supporter's leader), as the party window's columns show it.
+	private static Dictionary<string, object> CardDetail(Player player, int userId, long uniqId, Players players)
+	{
+		Player owner = userId == -1 || userId == player.user_id ? player : Others(player, players).FirstOrDefault(p => p.user_id == userId);
+		OwnedCard card = owner == null ? null : owner.cards.FirstOrDefault(c => c.uniq_id == uniqId);
+		if (card == null || card.type != Units.CardTypeUnit)
+		{
+			return GameCalls.Error("no such unit card");
+		}
+		Dictionary<string, object> figures = Units.Card(owner, card);
+		JsonElement unit = BaseData.Table("unit").First(u => Int(u, "id") == card.bid);
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["type"] = Units.CardTypeUnit;
+		reply["maxlv"] = Units.MaxLevel(Int(unit, "rarity"), card.limit);
+		reply["unit"] = new Dictionary<string, object>
+		{
+			{ "uid", card.uniq_id }, { "bid", card.bid }, { "is_lock", card.is_lock }, { "lv", figures["lv"] }, { "limit", card.limit },
+			{ "exp", card.exp }, { "total", figures["total"] }, { "f1_lv", 1 }, { "m1_lv", 1 },
+		};
+		return reply;
+	}
+
+	// The chance that a drop slot's box (1 bronze, 2 silver, 3 gold) drops from its enemy.
+	private static double DropRate(int box)
+	{
+		return box == 3 ? 0.1 : box == 2 ? 0.3 : 0.5;
+	}
+
+	// GameQuestPlayResponse: the start of a quest the player has open. The quest's stamina is
+	// taken from the saved player (a player without it is refused) and the quest counts as
+	// started; the reply carries the enemy waves of the quest's enemy set (quest_wave rows) and the
+	// drops of its quest_drop row, each slot carried by one of the waves' enemies in turn.
+	private static Dictionary<string, object> QuestPlay(Player player, int qid, Players players)
+	{
+		JsonElement? found = Quest(qid);
+		if (found == null || !OpenQuests(player, Int(found.Value, "type")).Contains(qid))
+		{
+			return GameCalls.Error("quest not open");
+		}
+		JsonElement quest = found.Value;
+		int cost = Int(quest, "stamina");
+		RecoverStamina(player);
+		if (player.st < cost)
+		{
+			return GameCalls.Error("not enough stamina");
+		}
+		if (player.st >= player.st_max)
+		{
+			player.st_at = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+		player.st -= cost;
+		Today(player);
+		player.day_sorties++;
+		player.day_stamina += cost;
+		if (!player.cleared_quests.Contains(qid) && !player.played_quests.Contains(qid))
+		{
+			player.played_quests.Add(qid);
+		}
+		players.Save();
+
+		List<object> waves = new List<object>();
+		List<int> enemies = new List<int>();
+		foreach (JsonElement row in BaseData.Table("quest_wave").Where(w => Int(w, "enemy_set") == Int(quest, "enemy_id")))
+		{
+			Dictionary<string, object> wave = new Dictionary<string, object>();
+			foreach (JsonProperty field in row.EnumerateObject())
+			{
+				if (field.Name != "enemy_set")
+				{
+					wave[field.Name] = field.Value;
+				}
+			}
+			waves.Add(wave);
+			enemies.AddRange(row.GetProperty("enemy").EnumerateArray().Select(e => Int(e, "enemy_id")));
+		}
+
+		List<object> drops = new List<object>();
+		JsonElement dropRow = BaseData.Table("quest_drop").FirstOrDefault(d => d.GetProperty("i")[0].GetInt32() == qid);
+		if (dropRow.ValueKind == JsonValueKind.Object && enemies.Count > 0)
+		{
+			int[] i = dropRow.GetProperty("i").EnumerateArray().Select(v => v.GetInt32()).ToArray();
+			for (int slot = 0; slot < 4; slot++)
+			{
+				int box = i[1 + slot * 4], type = i[2 + slot * 4], id = i[3 + slot * 4], num = i[4 + slot * 4];
+				if (type == 0)
+				{
+					continue;
+				}
+				drops.Add(new Dictionary<string, object>
+				{
+					{ "id", slot + 1 }, { "rate", DropRate(box) }, { "enemy", enemies[slot % enemies.Count] }, { "box_type", box },
+					{ "prize_type", type }, { "prize_id", id }, { "prize_num", num },
+				});
+			}
+		}
+
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["enemy_wave"] = waves;
+		reply["drop_list"] = drops;
+		reply["rank_list"] = new object[0];
+		reply["drama"] = new object[0];
+		reply["fe_result"] = 0;
+		reply["event_id"] = 0;
+		reply["bgm_change"] = 0;
+		return reply;
+	}
+
+	// Starts the daily counts over on a new day.
+	private static void Today(Player player)
+	{
+		int day = int.Parse(DateTime.Now.ToString("yyyyMMdd"));
+		if (player.mission_day != day)
+		{
+			player.mission_day = day;
+			player.day_sorties = 0;
+			player.day_stamina = 0;
+			player.missions_received.RemoveAll(m => BaseData.Table("mission").Any(row => Int(row, "m_id") == m && Int(row, "mtype") == 2));
+		}
+	}
+
+	// A status mission's count (its ctype: 1 story quests cleared, 2 sorties today, 3 stamina used
+	// today), its status (0 under way, 1 reached and not received, 2 received) and its reward (cp,
+	// five a count it asks for).
+	private static Dictionary<string, object> Mission(Player player, JsonElement row)
+	{
+		int id = Int(row, "m_id");
+		int goal = Int(row, "c_val");
+		int ctype = Int(row, "ctype");
+		int count = ctype == 1 ? player.cleared_quests.Count : ctype == 2 ? player.day_sorties : ctype == 3 ? player.day_stamina : 0;
+		int status = player.missions_received.Contains(id) ? 2 : count >= goal ? 1 : 0;
+		return new Dictionary<string, object>
+		{
+			{ "m_id", id }, { "mtype", Int(row, "mtype") }, { "cnt", Math.Min(count, goal) }, { "status", status },
+			{ "topic", Text(row, "topic") }, { "hint", Text(row, "hint") }, { "attr", Int(row, "attr") },
+			{ "pp", new object[] { new Dictionary<string, object> { { "id", id }, { "idx", 1 }, { "p_type", 7 }, { "p_id", 0 }, { "p_num", goal * 5 }, { "name", string.Empty } } } },
+			{ "premium", 0 }, { "premium_num", 0 },
+		};
+	}
+
+	// GameUserMissionListResponse: the status missions of the mission rows with the player's
+	// progress; the daily ones reset at the end of the day (rtime).
+	private static Dictionary<string, object> MissionList(Player player)
+	{
+		Today(player);
+		List<Dictionary<string, object>> list = BaseData.Table("mission").Select(row => Mission(player, row)).ToList();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["list"] = list;
+		reply["rtime"] = new DateTimeOffset(DateTime.Now.Date.AddDays(1)).ToUnixTimeSeconds();
+		reply["edate"] = 0;
+		reply["pdate"] = 0;
+		reply["d_b_num"] = list.Count(m => (int)m["mtype"] == 2 && (int)m["status"] == 1);
+		reply["n_b_num"] = list.Count(m => (int)m["mtype"] == 0 && (int)m["status"] == 1);
+		reply["e_b_num"] = 0;
+		reply["prtime"] = 0;
+		reply["limit"] = 0;
+		return reply;
+	}
+
+	// GameUserMissionGetPrizeResponse: receives the reward of a reached mission (its cp goes to the
+	// saved player); one not reached or already received is refused (err 1).
+	private static Dictionary<string, object> MissionPrize(Player player, int id, Players players)
+	{
+		Today(player);
+		JsonElement row = BaseData.Table("mission").FirstOrDefault(m => Int(m, "m_id") == id);
+		Dictionary<string, object> reply = GameCalls.Ok();
+		int err = 1;
+		if (row.ValueKind == JsonValueKind.Object && (int)Mission(player, row)["status"] == 1)
+		{
+			player.missions_received.Add(id);
+			player.cp_free += Int(row, "c_val") * 5;
+			players.Save();
+			err = 0;
+		}
+		reply["err"] = err;
+		reply["e_err"] = 0;
+		reply["p_err"] = 0;
+		reply["id"] = new int[0];
+		reply["gg_id"] = 0;
+		reply["pid"] = new int[0];
+		reply["psid"] = new int[0];
+		reply["pp"] = new object[0];
 		return reply;
 	}
 }
