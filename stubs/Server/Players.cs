@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.Json;
 
 public class Player
@@ -85,19 +86,37 @@ public class Player
 	public Dictionary<int, int> gasha_steps { get; set; } = new Dictionary<int, int>();
 	public Dictionary<int, int> gasha_draws { get; set; } = new Dictionary<int, int>();
 	public long gasha_pickup_end { get; set; }
+
+	// GUILD group (stubs/Server/Guild.cs): the id of the player's guild (0: none)
+	public int guild_id { get; set; }
 }
 
 public class Players
 {
 	public readonly string File;
 	private readonly Dictionary<string, Player> byAccount;
+	// GUILD group: the guilds, saved in the same file under the key "guilds" beside the players
+	public List<Guild> Guilds = new List<Guild>();
+	private const string GuildsKey = "guilds";
 
 	public Players(string file)
 	{
 		File = file;
-		byAccount = System.IO.File.Exists(file)
-			? JsonSerializer.Deserialize<Dictionary<string, Player>>(System.IO.File.ReadAllText(file))
-			: new Dictionary<string, Player>();
+		byAccount = new Dictionary<string, Player>();
+		if (System.IO.File.Exists(file))
+		{
+			foreach (KeyValuePair<string, JsonElement> entry in JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(System.IO.File.ReadAllText(file)))
+			{
+				if (entry.Key == GuildsKey)
+				{
+					Guilds = entry.Value.Deserialize<List<Guild>>();
+				}
+				else
+				{
+					byAccount[entry.Key] = entry.Value.Deserialize<Player>();
+				}
+			}
+		}
 	}
 
 	public Player Find(string account)
@@ -191,6 +210,8 @@ public class Players
 
 	public void Save()
 	{
-		System.IO.File.WriteAllText(File, JsonSerializer.Serialize(byAccount, new JsonSerializerOptions { WriteIndented = true }));
+		Dictionary<string, object> saved = byAccount.ToDictionary(entry => entry.Key, entry => (object)entry.Value);
+		saved[GuildsKey] = Guilds;
+		System.IO.File.WriteAllText(File, JsonSerializer.Serialize(saved, new JsonSerializerOptions { WriteIndented = true }));
 	}
 }

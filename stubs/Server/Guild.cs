@@ -1,0 +1,492 @@
+// The game server's stand-in: the GUILD group's calls (guild intro, create, search, join requests,
+// the guild menu and its profile). The guilds are kept beside the players (Players.Guilds, saved in
+// the same file); a player's guild is its guild_id (0: none).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+// One guild: its profile, its members (user id -> authority, GuildDef: 1 master, 2 sub master,
+// 3 member), the players who asked to join and those who follow it.
+public class Guild
+{
+	public int id { get; set; }
+	public string name { get; set; }
+	public int title { get; set; }
+	public int condition { get; set; }
+	public int policy { get; set; }
+	public int approve { get; set; }
+	public int c_limit { get; set; }
+	public string comment { get; set; }
+	public int point { get; set; }
+	public int total_point { get; set; }
+	public long create_ts { get; set; }
+	public Dictionary<int, int> members { get; set; } = new Dictionary<int, int>();
+	public Dictionary<int, long> join_ts { get; set; } = new Dictionary<int, long>();
+	public Dictionary<int, long> requests { get; set; } = new Dictionary<int, long>();
+	public List<int> followers { get; set; } = new List<int>();
+}
+
+public static class Guilds
+{
+	public const int Master = 1;
+	public const int SubMaster = 2;
+	public const int Member = 3;
+	// the rank conditions a guild may set (GuildDef.GUILD_PROFILE_RANK_CONDITION_*)
+	private static readonly int[] Conditions = { 0, 30, 60, 90, 120 };
+
+	public static Dictionary<string, object> Call(string call, Player player, Dictionary<string, string> form, Players players)
+	{
+		switch (call)
+		{
+		case "game/GuildGet.do":
+			return Get(player, players);
+		case "game/GuildSearch.do":
+			return ConditionList(GameCalls.Ok());
+		case "game/GuildCreate.do":
+			return Create(player, form, players);
+		case "game/Guild.do":
+			return Top(player, Number(form, "guild_id"), players);
+		case "game/GuildSearchResult.do":
+			return SearchResult(player, form, players);
+		case "game/GuildJoinRequest.do":
+			return JoinRequest(player, Number(form, "guild_id"), players);
+		case "game/GuildGetJoinRequestList.do":
+			return RequestList(player, players);
+		case "game/GuildJoinRequestAccept.do":
+			return Answer(player, Number(form, "user_id"), true, players);
+		case "game/GuildJoinRequestReject.do":
+			return Answer(player, Number(form, "user_id"), false, players);
+		case "game/GuildGetMemberProfileList.do":
+			return MemberList(player, players);
+		case "game/GuildSetProfile.do":
+			return SetProfile(player, form, players);
+		case "game/GuildLeave.do":
+			return Leave(player, players);
+		}
+		return null;
+	}
+
+	private static int Number(Dictionary<string, string> form, string key)
+	{
+		int value;
+		return int.TryParse(GameCalls.Field(form, key), out value) ? value : 0;
+	}
+
+	private static long Now()
+	{
+		return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+	}
+
+	// A refusal the game shows in its error dialog and goes on from.
+	private static Dictionary<string, object> Refusal(string msg)
+	{
+		Dictionary<string, object> reply = GameCalls.Error(msg);
+		reply["res"] = 1;
+		return reply;
+	}
+
+	private static Dictionary<string, object> ConditionList(Dictionary<string, object> reply)
+	{
+		reply["condition_list"] = Conditions;
+		return reply;
+	}
+
+	public static Guild Of(Player player, Players players)
+	{
+		return player.guild_id == 0 ? null : players.Guilds.FirstOrDefault(g => g.id == player.guild_id);
+	}
+
+	// The guild's grade: the highest row of the guild_grade table whose points the guild has reached.
+	private static int Grade(Guild guild)
+	{
+		int grade = 1;
+		foreach (System.Text.Json.JsonElement row in BaseData.Table("guild_grade"))
+		{
+			if (guild.total_point >= row.GetProperty("rankup_point").GetInt32())
+			{
+				grade = Math.Max(grade, row.GetProperty("rank").GetInt32());
+			}
+		}
+		return grade;
+	}
+
+	private static int MaxMembers(Guild guild)
+	{
+		int grade = Grade(guild);
+		System.Text.Json.JsonElement row = BaseData.Table("guild_grade").FirstOrDefault(r => r.GetProperty("rank").GetInt32() == grade);
+		return row.ValueKind == System.Text.Json.JsonValueKind.Object ? row.GetProperty("max_member_num").GetInt32() : 10;
+	}
+
+	private static Dictionary<string, object> Get(Player player, Players players)
+	{
+		Guild guild = Of(player, players);
+		Dictionary<string, object> reply = ConditionList(GameCalls.Ok());
+		reply["guild_id"] = guild == null ? 0 : guild.id;
+		return reply;
+	}
+
+	private static Dictionary<string, object> Create(Player player, Dictionary<string, string> form, Players players)
+	{
+		string name = GameCalls.Field(form, "name") ?? string.Empty;
+		if (name.Trim().Length == 0)
+		{
+			return Refusal("Enter the guild's name.");
+		}
+		if (player.guild_id != 0)
+		{
+			return Refusal("You are already in a guild.");
+		}
+		if (players.Guilds.Any(g => string.Equals(g.name, name, StringComparison.OrdinalIgnoreCase)))
+		{
+			return Refusal("A guild of that name already exists.");
+		}
+		Guild guild = new Guild
+		{
+			id = players.Guilds.Count == 0 ? 1 : players.Guilds.Max(g => g.id) + 1,
+			name = name,
+			title = Number(form, "title"),
+			condition = Number(form, "condition"),
+			policy = Number(form, "policy"),
+			approve = Number(form, "approve"),
+			c_limit = Number(form, "chat_limit"),
+			comment = GameCalls.Field(form, "comment") ?? string.Empty,
+			create_ts = Now(),
+		};
+		guild.members[player.user_id] = Master;
+		guild.join_ts[player.user_id] = guild.create_ts;
+		players.Guilds.Add(guild);
+		player.guild_id = guild.id;
+		players.Save();
+		return GameCalls.Ok();
+	}
+
+	// SSvGuildMemberProfileList: a member with its rank, authority and the leader unit of its main
+	// party; what the viewer may do to it (leave itself, change its authority as the master).
+	private static Dictionary<string, object> MemberRow(Player member, Guild guild, Player viewer)
+	{
+		int authority = guild.members[member.user_id];
+		int mine;
+		guild.members.TryGetValue(viewer.user_id, out mine);
+		Dictionary<string, object> row = new Dictionary<string, object>
+		{
+			{ "user_id", member.user_id },
+			{ "name", member.name },
+			{ "rank", member.rank },
+			{ "authority", authority },
+			{ "lasttime", member.last_play },
+			{ "join_ts", guild.join_ts.ContainsKey(member.user_id) ? guild.join_ts[member.user_id] : guild.create_ts },
+			{ "comment", string.Empty },
+			{ "en_leave", member.user_id == viewer.user_id && authority != Master ? 1 : 0 },
+			{ "en_auth", mine == Master && member.user_id != viewer.user_id ? 1 : 0 },
+			{ "en_prf_edit", member.user_id == viewer.user_id ? 1 : 0 },
+		};
+		Leader(member, row);
+		return row;
+	}
+
+	// the leader unit of a player's main party (the card at its first position)
+	private static void Leader(Player member, Dictionary<string, object> row)
+	{
+		OwnedParty party = member.parties == null ? null : member.parties.FirstOrDefault(p => p.id == member.main_party);
+		OwnedCard leader = party == null || party.units.Length == 0 ? null : member.cards.FirstOrDefault(c => c.uniq_id == party.units[0]);
+		if (leader != null)
+		{
+			Dictionary<string, object> card = Units.Card(member, leader);
+			row["m_bid"] = card["bid"];
+			row["m_uid"] = card["uniq_id"];
+			row["m_lv"] = card["lv"];
+			row["m_total"] = card["total"];
+			row["i_bid"] = card["bid"];
+		}
+	}
+
+	private static object[] Members(Guild guild, Player viewer, Players players)
+	{
+		return guild.members.OrderBy(m => m.Value).ThenBy(m => m.Key)
+			.Select(m => players.ByUserId(m.Key)).Where(p => p != null)
+			.Select(p => (object)MemberRow(p, guild, viewer)).ToArray();
+	}
+
+	// SSvGuildJoinRequstList: the players who asked to join, for the master and sub masters.
+	private static object[] Requests(Guild guild, Player viewer, Players players)
+	{
+		int mine;
+		guild.members.TryGetValue(viewer.user_id, out mine);
+		bool may = mine == Master || mine == SubMaster;
+		return guild.requests.OrderBy(r => r.Value).Select(r => players.ByUserId(r.Key)).Where(p => p != null).Select(p =>
+		{
+			Dictionary<string, object> row = new Dictionary<string, object>
+			{
+				{ "user_id", p.user_id },
+				{ "name", p.name },
+				{ "rank", p.rank },
+				{ "lasttime", guild.requests[p.user_id] },
+				{ "comment", string.Empty },
+				{ "en_accept", may ? 1 : 0 },
+				{ "en_reject", may ? 1 : 0 },
+			};
+			Leader(p, row);
+			return (object)row;
+		}).ToArray();
+	}
+
+	private static object[] GradeList()
+	{
+		return BaseData.Table("guild_grade").Select(r => (object)new Dictionary<string, object>
+		{
+			{ "rank", r.GetProperty("rank").GetInt32() },
+			{ "open_point", r.GetProperty("rankup_point").GetInt32() },
+		}).ToArray();
+	}
+
+	// game/Guild.do: the guild of the id asked (0: the player's own).
+	private static Dictionary<string, object> Top(Player player, int guildId, Players players)
+	{
+		Guild guild = guildId == 0 ? Of(player, players) : players.Guilds.FirstOrDefault(g => g.id == guildId);
+		if (guild == null)
+		{
+			return Refusal("The guild does not exist.");
+		}
+		int mine;
+		bool member = guild.members.TryGetValue(player.user_id, out mine);
+		Player master = players.ByUserId(guild.members.First(m => m.Value == Master).Key);
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["is_myguild"] = member ? 1 : 0;
+		reply["guild_id"] = guild.id;
+		reply["name"] = guild.name;
+		reply["master_name"] = master == null ? string.Empty : master.name;
+		reply["mem_num"] = guild.members.Count;
+		reply["max_mem_num"] = MaxMembers(guild);
+		reply["grade"] = Grade(guild);
+		reply["title"] = guild.title;
+		reply["condition"] = guild.condition;
+		reply["policy"] = guild.policy;
+		reply["approve"] = guild.approve;
+		reply["c_limit"] = guild.c_limit;
+		reply["authority"] = member ? mine : 0;
+		reply["comment"] = guild.comment;
+		reply["mem_list"] = Members(guild, player, players);
+		reply["req_list"] = member ? Requests(guild, player, players) : new object[0];
+		reply["is_flw"] = guild.followers.Contains(player.user_id) ? 1 : 0;
+		reply["flwr_num"] = guild.followers.Count;
+		reply["en_join_req"] = !member && player.guild_id == 0 && !guild.requests.ContainsKey(player.user_id) ? 1 : 0;
+		reply["en_flw"] = member ? 0 : 1;
+		reply["en_sch"] = member ? 1 : 0;
+		reply["en_prf_edit"] = mine == Master || mine == SubMaster ? 1 : 0;
+		reply["en_mem_list"] = 1;
+		reply["en_req_list"] = mine == Master || mine == SubMaster ? 1 : 0;
+		reply["en_cam_list"] = 0;
+		reply["flw_gid_list"] = players.Guilds.Where(g => g.followers.Contains(player.user_id)).Select(g => g.id).ToArray();
+		reply["point"] = guild.point;
+		reply["total_point"] = guild.total_point;
+		reply["grade_list"] = GradeList();
+		reply["create_ts"] = guild.create_ts;
+		reply["en_guild_arena"] = 0;
+		return reply;
+	}
+
+	// SSvGuildList: a guild as the search shows it.
+	private static Dictionary<string, object> ListRow(Guild guild, Player viewer, Players players)
+	{
+		long last = guild.members.Keys.Select(id => players.ByUserId(id)).Where(p => p != null).Select(p => p.last_play).DefaultIfEmpty(guild.create_ts).Max();
+		return new Dictionary<string, object>
+		{
+			{ "guild_id", guild.id },
+			{ "name", guild.name },
+			{ "mem_num", guild.members.Count },
+			{ "max_mem_num", MaxMembers(guild) },
+			{ "grade", Grade(guild) },
+			{ "point", guild.point },
+			{ "title", guild.title },
+			{ "condition", guild.condition },
+			{ "policy", guild.policy },
+			{ "approve", guild.approve },
+			{ "c_limit", guild.c_limit },
+			{ "lasttime", last },
+			{ "comment", guild.comment },
+			{ "flwr_num", guild.followers.Count },
+			{ "en_join_req", viewer.guild_id == 0 && !guild.requests.ContainsKey(viewer.user_id) && guild.members.Count < MaxMembers(guild) ? 1 : 0 },
+			{ "en_flw", guild.members.ContainsKey(viewer.user_id) || guild.followers.Contains(viewer.user_id) ? 0 : 1 },
+			{ "is_active", 1 },
+			{ "create_ts", guild.create_ts },
+		};
+	}
+
+	// The search by the game's conditions: a part of the name, the title (0 any), the rank condition,
+	// policy, approval and chat limit (-1 any); rec_sch 1 gives the guilds the player's rank may join.
+	private static Dictionary<string, object> SearchResult(Player player, Dictionary<string, string> form, Players players)
+	{
+		string name = GameCalls.Field(form, "name") ?? string.Empty;
+		int title = Number(form, "title");
+		int condition = Number(form, "condition");
+		int policy = Number(form, "policy");
+		int approve = Number(form, "approve");
+		int chatLimit = Number(form, "chat_limit");
+		int start = Number(form, "start");
+		int end = Number(form, "end");
+		bool recommended = Number(form, "rec_sch") == 1;
+		IEnumerable<Guild> found = players.Guilds.Where(g => !g.members.ContainsKey(player.user_id));
+		if (recommended)
+		{
+			found = found.Where(g => g.condition <= player.rank);
+		}
+		else
+		{
+			found = found.Where(g => (name.Length == 0 || g.name.IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0)
+				&& (title <= 0 || g.title == title)
+				&& (condition <= 0 || g.condition == condition)
+				&& (policy < 0 || g.policy == policy)
+				&& (approve < 0 || g.approve == approve)
+				&& (chatLimit < 0 || g.c_limit == chatLimit));
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["guild_list"] = found.OrderBy(g => g.id).Skip(Math.Max(start, 0)).Take(end > start ? end - start : 50)
+			.Select(g => (object)ListRow(g, player, players)).ToArray();
+		return reply;
+	}
+
+	// Asking to join: a guild that approves by itself takes the player at once (is_join 1); the
+	// other kind keeps the request for its master.
+	private static Dictionary<string, object> JoinRequest(Player player, int guildId, Players players)
+	{
+		Guild guild = players.Guilds.FirstOrDefault(g => g.id == guildId);
+		if (guild == null)
+		{
+			return Refusal("The guild does not exist.");
+		}
+		if (player.guild_id != 0)
+		{
+			return Refusal("You are already in a guild.");
+		}
+		if (player.rank < guild.condition)
+		{
+			return Refusal("Your rank does not meet the guild's condition.");
+		}
+		if (guild.members.Count >= MaxMembers(guild))
+		{
+			return Refusal("The guild is full.");
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		if (guild.approve == 1)
+		{
+			Join(player, guild, players);
+			reply["is_join"] = 1;
+		}
+		else
+		{
+			guild.requests[player.user_id] = Now();
+			reply["is_join"] = 0;
+		}
+		players.Save();
+		return reply;
+	}
+
+	private static void Join(Player player, Guild guild, Players players)
+	{
+		guild.members[player.user_id] = Member;
+		guild.join_ts[player.user_id] = Now();
+		player.guild_id = guild.id;
+		foreach (Guild other in players.Guilds)
+		{
+			other.requests.Remove(player.user_id);
+		}
+	}
+
+	private static Dictionary<string, object> RequestList(Player player, Players players)
+	{
+		Guild guild = Of(player, players);
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["req_list"] = guild == null ? new object[0] : Requests(guild, player, players);
+		return reply;
+	}
+
+	// The master (or a sub master) accepts or refuses a request; the reply gives the lists after it.
+	private static Dictionary<string, object> Answer(Player player, int userId, bool accept, Players players)
+	{
+		Guild guild = Of(player, players);
+		int mine = 0;
+		if (guild == null || !guild.members.TryGetValue(player.user_id, out mine) || (mine != Master && mine != SubMaster))
+		{
+			return Refusal("Only the guild's master can answer requests.");
+		}
+		Player asker = players.ByUserId(userId);
+		if (asker == null || !guild.requests.ContainsKey(userId))
+		{
+			return Refusal("The request is no longer there.");
+		}
+		guild.requests.Remove(userId);
+		if (accept)
+		{
+			if (asker.guild_id != 0)
+			{
+				players.Save();
+				return Refusal("The player has joined another guild.");
+			}
+			if (guild.members.Count >= MaxMembers(guild))
+			{
+				return Refusal("The guild is full.");
+			}
+			Join(asker, guild, players);
+		}
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["mem_list"] = Members(guild, player, players);
+		reply["req_list"] = Requests(guild, player, players);
+		return reply;
+	}
+
+	private static Dictionary<string, object> MemberList(Player player, Players players)
+	{
+		Guild guild = Of(player, players);
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["mem_list"] = guild == null ? new object[0] : Members(guild, player, players);
+		return reply;
+	}
+
+	// The profile edit (the name stays; the game sends it empty).
+	private static Dictionary<string, object> SetProfile(Player player, Dictionary<string, string> form, Players players)
+	{
+		Guild guild = Of(player, players);
+		int mine = 0;
+		if (guild == null || !guild.members.TryGetValue(player.user_id, out mine) || (mine != Master && mine != SubMaster))
+		{
+			return Refusal("Only the guild's master can edit its profile.");
+		}
+		string name = GameCalls.Field(form, "name") ?? string.Empty;
+		if (name.Length > 0)
+		{
+			guild.name = name;
+		}
+		guild.title = Number(form, "title");
+		guild.condition = Number(form, "condition");
+		guild.policy = Number(form, "policy");
+		guild.approve = Number(form, "approve");
+		guild.c_limit = Number(form, "chat_limit");
+		guild.comment = GameCalls.Field(form, "comment") ?? string.Empty;
+		players.Save();
+		return GameCalls.Ok();
+	}
+
+	// Leaving: the master cannot leave while others remain; the last member's leaving ends the guild.
+	private static Dictionary<string, object> Leave(Player player, Players players)
+	{
+		Guild guild = Of(player, players);
+		if (guild == null)
+		{
+			return Refusal("You are not in a guild.");
+		}
+		if (guild.members[player.user_id] == Master && guild.members.Count > 1)
+		{
+			return Refusal("The master cannot leave while the guild has members.");
+		}
+		guild.members.Remove(player.user_id);
+		guild.join_ts.Remove(player.user_id);
+		player.guild_id = 0;
+		if (guild.members.Count == 0)
+		{
+			players.Guilds.Remove(guild);
+		}
+		players.Save();
+		return GameCalls.Ok();
+	}
+}
