@@ -211,7 +211,10 @@ public class Players
 	public void Save()
 	{
 		Dictionary<string, object> saved = byAccount.ToDictionary(entry => entry.Key, entry => (object)entry.Value);
-		saved[GuildsKey] = Guilds;
+		if (Guilds.Count > 0)
+		{
+			saved[GuildsKey] = Guilds;
+		}
 		System.IO.File.WriteAllText(File, JsonSerializer.Serialize(saved, new JsonSerializerOptions { WriteIndented = true }));
 	}
 }

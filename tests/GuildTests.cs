@@ -1,0 +1,89 @@
+using System.Linq;
+using System.Text.Json;
+using Xunit;
+
+// The guild scenes from the launcher's guild button: the intro of a player without a guild, the
+// create scene (name typed, settings from the drum rolls) and its confirmation, the guild menu; the
+// search, a join request from another device (game3, while game2 makes a second guild) and the master accepting it in the request list.
+public class GuildTests
+{
+	const string R = GameRun.Root;
+	// the README's first start, with more time for the first download on a busy machine
+	static readonly string MyPage = GameRun.MyPage.Replace("wait 15;", "wait 40;");
+	const string Guild = "tap " + R + "/panel_my_page/launcherBtn;wait 3;tap " + R + "/panel_launcher/m_btnForce;wait 15;";
+	const string Create = R + "/panel_guild_intro_formation/";
+	const string Search = R + "/panel_guild_intro_search/";
+	const string Requests = R + "/panel_guild_intro_search_member/";
+	const string Ok = "tap " + R + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 2;";
+	const string Yes = "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 5;";
+
+	// creates the guild `name` from the intro: the favourite title (the drum roll's first entry) and,
+	// with manual, the approval set to the master's (the approval drum roll's first entry)
+	static string CreateGuild(string name, bool manual)
+	{
+		return "tap " + R + "/panel_guild_introduction/createActionBtn;wait 10;type " + Create + "labelGuildName " + name + ";"
+			+ "tap " + Create + "favoriteActionBtn;wait 3;tap " + R + "/panel_num_select_guild_large/okBtn;wait 3;"
+			+ (manual ? "tap " + Create + "approvalActionBtn;wait 3;tap " + R + "/panel_num_select_guild/scrollList/centerChild/000;wait 2;tap " + R + "/panel_num_select_guild/okBtn;wait 3;" : "")
+			+ "tap " + Create + "decisionActionBtn;wait 10;tap " + R + "/panel_guild_intro_formation_confirmation/decisionActionBtn;wait 20;";
+	}
+
+	static JsonElement Saved(GameRun run, string key)
+	{
+		return JsonDocument.Parse(run.Saved).RootElement.GetProperty(key);
+	}
+
+	static JsonElement Player(GameRun run, string name)
+	{
+		return JsonDocument.Parse(run.Saved).RootElement.EnumerateObject().Where(p => p.Name != "guilds").Select(p => p.Value).First(p => p.GetProperty("name").GetString() == name);
+	}
+
+	[Fact]
+	public void CreatingAGuildFromTheIntroMakesThePlayerItsMaster()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(MyPage + Guild + "show;tap " + R + "/panel_guild_introduction/createActionBtn;wait 10;tap " + Create + "decisionActionBtn;wait 2;show;" + Ok + CreateGuild("Blue Wolves", false) + "show");
+			Assert.Contains("panel_guild_introduction", s);
+			Assert.Contains("title label=\"GUILD_INTRO_TOP_BAR_TITLE\"", s);
+			// an empty name: the game's own caution
+			Assert.Contains("m_message label=\"GUILD_CREATE_NAME_ENTRY_CAUTION_MESSAGE\"", s);
+			// the guild menu with what the stand-in made
+			Assert.Contains("labelGuildName label=\"Blue Wolves\"", s);
+			Assert.Contains("labelMasterName label=\"Player1\"", s);
+			Assert.Contains("labelBelong label=\"1/10\"", s);
+			JsonElement guild = Saved(run, "guilds")[0];
+			Assert.Equal("Blue Wolves", guild.GetProperty("name").GetString());
+			Assert.Equal(1, guild.GetProperty("title").GetInt32());
+			Assert.Equal(1, guild.GetProperty("members").GetProperty("1").GetInt32());
+			Assert.Equal(guild.GetProperty("id").GetInt32(), Player(run, "Player1").GetProperty("guild_id").GetInt32());
+		}
+	}
+
+	[Fact]
+	public void AJoinRequestFromTheSearchIsAcceptedByTheMaster()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(MyPage + Guild + CreateGuild("Blue Wolves", true));
+			run.Play(MyPage + Guild + CreateGuild("Red Wolves", false), "game2");
+			string asked = run.Play(MyPage + Guild + "tap " + R + "/panel_guild_introduction/searchActionBtn;wait 10;type " + Search + "labelGuildName Wolves;tap " + Search + "decisionActionBtn;wait 8;show;"
+				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinActionBtn;wait 2;" + Yes + "show", "game3");
+			Assert.Contains("labelGuildName label=\"Blue Wolves\"", asked);
+			Assert.Contains("labelGuildName label=\"Red Wolves\"", asked);
+			Assert.Contains("labelApproval label=\"GUILD_INFO_APPROVAL_MANUAL\"", asked);
+			Assert.Contains("guildJoiningInfoRoot", asked);
+			Assert.True(Saved(run, "guilds")[0].GetProperty("requests").TryGetProperty("3", out _));
+			Assert.Equal(0, Player(run, "Player3").GetProperty("guild_id").GetInt32());
+
+			string accepted = run.Play(GameRun.Login + Guild + "tap " + R + "/panel_guild_top/applyingListActionBtn;wait 3;show;tap " + Requests + "listRoot/000/guildAdmissionActionBtn;wait 5;show;" + Ok + "wait 3;show");
+			Assert.Contains("labelTitle label=\"GUILD_REQUEST_LIST_WIN_REQUEST_TITLE\"", accepted);
+			Assert.Contains("labelName1 label=\"Player3\"", accepted);
+			Assert.Contains("m_caption label=\"GUILD_REQUEST_ADMISSION_SUCCESS_TITLE\"", accepted);
+			Assert.Contains("labelApplyingListActionBat label=\"0\"", accepted);
+			JsonElement guild = Saved(run, "guilds")[0];
+			Assert.Equal(3, guild.GetProperty("members").GetProperty("3").GetInt32());
+			Assert.False(guild.GetProperty("requests").TryGetProperty("3", out _));
+			Assert.Equal(guild.GetProperty("id").GetInt32(), Player(run, "Player3").GetProperty("guild_id").GetInt32());
+		}
+	}
+}
