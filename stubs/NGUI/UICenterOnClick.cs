@@ -1,12 +1,20 @@
 // Stand-in for NGUI's UICenterOnClick: a click on the object centres it through the UICenterOnChild
-// of its parents (as a drum roll's entries do).
+// of its parents (as a drum roll's entries do). The parents are searched with GetComponents, which
+// adds nothing to a placeholder parent.
 using UnityEngine;
 
 public class UICenterOnClick : MonoBehaviour
 {
 	void OnClick()
 	{
-		UICenterOnChild center = NGUITools.FindInParents<UICenterOnChild>(gameObject);
-		if (center != null && center.enabled) center.CenterOn(transform);
+		for (Transform t = transform.parent; t != null; t = t.parent)
+		{
+			UICenterOnChild[] centers = t.GetComponents<UICenterOnChild>();
+			if (centers.Length > 0)
+			{
+				if (centers[0].enabled) centers[0].CenterOn(transform);
+				return;
+			}
+		}
 	}
 }
