@@ -4,7 +4,8 @@ using Xunit;
 
 // The guild scenes from the launcher's guild button: the intro of a player without a guild, the
 // create scene (name typed, settings from the drum rolls) and its confirmation, the guild menu; the
-// search, a join request from another device (game3, while game2 makes a second guild) and the master accepting it in the request list.
+// search, a join request from another device (game3, while game2 makes a second guild) and the master accepting it in the request list;
+// the members' list and the profile edit of the menu.
 public class GuildTests
 {
 	const string R = GameRun.Root;
@@ -14,6 +15,8 @@ public class GuildTests
 	const string Create = R + "/panel_guild_intro_formation/";
 	const string Search = R + "/panel_guild_intro_search/";
 	const string Requests = R + "/panel_guild_intro_search_member/";
+	const string Bottom = R + "/panel_guild_top/bottomMenuParent/panel_guild_frame_bottom(Clone)/";
+	const string Profile = R + "/panel_guild_profile_edit/";
 	const string Ok = "tap " + R + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 2;";
 	const string Yes = "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 5;";
 
@@ -84,6 +87,33 @@ public class GuildTests
 			Assert.Equal(3, guild.GetProperty("members").GetProperty("3").GetInt32());
 			Assert.False(guild.GetProperty("requests").TryGetProperty("3", out _));
 			Assert.Equal(guild.GetProperty("id").GetInt32(), Player(run, "Player3").GetProperty("guild_id").GetInt32());
+		}
+	}
+
+	[Fact]
+	public void TheMenuListsTheMembersAndItsProfileEditIsSaved()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(MyPage + Guild + CreateGuild("Blue Wolves", false));
+			// a guild that approves by itself takes the searching player at once, into its menu
+			string joined = run.Play(MyPage + Guild + "tap " + R + "/panel_guild_introduction/searchActionBtn;wait 10;type " + Search + "labelGuildName blue;tap " + Search + "decisionActionBtn;wait 8;"
+				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinActionBtn;wait 2;" + Yes + "wait 15;show", "game2");
+			Assert.Contains("labelBelong label=\"2/10\"", joined);
+			Assert.Contains("labelMasterName label=\"Player1\"", joined);
+			Assert.Equal(3, Saved(run, "guilds")[0].GetProperty("members").GetProperty("2").GetInt32());
+
+			string edited = run.Play(GameRun.Login + Guild + "tap " + Bottom + "memberListBtn;wait 3;show;tap " + Requests + "closeBtn;wait 3;"
+				+ "tap " + Bottom + "profileBtn;wait 10;type " + Profile + "inputComment We fly at dusk;tap " + Profile + "policyActionBtn;wait 3;"
+				+ "tap " + R + "/panel_num_select_guild/scrollList/centerChild/002;wait 2;tap " + R + "/panel_num_select_guild/okBtn;wait 3;tap " + Profile + "decisionActionBtn;wait 10;show");
+			Assert.Contains("labelTitle label=\"GUILD_REQUEST_LIST_WIN_MEMBER_TITLE\"", edited);
+			Assert.Contains("labelName1 label=\"Player1\"", edited);
+			Assert.Contains("labelName1 label=\"Player2\"", edited);
+			Assert.Contains("labelComment label=\"We fly at dusk\"", edited);
+			Assert.Contains("labelPolicy label=\"GUILD_INFO_POLICY_CONQUEST\"", edited);
+			JsonElement guild = Saved(run, "guilds")[0];
+			Assert.Equal("We fly at dusk", guild.GetProperty("comment").GetString());
+			Assert.Equal(2, guild.GetProperty("policy").GetInt32());
 		}
 	}
 }
