@@ -62,6 +62,10 @@ public static class Guilds
 			return SetProfile(player, form, players);
 		case "game/GuildLeave.do":
 			return Leave(player, players);
+		case "game/GuildArenaMatchList.do":
+			return ArenaMatchList(player, Number(form, "guild_id"), players);
+		case "game/GuildArenaLog.do":
+			return ArenaLog();
 		}
 		return null;
 	}
@@ -281,7 +285,7 @@ public static class Guilds
 		reply["total_point"] = guild.total_point;
 		reply["grade_list"] = GradeList();
 		reply["create_ts"] = guild.create_ts;
-		reply["en_guild_arena"] = 0;
+		reply["en_guild_arena"] = member ? 1 : 0;
 		return reply;
 	}
 
@@ -488,5 +492,41 @@ public static class Guilds
 		}
 		players.Save();
 		return GameCalls.Ok();
+	}
+
+	// The guild battle's opponents (SSvGuildArenaMatchData): the other members of the guild asked
+	// (0: the player's own), with the leader unit of their main parties.
+	private static Dictionary<string, object> ArenaMatchList(Player player, int guildId, Players players)
+	{
+		Guild guild = guildId == 0 ? Of(player, players) : players.Guilds.FirstOrDefault(g => g.id == guildId);
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["list"] = guild == null ? new object[0] : guild.members.Where(m => m.Key != player.user_id).OrderBy(m => m.Key)
+			.Select(m => players.ByUserId(m.Key)).Where(p => p != null).Select(p =>
+			{
+				Dictionary<string, object> row = new Dictionary<string, object>
+				{
+					{ "user_id", p.user_id },
+					{ "rank", p.rank },
+					{ "name", p.name },
+					{ "comment", string.Empty },
+					{ "authority", guild.members[p.user_id] },
+					{ "lasttime", p.last_play },
+					{ "pc_bid", p.captain_bid },
+					{ "stamina", p.st },
+				};
+				Dictionary<string, object> leader = new Dictionary<string, object>();
+				Leader(p, leader);
+				row["leader_bid"] = leader.ContainsKey("m_bid") ? leader["m_bid"] : 0;
+				return (object)row;
+			}).ToArray();
+		return reply;
+	}
+
+	// The guild battles fought: none are kept yet, so the log is empty.
+	private static Dictionary<string, object> ArenaLog()
+	{
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["list"] = new object[0];
+		return reply;
 	}
 }
