@@ -5,7 +5,7 @@ using Xunit;
 // The guild scenes from the launcher's guild button: the intro of a player without a guild, the
 // create scene (name typed, settings from the drum rolls) and its confirmation, the guild menu; the
 // search, a join request from another device (game3, while game2 makes a second guild) and the master accepting it in the request list;
-// the members' list and the profile edit of the menu.
+// the members' list and the profile edit of the menu; the guild battle menu's opponents.
 public class GuildTests
 {
 	const string R = GameRun.Root;
@@ -54,6 +54,8 @@ public class GuildTests
 			Assert.Contains("labelGuildName label=\"Blue Wolves\"", s);
 			Assert.Contains("labelMasterName label=\"Player1\"", s);
 			Assert.Contains("labelBelong label=\"1/10\"", s);
+			// the mascot scene loaded beside the menu
+			Assert.Contains("panel_guild_charactor_olive", s);
 			JsonElement guild = Saved(run, "guilds")[0];
 			Assert.Equal("Blue Wolves", guild.GetProperty("name").GetString());
 			Assert.Equal(1, guild.GetProperty("title").GetInt32());
@@ -114,6 +116,21 @@ public class GuildTests
 			JsonElement guild = Saved(run, "guilds")[0];
 			Assert.Equal("We fly at dusk", guild.GetProperty("comment").GetString());
 			Assert.Equal(2, guild.GetProperty("policy").GetInt32());
+		}
+	}
+
+	[Fact]
+	public void TheGuildBattleMenuListsTheOtherMembers()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(MyPage + Guild + CreateGuild("Blue Wolves", false));
+			run.Play(MyPage + Guild + "tap " + R + "/panel_guild_introduction/searchActionBtn;wait 10;type " + Search + "labelGuildName blue;tap " + Search + "decisionActionBtn;wait 8;"
+				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinActionBtn;wait 2;" + Yes + "wait 15", "game2");
+			string s = run.Play(GameRun.Login + Guild + "tap " + Bottom + "hangerBtn;wait 15;show");
+			Assert.Contains("title label=\"GUILD_PVP_TOP_BAR_TITLE\"", s);
+			Assert.Contains("name label=\"Player2\"", s);
+			Assert.DoesNotContain("name label=\"Player1\"", s);
 		}
 	}
 }
