@@ -5,7 +5,7 @@ using Xunit;
 // The guild scenes from the launcher's guild button: the intro of a player without a guild, the
 // create scene (name typed, settings from the drum rolls) and its confirmation, the guild menu; the
 // search, a join request from another device (game3, while game2 makes a second guild) and the master accepting it in the request list;
-// the members' list and the profile edit of the menu; the guild battle menu's opponents.
+// the members' list, the profile edit and a member's leaving; the guild battle menu's opponents.
 public class GuildTests
 {
 	const string R = GameRun.Root;
@@ -93,7 +93,7 @@ public class GuildTests
 	}
 
 	[Fact]
-	public void TheMenuListsTheMembersAndItsProfileEditIsSaved()
+	public void TheMenuListsTheMembersSavesItsProfileAndAMemberLeaves()
 	{
 		using (GameRun run = new GameRun())
 		{
@@ -116,6 +116,14 @@ public class GuildTests
 			JsonElement guild = Saved(run, "guilds")[0];
 			Assert.Equal("We fly at dusk", guild.GetProperty("comment").GetString());
 			Assert.Equal(2, guild.GetProperty("policy").GetInt32());
+
+			// the member leaves from its own row's detail window, back to my page
+			string left = run.Play(GameRun.Login + Guild + "tap " + Bottom + "memberListBtn;wait 3;tap " + Requests + "listRoot/001/guildDetailActionBtn;wait 5;"
+				+ "tap " + R + "/panel_guild_intro_base/guildWithdrawalActionBtn;wait 2;show;" + Yes + "wait 15;show", "game2");
+			Assert.Contains("m_caption label=\"GUILD_REQUEST_LEAVE_DIALOG_TITLE\"", left);
+			Assert.Contains("panel_my_page", left);
+			Assert.Equal(0, Player(run, "Player2").GetProperty("guild_id").GetInt32());
+			Assert.False(Saved(run, "guilds")[0].GetProperty("members").TryGetProperty("2", out _));
 		}
 	}
 
