@@ -98,6 +98,10 @@ public class Player
 
 	// GUILD group (stubs/Server/Guild.cs): the id of the player's guild (0: none)
 	public int guild_id { get; set; }
+
+	// MULTI group (stubs/Server/Multi.cs): the multi room (seniki) the player entered (0: none) and the ship (captain id) taken in it
+	public long multi_seniki { get; set; }
+	public int multi_captain { get; set; }
 }
 
 public class Players
