@@ -82,7 +82,7 @@ public static class Friends
 
 	// SSvFriendList: a player as another sees it, with the leader unit of its main party (the
 	// card at its first position, as the units' card list gives it).
-	private static Dictionary<string, object> Row(Player other, Player viewer)
+	public static Dictionary<string, object> Row(Player other, Player viewer)
 	{
 		Dictionary<string, object> row = new Dictionary<string, object>
 		{

@@ -1,5 +1,5 @@
 // MULTI group: the multi lobby's rooms (seniki) and the ships (captains) a player takes in one.
-// The stand-in holds two open rooms from the start; a player's automatic entry makes a new room.
+// The stand-in holds two open rooms from the start (a boss out in the second); a player's automatic entry makes a new room.
 // A room's members are the players whose saved multi_seniki is that room.
 using System.Collections.Generic;
 using System.Linq;
@@ -10,6 +10,8 @@ public static class Multi
 	public const int RoomLimit = 20;
 	// the rooms the stand-in holds (rooms players have entered are added from the saved players)
 	private static readonly SortedSet<long> Rooms = new SortedSet<long> { 1, 2 };
+	// the rooms with a boss out (room 2): the lobby warns before entering one
+	private static readonly HashSet<long> BossOut = new HashSet<long> { 2 };
 
 	public static Dictionary<string, object> Call(string call, Player player, Dictionary<string, string> form, Players players)
 	{
@@ -55,6 +57,21 @@ public static class Multi
 				Dictionary<string, object> reply = GameCalls.Ok();
 				reply["seniki"] = Room(id, player, players);
 				reply["captain"] = Captains(player);
+				return reply;
+			}
+		case "game/MultiMemberInfo.do":
+			{
+				// the room's members, as a friend list row shows a player
+				long room;
+				long.TryParse(GameCalls.Field(form, "id"), out room);
+				Dictionary<string, object> reply = GameCalls.Ok();
+				reply["m_num"] = RoomLimit;
+				reply["list"] = Members(room, players).Select(p =>
+				{
+					Dictionary<string, object> row = Friends.Row(p, player);
+					row["is_g_member"] = player.guild_id != 0 && p.guild_id == player.guild_id ? 1 : 0;
+					return (object)row;
+				}).ToList();
 				return reply;
 			}
 		case "game/MultiSenikiEntryResult.do":
@@ -109,8 +126,8 @@ public static class Multi
 			{ "g_num", members.Count(p => player.guild_id != 0 && p.guild_id == player.guild_id) },
 			{ "f_num", 0 },
 			{ "pt", members.Count * 100 },
-			{ "boss", 0 },
-			{ "is_warn", 0 },
+			{ "boss", BossOut.Contains(id) ? 1 : 0 },
+			{ "is_warn", BossOut.Contains(id) ? 1 : 0 },
 			{ "g_name", string.Empty },
 			{ "g_time", 0 },
 			{ "r_cnt", members.Count },

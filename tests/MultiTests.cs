@@ -1,0 +1,44 @@
+using System.Linq;
+using System.Text.Json;
+using Xunit;
+
+// The multi lobby (multi_lobby) from the sortie dialog's multi button: the rooms the stand-in holds,
+// a room's ships, entering a room with a boss out (its warning window), and a second device's player
+// who sees the first in that room's members and enters it too.
+public class MultiTests
+{
+	const string R = GameRun.Root;
+	const string M = R + "/panel_multi_match/";
+	const string Lobby = "tap " + R + "/panel_my_page/battleBtn;wait 5;tap " + R + "/dialog_panel/panel_sally_type/m_btnMulti;wait 20;tap " + M + "topTranseform/null_multi_match/selectClickEvent;wait 5;";
+	const string Room2 = M + "roomTranseform/null_multi_match_area/scrollPanel/m_Grid/0001/";
+
+	static string Enter(string ship)
+	{
+		return "tap " + Room2 + "clickEvent;wait 5;tap " + M + "shipTranseform/null_multi_match_ship/scrollPanel/m_Grid/" + ship + "/clickEvent;wait 5;tap " + M + "entryTranseform/null_multi_match_entry/okEventListener;wait 5;";
+	}
+
+	static JsonElement Player(GameRun run, string name)
+	{
+		return JsonDocument.Parse(run.Saved).RootElement.EnumerateObject().Select(p => p.Value).First(p => p.GetProperty("name").GetString() == name);
+	}
+
+	[Fact]
+	public void PlayersEnterARoomOfTheLobbyAndSeeItsMembers()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string first = run.Play(GameRun.MyPage + Lobby + "show;" + Enter("0001") + "show;tap " + R + "/dialog_panel/panel_confirm/okBtn;wait 10", "game");
+			Assert.Contains("roomIdLabel label=\"1\"", first);
+			Assert.Contains("roomIdLabel label=\"2\"", first);
+			Assert.Contains("nameLabel label=\"Cruiser\"", first);
+			Assert.Contains("panel_confirm", first);
+			Assert.Equal(2, Player(run, "Player1").GetProperty("multi_seniki").GetInt64());
+			Assert.Equal(40000002, Player(run, "Player1").GetProperty("multi_captain").GetInt32());
+
+			string second = run.Play(GameRun.MyPage + Lobby + "tap " + Room2 + "playerListListener;wait 5;show;tap " + R + "/dialog_panel/panel_multi_chara_order/winBase/m_BtnClose;wait 5;" + Enter("0000") + "tap " + R + "/dialog_panel/panel_confirm/okBtn;wait 10", "game2");
+			Assert.Contains("name label=\"Player1\"", second);
+			Assert.Equal(2, Player(run, "Player2").GetProperty("multi_seniki").GetInt64());
+			Assert.Equal(40000001, Player(run, "Player2").GetProperty("multi_captain").GetInt32());
+		}
+	}
+}
