@@ -10,14 +10,17 @@
 //    scene named by GAME_BOOT_SCENE, a scene prefab name such as debug_dlsize, else the logo) and the
 //    Init of the server access objects named server_<type>;
 //  - the player loop and the touch screen and display, read from standard input, one command a line:
-//      tap PATH          NGUI click on the active object at that hierarchy path (root/child/...)
+//      tap PATH          NGUI click on the active object at that hierarchy path (root/child/...),
+//                        or, for gui/N, a click on control N of the OnGUI pass (as `show` lists it)
 //      hold PATH N       a finger down on the active object at PATH (NGUI press and the gesture
 //                        library's finger events), held for N seconds of frames
 //      swipe X Y X2 Y2   one finger down at screen point X,Y, dragged in ten steps (a frame each)
 //                        to X2,Y2 and lifted there (the gesture library's finger events)
-//      type PATH TEXT    sets the value of the UIInput at PATH and submits it
+//      type PATH TEXT    sets the value of the UIInput at PATH and submits it (gui/N: types into
+//                        text field N of the OnGUI pass)
 //      show              prints the active hierarchy with each label's text, sprite and texture name
-//                        and each widget's colour where it is not white
+//                        and each widget's colour where it is not white, then the OnGUI pass's
+//                        controls (gui/N Kind "text")
 //      wait N            runs N seconds of frames
 //    End of input or Application.Quit ends the run.
 using System;
@@ -125,6 +128,13 @@ public static class Program
 			{
 				break;
 			}
+			int control;
+			if (GuiControl(parts[1], out control))
+			{
+				Engine.GuiTap(control);
+				Console.WriteLine("tapped");
+				return;
+			}
 			GameObject target = FindPath(line.Substring(4).Trim());
 			Console.WriteLine(target != null && UICamera.Tap(target) ? "tapped" : "tap: nothing at " + line.Substring(4).Trim());
 			return;
@@ -132,6 +142,13 @@ public static class Program
 			if (parts.Length < 2)
 			{
 				break;
+			}
+			int typedControl;
+			if (GuiControl(parts[1], out typedControl))
+			{
+				Engine.GuiType(typedControl, parts.Length > 2 ? parts[2] : string.Empty);
+				Console.WriteLine("typed");
+				return;
 			}
 			GameObject field = FindPath(parts[1]);
 			UIInput[] inputs = field != null ? field.GetComponents<UIInput>() : new UIInput[0];
@@ -202,6 +219,11 @@ public static class Program
 			{
 				Show(root, 0, sb);
 			}
+			string[] controls = Engine.GuiControls();
+			for (int i = 0; i < controls.Length; i++)
+			{
+				sb.Append("gui/" + i + " " + controls[i] + "\n");
+			}
 			Console.Write(sb.ToString());
 			Console.WriteLine(".");
 			return;
@@ -216,6 +238,13 @@ public static class Program
 			return;
 		}
 		Console.WriteLine("commands: tap PATH | hold PATH SECONDS | swipe X Y X2 Y2 | type PATH TEXT | show | wait SECONDS");
+	}
+
+	// A control of the OnGUI pass, named gui/N by its number in the pass (as `show` lists them).
+	private static bool GuiControl(string path, out int n)
+	{
+		n = -1;
+		return path.StartsWith("gui/") && int.TryParse(path.Substring(4), out n);
 	}
 
 	private static List<Transform> Roots()

@@ -46,20 +46,22 @@ public sealed class GameRun : IDisposable
 		return dir.FullName;
 	}
 
-	Process Launch(string project, string name, string game)
+	Process Launch(string project, string name, string game, string boot = null)
 	{
 		ProcessStartInfo info = new ProcessStartInfo("dotnet", Path.Combine(Repo, project, "bin", Config, "net10.0", name + ".dll") + " " + port);
 		info.WorkingDirectory = Repo;
 		info.RedirectStandardInput = info.RedirectStandardOutput = info.RedirectStandardError = true;
 		info.Environment["GAME_SERVER_DATA"] = Path.Combine(Dir, "server.json");
 		info.Environment["GAME_DATA"] = Path.Combine(Dir, game);
+		if (boot != null) info.Environment["GAME_BOOT_SCENE"] = boot;
 		return Process.Start(info);
 	}
 
-	// One start of the game with its data in the folder `game` of Dir (another name is another device).
-	public string Play(string commands, string game = "game")
+	// One start of the game with its data in the folder `game` of Dir (another name is another device),
+	// from the boot scene `boot` (GAME_BOOT_SCENE) when one is given.
+	public string Play(string commands, string game = "game", string boot = null)
 	{
-		using (Process start = Launch("start", "Start", game))
+		using (Process start = Launch("start", "Start", game, boot))
 		{
 			start.ErrorDataReceived += (sender, e) => { };
 			start.BeginErrorReadLine();

@@ -11,11 +11,13 @@
 //                          Engine.TrackTimeout real seconds), so a reply is in one frame after
 //                          its request and timeouts counted on the engine clock do not race
 //                          the network
+//   Engine.GuiControls()   the controls of the last OnGUI pass, one line each ("Button \"OK\"");
+//   Engine.GuiTap(n)       a click on control n of the next pass; Engine.GuiType(n, text) types into it
 //   Engine.SceneLoader     optional callback run when a level is loaded (SceneManager.LoadScene,
 //                          Application.LoadLevelAsync); by default a level is the prefab
 //                          `scenes/<name>.prefab` of the resources folder if one exists, else empty.
 // A frame: pending level loads; Start (before a script's first Update) and Update; Invoke timers;
-// coroutines; LateUpdate; coroutines waiting for the end of the frame; due Destroy calls.
+// coroutines; LateUpdate; one OnGUI pass; coroutines waiting for the end of the frame; due Destroy calls.
 // Messages are found by name on the game's classes at any access level.
 using System;
 using System.Collections;
@@ -153,8 +155,33 @@ namespace UnityEngine
 				}
 			}
 
+			GUI.s_Drawn.Clear();
+			foreach (Component c in s_Scripts.ToArray())
+			{
+				if (c.m_Started && ScriptRuns(c))
+				{
+					CallMessage(c, "OnGUI");
+				}
+			}
+			GUI.EndPass();
+
 			RunCoroutines(true);
 			RunDestroys();
+		}
+
+		public static string[] GuiControls()
+		{
+			return GUI.s_Drawn.ToArray();
+		}
+
+		public static void GuiTap(int n)
+		{
+			GUI.s_Click = n;
+		}
+
+		public static void GuiType(int n, string text)
+		{
+			GUI.s_Typed[n] = text;
 		}
 
 		// Runs frames for that many seconds of unscaled time (Time.timeScale does not change the count).

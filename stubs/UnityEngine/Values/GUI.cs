@@ -1,7 +1,11 @@
 // Stand-in for Unity's immediate-mode GUI (UnityEngine.GUI, GUILayout, GUIUtility, GUIStyle, GUIStyleState,
-// GUISkin, GUILayoutOption): there is no screen and no pointer, so nothing is drawn and nothing is
-// ever clicked or typed: buttons answer false, fields and toggles give back the values passed in,
-// scroll views keep their position. Styles keep the values set on them.
+// GUISkin, GUILayoutOption): there is no screen, so nothing is drawn; the engine runs one OnGUI pass a
+// frame and each control of the pass is kept in order (Engine.GuiControls, numbered from 0), so the
+// host can show them and click a button or toggle (Engine.GuiTap) or type into a text field
+// (Engine.GuiType) by that number: the next pass's control of that number answers the click (a
+// button true, a toggle flipped, a selection grid's entry chosen) or gives the typed text; otherwise
+// buttons answer false, fields and toggles give back the values passed in, scroll views keep their
+// position. Styles keep the values set on them.
 using System;
 using System.Collections.Generic;
 
@@ -106,33 +110,89 @@ namespace UnityEngine
 			set { s_Skin = value; }
 		}
 
+		// the current pass's controls, and the host's click and typing waiting for the next pass
+		internal static readonly List<string> s_Drawn = new List<string>();
+		internal static int s_Click = -1;
+		internal static readonly Dictionary<int, string> s_Typed = new Dictionary<int, string>();
+
+		internal static void EndPass()
+		{
+			s_Click = -1;
+			s_Typed.Clear();
+		}
+
+		internal static int Add(string kind, string text)
+		{
+			s_Drawn.Add(kind + " \"" + text + "\"");
+			return s_Drawn.Count - 1;
+		}
+
+		internal static bool Clicked(string kind, string text)
+		{
+			if (Add(kind, text) != s_Click)
+			{
+				return false;
+			}
+			s_Click = -1;
+			changed = true;
+			return true;
+		}
+
+		internal static string Field(string text)
+		{
+			int n = Add("TextField", text);
+			string typed;
+			if (!s_Typed.TryGetValue(n, out typed))
+			{
+				return text;
+			}
+			s_Typed.Remove(n);
+			s_Drawn[n] = "TextField \"" + typed + "\"";
+			changed = true;
+			return typed;
+		}
+
+		internal static int Grid(int selected, string[] texts)
+		{
+			for (int i = 0; i < texts.Length; i++)
+			{
+				if (Clicked(i == selected ? "Toggle(on)" : "Toggle", texts[i]))
+				{
+					selected = i;
+				}
+			}
+			return selected;
+		}
+
 		public static void Label(Rect position, string text, GUIStyle style)
 		{
+			Add("Label", text);
 		}
 
 		public static bool Button(Rect position, string text)
 		{
-			return false;
+			return Clicked("Button", text);
 		}
 
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
-			return false;
+			return Clicked("Button", text);
 		}
 
 		public static string TextField(Rect position, string text)
 		{
-			return text;
+			return Field(text);
 		}
 
 		public static string TextField(Rect position, string text, int maxLength)
 		{
-			return text;
+			string typed = Field(text);
+			return typed.Length > maxLength ? typed.Substring(0, maxLength) : typed;
 		}
 
 		public static bool Toggle(Rect position, bool value, string text)
 		{
-			return value;
+			return Clicked(value ? "Toggle(on)" : "Toggle", text) ? !value : value;
 		}
 	}
 
@@ -166,17 +226,17 @@ namespace UnityEngine
 		public static void Space(float pixels) { }
 		public static void FlexibleSpace() { }
 
-		public static void Label(string text, params GUILayoutOption[] options) { }
+		public static void Label(string text, params GUILayoutOption[] options) { GUI.Add("Label", text); }
 
-		public static bool Button(string text, params GUILayoutOption[] options) { return false; }
+		public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Clicked("Button", text); }
 
-		public static string TextField(string text, params GUILayoutOption[] options) { return text; }
+		public static string TextField(string text, params GUILayoutOption[] options) { return GUI.Field(text); }
 
-		public static string TextArea(string text, params GUILayoutOption[] options) { return text; }
+		public static string TextArea(string text, params GUILayoutOption[] options) { return GUI.Field(text); }
 
-		public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return value; }
+		public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return GUI.Clicked(value ? "Toggle(on)" : "Toggle", text) ? !value : value; }
 
-		public static int SelectionGrid(int selected, string[] texts, int xCount, GUIStyle style, params GUILayoutOption[] options) { return selected; }
+		public static int SelectionGrid(int selected, string[] texts, int xCount, GUIStyle style, params GUILayoutOption[] options) { return GUI.Grid(selected, texts); }
 
 		public class ScrollViewScope : IDisposable
 		{
