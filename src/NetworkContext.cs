@@ -3,9 +3,9 @@
 //=============================================================================
 public class NetworkContext
 {
-    public static string rootURL = string.Empty;
-    public static string commonURL = string.Empty;
-    public static string baseURL = string.Empty;
+    public static string rootURL = "https://api.example/socialsv/";
+    public static string commonURL = rootURL;
+    public static string baseURL = rootURL;
     public static string assetURL = string.Empty;
     public static string noticeWebURL = string.Empty;
     public static string webBaseURL = string.Empty;

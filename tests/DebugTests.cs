@@ -1,0 +1,50 @@
+using Xunit;
+
+// The debug scenes, each started through the boot scene (GAME_BOOT_SCENE) after a first start has
+// registered the player. Their OnGUI controls are shown and tapped as gui/N.
+public class DebugTests
+{
+	[Fact]
+	public void ParamCryptConvertsATypedTextThroughServerParamsUtil()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			string s = run.Play("wait 3;type gui/1 hello;type gui/3 12345;wait 1;tap gui/4;wait 1;show", boot: "debug_param_crypt");
+			Assert.Contains("gui/1 TextField \"hello\"", s);
+			Assert.Contains("gui/4 Button \"Convert\"", s);
+			Assert.Contains("gui/6 Label \"" + ServerParamsUtil.Encrypt_Core("hello", "12345") + "\"", s);
+			Assert.DoesNotContain("gui/6 Label \"\"", s);
+		}
+	}
+
+	[Fact]
+	public void DLSizeReadsTheAssetListAndCountsItsDownloads()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			string s = run.Play("wait 15;show", boot: "debug_dlsize");
+			Assert.Contains("get_url", s);
+			Assert.Contains("gui/0 Label \"Now: Done\"", s);
+			Assert.DoesNotContain("ERROR_NETWORK", s);
+		}
+	}
+
+	[Fact]
+	public void CardDebugScenesShowTheirFieldsAndTheEnhanceAnimationAsksForAMaterial()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			string obtain = run.Play("wait 3;type gui/2 15500015;wait 1;show", boot: "card_obtain_debug");
+			Assert.Contains("gui/2 TextField \"15500015\"", obtain);
+			Assert.Contains("gui/3 Button \"Start\"", obtain);
+
+			string enhanced = run.Play("wait 3;tap gui/91;wait 3;show", boot: "card_enhanced_debug");
+			Assert.Contains("gui/2 TextField \"15500015\"", enhanced);
+			Assert.Contains("gui/88 Toggle(on) \"成功\"", enhanced);
+			Assert.Contains("m_message label=\"素材を選択してください。\"", enhanced);
+		}
+	}
+}
