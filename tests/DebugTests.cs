@@ -47,4 +47,19 @@ public class DebugTests
 			Assert.Contains("m_message label=\"素材を選択してください。\"", enhanced);
 		}
 	}
+
+	[Fact]
+	public void AssetDownloadTestChecksTheTypedBackgroundId()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			string wrong = run.Play("wait 3;type gui/1 abc;tap gui/2;wait 2;show", boot: "asset_download_test");
+			Assert.Contains("gui/2 Button \"背景モデル読み込み\"", wrong);
+			Assert.Contains("m_message label=\"入力した背景IDを確認してください。\"", wrong);
+
+			string unknown = run.Play("wait 3;type gui/1 101;tap gui/2;wait 2;show", boot: "asset_download_test");
+			Assert.Contains("m_message label=\"登録されていない背景IDです。\"", unknown);
+		}
+	}
 }
