@@ -85,6 +85,9 @@ public class Player
 	public Dictionary<int, int> gasha_steps { get; set; } = new Dictionary<int, int>();
 	public Dictionary<int, int> gasha_draws { get; set; } = new Dictionary<int, int>();
 	public long gasha_pickup_end { get; set; }
+
+	// TRADERS group: how many times the player has traded each trader offer (offer id -> times)
+	public Dictionary<int, int> trader_bought { get; set; } = new Dictionary<int, int>();
 }
 
 public class Players

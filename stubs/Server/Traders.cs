@@ -1,0 +1,198 @@
+// The traders' calls: the chip trader's lineups (rings, pilot chip tickets, SS chips, unit tickets,
+// gold) and its ring trade, and the medal trader's list and trade. The goods are the stand-in's own
+// (the game reads them from these replies, not from the base data): each offer gives an item or a
+// card for a price in one currency, with a stock (-1: no limit) lowered by what the player has
+// traded (Player.trader_bought). A trade the player cannot afford or that is sold out changes nothing.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+public static class Traders
+{
+	// Prize types of the goods (GameDef.PRIZE_TYPE_*) and the currencies (ItemDef ids).
+	const int PrizeUnit = 1, PrizeReinforce = 4, PrizeItem = 6;
+	const int PilotChipTicket = 34, SSChip = 35, AwakeTicket = 33;
+
+	// One offer: its id, the ring list type (SSCpProductDataType, 0: S chip), the goods (prize type,
+	// base id, name, number), its price, its stock and sort order.
+	class Offer
+	{
+		public int id, type, item_type, base_id, num, price, stock, sort;
+		public string name;
+	}
+
+	static Offer O(int id, int itemType, int baseId, string name, int num, int price, int stock)
+	{
+		return new Offer { id = id, item_type = itemType, base_id = baseId, name = name, num = num, price = price, stock = stock, sort = id % 100 };
+	}
+
+	// The chip trader's ring offers (paid in rings, item 13).
+	static readonly Offer[] RingOffers =
+	{
+		O(101, PrizeItem, 1, "Stamina Potion", 1, 5, 3),
+		O(102, PrizeItem, 101, "Material A", 5, 8, -1),
+		O(103, PrizeReinforce, 60000002, "Chip L", 1, 30, -1),
+		O(104, PrizeUnit, 10000001, "Scout", 1, 15, 1),
+	};
+
+	// The medal trader's offers (paid in arena medals, item 5).
+	static readonly Offer[] MedalOffers =
+	{
+		O(201, PrizeItem, 2, "Power Potion", 1, 50, 5),
+		O(202, PrizeItem, 102, "Material B", 3, 40, -1),
+		O(203, PrizeUnit, 10000002, "Guard", 1, 200, 1),
+		O(204, PrizeItem, 7, "Premium Ticket", 1, 500, 1),
+	};
+
+	static int Have(Player player, int item)
+	{
+		int have = 0;
+		if (player.items != null)
+		{
+			player.items.TryGetValue(item, out have);
+		}
+		return have;
+	}
+
+	static int Remain(Player player, Offer offer)
+	{
+		if (offer.stock < 0)
+		{
+			return -1;
+		}
+		int bought = 0;
+		if (player.trader_bought != null)
+		{
+			player.trader_bought.TryGetValue(offer.id, out bought);
+		}
+		return Math.Max(0, offer.stock - bought);
+	}
+
+	// SSvRingList / SSvArenaMedalList: the offer with the price under the list's own key.
+	static Dictionary<string, object> Row(Player player, Offer offer, string priceKey)
+	{
+		return new Dictionary<string, object>
+		{
+			{ "type", offer.type }, { "id", offer.id }, { "base_id", offer.base_id }, { "group_id", 1 }, { "item_type", offer.item_type },
+			{ "name", offer.name }, { "num", offer.num }, { priceKey, offer.price }, { "start", 0L }, { "limit", 0L },
+			{ "remain", Remain(player, offer) }, { "publicity", string.Empty }, { "sgid", 0 }, { "sg_cnt", 0 }, { "sg_now", 0 }, { "sort", offer.sort }, { "dis_flg", 0 },
+		};
+	}
+
+	public static Dictionary<string, object> Call(string call, Player player, Dictionary<string, string> form, Players players)
+	{
+		long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		Dictionary<string, object> reply;
+		switch (call)
+		{
+		case "game/Ring.do":
+			// GameRingResponse: the ring offers and the chips the player holds
+			reply = GameCalls.Ok();
+			reply["now"] = now;
+			reply["list"] = RingOffers.Select(offer => (object)Row(player, offer, "ring_num")).ToArray();
+			reply["schip_num"] = Have(player, Items.Ring);
+			reply["echip_num"] = 0;
+			reply["rchip_num"] = 0;
+			reply["kchip_num"] = 0;
+			reply["spchip_num"] = 0;
+			reply["c_list"] = new object[0];
+			return reply;
+		case "game/PilotChip.do":
+			// GamePilotChipResponse: pilot chip tickets held; no pilot chip offers
+			reply = GameCalls.Ok();
+			reply["now"] = now;
+			reply["list"] = new object[0];
+			reply["ticket_num"] = Have(player, PilotChipTicket);
+			reply["c_list"] = new object[0];
+			return reply;
+		case "game/ChipChangeSpecialUnitLineup.do":
+			reply = GameCalls.Ok();
+			reply["now"] = now;
+			reply["card_list"] = new object[0];
+			reply["chip_num"] = Have(player, SSChip);
+			return reply;
+		case "game/TicketAwakeUnitLineup.do":
+			reply = GameCalls.Ok();
+			reply["now"] = now;
+			reply["card_list"] = new object[0];
+			reply["ticket_num"] = Have(player, AwakeTicket);
+			return reply;
+		case "game/CrossomegaUnitLineup.do":
+			reply = GameCalls.Ok();
+			reply["now"] = now;
+			reply["card_list"] = new object[0];
+			reply["gold_num"] = Have(player, Items.Gold);
+			return reply;
+		case "game/ChipChangeView.do":
+			return GameCalls.Ok();
+		case "game/RingChangeExec.do":
+			return Trade(player, form, players, RingOffers, Items.Ring, "ring_num");
+		case "game/ArenaMedal.do":
+			// GameArenaMedalResponse: the medal offers and the medals the player holds
+			reply = GameCalls.Ok();
+			reply["now"] = now;
+			reply["list"] = MedalOffers.Select(offer => (object)Row(player, offer, "medal_num")).ToArray();
+			reply["medal_num"] = Have(player, Items.ArenaMedal);
+			return reply;
+		case "game/ArenaMedalChangeExec.do":
+			return Trade(player, form, players, MedalOffers, Items.ArenaMedal, "medal_num");
+		}
+		return null;
+	}
+
+	// A trade of the offer id, change_num times: spends the price from the currency, gives the goods
+	// (items to player.items, cards to player.cards) and lowers the stock; the reply names the
+	// cards got (get_cards) and the offer as it is now (list).
+	static Dictionary<string, object> Trade(Player player, Dictionary<string, string> form, Players players, Offer[] offers, int currency, string priceKey)
+	{
+		Offer offer = offers.FirstOrDefault(o => o.id == GameCalls.Number(form, "id"));
+		int times = Math.Max(1, GameCalls.Number(form, "change_num"));
+		if (offer == null)
+		{
+			return GameCalls.Error("no such offer");
+		}
+		int remain = Remain(player, offer);
+		if (remain >= 0 && remain < times)
+		{
+			return GameCalls.Error("sold out");
+		}
+		if (Have(player, currency) < offer.price * times)
+		{
+			return GameCalls.Error("not enough to trade");
+		}
+		Items.AddItem(player, currency, -offer.price * times);
+		List<object> cards = new List<object>();
+		for (int i = 0; i < times; i++)
+		{
+			if (offer.item_type == PrizeItem)
+			{
+				Items.AddItem(player, offer.base_id, offer.num);
+				continue;
+			}
+			int type = offer.item_type == PrizeUnit ? Units.CardTypeUnit : Units.CardTypeReinforce;
+			for (int n = 0; n < offer.num; n++)
+			{
+				bool isNew = !player.cards.Any(card => card.type == type && card.bid == offer.base_id);
+				OwnedCard got = new OwnedCard { uniq_id = player.next_uid++, type = type, bid = offer.base_id };
+				player.cards.Add(got);
+				cards.Add(new Dictionary<string, object> { { "bid", got.bid }, { "uid", got.uniq_id }, { "type", type }, { "is_new", isNew ? 1 : 0 }, { "is_new_ps", 0 } });
+			}
+		}
+		if (player.trader_bought == null)
+		{
+			player.trader_bought = new Dictionary<int, int>();
+		}
+		int bought;
+		player.trader_bought.TryGetValue(offer.id, out bought);
+		player.trader_bought[offer.id] = bought + times;
+		players.Save();
+
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["get_cards"] = cards.ToArray();
+		reply["pb_cards"] = new object[0];
+		reply["list"] = Row(player, offer, priceKey);
+		reply["gg_id"] = 0;
+		reply["offer"] = new object[0];
+		return reply;
+	}
+}
