@@ -1,0 +1,32 @@
+using Xunit;
+
+// The traders' jobs (shared/jobs.md "Traders"), from my page, as the README's Traders section walks them.
+public class TradersTests
+{
+	const string Exchange = GameRun.Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_exchange";
+	const string Row = GameRun.Root + "/panel_common_trader2/gridRoot/common_trader_item(Clone)";
+	const string Yes = GameRun.Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone)";
+
+	// The chip trader from the launcher's exchange sub-menu lists the ring offers with their prices
+	// (the one the player's 20 rings can't pay greyed out); trading one stamina potion for 5 rings
+	// leaves 15 rings, adds the potion to the saved player and counts the trade against its stock.
+	[Fact]
+	public void ChipTraderTradesRingsForGoods()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/launcherBtn;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnChipTrade;wait 2;"
+				+ "tap " + Exchange + "/m_btnOtherExchange;wait 15;show;"
+				+ "tap " + Row + "/listener;wait 3;tap " + GameRun.Root + "/panel_num_select/okBtn;wait 3;tap " + Yes + ";wait 8;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("textResourceCount label=\"20\"", shows[0]);
+			Assert.Contains("textItemName label=\"Stamina Potion\"", shows[0]);
+			Assert.Contains("textItemName label=\"Scout\"", shows[0]);
+			Assert.Contains("textCost label=\"30\" color=RGBA(1.000, 0.000, 0.000, 1.000)", shows[0]);
+			Assert.Contains("textResourceCount label=\"15\"", shows[1]);
+			Assert.Matches("\"13\": 15,", run.Saved);
+			Assert.Matches("\"1\": 6,", run.Saved);
+			Assert.Matches("\"trader_bought\": \\{\\s*\"101\": 1", run.Saved);
+		}
+	}
+}
