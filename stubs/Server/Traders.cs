@@ -44,6 +44,56 @@ public static class Traders
 		O(204, PrizeItem, 7, "Premium Ticket", 1, 500, 1),
 	};
 
+	// The matrix trader's parts (parts id, then the materials A to D it costs).
+	static readonly int[][] PartsOffers =
+	{
+		new[] { 3000001, 3, 0, 0, 0 },
+		new[] { 3000002, 2, 2, 0, 0 },
+		new[] { 3000003, 0, 3, 5, 0 },
+	};
+	const int MaterialA = 101;
+
+	// The four materials (items 101 to 104) as ma, mb, mc, md.
+	static Dictionary<string, object> Materials(Player player, Dictionary<string, object> reply)
+	{
+		reply["ma"] = Have(player, MaterialA);
+		reply["mb"] = Have(player, MaterialA + 1);
+		reply["mc"] = Have(player, MaterialA + 2);
+		reply["md"] = Have(player, MaterialA + 3);
+		return reply;
+	}
+
+	// GameTraderExecForPartsResponse: a parts of the offer id for its materials, to player.parts;
+	// the reply names it and the materials left.
+	static Dictionary<string, object> TradeParts(Player player, Dictionary<string, string> form, Players players)
+	{
+		int[] offer = PartsOffers.FirstOrDefault(o => o[0] == GameCalls.Number(form, "id"));
+		if (offer == null)
+		{
+			return GameCalls.Error("no such parts");
+		}
+		for (int i = 0; i < 4; i++)
+		{
+			if (Have(player, MaterialA + i) < offer[i + 1])
+			{
+				return GameCalls.Error("not enough materials");
+			}
+		}
+		if (player.parts.Count >= Units.PartsMax)
+		{
+			return GameCalls.Error("no room for parts");
+		}
+		for (int i = 0; i < 4; i++)
+		{
+			Items.AddItem(player, MaterialA + i, -offer[i + 1]);
+		}
+		player.parts.Add(new OwnedParts { uniq_id = player.next_uid++, id = offer[0] });
+		players.Save();
+		Dictionary<string, object> reply = Materials(player, GameCalls.Ok());
+		reply["id"] = offer[0];
+		return reply;
+	}
+
 	static int Have(Player player, int item)
 	{
 		int have = 0;
@@ -127,6 +177,27 @@ public static class Traders
 			return GameCalls.Ok();
 		case "game/RingChangeExec.do":
 			return Trade(player, form, players, RingOffers, Items.Ring, "ring_num");
+		case "game/TraderForShip.do":
+			// GameTraderForShipResponse: the materials held and the ships, the player's own at its
+			// level, the other still to obtain, with the materials of their next step
+			reply = Materials(player, GameCalls.Ok());
+			reply["ships"] = new object[]
+			{
+				new Dictionary<string, object> { { "id", player.captain_bid }, { "uid", player.captain_uid }, { "lv", 1 }, { "ma", 2 }, { "mb", 2 }, { "mc", 1 }, { "md", 0 } },
+				new Dictionary<string, object> { { "id", 40000002 }, { "uid", 0 }, { "lv", 0 }, { "ma", 5 }, { "mb", 4 }, { "mc", 2 }, { "md", 1 } },
+			};
+			return reply;
+		case "game/TraderForParts.do":
+			// GameTraderForPartsResponse: the materials held and the parts offered for them, with
+			// how many of each the player owns
+			reply = Materials(player, GameCalls.Ok());
+			reply["parts"] = PartsOffers.Select(offer => (object)new Dictionary<string, object>
+			{
+				{ "id", offer[0] }, { "num", player.parts.Count(part => part.id == offer[0]) }, { "ma", offer[1] }, { "mb", offer[2] }, { "mc", offer[3] }, { "md", offer[4] },
+			}).ToArray();
+			return reply;
+		case "game/TraderExecForParts.do":
+			return TradeParts(player, form, players);
 		case "game/ArenaMedal.do":
 			// GameArenaMedalResponse: the medal offers and the medals the player holds
 			reply = GameCalls.Ok();

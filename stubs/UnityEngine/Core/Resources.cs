@@ -19,11 +19,12 @@
 //   component: <FullTypeName>     a component on the root object; the type is looked up by its
 //                                 full name in every loaded assembly (and the ones they reference)
 //   child: <name/name/...>        the placeholder child at that path under the root: the tag, layer
-//                                 and component lines after it apply to that child
+//                                 and component lines after it apply to that child ("." the root)
 //   field: <field> <path>         the object field of that name on the object's components (a
 //                                 stand-in's too) links the placeholder child at path under the
-//                                 object ("." the object itself), or its component of the field's
-//                                 type, as a prefab's reference to one of its parts
+//                                 object ("." the object itself, ".." its parent), or its component of
+//                                 the field's type, as a prefab's reference to one of its parts (the
+//                                 placeholder child made for the field before is dropped)
 //   asset: <field> <path>         the object field of that name on the object's components gets
 //                                 the asset Load(path) gives (a prefab file of its own, or a
 //                                 placeholder), as a prefab links another prefab
@@ -216,7 +217,7 @@ namespace UnityEngine
 					go = root;
 					foreach (string part in value.Split('/'))
 					{
-						go = Engine.PlaceholderChild(go, part);
+						go = part == "." ? go : Engine.PlaceholderChild(go, part);
 					}
 					break;
 				case "component":
@@ -274,10 +275,16 @@ namespace UnityEngine
 				{
 					continue;
 				}
+				object old = info.GetValue(c);
+				GameObject made = old is GameObject ? (GameObject)old : old is Component ? ((Component)old).gameObject : null;
+				if (made != null && made.m_IsPlaceholder && made.name == field && made.transform.parent == go.transform)
+				{
+					Object.DestroyImmediate(made, true);
+				}
 				GameObject target = go;
 				foreach (string part in path.Split('/'))
 				{
-					target = part == "." ? target : Engine.PlaceholderChild(target, part);
+					target = part == "." ? target : part == ".." ? target.transform.parent.gameObject : Engine.PlaceholderChild(target, part);
 				}
 				info.SetValue(c, info.FieldType == typeof(GameObject) ? (object)target : (target.GetComponent(info.FieldType) ?? target.AddComponent(info.FieldType)));
 			}
