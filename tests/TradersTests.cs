@@ -29,4 +29,31 @@ public class TradersTests
 			Assert.Matches("\"trader_bought\": \\{\\s*\"101\": 1", run.Saved);
 		}
 	}
+
+	// The matrix trader from the exchange sub-menu shows the materials held; its parts list offers
+	// parts for materials, a parts the materials can't pay shows the game's shortage message, and
+	// the trade of an Armor Plate for 3 of material A adds it to the saved player's parts.
+	[Fact]
+	public void TraderTradesMaterialsForParts()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string t = GameRun.Root + "/panel_trade_list";
+			string grid = t + "/m_panel_parts_view/m_scroll_parts_trade/m_Grid";
+			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/launcherBtn;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnChipTrade;wait 2;"
+				+ "tap " + Exchange + "/m_btnMTrader;wait 15;tap " + t + "/m_panel_bigbtn_view/m_BigBtnParts;wait 5;show;"
+				+ "tap " + grid + "/0002/m_btnTrade;wait 5;show;tap " + t + "/m_panel_parts_confirm_view/m_btn_no;wait 5;"
+				+ "tap " + grid + "/0000/m_btnTrade;wait 5;tap " + t + "/m_panel_parts_confirm_view/m_btn_yes;wait 10;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("m_txt_num_label label=\"10\"", shows[0]);
+			Assert.Contains("partsName label=\"Armor Plate\"", shows[0]);
+			Assert.Contains("partsName label=\"Targeting Unit\"", shows[0]);
+			Assert.Contains("m_txt_RequireMat3 label=\"[FF0000]5[-]\"", shows[0]);
+			Assert.Contains("m_txt_HelpText label=\"TRADER_PANEL_PARTS_CONFIRM_TXT_HELP_INSUFFICIENT_MATERIAL\"", shows[1]);
+			Assert.Contains("window_trade_parts_obtain", shows[2]);
+			Assert.Contains("m_txt_num_label label=\"7\"", shows[2]);
+			Assert.Matches("\"101\": 7,", run.Saved);
+			Assert.Matches("\"id\": 3000003,\\s*\"unit_id\": 0,\\s*\"is_lock\": 0\\s*\\},\\s*\\{\\s*\"uniq_id\": \\d+,\\s*\"id\": 3000001", run.Saved);
+		}
+	}
 }

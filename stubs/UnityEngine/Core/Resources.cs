@@ -277,14 +277,14 @@ namespace UnityEngine
 				}
 				object old = info.GetValue(c);
 				GameObject made = old is GameObject ? (GameObject)old : old is Component ? ((Component)old).gameObject : null;
-				if (made != null && made.m_IsPlaceholder && made.name == field && made.transform.parent == go.transform)
-				{
-					Object.DestroyImmediate(made, true);
-				}
 				GameObject target = go;
 				foreach (string part in path.Split('/'))
 				{
 					target = part == "." ? target : part == ".." ? target.transform.parent.gameObject : Engine.PlaceholderChild(target, part);
+				}
+				if (made != null && made.m_IsPlaceholder && made.name == field && made.transform.parent == go.transform && !target.transform.IsChildOf(made.transform))
+				{
+					Object.DestroyImmediate(made, true);
 				}
 				info.SetValue(c, info.FieldType == typeof(GameObject) ? (object)target : (target.GetComponent(info.FieldType) ?? target.AddComponent(info.FieldType)));
 			}
