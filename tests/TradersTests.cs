@@ -7,26 +7,51 @@ public class TradersTests
 	const string Row = GameRun.Root + "/panel_common_trader2/gridRoot/common_trader_item(Clone)";
 	const string Yes = GameRun.Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone)";
 
+	const string ToChipTrader = "tap " + GameRun.Root + "/panel_my_page/launcherBtn;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnChipTrade;wait 2;tap " + Exchange + "/m_btnOtherExchange;wait 15;";
+	// the first ring offer, a unit ticket for 10 rings (2 in stock): how many, then yes
+	const string TradeTicket = "tap " + Row + "/listener;wait 3;tap " + GameRun.Root + "/panel_num_select/okBtn;wait 3;tap " + Yes + ";wait 8;";
+
 	// The chip trader from the launcher's exchange sub-menu lists the ring offers with their prices
-	// (the one the player's 20 rings can't pay greyed out); trading one stamina potion for 5 rings
-	// leaves 15 rings, adds the potion to the saved player and counts the trade against its stock.
+	// (those the player's 20 rings can't pay greyed out); trading a unit ticket for 10 rings leaves
+	// 10 rings, adds the ticket to the saved player and counts the trade against its stock.
 	[Fact]
 	public void ChipTraderTradesRingsForGoods()
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/launcherBtn;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnChipTrade;wait 2;"
-				+ "tap " + Exchange + "/m_btnOtherExchange;wait 15;show;"
-				+ "tap " + Row + "/listener;wait 3;tap " + GameRun.Root + "/panel_num_select/okBtn;wait 3;tap " + Yes + ";wait 8;show");
+			string s = run.Play(GameRun.MyPage + ToChipTrader + "show;" + TradeTicket + "show");
 			string[] shows = s.Split("\n.\n");
 			Assert.Contains("textResourceCount label=\"20\"", shows[0]);
+			Assert.Contains("textItemName label=\"Unit Ticket\"", shows[0]);
 			Assert.Contains("textItemName label=\"Stamina Potion\"", shows[0]);
-			Assert.Contains("textItemName label=\"Scout\"", shows[0]);
 			Assert.Contains("textCost label=\"30\" color=RGBA(1.000, 0.000, 0.000, 1.000)", shows[0]);
-			Assert.Contains("textResourceCount label=\"15\"", shows[1]);
-			Assert.Matches("\"13\": 15,", run.Saved);
-			Assert.Matches("\"1\": 6,", run.Saved);
-			Assert.Matches("\"trader_bought\": \\{\\s*\"101\": 1", run.Saved);
+			Assert.Contains("textResourceCount label=\"10\"", shows[1]);
+			Assert.Matches("\"13\": 10,", run.Saved);
+			Assert.Matches("\"33\": 1", run.Saved);
+			Assert.Matches("\"trader_bought\": \\{\\s*\"105\": 1", run.Saved);
+		}
+	}
+
+	// With a unit ticket held, my page's unit trader button opens the chip trader on its unit tab:
+	// the unit cards offered for tickets, the one the ticket can't pay greyed out; trading the ticket
+	// for a Striker adds the card to the saved player.
+	[Fact]
+	public void MyPageUnitTraderTradesTicketsForUnits()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + ToChipTrader + TradeTicket
+				+ "tap " + GameRun.Root + "/panel_common_trader2/topBarParent/panel_top_bar(Clone)/myPageBtn;wait 30;"
+				+ "tap " + GameRun.Root + "/panel_my_page/unitTraderBtn;wait 15;show;tap " + Row + "/listener;wait 3;show;tap " + Yes + ";wait 8;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("title label=\"ITEM_TYPE_AWAKE_UNIT_TICKET\"", shows[0]);
+			Assert.Contains("textResourceCount label=\"1\"", shows[0]);
+			Assert.Contains("textItemName label=\"Striker\"", shows[0]);
+			Assert.Contains("textCost label=\"2\" color=RGBA(1.000, 0.000, 0.000, 1.000)", shows[0]);
+			Assert.Contains("m_caption label=\"UNIT_TRADER_CONFIRM_TITLE\"", shows[1]);
+			Assert.Contains("textResourceCount label=\"0\"", shows[2]);
+			Assert.Matches("\"33\": 0", run.Saved);
+			Assert.Matches("\"uniq_id\": 1000,\\s*\"type\": 0,\\s*\"bid\": 10000003", run.Saved);
 		}
 	}
 

@@ -21,9 +21,9 @@ public static class Traders
 		public string name;
 	}
 
-	static Offer O(int id, int itemType, int baseId, string name, int num, int price, int stock)
+	static Offer O(int id, int itemType, int baseId, string name, int num, int price, int stock, int sort = -1)
 	{
-		return new Offer { id = id, item_type = itemType, base_id = baseId, name = name, num = num, price = price, stock = stock, sort = id % 100 };
+		return new Offer { id = id, item_type = itemType, base_id = baseId, name = name, num = num, price = price, stock = stock, sort = sort < 0 ? id % 100 : sort };
 	}
 
 	// The chip trader's ring offers (paid in rings, item 13).
@@ -33,6 +33,16 @@ public static class Traders
 		O(102, PrizeItem, 101, "Material A", 5, 8, -1),
 		O(103, PrizeReinforce, 60000002, "Chip L", 1, 30, -1),
 		O(104, PrizeUnit, 10000001, "Scout", 1, 15, 1),
+		O(105, PrizeItem, AwakeTicket, "Unit Ticket", 1, 10, 2, 0),
+	};
+
+	// The unit cards offered for unit tickets (item 33), on the chip trader's awakening tab that my
+	// page's unit trader button opens.
+	static readonly Offer[] TicketOffers =
+	{
+		O(301, PrizeUnit, 10000003, "Striker", 1, 1, 1),
+		O(302, PrizeUnit, 10000004, "Lancer", 1, 2, 1),
+		O(303, PrizeUnit, 10000002, "Guard", 1, 1, -1),
 	};
 
 	// The medal trader's offers (paid in arena medals, item 5).
@@ -164,7 +174,7 @@ public static class Traders
 		case "game/TicketAwakeUnitLineup.do":
 			reply = GameCalls.Ok();
 			reply["now"] = now;
-			reply["card_list"] = new object[0];
+			reply["card_list"] = TicketOffers.Select(offer => (object)Row(player, offer, "ticket_num")).ToArray();
 			reply["ticket_num"] = Have(player, AwakeTicket);
 			return reply;
 		case "game/CrossomegaUnitLineup.do":
@@ -176,6 +186,11 @@ public static class Traders
 		case "game/ChipChangeView.do":
 			return GameCalls.Ok();
 		case "game/RingChangeExec.do":
+			// the chip trader's trades of every tab: rings, or unit tickets on the awakening tab
+			if (TicketOffers.Any(offer => offer.id == GameCalls.Number(form, "id")))
+			{
+				return Trade(player, form, players, TicketOffers, AwakeTicket, "ring_num");
+			}
 			return Trade(player, form, players, RingOffers, Items.Ring, "ring_num");
 		case "game/TraderForShip.do":
 			// GameTraderForShipResponse: the materials held and the ships, the player's own at its
