@@ -14,15 +14,19 @@ public class OptionsTests
 	const string Register = CreateId + "type " + Inherit + "password secret1;type " + Inherit + "passwordOnMore secret1;tap " + Inherit + "okBtn;wait 3;";
 
 	[Fact]
-	public void OptionListShowsItsMenu()
+	public void OptionListShowsItsMenuTheUserInfoAndTheBirthdayCheck()
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + Options + "show");
+			string s = run.Play(GameRun.MyPage + Options + "show;tap " + GameRun.Root + "/panel_option_list/ResourceBtn;wait 3;show;"
+				+ "tap " + GameRun.Root + "/panel_player_info/winBase/m_BtnClose;wait 3;tap " + GameRun.Root + "/panel_option_list/BirthdayBtn;wait 2;show");
 			Assert.Contains("title label=\"OPTION_TITLE\"", s);
 			Assert.Contains("SysBtn", s);
 			Assert.Contains("NameBtn", s);
 			Assert.Contains("IdBtn", s);
+			Assert.Matches("gold label=\"[1-9][0-9]*\"", s);
+			Assert.Matches("unit label=\"[1-9][0-9]*/[0-9]+\"", s);
+			Assert.Contains("m_message label=\"OPTION_BIRTHDAY_CONFIRM_ERROR_NO_DATA\"", s);
 		}
 	}
 
@@ -94,6 +98,41 @@ public class OptionsTests
 			Assert.Contains("userName label=\"Player1\"", s);
 			Assert.DoesNotContain("Player2", run.Saved);
 			Assert.Contains(File.ReadAllText(Path.Combine(run.Dir, "other", "device_uuid")).Trim().ToUpperInvariant(), run.Saved);
+		}
+	}
+
+	[Fact]
+	public void NotificationsOpenTheirPages()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + Options + "tap " + GameRun.Root + "/panel_option_list/InfoBtn;wait 5;show;"
+				+ "tap " + GameRun.Root + "/panel_notifications/InfoBtn;wait 3;show");
+			Assert.Contains("title label=\"NOTIFICATIONS_TITLE\"", s);
+			Assert.Contains("PolicyBtn", s);
+			Assert.Contains("title label=\"OPTION_NOTIFICATION_MENU_BTN_TXT_INFO_NEWS\"", s);
+		}
+	}
+
+	[Fact]
+	public void PackageDownloadFetchesEveryAssetOfTheStandIn()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			string assets = Path.Combine(run.Dir, "game");
+			int before = Directory.GetFiles(assets, "*.unity3d", SearchOption.AllDirectories).Length;
+			const string Dialog = GameRun.Root + "/dialog_panel/common_dialog_normal";
+			string s = run.Play(GameRun.Login + Options + "tap " + GameRun.Root + "/panel_option_list/DlBtn;wait 3;show;"
+				+ "tap " + Dialog + "/buttonRightLocator/common_button_green(Clone);wait 10;show;"
+				// the completion dialog is named common_dialog_normal0 when it opens while the
+				// confirm dialog is still closing, which depends on how long the download takes
+				+ "tap " + Dialog + "/buttonCenterLocator/common_button_green(Clone);tap " + Dialog + "0/buttonCenterLocator/common_button_green(Clone);wait 5;show");
+			Assert.Contains("m_message label=\"DOWNLOAD_CONFIRM_MESSAGE\"", s);
+			Assert.Contains("m_message label=\"DOWNLOAD_COMPLETE\"", s);
+			Assert.Contains("txt_dl label=\"100\"", s);
+			Assert.Contains("title label=\"OPTION_TITLE\"", s.Substring(s.LastIndexOf("waited 5")));
+			Assert.True(Directory.GetFiles(assets, "*.unity3d", SearchOption.AllDirectories).Length > before);
 		}
 	}
 }

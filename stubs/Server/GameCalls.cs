@@ -130,10 +130,10 @@ public class GameCalls
 			{ "rank", player.rank },
 			{ "exp", player.exp },
 			{ "exp_next", player.rank * 100 },
+			{ "st_time", Quests.StaminaTime(player) },
+			{ "st_time_max", Quests.StaminaTimeMax(player) },
 			{ "st", player.st },
 			{ "st_max", player.st_max },
-			{ "st_time", 0 },
-			{ "st_time_max", 0 },
 			{ "cost_max", 50 + player.rank },
 			{ "cp_buy", player.cp_buy },
 			{ "cp_free", player.cp_free },
@@ -201,7 +201,7 @@ public class GameCalls
 	}
 
 	// GameLoginResponse: the tutorial step, and the day's login stamp when this is the first login
-	// of the day.
+	// of the day, and the push switches of the system options.
 	private Dictionary<string, object> Login(Player player)
 	{
 		Dictionary<string, object> reply = LoginStamp(player);
@@ -209,7 +209,7 @@ public class GameCalls
 		reply["reboot_tm"] = 0;
 		reply["user_id"] = player.user_id;
 		reply["transition_exec_on"] = 0;
-		reply["param_array"] = new object[0];
+		reply["param_array"] = Options.PushList(player);
 		return reply;
 	}
 
