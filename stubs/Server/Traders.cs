@@ -1,8 +1,10 @@
 // The traders' calls: the chip trader's lineups (rings, pilot chip tickets, SS chips, unit tickets,
-// gold) and its ring trade, and the medal trader's list and trade. The goods are the stand-in's own
-// (the game reads them from these replies, not from the base data): each offer gives an item or a
-// card for a price in one currency, with a stock (-1: no limit) lowered by what the player has
-// traded (Player.trader_bought). A trade the player cannot afford or that is sold out changes nothing.
+// gold) and its trades (rings; unit tickets on its unit tab), the unit trader's ticket trade, the
+// matrix trader's materials, ships and parts trade, and the medal trader's list and trade. The goods
+// are the stand-in's own (the game reads them from these replies, not from the base data): each offer
+// gives an item or a card for a price in one currency, with a stock (-1: no limit) lowered by what the
+// player has traded (Player.trader_bought). A trade the player cannot afford or that is sold out
+// changes nothing.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -213,6 +215,16 @@ public static class Traders
 			return reply;
 		case "game/TraderExecForParts.do":
 			return TradeParts(player, form, players);
+		case "game/TicketAwakeUnitChangeExec.do":
+			// the unit trader's trade of a unit ticket for the offer id: as on the chip trader's unit
+			// tab, the card got as get_card
+			reply = Trade(player, form, players, TicketOffers, AwakeTicket, "ticket_num");
+			object[] got = reply.ContainsKey("get_cards") ? (object[])reply["get_cards"] : new object[0];
+			if (got.Length > 0)
+			{
+				reply["get_card"] = got[0];
+			}
+			return reply;
 		case "game/ArenaMedal.do":
 			// GameArenaMedalResponse: the medal offers and the medals the player holds
 			reply = GameCalls.Ok();
