@@ -35,6 +35,7 @@ public class GameCalls
 		Shop.Call,
 		Gasha.Call,
 		Traders.Call,
+		Guilds.Call,
 	};
 
 	public static Dictionary<string, object> Ok()

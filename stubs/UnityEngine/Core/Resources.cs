@@ -24,7 +24,8 @@
 //                                 stand-in's too) links the placeholder child at path under the
 //                                 object ("." the object itself, ".." its parent), or its component of
 //                                 the field's type, as a prefab's reference to one of its parts (the
-//                                 placeholder child made for the field before is dropped)
+//                                 placeholder child made for the field before is dropped; an array or
+//                                 List field gets it added at its end)
 //   asset: <field> <path>         the object field of that name on the object's components gets
 //                                 the asset Load(path) gives (a prefab file of its own, or a
 //                                 placeholder), as a prefab links another prefab
@@ -286,7 +287,22 @@ namespace UnityEngine
 				{
 					Object.DestroyImmediate(made, true);
 				}
-				info.SetValue(c, info.FieldType == typeof(GameObject) ? (object)target : (target.GetComponent(info.FieldType) ?? target.AddComponent(info.FieldType)));
+				bool list = info.FieldType.IsGenericType && info.FieldType.GetGenericTypeDefinition() == typeof(List<>);
+				Type type = list ? info.FieldType.GetGenericArguments()[0] : info.FieldType.IsArray ? info.FieldType.GetElementType() : info.FieldType;
+				object value = type == typeof(GameObject) ? (object)target : (target.GetComponent(type) ?? target.AddComponent(type));
+				if (list || info.FieldType.IsArray)
+				{
+					// a list of parts: the part is added at its end
+					System.Collections.IList before = (System.Collections.IList)info.GetValue(c);
+					Array items = Array.CreateInstance(type, (before != null ? before.Count : 0) + 1);
+					for (int i = 0; i < items.Length - 1; i++)
+					{
+						items.SetValue(before[i], i);
+					}
+					items.SetValue(value, items.Length - 1);
+					value = list ? Activator.CreateInstance(info.FieldType, items) : items;
+				}
+				info.SetValue(c, value);
 			}
 		}
 
