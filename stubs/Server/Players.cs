@@ -96,6 +96,9 @@ public class Player
 	public Dictionary<int, int> gasha_draws { get; set; } = new Dictionary<int, int>();
 	public long gasha_pickup_end { get; set; }
 
+	// TRADERS group: how many times the player has traded each trader offer (offer id -> times)
+	public Dictionary<int, int> trader_bought { get; set; } = new Dictionary<int, int>();
+
 	// GUILD group (stubs/Server/Guild.cs): the id of the player's guild (0: none)
 	public int guild_id { get; set; }
 

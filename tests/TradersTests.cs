@@ -1,0 +1,84 @@
+using Xunit;
+
+// The traders' jobs (shared/jobs.md "Traders"), from my page, as the README's Traders section walks them.
+public class TradersTests
+{
+	const string Exchange = GameRun.Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_exchange";
+	const string Row = GameRun.Root + "/panel_common_trader2/gridRoot/common_trader_item(Clone)";
+	const string Yes = GameRun.Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone)";
+
+	const string ToChipTrader = "tap " + GameRun.Root + "/panel_my_page/launcherBtn;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnChipTrade;wait 2;tap " + Exchange + "/m_btnOtherExchange;wait 15;";
+	// the first ring offer, a unit ticket for 10 rings (2 in stock): how many, then yes
+	const string TradeTicket = "tap " + Row + "/listener;wait 3;tap " + GameRun.Root + "/panel_num_select/okBtn;wait 3;tap " + Yes + ";wait 8;";
+
+	// The chip trader from the launcher's exchange sub-menu lists the ring offers with their prices
+	// (those the player's 20 rings can't pay greyed out); trading a unit ticket for 10 rings leaves
+	// 10 rings, adds the ticket to the saved player and counts the trade against its stock.
+	[Fact]
+	public void ChipTraderTradesRingsForGoods()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + ToChipTrader + "show;" + TradeTicket + "show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("textResourceCount label=\"20\"", shows[0]);
+			Assert.Contains("textItemName label=\"Unit Ticket\"", shows[0]);
+			Assert.Contains("textItemName label=\"Stamina Potion\"", shows[0]);
+			Assert.Contains("textCost label=\"30\" color=RGBA(1.000, 0.000, 0.000, 1.000)", shows[0]);
+			Assert.Contains("textResourceCount label=\"10\"", shows[1]);
+			Assert.Matches("\"13\": 10,", run.Saved);
+			Assert.Matches("\"33\": 1", run.Saved);
+			Assert.Matches("\"trader_bought\": \\{\\s*\"105\": 1", run.Saved);
+		}
+	}
+
+	// With a unit ticket held, my page's unit trader button opens the chip trader on its unit tab:
+	// the unit cards offered for tickets, the one the ticket can't pay greyed out; trading the ticket
+	// for a Striker adds the card to the saved player.
+	[Fact]
+	public void MyPageUnitTraderTradesTicketsForUnits()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + ToChipTrader + TradeTicket
+				+ "tap " + GameRun.Root + "/panel_common_trader2/topBarParent/panel_top_bar(Clone)/myPageBtn;wait 30;"
+				+ "tap " + GameRun.Root + "/panel_my_page/unitTraderBtn;wait 15;show;tap " + Row + "/listener;wait 3;show;tap " + Yes + ";wait 8;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("title label=\"ITEM_TYPE_AWAKE_UNIT_TICKET\"", shows[0]);
+			Assert.Contains("textResourceCount label=\"1\"", shows[0]);
+			Assert.Contains("textItemName label=\"Striker\"", shows[0]);
+			Assert.Contains("textCost label=\"2\" color=RGBA(1.000, 0.000, 0.000, 1.000)", shows[0]);
+			Assert.Contains("m_caption label=\"UNIT_TRADER_CONFIRM_TITLE\"", shows[1]);
+			Assert.Contains("textResourceCount label=\"0\"", shows[2]);
+			Assert.Matches("\"33\": 0", run.Saved);
+			Assert.Matches("\"uniq_id\": 1000,\\s*\"type\": 0,\\s*\"bid\": 10000003", run.Saved);
+		}
+	}
+
+	// The matrix trader from the exchange sub-menu shows the materials held; its parts list offers
+	// parts for materials, a parts the materials can't pay shows the game's shortage message, and
+	// the trade of an Armor Plate for 3 of material A adds it to the saved player's parts.
+	[Fact]
+	public void TraderTradesMaterialsForParts()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string t = GameRun.Root + "/panel_trade_list";
+			string grid = t + "/m_panel_parts_view/m_scroll_parts_trade/m_Grid";
+			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/launcherBtn;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnChipTrade;wait 2;"
+				+ "tap " + Exchange + "/m_btnMTrader;wait 15;tap " + t + "/m_panel_bigbtn_view/m_BigBtnParts;wait 5;show;"
+				+ "tap " + grid + "/0002/m_btnTrade;wait 5;show;tap " + t + "/m_panel_parts_confirm_view/m_btn_no;wait 5;"
+				+ "tap " + grid + "/0000/m_btnTrade;wait 5;tap " + t + "/m_panel_parts_confirm_view/m_btn_yes;wait 10;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("m_txt_num_label label=\"10\"", shows[0]);
+			Assert.Contains("partsName label=\"Armor Plate\"", shows[0]);
+			Assert.Contains("partsName label=\"Targeting Unit\"", shows[0]);
+			Assert.Contains("m_txt_RequireMat3 label=\"[FF0000]5[-]\"", shows[0]);
+			Assert.Contains("m_txt_HelpText label=\"TRADER_PANEL_PARTS_CONFIRM_TXT_HELP_INSUFFICIENT_MATERIAL\"", shows[1]);
+			Assert.Contains("window_trade_parts_obtain", shows[2]);
+			Assert.Contains("m_txt_num_label label=\"7\"", shows[2]);
+			Assert.Matches("\"101\": 7,", run.Saved);
+			Assert.Matches("\"id\": 3000003,\\s*\"unit_id\": 0,\\s*\"is_lock\": 0\\s*\\},\\s*\\{\\s*\"uniq_id\": \\d+,\\s*\"id\": 3000001", run.Saved);
+		}
+	}
+}
