@@ -92,4 +92,25 @@ public class MyPageTests
 			Assert.Matches("\"units\": \\[\\s*101,\\s*102,\\s*103", run.Saved);
 		}
 	}
+
+	// The player's info window: the holdings the stand-in sent (cards, parts, free CP, money, friend
+	// coins, fragments against their conversion counts, materials, energy); its close button shuts it.
+	[Fact]
+	public void PlayerInfoShowsTheHoldings()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + Page + "playerInfoBtn;wait 3;show;tap " + GameRun.Root + "/panel_player_info/winBase/m_BtnClose;wait 3;show");
+			int closed = s.LastIndexOf("asset_bundle_manager");
+			string open = s.Substring(0, closed);
+			Assert.Contains("unit label=\"10/100\"", open);
+			Assert.Contains("freeCrystal label=\"150\"", open);
+			Assert.Contains("gold label=\"50000\"", open);
+			Assert.Contains("firendCoin label=\"1200\"", open);
+			Assert.Contains("lb_fragment_all label=\"1/10\"", open);
+			Assert.Contains("lb_fragment_atacker label=\"3/5\"", open);
+			Assert.DoesNotContain("panel_player_info", s.Substring(closed));
+			Assert.Matches("\"10\": 50000", run.Saved);
+		}
+	}
 }
