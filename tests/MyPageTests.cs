@@ -39,10 +39,11 @@ public class MyPageTests
 	}
 
 	// The scroll banner and the telop from the banner and telop rows: the banners after the first
-	// (three, doubled to loop), the telops in turn (each scrolls by in 20 s); a tap on a banner goes
-	// where the banner says (the notice web view) and the stand-in keeps the tap.
+	// (three, doubled to loop), the telops in turn (each scrolls by in 20 s), the gasha badge (a
+	// friend gasha draw a 200 friend coins); a tap on a banner goes where the banner says (the
+	// notice web view) and the stand-in keeps the tap.
 	[Fact]
-	public void BannerTapOpensItsTargetAndTelopCycles()
+	public void BannerTelopAndBadgeFromTheStandIn()
 	{
 		using (GameRun run = new GameRun())
 		{
@@ -52,7 +53,9 @@ public class MyPageTests
 			Assert.Contains("grid\n          0000 texture=\n          0001 texture=\n          0002 texture=\n          0003 texture=\n          0004 texture=\n          0005 texture=\n", s);
 			Assert.Contains("panel_login_news\n          title label=\"MYPAGE_NOTIFICATION\"", s.Substring(second));
 			Assert.Contains("telopMessage label=\"Campaigns run this week\"", s);
+			Assert.Contains("gashaNotificationInfo\n          obj\n          label label=\"6\"", s);
 			Assert.Matches("\"banner_log\": \\[\\s*2\\s*\\]", run.Saved);
+			Assert.Contains("\"11\": 1200", run.Saved);
 		}
 	}
 

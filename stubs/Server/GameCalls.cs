@@ -221,6 +221,7 @@ public class GameCalls
 			{ "parts_max", Units.PartsMax },
 		};
 		reply["new_stock"] = new Dictionary<string, object> { { "present", 0 }, { "gacha", 0 }, { "friend", 0 } };
+		reply["g_cnt"] = MyPage.GashaBadge(player);
 		reply["party"] = Units.Parties(player);
 		reply["main"] = player.main_party;
 		reply["c_list"] = new object[0];

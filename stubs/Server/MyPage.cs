@@ -53,6 +53,17 @@ public static class MyPage
 		return reply;
 	}
 
+	// The gasha badge of my page (Home's g_cnt): the friend gasha draws the player's friend coins
+	// (ItemDef.COIN_NORMAL) pay for, one a 200 coins, the step MyPageController.UpdateGashaBadge
+	// counts by.
+	public const int FriendCoin = 11;
+
+	public static int GashaBadge(Player player)
+	{
+		int coins;
+		return player.items != null && player.items.TryGetValue(FriendCoin, out coins) ? coins / 200 : 0;
+	}
+
 	// The login stamp card (SSvLoginStamp's keys): a week of days in a row, day N paying N x 10 CP
 	// and the last day 100 CP (the card's big prize, medama); the stamp of the player's current day
 	// in the week is pressed; every fifth login in total pays 5 CP a milestone.
