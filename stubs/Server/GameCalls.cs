@@ -28,7 +28,12 @@ public class GameCalls
 	{
 		Units.Call,
 		Items.Call,
+		Quests.Call,
 		MyPage.Call,
+		Options.Call,
+		Friends.Call,
+		Shop.Call,
+		Gasha.Call,
 	};
 
 	public static Dictionary<string, object> Ok()
@@ -67,6 +72,11 @@ public class GameCalls
 			BaseData.Fill(call, reply);
 			return reply;
 		}
+		Dictionary<string, object> account = Options.Account(call, form, players);
+		if (account != null)
+		{
+			return account;
+		}
 		Player current = players.Find(session);
 		if (current == null)
 		{
@@ -80,11 +90,6 @@ public class GameCalls
 			return LoginStampList(current);
 		case "game/Home.do":
 			return Home(current);
-		case "iap/CpProductList.do":
-			// IapCpProductListResponse: the store stand-in sells nothing, so no product is listed
-			Dictionary<string, object> products = Ok();
-			products["product_list"] = new object[0];
-			return products;
 		}
 		foreach (Func<string, Player, Dictionary<string, string>, Players, Dictionary<string, object>> group in Groups)
 		{
@@ -212,7 +217,7 @@ public class GameCalls
 			{ "exp", player.exp },
 			{ "st", player.st },
 			{ "st_max", player.st_max },
-			{ "cp_buy", 0 },
+			{ "cp_buy", player.cp_buy },
 			{ "cp_free", player.cp_free },
 			{ "i_list", Items.Inventory(player) },
 			{ "card", player.cards.Count },
@@ -226,14 +231,16 @@ public class GameCalls
 		reply["main"] = player.main_party;
 		reply["c_list"] = new object[0];
 		reply["now_event_ids"] = new int[0];
-		reply["p_list"] = new object[0];
+		reply["p_list"] = Gasha.PickupOffers(player);
 		reply["offer"] = new object[0];
-		reply["term"] = new object[0];
+		reply["term"] = Items.Terms(player);
 		reply["rp_list"] = new object[0];
 		reply["pilot_list"] = Units.PilotChips(player);
 		reply["mission_list"] = new object[0];
 		reply["is_sp_login_bonus"] = 0;
 		reply["arena"] = 0;
+		// the chat is open (its calls are answered in Friends.cs)
+		reply["chat_exec_on"] = 1;
 		reply["p_end"] = 0;
 		return reply;
 	}
