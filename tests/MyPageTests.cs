@@ -116,4 +116,24 @@ public class MyPageTests
 			Assert.Matches("\"10\": 50000", run.Saved);
 		}
 	}
+
+	// The special store: the special_offer rows with the store's prices (the badge counts the two);
+	// buying one asks the birthday, then the store answers unpaid: the game shows its "not
+	// purchased" result and the player's cp stays.
+	[Fact]
+	public void SpecialStoreOfferEndsUnpaid()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string r = GameRun.Root;
+			string s = run.Play(GameRun.MyPage + "show;tap " + Page + "specialStoreBtn;wait 10;show;tap " + r + "/panel_limited_offer_win/scrollPanel/m_Grid/0000/button;wait 5;tap " + r + "/panel_point_age1/anc_center/null_age1/btn_next;wait 3;tap " + r + "/panel_point_age2_confirm/anc_center/null_age2/btn_yes;wait 5;show");
+			Assert.Contains("spShopNotificationInfo\n          obj\n          label label=\"2\"", s);
+			Assert.Contains("txt_price label=\"480 JPY\"", s);
+			Assert.Contains("txt_price label=\"1200 JPY\"", s);
+			Assert.Contains("txt_message label=\"PURCHASE_CP_RESULT_FAILED\"", s);
+			Assert.Contains("\"iap_offer_id\": 8001", run.Saved);
+			Assert.Contains("\"cp_buy\": 0", run.Saved);
+			Assert.Contains("\"cp_free\": 150", run.Saved);
+		}
+	}
 }

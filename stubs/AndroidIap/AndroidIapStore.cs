@@ -18,11 +18,11 @@ public static class AndroidIapStore
 	public static bool Paid;
 
 	// The store's catalog: product id -> price in yen (the same products and prices as the server
-	// stand-in's rows cp_product and premium_offer).
+	// stand-in's rows cp_product, premium_offer and special_offer).
 	private static readonly Dictionary<string, int> Catalog = new Dictionary<string, int>
 	{
 		{ "cp_005", 120 }, { "cp_025", 600 }, { "cp_052", 1200 }, { "cp_220", 4800 },
-		{ "premium_30", 960 }, { "premium_30_cp", 2400 },
+		{ "premium_30", 960 }, { "premium_30_cp", 2400 }, { "special_welcome", 480 }, { "special_weekly", 1200 },
 	};
 
 	private static int orders;

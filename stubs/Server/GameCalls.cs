@@ -232,7 +232,7 @@ public class GameCalls
 		reply["c_list"] = new object[0];
 		reply["now_event_ids"] = new int[0];
 		reply["p_list"] = Gasha.PickupOffers(player);
-		reply["offer"] = new object[0];
+		reply["offer"] = MyPage.SpecialOffers(player);
 		reply["term"] = Items.Terms(player);
 		reply["rp_list"] = new object[0];
 		reply["pilot_list"] = Units.PilotChips(player);

@@ -53,6 +53,33 @@ public static class MyPage
 		return reply;
 	}
 
+	// The special store's offers (Home's offer, SSvCpProductDataOffer) from the special_offer rows:
+	// each on sale for its hours from the start of the day (time: the seconds left) with its remaining
+	// purchases.
+	public static List<object> SpecialOffers(Player player)
+	{
+		long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		long today = now - now % 86400;
+		List<object> offers = new List<object>();
+		foreach (JsonElement row in BaseData.Table("special_offer"))
+		{
+			offers.Add(new Dictionary<string, object>
+			{
+				{ "offer_id", row.GetProperty("offer_id").GetInt64() },
+				{ "product_id", row.GetProperty("product_id").GetString() },
+				{ "price", row.GetProperty("price").GetInt32() },
+				{ "add_cp_buy", row.GetProperty("add_cp_buy").GetInt32() },
+				{ "add_cp_free", row.GetProperty("add_cp_free").GetInt32() },
+				{ "image", row.GetProperty("image").GetString() },
+				{ "pp", row.GetProperty("pp") },
+				{ "time", today + row.GetProperty("hours").GetInt32() * 3600L - now },
+				{ "remain", row.GetProperty("remain").GetInt32() },
+				{ "name", row.GetProperty("name").GetString() },
+			});
+		}
+		return offers;
+	}
+
 	// The gasha badge of my page (Home's g_cnt): the friend gasha draws the player's friend coins
 	// (ItemDef.COIN_NORMAL) pay for, one a 200 coins, the step MyPageController.UpdateGashaBadge
 	// counts by.

@@ -88,7 +88,7 @@ public static class Shop
 	static Dictionary<string, object> StartPurchase(Player player, string productId, long offerId, Players players)
 	{
 		JsonElement row;
-		if (offerId > 0 ? !FindRow("premium_offer", "offer_id", offerId.ToString(), out row) || row.GetProperty("product_id").GetString() != productId : !FindRow("cp_product", "product_id", productId, out row))
+		if (offerId > 0 ? !FindOffer(offerId, out row) || row.GetProperty("product_id").GetString() != productId : !FindRow("cp_product", "product_id", productId, out row))
 		{
 			Dictionary<string, object> gone = GameCalls.Error("this product is not on sale");
 			gone["res"] = OfferGone;
@@ -136,7 +136,7 @@ public static class Shop
 		{
 		}
 		JsonElement row;
-		bool known = player.iap_offer_id > 0 ? FindRow("premium_offer", "offer_id", player.iap_offer_id.ToString(), out row) : FindRow("cp_product", "product_id", player.iap_product_id, out row);
+		bool known = player.iap_offer_id > 0 ? FindOffer(player.iap_offer_id, out row) : FindRow("cp_product", "product_id", player.iap_product_id, out row);
 		if (string.IsNullOrEmpty(player.iap_uniq_id) || payload != player.iap_uniq_id || productId != player.iap_product_id || !known)
 		{
 			Dictionary<string, object> invalid = GameCalls.Error("invalid receipt");
@@ -147,7 +147,8 @@ public static class Shop
 		player.cp_free += row.GetProperty("add_cp_free").GetInt32();
 		player.cp_spent = Spent(player) + row.GetProperty("price").GetInt32();
 		player.cp_spent_month = DateTime.Now.ToString("yyyyMM");
-		if (player.iap_offer_id > 0)
+		JsonElement premium;
+		if (player.iap_offer_id > 0 && FindRow("premium_offer", "offer_id", player.iap_offer_id.ToString(), out premium))
 		{
 			player.premium_offer_id = player.iap_offer_id;
 			player.premium_end = DateTimeOffset.UtcNow.AddDays(30).ToUnixTimeSeconds();
@@ -176,6 +177,12 @@ public static class Shop
 	static int Spent(Player player)
 	{
 		return player.cp_spent_month == DateTime.Now.ToString("yyyyMM") ? player.cp_spent : 0;
+	}
+
+	// an offer on sale: a premium pack, or one of my page's special store offers (MyPage.SpecialOffers)
+	static bool FindOffer(long offerId, out JsonElement found)
+	{
+		return FindRow("premium_offer", "offer_id", offerId.ToString(), out found) || FindRow("special_offer", "offer_id", offerId.ToString(), out found);
 	}
 
 	static bool FindRow(string table, string key, string value, out JsonElement found)
