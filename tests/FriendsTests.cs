@@ -8,8 +8,6 @@ using Xunit;
 public class FriendsTests
 {
 	const string R = GameRun.Root;
-	// the README's first start, with more time for the first download on a busy machine
-	static readonly string MyPage = GameRun.MyPage.Replace("wait 15;", "wait 40;");
 	const string Friend = "tap " + R + "/panel_my_page/launcherBtn;wait 3;tap " + R + "/panel_launcher/m_btnFriend;wait 15;";
 	const string Player1Code = "100007919";
 	const string Confirm = R + "/dialog_panel/panel_friend_confirmation/";
@@ -37,12 +35,12 @@ public class FriendsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string first = run.Play(MyPage + Friend + "show;" + Search("123456789") + "show;" + Ok + Search("abc") + "show");
+			string first = run.Play(GameRun.MyPage + Friend + "show;" + Search("123456789") + "show;" + Ok + Search("abc") + "show");
 			Assert.Contains("MyCode label=\"" + Player1Code + "\"", first);
 			Assert.Contains("m_message label=\"No player has the friend ID 123456789.\"", first);
 			Assert.Contains("m_message label=\"FRIEND_ADD_ERROR_MESSAGE\"", first);
 
-			string second = run.Play(MyPage + Friend + Search(Player1Code) + "show;tap " + Confirm + "m_buttonRightEvent;wait 3;show", "game2");
+			string second = run.Play(GameRun.MyPage + Friend + Search(Player1Code) + "show;tap " + Confirm + "m_buttonRightEvent;wait 3;show", "game2");
 			Assert.Contains("m_caption label=\"FRIEND_ADD_TITLE\"", second);
 			Assert.Contains("name label=\"Player1\"", second);
 			Assert.Contains("m_message label=\"FRIEND_ADD_SUCCESS_MESSAGE\"", second);
@@ -56,9 +54,9 @@ public class FriendsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(MyPage + "show");
-			run.Play(MyPage + Friend + AskPlayer1, "game2");
-			run.Play(MyPage + Friend + AskPlayer1, "game3");
+			run.Play(GameRun.MyPage + "show");
+			run.Play(GameRun.MyPage + Friend + AskPlayer1, "game2");
+			run.Play(GameRun.MyPage + Friend + AskPlayer1, "game3");
 
 			string s = run.Play(GameRun.Login + Friend + "tap " + R + "/panel_friend/tglNotification;wait 3;show;"
 				+ "tap " + R + "/panel_friend/Panel/m_Grid/0000/btn;wait 3;tap " + Confirm + "m_buttonRightEvent;wait 3;show;" + Ok
@@ -84,15 +82,18 @@ public class FriendsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(MyPage + "show");
-			run.Play(MyPage + Friend + AskPlayer1, "game2");
-			run.Play(MyPage + Friend + AskPlayer1, "game3");
+			run.Play(GameRun.MyPage + "show");
+			run.Play(GameRun.MyPage + Friend + AskPlayer1, "game2");
+			run.Play(GameRun.MyPage + Friend + AskPlayer1, "game3");
 			run.Play(GameRun.Login + Friend + "tap " + R + "/panel_friend/tglNotification;wait 3;tap " + R + "/panel_friend/notifiAll_AgreeBtn;wait 3;"
 				+ "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 3");
 			Assert.Equal(new[] { 2, 3 }, Ids(Player(run, "Player1"), "friends").OrderBy(i => i));
 
 			string s = run.Play(GameRun.Login + Friend + "show;tap " + R + "/panel_friend/Panel/m_Grid/0001/btn;wait 3;show;tap " + Confirm + "m_buttonRightEvent;wait 3;show");
 			Assert.Contains("labelFriendNum label=\"2\"", s);
+			// each friend's row with the leader unit of its main party (the starting party's first card)
+			Assert.Contains("lv label=\"Lv.10\"", s);
+			Assert.Contains("total label=\"1555\"", s);
 			Assert.Contains("name label=\"Player2\"", s);
 			Assert.Contains("name label=\"Player3\"", s);
 			Assert.Contains("m_caption label=\"FRIEND_FRIEND_RELEASE_COMFIRMATION_TITLE\"", s);
@@ -102,6 +103,43 @@ public class FriendsTests
 			int left = Assert.Single(Ids(Player(run, "Player1"), "friends"));
 			int released = left == 2 ? 3 : 2;
 			Assert.Empty(Ids(Player(run, "Player" + released), "friends"));
+		}
+	}
+
+	// The chat on my page (chat_view_controll, opened by ChatManager): the rooms, joining one,
+	// posting a line and reading the room's lines, and putting a writer on the blacklist with the
+	// report of the line.
+	const string Chat = R + "/panel_chat_main/";
+	const string JoinBeginners = "tap " + Chat + "btnChat;wait 2;tap " + Chat + "btnSelectRoom;wait 3;show;tap " + R + "/panel_chat_dialog_list/scrollList/m_Grid/0001/btnItem;wait 3;"
+		+ "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 3;show;tap " + R + "/dialog_panel/common_dialog_normal0/buttonCenterLocator/common_button_green(Clone);wait 2;";
+
+	[Fact]
+	public void ChatLinesArePostedReadAndReported()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string first = run.Play(GameRun.MyPage + JoinBeginners + "type " + Chat + "inputMessage Hi beginners;tap " + Chat + "btnSendMessage;wait 5;show");
+			Assert.Contains("textRoomName label=\"Lobby\"", first);
+			Assert.Contains("textRoomName label=\"Beginners\"", first);
+			Assert.Contains("m_caption label=\"CHAT_SELECT_ROOM_SUCCESS_TITLE\"", first);
+			Assert.Contains("textWindowTitle label=\"Beginners\"", first);
+			Assert.Contains("txtMessage label=\"Hi beginners\"", first);
+			Assert.Equal(1, Player(run, "Player1").GetProperty("chat_room").GetInt32());
+			Assert.Equal("Hi beginners", Player(run, "Player1").GetProperty("chat_lines")[0].GetProperty("msg").GetString());
+
+			// the second player's window: two join lines, then Player1's line (row 0002) and its own
+			string second = run.Play(GameRun.MyPage + JoinBeginners + "type " + Chat + "inputMessage Hello one;tap " + Chat + "btnSendMessage;wait 5;show;"
+				+ "tap " + Chat + "scrollMessage/m_Grid/0002/btnItem;wait 3;show;tap " + R + "/panel_guild_chat_userDateil/btnAddBlackList;wait 2;"
+				+ "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 5;show", "game2");
+			Assert.Contains("txtMessage label=\"Hi beginners\"", second);
+			Assert.Contains("txtMessage label=\"Hello one\"", second);
+			Assert.Contains("panel_guild_chat_userDateil", second);
+			Assert.Equal(new[] { 1 }, Ids(Player(run, "Player2"), "chat_blacklist"));
+
+			// a later start: the blacklisted writer's lines are no longer sent
+			string third = run.Play(GameRun.Login + JoinBeginners + "wait 5;show", "game2");
+			Assert.Contains("txtMessage label=\"Hello one\"", third);
+			Assert.DoesNotContain("Hi beginners", third);
 		}
 	}
 }

@@ -1,8 +1,8 @@
-// The game server's stand-in: the calls of the friend screen (friend_list) and of the launcher that
-// leads to it (menu info and server time), between the players this stand-in knows. A player finds another by the other's friend code
-// and asks to be friends (the asker keeps the request in offers_sent, the one asked gets it in
-// offers_new until the list of received requests is read); accepting makes both friends of each
-// other, refusing drops the request, releasing ends the friendship on both sides.
+// The game server's stand-in: the calls of the friend screen (friend_list) and of the chat, between
+// the players this stand-in knows. A player finds another by the other's friend code and asks to be
+// friends (the asker keeps the request in offers_sent, the one asked gets it in offers_new until the
+// list of received requests is read); accepting makes both friends of each other, refusing drops
+// the request, releasing ends the friendship on both sides.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,11 +16,6 @@ public static class Friends
 	{
 		switch (call)
 		{
-		case "game/CommonMainMenuInfo.do":
-			return MainMenuInfo(player, players);
-		case "game/GetServerTm.do":
-			// GameGetServerTmResponse: the launcher takes the server's time before it opens
-			return GameCalls.Ok();
 		case "game/FriendList.do":
 			return FriendList(player, players);
 		case "game/FriendOffered.do":
@@ -30,23 +25,27 @@ public static class Friends
 			count["cnt"] = Received(player, players).Count();
 			return count;
 		case "game/FriendSearch.do":
-			return Search(player, Number(form, "code"), players);
+			return Search(player, GameCalls.Number(form, "code"), players);
 		case "game/FriendOffer.do":
-			return Offer(player, players.ByUserId(Number(form, "user_id")), players);
+			return Offer(player, players.ByUserId(GameCalls.Number(form, "user_id")), players);
 		case "game/FriendAccept.do":
-			return Accept(player, new Player[] { players.ByUserId(Number(form, "user_id")) }, players);
+			return Accept(player, new Player[] { players.ByUserId(GameCalls.Number(form, "user_id")) }, players);
 		case "game/FriendAcceptAll.do":
 			return Accept(player, Received(player, players).ToArray(), players);
 		case "game/FriendRemoveOffer.do":
-			return Refuse(player, Received(player, players).Where(p => p.user_id == Number(form, "user_id")).ToArray(), players);
+			return Refuse(player, Received(player, players).Where(p => p.user_id == GameCalls.Number(form, "user_id")).ToArray(), players);
 		case "game/FriendRemoveAllOffer.do":
 			return Refuse(player, Received(player, players).ToArray(), players);
 		case "game/FriendRelease.do":
-			return Release(player, players.ByUserId(Number(form, "user_id")), players);
+			return Release(player, players.ByUserId(GameCalls.Number(form, "user_id")), players);
 		case "game/FriendInfo.do":
-			return Info(player, players.ByUserId(Number(form, "uid")));
+			return Info(player, players.ByUserId(GameCalls.Number(form, "uid")));
 		case "chat/ChatEntry.do":
-			// ChatChatEntryResponse: the key the chat server's start takes
+			// ChatChatEntryResponse: the key the chat server's start takes; the chat starts on my
+			// page after each login, so this marks when the player was last seen in the game (a
+			// friend row's last play time)
+			player.last_play = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			players.Save();
 			Dictionary<string, object> entry = GameCalls.Ok();
 			entry["key"] = ChatKey(player);
 			return entry;
@@ -57,19 +56,13 @@ public static class Friends
 			rooms["list"] = BaseData.Table("chat_room").Select(room => (object)Room(room, players)).ToArray();
 			return rooms;
 		case "chat/ChatGroupRoomJoin.do":
-			return RoomJoin(player, Number(form, "channel"), players);
+			return RoomJoin(player, GameCalls.Number(form, "channel"), players);
 		case "chat/Chat.do":
 			return Chat(player, GameCalls.Field(form, "category"), GameCalls.Field(form, "message"), players);
 		case "chat/ChatUnfairReport.do":
-			return UnfairReport(player, Number(form, "uniq_id"), players);
+			return UnfairReport(player, GameCalls.Number(form, "uniq_id"), players);
 		}
 		return null;
-	}
-
-	private static int Number(Dictionary<string, string> form, string key)
-	{
-		int value;
-		return int.TryParse(GameCalls.Field(form, key), out value) ? value : 0;
 	}
 
 	// A refusal the game shows and goes on from (a res the game neither retries nor treats as
@@ -85,22 +78,6 @@ public static class Friends
 	private static IEnumerable<Player> Received(Player player, Players players)
 	{
 		return players.All.Where(p => p.offers_sent.Contains(player.user_id));
-	}
-
-	// GameCommonMainMenuInfoResponse: the launcher's badges; f_cnt counts the friend requests not
-	// yet seen. The launcher shows on every menu screen, so this call also marks when the player was
-	// last seen in the game (a friend row's last play time).
-	private static Dictionary<string, object> MainMenuInfo(Player player, Players players)
-	{
-		player.last_play = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-		players.Save();
-		Dictionary<string, object> reply = GameCalls.Ok();
-		reply["p_list"] = new object[0];
-		reply["offer"] = new object[0];
-		reply["f_cnt"] = player.offers_new.Count;
-		reply["e_new_cnt"] = 0;
-		reply["image"] = string.Empty;
-		return reply;
 	}
 
 	// SSvFriendList: a player as another sees it, with the leader unit of its main party (the
