@@ -39,9 +39,9 @@ public class MyPageTests
 	}
 
 	// The scroll banner and the telop from the banner and telop rows: the banners after the first
-	// (three, doubled to loop), the telops in turn (each scrolls by in 20 s), the gasha badge (a
-	// friend gasha draw a 200 friend coins); a tap on a banner goes where the banner says (the
-	// notice web view) and the stand-in keeps the tap.
+	// (three, doubled to loop), the telops in turn (each scrolls by in 20 s), the badges (a friend
+	// gasha draw a 200 friend coins; the presents in the box); a tap on a banner goes where the
+	// banner says (the notice web view) and the stand-in keeps the tap.
 	[Fact]
 	public void BannerTelopAndBadgeFromTheStandIn()
 	{
@@ -54,8 +54,10 @@ public class MyPageTests
 			Assert.Contains("panel_login_news\n          title label=\"MYPAGE_NOTIFICATION\"", s.Substring(second));
 			Assert.Contains("telopMessage label=\"Campaigns run this week\"", s);
 			Assert.Contains("gashaNotificationInfo\n          obj\n          label label=\"6\"", s);
+			Assert.Contains("presentNotificationInfo\n          obj\n          label label=\"5\"", s);
 			Assert.Matches("\"banner_log\": \\[\\s*2\\s*\\]", run.Saved);
 			Assert.Contains("\"11\": 1200", run.Saved);
+			Assert.Equal(5, System.Text.RegularExpressions.Regex.Matches(run.Saved, "\"limit_sec\"").Count);
 		}
 	}
 

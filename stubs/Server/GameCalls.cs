@@ -160,7 +160,7 @@ public class GameCalls
 		menu["present"] = player.presents != null ? player.presents.Count : 0;
 		menu["f_cnt"] = player.offers_new.Count;
 		menu["p_list"] = new object[0];
-		menu["offer"] = new object[0];
+		menu["offer"] = MyPage.SpecialOffers(player);
 		menu["image"] = string.Empty;
 		return menu;
 	}
@@ -268,7 +268,7 @@ public class GameCalls
 	{
 		Dictionary<string, object> reply = Ok();
 		reply["user"] = User(player);
-		reply["new_stock"] = new Dictionary<string, object> { { "present", 0 }, { "gacha", 0 }, { "friend", 0 } };
+		reply["new_stock"] = new Dictionary<string, object> { { "present", player.presents != null ? player.presents.Count : 0 }, { "gacha", 0 }, { "friend", 0 } };
 		reply["g_cnt"] = MyPage.GashaBadge(player);
 		reply["party"] = Units.Parties(player);
 		reply["main"] = player.main_party;
