@@ -40,8 +40,8 @@ public class MyPageTests
 
 	// The scroll banner and the telop from the banner and telop rows: the banners after the first
 	// (three, doubled to loop), the telops in turn (each scrolls by in 20 s), the badges (a friend
-	// gasha draw a 200 friend coins; the presents in the box); a tap on a banner goes where the
-	// banner says (the notice web view) and the stand-in keeps the tap.
+	// gasha draw a 200 friend coins; the presents in the box; the status missions reached); a tap
+	// on a banner goes where the banner says (the notice web view) and the stand-in keeps the tap.
 	[Fact]
 	public void BannerTelopAndBadgeFromTheStandIn()
 	{
@@ -54,6 +54,7 @@ public class MyPageTests
 			Assert.Contains("panel_login_news\n          title label=\"MYPAGE_NOTIFICATION\"", s.Substring(second));
 			Assert.Contains("telopMessage label=\"Campaigns run this week\"", s);
 			Assert.Contains("gashaNotificationInfo\n          obj\n          label label=\"6\"", s);
+			Assert.Matches("statusMissionNotificationInfo\n          obj\n          label label=\"[1-9]", s);
 			Assert.Matches("\"banner_log\": \\[\\s*2\\s*\\]", run.Saved);
 			Assert.Contains("\"11\": 1200", run.Saved);
 			int presents = System.Text.RegularExpressions.Regex.Matches(run.Saved, "\"limit_sec\"").Count;

@@ -270,6 +270,7 @@ public class GameCalls
 		reply["user"] = User(player);
 		reply["new_stock"] = new Dictionary<string, object> { { "present", player.presents != null ? player.presents.Count : 0 }, { "gacha", 0 }, { "friend", 0 } };
 		reply["g_cnt"] = MyPage.GashaBadge(player);
+		reply["m_flg"] = MyPage.StatusMissionBadge(player, players);
 		reply["party"] = Units.Parties(player);
 		reply["main"] = player.main_party;
 		reply["c_list"] = new object[0];

@@ -80,6 +80,19 @@ public static class MyPage
 		return offers;
 	}
 
+	// The status mission badge of my page (Home's m_flg): the status missions reached and not yet
+	// received, as the quests group's mission list gives them (status 1).
+	public static int StatusMissionBadge(Player player, Players players)
+	{
+		Dictionary<string, object> missions = Quests.Call("game/UserMissionList.do", player, new Dictionary<string, string>(), players);
+		int reached = 0;
+		foreach (Dictionary<string, object> mission in (IEnumerable<Dictionary<string, object>>)missions["list"])
+		{
+			reached += (int)mission["status"] == 1 ? 1 : 0;
+		}
+		return reached;
+	}
+
 	// The gasha badge of my page (Home's g_cnt): the friend gasha draws the player's friend coins
 	// (ItemDef.COIN_NORMAL) pay for, one a 200 coins, the step MyPageController.UpdateGashaBadge
 	// counts by.
