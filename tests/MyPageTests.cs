@@ -39,10 +39,11 @@ public class MyPageTests
 	}
 
 	// The scroll banner and the telop from the banner and telop rows: the banners after the first
-	// (three, doubled to loop), the telops in turn (each scrolls by in 20 s); a tap on a banner goes
-	// where the banner says (the notice web view) and the stand-in keeps the tap.
+	// (three, doubled to loop), the telops in turn (each scrolls by in 20 s), the badges (a friend
+	// gasha draw a 200 friend coins; the presents in the box; the status missions reached); a tap
+	// on a banner goes where the banner says (the notice web view) and the stand-in keeps the tap.
 	[Fact]
-	public void BannerTapOpensItsTargetAndTelopCycles()
+	public void BannerTelopAndBadgeFromTheStandIn()
 	{
 		using (GameRun run = new GameRun())
 		{
@@ -52,7 +53,13 @@ public class MyPageTests
 			Assert.Contains("grid\n          0000 texture=\n          0001 texture=\n          0002 texture=\n          0003 texture=\n          0004 texture=\n          0005 texture=\n", s);
 			Assert.Contains("panel_login_news\n          title label=\"MYPAGE_NOTIFICATION\"", s.Substring(second));
 			Assert.Contains("telopMessage label=\"Campaigns run this week\"", s);
+			Assert.Contains("gashaNotificationInfo\n          obj\n          label label=\"6\"", s);
+			Assert.Matches("statusMissionNotificationInfo\n          obj\n          label label=\"[1-9]", s);
 			Assert.Matches("\"banner_log\": \\[\\s*2\\s*\\]", run.Saved);
+			Assert.Contains("\"11\": 1200", run.Saved);
+			int presents = System.Text.RegularExpressions.Regex.Matches(run.Saved, "\"limit_sec\"").Count;
+			Assert.True(presents > 1);
+			Assert.Contains("presentNotificationInfo\n          obj\n          label label=\"" + presents + "\"", s);
 		}
 	}
 
@@ -90,6 +97,47 @@ public class MyPageTests
 			Assert.DoesNotContain("panel_unit_card_detail_unit", shows[3]);
 			Assert.Contains("panel_unit_card_detail_unit", shows[4]);
 			Assert.Matches("\"units\": \\[\\s*101,\\s*102,\\s*103", run.Saved);
+		}
+	}
+
+	// The player's info window: the holdings the stand-in sent (cards, parts, free CP, money, friend
+	// coins, fragments against their conversion counts, materials, energy); its close button shuts it.
+	[Fact]
+	public void PlayerInfoShowsTheHoldings()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + Page + "playerInfoBtn;wait 3;show;tap " + GameRun.Root + "/panel_player_info/winBase/m_BtnClose;wait 3;show");
+			int closed = s.LastIndexOf("asset_bundle_manager");
+			string open = s.Substring(0, closed);
+			Assert.Contains("unit label=\"10/100\"", open);
+			Assert.Contains("freeCrystal label=\"150\"", open);
+			Assert.Contains("gold label=\"50000\"", open);
+			Assert.Contains("firendCoin label=\"1200\"", open);
+			Assert.Contains("lb_fragment_all label=\"1/10\"", open);
+			Assert.Contains("lb_fragment_atacker label=\"3/5\"", open);
+			Assert.DoesNotContain("panel_player_info", s.Substring(closed));
+			Assert.Matches("\"10\": 50000", run.Saved);
+		}
+	}
+
+	// The special store: the special_offer rows with the store's prices (the badge counts the two);
+	// buying one asks the birthday, then the store answers unpaid: the game shows its "not
+	// purchased" result and the player's cp stays.
+	[Fact]
+	public void SpecialStoreOfferEndsUnpaid()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string r = GameRun.Root;
+			string s = run.Play(GameRun.MyPage + "show;tap " + Page + "specialStoreBtn;wait 10;show;tap " + r + "/panel_limited_offer_win/scrollPanel/m_Grid/0000/button;wait 5;tap " + r + "/panel_point_age1/anc_center/null_age1/btn_next;wait 3;tap " + r + "/panel_point_age2_confirm/anc_center/null_age2/btn_yes;wait 5;show");
+			Assert.Contains("spShopNotificationInfo\n          obj\n          label label=\"2\"", s);
+			Assert.Contains("txt_price label=\"480 JPY\"", s);
+			Assert.Contains("txt_price label=\"1200 JPY\"", s);
+			Assert.Contains("txt_message label=\"PURCHASE_CP_RESULT_FAILED\"", s);
+			Assert.Contains("\"iap_offer_id\": 8001", run.Saved);
+			Assert.Contains("\"cp_buy\": 0", run.Saved);
+			Assert.Contains("\"cp_free\": 150", run.Saved);
 		}
 	}
 }

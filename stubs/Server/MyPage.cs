@@ -53,6 +53,57 @@ public static class MyPage
 		return reply;
 	}
 
+	// The special store's offers (Home's offer, SSvCpProductDataOffer) from the special_offer rows:
+	// each on sale for its hours from the start of the day (time: the seconds left) with its remaining
+	// purchases.
+	public static List<object> SpecialOffers(Player player)
+	{
+		long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		long today = now - now % 86400;
+		List<object> offers = new List<object>();
+		foreach (JsonElement row in BaseData.Table("special_offer"))
+		{
+			offers.Add(new Dictionary<string, object>
+			{
+				{ "offer_id", row.GetProperty("offer_id").GetInt64() },
+				{ "product_id", row.GetProperty("product_id").GetString() },
+				{ "price", row.GetProperty("price").GetInt32() },
+				{ "add_cp_buy", row.GetProperty("add_cp_buy").GetInt32() },
+				{ "add_cp_free", row.GetProperty("add_cp_free").GetInt32() },
+				{ "image", row.GetProperty("image").GetString() },
+				{ "pp", row.GetProperty("pp") },
+				{ "time", today + row.GetProperty("hours").GetInt32() * 3600L - now },
+				{ "remain", row.GetProperty("remain").GetInt32() },
+				{ "name", row.GetProperty("name").GetString() },
+			});
+		}
+		return offers;
+	}
+
+	// The status mission badge of my page (Home's m_flg): the status missions reached and not yet
+	// received, as the quests group's mission list gives them (status 1).
+	public static int StatusMissionBadge(Player player, Players players)
+	{
+		Dictionary<string, object> missions = Quests.Call("game/UserMissionList.do", player, new Dictionary<string, string>(), players);
+		int reached = 0;
+		foreach (Dictionary<string, object> mission in (IEnumerable<Dictionary<string, object>>)missions["list"])
+		{
+			reached += (int)mission["status"] == 1 ? 1 : 0;
+		}
+		return reached;
+	}
+
+	// The gasha badge of my page (Home's g_cnt): the friend gasha draws the player's friend coins
+	// (ItemDef.COIN_NORMAL) pay for, one a 200 coins, the step MyPageController.UpdateGashaBadge
+	// counts by.
+	public const int FriendCoin = 11;
+
+	public static int GashaBadge(Player player)
+	{
+		int coins;
+		return player.items != null && player.items.TryGetValue(FriendCoin, out coins) ? coins / 200 : 0;
+	}
+
 	// The login stamp card (SSvLoginStamp's keys): a week of days in a row, day N paying N x 10 CP
 	// and the last day 100 CP (the card's big prize, medama); the stamp of the player's current day
 	// in the week is pressed; every fifth login in total pays 5 CP a milestone.
