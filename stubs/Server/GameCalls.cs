@@ -35,6 +35,7 @@ public class GameCalls
 		Shop.Call,
 		Gasha.Call,
 		Guilds.Call,
+		Events.Call,
 	};
 
 	public static Dictionary<string, object> Ok()

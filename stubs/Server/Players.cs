@@ -98,6 +98,11 @@ public class Player
 
 	// GUILD group (stubs/Server/Guild.cs): the id of the player's guild (0: none)
 	public int guild_id { get; set; }
+	// EVENTS group (stubs/Server/Events.cs): the player's points and chips of the running events
+	public int touha_pt { get; set; }
+	public int touha_chip { get; set; }
+	public int raid_pt { get; set; }
+	public int raid_chip { get; set; }
 }
 
 public class Players
@@ -193,6 +198,11 @@ public class Players
 			birthday = string.Empty,
 			// GASHA group: a pickup offer that runs for three days from registering
 			gasha_pickup_end = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + Gasha.PickupSeconds,
+			// EVENTS group: a start in each running event
+			touha_pt = Events.StartPoints,
+			touha_chip = Events.StartChips,
+			raid_pt = Events.StartPoints,
+			raid_chip = Events.StartChips,
 		};
 		byAccount[player.account_id] = player;
 		Save();
