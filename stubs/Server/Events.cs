@@ -12,19 +12,19 @@ public static class Events
 	public const int TouhaPickupUnit = 10000003;
 	public const int RaidPickupUnit = 10000005;
 
-	// the point rewards of an event: points reached -> prize (prize_type 1: item row, 2: unit row)
+	// the point rewards of an event: points reached -> prize (prize_type 6: an item row, 1: a unit row)
 	private static readonly int[][] TouhaRewards =
 	{
-		new[] { 500, 1, 1, 3 },
-		new[] { 1000, 1, 2, 2 },
-		new[] { 3000, 1, 7, 1 },
-		new[] { 10000, 2, 10000003, 1 },
+		new[] { 500, 6, 1, 3 },
+		new[] { 1000, 6, 2, 2 },
+		new[] { 3000, 6, 7, 1 },
+		new[] { 10000, 1, 10000003, 1 },
 	};
 	private static readonly int[][] RaidRewards =
 	{
-		new[] { 800, 1, 1, 2 },
-		new[] { 2000, 1, 9, 5 },
-		new[] { 5000, 2, 10000005, 1 },
+		new[] { 800, 6, 1, 2 },
+		new[] { 2000, 6, 9, 5 },
+		new[] { 5000, 1, 10000005, 1 },
 	};
 
 	public static Dictionary<string, object> Call(string call, Player player, Dictionary<string, string> form, Players players)
@@ -50,6 +50,11 @@ public static class Events
 			reply["raid_chip_cnt"] = player.raid_chip;
 			return reply;
 		}
+		case "game/TouhaRankingList.do":
+			// GameTouhaRankingListResponse: the players and the event's rivals by points
+			return Ranking(player, form, players, p => p.touha_pt);
+		case "game/RaidRankingList.do":
+			return Ranking(player, form, players, p => p.raid_pt);
 		case "game/TouhaRankingRewardInfo.do":
 			// GameTouhaRankingRewardInfoResponse: the player's points and the point rewards
 			return Rewards(player.touha_pt, TouhaRewards);
@@ -57,6 +62,42 @@ public static class Events
 			return Rewards(player.raid_pt, RaidRewards);
 		}
 		return null;
+	}
+
+	// the event's made-up rivals in the rankings: name, points (the same in each event), leader unit row
+	private static readonly (string name, int pt, int bid)[] Rivals =
+	{
+		("Rival Ace", 5400, 10000004),
+		("Rival Lancer", 2600, 10000002),
+		("Rival Rookie", 300, 10000001),
+	};
+
+	// st..ed (from 1) of the ranking, or with st 0 the ten places around the player's own
+	private static Dictionary<string, object> Ranking(Player player, Dictionary<string, string> form, Players players, Func<Player, int> points)
+	{
+		var entries = players.All.Select(p => (uid: p.user_id, name: p.name, rk: p.rank, pt: points(p),
+				bid: p.cards != null && p.cards.Count > 0 ? p.cards[0].bid : 0, cuid: p.cards != null && p.cards.Count > 0 ? p.cards[0].uniq_id : 0L))
+			.Concat(Rivals.Select((r, i) => (uid: 0, name: r.name, rk: 30 + i, pt: r.pt, bid: r.bid, cuid: 0L)))
+			.OrderByDescending(e => e.pt).ToList();
+		int mine = entries.FindIndex(e => e.uid == player.user_id) + 1;
+		int st, ed;
+		int.TryParse(GameCalls.Field(form, "st"), out st);
+		int.TryParse(GameCalls.Field(form, "ed"), out ed);
+		if (st <= 0)
+		{
+			st = Math.Max(1, mine - 5);
+			ed = mine + 5;
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["rank"] = mine;
+		reply["ranking_cnt"] = entries.Count;
+		reply["list"] = entries.Select((e, i) => (e, rank: i + 1)).Where(x => x.rank >= st && x.rank <= ed).Select(x => new Dictionary<string, object>
+		{
+			{ "uid", x.e.uid }, { "name", x.e.name }, { "rank", x.rank }, { "time", 0L }, { "l_bid", x.e.bid }, { "l_uid", x.e.cuid },
+			{ "l_lv", 1 }, { "lb", 0 }, { "rk", x.e.rk }, { "pt", x.e.pt }, { "pc_bid", 0 }, { "pc_personalize_id", 0 }, { "fcb", 0 },
+			{ "skl_omega", 0 }, { "skl_xomega", 0 },
+		}).ToList();
+		return reply;
 	}
 
 	// how many of the rewards the points have reached
