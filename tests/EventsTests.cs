@@ -27,4 +27,22 @@ public class EventsTests
 			Assert.Matches("\"banner_log\": \\[\\s*5\\s*\\]", run.Saved);
 		}
 	}
+
+	// The ranking button: the players and the event's rivals by their points, the player third with
+	// its 1200 points.
+	[Fact]
+	public void EventDetailRankingListsThePlayersByPoints()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/my_page_scroll_banner/grid/0003;wait 10;tap " + R + "/panel_eventinfo/btn3;wait 5;show");
+			Assert.Contains("panel_event_ranking_window", s);
+			int ace = s.IndexOf("textName label=\"Rival Ace\"");
+			int player = s.IndexOf("textName label=\"Player1\"");
+			int rookie = s.IndexOf("textName label=\"Rival Rookie\"");
+			Assert.True(ace > 0 && ace < player && player < rookie);
+			Assert.Contains("textPt label=\"1200\"", s);
+			Assert.Matches("\"touha_pt\": 1200", run.Saved);
+		}
+	}
 }

@@ -64,20 +64,20 @@ public static class Events
 		return null;
 	}
 
-	// the event's made-up rivals in the rankings: name, points (the same in each event), leader unit row
-	private static readonly (string name, int pt, int bid)[] Rivals =
+	// the event's made-up rivals in the rankings: user id, name, points (the same in each event), leader unit row
+	private static readonly (int uid, string name, int pt, int bid)[] Rivals =
 	{
-		("Rival Ace", 5400, 10000004),
-		("Rival Lancer", 2600, 10000002),
-		("Rival Rookie", 300, 10000001),
+		(900001, "Rival Ace", 5400, 10000004),
+		(900002, "Rival Lancer", 2600, 10000002),
+		(900003, "Rival Rookie", 300, 10000001),
 	};
 
-	// st..ed (from 1) of the ranking, or with st 0 the ten places around the player's own
+	// st..ed (from 1) of the ranking (rk: the place, rank: the player's rank), or with st 0 the ten places around the player's own
 	private static Dictionary<string, object> Ranking(Player player, Dictionary<string, string> form, Players players, Func<Player, int> points)
 	{
 		var entries = players.All.Select(p => (uid: p.user_id, name: p.name, rk: p.rank, pt: points(p),
 				bid: p.cards != null && p.cards.Count > 0 ? p.cards[0].bid : 0, cuid: p.cards != null && p.cards.Count > 0 ? p.cards[0].uniq_id : 0L))
-			.Concat(Rivals.Select((r, i) => (uid: 0, name: r.name, rk: 30 + i, pt: r.pt, bid: r.bid, cuid: 0L)))
+			.Concat(Rivals.Select((r, i) => (uid: r.uid, name: r.name, rk: 30 + i, pt: r.pt, bid: r.bid, cuid: 0L)))
 			.OrderByDescending(e => e.pt).ToList();
 		int mine = entries.FindIndex(e => e.uid == player.user_id) + 1;
 		int st, ed;
@@ -93,8 +93,8 @@ public static class Events
 		reply["ranking_cnt"] = entries.Count;
 		reply["list"] = entries.Select((e, i) => (e, rank: i + 1)).Where(x => x.rank >= st && x.rank <= ed).Select(x => new Dictionary<string, object>
 		{
-			{ "uid", x.e.uid }, { "name", x.e.name }, { "rank", x.rank }, { "time", 0L }, { "l_bid", x.e.bid }, { "l_uid", x.e.cuid },
-			{ "l_lv", 1 }, { "lb", 0 }, { "rk", x.e.rk }, { "pt", x.e.pt }, { "pc_bid", 0 }, { "pc_personalize_id", 0 }, { "fcb", 0 },
+			{ "uid", x.e.uid }, { "name", x.e.name }, { "rank", x.e.rk }, { "time", 0L }, { "l_bid", x.e.bid }, { "l_uid", x.e.cuid },
+			{ "l_lv", 1 }, { "lb", 0 }, { "rk", x.rank }, { "pt", x.e.pt }, { "pc_bid", 0 }, { "pc_personalize_id", 0 }, { "fcb", 0 },
 			{ "skl_omega", 0 }, { "skl_xomega", 0 },
 		}).ToList();
 		return reply;
