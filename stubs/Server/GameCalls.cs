@@ -34,8 +34,10 @@ public class GameCalls
 		Friends.Call,
 		Shop.Call,
 		Gasha.Call,
+		Traders.Call,
 		Guilds.Call,
 		Events.Call,
+		Multi.Call,
 	};
 
 	public static Dictionary<string, object> Ok()

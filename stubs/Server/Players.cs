@@ -96,6 +96,9 @@ public class Player
 	public Dictionary<int, int> gasha_draws { get; set; } = new Dictionary<int, int>();
 	public long gasha_pickup_end { get; set; }
 
+	// TRADERS group: how many times the player has traded each trader offer (offer id -> times)
+	public Dictionary<int, int> trader_bought { get; set; } = new Dictionary<int, int>();
+
 	// GUILD group (stubs/Server/Guild.cs): the id of the player's guild (0: none)
 	public int guild_id { get; set; }
 	// EVENTS group (stubs/Server/Events.cs): the player's points and chips of the running events
@@ -103,6 +106,10 @@ public class Player
 	public int touha_chip { get; set; }
 	public int raid_pt { get; set; }
 	public int raid_chip { get; set; }
+
+	// MULTI group (stubs/Server/Multi.cs): the multi room (seniki) the player entered (0: none) and the ship (captain id) taken in it
+	public long multi_seniki { get; set; }
+	public int multi_captain { get; set; }
 }
 
 public class Players
