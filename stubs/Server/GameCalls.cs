@@ -36,6 +36,7 @@ public class GameCalls
 		Gasha.Call,
 		Traders.Call,
 		Guilds.Call,
+		Events.Call,
 		Multi.Call,
 	};
 

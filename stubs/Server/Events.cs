@@ -1,0 +1,120 @@
+// The game server's stand-in: the EVENTS group's calls. One running event of each kind (the touha
+// event and the raid event), with made-up rows here: the pickup unit (a unit row's id), the event's web
+// page and the point rewards; the player's points and chips of each are kept with the player.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+public static class Events
+{
+	public const int StartPoints = 1200;
+	public const int StartChips = 15;
+	public const int TouhaPickupUnit = 10000003;
+	public const int RaidPickupUnit = 10000005;
+
+	// the point rewards of an event: points reached -> prize (prize_type 6: an item row, 1: a unit row)
+	private static readonly int[][] TouhaRewards =
+	{
+		new[] { 500, 6, 1, 3 },
+		new[] { 1000, 6, 2, 2 },
+		new[] { 3000, 6, 7, 1 },
+		new[] { 10000, 1, 10000003, 1 },
+	};
+	private static readonly int[][] RaidRewards =
+	{
+		new[] { 800, 6, 1, 2 },
+		new[] { 2000, 6, 9, 5 },
+		new[] { 5000, 1, 10000005, 1 },
+	};
+
+	public static Dictionary<string, object> Call(string call, Player player, Dictionary<string, string> form, Players players)
+	{
+		switch (call)
+		{
+		case "game/TouhaEvent.do":
+		{
+			// GameTouhaEventResponse: the event's page, its pickup unit and the player's badges and chips
+			Dictionary<string, object> reply = GameCalls.Ok();
+			reply["url_touha"] = "http://api.example/event/touha/";
+			reply["pickup_unit_id"] = TouhaPickupUnit;
+			reply["touha_g_cnt"] = Reached(TouhaRewards, player.touha_pt);
+			reply["touha_chip_cnt"] = player.touha_chip;
+			return reply;
+		}
+		case "game/RaidEvent.do":
+		{
+			Dictionary<string, object> reply = GameCalls.Ok();
+			reply["url_raid"] = "http://api.example/event/raid/";
+			reply["pickup_unit_id"] = RaidPickupUnit;
+			reply["raid_g_cnt"] = Reached(RaidRewards, player.raid_pt);
+			reply["raid_chip_cnt"] = player.raid_chip;
+			return reply;
+		}
+		case "game/TouhaRankingList.do":
+			// GameTouhaRankingListResponse: the players and the event's rivals by points
+			return Ranking(player, form, players, p => p.touha_pt);
+		case "game/RaidRankingList.do":
+			return Ranking(player, form, players, p => p.raid_pt);
+		case "game/TouhaRankingRewardInfo.do":
+			// GameTouhaRankingRewardInfoResponse: the player's points and the point rewards
+			return Rewards(player.touha_pt, TouhaRewards);
+		case "game/RaidRankingRewardInfo.do":
+			return Rewards(player.raid_pt, RaidRewards);
+		}
+		return null;
+	}
+
+	// the event's made-up rivals in the rankings: user id, name, points (the same in each event), leader unit row
+	private static readonly (int uid, string name, int pt, int bid)[] Rivals =
+	{
+		(900001, "Rival Ace", 5400, 10000004),
+		(900002, "Rival Lancer", 2600, 10000002),
+		(900003, "Rival Rookie", 300, 10000001),
+	};
+
+	// st..ed (from 1) of the ranking (rk: the place, rank: the player's rank), or with st 0 the ten places around the player's own
+	private static Dictionary<string, object> Ranking(Player player, Dictionary<string, string> form, Players players, Func<Player, int> points)
+	{
+		var entries = players.All.Select(p => (uid: p.user_id, name: p.name, rk: p.rank, pt: points(p),
+				bid: p.cards != null && p.cards.Count > 0 ? p.cards[0].bid : 0, cuid: p.cards != null && p.cards.Count > 0 ? p.cards[0].uniq_id : 0L))
+			.Concat(Rivals.Select((r, i) => (uid: r.uid, name: r.name, rk: 30 + i, pt: r.pt, bid: r.bid, cuid: 0L)))
+			.OrderByDescending(e => e.pt).ToList();
+		int mine = entries.FindIndex(e => e.uid == player.user_id) + 1;
+		int st, ed;
+		int.TryParse(GameCalls.Field(form, "st"), out st);
+		int.TryParse(GameCalls.Field(form, "ed"), out ed);
+		if (st <= 0)
+		{
+			st = Math.Max(1, mine - 5);
+			ed = mine + 5;
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["rank"] = mine;
+		reply["ranking_cnt"] = entries.Count;
+		reply["list"] = entries.Select((e, i) => (e, rank: i + 1)).Where(x => x.rank >= st && x.rank <= ed).Select(x => new Dictionary<string, object>
+		{
+			{ "uid", x.e.uid }, { "name", x.e.name }, { "rank", x.e.rk }, { "time", 0L }, { "l_bid", x.e.bid }, { "l_uid", x.e.cuid },
+			{ "l_lv", 1 }, { "lb", 0 }, { "rk", x.rank }, { "pt", x.e.pt }, { "pc_bid", 0 }, { "pc_personalize_id", 0 }, { "fcb", 0 },
+			{ "skl_omega", 0 }, { "skl_xomega", 0 },
+		}).ToList();
+		return reply;
+	}
+
+	// how many of the rewards the points have reached
+	private static int Reached(int[][] rewards, int pt)
+	{
+		return rewards.Count(r => r[0] <= pt);
+	}
+
+	private static Dictionary<string, object> Rewards(int pt, int[][] rewards)
+	{
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["pt"] = pt;
+		reply["list"] = rewards.Select(r => new Dictionary<string, object>
+		{
+			{ "pt", r[0] }, { "prize_type", r[1] }, { "prize_id", r[2] }, { "prize_num", r[3] },
+			{ "vparts_name", string.Empty }, { "vparts_rarity", 0 }, { "vparts_equip", 0 },
+		}).ToList();
+		return reply;
+	}
+}
