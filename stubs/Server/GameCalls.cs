@@ -34,6 +34,7 @@ public class GameCalls
 		Friends.Call,
 		Shop.Call,
 		Gasha.Call,
+		PvP.Call,
 	};
 
 	public static Dictionary<string, object> Ok()

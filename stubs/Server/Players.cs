@@ -94,6 +94,18 @@ public class Player
 	public Dictionary<int, int> gasha_steps { get; set; } = new Dictionary<int, int>();
 	public Dictionary<int, int> gasha_draws { get; set; } = new Dictionary<int, int>();
 	public long gasha_pickup_end { get; set; }
+
+	// PVP group (stubs/Server/PvP.cs): the arena points, stamina, wins in a row (and the most), the
+	// best rank and points reached, the arena log, and the attack and defense parties (id 1, 2)
+	public int arena_pt { get; set; }
+	public int arena_ep { get; set; }
+	public int arena_wins { get; set; }
+	public int arena_wins_max { get; set; }
+	public int arena_best_rank { get; set; }
+	public int arena_best_pt { get; set; }
+	public long arena_next_log { get; set; }
+	public List<ArenaLog> arena_log { get; set; } = new List<ArenaLog>();
+	public List<OwnedParty> arena_parties { get; set; } = new List<OwnedParty>();
 }
 
 public class Players
@@ -174,6 +186,8 @@ public class Players
 			birthday = string.Empty,
 			// GASHA group: a pickup offer that runs for three days from registering
 			gasha_pickup_end = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + Gasha.PickupSeconds,
+			// PVP group: a full arena stamina, no points yet
+			arena_ep = PvP.EpMax,
 		};
 		byAccount[player.account_id] = player;
 		Save();

@@ -1,0 +1,201 @@
+// The game server's stand-in: the arena (PvP) calls, between the players this stand-in knows. Each
+// player has its arena points (arena_pt), wins, the battle log of the matches it played or that were
+// played against it, and its attack and defense parties (arena_parties; none saved: the main party).
+// An opponent is another player; its party is its saved defense party.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+// One match of the arena log: when (unix seconds), the other player, who attacked, the result for
+// the log's owner (1 win, 2 loss), the points and medals it brought.
+public class ArenaLog
+{
+	public long logid { get; set; }
+	public long tm { get; set; }
+	public int user_id { get; set; }
+	public int attacked { get; set; }
+	public int rslt { get; set; }
+	public int pt { get; set; }
+	public int medal { get; set; }
+}
+
+public static class PvP
+{
+	// the arena stamina (ep): its ceiling, one point a match
+	public const int EpMax = 5;
+	// points a rank of the arena spans (rank 1 from 0 points)
+	public const int RankPoints = 100;
+	// the arena party numbers the game posts (PvpDefine: attack, defense)
+	public const int AttackParty = 1;
+	public const int DefenseParty = 2;
+
+	public static Dictionary<string, object> Call(string call, Player player, Dictionary<string, string> form, Players players)
+	{
+		switch (call)
+		{
+		case "game/ArenaTop.do":
+			return Top(player, players);
+		case "game/ArenaMatchList.do":
+			return MatchList(player, players);
+		case "game/ArenaMatchListRival.do":
+			return RivalList(player, players);
+		case "game/ArenaLog.do":
+			return Log(player, players);
+		}
+		return null;
+	}
+
+	public static int Rank(Player player)
+	{
+		return 1 + player.arena_pt / RankPoints;
+	}
+
+	// the player's place among all players by points
+	public static int Ranking(Player player, Players players)
+	{
+		return 1 + players.All.Count(other => other.arena_pt > player.arena_pt);
+	}
+
+	private static int Medals(Player player)
+	{
+		int medals;
+		return player.items != null && player.items.TryGetValue(Items.ArenaMedal, out medals) ? medals : 0;
+	}
+
+	private static long Now()
+	{
+		return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+	}
+
+	// the end of the arena's week: the next Monday 0:00 UTC
+	private static long WeekEnd()
+	{
+		DateTime today = DateTime.UtcNow.Date;
+		int days = ((int)DayOfWeek.Monday - (int)today.DayOfWeek + 7) % 7;
+		return new DateTimeOffset(today.AddDays(days == 0 ? 7 : days)).ToUnixTimeSeconds();
+	}
+
+	private static Dictionary<string, object> Top(Player player, Players players)
+	{
+		Dictionary<string, object> reply = GameCalls.Ok();
+		int rank = Rank(player);
+		reply["log"] = player.arena_log.Count(log => log.attacked == 0);
+		reply["ep"] = player.arena_ep;
+		reply["ep_max"] = EpMax;
+		reply["rank"] = rank;
+		reply["ranking"] = Ranking(player, players);
+		reply["win_pt"] = player.arena_pt;
+		reply["wins"] = player.arena_wins;
+		reply["wins_max"] = player.arena_wins_max;
+		reply["medal"] = Medals(player);
+		reply["next_rank"] = rank + 1;
+		reply["next_win_pt"] = rank * RankPoints;
+		reply["best_rank"] = Math.Max(rank, player.arena_best_rank);
+		reply["best_win_pt"] = Math.Max(player.arena_pt, player.arena_best_pt);
+		reply["end_tm"] = WeekEnd();
+		reply["is_week"] = 1;
+		reply["is_rival"] = 1;
+		reply["cost_limit"] = 999;
+		// the week's rewards from the next rank up: medals, more for a higher rank
+		reply["reward"] = Enumerable.Range(rank + 1, 3).Select(r => (object)new Dictionary<string, object>
+		{
+			{ "arena_rank", r },
+			{ "win_pt", (r - 1) * RankPoints },
+			{ "pp_list", new object[] { new Dictionary<string, object> { { "prize_type", Items.PrizeItem }, { "prize_id", Items.ArenaMedal }, { "prize_num", RankMedals(r) } } } },
+		}).ToArray();
+		return reply;
+	}
+
+	// the medals a week's end at arena rank r brings
+	public static int RankMedals(int r)
+	{
+		return 50 * r;
+	}
+
+	// the unit card the party leads with (its first)
+	private static OwnedCard Leader(Player player, OwnedParty party)
+	{
+		long uid = party.units.FirstOrDefault(u => u != 0);
+		return player.cards.FirstOrDefault(card => card.uniq_id == uid);
+	}
+
+	// the party a player defends with: its saved defense party, else its main party
+	public static OwnedParty Party(Player player, int ptNo)
+	{
+		OwnedParty party = player.arena_parties.FirstOrDefault(p => p.id == ptNo);
+		return party ?? player.parties[player.main_party];
+	}
+
+	// the points a win over `other` brings (more for a stronger opponent)
+	public static int WinPoints(Player player, Player other)
+	{
+		return Math.Max(5, 20 + (other.arena_pt - player.arena_pt) / 10);
+	}
+
+	private static IEnumerable<Player> Others(Player player, Players players)
+	{
+		return players.All.Where(other => other.user_id != player.user_id);
+	}
+
+	private static Dictionary<string, object> MatchList(Player player, Players players)
+	{
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["list"] = Others(player, players).Select(other => (object)new Dictionary<string, object>
+		{
+			{ "user_id", other.user_id },
+			{ "enemy_type", 0 },
+			{ "name", other.name },
+			{ "leader_bid", Leader(other, Party(other, DefenseParty))?.bid ?? 0 },
+			{ "pc_bid", other.captain_bid },
+			{ "lb", 1 },
+			{ "rank", Rank(other) },
+			{ "win_pt", other.arena_pt },
+			{ "pt", WinPoints(player, other) },
+			{ "emblem", new object[0] },
+		}).ToArray();
+		return reply;
+	}
+
+	// rivals: the players whose points are nearest the player's, the nearest first
+	private static Dictionary<string, object> RivalList(Player player, Players players)
+	{
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["list"] = Others(player, players).OrderBy(other => Math.Abs(other.arena_pt - player.arena_pt)).Select((other, i) => (object)new Dictionary<string, object>
+		{
+			{ "team_id", other.user_id },
+			{ "priority", i + 1 },
+			{ "name", other.name },
+			{ "leader_bid", Leader(other, Party(other, DefenseParty))?.bid ?? 0 },
+			{ "rank", Rank(other) },
+			{ "pt", WinPoints(player, other) * 2 },
+			{ "fr", player.friends.Contains(other.user_id) ? 1 : 0 },
+		}).ToArray();
+		return reply;
+	}
+
+	private static Dictionary<string, object> Log(Player player, Players players)
+	{
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["list"] = player.arena_log.OrderByDescending(log => log.tm).Select(log =>
+		{
+			Player other = players.ByUserId(log.user_id);
+			return (object)new Dictionary<string, object>
+			{
+				{ "logid", log.logid },
+				{ "user_id", log.user_id },
+				{ "name", other?.name ?? string.Empty },
+				{ "uid", log.user_id },
+				{ "pc_bid", other?.captain_bid ?? 0 },
+				{ "lb", 1 },
+				{ "rank", other != null ? Rank(other) : 1 },
+				{ "win_pt", log.pt },
+				{ "rslt", log.rslt },
+				{ "reve", log.attacked },
+				{ "medal", log.medal },
+				{ "ts", DateTimeOffset.FromUnixTimeSeconds(log.tm).UtcDateTime.ToString("yyyy/MM/dd HH:mm:ss") },
+				{ "emblem", new object[0] },
+			};
+		}).ToArray();
+		return reply;
+	}
+}
