@@ -41,6 +41,13 @@ public static class PvP
 			return RivalList(player, players);
 		case "game/ArenaLog.do":
 			return Log(player, players);
+		case "game/ArenaRankingList.do":
+			return RankingList(player, players, GameCalls.Number(form, "st"), GameCalls.Number(form, "ed"));
+		case "game/ArenaRankingRewardInfo.do":
+			Dictionary<string, object> rewards = GameCalls.Ok();
+			rewards["list"] = Rewards(1, 5);
+			rewards["end_tm"] = DateTimeOffset.FromUnixTimeSeconds(WeekEnd()).UtcDateTime.ToString("yyyy/MM/dd HH:mm");
+			return rewards;
 		}
 		return null;
 	}
@@ -97,11 +104,45 @@ public static class PvP
 		reply["is_rival"] = 1;
 		reply["cost_limit"] = 999;
 		// the week's rewards from the next rank up: medals, more for a higher rank
-		reply["reward"] = Enumerable.Range(rank + 1, 3).Select(r => (object)new Dictionary<string, object>
+		reply["reward"] = Rewards(rank + 1, 3);
+		return reply;
+	}
+
+	// SSvArenaRewardList: the rewards of `count` arena ranks from `first` on
+	private static object[] Rewards(int first, int count)
+	{
+		return Enumerable.Range(first, count).Select(r => (object)new Dictionary<string, object>
 		{
 			{ "arena_rank", r },
 			{ "win_pt", (r - 1) * RankPoints },
 			{ "pp_list", new object[] { new Dictionary<string, object> { { "prize_type", Items.PrizeItem }, { "prize_id", Items.ArenaMedal }, { "prize_num", RankMedals(r) } } } },
+		}).ToArray();
+	}
+
+	// the ranking: every player by points, the places st to ed (from 1)
+	private static Dictionary<string, object> RankingList(Player player, Players players, int st, int ed)
+	{
+		List<Player> ranked = players.All.OrderByDescending(p => p.arena_pt).ThenBy(p => p.user_id).ToList();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["rank"] = Ranking(player, players);
+		reply["ranking_cnt"] = ranked.Count;
+		reply["end_tm"] = DateTimeOffset.FromUnixTimeSeconds(WeekEnd()).UtcDateTime.ToString("yyyy/MM/dd HH:mm");
+		reply["list"] = ranked.Select((p, i) => new { p, rk = i + 1 }).Where(e => e.rk >= Math.Max(1, st) && (ed <= 0 || e.rk <= ed)).Select(e =>
+		{
+			OwnedCard leader = Leader(e.p, Party(e.p, DefenseParty));
+			return (object)new Dictionary<string, object>
+			{
+				{ "uid", e.p.user_id },
+				{ "name", e.p.name },
+				{ "rank", Rank(e.p) },
+				{ "l_bid", leader?.bid ?? 0 },
+				{ "l_uid", leader?.uniq_id ?? 0 },
+				{ "pt", e.p.arena_pt },
+				{ "rk", Ranking(e.p, players) },
+				{ "pc_bid", e.p.captain_bid },
+				{ "lb", 1 },
+				{ "emblem", new object[0] },
+			};
 		}).ToArray();
 		return reply;
 	}
