@@ -105,7 +105,7 @@ public class Player
 	public int arena_best_pt { get; set; }
 	public long arena_next_log { get; set; }
 	public List<ArenaLog> arena_log { get; set; } = new List<ArenaLog>();
-	public List<OwnedParty> arena_parties { get; set; } = new List<OwnedParty>();
+	public List<ArenaParty> arena_parties { get; set; } = new List<ArenaParty>();
 }
 
 public class Players

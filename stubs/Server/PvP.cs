@@ -19,6 +19,20 @@ public class ArenaLog
 	public int medal { get; set; }
 }
 
+// An arena party as the formation saves it (game/ArenaPartySet.do): its kind (1 attack, 2 defense),
+// number (0 to 9), the guardian card, the unit cards u1..u5 at their slots p1..p5, the slot of the
+// leader, and the captain card.
+public class ArenaParty
+{
+	public int type { get; set; }
+	public int pt_no { get; set; }
+	public long g1 { get; set; }
+	public long[] u { get; set; }
+	public int[] p { get; set; }
+	public int l_pos { get; set; }
+	public long cap { get; set; }
+}
+
 public static class PvP
 {
 	// the arena stamina (ep): its ceiling, one point a match
@@ -41,6 +55,10 @@ public static class PvP
 			return RivalList(player, players);
 		case "game/ArenaLog.do":
 			return Log(player, players);
+		case "game/ArenaPartyList.do":
+			return PartyList(player, GameCalls.Number(form, "type"), players.ByUserId(GameCalls.Number(form, "user_id")));
+		case "game/ArenaPartySet.do":
+			return PartySet(player, form, players);
 		case "game/ArenaRankingList.do":
 			return RankingList(player, players, GameCalls.Number(form, "st"), GameCalls.Number(form, "ed"));
 		case "game/ArenaRankingRewardInfo.do":
@@ -153,18 +171,104 @@ public static class PvP
 		return 50 * r;
 	}
 
-	// the unit card the party leads with (its first)
-	private static OwnedCard Leader(Player player, OwnedParty party)
+	// the unit card the party leads with (at its leader's slot)
+	private static OwnedCard Leader(Player player, ArenaParty party)
 	{
-		long uid = party.units.FirstOrDefault(u => u != 0);
+		int at = Array.IndexOf(party.p, party.l_pos);
+		long uid = at >= 0 && party.u[at] != 0 ? party.u[at] : party.u.FirstOrDefault(u => u != 0);
 		return player.cards.FirstOrDefault(card => card.uniq_id == uid);
 	}
 
-	// the party a player defends with: its saved defense party, else its main party
-	public static OwnedParty Party(Player player, int ptNo)
+	// the arena parties of a kind (1 attack, 2 defense) the player saved; none saved: party 0 is the
+	// main party's units, the first leading, with the player's captain
+	public static List<ArenaParty> Parties(Player player, int type)
 	{
-		OwnedParty party = player.arena_parties.FirstOrDefault(p => p.id == ptNo);
-		return party ?? player.parties[player.main_party];
+		List<ArenaParty> saved = player.arena_parties.Where(p => p.type == type).OrderBy(p => p.pt_no).ToList();
+		if (saved.Count > 0)
+		{
+			return saved;
+		}
+		long[] units = player.parties[player.main_party].units.Where(u => u != 0).Take(5).ToArray();
+		return new List<ArenaParty>
+		{
+			new ArenaParty { type = type, pt_no = 0, u = units, p = Enumerable.Range(0, units.Length).ToArray(), l_pos = 0, cap = player.captain_uid },
+		};
+	}
+
+	// the party a player defends with: its first defense party
+	public static ArenaParty Party(Player player, int type)
+	{
+		return Parties(player, type)[0];
+	}
+
+	// SSvArenaParty
+	private static Dictionary<string, object> PartyReply(Player player, ArenaParty party)
+	{
+		OwnedCard leader = Leader(player, party);
+		Dictionary<string, object> reply = new Dictionary<string, object>
+		{
+			{ "pt_no", party.pt_no },
+			{ "leader", leader?.uniq_id ?? 0 },
+			{ "unit", party.u.Select((uid, i) => new { card = player.cards.FirstOrDefault(c => c.uniq_id == uid), posi = party.p[i] })
+				.Where(e => e.card != null).Select(e => (object)Units.PartyUnit(player, e.card, e.posi)).ToArray() },
+			{ "captain", new Dictionary<string, object> { { "uid", player.captain_uid }, { "bid", player.captain_bid }, { "lv", 1 }, { "skl_lv", 1 } } },
+		};
+		OwnedCard guardian = player.cards.FirstOrDefault(c => c.uniq_id == party.g1 && party.g1 != 0);
+		if (guardian != null)
+		{
+			reply["gunit"] = Units.PartyUnit(player, guardian, 5);
+		}
+		return reply;
+	}
+
+	// the player's parties of the kind, and (an attack on another player) the other's defense party
+	private static Dictionary<string, object> PartyList(Player player, int type, Player other)
+	{
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["party_own"] = Parties(player, type == DefenseParty ? DefenseParty : AttackParty).Select(p => (object)PartyReply(player, p)).ToArray();
+		if (other != null && other.user_id != player.user_id)
+		{
+			reply["party_tgt"] = new object[] { PartyReply(other, Party(other, DefenseParty)) };
+		}
+		reply["cost_limit"] = 999;
+		return reply;
+	}
+
+	// saves the posted party over the one of its kind and number
+	private static Dictionary<string, object> PartySet(Player player, Dictionary<string, string> form, Players players)
+	{
+		int type = GameCalls.Number(form, "type");
+		int ptNo = GameCalls.Number(form, "pt_no");
+		long[] u = Enumerable.Range(1, 5).Select(i => Id(form, "u" + i)).ToArray();
+		if (u.Any(uid => uid != 0 && !player.cards.Any(c => c.uniq_id == uid)))
+		{
+			return GameCalls.Error("no such unit");
+		}
+		ArenaParty party = new ArenaParty
+		{
+			type = type,
+			pt_no = ptNo,
+			g1 = Id(form, "g1"),
+			u = u,
+			p = Enumerable.Range(1, 5).Select(i => GameCalls.Number(form, "p" + i)).ToArray(),
+			l_pos = GameCalls.Number(form, "l_pos"),
+			cap = Id(form, "cap"),
+		};
+		if (player.arena_parties.All(p => p.type != type))
+		{
+			// the first save of a kind keeps the default party 0 beside it
+			player.arena_parties.AddRange(Parties(player, type));
+		}
+		player.arena_parties.RemoveAll(p => p.type == type && p.pt_no == ptNo);
+		player.arena_parties.Add(party);
+		players.Save();
+		return GameCalls.Ok();
+	}
+
+	private static long Id(Dictionary<string, string> form, string key)
+	{
+		long id;
+		return long.TryParse(GameCalls.Field(form, key), out id) ? id : 0;
 	}
 
 	// the points a win over `other` brings (more for a stronger opponent)

@@ -359,7 +359,7 @@ public static class Units
 	}
 
 	// SSvUnit: a unit card in a party, at its position (1 to 6)
-	private static Dictionary<string, object> PartyUnit(Player player, OwnedCard card, int posi)
+	public static Dictionary<string, object> PartyUnit(Player player, OwnedCard card, int posi)
 	{
 		int lv = Level(card);
 		int[] figures = Figures(card, lv);

@@ -1,0 +1,36 @@
+using Xunit;
+
+// The PvP group's way: my page's battle button, the sortie dialog's arena button, the arena menu
+// (pvp_menu) with the opponents the stand-in matches from its other players, and the arena
+// formation (pvp_formation), headless, against the tests' own server stand-in.
+public class PvPTests
+{
+	const string Root = GameRun.Root;
+	const string Menu = Root + "/panel_pvp_main";
+	const string Arena = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnPvP;wait 10;";
+
+	[Fact]
+	public void ArenaMenuShowsTheRankPointsMedalsTheOpponentsTheRivalsAndTheRanking()
+	{
+		using (GameRun run = new GameRun())
+		{
+			// two other players of the stand-in, the opponents
+			run.Play(GameRun.MyPage, "other1");
+			run.Play(GameRun.MyPage, "other2");
+			string s = run.Play(GameRun.MyPage + Arena + "show;tap " + Menu + "/tglRival;wait 5;show;tap " + Menu + "/rankingBtn;wait 5;show");
+			// the arena top: no points yet, first place, the 300 starting medals, full arena stamina
+			Assert.Contains("medalPoint label=\"300\"", s);
+			Assert.Contains("winPoint label=\"0\"", s);
+			Assert.Contains("textEpNum label=\"5\"", s);
+			Assert.Contains("nextRewardNum1 label=\"×100\"", s);
+			// the opponents and the rivals: the two other players
+			Assert.Contains("name label=\"Player1\"", s);
+			Assert.Contains("name label=\"Player2\"", s);
+			Assert.Contains("panelRival", s);
+			// the ranking window with every player
+			Assert.Contains("panel_pvp_ranking", s);
+			Assert.Contains("name label=\"Player3\"", s);
+			Assert.Contains("\"arena_ep\": 5", run.Saved);
+		}
+	}
+}
