@@ -33,4 +33,28 @@ public class PvPTests
 			Assert.Contains("\"arena_ep\": 5", run.Saved);
 		}
 	}
+
+	[Fact]
+	public void ArenaFormationShowsBothPartiesSavesTheAttackPartyAndADefenseWithoutGuardianShowsTheGamesMessage()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage, "other1");
+			string s = run.Play(GameRun.MyPage + Arena + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;show;tap " + Root + "/panel_pvp_formation/btnSaveFormation;wait 5");
+			// the attack formation: the player's party (right) and the opponent's defense party (left),
+			// with their levels and the leader's skill
+			Assert.Contains("title label=\"PVP_FORMATION_ATK_TITLE\"", s);
+			Assert.Contains("m_formation_left_0", s);
+			Assert.Contains("sortTextCost label=\"Lv.10\"", s);
+			Assert.Contains("m_txt_leader_skill_detail label=\"Party attack up\"", s);
+			// saved by the arena party call: the attack party (type 1) with the main party's units
+			Assert.Contains("\"type\": 1", run.Saved);
+			Assert.Contains("\"l_pos\": 0", run.Saved);
+			// the defense formation from the menu: saving it without a guardian is refused by the game
+			s = run.Play(GameRun.Login + Arena + "tap " + Menu + "/defSettingBtn;wait 20;show;tap " + Root + "/panel_pvp_formation/btnSaveFormation;wait 5;show");
+			Assert.Contains("title label=\"PVP_FORMATION_DEF_TITLE\"", s);
+			Assert.Contains("PVP_FORMATION_DEF_POP_WINDOW_GUARDIAN_NEEDED_TXT_MSG", s);
+			Assert.DoesNotContain("\"type\": 2", run.Saved);
+		}
+	}
 }
