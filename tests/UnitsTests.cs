@@ -56,4 +56,68 @@ public class UnitsTests
 			Assert.DoesNotContain("unitName label=\"Striker\"", second);
 		}
 	}
+
+	[Fact]
+	public void PartyWindowAddsAUnitAndSavesTheParty()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string party = "tap " + R + "/panel_my_page/launcherBtn;wait 2;tap " + R + "/panel_launcher/m_btnPrepare;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare/m_btnNormal;wait 10;";
+			string s = run.Play(GameRun.MyPage + party + "show;tap " + R + "/panel_user_party_window/m_card_columns_scroll/item_unit_main_04/m_btnMainCard;wait 5;tap " + Grid + "0004/cardPoolPrefab_4/cardPrefab(Clone)/cardIcon;wait 5;show;tap " + R + "/panel_user_party_window/m_btnDecide;wait 5;show");
+			// the main party: three units and the captain, cost 19 of the rank's 62
+			Assert.Contains("m_txtCurrentCost label=\"19\"", s);
+			Assert.Contains("m_txtMaxCost label=\"62\"", s);
+			// the SR Lancer chosen for the fourth place: cost 10 more
+			Assert.True(s.IndexOf("m_txtCurrentCost label=\"29\"") > s.IndexOf("m_txtCurrentCost label=\"19\""));
+			// decided: saved, and back on my page
+			Assert.Contains("\"units\": [\n          101,\n          102,\n          103,\n          104,", run.Saved);
+			Assert.Contains("panel_my_page", s.Substring(s.LastIndexOf("tapped")));
+		}
+	}
+
+	[Fact]
+	public void PilotMenuPutsAChipOnAUnit()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string chips = R + "/panel_belongs_list/pilotChipListView/panel/m_Grid/0000/";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/launcherBtn;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnPilot;wait 10;tap " + R + "/panel_pilot_change_top/m_btn_equip;wait 5;show;tap " + chips + "m_pilotChipContainerViewList_1/select;wait 5;tap " + Grid + "0000/cardPoolPrefab_0/cardPrefab(Clone)/cardIcon;wait 5;tap " + R + "/panel_pilot_change_confirm_window/m_BtnYes;wait 15;show");
+			string before = s.Substring(0, s.LastIndexOf("tapped"));
+			// the chips: the Ace Pilot on the party's Striker (level 10), the Veteran Pilot on none
+			Assert.Contains("pilotChipName label=\"Veteran Pilot\"", before);
+			Assert.DoesNotContain("txtUnitLv label=\"Lv.1\"", before);
+			Assert.Contains("m_message label=\"PILOT_CHANGE_EXEC_FINISH_WINDOW_INFO_EQUIP_FINISHED\"", s);
+			Assert.Contains("txtUnitLv label=\"Lv.1\"", s.Substring(s.LastIndexOf("tapped")));
+			Assert.Contains("\"u_id\": 302,\n        \"b_id\": 70000002,\n        \"unit_uid\": 104", run.Saved);
+		}
+	}
+
+	[Fact]
+	public void EvolveTurnsTheUnitIntoItsEvolvedFormForMoneyAndMaterials()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/launcherBtn;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnRareAwake;wait 10;tap " + R + "/panel_evolve_top/ButtonEvolve;wait 5;tap " + Grid + "0000/cardPoolPrefab_0/cardPrefab(Clone)/cardIcon;wait 5;show;tap " + R + "/panel_evolve_unit/WinParam/Exec/common_button_green(Clone);wait 5;tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 15;show");
+			// the Striker's evolution: 1000 money and 2 of the 8 attacker energies
+			Assert.Contains("MachineName label=\"Striker\"", s);
+			Assert.Contains("NeedGold label=\"1000\"", s);
+			Assert.Contains("NeedNum label=\"8/2\"", s);
+			Assert.Contains("panel_evolve_anim", s.Substring(s.LastIndexOf("tapped")));
+			Assert.Contains("\"uniq_id\": 101,\n        \"type\": 0,\n        \"bid\": 10000006,", run.Saved);
+			Assert.Contains("\"10\": 49000", run.Saved);
+			Assert.Contains("\"501\": 6", run.Saved);
+		}
+	}
+
+	[Fact]
+	public void PartyWindowOpensAUnitsDetail()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string party = "tap " + R + "/panel_my_page/launcherBtn;wait 2;tap " + R + "/panel_launcher/m_btnPrepare;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare/m_btnNormal;wait 10;";
+			string s = run.Play(GameRun.MyPage + party + "tap " + R + "/panel_user_party_window/m_card_columns_scroll/item_unit_main_01/m_btn;wait 10;show");
+			// the first column's unit (UserCardDetail): the Striker at level 10 of 40
+			Assert.Contains("panel_unit_card_detail_unit\n        m_txt_unit_name label=\"Striker\"\n        m_txt_unit_lv label=\"10\"\n        m_txt_unit_lv_max label=\"40\"", s);
+		}
+	}
 }
