@@ -57,4 +57,17 @@ public class PvPTests
 			Assert.DoesNotContain("\"type\": 2", run.Saved);
 		}
 	}
+
+	[Fact]
+	public void LaunchersPrepareMenuOpensTheArenaDefenseFormationWithTheParty()
+	{
+		using (GameRun run = new GameRun())
+		{
+			const string Prepare = Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare";
+			string s = run.Play(GameRun.MyPage + "tap " + Root + "/panel_my_page/launcherBtn;wait 3;tap " + Root + "/panel_launcher/m_btnPrepare;wait 3;tap " + Prepare + "/m_btnArenaDef;wait 20;show");
+			Assert.Contains("title label=\"PVP_FORMATION_DEF_TITLE\"", s);
+			Assert.Contains("sortTextCost label=\"Lv.8\"", s);
+			Assert.Contains("\"arena_parties\": []", run.Saved);
+		}
+	}
 }
