@@ -70,4 +70,17 @@ public class PvPTests
 			Assert.Contains("\"arena_parties\": []", run.Saved);
 		}
 	}
+
+	[Fact]
+	public void ChoosingAnOpponentAndTheBattleButtonStartsTheMatchAndTheBattleDownload()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage, "other1");
+			string s = run.Play(GameRun.MyPage + Arena + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 20;show");
+			// the match call spent one point of the arena stamina and the game went on to the battle's download
+			Assert.Contains("  battle_download", s);
+			Assert.Contains("\"arena_ep\": 4", run.Saved);
+		}
+	}
 }

@@ -59,6 +59,8 @@ public static class PvP
 			return PartyList(player, GameCalls.Number(form, "type"), players.ByUserId(GameCalls.Number(form, "user_id")));
 		case "game/ArenaPartySet.do":
 			return PartySet(player, form, players);
+		case "game/ArenaMatchPlay.do":
+			return MatchPlay(player, GameCalls.Number(form, "pt"), players.ByUserId(GameCalls.Number(form, "user_id")), players);
 		case "game/ArenaRankingList.do":
 			return RankingList(player, players, GameCalls.Number(form, "st"), GameCalls.Number(form, "ed"));
 		case "game/ArenaRankingRewardInfo.do":
@@ -263,6 +265,28 @@ public static class PvP
 		player.arena_parties.Add(party);
 		players.Save();
 		return GameCalls.Ok();
+	}
+
+	// a match against another player starts: one point of arena stamina spent, the battle's log id,
+	// the player's attack party `pt` and the other's defense party
+	private static Dictionary<string, object> MatchPlay(Player player, int pt, Player other, Players players)
+	{
+		if (other == null || other.user_id == player.user_id)
+		{
+			return GameCalls.Error("no such opponent");
+		}
+		if (player.arena_ep <= 0)
+		{
+			return GameCalls.Error("no arena stamina");
+		}
+		player.arena_ep--;
+		players.Save();
+		ArenaParty party = Parties(player, AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? Party(player, AttackParty);
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["log_id"] = Now() * 1000 + player.user_id;
+		reply["party_own"] = new object[] { PartyReply(player, party) };
+		reply["party_tgt"] = new object[] { PartyReply(other, Party(other, DefenseParty)) };
+		return reply;
 	}
 
 	private static long Id(Dictionary<string, string> form, string key)
