@@ -34,7 +34,9 @@ public class GameCalls
 		Friends.Call,
 		Shop.Call,
 		Gasha.Call,
+		Traders.Call,
 		Guilds.Call,
+		Multi.Call,
 		PvP.Call,
 	};
 

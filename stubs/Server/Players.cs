@@ -96,8 +96,15 @@ public class Player
 	public Dictionary<int, int> gasha_draws { get; set; } = new Dictionary<int, int>();
 	public long gasha_pickup_end { get; set; }
 
+	// TRADERS group: how many times the player has traded each trader offer (offer id -> times)
+	public Dictionary<int, int> trader_bought { get; set; } = new Dictionary<int, int>();
+
 	// GUILD group (stubs/Server/Guild.cs): the id of the player's guild (0: none)
 	public int guild_id { get; set; }
+
+	// MULTI group (stubs/Server/Multi.cs): the multi room (seniki) the player entered (0: none) and the ship (captain id) taken in it
+	public long multi_seniki { get; set; }
+	public int multi_captain { get; set; }
 
 	// PVP group (stubs/Server/PvP.cs): the arena points, stamina, wins in a row (and the most), the
 	// best rank and points reached, the arena log, and the attack and defense parties (id 1, 2)
