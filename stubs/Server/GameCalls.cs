@@ -38,6 +38,7 @@ public class GameCalls
 		Guilds.Call,
 		Events.Call,
 		Multi.Call,
+		PvP.Call,
 	};
 
 	public static Dictionary<string, object> Ok()

@@ -110,6 +110,17 @@ public class Player
 	// MULTI group (stubs/Server/Multi.cs): the multi room (seniki) the player entered (0: none) and the ship (captain id) taken in it
 	public long multi_seniki { get; set; }
 	public int multi_captain { get; set; }
+
+	// PVP group (stubs/Server/PvP.cs): the arena points, stamina, wins in a row (and the most), the
+	// best rank and points reached, the arena log, and the attack and defense parties (id 1, 2)
+	public int arena_pt { get; set; }
+	public int arena_ep { get; set; }
+	public int arena_wins { get; set; }
+	public int arena_wins_max { get; set; }
+	public int arena_best_rank { get; set; }
+	public int arena_best_pt { get; set; }
+	public List<ArenaLog> arena_log { get; set; } = new List<ArenaLog>();
+	public List<ArenaParty> arena_parties { get; set; } = new List<ArenaParty>();
 }
 
 public class Players
@@ -210,6 +221,8 @@ public class Players
 			touha_chip = Events.StartChips,
 			raid_pt = Events.StartPoints,
 			raid_chip = Events.StartChips,
+			// PVP group: a full arena stamina, no points yet
+			arena_ep = PvP.EpMax,
 		};
 		byAccount[player.account_id] = player;
 		Save();

@@ -1,0 +1,370 @@
+// The game server's stand-in: the arena (PvP) calls, between the players this stand-in knows. Each
+// player has its arena points (arena_pt), wins, the battle log of the matches it played or that were
+// played against it, and its attack and defense parties (arena_parties; none saved: the main party).
+// An opponent is another player; its party is its saved defense party.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+// One match of the arena log: when (unix seconds), the other player, who attacked, the result for
+// the log's owner (1 win, 2 loss), the points and medals it brought.
+public class ArenaLog
+{
+	public long logid { get; set; }
+	public long tm { get; set; }
+	public int user_id { get; set; }
+	public int attacked { get; set; }
+	public int rslt { get; set; }
+	public int pt { get; set; }
+	public int medal { get; set; }
+}
+
+// An arena party as the formation saves it (game/ArenaPartySet.do): its kind (1 attack, 2 defense),
+// number (0 to 9), the guardian card, the unit cards u1..u5 at their slots p1..p5, the slot of the
+// leader, and the captain card.
+public class ArenaParty
+{
+	public int type { get; set; }
+	public int pt_no { get; set; }
+	public long g1 { get; set; }
+	public long[] u { get; set; }
+	public int[] p { get; set; }
+	public int l_pos { get; set; }
+	public long cap { get; set; }
+}
+
+public static class PvP
+{
+	// the arena stamina (ep): its ceiling, one point a match
+	public const int EpMax = 5;
+	// points a rank of the arena spans (rank 1 from 0 points)
+	public const int RankPoints = 100;
+	// the arena party numbers the game posts (PvpDefine: attack, defense)
+	public const int AttackParty = 1;
+	public const int DefenseParty = 2;
+
+	public static Dictionary<string, object> Call(string call, Player player, Dictionary<string, string> form, Players players)
+	{
+		switch (call)
+		{
+		case "game/ArenaTop.do":
+			return Top(player, players);
+		case "game/ArenaMatchList.do":
+			return MatchList(player, players);
+		case "game/ArenaMatchListRival.do":
+			return RivalList(player, players);
+		case "game/ArenaLog.do":
+			return Log(player, players);
+		case "game/ArenaPartyList.do":
+			return PartyList(player, GameCalls.Number(form, "type"), players.ByUserId(GameCalls.Number(form, "user_id")));
+		case "game/ArenaPartySet.do":
+			return PartySet(player, form, players);
+		case "game/ArenaMatchPlay.do":
+			return MatchPlay(player, GameCalls.Number(form, "pt"), players.ByUserId(GameCalls.Number(form, "user_id")), players);
+		case "game/ArenaRankingList.do":
+			return RankingList(player, players, GameCalls.Number(form, "st"), GameCalls.Number(form, "ed"));
+		case "game/ArenaRankingRewardInfo.do":
+			Dictionary<string, object> rewards = GameCalls.Ok();
+			rewards["list"] = Rewards(1, 5);
+			rewards["end_tm"] = DateTimeOffset.FromUnixTimeSeconds(WeekEnd()).UtcDateTime.ToString("yyyy/MM/dd HH:mm");
+			return rewards;
+		}
+		return null;
+	}
+
+	public static int Rank(Player player)
+	{
+		return 1 + player.arena_pt / RankPoints;
+	}
+
+	// the player's place among all players by points
+	public static int Ranking(Player player, Players players)
+	{
+		return 1 + players.All.Count(other => other.arena_pt > player.arena_pt);
+	}
+
+	private static int Medals(Player player)
+	{
+		int medals;
+		return player.items != null && player.items.TryGetValue(Items.ArenaMedal, out medals) ? medals : 0;
+	}
+
+	private static long Now()
+	{
+		return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+	}
+
+	// the end of the arena's week: the next Monday 0:00 UTC
+	private static long WeekEnd()
+	{
+		DateTime today = DateTime.UtcNow.Date;
+		int days = ((int)DayOfWeek.Monday - (int)today.DayOfWeek + 7) % 7;
+		return new DateTimeOffset(today.AddDays(days == 0 ? 7 : days)).ToUnixTimeSeconds();
+	}
+
+	private static Dictionary<string, object> Top(Player player, Players players)
+	{
+		Dictionary<string, object> reply = GameCalls.Ok();
+		int rank = Rank(player);
+		reply["log"] = player.arena_log.Count(log => log.attacked == 0);
+		reply["ep"] = player.arena_ep;
+		reply["ep_max"] = EpMax;
+		reply["rank"] = rank;
+		reply["ranking"] = Ranking(player, players);
+		reply["win_pt"] = player.arena_pt;
+		reply["wins"] = player.arena_wins;
+		reply["wins_max"] = player.arena_wins_max;
+		reply["medal"] = Medals(player);
+		reply["next_rank"] = rank + 1;
+		reply["next_win_pt"] = rank * RankPoints;
+		reply["best_rank"] = Math.Max(rank, player.arena_best_rank);
+		reply["best_win_pt"] = Math.Max(player.arena_pt, player.arena_best_pt);
+		reply["end_tm"] = WeekEnd();
+		reply["is_week"] = 1;
+		reply["is_rival"] = 1;
+		reply["cost_limit"] = 999;
+		// the week's rewards from the next rank up: medals, more for a higher rank
+		reply["reward"] = Rewards(rank + 1, 3);
+		return reply;
+	}
+
+	// SSvArenaRewardList: the rewards of `count` arena ranks from `first` on
+	private static object[] Rewards(int first, int count)
+	{
+		return Enumerable.Range(first, count).Select(r => (object)new Dictionary<string, object>
+		{
+			{ "arena_rank", r },
+			{ "win_pt", (r - 1) * RankPoints },
+			{ "pp_list", new object[] { new Dictionary<string, object> { { "prize_type", Items.PrizeItem }, { "prize_id", Items.ArenaMedal }, { "prize_num", RankMedals(r) } } } },
+		}).ToArray();
+	}
+
+	// the ranking: every player by points, the places st to ed (from 1)
+	private static Dictionary<string, object> RankingList(Player player, Players players, int st, int ed)
+	{
+		List<Player> ranked = players.All.OrderByDescending(p => p.arena_pt).ThenBy(p => p.user_id).ToList();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["rank"] = Ranking(player, players);
+		reply["ranking_cnt"] = ranked.Count;
+		reply["end_tm"] = DateTimeOffset.FromUnixTimeSeconds(WeekEnd()).UtcDateTime.ToString("yyyy/MM/dd HH:mm");
+		reply["list"] = ranked.Select((p, i) => new { p, rk = i + 1 }).Where(e => e.rk >= Math.Max(1, st) && (ed <= 0 || e.rk <= ed)).Select(e =>
+		{
+			OwnedCard leader = Leader(e.p, Party(e.p, DefenseParty));
+			return (object)new Dictionary<string, object>
+			{
+				{ "uid", e.p.user_id },
+				{ "name", e.p.name },
+				{ "rank", Rank(e.p) },
+				{ "l_bid", leader?.bid ?? 0 },
+				{ "l_uid", leader?.uniq_id ?? 0 },
+				{ "pt", e.p.arena_pt },
+				{ "rk", Ranking(e.p, players) },
+				{ "pc_bid", e.p.captain_bid },
+				{ "lb", 1 },
+				{ "emblem", new object[0] },
+			};
+		}).ToArray();
+		return reply;
+	}
+
+	// the medals a week's end at arena rank r brings
+	public static int RankMedals(int r)
+	{
+		return 50 * r;
+	}
+
+	// the unit card the party leads with (at its leader's slot)
+	private static OwnedCard Leader(Player player, ArenaParty party)
+	{
+		int at = Array.IndexOf(party.p, party.l_pos);
+		long uid = at >= 0 && party.u[at] != 0 ? party.u[at] : party.u.FirstOrDefault(u => u != 0);
+		return player.cards.FirstOrDefault(card => card.uniq_id == uid);
+	}
+
+	// the arena parties of a kind (1 attack, 2 defense) the player saved; none saved: party 0 is the
+	// main party's units, the first leading, with the player's captain
+	public static List<ArenaParty> Parties(Player player, int type)
+	{
+		List<ArenaParty> saved = player.arena_parties.Where(p => p.type == type).OrderBy(p => p.pt_no).ToList();
+		if (saved.Count > 0)
+		{
+			return saved;
+		}
+		long[] units = player.parties[player.main_party].units.Where(u => u != 0).Take(5).ToArray();
+		return new List<ArenaParty>
+		{
+			new ArenaParty { type = type, pt_no = 0, u = units, p = Enumerable.Range(0, units.Length).ToArray(), l_pos = 0, cap = player.captain_uid },
+		};
+	}
+
+	// the party a player defends with: its first defense party
+	public static ArenaParty Party(Player player, int type)
+	{
+		return Parties(player, type)[0];
+	}
+
+	// SSvArenaParty
+	private static Dictionary<string, object> PartyReply(Player player, ArenaParty party)
+	{
+		OwnedCard leader = Leader(player, party);
+		Dictionary<string, object> reply = new Dictionary<string, object>
+		{
+			{ "pt_no", party.pt_no },
+			{ "leader", leader?.uniq_id ?? 0 },
+			{ "unit", party.u.Select((uid, i) => new { card = player.cards.FirstOrDefault(c => c.uniq_id == uid), posi = party.p[i] })
+				.Where(e => e.card != null).Select(e => (object)Units.PartyUnit(player, e.card, e.posi)).ToArray() },
+			{ "captain", new Dictionary<string, object> { { "uid", player.captain_uid }, { "bid", player.captain_bid }, { "lv", 1 }, { "skl_lv", 1 } } },
+		};
+		OwnedCard guardian = player.cards.FirstOrDefault(c => c.uniq_id == party.g1 && party.g1 != 0);
+		if (guardian != null)
+		{
+			reply["gunit"] = Units.PartyUnit(player, guardian, 5);
+		}
+		return reply;
+	}
+
+	// the player's parties of the kind, and (an attack on another player) the other's defense party
+	private static Dictionary<string, object> PartyList(Player player, int type, Player other)
+	{
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["party_own"] = Parties(player, type == DefenseParty ? DefenseParty : AttackParty).Select(p => (object)PartyReply(player, p)).ToArray();
+		if (other != null && other.user_id != player.user_id)
+		{
+			reply["party_tgt"] = new object[] { PartyReply(other, Party(other, DefenseParty)) };
+		}
+		reply["cost_limit"] = 999;
+		return reply;
+	}
+
+	// saves the posted party over the one of its kind and number
+	private static Dictionary<string, object> PartySet(Player player, Dictionary<string, string> form, Players players)
+	{
+		int type = GameCalls.Number(form, "type");
+		int ptNo = GameCalls.Number(form, "pt_no");
+		long[] u = Enumerable.Range(1, 5).Select(i => Id(form, "u" + i)).ToArray();
+		if (u.Any(uid => uid != 0 && !player.cards.Any(c => c.uniq_id == uid)))
+		{
+			return GameCalls.Error("no such unit");
+		}
+		ArenaParty party = new ArenaParty
+		{
+			type = type,
+			pt_no = ptNo,
+			g1 = Id(form, "g1"),
+			u = u,
+			p = Enumerable.Range(1, 5).Select(i => GameCalls.Number(form, "p" + i)).ToArray(),
+			l_pos = GameCalls.Number(form, "l_pos"),
+			cap = Id(form, "cap"),
+		};
+		if (player.arena_parties.All(p => p.type != type))
+		{
+			// the first save of a kind keeps the default party 0 beside it
+			player.arena_parties.AddRange(Parties(player, type));
+		}
+		player.arena_parties.RemoveAll(p => p.type == type && p.pt_no == ptNo);
+		player.arena_parties.Add(party);
+		players.Save();
+		return GameCalls.Ok();
+	}
+
+	// a match against another player starts: one point of arena stamina spent, the battle's log id,
+	// the player's attack party `pt` and the other's defense party
+	private static Dictionary<string, object> MatchPlay(Player player, int pt, Player other, Players players)
+	{
+		if (other == null || other.user_id == player.user_id)
+		{
+			return GameCalls.Error("no such opponent");
+		}
+		if (player.arena_ep <= 0)
+		{
+			return GameCalls.Error("no arena stamina");
+		}
+		player.arena_ep--;
+		players.Save();
+		ArenaParty party = Parties(player, AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? Party(player, AttackParty);
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["log_id"] = Now() * 1000 + player.user_id;
+		reply["party_own"] = new object[] { PartyReply(player, party) };
+		reply["party_tgt"] = new object[] { PartyReply(other, Party(other, DefenseParty)) };
+		return reply;
+	}
+
+	private static long Id(Dictionary<string, string> form, string key)
+	{
+		long id;
+		return long.TryParse(GameCalls.Field(form, key), out id) ? id : 0;
+	}
+
+	// the points a win over `other` brings (more for a stronger opponent)
+	public static int WinPoints(Player player, Player other)
+	{
+		return Math.Max(5, 20 + (other.arena_pt - player.arena_pt) / 10);
+	}
+
+	private static IEnumerable<Player> Others(Player player, Players players)
+	{
+		return players.All.Where(other => other.user_id != player.user_id);
+	}
+
+	private static Dictionary<string, object> MatchList(Player player, Players players)
+	{
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["list"] = Others(player, players).Select(other => (object)new Dictionary<string, object>
+		{
+			{ "user_id", other.user_id },
+			{ "enemy_type", 0 },
+			{ "name", other.name },
+			{ "leader_bid", Leader(other, Party(other, DefenseParty))?.bid ?? 0 },
+			{ "pc_bid", other.captain_bid },
+			{ "lb", 1 },
+			{ "rank", Rank(other) },
+			{ "win_pt", other.arena_pt },
+			{ "pt", WinPoints(player, other) },
+			{ "emblem", new object[0] },
+		}).ToArray();
+		return reply;
+	}
+
+	// rivals: the players whose points are nearest the player's, the nearest first
+	private static Dictionary<string, object> RivalList(Player player, Players players)
+	{
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["list"] = Others(player, players).OrderBy(other => Math.Abs(other.arena_pt - player.arena_pt)).Select((other, i) => (object)new Dictionary<string, object>
+		{
+			{ "team_id", other.user_id },
+			{ "priority", i + 1 },
+			{ "name", other.name },
+			{ "leader_bid", Leader(other, Party(other, DefenseParty))?.bid ?? 0 },
+			{ "rank", Rank(other) },
+			{ "pt", WinPoints(player, other) * 2 },
+			{ "fr", player.friends.Contains(other.user_id) ? 1 : 0 },
+		}).ToArray();
+		return reply;
+	}
+
+	private static Dictionary<string, object> Log(Player player, Players players)
+	{
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["list"] = player.arena_log.OrderByDescending(log => log.tm).Select(log =>
+		{
+			Player other = players.ByUserId(log.user_id);
+			return (object)new Dictionary<string, object>
+			{
+				{ "logid", log.logid },
+				{ "user_id", log.user_id },
+				{ "name", other?.name ?? string.Empty },
+				{ "uid", log.user_id },
+				{ "pc_bid", other?.captain_bid ?? 0 },
+				{ "lb", 1 },
+				{ "rank", other != null ? Rank(other) : 1 },
+				{ "win_pt", log.pt },
+				{ "rslt", log.rslt },
+				{ "reve", log.attacked },
+				{ "medal", log.medal },
+				{ "ts", DateTimeOffset.FromUnixTimeSeconds(log.tm).UtcDateTime.ToString("yyyy/MM/dd HH:mm:ss") },
+				{ "emblem", new object[0] },
+			};
+		}).ToArray();
+		return reply;
+	}
+}

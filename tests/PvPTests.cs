@@ -1,0 +1,86 @@
+using Xunit;
+
+// The PvP group's way: my page's battle button, the sortie dialog's arena button, the arena menu
+// (pvp_menu) with the opponents the stand-in matches from its other players, and the arena
+// formation (pvp_formation), headless, against the tests' own server stand-in.
+public class PvPTests
+{
+	const string Root = GameRun.Root;
+	const string Menu = Root + "/panel_pvp_main";
+	const string Arena = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnPvP;wait 10;";
+
+	[Fact]
+	public void ArenaMenuShowsTheRankPointsMedalsTheOpponentsTheRivalsAndTheRanking()
+	{
+		using (GameRun run = new GameRun())
+		{
+			// two other players of the stand-in, the opponents
+			run.Play(GameRun.MyPage, "other1");
+			run.Play(GameRun.MyPage, "other2");
+			string s = run.Play(GameRun.MyPage + Arena + "show;tap " + Menu + "/tglRival;wait 5;show;tap " + Menu + "/rankingBtn;wait 5;show");
+			// the arena top: no points yet, first place, the 300 starting medals, full arena stamina
+			Assert.Contains("medalPoint label=\"300\"", s);
+			Assert.Contains("winPoint label=\"0\"", s);
+			Assert.Contains("textEpNum label=\"5\"", s);
+			Assert.Contains("nextRewardNum1 label=\"×100\"", s);
+			// the opponents and the rivals: the two other players
+			Assert.Contains("name label=\"Player1\"", s);
+			Assert.Contains("name label=\"Player2\"", s);
+			Assert.Contains("panelRival", s);
+			// the ranking window with every player
+			Assert.Contains("panel_pvp_ranking", s);
+			Assert.Contains("name label=\"Player3\"", s);
+			Assert.Contains("\"arena_ep\": 5", run.Saved);
+		}
+	}
+
+	[Fact]
+	public void ArenaFormationShowsBothPartiesSavesTheAttackPartyAndADefenseWithoutGuardianShowsTheGamesMessage()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage, "other1");
+			string s = run.Play(GameRun.MyPage + Arena + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;show;tap " + Root + "/panel_pvp_formation/btnSaveFormation;wait 5");
+			// the attack formation: the player's party (right) and the opponent's defense party (left),
+			// with their levels and the leader's skill
+			Assert.Contains("title label=\"PVP_FORMATION_ATK_TITLE\"", s);
+			Assert.Contains("m_formation_left_0", s);
+			Assert.Contains("sortTextCost label=\"Lv.10\"", s);
+			Assert.Contains("m_txt_leader_skill_detail label=\"Party attack up\"", s);
+			// saved by the arena party call: the attack party (type 1) with the main party's units
+			Assert.Contains("\"type\": 1", run.Saved);
+			Assert.Contains("\"l_pos\": 0", run.Saved);
+			// the defense formation from the menu: saving it without a guardian is refused by the game
+			s = run.Play(GameRun.Login + Arena + "tap " + Menu + "/defSettingBtn;wait 20;show;tap " + Root + "/panel_pvp_formation/btnSaveFormation;wait 5;show");
+			Assert.Contains("title label=\"PVP_FORMATION_DEF_TITLE\"", s);
+			Assert.Contains("PVP_FORMATION_DEF_POP_WINDOW_GUARDIAN_NEEDED_TXT_MSG", s);
+			Assert.DoesNotContain("\"type\": 2", run.Saved);
+		}
+	}
+
+	[Fact]
+	public void LaunchersPrepareMenuOpensTheArenaDefenseFormationWithTheParty()
+	{
+		using (GameRun run = new GameRun())
+		{
+			const string Prepare = Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare";
+			string s = run.Play(GameRun.MyPage + "tap " + Root + "/panel_my_page/launcherBtn;wait 3;tap " + Root + "/panel_launcher/m_btnPrepare;wait 3;tap " + Prepare + "/m_btnArenaDef;wait 20;show");
+			Assert.Contains("title label=\"PVP_FORMATION_DEF_TITLE\"", s);
+			Assert.Contains("sortTextCost label=\"Lv.8\"", s);
+			Assert.Contains("\"arena_parties\": []", run.Saved);
+		}
+	}
+
+	[Fact]
+	public void ChoosingAnOpponentAndTheBattleButtonStartsTheMatchAndTheBattleDownload()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage, "other1");
+			string s = run.Play(GameRun.MyPage + Arena + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 20;show");
+			// the match call spent one point of the arena stamina and the game went on to the battle's download
+			Assert.Contains("  battle_download", s);
+			Assert.Contains("\"arena_ep\": 4", run.Saved);
+		}
+	}
+}
