@@ -30,6 +30,20 @@ namespace UnitQuest
 			this.startUnitBaseID = startUnitBaseID;
 			this.rewards = rewards;
 			BackKeyLock = false;
+
+			// one cell a unit, named by its place in the list
+			for (int i = 0; i < datamodel.Units.Count; i++)
+			{
+				GameObject go = NGUITools.AddChild(view.unitGrid.gameObject, view.unitCellPrefab);
+				go.name = i.ToString("0000");
+				UnitQuestUnitCell cell = go.GetComponent<UnitQuestUnitCell>() ?? go.AddComponent<UnitQuestUnitCell>();
+				cell.Setup(datamodel.Units[i], OnTapUnit);
+			}
+			view.unitGrid.Reposition();
+		}
+
+		private void OnTapUnit(int unitBaseID)
+		{
 		}
 	}
 }

@@ -9,6 +9,12 @@ namespace UnitQuest
 	{
 		private const string PrefabPath = "Assets/Design/MenuUI/MenuFlow/UnitQuest/Prefab/panel_unit_quest.prefab";
 
+		/// <summary>The grid that holds one UnitQuestUnitCell a unit.</summary>
+		public UIGrid unitGrid;
+
+		/// <summary>The cell made for each unit.</summary>
+		public GameObject unitCellPrefab;
+
 		public static UnitQuestView CreateView(string groupName)
 		{
 			GameObject go = UIManager.InstantiatePanel(PrefabPath, groupName);

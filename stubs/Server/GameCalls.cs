@@ -34,6 +34,7 @@ public class GameCalls
 		Friends.Call,
 		Shop.Call,
 		Gasha.Call,
+		Story.Call,
 	};
 
 	public static Dictionary<string, object> Ok()
