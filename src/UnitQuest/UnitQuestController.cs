@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace UnitQuest
@@ -42,8 +44,34 @@ namespace UnitQuest
 			view.unitGrid.Reposition();
 		}
 
+		private ConnectBase connector = new ConnectBase();
+
+		/// <summary>
+		/// Asks for the unit's quest episodes and plays the drama of the first one that has one;
+		/// the drama's end comes back here on that unit.
+		/// </summary>
 		private void OnTapUnit(int unitBaseID)
 		{
+			if (BackKeyLock)
+			{
+				return;
+			}
+			BackKeyLock = true;
+			connector.Request(GameQuestUnitListRequest.Create(unitBaseID), (bool success, ServerWebResponse response) =>
+			{
+				GameQuestUnitListResponse res = response as GameQuestUnitListResponse;
+				SSvDramaUnitBaseData[] dramas = (res == null) ? null : new SSvDramaUnitBaseData[][] { res.d1, res.d2, res.d3 }.FirstOrDefault(d => d != null && d.Length > 0);
+				if (!success || dramas == null)
+				{
+					BackKeyLock = false;
+					return;
+				}
+				SceneManager.ReturnToScene(SceneManager.SceneList.Drama, SceneManager.Type.Object, true, 0.3f, true, true, false, true,
+					new KeyValuePair<string, object>("next_scene", SceneManager.SceneList.UnitQuest),
+					new KeyValuePair<string, object>("drama_scene_type", Drama.DramaSceneMain.DramaType.QUEST_DRAMA_ONLY),
+					new KeyValuePair<string, object>("drama_list", dramas),
+					new KeyValuePair<string, object>("start_unit_base", unitBaseID));
+			});
 		}
 	}
 }

@@ -3,6 +3,7 @@
 // chara_quest rows of basedata.json and the saved player.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.Json;
 
@@ -14,6 +15,8 @@ public static class Story
 		{
 		case "game/QuestUnitAlbum.do":
 			return QuestUnitAlbum(player);
+		case "game/QuestUnitList.do":
+			return QuestUnitList(player, GameCalls.Number(form, "uid"), players);
 		}
 		return null;
 	}
@@ -42,6 +45,35 @@ public static class Story
 		}
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["list"] = list;
+		return reply;
+	}
+
+	// GameQuestUnitListResponse: the unit's quests in chara_quest order (seq 1 to 3): c<seq> 1 once
+	// cleared, d<seq> the episode's drama (the script of dramas/unit_quest.txt). The episode played
+	// now is the first one not yet cleared: the stand-in records its clear.
+	private static Dictionary<string, object> QuestUnitList(Player player, int uid, Players players)
+	{
+		List<JsonElement> quests = BaseData.Table("chara_quest").Where(r => Int(r, "u_id") == uid).OrderBy(r => Int(r, "seq")).ToList();
+		if (quests.Count == 0 || !player.cards.Any(c => c.type == Units.CardTypeUnit && c.bid == uid))
+		{
+			return GameCalls.Error("No unit quest for this unit.");
+		}
+		JsonElement? next = quests.Cast<JsonElement?>().FirstOrDefault(r => !player.cleared_quests.Contains(Int(r.Value, "q_id")));
+		string script = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "dramas", "unit_quest.txt"));
+		Dictionary<string, object> reply = GameCalls.Ok();
+		foreach (JsonElement row in quests)
+		{
+			int seq = Int(row, "seq");
+			int qid = Int(row, "q_id");
+			bool playing = next.HasValue && Int(next.Value, "q_id") == qid;
+			reply["c" + seq] = player.cleared_quests.Contains(qid) ? 1 : 0;
+			reply["d" + seq] = playing ? new object[] { new Dictionary<string, object> { { "id", qid }, { "timing", 0 }, { "story", script } } } : new object[0];
+		}
+		if (next.HasValue)
+		{
+			player.cleared_quests.Add(Int(next.Value, "q_id"));
+			players.Save();
+		}
 		return reply;
 	}
 }

@@ -29,6 +29,10 @@
 //                                 placeholder), as a prefab links another prefab
 //   clip: <name>                  a blank clip of that name in the object's Animation, as a
 //                                 prefab's animation lists its clips
+//   event: <field> <Type> <Method> the list of event delegates of that name on the object's
+//                                 components (a button's onClick) gets one calling Method on the
+//                                 root's component of that type, as a prefab links a button to
+//                                 the method it calls
 //   array: <field> <count>        the array (or List) field of that name on the object's components gets
 //                                 count blank placeholder assets (GameObjects, or carrying the
 //                                 element's component type), as a prefab's list of asset links;
@@ -251,6 +255,10 @@ namespace UnityEngine
 					string[] link = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 					SetField(go, link[0], link[1]);
 					break;
+				case "event":
+					string[] ev = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					AddEvent(go, ev[0], root.GetComponent(FindType(ev[1])), ev[2]);
+					break;
 				case "array":
 					string[] words = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 					FillArray(go, words[0], int.Parse(words[1]), words.Length > 2 && words[2] == "children");
@@ -280,6 +288,27 @@ namespace UnityEngine
 					target = part == "." ? target : Engine.PlaceholderChild(target, part);
 				}
 				info.SetValue(c, info.FieldType == typeof(GameObject) ? (object)target : (target.GetComponent(info.FieldType) ?? target.AddComponent(info.FieldType)));
+			}
+		}
+
+		// Adds to the list field `field` (of event delegates) of each component on go one delegate
+		// made with (target, method).
+		private static void AddEvent(GameObject go, string field, Component target, string method)
+		{
+			foreach (Component c in go.GetComponents<Component>())
+			{
+				FieldInfo info = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				if (info == null || !info.FieldType.IsGenericType)
+				{
+					continue;
+				}
+				System.Collections.IList list = (System.Collections.IList)info.GetValue(c);
+				if (list == null)
+				{
+					list = (System.Collections.IList)Activator.CreateInstance(info.FieldType);
+					info.SetValue(c, list);
+				}
+				list.Add(Activator.CreateInstance(info.FieldType.GetGenericArguments()[0], target, method));
 			}
 		}
 
