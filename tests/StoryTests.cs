@@ -21,4 +21,28 @@ public class StoryTests
 			Assert.DoesNotContain("          0003", s);
 		}
 	}
+
+	[Fact]
+	public void AUnitsQuestPlaysItsDramaLineByLineAndRecordsTheClear()
+	{
+		using (GameRun run = new GameRun())
+		{
+			const string Story = Root + "/panel_story0";
+			string s = run.Play(GameRun.MyPage + UnitMenu + "m_btnUnitScenario;wait 10;tap " + Units + "/0002/btn;wait 10;show;tap " + Story + "/btnNext;wait 1;tap " + Story + "/btnNext;wait 3;show;tap " + Story + "/_btnSkip;wait 15;show");
+			string[] shows = s.Split("static_manager");
+			// the first line of the script: its background, speaker, line and character
+			Assert.Contains("_bgTex texture=EpisodeBG_001", shows[1]);
+			Assert.Contains("_charaName label=\"Rin\"", shows[1]);
+			Assert.Contains("The hangar is quiet tonight.", shows[1]);
+			Assert.Contains("m_charaTex texture=story_chara_00001", shows[1]);
+			// two taps: the line shown whole, then the next speaker's line
+			Assert.Contains("_charaName label=\"Max\"", shows[2]);
+			Assert.Contains("Then we run the drill once more.", shows[2]);
+			// skip: the drama's end returns to the unit quests
+			Assert.DoesNotContain("panel_story0", shows[3]);
+			Assert.Contains("panel_unit_quest", shows[3]);
+			// the unit's first quest (chara_quest 10000003, seq 1) is cleared
+			Assert.Contains("15300002", run.Saved);
+		}
+	}
 }
