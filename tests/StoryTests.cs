@@ -45,4 +45,25 @@ public class StoryTests
 			Assert.Contains("15300002", run.Saved);
 		}
 	}
+
+	[Fact]
+	public void AQuestWithoutEnemiesPlaysItsDramaAndReturnsToMissionSelection()
+	{
+		using (GameRun run = new GameRun())
+		{
+			const string Story = Root + "/panel_story";
+			const string Episodes = Root + "/panel_mission_selection/panel/m_Grid";
+			string s = run.Play(GameRun.MyPage + "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0003;wait 3;tap " + Episodes + "/0003/grid/0000/selectBtn;wait 20;show;tap " + Story + "/btnNext;wait 1;tap " + Story + "/btnNext;wait 3;show;tap " + Story + "/_btnSkip;wait 20;show");
+			string[] shows = s.Split("static_manager");
+			// the quest's drama (dramas/15100000.txt): its first line, then the next speaker's
+			Assert.Contains("_bgTex texture=EpisodeBG_002", shows[1]);
+			Assert.Contains("_charaName label=\"Cleo\"", shows[1]);
+			Assert.Contains("Briefing starts now. The city line is ours.", shows[1]);
+			Assert.Contains("_charaName label=\"Ben\"", shows[2]);
+			// skip: back to mission selection on the quest's episode, the quest cleared
+			Assert.DoesNotContain("panel_story", shows[3]);
+			Assert.Contains("title label=\"Briefing\"", shows[3]);
+			Assert.Matches("\"cleared_quests\": \\[[^\\]]*15100000", run.Saved);
+		}
+	}
 }

@@ -15,6 +15,8 @@ public static class Story
 		{
 		case "game/QuestUnitAlbum.do":
 			return QuestUnitAlbum(player);
+		case "game/QuestPlayBattleNone.do":
+			return QuestPlayBattleNone(player, GameCalls.Number(form, "quest_id"), players);
 		case "game/QuestUnitList.do":
 			return QuestUnitList(player, GameCalls.Number(form, "uid"), players);
 		}
@@ -74,6 +76,34 @@ public static class Story
 			player.cleared_quests.Add(Int(next.Value, "q_id"));
 			players.Save();
 		}
+		return reply;
+	}
+
+	// GameQuestPlayBattleNoneResponse: a quest without enemies (enemy_id 0) is its drama only: the
+	// drama (the script dramas/<quest id>.txt, played at the start), the quest cleared on the saved
+	// player, and the next quest of its kind that this clear opens.
+	private static Dictionary<string, object> QuestPlayBattleNone(Player player, int qid, Players players)
+	{
+		JsonElement? quest = Quests.Quest(qid);
+		string file = Path.Combine(AppContext.BaseDirectory, "dramas", qid + ".txt");
+		if (!quest.HasValue || Int(quest.Value, "enemy_id") != 0 || !File.Exists(file))
+		{
+			return GameCalls.Error("This quest has no drama.");
+		}
+		int type = Int(quest.Value, "type");
+		int next = BaseData.Table("quest").Where(q => Int(q, "type") == type && Int(q, "id") > qid).Select(q => Int(q, "id")).OrderBy(id => id).FirstOrDefault();
+		bool opens = next != 0 && !player.cleared_quests.Contains(qid) && !player.cleared_quests.Contains(next);
+		if (!player.cleared_quests.Contains(qid))
+		{
+			player.cleared_quests.Add(qid);
+		}
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["next_id_list"] = opens ? new int[] { next } : new int[0];
+		reply["clear"] = new object[0];
+		reply["is_new_p"] = 0;
+		reply["touha_pt_reward"] = new object[0];
+		reply["drama"] = new object[] { new Dictionary<string, object> { { "id", qid }, { "timing", 0 }, { "story", File.ReadAllText(file) } } };
 		return reply;
 	}
 }
