@@ -35,6 +35,7 @@ public class GameCalls
 		Shop.Call,
 		Gasha.Call,
 		Story.Call,
+		Guilds.Call,
 	};
 
 	public static Dictionary<string, object> Ok()
