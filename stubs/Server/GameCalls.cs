@@ -35,6 +35,7 @@ public class GameCalls
 		Shop.Call,
 		Gasha.Call,
 		Traders.Call,
+		Story.Call,
 		Guilds.Call,
 		Events.Call,
 		Multi.Call,

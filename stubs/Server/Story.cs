@@ -1,0 +1,109 @@
+// The game server's stand-in: the story group's calls (the unit quests' album and a unit's quest
+// episodes), each answering what the matching Response class of the game parses, computed from the
+// chara_quest rows of basedata.json and the saved player.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+
+public static class Story
+{
+	public static Dictionary<string, object> Call(string call, Player player, Dictionary<string, string> form, Players players)
+	{
+		switch (call)
+		{
+		case "game/QuestUnitAlbum.do":
+			return QuestUnitAlbum(player);
+		case "game/QuestPlayBattleNone.do":
+			return QuestPlayBattleNone(player, GameCalls.Number(form, "quest_id"), players);
+		case "game/QuestUnitList.do":
+			return QuestUnitList(player, GameCalls.Number(form, "uid"), players);
+		}
+		return null;
+	}
+
+	private static int Int(JsonElement row, string key)
+	{
+		JsonElement value;
+		return row.TryGetProperty(key, out value) && value.ValueKind == JsonValueKind.Number ? value.GetInt32() : 0;
+	}
+
+	// GameQuestUnitAlbumResponse: one SSvQuestUnitAlbum a unit of the player's cards that has unit
+	// quests (chara_quest rows): its unit id and how many of its quests the player has cleared.
+	private static Dictionary<string, object> QuestUnitAlbum(Player player)
+	{
+		List<JsonElement> rows = BaseData.Table("chara_quest").ToList();
+		List<object> list = new List<object>();
+		foreach (int uid in player.cards.Where(c => c.type == Units.CardTypeUnit).Select(c => c.bid).Distinct().OrderBy(id => id))
+		{
+			List<JsonElement> quests = rows.FindAll(r => Int(r, "u_id") == uid);
+			if (quests.Count == 0)
+			{
+				continue;
+			}
+			int cleared = quests.Count(r => player.cleared_quests.Contains(Int(r, "q_id")));
+			list.Add(new Dictionary<string, object> { { "uid", uid }, { "cnt", cleared } });
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["list"] = list;
+		return reply;
+	}
+
+	// GameQuestUnitListResponse: the unit's quests in chara_quest order (seq 1 to 3): c<seq> 1 once
+	// cleared, d<seq> the episode's drama (the script of dramas/unit_quest.txt). The episode played
+	// now is the first one not yet cleared: the stand-in records its clear.
+	private static Dictionary<string, object> QuestUnitList(Player player, int uid, Players players)
+	{
+		List<JsonElement> quests = BaseData.Table("chara_quest").Where(r => Int(r, "u_id") == uid).OrderBy(r => Int(r, "seq")).ToList();
+		if (quests.Count == 0 || !player.cards.Any(c => c.type == Units.CardTypeUnit && c.bid == uid))
+		{
+			return GameCalls.Error("No unit quest for this unit.");
+		}
+		JsonElement? next = quests.Cast<JsonElement?>().FirstOrDefault(r => !player.cleared_quests.Contains(Int(r.Value, "q_id")));
+		string script = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "dramas", "unit_quest.txt"));
+		Dictionary<string, object> reply = GameCalls.Ok();
+		foreach (JsonElement row in quests)
+		{
+			int seq = Int(row, "seq");
+			int qid = Int(row, "q_id");
+			bool playing = next.HasValue && Int(next.Value, "q_id") == qid;
+			reply["c" + seq] = player.cleared_quests.Contains(qid) ? 1 : 0;
+			reply["d" + seq] = playing ? new object[] { new Dictionary<string, object> { { "id", qid }, { "timing", 0 }, { "story", script } } } : new object[0];
+		}
+		if (next.HasValue)
+		{
+			player.cleared_quests.Add(Int(next.Value, "q_id"));
+			players.Save();
+		}
+		return reply;
+	}
+
+	// GameQuestPlayBattleNoneResponse: a quest without enemies (enemy_id 0) is its drama only: the
+	// drama (the script dramas/<quest id>.txt, played at the start), the quest cleared on the saved
+	// player, and the next quest of its kind that this clear opens.
+	private static Dictionary<string, object> QuestPlayBattleNone(Player player, int qid, Players players)
+	{
+		JsonElement? quest = Quests.Quest(qid);
+		string file = Path.Combine(AppContext.BaseDirectory, "dramas", qid + ".txt");
+		if (!quest.HasValue || Int(quest.Value, "enemy_id") != 0 || !File.Exists(file))
+		{
+			return GameCalls.Error("This quest has no drama.");
+		}
+		int type = Int(quest.Value, "type");
+		int next = BaseData.Table("quest").Where(q => Int(q, "type") == type && Int(q, "id") > qid).Select(q => Int(q, "id")).OrderBy(id => id).FirstOrDefault();
+		bool opens = next != 0 && !player.cleared_quests.Contains(qid) && !player.cleared_quests.Contains(next);
+		if (!player.cleared_quests.Contains(qid))
+		{
+			player.cleared_quests.Add(qid);
+		}
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["next_id_list"] = opens ? new int[] { next } : new int[0];
+		reply["clear"] = new object[0];
+		reply["is_new_p"] = 0;
+		reply["touha_pt_reward"] = new object[0];
+		reply["drama"] = new object[] { new Dictionary<string, object> { { "id", qid }, { "timing", 0 }, { "story", File.ReadAllText(file) } } };
+		return reply;
+	}
+}

@@ -1,0 +1,69 @@
+using Xunit;
+
+// The story group's ways: the unit quests from the launcher's unit menu, headless, against the tests'
+// own server stand-in.
+public class StoryTests
+{
+	const string Root = GameRun.Root;
+	const string UnitMenu = "tap " + Root + "/panel_my_page/launcherBtn;wait 2;tap " + Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/";
+	const string Units = Root + "/panel_unit_quest/unitGrid";
+
+	[Fact]
+	public void UnitQuestListsThePlayersUnitsThatHaveUnitQuests()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + UnitMenu + "m_btnUnitScenario;wait 10;show");
+			// the chara_quest rows name quests of three of the player's five units
+			Assert.Contains("panel_unit_quest", s);
+			Assert.Contains("          0000", s);
+			Assert.Contains("          0002", s);
+			Assert.DoesNotContain("          0003", s);
+		}
+	}
+
+	[Fact]
+	public void AUnitsQuestPlaysItsDramaLineByLineAndRecordsTheClear()
+	{
+		using (GameRun run = new GameRun())
+		{
+			const string Story = Root + "/panel_story0";
+			string s = run.Play(GameRun.MyPage + UnitMenu + "m_btnUnitScenario;wait 10;tap " + Units + "/0002/btn;wait 10;show;tap " + Story + "/btnNext;wait 1;tap " + Story + "/btnNext;wait 3;show;tap " + Story + "/_btnSkip;wait 15;show");
+			string[] shows = s.Split("static_manager");
+			// the first line of the script: its background, speaker, line and character
+			Assert.Contains("_bgTex texture=EpisodeBG_001", shows[1]);
+			Assert.Contains("_charaName label=\"Rin\"", shows[1]);
+			Assert.Contains("The hangar is quiet tonight.", shows[1]);
+			Assert.Contains("m_charaTex texture=story_chara_00001", shows[1]);
+			// two taps: the line shown whole, then the next speaker's line
+			Assert.Contains("_charaName label=\"Max\"", shows[2]);
+			Assert.Contains("Then we run the drill once more.", shows[2]);
+			// skip: the drama's end returns to the unit quests
+			Assert.DoesNotContain("panel_story0", shows[3]);
+			Assert.Contains("panel_unit_quest", shows[3]);
+			// the unit's first quest (chara_quest 10000003, seq 1) is cleared
+			Assert.Contains("15300002", run.Saved);
+		}
+	}
+
+	[Fact]
+	public void AQuestWithoutEnemiesPlaysItsDramaAndReturnsToMissionSelection()
+	{
+		using (GameRun run = new GameRun())
+		{
+			const string Story = Root + "/panel_story";
+			const string Episodes = Root + "/panel_mission_selection/panel/m_Grid";
+			string s = run.Play(GameRun.MyPage + "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0003;wait 3;tap " + Episodes + "/0003/grid/0000/selectBtn;wait 20;show;tap " + Story + "/btnNext;wait 1;tap " + Story + "/btnNext;wait 3;show;tap " + Story + "/_btnSkip;wait 20;show");
+			string[] shows = s.Split("static_manager");
+			// the quest's drama (dramas/15100000.txt): its first line, then the next speaker's
+			Assert.Contains("_bgTex texture=EpisodeBG_002", shows[1]);
+			Assert.Contains("_charaName label=\"Cleo\"", shows[1]);
+			Assert.Contains("Briefing starts now. The city line is ours.", shows[1]);
+			Assert.Contains("_charaName label=\"Ben\"", shows[2]);
+			// skip: back to mission selection on the quest's episode, the quest cleared
+			Assert.DoesNotContain("panel_story", shows[3]);
+			Assert.Contains("title label=\"Briefing\"", shows[3]);
+			Assert.Matches("\"cleared_quests\": \\[[^\\]]*15100000", run.Saved);
+		}
+	}
+}
