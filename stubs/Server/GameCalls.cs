@@ -29,6 +29,7 @@ public class GameCalls
 		Units.Call,
 		Items.Call,
 		Quests.Call,
+		QuestBattle.Call,
 		MyPage.Call,
 		Options.Call,
 		Friends.Call,

@@ -445,3 +445,20 @@ public static class Quests
 		return reply;
 	}
 }
+
+// The battle's calls (BattleManager): the stamina a battle spends at its start, and the battle's end.
+public static class QuestBattle
+{
+	public static Dictionary<string, object> Call(string call, Player player, Dictionary<string, string> form, Players players)
+	{
+		switch (call)
+		{
+		case "game/UserConsumeAp.do":
+			// the quest's stamina was taken by its sortie (QuestPlay); the battle may only start a
+			// quest that was sortied
+			int qid = GameCalls.Number(form, "qid");
+			return qid == 0 || player.played_quests.Contains(qid) || player.cleared_quests.Contains(qid) ? GameCalls.Ok() : GameCalls.Error("quest not sortied");
+		}
+		return null;
+	}
+}

@@ -1,0 +1,29 @@
+using Xunit;
+
+// The quest battle (work_battle): from my page through the quests' sortie into the battle level,
+// headless, against the tests' own server stand-in.
+public class BattleTests
+{
+	const string Root = GameRun.Root;
+	const string Episodes = Root + "/panel_mission_selection/panel/m_Grid";
+	// the sortie of `Highway Entrance` (the party window opens at once with no supporters)
+	const string Sortie = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0001;wait 3;tap " + Episodes + "/0001/grid/0002/selectBtn;wait 20;tap " + Root + "/panel_user_party_window/m_btnSetOff;wait 30;";
+
+	[Fact]
+	public void TheBattleLevelLoadsWithItsManagersAndTheBattleSpendsTheSortiesStamina()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + Sortie + "wait 10;show");
+			string battle = s.Substring(s.LastIndexOf("work_battle"));
+			// the level's managers, the battle's own panels and the quest's stage
+			Assert.Contains("battle_manager", battle);
+			Assert.Contains("panel_result_manager", battle);
+			Assert.Contains("panel_battle_gui", s);
+			Assert.Contains("bg_3002(Clone)", battle);
+			// the battle's stamina call (UserConsumeAp) answered: no error dialog
+			Assert.DoesNotContain("UserConsumeAp", s);
+			Assert.Contains("\"st\": 16", run.Saved);
+		}
+	}
+}
