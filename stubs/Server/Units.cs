@@ -48,6 +48,7 @@ public class OwnedParts
 public static class Units
 {
 	public const int CardTypeUnit = 0;
+	public const int CardTypeCaptain = 1;
 	public const int CardTypeReinforce = 3;
 	public const int PartyCount = 10;
 	public const int PartyUnits = 6;
@@ -211,6 +212,214 @@ public static class Units
 			album["card_ids"] = Album(player);
 			album["rewards"] = new object[0];
 			return album;
+		case "game/UserPartyList.do":
+		{
+			// GameUserPartyListResponse: the parties, the main one, the one to show (party_no, or
+			// the main one for -1) and the cost ceiling of the player's rank (user_rank)
+			int partyNo;
+			if (!int.TryParse(GameCalls.Field(form, "party_no"), out partyNo) || partyNo < 0 || partyNo >= player.parties.Count)
+			{
+				partyNo = player.main_party;
+			}
+			Dictionary<string, object> list = GameCalls.Ok();
+			list["party"] = Parties(player);
+			list["main_pt"] = player.main_party;
+			list["disp_party_no"] = partyNo;
+			list["cost"] = CostMax(player);
+			list["end_time"] = 0;
+			return list;
+		}
+		case "game/UnitPartySet.do":
+		{
+			// GameUnitPartySetResponse: the party pt_no takes the unit cards u1 to u6 (0: none) and,
+			// with main 1, becomes the main party; their cost stays within the rank's ceiling
+			int partyNo;
+			if (!int.TryParse(GameCalls.Field(form, "pt_no"), out partyNo) || partyNo < 0 || partyNo >= player.parties.Count)
+			{
+				return GameCalls.Error("no such party");
+			}
+			long[] units = new long[PartyUnits];
+			for (int i = 0; i < PartyUnits; i++)
+			{
+				long.TryParse(GameCalls.Field(form, "u" + (i + 1)), out units[i]);
+				if (units[i] != 0 && !player.cards.Any(card => card.uniq_id == units[i] && card.type == CardTypeUnit))
+				{
+					return GameCalls.Error("no such card");
+				}
+			}
+			if (units.Where(uid => uid != 0).Distinct().Count() != units.Count(uid => uid != 0))
+			{
+				return GameCalls.Error("a card twice in the party");
+			}
+			int cost = units.Where(uid => uid != 0).Sum(uid => Int(Row("unit", "id", player.cards.First(card => card.uniq_id == uid).bid), "cost"))
+				+ Int(Row("captain", "id", player.captain_bid), "cost");
+			if (cost > CostMax(player))
+			{
+				return GameCalls.Error("over the cost");
+			}
+			player.parties[partyNo].units = units;
+			if (GameCalls.Field(form, "main") == "1")
+			{
+				player.main_party = partyNo;
+			}
+			players.Save();
+			return GameCalls.Ok();
+		}
+		case "game/UserCardDetail.do":
+		{
+			// GameUserCardDetailResponse: one of the player's cards (a unit with its chip, a
+			// reinforce card, or its captain)
+			long uid;
+			long.TryParse(GameCalls.Field(form, "uniq_id"), out uid);
+			OwnedCard card = player.cards.FirstOrDefault(c => c.uniq_id == uid);
+			Dictionary<string, object> detail = GameCalls.Ok();
+			if (card != null && card.type == CardTypeUnit)
+			{
+				detail["type"] = CardTypeUnit;
+				detail["maxlv"] = MaxLevel(Int(Row("unit", "id", card.bid), "rarity"), card.limit);
+				detail["unit"] = PartyUnit(player, card, 0);
+				OwnedPilotChip chip = ChipOn(player, card);
+				if (chip != null)
+				{
+					detail["chip"] = PilotChip(player, chip);
+				}
+			}
+			else if (card != null)
+			{
+				detail["type"] = CardTypeReinforce;
+				detail["rein"] = new Dictionary<string, object> { { "uid", card.uniq_id }, { "bid", card.bid }, { "is_lock", card.is_lock } };
+			}
+			else if (uid == player.captain_uid)
+			{
+				detail["type"] = CardTypeCaptain;
+				detail["cap"] = Captain(player);
+			}
+			else
+			{
+				return GameCalls.Error("no such card");
+			}
+			return detail;
+		}
+		case "game/PilotChipMain.do":
+			// GamePilotChipMainResponse: the pilots the pilot menu features (every pilot chip of the
+			// base data, no banner, no time limit)
+			Dictionary<string, object> pilots = GameCalls.Ok();
+			pilots["list"] = BaseData.Table("pilot_chip").Select((chip, i) => (object)new Dictionary<string, object>
+			{
+				{ "id", i + 1 }, { "p_bid", chip.GetProperty("pilot_chip_id").GetInt32() }, { "bid", -1 }, { "start", 0 }, { "end", 0 },
+			}).ToArray();
+			pilots["tpc_fg"] = 0;
+			return pilots;
+		case "game/InventoryPilotChipList.do":
+			// GameInventoryPilotChipListResponse: the player's pilot chips, each with the unit it is on
+			Dictionary<string, object> chips = GameCalls.Ok();
+			chips["list"] = PilotChips(player);
+			chips["rc_fg"] = 0;
+			return chips;
+		case "game/UnitSetPilotChipExec.do":
+		{
+			// GameUnitSetPilotChipExecResponse: slot 1 puts the pilot chip p_chip_uid on the unit
+			// card uniq_id (off the unit it was on, and the unit's chip off it), slot 0 takes it off
+			long uid, chipUid;
+			long.TryParse(GameCalls.Field(form, "uniq_id"), out uid);
+			long.TryParse(GameCalls.Field(form, "p_chip_uid"), out chipUid);
+			OwnedCard unit = player.cards.FirstOrDefault(card => card.uniq_id == uid && card.type == CardTypeUnit);
+			OwnedPilotChip chip = player.pilot_chips.FirstOrDefault(c => c.u_id == chipUid);
+			if (unit == null || chip == null)
+			{
+				return GameCalls.Error("no such card");
+			}
+			foreach (OwnedCard card in player.cards.Where(card => card.p_chip_uid == chip.u_id || card == unit))
+			{
+				player.pilot_chips.Where(c => c.u_id == card.p_chip_uid).ToList().ForEach(c => c.unit_uid = 0);
+				card.p_chip_uid = 0;
+			}
+			if (GameCalls.Field(form, "slot") == "1")
+			{
+				unit.p_chip_uid = chip.u_id;
+				chip.unit_uid = unit.uniq_id;
+			}
+			players.Save();
+			Dictionary<string, object> set = GameCalls.Ok();
+			set["gold"] = 0;
+			return set;
+		}
+		case "game/CardCombineEvolveExec.do":
+		{
+			// GameCardCombineEvolveExecResponse: the unit card becomes the unit its combine_evolve
+			// row names, for the money and materials (items) of its combine_evolve_cost row
+			long uid;
+			long.TryParse(GameCalls.Field(form, "uniq_id"), out uid);
+			OwnedCard unit = player.cards.FirstOrDefault(card => card.uniq_id == uid && card.type == CardTypeUnit);
+			JsonElement evolve = unit != null ? BaseData.Table("combine_evolve").FirstOrDefault(row => Int(row, "id") == unit.bid) : default(JsonElement);
+			if (unit == null || evolve.ValueKind != JsonValueKind.Object)
+			{
+				return GameCalls.Error("no such evolution");
+			}
+			JsonElement cost = Row("combine_evolve_cost", "e_type", Int(evolve, "e_type"));
+			int gold = Int(cost, "gold");
+			List<object> spent = new List<object>();
+			for (int m = 1; m <= 4; m++)
+			{
+				int item = Int(cost, "m" + m + "_type");
+				int num = Int(cost, "m" + m + "_num");
+				int owned;
+				if (item != 0 && (!player.items.TryGetValue(item, out owned) || owned < num))
+				{
+					return GameCalls.Error("not enough materials");
+				}
+			}
+			if (Money(player) < gold)
+			{
+				return GameCalls.Error("not enough money");
+			}
+			for (int m = 1; m <= 4; m++)
+			{
+				int item = Int(cost, "m" + m + "_type");
+				if (item != 0)
+				{
+					player.items[item] -= Int(cost, "m" + m + "_num");
+					spent.Add(new Dictionary<string, object> { { "id", item }, { "num", player.items[item] } });
+				}
+			}
+			player.items[Items.Gold] = Money(player) - gold;
+			unit.bid = Int(evolve, "e_id");
+			player.album = Album(player).ToList();
+			players.Save();
+			Dictionary<string, object> evolved = GameCalls.Ok();
+			evolved["gold"] = gold;
+			evolved["gg_id"] = 0;
+			evolved["evolve_flg"] = 0;
+			evolved["list"] = spent.ToArray();
+			evolved["is_new_ps"] = 0;
+			return evolved;
+		}
+		case "game/UnitTop.do":
+			// GameUnitTopResponse: the unit menus' campaigns and marks (none run)
+			Dictionary<string, object> unitTop = GameCalls.Ok();
+			unitTop["c_list"] = new object[0];
+			unitTop["rc_fg"] = 0;
+			unitTop["tac_fg"] = 0;
+			unitTop["album_fg"] = 0;
+			return unitTop;
+		case "game/UserCardLock.do":
+		{
+			// GameUserCardLockResponse: the card's lock turned over (a locked card is kept out of
+			// materials and sales)
+			long uid;
+			long.TryParse(GameCalls.Field(form, "uniq_id"), out uid);
+			OwnedCard card = player.cards.FirstOrDefault(c => c.uniq_id == uid);
+			if (card == null)
+			{
+				return GameCalls.Error("no such card");
+			}
+			card.is_lock = card.is_lock == 0 ? 1 : 0;
+			players.Save();
+			Dictionary<string, object> locked = GameCalls.Ok();
+			locked["uniq_id"] = card.uniq_id;
+			locked["is_lock"] = card.is_lock;
+			return locked;
+		}
 		case "game/UserCardList.do":
 			// GameUserCardListResponse: the player's unit and reinforce cards
 			Dictionary<string, object> cards = GameCalls.Ok();
@@ -225,6 +434,12 @@ public static class Units
 	{
 		return player.cards.Where(card => card.type == CardTypeUnit).Select(card => card.bid)
 			.Concat(player.album ?? new List<int>()).Distinct().OrderBy(id => id).ToArray();
+	}
+
+	// The party cost ceiling of the player's rank (the "cost" of BaseData.UserRanks: 50 + rank)
+	private static int CostMax(Player player)
+	{
+		return 50 + player.rank;
 	}
 
 	// The player's money: the gold item of the items group
@@ -392,9 +607,15 @@ public static class Units
 				.Select((uid, i) => new { card = player.cards.FirstOrDefault(card => card.uniq_id == uid), posi = i + 1 })
 				.Where(entry => entry.card != null)
 				.Select(entry => (object)PartyUnit(player, entry.card, entry.posi)).ToArray() },
-			{ "cap", new Dictionary<string, object> { { "uid", player.captain_uid }, { "bid", player.captain_bid }, { "lv", 1 }, { "skl_lv", 1 } } },
+			{ "cap", Captain(player) },
 			{ "sup", new object[0] },
 		}).ToArray();
+	}
+
+	// SSvCaptain: the player's captain
+	private static Dictionary<string, object> Captain(Player player)
+	{
+		return new Dictionary<string, object> { { "uid", player.captain_uid }, { "bid", player.captain_bid }, { "lv", 1 }, { "skl_lv", 1 } };
 	}
 
 	// SSvInventoryPilotChip: a pilot chip the player owns, with the unit it is on
