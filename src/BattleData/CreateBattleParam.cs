@@ -122,6 +122,7 @@ namespace BattleData
 			BattleParam param = new BattleParam();
 			param.unique_id = cap.uid;
 			param.cid = capBase.id;
+			param.pfb_id = capBase.id;
 			param.moveType = MOVE_TYPE.SHIP;
 			param.machineName = capBase.ship_name;
 			param.pilotName = capBase.cap_name;

@@ -596,6 +596,7 @@ namespace UnityEngine
 				if ((object)c.m_GameObject != null)
 				{
 					c.m_GameObject.m_Components.Remove(c);
+					c.m_GameObject.m_DestroyedTypes.Add(c.GetType());
 				}
 				return;
 			}
@@ -1253,7 +1254,7 @@ namespace UnityEngine
 		// GetComponent on a placeholder: a concrete component type is added, other types give null.
 		internal static Component PlaceholderComponent(GameObject go, Type type)
 		{
-			if (go.m_Destroyed || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.IsInterface || type.ContainsGenericParameters)
+			if (go.m_Destroyed || go.m_DestroyedTypes.Exists(destroyed => type.IsAssignableFrom(destroyed)) || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.IsInterface || type.ContainsGenericParameters)
 			{
 				return null;
 			}

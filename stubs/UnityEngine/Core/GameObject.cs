@@ -17,6 +17,8 @@ namespace UnityEngine
 		internal bool m_ActiveSelf = true;
 		internal bool m_IsAsset;
 		internal bool m_IsPlaceholder;
+		// the component types destroyed on this object: a placeholder makes none of them again
+		internal List<Type> m_DestroyedTypes = new List<Type>();
 		internal int m_PlaceholderDepth;
 		internal bool m_DontDestroyOnLoad;
 		internal string m_Tag = "Untagged";
