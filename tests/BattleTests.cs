@@ -21,9 +21,10 @@ public class BattleTests
 			Assert.Contains("panel_result_manager", battle);
 			Assert.Contains("panel_battle_gui", s);
 			Assert.Contains("bg_3002(Clone)", battle);
-			// the party is being made: the player's ship (the captain's) and the first unit's model
+			// the party is made: the player's ship (the captain's) and the party's three units
 			Assert.Contains("CharaShip #0", s);
 			Assert.Contains("Chara #1", s);
+			Assert.Contains("Chara #3", s);
 			// the battle's stamina call (UserConsumeAp) answered: no error dialog
 			Assert.DoesNotContain("UserConsumeAp", s);
 			Assert.Contains("\"st\": 16", run.Saved);
