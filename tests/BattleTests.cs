@@ -10,7 +10,7 @@ public class BattleTests
 	const string Sortie = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0001;wait 3;tap " + Episodes + "/0001/grid/0002/selectBtn;wait 20;tap " + Root + "/panel_user_party_window/m_btnSetOff;wait 30;";
 
 	[Fact]
-	public void TheBattleLevelLoadsWithItsManagersSpendsTheSortiesStaminaAndMakesTheParty()
+	public void TheBattleLevelLoadsWithItsManagersSpendsTheSortiesStaminaAndMakesThePartyAndTheFirstWave()
 	{
 		using (GameRun run = new GameRun())
 		{
@@ -25,6 +25,8 @@ public class BattleTests
 			Assert.Contains("CharaShip #0", s);
 			Assert.Contains("Chara #1", s);
 			Assert.Contains("Chara #3", s);
+			// and the quest's first wave: its two enemies
+			Assert.Contains("Enemy #1", s);
 			// the battle's stamina call (UserConsumeAp) answered: no error dialog
 			Assert.DoesNotContain("UserConsumeAp", s);
 			Assert.Contains("\"st\": 16", run.Saved);
