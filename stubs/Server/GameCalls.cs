@@ -35,6 +35,9 @@ public class GameCalls
 		Friends.Call,
 		Shop.Call,
 		Gasha.Call,
+		Traders.Call,
+		Guilds.Call,
+		Multi.Call,
 	};
 
 	public static Dictionary<string, object> Ok()

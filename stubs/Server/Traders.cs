@@ -1,0 +1,296 @@
+// The traders' calls: the chip trader's lineups (rings, pilot chip tickets, SS chips, unit tickets,
+// gold) and its trades (rings; unit tickets on its unit tab), the unit trader's ticket trade, the
+// matrix trader's materials, ships and parts trade, and the medal trader's list and trade. The goods
+// are the stand-in's own (the game reads them from these replies, not from the base data): each offer
+// gives an item or a card for a price in one currency, with a stock (-1: no limit) lowered by what the
+// player has traded (Player.trader_bought). A trade the player cannot afford or that is sold out
+// changes nothing.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+public static class Traders
+{
+	// Prize types of the goods (GameDef.PRIZE_TYPE_*) and the currencies (ItemDef ids).
+	const int PrizeUnit = 1, PrizeReinforce = 4, PrizeItem = 6;
+	const int PilotChipTicket = 34, SSChip = 35, AwakeTicket = 33;
+
+	// One offer: its id, the ring list type (SSCpProductDataType, 0: S chip), the goods (prize type,
+	// base id, name, number), its price, its stock and sort order.
+	class Offer
+	{
+		public int id, type, item_type, base_id, num, price, stock, sort;
+		public string name;
+	}
+
+	static Offer O(int id, int itemType, int baseId, string name, int num, int price, int stock, int sort = -1)
+	{
+		return new Offer { id = id, item_type = itemType, base_id = baseId, name = name, num = num, price = price, stock = stock, sort = sort < 0 ? id % 100 : sort };
+	}
+
+	// The chip trader's ring offers (paid in rings, item 13).
+	static readonly Offer[] RingOffers =
+	{
+		O(101, PrizeItem, 1, "Stamina Potion", 1, 5, 3),
+		O(102, PrizeItem, 101, "Material A", 5, 8, -1),
+		O(103, PrizeReinforce, 60000002, "Chip L", 1, 30, -1),
+		O(104, PrizeUnit, 10000001, "Scout", 1, 15, 1),
+		O(105, PrizeItem, AwakeTicket, "Unit Ticket", 1, 10, 2, 0),
+	};
+
+	// The unit cards offered for unit tickets (item 33), on the chip trader's awakening tab that my
+	// page's unit trader button opens.
+	static readonly Offer[] TicketOffers =
+	{
+		O(301, PrizeUnit, 10000003, "Striker", 1, 1, 1),
+		O(302, PrizeUnit, 10000004, "Lancer", 1, 2, 1),
+		O(303, PrizeUnit, 10000002, "Guard", 1, 1, -1),
+	};
+
+	// The medal trader's offers (paid in arena medals, item 5).
+	static readonly Offer[] MedalOffers =
+	{
+		O(201, PrizeItem, 2, "Power Potion", 1, 50, 5),
+		O(202, PrizeItem, 102, "Material B", 3, 40, -1),
+		O(203, PrizeUnit, 10000002, "Guard", 1, 200, 1),
+		O(204, PrizeItem, 7, "Premium Ticket", 1, 500, 1),
+	};
+
+	// The matrix trader's parts (parts id, then the materials A to D it costs).
+	static readonly int[][] PartsOffers =
+	{
+		new[] { 3000001, 3, 0, 0, 0 },
+		new[] { 3000002, 2, 2, 0, 0 },
+		new[] { 3000003, 0, 3, 5, 0 },
+	};
+	const int MaterialA = 101;
+
+	// The four materials (items 101 to 104) as ma, mb, mc, md.
+	static Dictionary<string, object> Materials(Player player, Dictionary<string, object> reply)
+	{
+		reply["ma"] = Have(player, MaterialA);
+		reply["mb"] = Have(player, MaterialA + 1);
+		reply["mc"] = Have(player, MaterialA + 2);
+		reply["md"] = Have(player, MaterialA + 3);
+		return reply;
+	}
+
+	// GameTraderExecForPartsResponse: a parts of the offer id for its materials, to player.parts;
+	// the reply names it and the materials left.
+	static Dictionary<string, object> TradeParts(Player player, Dictionary<string, string> form, Players players)
+	{
+		int[] offer = PartsOffers.FirstOrDefault(o => o[0] == GameCalls.Number(form, "id"));
+		if (offer == null)
+		{
+			return GameCalls.Error("no such parts");
+		}
+		for (int i = 0; i < 4; i++)
+		{
+			if (Have(player, MaterialA + i) < offer[i + 1])
+			{
+				return GameCalls.Error("not enough materials");
+			}
+		}
+		if (player.parts.Count >= Units.PartsMax)
+		{
+			return GameCalls.Error("no room for parts");
+		}
+		for (int i = 0; i < 4; i++)
+		{
+			Items.AddItem(player, MaterialA + i, -offer[i + 1]);
+		}
+		player.parts.Add(new OwnedParts { uniq_id = player.next_uid++, id = offer[0] });
+		players.Save();
+		Dictionary<string, object> reply = Materials(player, GameCalls.Ok());
+		reply["id"] = offer[0];
+		return reply;
+	}
+
+	static int Have(Player player, int item)
+	{
+		int have = 0;
+		if (player.items != null)
+		{
+			player.items.TryGetValue(item, out have);
+		}
+		return have;
+	}
+
+	static int Remain(Player player, Offer offer)
+	{
+		if (offer.stock < 0)
+		{
+			return -1;
+		}
+		int bought = 0;
+		if (player.trader_bought != null)
+		{
+			player.trader_bought.TryGetValue(offer.id, out bought);
+		}
+		return Math.Max(0, offer.stock - bought);
+	}
+
+	// SSvRingList / SSvArenaMedalList: the offer with the price under the list's own key.
+	static Dictionary<string, object> Row(Player player, Offer offer, string priceKey)
+	{
+		return new Dictionary<string, object>
+		{
+			{ "type", offer.type }, { "id", offer.id }, { "base_id", offer.base_id }, { "group_id", 1 }, { "item_type", offer.item_type },
+			{ "name", offer.name }, { "num", offer.num }, { priceKey, offer.price }, { "start", 0L }, { "limit", 0L },
+			{ "remain", Remain(player, offer) }, { "publicity", string.Empty }, { "sgid", 0 }, { "sg_cnt", 0 }, { "sg_now", 0 }, { "sort", offer.sort }, { "dis_flg", 0 },
+		};
+	}
+
+	public static Dictionary<string, object> Call(string call, Player player, Dictionary<string, string> form, Players players)
+	{
+		long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		Dictionary<string, object> reply;
+		switch (call)
+		{
+		case "game/Ring.do":
+			// GameRingResponse: the ring offers and the chips the player holds
+			reply = GameCalls.Ok();
+			reply["now"] = now;
+			reply["list"] = RingOffers.Select(offer => (object)Row(player, offer, "ring_num")).ToArray();
+			reply["schip_num"] = Have(player, Items.Ring);
+			reply["echip_num"] = 0;
+			reply["rchip_num"] = 0;
+			reply["kchip_num"] = 0;
+			reply["spchip_num"] = 0;
+			reply["c_list"] = new object[0];
+			return reply;
+		case "game/PilotChip.do":
+			// GamePilotChipResponse: pilot chip tickets held; no pilot chip offers
+			reply = GameCalls.Ok();
+			reply["now"] = now;
+			reply["list"] = new object[0];
+			reply["ticket_num"] = Have(player, PilotChipTicket);
+			reply["c_list"] = new object[0];
+			return reply;
+		case "game/ChipChangeSpecialUnitLineup.do":
+			reply = GameCalls.Ok();
+			reply["now"] = now;
+			reply["card_list"] = new object[0];
+			reply["chip_num"] = Have(player, SSChip);
+			return reply;
+		case "game/TicketAwakeUnitLineup.do":
+			reply = GameCalls.Ok();
+			reply["now"] = now;
+			reply["card_list"] = TicketOffers.Select(offer => (object)Row(player, offer, "ticket_num")).ToArray();
+			reply["ticket_num"] = Have(player, AwakeTicket);
+			return reply;
+		case "game/CrossomegaUnitLineup.do":
+			reply = GameCalls.Ok();
+			reply["now"] = now;
+			reply["card_list"] = new object[0];
+			reply["gold_num"] = Have(player, Items.Gold);
+			return reply;
+		case "game/ChipChangeView.do":
+			return GameCalls.Ok();
+		case "game/RingChangeExec.do":
+			// the chip trader's trades of every tab: rings, or unit tickets on the awakening tab
+			if (TicketOffers.Any(offer => offer.id == GameCalls.Number(form, "id")))
+			{
+				return Trade(player, form, players, TicketOffers, AwakeTicket, "ring_num");
+			}
+			return Trade(player, form, players, RingOffers, Items.Ring, "ring_num");
+		case "game/TraderForShip.do":
+			// GameTraderForShipResponse: the materials held and the ships, the player's own at its
+			// level, the other still to obtain, with the materials of their next step
+			reply = Materials(player, GameCalls.Ok());
+			reply["ships"] = new object[]
+			{
+				new Dictionary<string, object> { { "id", player.captain_bid }, { "uid", player.captain_uid }, { "lv", 1 }, { "ma", 2 }, { "mb", 2 }, { "mc", 1 }, { "md", 0 } },
+				new Dictionary<string, object> { { "id", 40000002 }, { "uid", 0 }, { "lv", 0 }, { "ma", 5 }, { "mb", 4 }, { "mc", 2 }, { "md", 1 } },
+			};
+			return reply;
+		case "game/TraderForParts.do":
+			// GameTraderForPartsResponse: the materials held and the parts offered for them, with
+			// how many of each the player owns
+			reply = Materials(player, GameCalls.Ok());
+			reply["parts"] = PartsOffers.Select(offer => (object)new Dictionary<string, object>
+			{
+				{ "id", offer[0] }, { "num", player.parts.Count(part => part.id == offer[0]) }, { "ma", offer[1] }, { "mb", offer[2] }, { "mc", offer[3] }, { "md", offer[4] },
+			}).ToArray();
+			return reply;
+		case "game/TraderExecForParts.do":
+			return TradeParts(player, form, players);
+		case "game/TicketAwakeUnitChangeExec.do":
+			// the unit trader's trade of a unit ticket for the offer id: as on the chip trader's unit
+			// tab, the card got as get_card
+			reply = Trade(player, form, players, TicketOffers, AwakeTicket, "ticket_num");
+			object[] got = reply.ContainsKey("get_cards") ? (object[])reply["get_cards"] : new object[0];
+			if (got.Length > 0)
+			{
+				reply["get_card"] = got[0];
+			}
+			return reply;
+		case "game/ArenaMedal.do":
+			// GameArenaMedalResponse: the medal offers and the medals the player holds
+			reply = GameCalls.Ok();
+			reply["now"] = now;
+			reply["list"] = MedalOffers.Select(offer => (object)Row(player, offer, "medal_num")).ToArray();
+			reply["medal_num"] = Have(player, Items.ArenaMedal);
+			return reply;
+		case "game/ArenaMedalChangeExec.do":
+			return Trade(player, form, players, MedalOffers, Items.ArenaMedal, "medal_num");
+		}
+		return null;
+	}
+
+	// A trade of the offer id, change_num times: spends the price from the currency, gives the goods
+	// (items to player.items, cards to player.cards) and lowers the stock; the reply names the
+	// cards got (get_cards) and the offer as it is now (list).
+	static Dictionary<string, object> Trade(Player player, Dictionary<string, string> form, Players players, Offer[] offers, int currency, string priceKey)
+	{
+		Offer offer = offers.FirstOrDefault(o => o.id == GameCalls.Number(form, "id"));
+		int times = Math.Max(1, GameCalls.Number(form, "change_num"));
+		if (offer == null)
+		{
+			return GameCalls.Error("no such offer");
+		}
+		int remain = Remain(player, offer);
+		if (remain >= 0 && remain < times)
+		{
+			return GameCalls.Error("sold out");
+		}
+		if (Have(player, currency) < offer.price * times)
+		{
+			return GameCalls.Error("not enough to trade");
+		}
+		Items.AddItem(player, currency, -offer.price * times);
+		List<object> cards = new List<object>();
+		for (int i = 0; i < times; i++)
+		{
+			if (offer.item_type == PrizeItem)
+			{
+				Items.AddItem(player, offer.base_id, offer.num);
+				continue;
+			}
+			int type = offer.item_type == PrizeUnit ? Units.CardTypeUnit : Units.CardTypeReinforce;
+			for (int n = 0; n < offer.num; n++)
+			{
+				bool isNew = !player.cards.Any(card => card.type == type && card.bid == offer.base_id);
+				OwnedCard got = new OwnedCard { uniq_id = player.next_uid++, type = type, bid = offer.base_id };
+				player.cards.Add(got);
+				cards.Add(new Dictionary<string, object> { { "bid", got.bid }, { "uid", got.uniq_id }, { "type", type }, { "is_new", isNew ? 1 : 0 }, { "is_new_ps", 0 } });
+			}
+		}
+		if (player.trader_bought == null)
+		{
+			player.trader_bought = new Dictionary<int, int>();
+		}
+		int bought;
+		player.trader_bought.TryGetValue(offer.id, out bought);
+		player.trader_bought[offer.id] = bought + times;
+		players.Save();
+
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["get_cards"] = cards.ToArray();
+		reply["pb_cards"] = new object[0];
+		reply["list"] = Row(player, offer, priceKey);
+		reply["gg_id"] = 0;
+		reply["offer"] = new object[0];
+		return reply;
+	}
+}
