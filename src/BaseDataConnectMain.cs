@@ -232,11 +232,6 @@ public class BaseDataConnectMain : SingletonBase<BaseDataConnectMain>
 			DataContext.skill_unit_arena_pilot = res.skill_unit_arena_pilot;
 			DataContext.pilot_chip_growth = res.pilot_chip_growth;
 			DataContext.pilot_chip_rank_growth = res.pilot_chip_rank_growth;
-			// the lookups DataContext's pilot chip growth getters read, keyed by the rows' id
-			DataContext.dic_pilot_chip_growth = new Dictionary<int, SSvPilotChipGrowthBaseData>();
-			foreach (SSvPilotChipGrowthBaseData row in res.pilot_chip_growth ?? new SSvPilotChipGrowthBaseData[0]) { DataContext.dic_pilot_chip_growth[row.id] = row; }
-			DataContext.dic_pilot_chip_rank_growth = new Dictionary<int, SSvPilotChipRankGrowthBaseData>();
-			foreach (SSvPilotChipRankGrowthBaseData row in res.pilot_chip_rank_growth ?? new SSvPilotChipRankGrowthBaseData[0]) { DataContext.dic_pilot_chip_rank_growth[row.id] = row; }
 			DataContext.pilot_chip_skill = res.pilot_chip_skill;
 			// the lookups DataContext reads the pilot chip tables through
 			DataContext.dic_skill_unit_arena_pilot = new Dictionary<KeyValuePair<int, int>, SSvSkillUnitArenaPilotBaseData>();

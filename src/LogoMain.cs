@@ -22,7 +22,7 @@ public class LogoMain : SingletonBase<LogoMain> {
 	private Procedure m_Proc;
     protected override void OnSingletonAwake()
     {
-		NetworkContext.rootURL = NetworkContext.commonURL = NetworkContext.baseURL = "https://api.example/socialsv/";
+		NetworkContext.rootURL = "https://api.example/socialsv/";
     }
 
     protected override void OnSingletonDestroy()
