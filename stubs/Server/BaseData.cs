@@ -28,6 +28,13 @@ public static class BaseData
 		return Rows.TryGetValue(table, out rows) && rows.ValueKind == JsonValueKind.Array ? rows.EnumerateArray() : new JsonElement[0];
 	}
 
+	// A number of a row (0 where the row has none).
+	public static int Int(JsonElement row, string key)
+	{
+		JsonElement value;
+		return row.TryGetProperty(key, out value) && value.ValueKind == JsonValueKind.Number ? value.GetInt32() : 0;
+	}
+
 	private static readonly Dictionary<string, string[]> Tables = new Dictionary<string, string[]>
 	{
 		{ "game/GetBaseDataMission.do", new string[] { "mission" } },
@@ -85,6 +92,17 @@ public static class BaseData
 	// contents each rank releases (Items.ReleasedAt).
 	public const int MaxRank = 20;
 
+	// the exp a rank starts at, and its party cost ceiling
+	public static int RankExp(int rank)
+	{
+		return (rank - 1) * 100;
+	}
+
+	public static int RankCost(int rank)
+	{
+		return 50 + rank;
+	}
+
 	private static object[] UserRanks()
 	{
 		object[] ranks = new object[MaxRank];
@@ -93,9 +111,9 @@ public static class BaseData
 			ranks[rank - 1] = new Dictionary<string, object>
 			{
 				{ "rank", rank },
-				{ "exp", (rank - 1) * 100 },
+				{ "exp", RankExp(rank) },
 				{ "sta", 20 + rank - Items.StartRank },
-				{ "cost", 50 + rank },
+				{ "cost", RankCost(rank) },
 				{ "fri", 20 },
 				{ "cont_rel", Items.ReleasedAt(rank) },
 			};

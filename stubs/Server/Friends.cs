@@ -66,14 +66,6 @@ public static class Friends
 	}
 
 	// A refusal the game shows and goes on from (a res the game neither retries nor treats as
-	// fatal): the server's message in the game's error dialog.
-	private static Dictionary<string, object> Refusal(string msg)
-	{
-		Dictionary<string, object> reply = GameCalls.Error(msg);
-		reply["res"] = 1;
-		return reply;
-	}
-
 	// The players who asked this player to be friends.
 	private static IEnumerable<Player> Received(Player player, Players players)
 	{
@@ -140,7 +132,7 @@ public static class Friends
 		Player found = players.All.FirstOrDefault(p => p.friend_code == code);
 		if (found == null)
 		{
-			return Refusal("No player has the friend ID " + code + ".");
+			return GameCalls.Refusal("No player has the friend ID " + code + ".");
 		}
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["my_code"] = player.friend_code;
@@ -154,19 +146,19 @@ public static class Friends
 	{
 		if (other == null || other == player)
 		{
-			return Refusal("There is no such player.");
+			return GameCalls.Refusal("There is no such player.");
 		}
 		if (player.friends.Contains(other.user_id))
 		{
-			return Refusal(other.name + " is already your friend.");
+			return GameCalls.Refusal(other.name + " is already your friend.");
 		}
 		if (player.offers_sent.Contains(other.user_id))
 		{
-			return Refusal("You have already asked " + other.name + ".");
+			return GameCalls.Refusal("You have already asked " + other.name + ".");
 		}
 		if (player.friends.Count >= FriendMax)
 		{
-			return Refusal("Your friend list is full.");
+			return GameCalls.Refusal("Your friend list is full.");
 		}
 		player.offers_sent.Add(other.user_id);
 		other.offers_new.Add(player.user_id);
@@ -199,7 +191,7 @@ public static class Friends
 		}
 		if (askers.Length == 1 && accepted == 0)
 		{
-			return Refusal(ignored.Count > 0 ? "Your friend list is full." : "There is no such request.");
+			return GameCalls.Refusal(ignored.Count > 0 ? "Your friend list is full." : "There is no such request.");
 		}
 		players.Save();
 		Dictionary<string, object> reply = GameCalls.Ok();
@@ -226,7 +218,7 @@ public static class Friends
 	{
 		if (other == null || !player.friends.Contains(other.user_id))
 		{
-			return Refusal("That player is not your friend.");
+			return GameCalls.Refusal("That player is not your friend.");
 		}
 		player.friends.Remove(other.user_id);
 		other.friends.Remove(player.user_id);
@@ -239,7 +231,7 @@ public static class Friends
 	{
 		if (other == null)
 		{
-			return Refusal("There is no such player.");
+			return GameCalls.Refusal("There is no such player.");
 		}
 		Dictionary<string, object> reply = GameCalls.Ok();
 		foreach (KeyValuePair<string, object> entry in Row(other, player))
@@ -268,7 +260,7 @@ public static class Friends
 	{
 		if (key != ChatKey(player))
 		{
-			return Refusal("The chat key is not valid.");
+			return GameCalls.Refusal("The chat key is not valid.");
 		}
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["sid"] = player.user_id;
@@ -294,7 +286,7 @@ public static class Friends
 		System.Text.Json.JsonElement room = BaseData.Table("chat_room").FirstOrDefault(r => r.GetProperty("chan").GetInt32() == channel);
 		if (room.ValueKind == System.Text.Json.JsonValueKind.Undefined)
 		{
-			return Refusal("There is no such room.");
+			return GameCalls.Refusal("There is no such room.");
 		}
 		player.chat_room = channel;
 		players.Save();
@@ -308,7 +300,7 @@ public static class Friends
 	{
 		if (player.chat_room < 0)
 		{
-			return Refusal("Join a room first.");
+			return GameCalls.Refusal("Join a room first.");
 		}
 		if (!string.IsNullOrEmpty(message))
 		{
@@ -343,7 +335,7 @@ public static class Friends
 		Player writer = players.All.FirstOrDefault(p => p.chat_lines.Any(l => l.uid == uid));
 		if (writer == null)
 		{
-			return Refusal("There is no such line.");
+			return GameCalls.Refusal("There is no such line.");
 		}
 		if (!player.chat_blacklist.Contains(writer.user_id))
 		{

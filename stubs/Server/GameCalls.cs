@@ -48,7 +48,7 @@ public class GameCalls
 		return new Dictionary<string, object> { { "res", 0 }, { "server_tm", Now() } };
 	}
 
-	private static long Now()
+	public static long Now()
 	{
 		return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 	}
@@ -120,6 +120,14 @@ public class GameCalls
 		return form.TryGetValue(key, out value) ? value : string.Empty;
 	}
 
+	// A refusal the game shows in its error dialog and goes on from (res -1 is its fatal error).
+	public static Dictionary<string, object> Refusal(string msg)
+	{
+		Dictionary<string, object> reply = Error(msg);
+		reply["res"] = 1;
+		return reply;
+	}
+
 	// A posted whole number (0 when the field is missing or not a number).
 	public static int Number(Dictionary<string, string> form, string key)
 	{
@@ -135,12 +143,12 @@ public class GameCalls
 			{ "name", player.name },
 			{ "rank", player.rank },
 			{ "exp", player.exp },
-			{ "exp_next", player.rank * 100 },
+			{ "exp_next", BaseData.RankExp(player.rank + 1) },
 			{ "st_time", Quests.StaminaTime(player) },
 			{ "st_time_max", Quests.StaminaTimeMax(player) },
 			{ "st", player.st },
 			{ "st_max", player.st_max },
-			{ "cost_max", 50 + player.rank },
+			{ "cost_max", BaseData.RankCost(player.rank) },
 			{ "cp_buy", player.cp_buy },
 			{ "cp_free", player.cp_free },
 			{ "i_list", Items.Inventory(player) },

@@ -45,17 +45,17 @@ public static class Guilds
 		case "game/GuildCreate.do":
 			return Create(player, form, players);
 		case "game/Guild.do":
-			return Top(player, Number(form, "guild_id"), players);
+			return Top(player, GameCalls.Number(form, "guild_id"), players);
 		case "game/GuildSearchResult.do":
 			return SearchResult(player, form, players);
 		case "game/GuildJoinRequest.do":
-			return JoinRequest(player, Number(form, "guild_id"), players);
+			return JoinRequest(player, GameCalls.Number(form, "guild_id"), players);
 		case "game/GuildGetJoinRequestList.do":
 			return RequestList(player, players);
 		case "game/GuildJoinRequestAccept.do":
-			return Answer(player, Number(form, "user_id"), true, players);
+			return Answer(player, GameCalls.Number(form, "user_id"), true, players);
 		case "game/GuildJoinRequestReject.do":
-			return Answer(player, Number(form, "user_id"), false, players);
+			return Answer(player, GameCalls.Number(form, "user_id"), false, players);
 		case "game/GuildGetMemberProfileList.do":
 			return MemberList(player, players);
 		case "game/GuildSetProfile.do":
@@ -63,30 +63,11 @@ public static class Guilds
 		case "game/GuildLeave.do":
 			return Leave(player, players);
 		case "game/GuildArenaMatchList.do":
-			return ArenaMatchList(player, Number(form, "guild_id"), players);
+			return ArenaMatchList(player, GameCalls.Number(form, "guild_id"), players);
 		case "game/GuildArenaLog.do":
 			return ArenaLog();
 		}
 		return null;
-	}
-
-	private static int Number(Dictionary<string, string> form, string key)
-	{
-		int value;
-		return int.TryParse(GameCalls.Field(form, key), out value) ? value : 0;
-	}
-
-	private static long Now()
-	{
-		return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-	}
-
-	// A refusal the game shows in its error dialog and goes on from.
-	private static Dictionary<string, object> Refusal(string msg)
-	{
-		Dictionary<string, object> reply = GameCalls.Error(msg);
-		reply["res"] = 1;
-		return reply;
 	}
 
 	private static Dictionary<string, object> ConditionList(Dictionary<string, object> reply)
@@ -134,27 +115,27 @@ public static class Guilds
 		string name = GameCalls.Field(form, "name") ?? string.Empty;
 		if (name.Trim().Length == 0)
 		{
-			return Refusal("Enter the guild's name.");
+			return GameCalls.Refusal("Enter the guild's name.");
 		}
 		if (player.guild_id != 0)
 		{
-			return Refusal("You are already in a guild.");
+			return GameCalls.Refusal("You are already in a guild.");
 		}
 		if (players.Guilds.Any(g => string.Equals(g.name, name, StringComparison.OrdinalIgnoreCase)))
 		{
-			return Refusal("A guild of that name already exists.");
+			return GameCalls.Refusal("A guild of that name already exists.");
 		}
 		Guild guild = new Guild
 		{
 			id = players.Guilds.Count == 0 ? 1 : players.Guilds.Max(g => g.id) + 1,
 			name = name,
-			title = Number(form, "title"),
-			condition = Number(form, "condition"),
-			policy = Number(form, "policy"),
-			approve = Number(form, "approve"),
-			c_limit = Number(form, "chat_limit"),
+			title = GameCalls.Number(form, "title"),
+			condition = GameCalls.Number(form, "condition"),
+			policy = GameCalls.Number(form, "policy"),
+			approve = GameCalls.Number(form, "approve"),
+			c_limit = GameCalls.Number(form, "chat_limit"),
 			comment = GameCalls.Field(form, "comment") ?? string.Empty,
-			create_ts = Now(),
+			create_ts = GameCalls.Now(),
 		};
 		guild.members[player.user_id] = Master;
 		guild.join_ts[player.user_id] = guild.create_ts;
@@ -249,7 +230,7 @@ public static class Guilds
 		Guild guild = guildId == 0 ? Of(player, players) : players.Guilds.FirstOrDefault(g => g.id == guildId);
 		if (guild == null)
 		{
-			return Refusal("The guild does not exist.");
+			return GameCalls.Refusal("The guild does not exist.");
 		}
 		int mine;
 		bool member = guild.members.TryGetValue(player.user_id, out mine);
@@ -321,14 +302,14 @@ public static class Guilds
 	private static Dictionary<string, object> SearchResult(Player player, Dictionary<string, string> form, Players players)
 	{
 		string name = GameCalls.Field(form, "name") ?? string.Empty;
-		int title = Number(form, "title");
-		int condition = Number(form, "condition");
-		int policy = Number(form, "policy");
-		int approve = Number(form, "approve");
-		int chatLimit = Number(form, "chat_limit");
-		int start = Number(form, "start");
-		int end = Number(form, "end");
-		bool recommended = Number(form, "rec_sch") == 1;
+		int title = GameCalls.Number(form, "title");
+		int condition = GameCalls.Number(form, "condition");
+		int policy = GameCalls.Number(form, "policy");
+		int approve = GameCalls.Number(form, "approve");
+		int chatLimit = GameCalls.Number(form, "chat_limit");
+		int start = GameCalls.Number(form, "start");
+		int end = GameCalls.Number(form, "end");
+		bool recommended = GameCalls.Number(form, "rec_sch") == 1;
 		IEnumerable<Guild> found = players.Guilds.Where(g => !g.members.ContainsKey(player.user_id));
 		if (recommended)
 		{
@@ -356,19 +337,19 @@ public static class Guilds
 		Guild guild = players.Guilds.FirstOrDefault(g => g.id == guildId);
 		if (guild == null)
 		{
-			return Refusal("The guild does not exist.");
+			return GameCalls.Refusal("The guild does not exist.");
 		}
 		if (player.guild_id != 0)
 		{
-			return Refusal("You are already in a guild.");
+			return GameCalls.Refusal("You are already in a guild.");
 		}
 		if (player.rank < guild.condition)
 		{
-			return Refusal("Your rank does not meet the guild's condition.");
+			return GameCalls.Refusal("Your rank does not meet the guild's condition.");
 		}
 		if (guild.members.Count >= MaxMembers(guild))
 		{
-			return Refusal("The guild is full.");
+			return GameCalls.Refusal("The guild is full.");
 		}
 		Dictionary<string, object> reply = GameCalls.Ok();
 		if (guild.approve == 1)
@@ -378,7 +359,7 @@ public static class Guilds
 		}
 		else
 		{
-			guild.requests[player.user_id] = Now();
+			guild.requests[player.user_id] = GameCalls.Now();
 			reply["is_join"] = 0;
 		}
 		players.Save();
@@ -388,7 +369,7 @@ public static class Guilds
 	private static void Join(Player player, Guild guild, Players players)
 	{
 		guild.members[player.user_id] = Member;
-		guild.join_ts[player.user_id] = Now();
+		guild.join_ts[player.user_id] = GameCalls.Now();
 		player.guild_id = guild.id;
 		foreach (Guild other in players.Guilds)
 		{
@@ -411,12 +392,12 @@ public static class Guilds
 		int mine = 0;
 		if (guild == null || !guild.members.TryGetValue(player.user_id, out mine) || (mine != Master && mine != SubMaster))
 		{
-			return Refusal("Only the guild's master can answer requests.");
+			return GameCalls.Refusal("Only the guild's master can answer requests.");
 		}
 		Player asker = players.ByUserId(userId);
 		if (asker == null || !guild.requests.ContainsKey(userId))
 		{
-			return Refusal("The request is no longer there.");
+			return GameCalls.Refusal("The request is no longer there.");
 		}
 		guild.requests.Remove(userId);
 		if (accept)
@@ -424,11 +405,11 @@ public static class Guilds
 			if (asker.guild_id != 0)
 			{
 				players.Save();
-				return Refusal("The player has joined another guild.");
+				return GameCalls.Refusal("The player has joined another guild.");
 			}
 			if (guild.members.Count >= MaxMembers(guild))
 			{
-				return Refusal("The guild is full.");
+				return GameCalls.Refusal("The guild is full.");
 			}
 			Join(asker, guild, players);
 		}
@@ -454,18 +435,18 @@ public static class Guilds
 		int mine = 0;
 		if (guild == null || !guild.members.TryGetValue(player.user_id, out mine) || (mine != Master && mine != SubMaster))
 		{
-			return Refusal("Only the guild's master can edit its profile.");
+			return GameCalls.Refusal("Only the guild's master can edit its profile.");
 		}
 		string name = GameCalls.Field(form, "name") ?? string.Empty;
 		if (name.Length > 0)
 		{
 			guild.name = name;
 		}
-		guild.title = Number(form, "title");
-		guild.condition = Number(form, "condition");
-		guild.policy = Number(form, "policy");
-		guild.approve = Number(form, "approve");
-		guild.c_limit = Number(form, "chat_limit");
+		guild.title = GameCalls.Number(form, "title");
+		guild.condition = GameCalls.Number(form, "condition");
+		guild.policy = GameCalls.Number(form, "policy");
+		guild.approve = GameCalls.Number(form, "approve");
+		guild.c_limit = GameCalls.Number(form, "chat_limit");
 		guild.comment = GameCalls.Field(form, "comment") ?? string.Empty;
 		players.Save();
 		return GameCalls.Ok();
@@ -477,11 +458,11 @@ public static class Guilds
 		Guild guild = Of(player, players);
 		if (guild == null)
 		{
-			return Refusal("You are not in a guild.");
+			return GameCalls.Refusal("You are not in a guild.");
 		}
 		if (guild.members[player.user_id] == Master && guild.members.Count > 1)
 		{
-			return Refusal("The master cannot leave while the guild has members.");
+			return GameCalls.Refusal("The master cannot leave while the guild has members.");
 		}
 		guild.members.Remove(player.user_id);
 		guild.join_ts.Remove(player.user_id);

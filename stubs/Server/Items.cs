@@ -629,6 +629,13 @@ public static class Items
 		return Sold(player, players, gold, ring);
 	}
 
+	// How many of an item the player holds.
+	public static int Count(Player player, int id)
+	{
+		int have;
+		return player.items != null && player.items.TryGetValue(id, out have) ? have : 0;
+	}
+
 	public static void AddItem(Player player, int id, int num)
 	{
 		if (player.items == null)

@@ -100,8 +100,7 @@ public static class MyPage
 
 	public static int GashaBadge(Player player)
 	{
-		int coins;
-		return player.items != null && player.items.TryGetValue(FriendCoin, out coins) ? coins / 200 : 0;
+		return Items.Count(player, FriendCoin) / 200;
 	}
 
 	// The login stamp card (SSvLoginStamp's keys): a week of days in a row, day N paying N x 10 CP

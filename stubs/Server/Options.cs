@@ -50,7 +50,7 @@ public static class Options
 			// account, registered from the device that owns it
 			if (player == null || player.uuid != GameCalls.Field(form, "uuid") || password.Length == 0)
 			{
-				return Refused("no such account on this device");
+				return GameCalls.Refusal("no such account on this device");
 			}
 			player.transfer_password = password;
 			players.Save();
@@ -60,7 +60,7 @@ public static class Options
 			// the same platform
 			if (player == null || string.IsNullOrEmpty(player.transfer_password) || player.transfer_password != password)
 			{
-				return Refused("the id or the password is wrong");
+				return GameCalls.Refusal("the id or the password is wrong");
 			}
 			Dictionary<string, object> check = GameCalls.Ok();
 			check["flag_other_platform"] = 0;
@@ -71,7 +71,7 @@ public static class Options
 			// birthday is kept
 			if (player == null || string.IsNullOrEmpty(player.transfer_password) || player.transfer_password != password)
 			{
-				return Refused("the id or the password is wrong");
+				return GameCalls.Refusal("the id or the password is wrong");
 			}
 			player.uuid = GameCalls.Field(form, "uuid");
 			players.Save();
@@ -84,14 +84,6 @@ public static class Options
 	}
 
 	// An ordinary refusal: a res the game hands to the call's own error handler (-1 is its fatal
-	// internal error).
-	private static Dictionary<string, object> Refused(string msg)
-	{
-		Dictionary<string, object> reply = GameCalls.Error(msg);
-		reply["res"] = 1;
-		return reply;
-	}
-
 	// The player's push switches as SSvOptionList rows (on until the player turns one off), as
 	// OptionGet and the login (GameLoginResponse.param_array) answer them.
 	public static List<object> PushList(Player player)
@@ -138,7 +130,7 @@ public static class Options
 	{
 		if (name.Trim(' ', '\u3000').Length == 0)
 		{
-			return Refused("the name is empty");
+			return GameCalls.Refusal("the name is empty");
 		}
 		player.name = name;
 		players.Save();

@@ -235,6 +235,12 @@ public class Players
 		get { return byAccount.Values; }
 	}
 
+	// every player but this one, in the order they registered
+	public IEnumerable<Player> Others(Player player)
+	{
+		return byAccount.Values.Where(other => other.user_id != player.user_id).OrderBy(other => other.user_id);
+	}
+
 	public Player ByUserId(int userId)
 	{
 		foreach (Player player in byAccount.Values)

@@ -83,17 +83,6 @@ public static class PvP
 		return 1 + players.All.Count(other => other.arena_pt > player.arena_pt);
 	}
 
-	private static int Medals(Player player)
-	{
-		int medals;
-		return player.items != null && player.items.TryGetValue(Items.ArenaMedal, out medals) ? medals : 0;
-	}
-
-	private static long Now()
-	{
-		return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-	}
-
 	// the end of the arena's week: the next Monday 0:00 UTC
 	private static long WeekEnd()
 	{
@@ -114,7 +103,7 @@ public static class PvP
 		reply["win_pt"] = player.arena_pt;
 		reply["wins"] = player.arena_wins;
 		reply["wins_max"] = player.arena_wins_max;
-		reply["medal"] = Medals(player);
+		reply["medal"] = Items.Count(player, Items.ArenaMedal);
 		reply["next_rank"] = rank + 1;
 		reply["next_win_pt"] = rank * RankPoints;
 		reply["best_rank"] = Math.Max(rank, player.arena_best_rank);
@@ -283,7 +272,7 @@ public static class PvP
 		players.Save();
 		ArenaParty party = Parties(player, AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? Party(player, AttackParty);
 		Dictionary<string, object> reply = GameCalls.Ok();
-		reply["log_id"] = Now() * 1000 + player.user_id;
+		reply["log_id"] = GameCalls.Now() * 1000 + player.user_id;
 		reply["party_own"] = new object[] { PartyReply(player, party) };
 		reply["party_tgt"] = new object[] { PartyReply(other, Party(other, DefenseParty)) };
 		return reply;
@@ -301,15 +290,10 @@ public static class PvP
 		return Math.Max(5, 20 + (other.arena_pt - player.arena_pt) / 10);
 	}
 
-	private static IEnumerable<Player> Others(Player player, Players players)
-	{
-		return players.All.Where(other => other.user_id != player.user_id);
-	}
-
 	private static Dictionary<string, object> MatchList(Player player, Players players)
 	{
 		Dictionary<string, object> reply = GameCalls.Ok();
-		reply["list"] = Others(player, players).Select(other => (object)new Dictionary<string, object>
+		reply["list"] = players.Others(player).Select(other => (object)new Dictionary<string, object>
 		{
 			{ "user_id", other.user_id },
 			{ "enemy_type", 0 },
@@ -329,7 +313,7 @@ public static class PvP
 	private static Dictionary<string, object> RivalList(Player player, Players players)
 	{
 		Dictionary<string, object> reply = GameCalls.Ok();
-		reply["list"] = Others(player, players).OrderBy(other => Math.Abs(other.arena_pt - player.arena_pt)).Select((other, i) => (object)new Dictionary<string, object>
+		reply["list"] = players.Others(player).OrderBy(other => Math.Abs(other.arena_pt - player.arena_pt)).Select((other, i) => (object)new Dictionary<string, object>
 		{
 			{ "team_id", other.user_id },
 			{ "priority", i + 1 },

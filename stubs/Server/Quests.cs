@@ -84,7 +84,7 @@ public static class Quests
 			Dictionary<string, object> album = GameCalls.Ok();
 			album["tu"] = TutorialQuests.Where(player.cleared_quests.Contains).ToArray();
 			album["st"] = player.cleared_quests.Where(q => !TutorialQuests.Contains(q)).OrderBy(q => q).ToArray();
-			album["ev"] = BaseData.Table("quest_scenario").Select(row => (object)new Dictionary<string, object> { { "id", Int(row, "id") }, { "name", "scenario_" + Int(row, "group") } }).ToArray();
+			album["ev"] = BaseData.Table("quest_scenario").Select(row => (object)new Dictionary<string, object> { { "id", BaseData.Int(row, "id") }, { "name", "scenario_" + BaseData.Int(row, "group") } }).ToArray();
 			return album;
 		case "game/UserMissionList.do":
 			return MissionList(player);
@@ -102,12 +102,6 @@ public static class Quests
 		return long.TryParse(text, out value) ? value : 0;
 	}
 
-	private static int Int(JsonElement row, string key)
-	{
-		JsonElement value;
-		return row.TryGetProperty(key, out value) && value.ValueKind == JsonValueKind.Number ? value.GetInt32() : 0;
-	}
-
 	private static string Text(JsonElement row, string key)
 	{
 		JsonElement value;
@@ -119,7 +113,7 @@ public static class Quests
 	{
 		foreach (JsonElement row in BaseData.Table("quest"))
 		{
-			if (Int(row, "id") == qid)
+			if (BaseData.Int(row, "id") == qid)
 			{
 				return row;
 			}
@@ -151,7 +145,7 @@ public static class Quests
 	// the first or the one before it is cleared.
 	private static List<int> OpenQuests(Player player, int type)
 	{
-		List<int> ids = BaseData.Table("quest").Where(q => Int(q, "type") == type).Select(q => Int(q, "id")).Where(id => !TutorialQuests.Contains(id)).OrderBy(id => id).ToList();
+		List<int> ids = BaseData.Table("quest").Where(q => BaseData.Int(q, "type") == type).Select(q => BaseData.Int(q, "id")).Where(id => !TutorialQuests.Contains(id)).OrderBy(id => id).ToList();
 		List<int> open = new List<int>();
 		for (int i = 0; i < ids.Count; i++)
 		{
@@ -208,18 +202,6 @@ public static class Quests
 		return reply;
 	}
 
-	// The other players the stand-in knows (read from its data file; the quests group changes none
-	// of them).
-	private static IEnumerable<Player> Others(Player player, Players players)
-	{
-		if (!System.IO.File.Exists(players.File))
-		{
-			return new Player[0];
-		}
-		Dictionary<string, Player> all = JsonSerializer.Deserialize<Dictionary<string, Player>>(System.IO.File.ReadAllText(players.File));
-		return all.Values.Where(p => p.user_id != player.user_id).OrderBy(p => p.user_id);
-	}
-
 	// SSvFriendList: a player offered as a supporter, with the leader of its main party (the unit
 	// card at its first position) and that card's figures.
 	private static Dictionary<string, object> Helper(Player other)
@@ -256,7 +238,7 @@ public static class Quests
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["member_list"] = new object[0];
 		reply["friend_list"] = new object[0];
-		reply["helper_list"] = Others(player, players).Select(p => (object)Helper(p)).ToArray();
+		reply["helper_list"] = players.Others(player).Select(p => (object)Helper(p)).ToArray();
 		return reply;
 	}
 
@@ -264,17 +246,17 @@ public static class Quests
 	// supporter's leader), as the party window's columns show it.
 	private static Dictionary<string, object> CardDetail(Player player, int userId, long uniqId, Players players)
 	{
-		Player owner = userId == -1 || userId == player.user_id ? player : Others(player, players).FirstOrDefault(p => p.user_id == userId);
+		Player owner = userId == -1 || userId == player.user_id ? player : players.ByUserId(userId);
 		OwnedCard card = owner == null ? null : owner.cards.FirstOrDefault(c => c.uniq_id == uniqId);
 		if (card == null || card.type != Units.CardTypeUnit)
 		{
 			return GameCalls.Error("no such unit card");
 		}
 		Dictionary<string, object> figures = Units.Card(owner, card);
-		JsonElement unit = BaseData.Table("unit").First(u => Int(u, "id") == card.bid);
+		JsonElement unit = BaseData.Table("unit").First(u => BaseData.Int(u, "id") == card.bid);
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["type"] = Units.CardTypeUnit;
-		reply["maxlv"] = Units.MaxLevel(Int(unit, "rarity"), card.limit);
+		reply["maxlv"] = Units.MaxLevel(BaseData.Int(unit, "rarity"), card.limit);
 		reply["unit"] = new Dictionary<string, object>
 		{
 			{ "uid", card.uniq_id }, { "bid", card.bid }, { "is_lock", card.is_lock }, { "lv", figures["lv"] }, { "limit", card.limit },
@@ -296,12 +278,12 @@ public static class Quests
 	private static Dictionary<string, object> QuestPlay(Player player, int qid, Players players)
 	{
 		JsonElement? found = Quest(qid);
-		if (found == null || !OpenQuests(player, Int(found.Value, "type")).Contains(qid))
+		if (found == null || !OpenQuests(player, BaseData.Int(found.Value, "type")).Contains(qid))
 		{
 			return GameCalls.Error("quest not open");
 		}
 		JsonElement quest = found.Value;
-		int cost = Int(quest, "stamina");
+		int cost = BaseData.Int(quest, "stamina");
 		RecoverStamina(player);
 		if (player.st < cost)
 		{
@@ -323,7 +305,7 @@ public static class Quests
 
 		List<object> waves = new List<object>();
 		List<int> enemies = new List<int>();
-		foreach (JsonElement row in BaseData.Table("quest_wave").Where(w => Int(w, "enemy_set") == Int(quest, "enemy_id")))
+		foreach (JsonElement row in BaseData.Table("quest_wave").Where(w => BaseData.Int(w, "enemy_set") == BaseData.Int(quest, "enemy_id")))
 		{
 			Dictionary<string, object> wave = new Dictionary<string, object>();
 			foreach (JsonProperty field in row.EnumerateObject())
@@ -334,7 +316,7 @@ public static class Quests
 				}
 			}
 			waves.Add(wave);
-			enemies.AddRange(row.GetProperty("enemy").EnumerateArray().Select(e => Int(e, "enemy_id")));
+			enemies.AddRange(row.GetProperty("enemy").EnumerateArray().Select(e => BaseData.Int(e, "enemy_id")));
 		}
 
 		List<object> drops = new List<object>();
@@ -377,7 +359,7 @@ public static class Quests
 			player.mission_day = day;
 			player.day_sorties = 0;
 			player.day_stamina = 0;
-			player.missions_received.RemoveAll(m => BaseData.Table("mission").Any(row => Int(row, "m_id") == m && Int(row, "mtype") == 2));
+			player.missions_received.RemoveAll(m => BaseData.Table("mission").Any(row => BaseData.Int(row, "m_id") == m && BaseData.Int(row, "mtype") == 2));
 		}
 	}
 
@@ -386,15 +368,15 @@ public static class Quests
 	// five a count it asks for).
 	private static Dictionary<string, object> Mission(Player player, JsonElement row)
 	{
-		int id = Int(row, "m_id");
-		int goal = Int(row, "c_val");
-		int ctype = Int(row, "ctype");
+		int id = BaseData.Int(row, "m_id");
+		int goal = BaseData.Int(row, "c_val");
+		int ctype = BaseData.Int(row, "ctype");
 		int count = ctype == 1 ? player.cleared_quests.Count : ctype == 2 ? player.day_sorties : ctype == 3 ? player.day_stamina : 0;
 		int status = player.missions_received.Contains(id) ? 2 : count >= goal ? 1 : 0;
 		return new Dictionary<string, object>
 		{
-			{ "m_id", id }, { "mtype", Int(row, "mtype") }, { "cnt", Math.Min(count, goal) }, { "status", status },
-			{ "topic", Text(row, "topic") }, { "hint", Text(row, "hint") }, { "attr", Int(row, "attr") },
+			{ "m_id", id }, { "mtype", BaseData.Int(row, "mtype") }, { "cnt", Math.Min(count, goal) }, { "status", status },
+			{ "topic", Text(row, "topic") }, { "hint", Text(row, "hint") }, { "attr", BaseData.Int(row, "attr") },
 			{ "pp", new object[] { new Dictionary<string, object> { { "id", id }, { "idx", 1 }, { "p_type", 7 }, { "p_id", 0 }, { "p_num", goal * 5 }, { "name", string.Empty } } } },
 			{ "premium", 0 }, { "premium_num", 0 },
 		};
@@ -424,13 +406,13 @@ public static class Quests
 	private static Dictionary<string, object> MissionPrize(Player player, int id, Players players)
 	{
 		Today(player);
-		JsonElement row = BaseData.Table("mission").FirstOrDefault(m => Int(m, "m_id") == id);
+		JsonElement row = BaseData.Table("mission").FirstOrDefault(m => BaseData.Int(m, "m_id") == id);
 		Dictionary<string, object> reply = GameCalls.Ok();
 		int err = 1;
 		if (row.ValueKind == JsonValueKind.Object && (int)Mission(player, row)["status"] == 1)
 		{
 			player.missions_received.Add(id);
-			player.cp_free += Int(row, "c_val") * 5;
+			player.cp_free += BaseData.Int(row, "c_val") * 5;
 			players.Save();
 			err = 0;
 		}

@@ -23,12 +23,6 @@ public static class Story
 		return null;
 	}
 
-	private static int Int(JsonElement row, string key)
-	{
-		JsonElement value;
-		return row.TryGetProperty(key, out value) && value.ValueKind == JsonValueKind.Number ? value.GetInt32() : 0;
-	}
-
 	// GameQuestUnitAlbumResponse: one SSvQuestUnitAlbum a unit of the player's cards that has unit
 	// quests (chara_quest rows): its unit id and how many of its quests the player has cleared.
 	private static Dictionary<string, object> QuestUnitAlbum(Player player)
@@ -37,12 +31,12 @@ public static class Story
 		List<object> list = new List<object>();
 		foreach (int uid in player.cards.Where(c => c.type == Units.CardTypeUnit).Select(c => c.bid).Distinct().OrderBy(id => id))
 		{
-			List<JsonElement> quests = rows.FindAll(r => Int(r, "u_id") == uid);
+			List<JsonElement> quests = rows.FindAll(r => BaseData.Int(r, "u_id") == uid);
 			if (quests.Count == 0)
 			{
 				continue;
 			}
-			int cleared = quests.Count(r => player.cleared_quests.Contains(Int(r, "q_id")));
+			int cleared = quests.Count(r => player.cleared_quests.Contains(BaseData.Int(r, "q_id")));
 			list.Add(new Dictionary<string, object> { { "uid", uid }, { "cnt", cleared } });
 		}
 		Dictionary<string, object> reply = GameCalls.Ok();
@@ -55,25 +49,25 @@ public static class Story
 	// now is the first one not yet cleared: the stand-in records its clear.
 	private static Dictionary<string, object> QuestUnitList(Player player, int uid, Players players)
 	{
-		List<JsonElement> quests = BaseData.Table("chara_quest").Where(r => Int(r, "u_id") == uid).OrderBy(r => Int(r, "seq")).ToList();
+		List<JsonElement> quests = BaseData.Table("chara_quest").Where(r => BaseData.Int(r, "u_id") == uid).OrderBy(r => BaseData.Int(r, "seq")).ToList();
 		if (quests.Count == 0 || !player.cards.Any(c => c.type == Units.CardTypeUnit && c.bid == uid))
 		{
 			return GameCalls.Error("No unit quest for this unit.");
 		}
-		JsonElement? next = quests.Cast<JsonElement?>().FirstOrDefault(r => !player.cleared_quests.Contains(Int(r.Value, "q_id")));
+		JsonElement? next = quests.Cast<JsonElement?>().FirstOrDefault(r => !player.cleared_quests.Contains(BaseData.Int(r.Value, "q_id")));
 		string script = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "dramas", "unit_quest.txt"));
 		Dictionary<string, object> reply = GameCalls.Ok();
 		foreach (JsonElement row in quests)
 		{
-			int seq = Int(row, "seq");
-			int qid = Int(row, "q_id");
-			bool playing = next.HasValue && Int(next.Value, "q_id") == qid;
+			int seq = BaseData.Int(row, "seq");
+			int qid = BaseData.Int(row, "q_id");
+			bool playing = next.HasValue && BaseData.Int(next.Value, "q_id") == qid;
 			reply["c" + seq] = player.cleared_quests.Contains(qid) ? 1 : 0;
 			reply["d" + seq] = playing ? new object[] { new Dictionary<string, object> { { "id", qid }, { "timing", 0 }, { "story", script } } } : new object[0];
 		}
 		if (next.HasValue)
 		{
-			player.cleared_quests.Add(Int(next.Value, "q_id"));
+			player.cleared_quests.Add(BaseData.Int(next.Value, "q_id"));
 			players.Save();
 		}
 		return reply;
@@ -86,12 +80,12 @@ public static class Story
 	{
 		JsonElement? quest = Quests.Quest(qid);
 		string file = Path.Combine(AppContext.BaseDirectory, "dramas", qid + ".txt");
-		if (!quest.HasValue || Int(quest.Value, "enemy_id") != 0 || !File.Exists(file))
+		if (!quest.HasValue || BaseData.Int(quest.Value, "enemy_id") != 0 || !File.Exists(file))
 		{
 			return GameCalls.Error("This quest has no drama.");
 		}
-		int type = Int(quest.Value, "type");
-		int next = BaseData.Table("quest").Where(q => Int(q, "type") == type && Int(q, "id") > qid).Select(q => Int(q, "id")).OrderBy(id => id).FirstOrDefault();
+		int type = BaseData.Int(quest.Value, "type");
+		int next = BaseData.Table("quest").Where(q => BaseData.Int(q, "type") == type && BaseData.Int(q, "id") > qid).Select(q => BaseData.Int(q, "id")).OrderBy(id => id).FirstOrDefault();
 		bool opens = next != 0 && !player.cleared_quests.Contains(qid) && !player.cleared_quests.Contains(next);
 		if (!player.cleared_quests.Contains(qid))
 		{

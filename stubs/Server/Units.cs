@@ -114,7 +114,7 @@ public static class Units
 			// GameCardCombineTopResponse: the player's money, the combine cost (money a base level a
 			// material) and its cards
 			Dictionary<string, object> top = GameCalls.Ok();
-			top["gold"] = Money(player);
+			top["gold"] = Items.Count(player, Items.Gold);
 			top["cost"] = CombineCost;
 			top["list"] = player.cards.Select(card => (object)Card(player, card)).ToArray();
 			return top;
@@ -154,15 +154,15 @@ public static class Units
 				return GameCalls.Error("no such card");
 			}
 			int cost = Level(baseCard) * CombineCost * materials.Count;
-			if (Money(player) < cost)
+			if (Items.Count(player, Items.Gold) < cost)
 			{
 				return GameCalls.Error("not enough money");
 			}
 			int beforeLv = Level(baseCard);
 			int beforeExp = baseCard.exp;
 			int[] before = Figures(baseCard, beforeLv);
-			int maxLv = MaxLevel(Int(Row("unit", "id", baseCard.bid), "rarity"), baseCard.limit);
-			baseCard.exp = Math.Min(baseCard.exp + CombineExp(baseCard, materials), BaseData.CardExp(Int(Row("unit", "id", baseCard.bid), "exp_type"), maxLv));
+			int maxLv = MaxLevel(BaseData.Int(Row("unit", "id", baseCard.bid), "rarity"), baseCard.limit);
+			baseCard.exp = Math.Min(baseCard.exp + CombineExp(baseCard, materials), BaseData.CardExp(BaseData.Int(Row("unit", "id", baseCard.bid), "exp_type"), maxLv));
 			player.album = Album(player).ToList();
 			foreach (OwnedCard material in materials)
 			{
@@ -173,7 +173,7 @@ public static class Units
 				}
 				player.pilot_chips.Where(chip => chip.unit_uid == material.uniq_id).ToList().ForEach(chip => chip.unit_uid = 0);
 			}
-			player.items[Items.Gold] = Money(player) - cost;
+			player.items[Items.Gold] = Items.Count(player, Items.Gold) - cost;
 			players.Save();
 			int afterLv = Level(baseCard);
 			int[] after = Figures(baseCard, afterLv);
@@ -251,8 +251,8 @@ public static class Units
 			{
 				return GameCalls.Error("a card twice in the party");
 			}
-			int cost = units.Where(uid => uid != 0).Sum(uid => Int(Row("unit", "id", player.cards.First(card => card.uniq_id == uid).bid), "cost"))
-				+ Int(Row("captain", "id", player.captain_bid), "cost");
+			int cost = units.Where(uid => uid != 0).Sum(uid => BaseData.Int(Row("unit", "id", player.cards.First(card => card.uniq_id == uid).bid), "cost"))
+				+ BaseData.Int(Row("captain", "id", player.captain_bid), "cost");
 			if (cost > CostMax(player))
 			{
 				return GameCalls.Error("over the cost");
@@ -276,7 +276,7 @@ public static class Units
 			if (card != null && card.type == CardTypeUnit)
 			{
 				detail["type"] = CardTypeUnit;
-				detail["maxlv"] = MaxLevel(Int(Row("unit", "id", card.bid), "rarity"), card.limit);
+				detail["maxlv"] = MaxLevel(BaseData.Int(Row("unit", "id", card.bid), "rarity"), card.limit);
 				detail["unit"] = PartyUnit(player, card, 0);
 				OwnedPilotChip chip = ChipOn(player, card);
 				if (chip != null)
@@ -351,39 +351,39 @@ public static class Units
 			long uid;
 			long.TryParse(GameCalls.Field(form, "uniq_id"), out uid);
 			OwnedCard unit = player.cards.FirstOrDefault(card => card.uniq_id == uid && card.type == CardTypeUnit);
-			JsonElement evolve = unit != null ? BaseData.Table("combine_evolve").FirstOrDefault(row => Int(row, "id") == unit.bid) : default(JsonElement);
+			JsonElement evolve = unit != null ? BaseData.Table("combine_evolve").FirstOrDefault(row => BaseData.Int(row, "id") == unit.bid) : default(JsonElement);
 			if (unit == null || evolve.ValueKind != JsonValueKind.Object)
 			{
 				return GameCalls.Error("no such evolution");
 			}
-			JsonElement cost = Row("combine_evolve_cost", "e_type", Int(evolve, "e_type"));
-			int gold = Int(cost, "gold");
+			JsonElement cost = Row("combine_evolve_cost", "e_type", BaseData.Int(evolve, "e_type"));
+			int gold = BaseData.Int(cost, "gold");
 			List<object> spent = new List<object>();
 			for (int m = 1; m <= 4; m++)
 			{
-				int item = Int(cost, "m" + m + "_type");
-				int num = Int(cost, "m" + m + "_num");
+				int item = BaseData.Int(cost, "m" + m + "_type");
+				int num = BaseData.Int(cost, "m" + m + "_num");
 				int owned;
 				if (item != 0 && (!player.items.TryGetValue(item, out owned) || owned < num))
 				{
 					return GameCalls.Error("not enough materials");
 				}
 			}
-			if (Money(player) < gold)
+			if (Items.Count(player, Items.Gold) < gold)
 			{
 				return GameCalls.Error("not enough money");
 			}
 			for (int m = 1; m <= 4; m++)
 			{
-				int item = Int(cost, "m" + m + "_type");
+				int item = BaseData.Int(cost, "m" + m + "_type");
 				if (item != 0)
 				{
-					player.items[item] -= Int(cost, "m" + m + "_num");
+					player.items[item] -= BaseData.Int(cost, "m" + m + "_num");
 					spent.Add(new Dictionary<string, object> { { "id", item }, { "num", player.items[item] } });
 				}
 			}
-			player.items[Items.Gold] = Money(player) - gold;
-			unit.bid = Int(evolve, "e_id");
+			player.items[Items.Gold] = Items.Count(player, Items.Gold) - gold;
+			unit.bid = BaseData.Int(evolve, "e_id");
 			player.album = Album(player).ToList();
 			players.Save();
 			Dictionary<string, object> evolved = GameCalls.Ok();
@@ -443,12 +443,6 @@ public static class Units
 	}
 
 	// The player's money: the gold item of the items group
-	private static int Money(Player player)
-	{
-		int gold;
-		return player.items != null && player.items.TryGetValue(Items.Gold, out gold) ? gold : 0;
-	}
-
 	// The cards of a comma-separated list of uniq ids (a form field posted once per card)
 	private static List<OwnedCard> CardsOf(Player player, string uids)
 	{
@@ -468,14 +462,14 @@ public static class Units
 	// base's (role 5 suits every job).
 	private static int CombineExp(OwnedCard baseCard, List<OwnedCard> materials)
 	{
-		int baseJob = Job(Int(Row("unit", "id", baseCard.bid), "role"));
+		int baseJob = Job(BaseData.Int(Row("unit", "id", baseCard.bid), "role"));
 		int exp = 0;
 		foreach (OwnedCard material in materials)
 		{
 			JsonElement row = material.type == CardTypeUnit ? Row("unit", "id", material.bid) : Row("rein_card", "id", material.bid);
-			int role = Int(row, "role");
+			int role = BaseData.Int(row, "role");
 			bool sameJob = role == 5 || Job(role) == baseJob;
-			int value = material.type == CardTypeUnit ? Int(row, "exp") + (Level(material) - 1) * 1000 : Int(row, "exp_u");
+			int value = material.type == CardTypeUnit ? BaseData.Int(row, "exp") + (Level(material) - 1) * 1000 : BaseData.Int(row, "exp_u");
 			exp += (int)Math.Round(value * (sameJob ? 1 : 0.6), MidpointRounding.AwayFromZero);
 		}
 		return exp;
@@ -493,12 +487,6 @@ public static class Units
 		throw new InvalidOperationException(table + " has no row " + id);
 	}
 
-	private static int Int(JsonElement row, string key)
-	{
-		JsonElement value;
-		return row.TryGetProperty(key, out value) ? value.GetInt32() : 0;
-	}
-
 	// A unit's level from its exp on its growth curve (BaseData.CardExp), held at its rarity's
 	// level cap (GameDef.RARITY_MAXLV_*, 5 more a limit break).
 	public static int Level(OwnedCard card)
@@ -508,13 +496,13 @@ public static class Units
 			return 1;
 		}
 		JsonElement unit = Row("unit", "id", card.bid);
-		int expType = Int(unit, "exp_type");
+		int expType = BaseData.Int(unit, "exp_type");
 		int lv = 1;
 		while (lv < BaseData.MaxCardLv && BaseData.CardExp(expType, lv + 1) <= card.exp)
 		{
 			lv++;
 		}
-		return Math.Min(lv, MaxLevel(Int(unit, "rarity"), card.limit));
+		return Math.Min(lv, MaxLevel(BaseData.Int(unit, "rarity"), card.limit));
 	}
 
 	public static int MaxLevel(int rarity, int limit)
@@ -528,10 +516,10 @@ public static class Units
 	private static int[] Figures(OwnedCard card, int lv)
 	{
 		JsonElement unit = Row("unit", "id", card.bid);
-		int maxLv = MaxLevel(Int(unit, "rarity"), 0);
+		int maxLv = MaxLevel(BaseData.Int(unit, "rarity"), 0);
 		float rate = maxLv > 1 ? (float)(lv - 1) / (maxLv - 1) : 0f;
 		return new string[] { "hp", "atk", "def", "agi" }
-			.Select(name => Int(unit, name + "_s") + (int)((Int(unit, name + "_e") - Int(unit, name + "_s")) * rate) + Int(unit, name + "_lb") * card.limit)
+			.Select(name => BaseData.Int(unit, name + "_s") + (int)((BaseData.Int(unit, name + "_e") - BaseData.Int(unit, name + "_s")) * rate) + BaseData.Int(unit, name + "_lb") * card.limit)
 			.ToArray();
 	}
 
