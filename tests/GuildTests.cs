@@ -141,4 +141,63 @@ public class GuildTests
 			Assert.DoesNotContain("name label=\"Player1\"", s);
 		}
 	}
+
+	[Fact]
+	public void TheGuildBattleFormationSavesTheDefenseAndTheBattleButtonStartsTheMatch()
+	{
+		using (GameRun run = new GameRun())
+		{
+			const string Menu = R + "/panel_simulated_game/";
+			const string Formation = R + "/panel_pvp_formation/";
+			run.Play(MyPage + Guild + CreateGuild("Blue Wolves", false));
+			run.Play(MyPage + Guild + "tap " + R + "/panel_guild_introduction/searchActionBtn;wait 10;type " + Search + "labelGuildName blue;tap " + Search + "decisionActionBtn;wait 8;"
+				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinActionBtn;wait 2;" + Yes + "wait 15", "game2");
+			// the defense formation, saved without a guardian after the game's question, back to the
+			// battle menu; then an opponent's formation and its battle button
+			string s = run.Play(GameRun.Login + Guild + "tap " + Bottom + "hangerBtn;wait 15;tap " + Menu + "defSettingBtn;wait 20;show;tap " + Formation + "btnSaveFormation;wait 5;"
+				+ "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_blue(Clone);wait 5;show;" + Ok + "wait 15;"
+				+ "tap " + Menu + "panel/m_Grid/0000/clickBtn;wait 20;show;tap " + Formation + "m_btn_battle_arena;wait 20;show");
+			string[] shows = s.Split("static_manager");
+			Assert.Contains("title label=\"PVP_FORMATION_VS_GUILD_DEF_TITLE\"", shows[1]);
+			Assert.Contains("m_caption label=\"PVP_FORMATION_DEF_POP_WINDOW_FORMATION_SAVED_TITLE\"", shows[2]);
+			// the attack on Player2: both parties, Player2's from its guild defense (its main party)
+			Assert.Contains("title label=\"PVP_FORMATION_ATK_TITLE\"", shows[3]);
+			Assert.Contains("m_formation_left_0", shows[3]);
+			Assert.Contains("  battle_download", s);
+			JsonElement parties = Player(run, "Player1").GetProperty("arena_parties");
+			Assert.Contains(parties.EnumerateArray(), p => p.GetProperty("type").GetInt32() == 4 && p.GetProperty("u")[0].GetInt64() != 0);
+			Assert.Contains(parties.EnumerateArray(), p => p.GetProperty("type").GetInt32() == 1);
+		}
+	}
+
+	[Fact]
+	public void TheMasterPromotesAndExpelsAMemberWhoThenFollowsTheGuild()
+	{
+		using (GameRun run = new GameRun())
+		{
+			const string Dialog = R + "/dialog_panel/common_dialog_normal";
+			const string Detail = R + "/panel_guild_intro_base/";
+			run.Play(MyPage + Guild + CreateGuild("Blue Wolves", false));
+			run.Play(MyPage + Guild + "tap " + R + "/panel_guild_introduction/searchActionBtn;wait 10;type " + Search + "labelGuildName blue;tap " + Search + "decisionActionBtn;wait 8;"
+				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinActionBtn;wait 2;" + Yes + "wait 15", "game2");
+			// the master makes Player2 a sub master (the role dialog's right button), then expels it
+			string s = run.Play(GameRun.Login + Guild + "tap " + Bottom + "memberListBtn;wait 3;tap " + Requests + "listRoot/001/guildDetailActionBtn;wait 5;"
+				+ "tap " + Detail + "guildRoleActionBtn;wait 3;tap " + Dialog + "/buttonRightLocator/common_button_blue(Clone);wait 5;show;"
+				+ "tap " + Dialog + "0/buttonCenterLocator/common_button_green(Clone);wait 3;show;"
+				+ "tap " + Requests + "listRoot/001/guildDetailActionBtn;wait 5;tap " + Detail + "guildWithdrawalActionBtn;wait 3;" + Yes + "wait 5;show");
+			string[] shows = s.Split("static_manager");
+			Assert.Contains("m_message label=\"GUILD_REQUEST_ROLE_CHANGE_SUCCESS_SUB_MASTER_MESSAGE\"", shows[1]);
+			Assert.Contains("labelAuthority label=\"GUILD_MEMBER_AUTHORITY_SUB_MASTER\"", shows[2]);
+			Assert.DoesNotContain("labelName1 label=\"Player2\"", shows[3]);
+			Assert.Equal(0, Player(run, "Player2").GetProperty("guild_id").GetInt32());
+			Assert.False(Saved(run, "guilds")[0].GetProperty("members").TryGetProperty("2", out _));
+
+			// Player2 is without a guild again: the intro; it opens the guild from the search and follows it
+			s = run.Play(GameRun.Login + Guild + "show;tap " + R + "/panel_guild_introduction/searchActionBtn;wait 10;type " + Search + "labelGuildName blue;tap " + Search + "decisionActionBtn;wait 8;"
+				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildDetailActionBtn;wait 15;tap " + R + "/panel_guild_top/followActionBtn;wait 2;" + Yes + "show", "game2");
+			Assert.Contains("panel_guild_introduction", s);
+			Assert.Contains("m_caption label=\"GUILD_FOLLOW_SUCCESS_DIALOG_TITLE\"", s);
+			Assert.Equal(2, Saved(run, "guilds")[0].GetProperty("followers")[0].GetInt32());
+		}
+	}
 }

@@ -31,6 +31,8 @@ public static class Guilds
 	public const int Master = 1;
 	public const int SubMaster = 2;
 	public const int Member = 3;
+	// the guild battle's defense party kind (SectionArena.Corps.EDIT_DEFENSE)
+	public const int GuildDefenseParty = 4;
 	// the rank conditions a guild may set (GuildDef.GUILD_PROFILE_RANK_CONDITION_*)
 	private static readonly int[] Conditions = { 0, 30, 60, 90, 120 };
 
@@ -66,6 +68,18 @@ public static class Guilds
 			return ArenaMatchList(player, GameCalls.Number(form, "guild_id"), players);
 		case "game/GuildArenaLog.do":
 			return ArenaLog();
+		case "game/GuildFollow.do":
+			return Follow(player, GameCalls.Number(form, "guild_id"), true, players);
+		case "game/GuildUnfollow.do":
+			return Follow(player, GameCalls.Number(form, "guild_id"), false, players);
+		case "game/GuildChangeAuthority.do":
+			return ChangeAuthority(player, players.ByUserId(GameCalls.Number(form, "user_id")), GameCalls.Number(form, "authority"), players);
+		case "game/GuildFired.do":
+			return Fire(player, players.ByUserId(GameCalls.Number(form, "user_id")), players);
+		case "game/GuildArenaPartyList.do":
+			return ArenaPartyList(player, GameCalls.Number(form, "type"), players.ByUserId(GameCalls.Number(form, "user_id")));
+		case "game/GuildArenaMatchPlay.do":
+			return ArenaMatchPlay(player, GameCalls.Number(form, "pt"), players.ByUserId(GameCalls.Number(form, "user_id")), players);
 		}
 		return null;
 	}
@@ -146,7 +160,8 @@ public static class Guilds
 	}
 
 	// SSvGuildMemberProfileList: a member with its rank, authority and the leader unit of its main
-	// party; what the viewer may do to it (leave itself, change its authority as the master).
+	// party; what the viewer may do to it (en_leave 1: leave itself, 2: expel it; change its
+	// authority as the master or a sub master).
 	private static Dictionary<string, object> MemberRow(Player member, Guild guild, Player viewer)
 	{
 		int authority = guild.members[member.user_id];
@@ -161,8 +176,8 @@ public static class Guilds
 			{ "lasttime", member.last_play },
 			{ "join_ts", guild.join_ts.ContainsKey(member.user_id) ? guild.join_ts[member.user_id] : guild.create_ts },
 			{ "comment", string.Empty },
-			{ "en_leave", member.user_id == viewer.user_id && authority != Master ? 1 : 0 },
-			{ "en_auth", mine == Master && member.user_id != viewer.user_id ? 1 : 0 },
+			{ "en_leave", member.user_id == viewer.user_id ? (authority != Master ? 1 : 0) : (Outranks(mine, authority) ? 2 : 0) },
+			{ "en_auth", member.user_id != viewer.user_id && (mine == Master || mine == SubMaster) && authority != Master ? 1 : 0 },
 			{ "en_prf_edit", member.user_id == viewer.user_id ? 1 : 0 },
 		};
 		Leader(member, row);
@@ -508,6 +523,114 @@ public static class Guilds
 	{
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["list"] = new object[0];
+		return reply;
+	}
+
+	// The guild battle's formation (GameGuildArenaPartyListResponse): type 1 (attack) the player's
+	// attack parties and the opponent's guild defense party, type 4 (EDIT_DEFENSE) the player's guild
+	// defense parties; both are saved by the arena party call (ArenaPartySet.do, posted type 1 or 4).
+	private static Dictionary<string, object> ArenaPartyList(Player player, int type, Player other)
+	{
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["party_own"] = PvP.Parties(player, type == GuildDefenseParty ? GuildDefenseParty : PvP.AttackParty).Select(p => (object)PvP.PartyReply(player, p)).ToArray();
+		if (other != null && other.user_id != player.user_id)
+		{
+			reply["party_tgt"] = new object[] { PvP.PartyReply(other, PvP.Party(other, GuildDefenseParty)) };
+		}
+		return reply;
+	}
+
+	// A guild battle starts against a member of the player's guild: the battle's log id, the
+	// player's attack party `pt` and the opponent's guild defense party.
+	private static Dictionary<string, object> ArenaMatchPlay(Player player, int pt, Player other, Players players)
+	{
+		if (other == null || other.user_id == player.user_id || player.guild_id == 0 || other.guild_id != player.guild_id)
+		{
+			return GameCalls.Refusal("The opponent is not a member of your guild.");
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["log_id"] = GameCalls.Now() * 1000 + player.user_id;
+		reply["party_own"] = new object[] { PvP.PartyReply(player, PvP.Parties(player, PvP.AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? PvP.Party(player, PvP.AttackParty)) };
+		reply["party_tgt"] = new object[] { PvP.PartyReply(other, PvP.Party(other, GuildDefenseParty)) };
+		return reply;
+	}
+
+	// whether a member of authority `mine` may expel or demote one of authority `other`: the master
+	// anyone, a sub master the members
+	private static bool Outranks(int mine, int other)
+	{
+		return (mine == Master && other != Master) || (mine == SubMaster && other == Member);
+	}
+
+	// Following (or no longer following) another guild: the guild keeps its followers.
+	private static Dictionary<string, object> Follow(Player player, int guildId, bool follow, Players players)
+	{
+		Guild guild = players.Guilds.FirstOrDefault(g => g.id == guildId);
+		if (guild == null)
+		{
+			return GameCalls.Refusal("The guild does not exist.");
+		}
+		if (follow && guild.members.ContainsKey(player.user_id))
+		{
+			return GameCalls.Refusal("You cannot follow your own guild.");
+		}
+		guild.followers.Remove(player.user_id);
+		if (follow)
+		{
+			guild.followers.Add(player.user_id);
+		}
+		players.Save();
+		return GameCalls.Ok();
+	}
+
+	// The master or a sub master changes another member's authority; the master handing over the
+	// guild takes the new master's former authority. The reply gives the members after it.
+	private static Dictionary<string, object> ChangeAuthority(Player player, Player target, int authority, Players players)
+	{
+		Guild guild = Of(player, players);
+		int mine = 0;
+		int theirs = 0;
+		if (guild == null || target == null || target.user_id == player.user_id || !guild.members.TryGetValue(target.user_id, out theirs)
+			|| !guild.members.TryGetValue(player.user_id, out mine) || (mine != Master && mine != SubMaster) || theirs == Master)
+		{
+			return GameCalls.Refusal("You cannot change this member's authority.");
+		}
+		if (authority == Master)
+		{
+			if (mine != Master)
+			{
+				return GameCalls.Refusal("Only the master can hand over the guild.");
+			}
+			guild.members[player.user_id] = theirs;
+		}
+		else if (authority != SubMaster && authority != Member)
+		{
+			return GameCalls.Refusal("No such authority.");
+		}
+		guild.members[target.user_id] = authority;
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["mem_list"] = Members(guild, player, players);
+		return reply;
+	}
+
+	// The master (or a sub master, a member) expels a member: it leaves the guild.
+	private static Dictionary<string, object> Fire(Player player, Player target, Players players)
+	{
+		Guild guild = Of(player, players);
+		int mine = 0;
+		int theirs = 0;
+		if (guild == null || target == null || target.user_id == player.user_id || !guild.members.TryGetValue(target.user_id, out theirs)
+			|| !guild.members.TryGetValue(player.user_id, out mine) || !Outranks(mine, theirs))
+		{
+			return GameCalls.Refusal("You cannot expel this member.");
+		}
+		guild.members.Remove(target.user_id);
+		guild.join_ts.Remove(target.user_id);
+		target.guild_id = 0;
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["mem_list"] = Members(guild, player, players);
 		return reply;
 	}
 }

@@ -193,7 +193,7 @@ public static class PvP
 	}
 
 	// SSvArenaParty
-	private static Dictionary<string, object> PartyReply(Player player, ArenaParty party)
+	public static Dictionary<string, object> PartyReply(Player player, ArenaParty party)
 	{
 		OwnedCard leader = Leader(player, party);
 		Dictionary<string, object> reply = new Dictionary<string, object>
