@@ -138,4 +138,32 @@ public class ItemsTests
 			Assert.Contains("\"10\": 53000", run.Saved);
 		}
 	}
+
+	const string Episodes = GameRun.Root + "/panel_mission_selection/panel/m_Grid";
+	const string Sortie = "tap " + GameRun.Root + "/panel_my_page/battleBtn;wait 3;tap " + GameRun.Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0001;wait 3;tap " + Episodes + "/0001/grid/0002/selectBtn;wait 20;tap " + GameRun.Root + "/panel_user_party_window/m_btnSetOff;wait 30;";
+	const string Potion = "m_btnList;wait 10;tap " + List + "/tabInfoList_6/tabBtn;wait 5;tap " + List + "/itemListView/panel/m_Grid/0000;wait 3;show;";
+
+	// A stamina potion tapped in belongings at full stamina only shows its detail; after a sortie
+	// has spent stamina its tap asks to use it, and using it raises the saved player's stamina by
+	// its whole stamina and leaves one potion fewer.
+	[Fact]
+	public void BelongingsUsesAStaminaPotionWhenStaminaIsNotFull()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string full = run.Play(GameRun.MyPage + UnitMenu + Potion);
+			Assert.Contains("panel_item_detail", full);
+			Assert.DoesNotContain("panel_use_item_conf", full);
+			run.Play(GameRun.Login + Sortie);
+			Assert.Contains("\"st\": 16,", run.Saved);
+			string s = run.Play(GameRun.Login + UnitMenu + Potion + "tap " + GameRun.Root + "/dialog_panel/panel_use_item_conf/m_buttonRightEvent;wait 5;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("itemName label=\"ITEM_TYPE_POT_STAMINA\"", shows[0]);
+			Assert.Contains("itemNumber label=\"5\"", shows[0]);
+			Assert.Contains("m_message label=\"ITEM_USE_ITEM_SUCCESS\"", shows[1]);
+			Assert.Matches("0000\\s+txt_item_a_name label=\"ITEM_TYPE_POT_STAMINA\"\\s+tex_icon_item texture=\\s+txt_item_value label=\"4\"", shows[1]);
+			Assert.Contains("\"st\": 36,", run.Saved);
+			Assert.Matches("\"1\": 4,", run.Saved);
+		}
+	}
 }
