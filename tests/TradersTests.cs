@@ -81,4 +81,27 @@ public class TradersTests
 			Assert.Matches("\"id\": 3000003,\\s*\"unit_id\": 0,\\s*\"is_lock\": 0\\s*\\},\\s*\\{\\s*\"uniq_id\": \\d+,\\s*\"id\": 3000001", run.Saved);
 		}
 	}
+
+	// The medal trader from the PvP menu's trader button lists the medal offers for the player's
+	// 300 medals, the one they can't pay greyed out (its tap does nothing); trading a Power Potion
+	// for 50 medals leaves 250, adds the potion to the saved player and counts it against its stock.
+	[Fact]
+	public void MedalTraderTradesMedalsForGoods()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/battleBtn;wait 3;tap " + GameRun.Root + "/dialog_panel/panel_sally_type/m_btnPvP;wait 10;"
+				+ "tap " + GameRun.Root + "/panel_pvp_main/traderBtn;wait 15;show;" + TradeTicket + "show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("title label=\"ITEM_TYPE_ARENA_MEDAL\"", shows[0]);
+			Assert.Contains("textResourceCount label=\"300\"", shows[0]);
+			Assert.Contains("textItemName label=\"Power Potion\"", shows[0]);
+			Assert.Contains("textItemName label=\"Material B\"", shows[0]);
+			Assert.Matches("textItemName label=\"Premium Ticket\"\\s+textCost label=\"500\" color=RGBA\\(1.000, 0.000, 0.000, 1.000\\)(\\s+\\S+)*?\\s+invalidItemOverlay", shows[0]);
+			Assert.Contains("textResourceCount label=\"250\"", shows[1]);
+			Assert.Matches("\"5\": 250,", run.Saved);
+			Assert.Matches("\"2\": 4,", run.Saved);
+			Assert.Matches("\"trader_bought\": \\{\\s*\"201\": 1", run.Saved);
+		}
+	}
 }
