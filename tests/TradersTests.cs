@@ -104,4 +104,37 @@ public class TradersTests
 			Assert.Matches("\"trader_bought\": \\{\\s*\"201\": 1", run.Saved);
 		}
 	}
+
+	const string ToUnitTrader = "tap " + GameRun.Root + "/panel_my_page/campaignBtn;wait 10;tap " + GameRun.Root + "/panel_campaign_list/m_scrollPanel/m_Grid/0003/m_btnMove;wait 20;show;";
+	const string Striker = GameRun.Root + "/panel_unit_trader/UnitScroll/m_Grid/0000/UnitLine_0";
+
+	// My page's campaign list leads to the unit trader (the campaign whose button moves to it): the
+	// units of the first title for unit tickets. Without a ticket their costs are red and a tap does
+	// nothing; with the ticket the chip trader gives, the Striker is traded for it: the ticket is
+	// spent and the saved player has the card.
+	[Fact]
+	public void UnitTraderTradesATicketForAUnit()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string poor = run.Play(GameRun.MyPage + ToUnitTrader + "tap " + Striker + "/OnPush;wait 3;show");
+			string[] shows = poor.Split("\n.\n");
+			Assert.Contains("title label=\"UNIT_TRADER_TITLE\"", shows[0]);
+			Assert.Contains("ItemNum label=\"0\"", shows[0]);
+			Assert.Contains("UnitName label=\"UNIT_LIST_CARD_RARITY_R Striker\"", shows[0]);
+			Assert.Contains("UnitName label=\"UNIT_LIST_CARD_RARITY_UC Guard\"", shows[0]);
+			Assert.Contains("NeedItemNum label=\"1\" color=RGBA(1.000, 0.000, 0.000, 1.000)", shows[0]);
+			Assert.DoesNotContain("UNIT_TRADER_CONFIRM_TITLE", shows[1]);
+			string s = run.Play(GameRun.Login + ToChipTrader + TradeTicket + "tap " + GameRun.Root + "/panel_common_trader2/topBarParent/panel_top_bar(Clone)/myPageBtn;wait 30;"
+				+ ToUnitTrader + "tap " + Striker + "/OnPush;wait 3;show;tap " + Yes + ";wait 10;show");
+			shows = s.Split("\n.\n");
+			Assert.Contains("ItemNum label=\"1\"", shows[0]);
+			Assert.Contains("m_caption label=\"UNIT_TRADER_CONFIRM_TITLE\"", shows[1]);
+			Assert.Contains("m_message label=\"UNIT_TRADER_CONFIRM_RESULT\"", shows[2]);
+			Assert.Contains("ItemNum label=\"0\"", shows[2]);
+			Assert.Matches("\"33\": 0", run.Saved);
+			Assert.Matches("\"301\": 1", run.Saved);
+			Assert.Matches("\"uniq_id\": 1000,\\s*\"type\": 0,\\s*\"bid\": 10000003", run.Saved);
+		}
+	}
 }
