@@ -81,4 +81,60 @@ public class TradersTests
 			Assert.Matches("\"id\": 3000003,\\s*\"unit_id\": 0,\\s*\"is_lock\": 0\\s*\\},\\s*\\{\\s*\"uniq_id\": \\d+,\\s*\"id\": 3000001", run.Saved);
 		}
 	}
+
+	// The medal trader from the PvP menu's trader button lists the medal offers for the player's
+	// 300 medals, the one they can't pay greyed out (its tap does nothing); trading a Power Potion
+	// for 50 medals leaves 250, adds the potion to the saved player and counts it against its stock.
+	[Fact]
+	public void MedalTraderTradesMedalsForGoods()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/battleBtn;wait 3;tap " + GameRun.Root + "/dialog_panel/panel_sally_type/m_btnPvP;wait 10;"
+				+ "tap " + GameRun.Root + "/panel_pvp_main/traderBtn;wait 15;show;" + TradeTicket + "show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("title label=\"ITEM_TYPE_ARENA_MEDAL\"", shows[0]);
+			Assert.Contains("textResourceCount label=\"300\"", shows[0]);
+			Assert.Contains("textItemName label=\"Power Potion\"", shows[0]);
+			Assert.Contains("textItemName label=\"Material B\"", shows[0]);
+			Assert.Matches("textItemName label=\"Premium Ticket\"\\s+textCost label=\"500\" color=RGBA\\(1.000, 0.000, 0.000, 1.000\\)(\\s+\\S+)*?\\s+invalidItemOverlay", shows[0]);
+			Assert.Contains("textResourceCount label=\"250\"", shows[1]);
+			Assert.Matches("\"5\": 250,", run.Saved);
+			Assert.Matches("\"2\": 4,", run.Saved);
+			Assert.Matches("\"trader_bought\": \\{\\s*\"201\": 1", run.Saved);
+		}
+	}
+
+	const string ToUnitTrader = "tap " + GameRun.Root + "/panel_my_page/campaignBtn;wait 10;tap " + GameRun.Root + "/panel_campaign_list/m_scrollPanel/m_Grid/0003/m_btnMove;wait 20;show;";
+	const string Striker = GameRun.Root + "/panel_unit_trader/UnitScroll/m_Grid/0000/UnitLine_0";
+
+	// My page's campaign list leads to the unit trader (the campaign whose button moves to it): the
+	// units of the first title for unit tickets. Without a ticket their costs are red and a tap does
+	// nothing; with the ticket the chip trader gives, the Striker is traded for it: the ticket is
+	// spent and the saved player has the card.
+	[Fact]
+	public void UnitTraderTradesATicketForAUnit()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string poor = run.Play(GameRun.MyPage + ToUnitTrader + "tap " + Striker + "/OnPush;wait 3;show");
+			string[] shows = poor.Split("\n.\n");
+			Assert.Contains("title label=\"UNIT_TRADER_TITLE\"", shows[0]);
+			Assert.Contains("ItemNum label=\"0\"", shows[0]);
+			Assert.Contains("UnitName label=\"UNIT_LIST_CARD_RARITY_R Striker\"", shows[0]);
+			Assert.Contains("UnitName label=\"UNIT_LIST_CARD_RARITY_UC Guard\"", shows[0]);
+			Assert.Contains("NeedItemNum label=\"1\" color=RGBA(1.000, 0.000, 0.000, 1.000)", shows[0]);
+			Assert.DoesNotContain("UNIT_TRADER_CONFIRM_TITLE", shows[1]);
+			string s = run.Play(GameRun.Login + ToChipTrader + TradeTicket + "tap " + GameRun.Root + "/panel_common_trader2/topBarParent/panel_top_bar(Clone)/myPageBtn;wait 30;"
+				+ ToUnitTrader + "tap " + Striker + "/OnPush;wait 3;show;tap " + Yes + ";wait 10;show");
+			shows = s.Split("\n.\n");
+			Assert.Contains("ItemNum label=\"1\"", shows[0]);
+			Assert.Contains("m_caption label=\"UNIT_TRADER_CONFIRM_TITLE\"", shows[1]);
+			Assert.Contains("m_message label=\"UNIT_TRADER_CONFIRM_RESULT\"", shows[2]);
+			Assert.Contains("ItemNum label=\"0\"", shows[2]);
+			Assert.Matches("\"33\": 0", run.Saved);
+			Assert.Matches("\"301\": 1", run.Saved);
+			Assert.Matches("\"uniq_id\": 1000,\\s*\"type\": 0,\\s*\"bid\": 10000003", run.Saved);
+		}
+	}
 }
