@@ -120,4 +120,24 @@ public class UnitsTests
 			Assert.Contains("panel_unit_card_detail_unit\n        m_txt_unit_name label=\"Striker\"\n        m_txt_unit_lv label=\"10\"\n        m_txt_unit_lv_max label=\"40\"", s);
 		}
 	}
+
+	[Fact]
+	public void ReinforcementRemodelsTheUnitsFiguresForRemodelMaterial()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string holder = R + "/panel_unit_reinforcement/m_info_holder/";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/launcherBtn;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnEnfoce;wait 10;" + Base + "tap " + holder + "m_bar_hp/m_btnPlus;tap " + holder + "m_bar_hp/m_btnPlus;tap " + holder + "m_bar_atk/m_btnPlus;wait 1;show;tap " + R + "/panel_unit_reinforcement/m_btn_enforce;wait 3;tap " + R + "/panel_enforce_confirmation/m_BtnYes;wait 15;show");
+			string before = s.Substring(0, s.LastIndexOf("tapped"));
+			// the Striker: two hp slots (60 each) and one atk slot (15), 100 remodel material a slot
+			Assert.Contains("m_txt_machine_name label=\"Striker\"", before);
+			Assert.Contains("m_txt_param_after label=\"[00ff00]1135\"", before);
+			Assert.Contains("m_txt_cost_money label=\"300\"", before);
+			string after = s.Substring(s.LastIndexOf("tapped"));
+			Assert.Contains("m_txt_param_before label=\"1135\"", after);
+			Assert.Contains("m_txt_current_money label=\"700\"", after);
+			Assert.Contains("\"cstm_hp\": 2,\n        \"cstm_atk\": 1,", run.Saved);
+			Assert.Contains("\"9\": 700", run.Saved);
+		}
+	}
 }

@@ -204,6 +204,8 @@ public class Players
 			{
 				{ Items.Gold, 50000 }, { Items.ArenaMedal, 300 }, { 1, 5 }, { 2, 3 }, { 4, 2 }, { 11, 1200 }, { 13, 20 },
 				{ 101, 10 }, { 102, 6 }, { 103, 3 }, { 501, 8 }, { 504, 4 }, { 601, 3 }, { 606, 1 }, { 10000, 2 },
+				// UNITS group: remodel material for the unit reinforcement
+				{ Units.MaterialRemodel, 1000 },
 			},
 			cont_rel_seen = Items.ReleasedUpTo(Items.StartRank),
 			presents = Items.StartingPresents(),

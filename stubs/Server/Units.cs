@@ -17,6 +17,11 @@ public class OwnedCard
 	public int limit { get; set; }
 	public int is_lock { get; set; }
 	public long p_chip_uid { get; set; }
+	// the remodel slots used on hp, atk, def, agi (UnitRemodelExec)
+	public int cstm_hp { get; set; }
+	public int cstm_atk { get; set; }
+	public int cstm_def { get; set; }
+	public int cstm_agi { get; set; }
 }
 
 // One of the player's parties: its unit cards in positions 1 to 6 (0: none), and its captain.
@@ -55,6 +60,8 @@ public static class Units
 	public const int CardMax = 100;
 	public const int CombineCost = 10;
 	public const int PartsMax = 50;
+	// the remodel material (ItemDef.MAT_REMODEL) that unit remodelling spends
+	public const int MaterialRemodel = 9;
 
 	// What a new player owns: six unit cards of five kinds and rarities (three of them, and the
 	// captain, in the main party), four reinforce cards, two pilot chips (one on a party unit) and
@@ -205,6 +212,54 @@ public static class Units
 			result["learn_skill"] = new int[0];
 			result["did"] = new int[0];
 			return result;
+		}
+		case "game/UserCardDetailRemodel.do":
+			// GameUserCardDetailRemodelResponse: the remodel bonuses offered for the card (none:
+			// the base data has no remodel_bonus rows) and what resetting one costs
+			if (CardsOf(player, GameCalls.Field(form, "uniq_id")).FirstOrDefault() == null)
+			{
+				return GameCalls.Error("no such card");
+			}
+			Dictionary<string, object> remodel = GameCalls.Ok();
+			remodel["flg"] = 0;
+			remodel["bonus"] = new int[0];
+			remodel["bonus_reset_cost"] = 0;
+			return remodel;
+		case "game/UnitRemodelExec.do":
+		{
+			// GameUnitRemodelExecResponse: hp, atk, def and agi more remodel slots on the unit card,
+			// within its rarity's slots (DataContext.GetRemodelLimitNumber), each slot costing the
+			// remodel material its remodel_cost row (the unit's r_cost) names for it
+			OwnedCard unit = CardsOf(player, GameCalls.Field(form, "uniq_id")).FirstOrDefault();
+			if (unit == null || unit.type != CardTypeUnit)
+			{
+				return GameCalls.Error("no such card");
+			}
+			JsonElement row = Row("unit", "id", unit.bid);
+			int slots = RemodelSlots(BaseData.Int(row, "rarity")) + unit.limit;
+			int[] used = { unit.cstm_hp, unit.cstm_atk, unit.cstm_def, unit.cstm_agi };
+			int[] plus = new string[] { "hp", "atk", "def", "agi" }.Select(name => GameCalls.Number(form, name)).ToArray();
+			if (plus.Any(n => n < 0) || plus.Sum() == 0 || used.Where((n, i) => n + plus[i] > slots).Any())
+			{
+				return GameCalls.Error("no such remodel");
+			}
+			int[] costs = BaseData.Table("remodel_cost").Where(c => BaseData.Int(c, "type") == BaseData.Int(row, "r_cost"))
+				.Select(c => c.GetProperty("val").EnumerateArray().Select(v => v.GetInt32()).ToArray()).FirstOrDefault() ?? new int[0];
+			int cost = used.Select((n, i) => costs.Skip(n).Take(plus[i]).Sum()).Sum();
+			if (Items.Count(player, MaterialRemodel) < cost)
+			{
+				return GameCalls.Refusal("not enough remodel material");
+			}
+			player.items[MaterialRemodel] = Items.Count(player, MaterialRemodel) - cost;
+			unit.cstm_hp += plus[0];
+			unit.cstm_atk += plus[1];
+			unit.cstm_def += plus[2];
+			unit.cstm_agi += plus[3];
+			players.Save();
+			Dictionary<string, object> remodelled = GameCalls.Ok();
+			remodelled["flg"] = 0;
+			remodelled["bonus"] = new int[0];
+			return remodelled;
 		}
 		case "game/UserCardAlbum.do":
 			// GameUserCardAlbumResponse: the units the player has owned (album) and those it owns
@@ -512,15 +567,26 @@ public static class Units
 	}
 
 	// hp, atk, def, agi at the card's level: *_s at level 1 to *_e at the rarity's cap, and *_lb a
-	// limit break (the game's StructDefExtentions.GetBasicParam).
+	// limit break (the game's StructDefExtentions.GetBasicParam), and the remodel slots used: *1 each
+	// of the rarity's first slots, *2 each slot past them (UnitReinforcementParamBar.CalcParam).
 	private static int[] Figures(OwnedCard card, int lv)
 	{
 		JsonElement unit = Row("unit", "id", card.bid);
 		int maxLv = MaxLevel(BaseData.Int(unit, "rarity"), 0);
 		float rate = maxLv > 1 ? (float)(lv - 1) / (maxLv - 1) : 0f;
+		int firstSlots = RemodelSlots(BaseData.Int(unit, "rarity"));
+		int[] used = { card.cstm_hp, card.cstm_atk, card.cstm_def, card.cstm_agi };
 		return new string[] { "hp", "atk", "def", "agi" }
-			.Select(name => BaseData.Int(unit, name + "_s") + (int)((BaseData.Int(unit, name + "_e") - BaseData.Int(unit, name + "_s")) * rate) + BaseData.Int(unit, name + "_lb") * card.limit)
+			.Select((name, i) => BaseData.Int(unit, name + "_s") + (int)((BaseData.Int(unit, name + "_e") - BaseData.Int(unit, name + "_s")) * rate) + BaseData.Int(unit, name + "_lb") * card.limit
+				+ Math.Min(used[i], firstSlots) * BaseData.Int(unit, name + "1") + Math.Max(used[i] - firstSlots, 0) * BaseData.Int(unit, name + "2"))
 			.ToArray();
+	}
+
+	// The remodel slots of a rarity before limit breaks (DataContext.GetRemodelLimitNumber)
+	private static int RemodelSlots(int rarity)
+	{
+		int[] slots = { 0, 2, 3, 4, 5, 6, 6, 4, 4, 5, 5 };
+		return rarity >= 0 && rarity < slots.Length ? slots[rarity] : 0;
 	}
 
 	private static OwnedPilotChip ChipOn(Player player, OwnedCard card)
@@ -553,6 +619,10 @@ public static class Units
 			reply["total"] = figures.Sum();
 			reply["f1_lv"] = 1;
 			reply["skl_lv"] = 1;
+			reply["cstm_hp"] = card.cstm_hp;
+			reply["cstm_atk"] = card.cstm_atk;
+			reply["cstm_def"] = card.cstm_def;
+			reply["cstm_agi"] = card.cstm_agi;
 			reply["team"] = player.parties.Count(party => party.units.Contains(card.uniq_id));
 			OwnedPilotChip chip = ChipOn(player, card);
 			reply["p_chip_uid"] = chip != null ? chip.u_id : 0;
