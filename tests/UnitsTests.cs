@@ -140,4 +140,36 @@ public class UnitsTests
 			Assert.Contains("\"9\": 700", run.Saved);
 		}
 	}
+
+	// my page's sixth banner (action 5) opens the unit menu; its list button the unit cards, and a
+	// card held there its detail
+	const string UnitMenu = "tap " + R + "/my_page_scroll_banner/grid/0004;wait 10;";
+	const string CardDetail = "tap " + R + "/panel_unit_menu/possessionListBtn;wait 10;hold " + Grid + "0003/cardPoolPrefab_3/cardPrefab(Clone)/cardIcon 1;wait 5;";
+
+	[Fact]
+	public void UnitMenuFromTheBannerListsTheCardsAndOpensACardsDetail()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + UnitMenu + "show;" + CardDetail + "show");
+			string menu = s.Substring(0, s.LastIndexOf("tapped"));
+			Assert.Contains("panel_unit_menu", menu);
+			Assert.Contains("title label=\"UNIT_TITLE\"", menu);
+			string list = s.Substring(s.LastIndexOf("tapped"));
+			Assert.Contains("sortText label=\"Lv.8\"", list);
+			Assert.Contains("panel_unit_card_detail_unit\n        m_txt_unit_name label=\"Striker\"\n        m_txt_unit_lv label=\"10\"", list);
+		}
+	}
+
+	[Fact]
+	public void CardDetailsLockButtonLocksTheCard()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + UnitMenu + CardDetail + "show;tap static_manager/ui_manager/detail_parent/panel_unit_card_detail_unit/m_btn_lock/m_lockBtn;wait 5;show");
+			Assert.Contains("m_lockBtn sprite=lock_off", s.Substring(0, s.LastIndexOf("tapped")));
+			Assert.Contains("m_lockBtn sprite=lock_on", s.Substring(s.LastIndexOf("tapped")));
+			Assert.Contains("\"uniq_id\": 101,\n        \"type\": 0,\n        \"bid\": 10000003,\n        \"exp\": 900,\n        \"limit\": 0,\n        \"is_lock\": 1,", run.Saved);
+		}
+	}
 }
