@@ -120,4 +120,56 @@ public class UnitsTests
 			Assert.Contains("panel_unit_card_detail_unit\n        m_txt_unit_name label=\"Striker\"\n        m_txt_unit_lv label=\"10\"\n        m_txt_unit_lv_max label=\"40\"", s);
 		}
 	}
+
+	[Fact]
+	public void ReinforcementRemodelsTheUnitsFiguresForRemodelMaterial()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string holder = R + "/panel_unit_reinforcement/m_info_holder/";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/launcherBtn;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnEnfoce;wait 10;" + Base + "tap " + holder + "m_bar_hp/m_btnPlus;tap " + holder + "m_bar_hp/m_btnPlus;tap " + holder + "m_bar_atk/m_btnPlus;wait 1;show;tap " + R + "/panel_unit_reinforcement/m_btn_enforce;wait 3;tap " + R + "/panel_enforce_confirmation/m_BtnYes;wait 15;show");
+			string before = s.Substring(0, s.LastIndexOf("tapped"));
+			// the Striker: two hp slots (60 each) and one atk slot (15), 100 remodel material a slot
+			Assert.Contains("m_txt_machine_name label=\"Striker\"", before);
+			Assert.Contains("m_txt_param_after label=\"[00ff00]1135\"", before);
+			Assert.Contains("m_txt_cost_money label=\"300\"", before);
+			string after = s.Substring(s.LastIndexOf("tapped"));
+			Assert.Contains("m_txt_param_before label=\"1135\"", after);
+			Assert.Contains("m_txt_current_money label=\"700\"", after);
+			Assert.Contains("\"cstm_hp\": 2,\n        \"cstm_atk\": 1,", run.Saved);
+			Assert.Contains("\"9\": 700", run.Saved);
+		}
+	}
+
+	// my page's sixth banner (action 5) opens the unit menu; its list button the unit cards, and a
+	// card held there its detail
+	const string UnitMenu = "tap " + R + "/my_page_scroll_banner/grid/0004;wait 10;";
+	const string CardDetail = "tap " + R + "/panel_unit_menu/possessionListBtn;wait 10;hold " + Grid + "0003/cardPoolPrefab_3/cardPrefab(Clone)/cardIcon 1;wait 5;";
+
+	[Fact]
+	public void UnitMenuFromTheBannerListsTheCardsAndOpensACardsDetail()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + UnitMenu + "show;" + CardDetail + "show");
+			string menu = s.Substring(0, s.LastIndexOf("tapped"));
+			Assert.Contains("panel_unit_menu", menu);
+			Assert.Contains("title label=\"UNIT_TITLE\"", menu);
+			string list = s.Substring(s.LastIndexOf("tapped"));
+			Assert.Contains("sortText label=\"Lv.8\"", list);
+			Assert.Contains("panel_unit_card_detail_unit\n        m_txt_unit_name label=\"Striker\"\n        m_txt_unit_lv label=\"10\"", list);
+		}
+	}
+
+	[Fact]
+	public void CardDetailsLockButtonLocksTheCard()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + UnitMenu + CardDetail + "show;tap static_manager/ui_manager/detail_parent/panel_unit_card_detail_unit/m_btn_lock/m_lockBtn;wait 5;show");
+			Assert.Contains("m_lockBtn sprite=lock_off", s.Substring(0, s.LastIndexOf("tapped")));
+			Assert.Contains("m_lockBtn sprite=lock_on", s.Substring(s.LastIndexOf("tapped")));
+			Assert.Contains("\"uniq_id\": 101,\n        \"type\": 0,\n        \"bid\": 10000003,\n        \"exp\": 900,\n        \"limit\": 0,\n        \"is_lock\": 1,", run.Saved);
+		}
+	}
 }
