@@ -72,14 +72,19 @@ public class PvPTests
 	}
 
 	[Fact]
-	public void ChoosingAnOpponentAndTheBattleButtonStartsTheMatchAndTheBattleDownload()
+	public void ChoosingAnOpponentAndTheBattleButtonStartsTheMatchAndThePvPBattle()
 	{
 		using (GameRun run = new GameRun())
 		{
 			run.Play(GameRun.MyPage, "other1");
-			string s = run.Play(GameRun.MyPage + Arena + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 20;show");
-			// the match call spent one point of the arena stamina and the game went on to the battle's download
-			Assert.Contains("  battle_download", s);
+			string s = run.Play(GameRun.MyPage + Arena + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;show");
+			// the match call spent one point of the arena stamina and the game went on (through the
+			// battle's download, with the arena skill tables) to the PvP battle's level, its interface
+			// and title naming the player and the opponent
+			Assert.Contains("  pvp_battle_manager", s);
+			Assert.Contains("panel_pvp_battle_ui", s);
+			Assert.Contains("useName label=\"Player2\"", s);
+			Assert.Contains("useName label=\"Player1\"", s);
 			Assert.Contains("\"arena_ep\": 4", run.Saved);
 		}
 	}
