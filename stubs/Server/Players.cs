@@ -121,6 +121,8 @@ public class Player
 	public int arena_best_pt { get; set; }
 	public List<ArenaLog> arena_log { get; set; } = new List<ArenaLog>();
 	public List<ArenaParty> arena_parties { get; set; } = new List<ArenaParty>();
+	// the log id of the arena match started (ArenaMatchPlay) and not yet ended, 0 none
+	public long arena_match { get; set; }
 }
 
 public class Players

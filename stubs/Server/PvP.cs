@@ -17,6 +17,12 @@ public class ArenaLog
 	public int rslt { get; set; }
 	public int pt { get; set; }
 	public int medal { get; set; }
+	// the log owner's and the other's unit cards (party order) and the record of each one's
+	// defeat as the result call posts it (JSON, "" where the unit was not defeated)
+	public long[] own { get; set; }
+	public long[] tgt { get; set; }
+	public string[] own_defeat { get; set; }
+	public string[] tgt_defeat { get; set; }
 }
 
 // An arena party as the formation saves it (game/ArenaPartySet.do): its kind (1 attack, 2 defense),
@@ -61,6 +67,13 @@ public static class PvP
 			return PartySet(player, form, players);
 		case "game/ArenaMatchPlay.do":
 			return MatchPlay(player, GameCalls.Number(form, "pt"), players.ByUserId(GameCalls.Number(form, "user_id")), players);
+		case "game/UserConsumeEp.do":
+			// the match's arena stamina was spent by its start (ArenaMatchPlay)
+			return player.arena_match != 0 ? GameCalls.Ok() : GameCalls.Error("no match started");
+		case "game/ArenaMatchResult.do":
+			return MatchResult(player, form, players.ByUserId(GameCalls.Number(form, "user_id")), players);
+		case "game/ArenaDetailLog.do":
+			return DetailLog(player, Id(form, "log_id"), players);
 		case "game/ArenaRankingList.do":
 			return RankingList(player, players, GameCalls.Number(form, "st"), GameCalls.Number(form, "ed"));
 		case "game/ArenaRankingRewardInfo.do":
@@ -269,10 +282,11 @@ public static class PvP
 			return GameCalls.Error("no arena stamina");
 		}
 		player.arena_ep--;
+		player.arena_match = GameCalls.Now() * 1000 + player.user_id;
 		players.Save();
 		ArenaParty party = Parties(player, AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? Party(player, AttackParty);
 		Dictionary<string, object> reply = GameCalls.Ok();
-		reply["log_id"] = GameCalls.Now() * 1000 + player.user_id;
+		reply["log_id"] = player.arena_match;
 		reply["party_own"] = new object[] { PartyReply(player, party) };
 		reply["party_tgt"] = new object[] { PartyReply(other, Party(other, DefenseParty)) };
 		return reply;
@@ -350,5 +364,88 @@ public static class PvP
 			};
 		}).ToArray();
 		return reply;
+	}
+
+	// the medals a match brings: a win 20 and the bonus of the player's arena rank, a loss 5
+	public const int WinMedals = 20;
+	public const int LoseMedals = 5;
+
+	// the end of the match the player started (rslt 1 win, 2 loss): a win brings the points of
+	// the opponent (WinPoints) and one more win in a row, a loss ends the row; the medals; a log
+	// of the match for each side, with the two parties and their defeats
+	private static Dictionary<string, object> MatchResult(Player player, Dictionary<string, string> form, Player other, Players players)
+	{
+		long logId = Id(form, "log_id");
+		int rslt = GameCalls.Number(form, "rslt");
+		if (other == null || player.arena_match == 0 || logId != player.arena_match || (rslt != 1 && rslt != 2))
+		{
+			return GameCalls.Error("no such match");
+		}
+		bool win = rslt == 1;
+		int before = player.arena_pt;
+		int pt = win ? WinPoints(player, other) : 0;
+		int bonus = win ? Rank(player) : 0;
+		int medals = (win ? WinMedals : LoseMedals) + bonus;
+		player.arena_pt += pt;
+		player.arena_wins = win ? player.arena_wins + 1 : 0;
+		player.arena_wins_max = Math.Max(player.arena_wins_max, player.arena_wins);
+		player.arena_best_pt = Math.Max(player.arena_best_pt, player.arena_pt);
+		player.arena_best_rank = Math.Max(player.arena_best_rank, Rank(player));
+		player.arena_match = 0;
+		Items.AddItem(player, Items.ArenaMedal, medals);
+		long[] own = Enumerable.Range(1, 5).Select(i => Id(form, "a" + i)).ToArray();
+		long[] tgt = Enumerable.Range(1, 5).Select(i => Id(form, "d" + i)).ToArray();
+		string[] ownDefeat = Enumerable.Range(1, 5).Select(i => GameCalls.Field(form, "adi" + i)).ToArray();
+		string[] tgtDefeat = Enumerable.Range(1, 5).Select(i => GameCalls.Field(form, "ddi" + i)).ToArray();
+		long tm = GameCalls.Now();
+		player.arena_log.Add(new ArenaLog { logid = logId, tm = tm, user_id = other.user_id, attacked = 0, rslt = rslt, pt = pt, medal = medals, own = own, tgt = tgt, own_defeat = ownDefeat, tgt_defeat = tgtDefeat });
+		other.arena_log.Add(new ArenaLog { logid = logId, tm = tm, user_id = player.user_id, attacked = 1, rslt = win ? 2 : 1, pt = 0, medal = 0, own = tgt, tgt = own, own_defeat = tgtDefeat, tgt_defeat = ownDefeat });
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["is_rookie"] = 0;
+		reply["before_pt"] = before;
+		reply["after_pt"] = player.arena_pt;
+		reply["medal"] = medals;
+		reply["add_medal"] = bonus;
+		reply["rookie_reward"] = new object[0];
+		return reply;
+	}
+
+	// a party of the log: the unit cards in their order, the first leading
+	private static ArenaParty LogParty(long[] units)
+	{
+		return new ArenaParty { u = units ?? new long[0], p = Enumerable.Range(0, units?.Length ?? 0).ToArray(), l_pos = 0 };
+	}
+
+	// the detail of a match of the player's log: both players, both parties, and each side's
+	// defeats (own_info_list: the player's units defeated, tgt_info_list: the other's)
+	private static Dictionary<string, object> DetailLog(Player player, long logId, Players players)
+	{
+		ArenaLog log = player.arena_log.FirstOrDefault(l => l.logid == logId);
+		Player other = log != null ? players.ByUserId(log.user_id) : null;
+		if (other == null)
+		{
+			return GameCalls.Error("no such log");
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["log_id"] = log.logid;
+		reply["type"] = log.attacked == 0 ? AttackParty : DefenseParty;
+		reply["rslt"] = log.rslt;
+		reply["user_info_list"] = new object[] { player, other }.Select(o =>
+		{
+			Player p = (Player)o;
+			return (object)new Dictionary<string, object> { { "user_id", p.user_id }, { "name", p.name }, { "rank", Rank(p) }, { "win_pt", p.arena_pt }, { "win_pt_add", p == player ? log.pt : 0 } };
+		}).ToArray();
+		reply["party_own"] = new object[] { PartyReply(player, LogParty(log.own)) };
+		reply["party_tgt"] = new object[] { PartyReply(other, LogParty(log.tgt)) };
+		reply["info_state"] = 1;
+		reply["own_info_list"] = Defeats(log.own_defeat);
+		reply["tgt_info_list"] = Defeats(log.tgt_defeat);
+		return reply;
+	}
+
+	private static object[] Defeats(string[] defeats)
+	{
+		return (defeats ?? new string[0]).Where(d => !string.IsNullOrEmpty(d)).Select(d => (object)System.Text.Json.JsonSerializer.Deserialize<System.Text.Json.JsonElement>(d)).ToArray();
 	}
 }
