@@ -351,7 +351,7 @@ public static class PvP
 				{ "logid", log.logid },
 				{ "user_id", log.user_id },
 				{ "name", other?.name ?? string.Empty },
-				{ "uid", log.user_id },
+				{ "uid", (other != null ? Leader(other, log.tgt != null ? LogParty(log.tgt) : Party(other, DefenseParty))?.bid : 0) ?? 0 },
 				{ "pc_bid", other?.captain_bid ?? 0 },
 				{ "lb", 1 },
 				{ "rank", other != null ? Rank(other) : 1 },
