@@ -1,8 +1,11 @@
 // MULTI group: the multi lobby's rooms (seniki) and the ships (captains) a player takes in one.
 // The stand-in holds two open rooms from the start (a boss out in the second); a player's automatic entry makes a new room.
 // A room's members are the players whose saved multi_seniki is that room.
+// The room's field (MultiField): the player's ship, the other members', the base, the enemies found; a search (MultiSearch)
+// moves the ship, spends move points, finds treasure (gold and points) and enemies; points reaching a point reward add its item.
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
 
 public static class Multi
 {
@@ -90,11 +93,178 @@ public static class Multi
 				}
 				player.multi_seniki = room;
 				player.multi_captain = captain;
+				// the ship starts at the room's base with full move points
+				player.multi_x = Base[0];
+				player.multi_y = Base[1];
+				player.multi_mp = MpMax;
+				player.multi_mp_at = GameCalls.Now();
+				player.multi_pt = 0;
+				player.multi_treasure.Clear();
+				player.multi_enemies.Clear();
 				players.Save();
 				return GameCalls.Ok();
 			}
+		case "game/MultiField.do":
+			{
+				if (player.multi_seniki == 0)
+				{
+					return GameCalls.Refusal("not in a room");
+				}
+				Dictionary<string, object> reply = GameCalls.Ok();
+				reply["interval"] = 10;
+				reply["bg"] = 1;
+				reply["x_cut1"] = 0f;
+				reply["y_cut1"] = 0f;
+				reply["x_cut2"] = 1f;
+				reply["y_cut2"] = 1f;
+				reply["x_size"] = SizeX;
+				reply["y_size"] = SizeY;
+				reply["cap"] = player.multi_captain;
+				reply["x"] = player.multi_x;
+				reply["y"] = player.multi_y;
+				reply["icon_id"] = 0;
+				reply["other"] = Members(player.multi_seniki, players).Where(p => p != player).Select(p => (object)new Dictionary<string, object>
+				{
+					{ "uid", p.user_id }, { "cap", p.multi_captain }, { "x", p.multi_x }, { "y", p.multi_y }, { "uname", p.name },
+				}).ToList();
+				reply["facility"] = new object[] { new Dictionary<string, object> { { "id", 1 }, { "x", Base[0] }, { "y", Base[1] }, { "img", 1 } } };
+				reply["event_point"] = new object[0];
+				reply["enemy"] = Enemies.Where(e => player.multi_enemies.Contains(e[0])).Select(Enemy).ToList();
+				reply["boss_point"] = new object[0];
+				reply["boss"] = new object[0];
+				AddMp(reply, player);
+				reply["mp_search"] = MpSearch;
+				reply["pt_total_my"] = player.multi_pt;
+				reply["pt_total_room"] = Members(player.multi_seniki, players).Sum(p => p.multi_pt);
+				return reply;
+			}
+		case "game/MultiSearch.do":
+			{
+				// the ship moves to the chip and searches around it (the ship's search range): treasure
+				// not found before brings points and its prize, enemies there are found
+				int x = GameCalls.Number(form, "x");
+				int y = GameCalls.Number(form, "y");
+				if (player.multi_seniki == 0 || x < 0 || y < 0 || x >= SizeX || y >= SizeY)
+				{
+					return GameCalls.Refusal("no such chip");
+				}
+				int mp = Mp(player);
+				if (mp < MpSearch)
+				{
+					return GameCalls.Refusal("not enough move points");
+				}
+				JsonElement ship = BaseData.Table("captain").First(r => r.GetProperty("id").GetInt32() == player.multi_captain);
+				int range = ship.GetProperty("search_range").GetInt32();
+				player.multi_mp = mp - MpSearch;
+				player.multi_mp_at = GameCalls.Now();
+				player.multi_x = x;
+				player.multi_y = y;
+				List<object> treasure = new List<object>();
+				long pt = SearchPoints;
+				for (int i = 0; i < Treasure.Length; i++)
+				{
+					if (Near(Treasure[i][0], Treasure[i][1], x, y, range) && !player.multi_treasure.Contains(i))
+					{
+						player.multi_treasure.Add(i);
+						Items.AddItem(player, Items.Gold, Treasure[i][2]);
+						pt += TreasurePoints;
+						treasure.Add(new Dictionary<string, object>
+						{
+							{ "x", Treasure[i][0] }, { "y", Treasure[i][1] },
+							{ "prize_list", new object[] { new Dictionary<string, object> { { "box_type", 1 }, { "plate_type", Items.PrizeItem }, { "prize", Prize(Items.Gold, Treasure[i][2]) } } } },
+						});
+					}
+				}
+				List<object> found = new List<object>();
+				foreach (long[] e in Enemies)
+				{
+					if (Near((int)e[1], (int)e[2], x, y, range) && !player.multi_enemies.Contains(e[0]))
+					{
+						player.multi_enemies.Add(e[0]);
+						found.Add(Enemy(e));
+					}
+				}
+				Dictionary<string, object> reply = GameCalls.Ok();
+				reply["enemy"] = found;
+				reply["tresure"] = treasure;
+				reply["point_result"] = AddPoints(player, pt, players);
+				AddMp(reply, player);
+				players.Save();
+				return reply;
+			}
+		case "game/MultiPointRewardInfo.do":
+			{
+				Dictionary<string, object> reply = GameCalls.Ok();
+				reply["pt_total"] = player.multi_pt;
+				reply["reward_list"] = PointRewards.Select(r => (object)new Dictionary<string, object> { { "pt", r[0] }, { "prize", Prize(r[1], r[2]) } }).ToList();
+				return reply;
+			}
 		}
 		return null;
+	}
+
+	// the room's field: its size, the base where ships start, the treasure chips (x, y, gold in them)
+	// and the enemies (id, x, y, image)
+	private const int SizeX = 12;
+	private const int SizeY = 10;
+	private static readonly int[] Base = { 1, 1 };
+	private static readonly int[][] Treasure = { new[] { 3, 2, 500 }, new[] { 5, 6, 800 }, new[] { 8, 3, 1000 }, new[] { 10, 8, 1500 } };
+	private static readonly long[][] Enemies = { new long[] { 1001, 4, 3, 1 }, new long[] { 1002, 9, 5, 2 }, new long[] { 1003, 6, 8, 1 } };
+	// move points: the most, the cost of a search, seconds a point takes to come back
+	private const int MpMax = 10;
+	private const int MpSearch = 2;
+	private const int MpTime = 60;
+	// points of a search and of a treasure found; the point rewards (points reached, item, number)
+	private const long SearchPoints = 10;
+	private const long TreasurePoints = 100;
+	private static readonly int[][] PointRewards = { new[] { 100, 1, 1 }, new[] { 300, Items.Gold, 3000 }, new[] { 600, 101, 5 } };
+
+	private static bool Near(int x, int y, int cx, int cy, int range)
+	{
+		return System.Math.Abs(x - cx) <= range && System.Math.Abs(y - cy) <= range;
+	}
+
+	private static object Enemy(long[] e)
+	{
+		return new Dictionary<string, object> { { "id", e[0] }, { "x", e[1] }, { "y", e[2] }, { "img", e[3] } };
+	}
+
+	private static Dictionary<string, object> Prize(int item, int num)
+	{
+		return new Dictionary<string, object> { { "prize_type", Items.PrizeItem }, { "prize_id", item }, { "prize_num", num } };
+	}
+
+	// the move points now: the saved ones and one more for each MpTime seconds since, up to the most
+	private static int Mp(Player player)
+	{
+		return (int)System.Math.Min(MpMax, player.multi_mp + (GameCalls.Now() - player.multi_mp_at) / MpTime);
+	}
+
+	private static void AddMp(Dictionary<string, object> reply, Player player)
+	{
+		int mp = Mp(player);
+		reply["mp"] = mp;
+		reply["mp_max"] = MpMax;
+		reply["mp_time"] = MpTime;
+		reply["mp_time_max"] = (MpMax - mp) * MpTime;
+	}
+
+	// SSvMultiPointResult: the points added to the player's, and the point rewards they reach, added to its items
+	private static Dictionary<string, object> AddPoints(Player player, long pt, Players players)
+	{
+		long before = player.multi_pt;
+		player.multi_pt += pt;
+		List<object> rewards = new List<object>();
+		foreach (int[] r in PointRewards.Where(r => before < r[0] && player.multi_pt >= r[0]))
+		{
+			Items.AddItem(player, r[1], r[2]);
+			rewards.Add(new Dictionary<string, object> { { "pt", r[0] }, { "prize", Prize(r[1], r[2]) } });
+		}
+		return new Dictionary<string, object>
+		{
+			{ "pt_this", pt }, { "pt_my_after", player.multi_pt },
+			{ "pt_room_after", Members(player.multi_seniki, players).Sum(p => p.multi_pt) }, { "pt_reward_list", rewards },
+		};
 	}
 
 	private static IEnumerable<long> AllRooms(Players players)

@@ -110,6 +110,15 @@ public class Player
 	// MULTI group (stubs/Server/Multi.cs): the multi room (seniki) the player entered (0: none) and the ship (captain id) taken in it
 	public long multi_seniki { get; set; }
 	public int multi_captain { get; set; }
+	// the ship's chip on the room's field, the move points (mp) as of multi_mp_at, the multi points won,
+	// and the treasure chips and enemies the player has found (MultiSearch)
+	public int multi_x { get; set; }
+	public int multi_y { get; set; }
+	public int multi_mp { get; set; }
+	public long multi_mp_at { get; set; }
+	public long multi_pt { get; set; }
+	public List<int> multi_treasure { get; set; } = new List<int>();
+	public List<long> multi_enemies { get; set; } = new List<long>();
 
 	// PVP group (stubs/Server/PvP.cs): the arena points, stamina, wins in a row (and the most), the
 	// best rank and points reached, the arena log, and the attack and defense parties (id 1, 2)
