@@ -41,4 +41,23 @@ public class MultiTests
 			Assert.Equal(40000001, Player(run, "Player2").GetProperty("multi_captain").GetInt32());
 		}
 	}
+
+	// Entering room 1 with the Cruiser leads to the multi field (multi): the ship at the room's base,
+	// the player's and the room's points and the full move points that the stand-in's MultiField sent.
+	[Fact]
+	public void EnteringARoomOpensItsField()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string field = run.Play(GameRun.MyPage + Lobby + "tap " + M + "roomTranseform/null_multi_match_area/scrollPanel/m_Grid/0000/clickEvent;wait 5;tap " + M + "shipTranseform/null_multi_match_ship/scrollPanel/m_Grid/0001/clickEvent;wait 5;tap " + M + "entryTranseform/null_multi_match_entry/okEventListener;wait 30;show");
+			Assert.Contains("player_40000002", field);
+			Assert.Contains("multi_facility_001(Clone)", field);
+			Assert.Contains("userPoint label=\"0\"", field);
+			Assert.Contains("movePoint label=\"10/10\"", field);
+			JsonElement player = Player(run, "Player1");
+			Assert.Equal(1, player.GetProperty("multi_seniki").GetInt64());
+			Assert.Equal(1, player.GetProperty("multi_x").GetInt32());
+			Assert.Equal(10, player.GetProperty("multi_mp").GetInt32());
+		}
+	}
 }
