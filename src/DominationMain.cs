@@ -1154,7 +1154,7 @@ public class DominationMain : SingletonBase<DominationMain>
 				SceneMessenger.SaveMsgMissionBattle(
 					quest.QuestID, 
 					quest.Status,
-					(int)MissionSelectionView.TabType.CHALLENGE,
+					GameDef.QUEST_TYPE_SEIHA,
 					quest.Status == 1,
 					quest.Name,
 					string.Empty,

@@ -45,4 +45,24 @@ public class EventsTests
 			Assert.Matches("\"touha_pt\": 1200", run.Saved);
 		}
 	}
+
+	// The domination from the sortie dialog's conquest button: the map's areas (the first open, the
+	// others locked), the first area's detail and the teams that cleared it, its play button into the
+	// party window for the area, and the sortie that takes its stamina (3 of 20) and starts the battle.
+	[Fact]
+	public void ConquestMapAreaGoesIntoItsBattle()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string map = R + "/panel_new_challenge_map/transBaseParent/", info = R + "/panel_new_challenge_quest_info/";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnConquest;wait 10;tap " + map + "BasePoint_0;wait 5;tap " + info + "tabTeamInfo;wait 5;show;tap " + info + "btnPlay;wait 15;show;tap " + R + "/panel_user_party_window/m_btnSetOff;wait 30");
+			Assert.Contains("title label=\"DOMINATION_TOP_TITLE\"", s);
+			Assert.Contains("BasePoint_2", s);
+			Assert.Contains("txtQuestTitle label=\"Outpost\"", s);
+			Assert.Contains("txtUserName label=\"Rival Lancer\"", s);
+			Assert.Contains("m_txtStory label=\"Outpost\"", s);
+			Assert.Matches("\"st\": 17,", run.Saved);
+			Assert.Matches("\"played_quests\": \\[\\s*15600001\\s*\\]", run.Saved);
+		}
+	}
 }

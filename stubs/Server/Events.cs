@@ -1,9 +1,12 @@
 // The game server's stand-in: the EVENTS group's calls. One running event of each kind (the touha
 // event and the raid event), with made-up rows here: the pickup unit (a unit row's id), the event's web
 // page and the point rewards; the player's points and chips of each are kept with the player.
+// The running domination (seiha) event: its areas are the quest_seiha rows of basedata.json, in order,
+// each open once the one before it is cleared (the player's cleared_quests).
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
 
 public static class Events
 {
@@ -60,8 +63,99 @@ public static class Events
 			return Rewards(player.touha_pt, TouhaRewards);
 		case "game/RaidRankingRewardInfo.do":
 			return Rewards(player.raid_pt, RaidRewards);
+		case "game/QuestSeihaList.do":
+			return SeihaList(player);
+		case "game/QuestSeihaClearTeam.do":
+			return SeihaClearTeams(GameCalls.Number(form, "qid"), players);
+		case "game/QuestSeihaPlay.do":
+			return SeihaPlay(player, GameCalls.Number(form, "qid"), players);
 		}
 		return null;
+	}
+
+	// The domination's period: the week around now
+	private const long SeihaDays = 7;
+
+	// GameQuestSeihaListResponse: the areas with their status (1 cleared, 0 the next open one, -2 not open yet) and the period
+	private static Dictionary<string, object> SeihaList(Player player)
+	{
+		var list = new List<Dictionary<string, object>>();
+		bool open = true;
+		foreach (var row in BaseData.Table("quest_seiha"))
+		{
+			int qid = BaseData.Int(row, "id");
+			bool cleared = player.cleared_quests.Contains(qid);
+			list.Add(new Dictionary<string, object> { { "qid", qid }, { "status", cleared ? 1 : open ? 0 : -2 } });
+			open = open && cleared;
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		long now = GameCalls.Now();
+		reply["user"] = GameCalls.User(player);
+		reply["list"] = list;
+		reply["c_list"] = new object[0];
+		reply["ap_list"] = new object[0];
+		reply["seiha_st"] = now - 86400;
+		reply["seiha_en"] = now + 86400 * (SeihaDays - 1);
+		reply["gacha_num"] = 0;
+		reply["view_flg"] = 0;
+		reply["offer"] = new object[0];
+		return reply;
+	}
+
+	// GameQuestSeihaPlayResponse: an open area's battle starts: its stamina is taken from the saved player,
+	// the area counts as played, and the reply carries the enemy waves of its enemy set (quest_wave rows)
+	private static Dictionary<string, object> SeihaPlay(Player player, int qid, Players players)
+	{
+		var open = (List<Dictionary<string, object>>)SeihaList(player)["list"];
+		JsonElement area = BaseData.Table("quest_seiha").FirstOrDefault(r => BaseData.Int(r, "id") == qid);
+		if (!open.Any(q => (int)q["qid"] == qid && (int)q["status"] >= 0))
+		{
+			return GameCalls.Refusal("area not open");
+		}
+		int cost = BaseData.Int(area, "stamina");
+		Quests.RecoverStamina(player);
+		if (player.st < cost)
+		{
+			return GameCalls.Refusal("not enough stamina");
+		}
+		if (player.st >= player.st_max)
+		{
+			player.st_at = GameCalls.Now();
+		}
+		player.st -= cost;
+		if (!player.played_quests.Contains(qid))
+		{
+			player.played_quests.Add(qid);
+		}
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["enemy_wave"] = BaseData.Table("quest_wave").Where(w => BaseData.Int(w, "enemy_set") == BaseData.Int(area, "enemy_id"))
+			.Select(w => w.EnumerateObject().Where(f => f.Name != "enemy_set").ToDictionary(f => f.Name, f => (object)f.Value)).ToList();
+		reply["drama"] = new object[0];
+		return reply;
+	}
+
+	// GameQuestSeihaClearTeamResponse: the teams (main parties) of the players who cleared the area, and
+	// of the event's rivals who got that far (the i-th rival cleared all but the first i areas' last ones)
+	private static Dictionary<string, object> SeihaClearTeams(int qid, Players players)
+	{
+		int area = BaseData.Table("quest_seiha").Select(r => BaseData.Int(r, "id")).ToList().IndexOf(qid);
+		int areas = BaseData.Table("quest_seiha").Count();
+		var teams = players.All.Where(p => p.cleared_quests.Contains(qid)).Select(p => Team(p.name, p.rank, p.captain_bid, p.last_play,
+			p.parties[p.main_party].units.Where(uid => uid != 0).Select(uid => p.cards.First(c => c.uniq_id == uid).bid)))
+			.Concat(Rivals.Where((r, i) => area >= 0 && area < areas - i).Select((r, i) => Team(r.name, 30 + i, BaseData.StartCaptainId, GameCalls.Now() - 3600 * (i + 1), new[] { r.bid })));
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["team"] = teams.ToList();
+		return reply;
+	}
+
+	private static Dictionary<string, object> Team(string name, int rank, int captain, long time, IEnumerable<int> units)
+	{
+		return new Dictionary<string, object>
+		{
+			{ "name", name }, { "rank", rank }, { "c_id", captain }, { "c_lv", 1 }, { "time", time },
+			{ "seiha_unit", units.Select((bid, i) => new Dictionary<string, object> { { "posi", i + 1 }, { "bid", bid }, { "lv", 1 }, { "limit", 0 }, { "p_chip_bid", 0 }, { "bonus", 0 } }).ToList() },
+		};
 	}
 
 	// the event's made-up rivals in the rankings: user id, name, points (the same in each event), leader unit row
