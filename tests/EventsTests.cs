@@ -65,4 +65,25 @@ public class EventsTests
 			Assert.Matches("\"played_quests\": \\[\\s*15600001\\s*\\]", run.Saved);
 		}
 	}
+
+	// The raid from my page's raid button (the raid tab of mission selection): the raid bosses, the
+	// defeated one's tap receives its rewards into the saved player (chips for the attack and for finding
+	// it, points) and shows them, then the helpers who are not friends to send a request to.
+	[Fact]
+	public void RaidDefeatedBossGivesItsRewards()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/btnRaid;wait 15;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0000;wait 10;show;tap " + R + "/panel_event_result/btnOK;wait 5;show");
+			Assert.Contains("textDiscovererName label=\"Rival Lancer\"", s);
+			Assert.Contains("textStatus label=\"EVENT_RAID_LIST_ITEM_STATUS_CLEARD\"", s);
+			Assert.Contains("txtRewardParticipation label=\"3\"", s);
+			Assert.Contains("txtRewardTotal label=\"5\"", s);
+			Assert.Contains("panel_event_helpfriend_window", s);
+			Assert.Contains("txt_name label=\"Rival Ace\"", s);
+			Assert.Matches("\"raid_chip\": 20,", run.Saved);
+			Assert.Matches("\"raid_pt\": 1500,", run.Saved);
+			Assert.Matches("\"raid_received\": \\[\\s*7000001\\s*\\]", run.Saved);
+		}
+	}
 }

@@ -2,7 +2,9 @@
 // event and the raid event), with made-up rows here: the pickup unit (a unit row's id), the event's web
 // page and the point rewards; the player's points and chips of each are kept with the player.
 // The running domination (seiha) event: its areas are the quest_seiha rows of basedata.json, in order,
-// each open once the one before it is cleared (the player's cleared_quests).
+// each open once the one before it is cleared (the player's cleared_quests). The raid event's bosses:
+// one the player found that the player and a rival defeated (its rewards not yet received), and one a
+// rival found that is still alive.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -63,6 +65,8 @@ public static class Events
 			return Rewards(player.touha_pt, TouhaRewards);
 		case "game/RaidRankingRewardInfo.do":
 			return Rewards(player.raid_pt, RaidRewards);
+		case "game/RaidRecord.do":
+			return RaidRecord(player, Long(GameCalls.Field(form, "bid")), players);
 		case "game/QuestSeihaList.do":
 			return SeihaList(player);
 		case "game/QuestSeihaClearTeam.do":
@@ -71,6 +75,75 @@ public static class Events
 			return SeihaPlay(player, GameCalls.Number(form, "qid"), players);
 		}
 		return null;
+	}
+
+	// the raid bosses: boss id, smashed, who found it (0: the player, else a rival's index), the damage
+	// of the player and of the rivals, hp max, the boss's unit row
+	private static readonly (long id, int smashed, int finder, int mine, int[] rivals, int hp, int unit)[] RaidBosses =
+	{
+		(7000001, 1, 0, 3000, new[] { 5000, 0, 0 }, 8000, 10000006),
+		(7000002, 0, 2, 0, new[] { 0, 1200, 0 }, 8000, RaidPickupUnit),
+	};
+
+	private static long Long(string text)
+	{
+		long value;
+		return long.TryParse(text, out value) ? value : 0;
+	}
+
+	// SSvRaidInfo: the raid event's period and the player's standing in it
+	public static Dictionary<string, object> RaidInfo(Player player)
+	{
+		long now = GameCalls.Now();
+		return new Dictionary<string, object>
+		{
+			{ "raid_st", now - 86400 }, { "raid_en", now + 86400 * 6 }, { "raid_pt", player.raid_pt }, { "raid_defeate_cnt", player.raid_received.Count },
+			{ "raid_rank", Rivals.Count(r => r.pt > player.raid_pt) + 1 },
+			{ "raid_g_cnt", Reached(RaidRewards, player.raid_pt) }, { "raid_chip_cnt", player.raid_chip }, { "raid_chip_open", 1 },
+			{ "raid_name", "Raid Titan" }, { "atk_info", new object[0] },
+		};
+	}
+
+	// SSvRaidBossInfo rows: the raid bosses whose rewards the player has not received yet
+	public static List<Dictionary<string, object>> RaidList(Player player)
+	{
+		long now = GameCalls.Now();
+		return RaidBosses.Where(b => !player.raid_received.Contains(b.id)).Select(b => new Dictionary<string, object>
+		{
+			{ "boss_id", b.id }, { "raid_id", 1 }, { "quest_id", 0 }, { "smashed", b.smashed }, { "own", b.finder == 0 ? 1 : 0 },
+			{ "discoverer", b.finder == 0 ? player.user_id : Rivals[b.finder - 1].uid }, { "discoverer_name", b.finder == 0 ? player.name : Rivals[b.finder - 1].name },
+			{ "attacker", new[] { (uid: player.user_id, name: player.name, damage: b.mine) }.Concat(Rivals.Select((r, i) => (uid: r.uid, name: r.name, damage: b.rivals[i])))
+				.Where(a => a.damage > 0).Select(a => new Dictionary<string, object> { { "uid", a.uid }, { "name", a.name }, { "damage", a.damage } }).ToList() },
+			{ "boss_param", new Dictionary<string, object> { { "lv", 20 }, { "hp", b.hp - b.mine - b.rivals.Sum() }, { "hp_max", b.hp }, { "boss_eneid", b.unit } } },
+			{ "validtime", now + 3600 }, { "is_friend", 0 }, { "is_member", 0 }, { "retry_help_time", 0 }, { "help_count", 0 }, { "type", 0 }, { "mov", string.Empty }, { "sp", 0 },
+		}).ToList();
+	}
+
+	// GameRaidRecordResponse: a defeated boss's rewards, received into the saved player once: raid chips
+	// for the attack (one per 1000 damage), for finding it and for the most damage (mvp), the points (a
+	// tenth of the damage) and the first raid reward's prize; the helpers who are not friends
+	private static Dictionary<string, object> RaidRecord(Player player, long bid, Players players)
+	{
+		var boss = RaidBosses.FirstOrDefault(b => b.id == bid);
+		if (boss.id == 0 || boss.smashed == 0 || boss.mine == 0 || player.raid_received.Contains(bid))
+		{
+			return GameCalls.Refusal("no reward for this raid boss");
+		}
+		int attack = boss.mine / 1000, discover = boss.finder == 0 ? 2 : 0, mvp = boss.mine > boss.rivals.Max() ? 3 : 0, pt = boss.mine / 10;
+		player.raid_chip += attack + discover + mvp;
+		player.raid_pt += pt;
+		player.raid_received.Add(bid);
+		Items.AddItem(player, RaidRewards[0][2], RaidRewards[0][3]);
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["boss_id"] = bid;
+		reply["raid_rank"] = Rivals.Count(r => r.pt > player.raid_pt) + 1;
+		reply["reward"] = new[] { new Dictionary<string, object> { { "pt", RaidRewards[0][0] }, { "prize_type", RaidRewards[0][1] }, { "prize_id", RaidRewards[0][2] }, { "prize_num", RaidRewards[0][3] }, { "vparts_name", string.Empty }, { "vparts_rarity", 0 }, { "vparts_equip", 0 } } };
+		reply["coin"] = new Dictionary<string, object> { { "attack", attack }, { "discover", discover }, { "mvp", mvp }, { "usr_total", attack + discover + mvp } };
+		reply["pt"] = new Dictionary<string, object> { { "attack", pt }, { "discover", 0 }, { "mvp", 0 }, { "usr_total", player.raid_pt } };
+		reply["not_friend"] = Rivals.Where((r, i) => boss.rivals[i] > 0).Select((r, i) => new Dictionary<string, object> { { "uid", r.uid }, { "rank", r.pt > player.raid_pt ? 1 : 2 }, { "name", r.name } }).ToList();
+		reply["raid_info"] = RaidInfo(player);
+		return reply;
 	}
 
 	// The domination's period: the week around now

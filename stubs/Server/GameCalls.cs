@@ -298,6 +298,7 @@ public class GameCalls
 		reply["mission_list"] = new object[0];
 		reply["is_sp_login_bonus"] = 0;
 		reply["arena"] = 0;
+		reply["raid_cnt"] = Events.RaidList(player).Count;
 		// the chat is open (its calls are answered in Friends.cs)
 		reply["chat_exec_on"] = 1;
 		reply["p_end"] = 0;

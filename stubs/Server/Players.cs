@@ -106,6 +106,8 @@ public class Player
 	public int touha_chip { get; set; }
 	public int raid_pt { get; set; }
 	public int raid_chip { get; set; }
+	// the raid bosses whose defeat rewards the player received
+	public List<long> raid_received { get; set; } = new List<long>();
 
 	// MULTI group (stubs/Server/Multi.cs): the multi room (seniki) the player entered (0: none) and the ship (captain id) taken in it
 	public long multi_seniki { get; set; }

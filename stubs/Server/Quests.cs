@@ -196,8 +196,8 @@ public static class Quests
 		reply["ap_list"] = new object[0];
 		reply["s_cnt"] = fresh;
 		reply["s_num"] = list.Count;
-		reply["raid_info"] = new Dictionary<string, object> { { "atk_info", new object[0] } };
-		reply["raid_list"] = new object[0];
+		reply["raid_info"] = Events.RaidInfo(player);
+		reply["raid_list"] = Events.RaidList(player);
 		reply["close_list"] = new int[0];
 		return reply;
 	}
