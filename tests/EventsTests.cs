@@ -45,4 +45,45 @@ public class EventsTests
 			Assert.Matches("\"touha_pt\": 1200", run.Saved);
 		}
 	}
+
+	// The domination from the sortie dialog's conquest button: the map's areas (the first open, the
+	// others locked), the first area's detail and the teams that cleared it, its play button into the
+	// party window for the area, and the sortie that takes its stamina (3 of 20) and starts the battle.
+	[Fact]
+	public void ConquestMapAreaGoesIntoItsBattle()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string map = R + "/panel_new_challenge_map/transBaseParent/", info = R + "/panel_new_challenge_quest_info/";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnConquest;wait 10;tap " + map + "BasePoint_0;wait 5;tap " + info + "tabTeamInfo;wait 5;show;tap " + info + "btnPlay;wait 15;show;tap " + R + "/panel_user_party_window/m_btnSetOff;wait 30");
+			Assert.Contains("title label=\"DOMINATION_TOP_TITLE\"", s);
+			Assert.Contains("BasePoint_2", s);
+			Assert.Contains("txtQuestTitle label=\"Outpost\"", s);
+			Assert.Contains("txtUserName label=\"Rival Lancer\"", s);
+			Assert.Contains("m_txtStory label=\"Outpost\"", s);
+			Assert.Matches("\"st\": 17,", run.Saved);
+			Assert.Matches("\"played_quests\": \\[\\s*15600001\\s*\\]", run.Saved);
+		}
+	}
+
+	// The raid from my page's raid button (the raid tab of mission selection): the raid bosses, the
+	// defeated one's tap receives its rewards into the saved player (chips for the attack and for finding
+	// it, points) and shows them, then the helpers who are not friends to send a request to.
+	[Fact]
+	public void RaidDefeatedBossGivesItsRewards()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/btnRaid;wait 15;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0000;wait 10;show;tap " + R + "/panel_event_result/btnOK;wait 5;show");
+			Assert.Contains("textDiscovererName label=\"Rival Lancer\"", s);
+			Assert.Contains("textStatus label=\"EVENT_RAID_LIST_ITEM_STATUS_CLEARD\"", s);
+			Assert.Contains("txtRewardParticipation label=\"3\"", s);
+			Assert.Contains("txtRewardTotal label=\"5\"", s);
+			Assert.Contains("panel_event_helpfriend_window", s);
+			Assert.Contains("txt_name label=\"Rival Ace\"", s);
+			Assert.Matches("\"raid_chip\": 20,", run.Saved);
+			Assert.Matches("\"raid_pt\": 1500,", run.Saved);
+			Assert.Matches("\"raid_received\": \\[\\s*7000001\\s*\\]", run.Saved);
+		}
+	}
 }
