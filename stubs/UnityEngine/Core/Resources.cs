@@ -25,12 +25,16 @@
 //                                 object ("." the object itself, ".." its parent), or its component of
 //                                 the field's type, as a prefab's reference to one of its parts (the
 //                                 placeholder child made for the field before is dropped; an array or
-//                                 List field gets it added at its end)
+//                                 List field gets it added at its end); a.b names the field b in
+//                                 the [Serializable] class field a
 //   asset: <field> <path>         the object field of that name on the object's components gets
 //                                 the asset Load(path) gives (a prefab file of its own, or a
 //                                 placeholder), as a prefab links another prefab
-//   clip: <name>                  a blank clip of that name in the object's Animation, as a
-//                                 prefab's animation lists its clips
+//   clip: <name> [<length> [<Method>@<time>[=<param>] ...]]   a clip of that name in the object's
+//                                 Animation (blank, or of that length in seconds with those
+//                                 animation events), as a prefab's animation lists its clips
+//   unset: <field>                the object field of that name on the object's components stays
+//                                 empty (no placeholder), as a scene leaves a field its code sets
 //   event: <field> <Type> <Method> the list of event delegates of that name on the object's
 //                                 components (a button's onClick) gets one calling Method on the
 //                                 root's component of that type, as a prefab links a button to
@@ -249,13 +253,24 @@ namespace UnityEngine
 					}
 					break;
 				case "clip":
+					string[] parts = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 					AnimationClip clip = new AnimationClip();
-					clip.name = value;
-					go.GetComponent<Animation>().AddClip(clip, value);
+					clip.name = parts[0];
+					clip.length = parts.Length > 1 ? float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) : 0f;
+					for (int e = 2; e < parts.Length; e++)
+					{
+						// Method@time or Method@time=parameter
+						string[] mark = parts[e].Split('@', '=');
+						clip.m_Events.Add(new KeyValuePair<float, string[]>(float.Parse(mark[1], System.Globalization.CultureInfo.InvariantCulture), mark.Length > 2 ? new string[] { mark[0], mark[2] } : new string[] { mark[0] }));
+					}
+					go.GetComponent<Animation>().AddClip(clip, parts[0]);
 					break;
 				case "field":
 					string[] link = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 					SetField(go, link[0], link[1]);
+					break;
+				case "unset":
+					UnsetField(go, value);
 					break;
 				case "event":
 					string[] ev = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
@@ -277,9 +292,17 @@ namespace UnityEngine
 		// child at `path` under go, or to its component of the field's type.
 		private static void SetField(GameObject go, string field, string path)
 		{
-			foreach (Component c in go.GetComponents<Component>())
+			foreach (Component component in go.GetComponents<Component>())
 			{
-				FieldInfo info = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				// a dotted field names a field in a [Serializable] class field of the component
+				object c = component;
+				string[] names = field.Split('.');
+				for (int p = 0; c != null && p < names.Length - 1; p++)
+				{
+					FieldInfo holder = c.GetType().GetField(names[p], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+					c = holder != null ? holder.GetValue(c) : null;
+				}
+				FieldInfo info = c != null ? c.GetType().GetField(names[names.Length - 1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
 				if (info == null)
 				{
 					continue;
@@ -291,7 +314,7 @@ namespace UnityEngine
 				{
 					target = part == "." ? target : part == ".." ? target.transform.parent.gameObject : Engine.PlaceholderChild(target, part);
 				}
-				if (made != null && made.m_IsPlaceholder && made.name == field && made.transform.parent == go.transform && !target.transform.IsChildOf(made.transform))
+				if (made != null && made.m_IsPlaceholder && made.name == names[names.Length - 1] && (names.Length == 1 ? made.transform.parent == go.transform : made.transform.IsChildOf(go.transform) && made != go) && !target.transform.IsChildOf(made.transform))
 				{
 					Object.DestroyImmediate(made, true);
 				}
@@ -311,6 +334,27 @@ namespace UnityEngine
 					value = list ? Activator.CreateInstance(info.FieldType, items) : items;
 				}
 				info.SetValue(c, value);
+			}
+		}
+
+		// Leaves the object field `field` of the components on go empty, as a scene leaves a field
+		// that its code sets itself (the placeholder child made for it is dropped).
+		private static void UnsetField(GameObject go, string field)
+		{
+			foreach (Component c in go.GetComponents<Component>())
+			{
+				FieldInfo info = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				if (info == null)
+				{
+					continue;
+				}
+				object old = info.GetValue(c);
+				GameObject made = old is GameObject ? (GameObject)old : old is Component ? ((Component)old).gameObject : null;
+				if (made != null && made.m_IsPlaceholder && made.name == field && made.transform.parent == go.transform)
+				{
+					Object.DestroyImmediate(made, true);
+				}
+				info.SetValue(c, null);
 			}
 		}
 

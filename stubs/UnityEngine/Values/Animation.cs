@@ -1,6 +1,6 @@
 // Stand-in for Unity's legacy animation component (UnityEngine.Animation, AnimationState,
 // AnimationClip): nothing is posed, but the play state is kept. A playing state's time advances
-// each frame by Time.deltaTime * speed; a Once/Default state stops (and rewinds) when its time
+// each frame by Time.deltaTime * speed, sending the clip's animation events it passes; a Once/Default state stops (and rewinds) when its time
 // passes the clip's length, so a clip of unknown (zero) length ends at once; Loop, PingPong and
 // ClampForever go on until stopped. A name that has no clip yet gets a blank clip of zero length,
 // as a placeholder would.
@@ -39,8 +39,12 @@ namespace UnityEngine
 		{
 		}
 
-		// Seconds; a blank clip knows none and has zero length.
-		public float length { get { return m_Length; } }
+		// Seconds; a blank clip knows none and has zero length (a prefab's clip gives its own).
+		public float length { get { return m_Length; } internal set { m_Length = value; } }
+
+		// The clip's animation events (a prefab's data): at its time, the playing clip sends the
+		// method, with its parameter (or none), to the components of the Animation's object.
+		internal List<KeyValuePair<float, string[]>> m_Events = new List<KeyValuePair<float, string[]>>();
 
 		public WrapMode wrapMode;
 
@@ -408,6 +412,38 @@ namespace UnityEngine
 			}
 		}
 
+		// Sends the events of the state's clip whose time the state passed this frame (from
+		// `before`, exclusive, to its time now, inclusive; a start at 0 includes 0), as Unity does.
+		private void FireEvents(AnimationState s, float before)
+		{
+			float length = s.length;
+			foreach (KeyValuePair<float, string[]> e in s.clip.m_Events)
+			{
+				// a looping state passes the event once each round
+				float at = e.Key;
+				while (at <= s.time)
+				{
+					if (at > before || (at == 0f && before == 0f))
+					{
+						if (e.Value.Length > 1)
+						{
+							int number;
+							SendMessage(e.Value[0], int.TryParse(e.Value[1], out number) ? (object)number : e.Value[1], SendMessageOptions.DontRequireReceiver);
+						}
+						else
+						{
+							SendMessage(e.Value[0], SendMessageOptions.DontRequireReceiver);
+						}
+					}
+					if (length <= 0f || !(s.EffectiveWrapMode == WrapMode.Loop))
+					{
+						break;
+					}
+					at += length;
+				}
+			}
+		}
+
 		// The engine's frame: advance the playing states, end the finished ones, start queued ones.
 		private void Update()
 		{
@@ -418,7 +454,9 @@ namespace UnityEngine
 				{
 					continue;
 				}
+				float before = s.time;
 				s.time += dt * s.speed;
+				FireEvents(s, before);
 				if (!s.Running)
 				{
 					StopState(s);
