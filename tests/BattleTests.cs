@@ -18,7 +18,7 @@ public class BattleTests
 			string battle = s.Substring(s.LastIndexOf("work_battle"));
 			// the level's managers, the battle's own panels and the quest's stage
 			Assert.Contains("battle_manager", battle);
-			Assert.Contains("panel_result_manager", battle);
+			Assert.Contains("damage_manager", battle);
 			Assert.Contains("panel_battle_gui", s);
 			Assert.Contains("bg_3002(Clone)", battle);
 			// the party is made: the player's ship (the captain's) and the party's three units

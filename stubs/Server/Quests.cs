@@ -440,7 +440,91 @@ public static class QuestBattle
 			// quest that was sortied
 			int qid = GameCalls.Number(form, "qid");
 			return qid == 0 || player.played_quests.Contains(qid) || player.cleared_quests.Contains(qid) ? GameCalls.Ok() : GameCalls.Error("quest not sortied");
+		case "game/QuestResult.do":
+			return Result(player, form, players);
 		}
 		return null;
+	}
+
+	// GameQuestResultResponse: the end of a sortied quest (rslt 1 won, 0 lost). A win gives the
+	// player the quest's exp (ten a stamina point) and money (a hundred a quest level), the drops
+	// the battle picked up (prize: the drop ids of QuestPlay's drop_list, from the quest_drop row)
+	// and, on the first clear, the quest's prize; the quest counts as cleared.
+	private static Dictionary<string, object> Result(Player player, Dictionary<string, string> form, Players players)
+	{
+		int qid = GameCalls.Number(form, "qid");
+		JsonElement? found = Quests.Quest(qid);
+		if (found == null || !(player.played_quests.Contains(qid) || player.cleared_quests.Contains(qid)))
+		{
+			return GameCalls.Error("quest not sortied");
+		}
+		JsonElement quest = found.Value;
+		bool won = GameCalls.Number(form, "rslt") == 1;
+		int beforeExp = player.exp, beforeGold = Items.Count(player, Items.Gold);
+		List<object> drops = new List<object>();
+		List<object> clear = new List<object>();
+		int exp = 0, gold = 0;
+		if (won)
+		{
+			exp = BaseData.Int(quest, "stamina") * 10;
+			gold = BaseData.Int(quest, "lv") * 100;
+			player.exp += exp;
+			Items.AddItem(player, Items.Gold, gold);
+			JsonElement dropRow = BaseData.Table("quest_drop").FirstOrDefault(d => d.GetProperty("i")[0].GetInt32() == qid);
+			foreach (string id in GameCalls.Field(form, "prize").Split(',', StringSplitOptions.RemoveEmptyEntries))
+			{
+				int slot = int.Parse(id) - 1;
+				if (dropRow.ValueKind != JsonValueKind.Object || slot < 0 || slot > 3)
+				{
+					continue;
+				}
+				int[] i = dropRow.GetProperty("i").EnumerateArray().Select(v => v.GetInt32()).ToArray();
+				int box = i[1 + slot * 4], type = i[2 + slot * 4], pid = i[3 + slot * 4], num = i[4 + slot * 4];
+				Give(player, type, pid, num);
+				drops.Add(new Dictionary<string, object> { { "drop_id", slot + 1 }, { "type", type }, { "id", pid }, { "num", num }, { "box_type", box } });
+			}
+			if (!player.cleared_quests.Contains(qid))
+			{
+				player.cleared_quests.Add(qid);
+				player.played_quests.Remove(qid);
+				Give(player, BaseData.Int(quest, "prize_type"), BaseData.Int(quest, "prize_id"), BaseData.Int(quest, "prize_num"));
+				clear.Add(new Dictionary<string, object> { { "type", BaseData.Int(quest, "prize_type") }, { "id", BaseData.Int(quest, "prize_id") }, { "num", BaseData.Int(quest, "prize_num") } });
+			}
+			players.Save();
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["exp"] = exp;
+		reply["gold"] = gold;
+		reply["before_exp"] = beforeExp;
+		reply["after_exp"] = player.exp;
+		reply["before_gold"] = beforeGold;
+		reply["after_gold"] = Items.Count(player, Items.Gold);
+		reply["next_id_list"] = new int[0];
+		reply["card"] = new object[0];
+		reply["drop"] = drops;
+		reply["comp"] = new object[0];
+		reply["clear"] = clear;
+		reply["bonus"] = new object[0];
+		return reply;
+	}
+
+	// A prize (1 unit card, 6 item, 7 cp) into the saved player.
+	private static void Give(Player player, int type, int id, int num)
+	{
+		if (type == Items.PrizeUnit)
+		{
+			for (int n = 0; n < num; n++)
+			{
+				player.cards.Add(new OwnedCard { uniq_id = player.next_uid++, type = Units.CardTypeUnit, bid = id });
+			}
+		}
+		else if (type == Items.PrizeItem)
+		{
+			Items.AddItem(player, id, num);
+		}
+		else if (type == Items.PrizeCp)
+		{
+			player.cp_free += num;
+		}
 	}
 }
