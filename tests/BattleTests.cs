@@ -9,6 +9,26 @@ public class BattleTests
 	// the sortie of `Highway Entrance` (the party window opens at once with no supporters)
 	const string Sortie = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0001;wait 3;tap " + Episodes + "/0001/grid/0002/selectBtn;wait 20;tap " + Root + "/panel_user_party_window/m_btnSetOff;wait 30;";
 
+	// the sortie of `Outskirts` (City Line's second quest, cleared before, stamina 3, level 2) with
+	// the battle's auto button on
+	const string Auto = "tap " + Root + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;";
+	const string Outskirts = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0002;wait 3;tap " + Episodes + "/0002/grid/0001/selectBtn;wait 20;tap " + Root + "/panel_user_party_window/m_btnSetOff;wait 40;" + Auto;
+
+	[Fact]
+	public void TheAutoBattleIsWonAndTheResultAddsTheQuestsExpAndMoney()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + Outskirts + "wait 20;show;wait 130;show");
+			// during the battle: the units fight, the damage figures over their gauges
+			Assert.Contains("_damageTxt label=", s);
+			// the win: the result panel's win logo; the result call gave 3 x 10 exp and 2 x 100 money
+			Assert.Contains("resultPanelList_0", s.Substring(s.LastIndexOf("waited 130")));
+			Assert.Contains("\"exp\": 1130", run.Saved);
+			Assert.Contains("\"10\": 50200", run.Saved);
+		}
+	}
+
 	[Fact]
 	public void TheBattleLevelLoadsWithItsManagersSpendsTheSortiesStaminaAndMakesThePartyAndTheFirstWave()
 	{
