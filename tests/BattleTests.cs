@@ -30,6 +30,20 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void ABattleAgainstStrongerEnemiesIsLostAndOffersContinueOrGiveUp()
+	{
+		using (GameRun run = new GameRun())
+		{
+			// Ambush (City Line's first quest): two enemies of 60000 hp sink the party's ship
+			string s = run.Play(GameRun.MyPage + Outskirts.Replace("/0002/grid/0001/", "/0002/grid/0000/") + "wait 140;show");
+			string end = s.Substring(s.LastIndexOf("waited 140"));
+			Assert.Contains("panel_continue_select", end);
+			Assert.Contains("m_labelLeft label=\"BATTLE_DEAD_BUTTON_GIVE_UP\"", end);
+			Assert.Contains("\"exp\": 1100", run.Saved);
+		}
+	}
+
+	[Fact]
 	public void TheBattleLevelLoadsWithItsManagersSpendsTheSortiesStaminaAndMakesThePartyAndTheFirstWave()
 	{
 		using (GameRun run = new GameRun())
