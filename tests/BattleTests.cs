@@ -9,6 +9,40 @@ public class BattleTests
 	// the sortie of `Highway Entrance` (the party window opens at once with no supporters)
 	const string Sortie = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0001;wait 3;tap " + Episodes + "/0001/grid/0002/selectBtn;wait 20;tap " + Root + "/panel_user_party_window/m_btnSetOff;wait 30;";
 
+	// the sortie of `Outskirts` (City Line's second quest, cleared before, stamina 3, level 2) with
+	// the battle's auto button on
+	const string Auto = "tap " + Root + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;";
+	const string Outskirts = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0002;wait 3;tap " + Episodes + "/0002/grid/0001/selectBtn;wait 20;tap " + Root + "/panel_user_party_window/m_btnSetOff;wait 40;" + Auto;
+
+	[Fact]
+	public void TheAutoBattleIsWonAndTheResultAddsTheQuestsExpAndMoney()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + Outskirts + "wait 20;show;wait 130;show");
+			// during the battle: the units fight, the damage figures over their gauges
+			Assert.Contains("_damageTxt label=", s);
+			// the win: the result panel's win logo; the result call gave 3 x 10 exp and 2 x 100 money
+			Assert.Contains("resultPanelList_0", s.Substring(s.LastIndexOf("waited 130")));
+			Assert.Contains("\"exp\": 1130", run.Saved);
+			Assert.Contains("\"10\": 50200", run.Saved);
+		}
+	}
+
+	[Fact]
+	public void ABattleAgainstStrongerEnemiesIsLostAndOffersContinueOrGiveUp()
+	{
+		using (GameRun run = new GameRun())
+		{
+			// Ambush (City Line's first quest): two enemies of 60000 hp sink the party's ship
+			string s = run.Play(GameRun.MyPage + Outskirts.Replace("/0002/grid/0001/", "/0002/grid/0000/") + "wait 140;show");
+			string end = s.Substring(s.LastIndexOf("waited 140"));
+			Assert.Contains("panel_continue_select", end);
+			Assert.Contains("m_labelLeft label=\"BATTLE_DEAD_BUTTON_GIVE_UP\"", end);
+			Assert.Contains("\"exp\": 1100", run.Saved);
+		}
+	}
+
 	[Fact]
 	public void TheBattleLevelLoadsWithItsManagersSpendsTheSortiesStaminaAndMakesThePartyAndTheFirstWave()
 	{
@@ -18,7 +52,7 @@ public class BattleTests
 			string battle = s.Substring(s.LastIndexOf("work_battle"));
 			// the level's managers, the battle's own panels and the quest's stage
 			Assert.Contains("battle_manager", battle);
-			Assert.Contains("panel_result_manager", battle);
+			Assert.Contains("damage_manager", battle);
 			Assert.Contains("panel_battle_gui", s);
 			Assert.Contains("bg_3002(Clone)", battle);
 			// the party is made: the player's ship (the captain's) and the party's three units
