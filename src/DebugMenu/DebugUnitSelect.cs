@@ -519,17 +519,16 @@ namespace DebugMenu
 		}
 
 		/// <summary>
-		/// Load state machine. Each frame advances one step: MasterLoad, then CreateSkill, then
-		/// MasterSelect. MasterSelect calls initializeBaseData, which moves on to GameRuleSelect.
+		/// Load state machine. Each frame advances one step: MasterLoad, MasterLoadWait until the
+		/// base data is in, then CreateSkill, then MasterSelect. MasterSelect calls initializeBaseData, which moves on to GameRuleSelect.
 		/// </summary>
 		void Update()
 		{
 			switch(dispMode)
 			{
 			case Mode.MasterLoad:			loadBaseData();			break;
-			// MasterLoadWait is never entered by loadBaseData, which jumps straight to
-			// CreateSkill. This case only passes through.
-			case Mode.MasterLoadWait:		dispMode = Mode.CreateSkill;			break;
+			// loadBaseData has started the base data scene: wait for its last table.
+			case Mode.MasterLoadWait:		if (m_BaseDataFirstMain.IsCompleted) dispMode = Mode.CreateSkill;			break;
 			case Mode.CreateSkill:
 				// The finisher dictionaries and stageDic must be built before the filter and the
 				// enemy waves, because both are constructed from them.
@@ -3163,7 +3162,8 @@ namespace DebugMenu
 
 		void loadBaseData()
 		{
-			dispMode = Mode.CreateSkill;
+			m_BaseDataFirstMain = SceneManager.LoadAdditive(SceneManager.SceneList.BaseData).GetComponent<BaseDataConnectMain>();
+			dispMode = Mode.MasterLoadWait;
 		}
 
 		void loadBaseDataSecond()
