@@ -62,4 +62,30 @@ public class DebugTests
 			Assert.Contains("m_message label=\"登録されていない背景IDです。\"", unknown);
 		}
 	}
+
+	[Fact]
+	public void CharaSelectLoadsTheMasterDataAndSendsTheChosenPartyToBattleDownload()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			string s = run.Play("wait 10;tap gui/1;wait 1;show;tap gui/10;wait 1;show;tap gui/60;wait 1;tap gui/74;wait 1;tap gui/27;wait 10;show", boot: "debug_chara_select");
+			Assert.Contains("gui/22 Label \"※ユニットを選択してください\"", s);
+			Assert.Contains("gui/60 Button \"10000001【", s);
+			Assert.Contains("gui/70 Button \"10000006【", s);
+			Assert.Contains("\n  battle_download", s);
+		}
+	}
+
+	[Fact]
+	public void DramaDebugListsTheDramasOfTheServer()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			string s = run.Play("wait 8;show", boot: "drama_debug");
+			Assert.Contains("gui/3 Button \"[15100000] Briefing\"", s);
+			Assert.Contains("gui/4 Button \"[15300001] Unit Trial\"", s);
+		}
+	}
 }

@@ -84,6 +84,11 @@ public class GameCalls
 		{
 			return account;
 		}
+		Dictionary<string, object> debug = DebugCalls.Call(call, form);
+		if (debug != null)
+		{
+			return debug;
+		}
 		Player current = players.Find(session);
 		if (current == null)
 		{
