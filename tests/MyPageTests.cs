@@ -39,7 +39,7 @@ public class MyPageTests
 	}
 
 	// The scroll banner and the telop from the banner and telop rows: the banners after the first
-	// (four, doubled to loop), the telops in turn (each scrolls by in 20 s), the badges (a friend
+	// (five, too many to be doubled for the loop), the telops in turn (each scrolls by in 20 s), the badges (a friend
 	// gasha draw a 200 friend coins; the presents in the box; the status missions reached); a tap
 	// on a banner goes where the banner says (the notice web view) and the stand-in keeps the tap.
 	[Fact]
@@ -50,7 +50,7 @@ public class MyPageTests
 			string s = run.Play(GameRun.MyPage + "show;tap " + GameRun.Root + "/my_page_scroll_banner/grid/0000;wait 10;show;wait 10;show");
 			int second = s.LastIndexOf("asset_bundle_manager");
 			Assert.Contains("telopMessage label=\"Welcome back, pilot\"", s);
-			Assert.Contains("grid\n          0000 texture=\n          0001 texture=\n          0002 texture=\n          0003 texture=\n          0004 texture=\n          0005 texture=\n          0006 texture=\n          0007 texture=\n", s);
+			Assert.Contains("grid\n          0000 texture=\n          0001 texture=\n          0002 texture=\n          0003 texture=\n          0004 texture=\n        scrollPanel", s);
 			Assert.Contains("panel_login_news\n          title label=\"MYPAGE_NOTIFICATION\"", s.Substring(second));
 			Assert.Contains("telopMessage label=\"Campaigns run this week\"", s);
 			Assert.Contains("gashaNotificationInfo\n          obj\n          label label=\"6\"", s);
