@@ -12,6 +12,8 @@ public class BattleTests
 	// the sortie of `Outskirts` (City Line's second quest, cleared before, stamina 3, level 2) with
 	// the battle's auto button on
 	const string Auto = "tap " + Root + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;";
+	const string Result = "tap " + Root + "/panel_result/resultPanelList_";
+	const string Dialog = Root + "/dialog_panel/";
 	const string Outskirts = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0002;wait 3;tap " + Episodes + "/0002/grid/0001/selectBtn;wait 20;tap " + Root + "/panel_user_party_window/m_btnSetOff;wait 40;" + Auto;
 
 	[Fact]
@@ -19,13 +21,23 @@ public class BattleTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + Outskirts + "wait 20;show;wait 130;show");
+			string s = run.Play(GameRun.MyPage + Outskirts + "wait 20;show;wait 130;show;" + Result + "0;wait 5;show;" + Result + "1;wait 5;show;" + Result + "3/okBtn;wait 5;show;" + Result + "5/okButton;wait 60;show");
 			// during the battle: the units fight, the damage figures over their gauges
 			Assert.Contains("_damageTxt label=", s);
 			// the win: the result panel's win logo; the result call gave 3 x 10 exp and 2 x 100 money
 			Assert.Contains("resultPanelList_0", s.Substring(s.LastIndexOf("waited 130")));
 			Assert.Contains("\"exp\": 1130", run.Saved);
 			Assert.Contains("\"10\": 50200", run.Saved);
+			// its taps: the rank panel, the exp panel, the items panel with the picked-up drops
+			string[] shows = s.Split("waited 5\n");
+			Assert.Contains("resultPanelList_1", shows[shows.Length - 3]);
+			Assert.Contains("txtGetExp label=\"30\"", shows[shows.Length - 2]);
+			Assert.Contains("txt_num_name label=\"Guard\"", shows[shows.Length - 1]);
+			// and the battle returns to the menus (return_menu): the quest's party window again
+			string back = s.Substring(s.LastIndexOf("waited 60"));
+			Assert.Contains("team_confirmation", back);
+			Assert.Contains("m_txtStory label=\"Outskirts\"", back);
+			Assert.DoesNotContain("work_battle", back);
 		}
 	}
 
@@ -35,10 +47,19 @@ public class BattleTests
 		using (GameRun run = new GameRun())
 		{
 			// Ambush (City Line's first quest): two enemies of 60000 hp sink the party's ship
-			string s = run.Play(GameRun.MyPage + Outskirts.Replace("/0002/grid/0001/", "/0002/grid/0000/") + "wait 140;show");
+			// then gives up: the continue window's give-up, its two confirmations and the game over
+			string s = run.Play(GameRun.MyPage + Outskirts.Replace("/0002/grid/0001/", "/0002/grid/0000/") + "wait 140;show;tap " + Dialog + "panel_continue_select/m_buttonLeftEvent;wait 3;show;tap " + Dialog + "common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 3;show;tap " + Dialog + "common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 5;show;" + Result + "6;wait 60;show");
 			string end = s.Substring(s.LastIndexOf("waited 140"));
 			Assert.Contains("panel_continue_select", end);
 			Assert.Contains("m_labelLeft label=\"BATTLE_DEAD_BUTTON_GIVE_UP\"", end);
+			string[] shows = end.Split("waited 3\n");
+			Assert.Contains("m_caption label=\"BATTLE_GIVE_UP_TITLE_1\"", shows[1]);
+			Assert.Contains("m_caption label=\"BATTLE_GIVE_UP_TITLE_2\"", shows[2]);
+			Assert.Contains("resultPanelList_6", end.Substring(end.LastIndexOf("waited 5\n")));
+			// the game over's tap returns to the menus: the quest's party window again
+			string back = s.Substring(s.LastIndexOf("waited 60"));
+			Assert.Contains("m_txtStory label=\"Ambush\"", back);
+			Assert.DoesNotContain("work_battle", back);
 			Assert.Contains("\"exp\": 1100", run.Saved);
 		}
 	}
