@@ -24,7 +24,6 @@ public class VPartsReinforceMain : SingletonBase<VPartsReinforceMain>
 	private Action OnEndScene;
 	private Action OnLeaveScene;
 	private VPartsReinforceView view;
-	private VPartsReinforceView.ACTION lastAction = VPartsReinforceView.ACTION.INVALID;
 	private bool isEnded = false;
 
 	/// <summary>
@@ -51,26 +50,27 @@ public class VPartsReinforceMain : SingletonBase<VPartsReinforceMain>
 		}
 		view.OnAction = (action) =>
 		{
-			lastAction = action;
 			if (action == VPartsReinforceView.ACTION.CLOSED)
 			{
 				ExitScene();
 			}
 		};
-		view.Init(ReinforceParts, null, false);
+		// the estimate (ArenaPartsStrengthSelect) gives the cost, success rate and next figures
+		new VPartsSelectEnhanceLevel.VPartsEnhanceConecter().RequestStrengthSelect(ReinforceParts.uniq_id, (estimate) =>
+		{
+			view.Init(ReinforceParts, estimate, false);
+		});
 		view.Open();
 	}
 
 	/// <summary>
-	/// Waits until the view reports its next action (a tap on one of its buttons, or its close).
+	/// Run by the view once a reinforcement's results are drawn: gives the view (disabled while they
+	/// play) back to the player's taps.
 	/// </summary>
 	public IEnumerator WaitTap()
 	{
-		lastAction = VPartsReinforceView.ACTION.INVALID;
-		while (lastAction == VPartsReinforceView.ACTION.INVALID)
-		{
-			yield return null;
-		}
+		yield return null;
+		view.SetEnable(true);
 	}
 
 	private void ExitScene()

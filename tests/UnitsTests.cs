@@ -172,4 +172,32 @@ public class UnitsTests
 			Assert.Contains("\"uniq_id\": 101,\n        \"type\": 0,\n        \"bid\": 10000003,\n        \"exp\": 900,\n        \"limit\": 0,\n        \"is_lock\": 1,", run.Saved);
 		}
 	}
+
+	// the belongings' V-part tab (the sixth), the Attack Core's detail (second row) and its reinforce button
+	const string VParts = "tap " + R + "/panel_my_page/launcherBtn;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;tap " + R + "/panel_belongs_list/tabInfoList_5/tabBtn;wait 5;tap " + R + "/panel_belongs_list/vpartsListView/panel/m_Grid/0001/btnView;wait 3;tap " + R + "/panel_vparts_detail_win/btn_enforce;wait 5;";
+	const string VPartsView = "scene_manager/m_AdditiveSceneObject/vparts_reinforce/view";
+
+	[Fact]
+	public void VPartsReinforceRaisesThePartToTheChosenLevelAndSpendsMoney()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + VParts + "show;tap " + VPartsView + "/btnExecConReinforce;wait 3;tap " + R + "/panel_vparts_level_select/selectBtn;wait 30;show;tap " + VPartsView + "/windowBase/m_BtnClose;wait 5;show");
+			string[] shows = s.Split("waited 5\n");
+			string before = s.Substring(0, s.IndexOf("tapped\nwaited 3\ntapped\nwaited 30"));
+			Assert.Contains("vparts_reinforce", before);
+			Assert.Contains("txtGoldCost label=\"100\"", before);
+			Assert.Contains("txtGoldOwned label=\"50000\"", before);
+			// level 1 to 15: 100 a level times the level, 10500 in all
+			string result = s.Substring(s.IndexOf("waited 30"), s.LastIndexOf("tapped") - s.IndexOf("waited 30"));
+			Assert.Contains("txtGoldOwned label=\"39500\"", result);
+			Assert.Contains("txtLv label=\"15\"", result);
+			// closed: the detail window shows the new level and no reinforce button
+			string closed = s.Substring(s.LastIndexOf("tapped"));
+			Assert.DoesNotContain("vparts_reinforce", closed);
+			Assert.Contains("panel_vparts_detail_win\n        view\n          vpartsContainer\n            iconVParts\n              txtLv label=\"15\"", closed);
+			Assert.Contains("\"uniq_id\": 501,\n        \"id\": 5000001,\n        \"lv\": 15,", run.Saved);
+			Assert.Contains("\"10\": 39500", run.Saved);
+		}
+	}
 }

@@ -31,6 +31,7 @@ public class Player
 	public List<OwnedParts> parts { get; set; }
 	public long next_uid { get; set; }
 	public List<int> album { get; set; }
+	public List<OwnedVParts> vparts { get; set; }
 
 	// QUESTS group: the story quests cleared (status 1 in the quest list) and those started but not
 	// cleared (status 0); the quest after the last cleared one is open (status -1).
@@ -195,6 +196,7 @@ public class Players
 			main_party = 0,
 			pilot_chips = Units.StartingPilotChips(),
 			parts = Units.StartingParts(),
+			vparts = Units.StartingVParts(),
 			next_uid = 1000,
 			// QUESTS group: past the tutorial's quests (episode 1) and the whole of episode 2
 			cleared_quests = new List<int> { 15100001, 15100002, 15100003, 15100004, 15100005 },

@@ -50,6 +50,17 @@ public class OwnedParts
 	public int is_lock { get; set; }
 }
 
+// A V-part (arena part) the player owns, at level lv (1 to 15), on the unit card unit_id (0: on none);
+// its figures follow from its arena_parts row and its level (Units.VPartsFigures).
+public class OwnedVParts
+{
+	public long uniq_id { get; set; }
+	public int id { get; set; }
+	public int lv { get; set; }
+	public long unit_id { get; set; }
+	public int is_lock { get; set; }
+}
+
 public static class Units
 {
 	public const int CardTypeUnit = 0;
@@ -110,6 +121,16 @@ public static class Units
 			new OwnedParts { uniq_id = 401, id = 3000001 },
 			new OwnedParts { uniq_id = 402, id = 3000002 },
 			new OwnedParts { uniq_id = 403, id = 3000003 },
+		};
+	}
+
+	// Two V-parts, on no unit: an Attack Core at level 1 and a Guard Core at level 4 (one sub slot open).
+	public static List<OwnedVParts> StartingVParts()
+	{
+		return new List<OwnedVParts>
+		{
+			new OwnedVParts { uniq_id = 501, id = 5000001, lv = 1 },
+			new OwnedVParts { uniq_id = 502, id = 5000002, lv = 4 },
 		};
 	}
 
@@ -475,6 +496,76 @@ public static class Units
 			locked["is_lock"] = card.is_lock;
 			return locked;
 		}
+		case "game/InventoryArenaPartsList.do":
+			// GameInventoryArenaPartsListResponse: the player's V-parts (no campaign runs)
+			Dictionary<string, object> vparts = GameCalls.Ok();
+			vparts["list"] = player.vparts.Select(part => (object)VParts(player, part)).ToArray();
+			vparts["c_list"] = new object[0];
+			return vparts;
+		case "game/ArenaPartsStrengthSelect.do":
+		case "game/ArenaPartsStrengthExec.do":
+		{
+			// GameArenaPartsStrengthSelectResponse: the part's figures now, its main figure at the next
+			// level, the cost and success rate of the next level and the player's money.
+			// GameArenaPartsStrengthExecResponse: the part reinforced level by level up to lv (at most
+			// 15) while the money lasts (err 1 when it ran out, 2 when lv is past 15), a step each.
+			long uid;
+			long.TryParse(GameCalls.Field(form, "id"), out uid);
+			OwnedVParts part = player.vparts.FirstOrDefault(p => p.uniq_id == uid);
+			if (part == null)
+			{
+				return GameCalls.Error("no such parts");
+			}
+			JsonElement row = BaseData.Table("arena_parts").First(r => BaseData.Int(r, "id") == part.id);
+			Dictionary<string, object> reply = GameCalls.Ok();
+			if (call == "game/ArenaPartsStrengthSelect.do")
+			{
+				Dictionary<string, object> now = VPartsFigures(row, part.lv);
+				foreach (string key in new[] { "m_val", "s1_type", "s1_val", "s2_type", "s2_val", "s3_type", "s3_val", "s4_type", "s4_val" })
+				{
+					reply[key] = now[key];
+				}
+				reply["m_type"] = BaseData.Int(row, "m_type");
+				reply["m_up_val"] = VPartsFigures(row, Math.Min(part.lv + 1, VPartsMaxLevel))["m_val"];
+				reply["s_flg"] = 0;
+				reply["prob"] = reply["cpn_prob"] = VPartsProb(part.lv);
+				reply["cp_prob"] = reply["cpn_cp_prob"] = 100;
+				reply["gold"] = Items.Count(player, Items.Gold);
+				reply["n_gold"] = reply["cpn_n_gold"] = BaseData.Int(row, "e_gold") * part.lv;
+				reply["c_list"] = new object[0];
+				reply["cp_use"] = 0;
+				return reply;
+			}
+			int target = GameCalls.Number(form, "lv");
+			List<object> steps = new List<object>();
+			int err = target > VPartsMaxLevel ? 2 : 0;
+			while (part.lv < Math.Min(target, VPartsMaxLevel))
+			{
+				int cost = BaseData.Int(row, "e_gold") * part.lv;
+				if (Items.Count(player, Items.Gold) < cost)
+				{
+					err = 1;
+					break;
+				}
+				Items.AddItem(player, Items.Gold, -cost);
+				Dictionary<string, object> step = VPartsFigures(row, part.lv + 1);
+				step["idx"] = steps.Count;
+				step["flg"] = 1;
+				step["use_gold"] = cost;
+				step["prob"] = VPartsProb(part.lv) * 100;
+				step["cp_prob"] = 10000;
+				part.lv++;
+				steps.Add(step);
+			}
+			players.Save();
+			OwnedCard on = player.cards.FirstOrDefault(c => c.uniq_id == part.unit_id);
+			reply["lvup"] = steps.Count;
+			reply["gold"] = Items.Count(player, Items.Gold);
+			reply["unit"] = on != null ? Card(player, on) : new Dictionary<string, object>();
+			reply["list"] = steps.ToArray();
+			reply["err"] = err;
+			return reply;
+		}
 		case "game/UserCardList.do":
 			// GameUserCardListResponse: the player's unit and reinforce cards
 			Dictionary<string, object> cards = GameCalls.Ok();
@@ -695,5 +786,61 @@ public static class Units
 	public static object[] PilotChips(Player player)
 	{
 		return player.pilot_chips.Select(chip => (object)PilotChip(player, chip)).ToArray();
+	}
+
+	public const int VPartsMaxLevel = 15;
+
+	// The success rate (percent) of reinforcing a V-part of level lv: 5 less a level, at least 30.
+	// The stand-in's reinforcements always succeed.
+	private static int VPartsProb(int lv)
+	{
+		return Math.Max(100 - 5 * (lv - 1), 30);
+	}
+
+	// A V-part's figures at level lv: the main figure m_val + m_up a level past the first, and sub
+	// slot k (types s_type, s_type + 1, ...) open from level 3 + 2k at 5 + k, doubled from level 12.
+	public static Dictionary<string, object> VPartsFigures(JsonElement row, int lv)
+	{
+		Dictionary<string, object> figures = new Dictionary<string, object>();
+		figures["lv"] = lv;
+		figures["m_val"] = row.GetProperty("m_val").GetDouble() + row.GetProperty("m_up").GetDouble() * (lv - 1);
+		for (int k = 0; k < 4; k++)
+		{
+			bool open = lv >= 3 + 2 * k;
+			figures["s" + (k + 1) + "_type"] = open ? BaseData.Int(row, "s_type") + k : 0;
+			figures["s" + (k + 1) + "_val"] = open ? (5.0 + k) * (lv >= 12 ? 2 : 1) : 0.0;
+		}
+		return figures;
+	}
+
+	// SSvInventoryArenaParts: a V-part the player owns with its figures at its level
+	public static Dictionary<string, object> VParts(Player player, OwnedVParts part)
+	{
+		JsonElement row = BaseData.Table("arena_parts").First(r => BaseData.Int(r, "id") == part.id);
+		Dictionary<string, object> figures = VPartsFigures(row, part.lv);
+		OwnedCard unit = player.cards.FirstOrDefault(card => card.uniq_id == part.unit_id);
+		return new Dictionary<string, object>
+		{
+			{ "uniq_id", part.uniq_id },
+			{ "id", part.id },
+			{ "name", row.GetProperty("name").GetString() },
+			{ "lv", part.lv },
+			{ "unit_id", part.unit_id },
+			{ "unit_bid", unit != null ? unit.bid : 0 },
+			{ "is_lock", part.is_lock },
+			{ "equip", BaseData.Int(row, "equip") },
+			{ "rarity", BaseData.Int(row, "rarity") },
+			{ "attr", BaseData.Int(row, "attr") },
+			{ "a_num", 0 },
+			{ "a_type", 0 },
+			{ "a_val", 0.0 },
+			{ "m_type", BaseData.Int(row, "m_type") },
+			{ "m_val", figures["m_val"] },
+			{ "s_gold", BaseData.Int(row, "sell_gold") },
+			{ "e_gold", BaseData.Int(row, "e_gold") * part.lv },
+			{ "sub", Enumerable.Range(1, 4).Where(k => (int)figures["s" + k + "_type"] != 0)
+				.Select(k => (object)new Dictionary<string, object> { { "s_type", figures["s" + k + "_type"] }, { "s_val", figures["s" + k + "_val"] } }).ToArray() },
+			{ "set_lv", BaseData.Int(row, "set_lv") },
+		};
 	}
 }
