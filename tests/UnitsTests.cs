@@ -200,4 +200,25 @@ public class UnitsTests
 			Assert.Contains("\"10\": 39500", run.Saved);
 		}
 	}
+
+	[Fact]
+	public void SortWindowSortsTheUnitCardsByLevel()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string sort = "tap " + R + "/panel_belongs_list/sortBtn;wait 5;";
+			string win = R + "/panel_unitmenu_sortie";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/launcherBtn;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;" + sort + "show;tap " + win + "/btnExec;wait 5;show;" + sort + "tap " + win + "/sortGroup_0/btnRev;tap " + win + "/btnExec;wait 5;show");
+			string[] shows = s.Split("waited 5\nadjust_heaven_app");
+			Assert.Contains("panel_unitmenu_sortie", shows[1]);
+			Assert.Contains("label label=\"UNIT_SORT_WIN_DETAIL_RARITY_HIGH\"", shows[1]);
+			// the level item, high first: the level-10 Striker leads, then 8, 5, 1
+			Assert.Contains("sortName label=\"UNIT_SORT_WIN_DETAIL_LV_HIGH\"", shows[2]);
+			Assert.Matches("Lv\\.10\"[\\s\\S]*Lv\\.8\"[\\s\\S]*Lv\\.5\"[\\s\\S]*Lv\\.1\"", shows[2]);
+			Assert.DoesNotContain("panel_unitmenu_sortie", shows[2]);
+			// turned over: low first
+			Assert.Contains("sortName label=\"UNIT_SORT_WIN_DETAIL_LV_LOW\"", shows[3]);
+			Assert.Matches("Lv\\.1\"[\\s\\S]*Lv\\.5\"[\\s\\S]*Lv\\.8\"[\\s\\S]*Lv\\.10\"", shows[3]);
+		}
+	}
 }

@@ -43,6 +43,9 @@
 //                                 a.b names the array b in the [Serializable] class field a
 //   array: <field> <count> children   the same with count placeholder children of the object
 //                                 (field_0, field_1, ...), as a prefab's list of its own parts
+//   value: <field> <value>        the number, flag, text or enum field of that name on the object's
+//                                 components gets the value, as a prefab keeps its settings; a.0.b
+//                                 names the field b of element 0 of the list or array a
 // The root is named after the file and is a placeholder: everything under it comes from
 // placeholders (see Engine: Find creates the children it names, GetComponent adds the component,
 // null [SerializeField]/public fields get placeholder children).
@@ -265,6 +268,10 @@ namespace UnityEngine
 					string[] words = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 					FillArray(go, words[0], int.Parse(words[1]), words.Length > 2 && words[2] == "children");
 					break;
+				case "value":
+					string[] setting = value.Split(new char[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+					SetValue(go, setting[0], setting.Length > 1 ? setting[1] : string.Empty);
+					break;
 				default:
 					Debug.LogWarning(file + ": unknown entry '" + field + "'");
 					break;
@@ -311,6 +318,38 @@ namespace UnityEngine
 					value = list ? Activator.CreateInstance(info.FieldType, items) : items;
 				}
 				info.SetValue(c, value);
+			}
+		}
+
+		// Sets the plain field at `path` (field, or list.index.field ...) of each component on go that
+		// has it to `text` read as the field's type.
+		private static void SetValue(GameObject go, string path, string text)
+		{
+			string[] parts = path.Split('.');
+			foreach (Component c in go.GetComponents<Component>())
+			{
+				object target = c;
+				FieldInfo info = null;
+				for (int i = 0; target != null; i++)
+				{
+					int index;
+					if (int.TryParse(parts[i], out index))
+					{
+						target = ((System.Collections.IList)target)[index];
+						continue;
+					}
+					info = target.GetType().GetField(parts[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+					if (info == null || i == parts.Length - 1)
+					{
+						break;
+					}
+					target = info.GetValue(target);
+				}
+				if (target != null && info != null)
+				{
+					Type type = info.FieldType;
+					info.SetValue(target, type.IsEnum ? Enum.Parse(type, text) : type == typeof(string) ? text : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture));
+				}
 			}
 		}
 
