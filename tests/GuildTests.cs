@@ -163,7 +163,7 @@ public class GuildTests
 			// the attack on Player2: both parties, Player2's from its guild defense (its main party)
 			Assert.Contains("title label=\"PVP_FORMATION_ATK_TITLE\"", shows[3]);
 			Assert.Contains("m_formation_left_0", shows[3]);
-			Assert.Contains("  battle_download", s);
+			Assert.Contains("pvp_battle_manager", shows[4]);
 			JsonElement parties = Player(run, "Player1").GetProperty("arena_parties");
 			Assert.Contains(parties.EnumerateArray(), p => p.GetProperty("type").GetInt32() == 4 && p.GetProperty("u")[0].GetInt64() != 0);
 			Assert.Contains(parties.EnumerateArray(), p => p.GetProperty("type").GetInt32() == 1);
