@@ -5,6 +5,9 @@
 // each open once the one before it is cleared (the player's cleared_quests). The raid event's bosses:
 // one the player found that the player and a rival defeated (its rewards not yet received), and one a
 // rival found that is still alive.
+// The running defeat (gekitai) event: its enemies are the gekitai_detail rows of basedata.json (their
+// gauge worn down by the rivals' made-up damage and the players' battles), with the bonus titles, point
+// rewards, result ranks and skill bonuses of the gekitai_* tables; its battle is fought here (Gekitai).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -74,7 +77,7 @@ public static class Events
 		case "game/QuestSeihaPlay.do":
 			return SeihaPlay(player, GameCalls.Number(form, "qid"), players);
 		}
-		return null;
+		return Gekitai.Call(call, player, form, players);
 	}
 
 	// the raid bosses: boss id, smashed, who found it (0: the player, else a rival's index), the damage
@@ -232,7 +235,7 @@ public static class Events
 	}
 
 	// the event's made-up rivals in the rankings: user id, name, points (the same in each event), leader unit row
-	private static readonly (int uid, string name, int pt, int bid)[] Rivals =
+	internal static readonly (int uid, string name, int pt, int bid)[] Rivals =
 	{
 		(900001, "Rival Ace", 5400, 10000004),
 		(900002, "Rival Lancer", 2600, 10000002),
@@ -240,7 +243,7 @@ public static class Events
 	};
 
 	// st..ed (from 1) of the ranking (rk: the place, rank: the player's rank), or with st 0 the ten places around the player's own
-	private static Dictionary<string, object> Ranking(Player player, Dictionary<string, string> form, Players players, Func<Player, int> points)
+	internal static Dictionary<string, object> Ranking(Player player, Dictionary<string, string> form, Players players, Func<Player, int> points)
 	{
 		var entries = players.All.Select(p => (uid: p.user_id, name: p.name, rk: p.rank, pt: points(p),
 				bid: p.cards != null && p.cards.Count > 0 ? p.cards[0].bid : 0, cuid: p.cards != null && p.cards.Count > 0 ? p.cards[0].uniq_id : 0L))
@@ -284,4 +287,389 @@ public static class Events
 		}).ToList();
 		return reply;
 	}
+}
+
+// The defeat (gekitai) event: one running event (GekitaiId) whose enemies are the gekitai_detail rows.
+// An enemy's gauge is its gauge_max less the rivals' made-up damage (rival_damage) and the players'
+// damage; the player enters the first enemy it fights, and the units lost in a battle come back after the
+// enemy's restart_time. The battle (GekitaiPlay) is fought here, turn by turn:
+//   - the team's units attack with their atk (one and a half for a unit of the enemy's bonus titles),
+//     the enemy answers with its atk times the turn, on the team's hp (the units' hp summed);
+//   - the team's abilities (the skill_gekitai rows of the gekitai_skill_bonus keys "attack",
+//     "deffence", "heal") are on when the team has as many units of their role (1, 2, 3) as the key's
+//     first border: attack a fifth more, half the enemy's attack, the heal's prm1_val each turn's end;
+//   - the pilots' release (skill_gekitai cond1_type 1) once the team's hp is under half: half again
+//     of the attack from the next turn;
+//   - the points are a tenth of the damage, a thousand more for the blow that defeats the enemy; the
+//     result rank is the gekitai_result_rank row of the damage, whose prize (and the point rewards the
+//     enemy's points reach) go to the player's items; as many units are lost (the last of the team) as
+//     the team's hp lost is of its whole, rounded down.
+public static class Gekitai
+{
+	public const int GekitaiId = 1;
+
+	public static Dictionary<string, object> Call(string call, Player player, Dictionary<string, string> form, Players players)
+	{
+		switch (call)
+		{
+		case "game/GekitaiEvent.do":
+		{
+			// GameGekitaiEventResponse: the event and its enemies with the player's standing on each
+			Dictionary<string, object> reply = GameCalls.Ok();
+			reply["event_data"] = Event();
+			reply["detail_list"] = BaseData.Table("gekitai_detail").Select(d => Detail(d, player, players)).ToList();
+			return reply;
+		}
+		case "game/UserGekitaiCardList.do":
+		{
+			// GameUserGekitaiCardListResponse: the player's unit cards with their finishers and which
+			// unit skills (u1..u4) the unit has
+			Dictionary<string, object> reply = GameCalls.Ok();
+			reply["list"] = player.cards.Where(c => c.type == Units.CardTypeUnit).Select(c =>
+			{
+				Dictionary<string, object> card = Units.Card(player, c);
+				JsonElement unit = Unit(c.bid);
+				card["btl_finish"] = BaseData.Int(unit, "skl_f1");
+				for (int i = 1; i <= 4; i++)
+				{
+					card["u" + i + "_flg"] = BaseData.Int(unit, "skl_u" + i) > 0 ? 1 : 0;
+				}
+				card["image"] = string.Empty;
+				card["live2d"] = string.Empty;
+				return card;
+			}).ToList();
+			return reply;
+		}
+		case "game/GekitaiSkillBonus.do":
+		{
+			// GameGekitaiSkillBonusResponse: the skill bonuses by key, each with its borders
+			Dictionary<string, object> reply = GameCalls.Ok();
+			reply["skill_list"] = BaseData.Table("gekitai_skill_bonus").GroupBy(r => r.GetProperty("key_skill").GetString()).Select((g, i) => new Dictionary<string, object>
+			{
+				{ "group_id", i + 1 }, { "key_skill", g.Key },
+				{ "detail_list", g.Select(r => { JsonElement skill = Skill(BaseData.Int(r, "skill_id")); return new Dictionary<string, object>
+					{ { "skill_id", BaseData.Int(r, "skill_id") }, { "border", BaseData.Int(r, "border") }, { "name", skill.GetProperty("name").GetString() },
+					  { "image", string.Empty }, { "icon", skill.GetProperty("icon").GetString() }, { "detail", skill.GetProperty("detail").GetString() } }; }).ToList() },
+			}).ToList();
+			return reply;
+		}
+		}
+		if (!call.StartsWith("game/Gekitai", StringComparison.Ordinal))
+		{
+			return null;
+		}
+		JsonElement detail = BaseData.Table("gekitai_detail").FirstOrDefault(d => BaseData.Int(d, "detail_id") == GameCalls.Number(form, "detail_id"));
+		if (call != "game/GekitaiMissionList.do" && detail.ValueKind != JsonValueKind.Object || GameCalls.Number(form, "gekitai_id") != GekitaiId)
+		{
+			return GameCalls.Refusal("no such enemy of the defeat event");
+		}
+		switch (call)
+		{
+		case "game/GekitaiEventDetail.do":
+		{
+			Dictionary<string, object> reply = GameCalls.Ok();
+			reply["detail_data"] = Detail(detail, player, players);
+			return reply;
+		}
+		case "game/GekitaiEntryBonus.do":
+		{
+			// GameGekitaiEntryBonusResponse: the enemy's bonus titles with their units
+			Dictionary<string, object> reply = GameCalls.Ok();
+			reply["title_list"] = BonusTitles(detail).Select(t => new Dictionary<string, object>
+			{
+				{ "title_id", t },
+				{ "title_name", BaseData.Table("msg_title_base").Where(r => BaseData.Int(r, "id") == t).Select(r => r.GetProperty("title").GetString()).FirstOrDefault() ?? string.Empty },
+				{ "unit_list", BaseData.Table("unit").Where(u => BaseData.Int(u, "title") == t).Select(u => new Dictionary<string, object>
+					{ { "bonus_id", BaseData.Int(u, "id") }, { "rarity", BaseData.Int(u, "rarity") }, { "m_name", u.GetProperty("m_name").GetString() }, { "m_code", u.GetProperty("m_code").GetString() },
+					  { "p_name", u.GetProperty("p_name").GetString() }, { "p_code1", string.Empty } }).ToList() },
+			}).ToList();
+			return reply;
+		}
+		case "game/GekitaiPartySelect.do":
+		{
+			Dictionary<string, object> reply = GameCalls.Ok();
+			reply["unit_info_list"] = Lost(player);
+			return reply;
+		}
+		case "game/GekitaiAutoPartySelect.do":
+		{
+			// GameGekitaiAutoPartySelectResponse: the strongest units that may go (level within the
+			// enemy's limits, not lost), the enemy's bonus titles first, at most unit_max
+			List<int> titles = BonusTitles(detail);
+			Dictionary<string, object> reply = GameCalls.Ok();
+			reply["unit_list"] = Usable(player, detail).OrderByDescending(c => titles.Contains(BaseData.Int(Unit(c.bid), "title")))
+				.ThenByDescending(c => (int)Units.Card(player, c)["total"]).Take(BaseData.Int(detail, "unit_max")).Select(c => c.uniq_id).ToList();
+			return reply;
+		}
+		case "game/GekitaiBattleResultRewardInfo.do":
+		{
+			// GameGekitaiBattleResultRewardInfoResponse: the result ranks by damage and their prizes
+			Dictionary<string, object> reply = GameCalls.Ok();
+			reply["reward_list"] = BaseData.Table("gekitai_result_rank").Select(r => new Dictionary<string, object>
+			{
+				{ "result_rank", BaseData.Int(r, "result_rank") }, { "border_lower", BaseData.Int(r, "border_lower") }, { "border_upper", BaseData.Int(r, "border_upper") },
+				{ "reward_num", 1 }, { "box_type", BaseData.Int(r, "box_type") }, { "reward_detail_list", new[] { Prize(r) } },
+			}).ToList();
+			return reply;
+		}
+		case "game/GekitaiPointRankingRewardInfo.do":
+		{
+			Dictionary<string, object> reply = GameCalls.Ok();
+			reply["pt_total"] = (int)Get(player.gekitai_pt, BaseData.Int(detail, "detail_id"));
+			reply["reward_list"] = BaseData.Table("gekitai_point_reward").Select(r => { var p = Prize(r); p["pt"] = BaseData.Int(r, "pt"); p.Remove("box_type"); return p; }).ToList();
+			return reply;
+		}
+		case "game/GekitaiPointRankingList.do":
+		{
+			// GameGekitaiPointRankingListResponse: the players and the event's rivals by their points on the enemy
+			int id = BaseData.Int(detail, "detail_id");
+			var ranking = Events.Ranking(player, new Dictionary<string, string> { { "st", GameCalls.Field(form, "start") }, { "ed", GameCalls.Field(form, "end") } }, players, p => (int)Get(p.gekitai_pt, id));
+			ranking["ranking_list"] = ranking["list"];
+			ranking.Remove("list");
+			return ranking;
+		}
+		case "game/GekitaiMissionList.do":
+		{
+			// GameGekitaiMissionListResponse: the point rewards over the event's whole points as missions
+			long total = player.gekitai_pt.Values.Sum();
+			Dictionary<string, object> reply = GameCalls.Ok();
+			reply["pt_total"] = total;
+			reply["pt_border"] = BaseData.Table("gekitai_point_reward").Select(r => BaseData.Int(r, "pt")).Where(pt => pt > total).DefaultIfEmpty(0).Min();
+			reply["mission_list"] = BaseData.Table("gekitai_point_reward").Select((r, i) => new Dictionary<string, object>
+			{
+				{ "m_id", i + 1 }, { "cnt", (int)Math.Min(total, BaseData.Int(r, "pt")) }, { "status", total >= BaseData.Int(r, "pt") ? 1 : 0 },
+				{ "topic", "Points " + BaseData.Int(r, "pt") }, { "hint", "Defeat" }, { "attr", 1 },
+				{ "pp", new[] { new Dictionary<string, object> { { "prize_type", BaseData.Int(r, "prize_type") }, { "prize_id", BaseData.Int(r, "prize_id") }, { "prize_num", BaseData.Int(r, "prize_num") } } } },
+			}).ToList();
+			return reply;
+		}
+		case "game/GekitaiPlay.do":
+			return Play(player, detail, GameCalls.Field(form, "unit_list"), players);
+		}
+		return null;
+	}
+
+	// SSvGekitaiEvent: the event's week around now
+	private static Dictionary<string, object> Event()
+	{
+		long now = GameCalls.Now();
+		return new Dictionary<string, object>
+		{
+			{ "gekitai_id", GekitaiId }, { "pickup_unit_id", Events.TouhaPickupUnit }, { "prologue_id", 0 }, { "web_url", "http://api.example/event/gekitai/" },
+			{ "term_st", now - 86400 }, { "term_en", now + 86400 * 6 },
+		};
+	}
+
+	// Home's gekitai_event_flg: the running event's id
+	public static int EventFlag()
+	{
+		return GekitaiId;
+	}
+
+	private static long Get<T>(Dictionary<int, T> values, int id) where T : struct
+	{
+		T value;
+		return values.TryGetValue(id, out value) ? Convert.ToInt64(value) : 0;
+	}
+
+	private static JsonElement Unit(int bid)
+	{
+		return BaseData.Table("unit").First(u => BaseData.Int(u, "id") == bid);
+	}
+
+	private static JsonElement Skill(int id)
+	{
+		return BaseData.Table("skill_gekitai").First(s => BaseData.Int(s, "id") == id);
+	}
+
+	private static List<int> BonusTitles(JsonElement detail)
+	{
+		return BaseData.Table("gekitai_bonus_title").Where(r => BaseData.Int(r, "detail_id") == BaseData.Int(detail, "detail_id")).Select(r => BaseData.Int(r, "title_id")).ToList();
+	}
+
+	private static Dictionary<string, object> Prize(JsonElement row)
+	{
+		return new Dictionary<string, object>
+		{
+			{ "box_type", BaseData.Int(row, "box_type") }, { "prize_type", BaseData.Int(row, "prize_type") }, { "prize_id", BaseData.Int(row, "prize_id") },
+			{ "prize_num", BaseData.Int(row, "prize_num") }, { "vparts_name", string.Empty }, { "vparts_rarity", 0 }, { "vparts_equip", 0 },
+		};
+	}
+
+	// the enemy's gauge left: its gauge_max less the rivals' and every player's damage
+	private static long GaugeNow(JsonElement detail, Players players)
+	{
+		int id = BaseData.Int(detail, "detail_id");
+		return Math.Max(0, BaseData.Int(detail, "gauge_max") - BaseData.Int(detail, "rival_damage") - players.All.Sum(p => Get(p.gekitai_damage, id)));
+	}
+
+	// SSvGekitaiEventDetail: the enemy's row and the player's standing on it
+	private static Dictionary<string, object> Detail(JsonElement detail, Player player, Players players)
+	{
+		int id = BaseData.Int(detail, "detail_id");
+		long pt = Get(player.gekitai_pt, id);
+		List<int> titles = BonusTitles(detail);
+		var points = players.All.Select(p => Get(p.gekitai_pt, id)).Concat(Events.Rivals.Select(r => (long)r.pt));
+		var next = BaseData.Table("gekitai_point_reward").Where(r => BaseData.Int(r, "pt") > pt).Take(1)
+			.Select(r => { var p = Prize(r); p["pt"] = BaseData.Int(r, "pt"); p.Remove("box_type"); return p; }).ToList();
+		string[] basics = { "pos_id", "seiryoku_id", "story_id", "restart_time", "death_border", "death_max", "unit_min", "unit_max", "unit_lv_lower", "unit_lv_upper", "gauge_max" };
+		Dictionary<string, object> b = basics.ToDictionary(k => k, k => (object)BaseData.Int(detail, k));
+		b["detail_id"] = id;
+		b["seiryoku_name"] = detail.GetProperty("seiryoku_name").GetString();
+		b["image"] = detail.GetProperty("image").GetString();
+		b["term_st"] = Event()["term_st"];
+		b["term_en"] = Event()["term_en"];
+		return new Dictionary<string, object>
+		{
+			{ "detail_base", b },
+			{ "detail_user", new Dictionary<string, object>
+			{
+				{ "detail_id", id }, { "entry_num", BaseData.Int(detail, "rival_entries") + players.All.Count(p => p.gekitai_entry == id) },
+				{ "gauge_now", GaugeNow(detail, players) }, { "is_entry", player.gekitai_entry == id ? 1 : 0 }, { "try_count", (int)Get(player.gekitai_tries, id) },
+				{ "pt_total", pt }, { "pt_one_max", (int)Get(player.gekitai_pt_max, id) },
+				{ "bonus_unit_num", player.cards.Count(c => c.type == Units.CardTypeUnit && titles.Contains(BaseData.Int(Unit(c.bid), "title"))) },
+				{ "rank", pt > 0 ? points.Count(x => x > pt) + 1 : 0 }, { "next_reward", next },
+			} },
+		};
+	}
+
+	// SSvGekitaiUnitInfo rows: the player's units lost in a battle and not yet back
+	private static List<Dictionary<string, object>> Lost(Player player)
+	{
+		long now = GameCalls.Now();
+		return player.gekitai_lost.Where(l => l.Value.back > now).Select(l => new Dictionary<string, object>
+			{ { "uid", l.Key }, { "last_time", l.Value.at }, { "restart_time", (int)(l.Value.back - l.Value.at) } }).ToList();
+	}
+
+	// the player's units that may go against the enemy: within its levels and not lost
+	private static IEnumerable<OwnedCard> Usable(Player player, JsonElement detail)
+	{
+		long now = GameCalls.Now();
+		int lower = BaseData.Int(detail, "unit_lv_lower"), upper = BaseData.Int(detail, "unit_lv_upper");
+		return player.cards.Where(c => c.type == Units.CardTypeUnit && (lower <= 0 || Units.Level(c) >= lower) && (upper <= 0 || Units.Level(c) <= upper)
+			&& !(player.gekitai_lost.ContainsKey(c.uniq_id) && player.gekitai_lost[c.uniq_id].back > now));
+	}
+
+	// info rows of the battle's course (SSvGekitaiResultInfo): the text ids the game reads (10003 a turn
+	// begins, 10004 the enemy's attack, 10005 the end, 20006 the team's damage, 20007 the enemy's; info
+	// type 3 an ability of skill_gekitai)
+	private static Dictionary<string, object> Info(int type, int text1, int text2, int baseId, string p1, string p2)
+	{
+		return new Dictionary<string, object> { { "info_type", type }, { "text1_id", text1 }, { "text2_id", text2 }, { "base_id", baseId }, { "uniq_id", 0L }, { "param1_str", p1 }, { "param2_str", p2 } };
+	}
+
+	// GameGekitaiPlayResponse: the battle against the enemy (see the rules above), saved into the player
+	private static Dictionary<string, object> Play(Player player, JsonElement detail, string unitList, Players players)
+	{
+		int id = BaseData.Int(detail, "detail_id");
+		long now = GameCalls.Now();
+		List<long> uids = unitList.Split(',', StringSplitOptions.RemoveEmptyEntries).Select(u => { long v; return long.TryParse(u, out v) ? v : 0; }).Distinct().ToList();
+		List<OwnedCard> usable = Usable(player, detail).ToList();
+		List<OwnedCard> team = uids.Select(u => usable.FirstOrDefault(c => c.uniq_id == u)).ToList();
+		long gauge = GaugeNow(detail, players);
+		if (team.Any(c => c == null) || team.Count < Math.Max(1, BaseData.Int(detail, "unit_min")) || team.Count > BaseData.Int(detail, "unit_max"))
+		{
+			return GameCalls.Refusal("these units cannot go against this enemy");
+		}
+		if (gauge <= 0 || player.gekitai_entry != 0 && player.gekitai_entry != id)
+		{
+			return GameCalls.Refusal("this enemy cannot be fought");
+		}
+		List<int> titles = BonusTitles(detail);
+		var cards = team.Select(c => (card: c, figures: Units.Card(player, c), role: BaseData.Int(Unit(c.bid), "role"), bonus: titles.Contains(BaseData.Int(Unit(c.bid), "title")))).ToList();
+		// the abilities on: key -> its first skill row, when the team has as many units of its role as the border
+		var abilities = new[] { ("attack", 1), ("deffence", 2), ("heal", 3) }.Select(k => (key: k.Item1, row: BaseData.Table("gekitai_skill_bonus").FirstOrDefault(r => r.GetProperty("key_skill").GetString() == k.Item1), count: cards.Count(c => c.role == k.Item2)))
+			.Where(a => a.row.ValueKind == JsonValueKind.Object && a.count >= BaseData.Int(a.row, "border")).ToDictionary(a => a.key, a => (skill: Skill(BaseData.Int(a.row, "skill_id")), a.count));
+		JsonElement release = BaseData.Table("skill_gekitai").FirstOrDefault(s => BaseData.Int(s, "cond1_type") == 1);
+		long hpMax = cards.Sum(c => Convert.ToInt64(c.figures["hp"])), hp = hpMax;
+		long attack = cards.Sum(c => (long)(Convert.ToInt64(c.figures["atk"]) * (c.bonus ? 1.5 : 1)));
+		if (abilities.ContainsKey("attack"))
+		{
+			attack = attack * 6 / 5;
+		}
+		var info = new List<Dictionary<string, object>>();
+		foreach (var a in abilities.Where(a => a.Key != "heal"))
+		{
+			info.Add(Info(3, 30001, 0, BaseData.Int(a.Value.skill, "id"), string.Empty, "×" + a.Value.count));
+		}
+		long damage = 0;
+		bool released = false;
+		for (int turn = 1; turn <= 3 && damage < gauge; turn++)
+		{
+			info.Add(Info(1, 10003, 0, 0, turn.ToString(), string.Empty));
+			long hit = Math.Min(gauge - damage, attack * (released ? 3 : 2) / 2);
+			damage += hit;
+			info.Add(Info(1, 20006, 0, 0, turn.ToString(), hit.ToString()));
+			if (damage >= gauge)
+			{
+				break;
+			}
+			info.Add(Info(1, 10004, 0, 0, turn.ToString(), string.Empty));
+			long taken = Math.Min(hp, (long)BaseData.Int(detail, "atk") * turn / (abilities.ContainsKey("deffence") ? 2 : 1));
+			hp -= taken;
+			info.Add(Info(1, 20007, 0, 0, turn.ToString(), taken.ToString()));
+			if (!released && hp * 2 < hpMax && release.ValueKind == JsonValueKind.Object)
+			{
+				released = true;
+				info.Add(Info(3, 30001, 0, BaseData.Int(release, "id"), string.Empty, string.Empty));
+			}
+			if (abilities.ContainsKey("heal") && hp > 0)
+			{
+				info.Add(Info(3, 30001, 0, BaseData.Int(abilities["heal"].skill, "id"), string.Empty, "×" + abilities["heal"].count));
+				hp = Math.Min(hpMax, hp + (long)abilities["heal"].skill.GetProperty("prm1_val").GetDouble());
+			}
+		}
+		info.Add(Info(1, 10005, 0, 0, string.Empty, string.Empty));
+		bool defeated = damage >= gauge;
+		int pt = (int)(damage / 10) + (defeated ? 1000 : 0);
+		long before = Get(player.gekitai_pt, id);
+		player.gekitai_entry = id;
+		player.gekitai_damage[id] = Get(player.gekitai_damage, id) + damage;
+		player.gekitai_tries[id] = (int)Get(player.gekitai_tries, id) + 1;
+		player.gekitai_pt[id] = before + pt;
+		player.gekitai_pt_max[id] = Math.Max((int)Get(player.gekitai_pt_max, id), pt);
+		// the units lost: the team's last ones, as many as the share of its hp lost
+		int lost = hpMax > 0 ? (int)((hpMax - hp) * team.Count / hpMax) : 0;
+		foreach (OwnedCard c in team.Skip(team.Count - lost))
+		{
+			player.gekitai_lost[c.uniq_id] = new GekitaiLost { at = now, back = now + BaseData.Int(detail, "restart_time") };
+		}
+		JsonElement rank = BaseData.Table("gekitai_result_rank").FirstOrDefault(r => damage >= BaseData.Int(r, "border_lower") && (BaseData.Int(r, "border_upper") <= 0 || damage < BaseData.Int(r, "border_upper")));
+		var battleRewards = rank.ValueKind == JsonValueKind.Object ? new[] { rank } : new JsonElement[0];
+		var pointRewards = BaseData.Table("gekitai_point_reward").Where(r => BaseData.Int(r, "pt") > before && BaseData.Int(r, "pt") <= before + pt).ToList();
+		foreach (JsonElement r in battleRewards.Concat(pointRewards).Where(r => BaseData.Int(r, "prize_type") == 6))
+		{
+			Items.AddItem(player, BaseData.Int(r, "prize_id"), BaseData.Int(r, "prize_num"));
+		}
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["state"] = defeated ? 1 : 0;
+		reply["pt_this"] = pt;
+		reply["damege_this"] = damage;
+		reply["result_rank"] = rank.ValueKind == JsonValueKind.Object ? BaseData.Int(rank, "result_rank") : 0;
+		reply["detail_user"] = Detail(detail, player, players)["detail_user"];
+		reply["pt_reward_list"] = pointRewards.Select(r => { var p = Prize(r); p["pt"] = BaseData.Int(r, "pt"); p.Remove("box_type"); return p; }).ToList();
+		reply["bt_reward_list"] = battleRewards.Select(Prize).ToList();
+		reply["unit_info_list"] = Lost(player);
+		reply["drama"] = new object[0];
+		reply["result_info_base"] = new Dictionary<string, object> { { "user_hp_max", hpMax }, { "enemy_hp", gauge } };
+		reply["result_info_list"] = info;
+		int boss = BaseData.Int(detail, "boss");
+		int[] escorts = detail.GetProperty("escorts").EnumerateArray().Select(e => e.GetInt32()).ToArray();
+		reply["enemy_data"] = new Dictionary<string, object>
+		{
+			{ "base_id_boss", boss }, { "base_id_list", escorts },
+			{ "detail_list", new[] { new Dictionary<string, object> { { "pos_id", 0 }, { "type_id", 1 }, { "base_id", boss } } }
+				.Concat(escorts.Select((e, i) => new Dictionary<string, object> { { "pos_id", i + 1 }, { "type_id", 0 }, { "base_id", e } })).ToList() },
+		};
+		reply["help_unit_list"] = new object[0];
+		return reply;
+	}
+}
+
+// a unit lost in a defeat battle: when, and when it is back
+public class GekitaiLost
+{
+	public long at { get; set; }
+	public long back { get; set; }
 }

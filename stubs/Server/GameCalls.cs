@@ -299,6 +299,7 @@ public class GameCalls
 		reply["is_sp_login_bonus"] = 0;
 		reply["arena"] = 0;
 		reply["raid_cnt"] = Events.RaidList(player).Count;
+		reply["gekitai_event_flg"] = Gekitai.EventFlag();
 		// the chat is open (its calls are answered in Friends.cs)
 		reply["chat_exec_on"] = 1;
 		reply["p_end"] = 0;

@@ -108,6 +108,14 @@ public class Player
 	public int raid_chip { get; set; }
 	// the raid bosses whose defeat rewards the player received
 	public List<long> raid_received { get; set; } = new List<long>();
+	// the defeat event (Gekitai in Events.cs): the enemy (detail id) entered (0: none); by enemy the
+	// damage dealt, the battles, the points and the best points of one battle; the units lost (card uid)
+	public int gekitai_entry { get; set; }
+	public Dictionary<int, long> gekitai_damage { get; set; } = new Dictionary<int, long>();
+	public Dictionary<int, int> gekitai_tries { get; set; } = new Dictionary<int, int>();
+	public Dictionary<int, long> gekitai_pt { get; set; } = new Dictionary<int, long>();
+	public Dictionary<int, int> gekitai_pt_max { get; set; } = new Dictionary<int, int>();
+	public Dictionary<long, GekitaiLost> gekitai_lost { get; set; } = new Dictionary<long, GekitaiLost>();
 
 	// MULTI group (stubs/Server/Multi.cs): the multi room (seniki) the player entered (0: none) and the ship (captain id) taken in it
 	public long multi_seniki { get; set; }
