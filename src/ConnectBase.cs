@@ -1,18 +1,19 @@
 using System;
 
 /// <summary>
-/// 通信の基本クラス: one request at a time through ServerWebRequestFacade. Request answers false
-/// while an earlier request of this connector is still in flight; otherwise the callback gets
-/// (success, response) once the request ends.
+/// 通信の基本クラス: requests through ServerWebRequestFacade, which sends them one after another;
+/// a connector may have several in flight (DefeatEventData asks for its card list and skill bonuses
+/// together, DefeatRankingData counts its requests), and each callback gets (success, response) once
+/// its request ends.
 /// </summary>
 public class ConnectBase
 {
-	private ServerWebRequest m_request;		// 通信中のリクエスト
-	private bool m_indicator;				// 通信中インジケータで操作をロックしているか
+	private System.Collections.Generic.List<ServerWebRequest> m_requests = new System.Collections.Generic.List<ServerWebRequest>();		// 通信中のリクエスト
+	private int m_indicator;				// 通信中インジケータで操作をロックしているリクエストの数 (SystemFunction.ShowIndicator counts them too)
 
 	public bool IsConnecting
 	{
-		get { return m_request != null; }
+		get { return m_requests.Count > 0; }
 	}
 
 	/// <summary>
@@ -27,15 +28,11 @@ public class ConnectBase
 	/// <param name="isRetryFunc">リトライするかどうかの判定</param>
 	public bool Request(ServerWebRequestFunctions req, Action<bool, ServerWebResponse> dlgt, bool connectCommonError = true, ServerWebAccessManager.ErrorMessageHandler errorMessageHandler = null, ServerWebAccessManager.ErrorMessageHandler errorMessageHandlerFatal = null, bool isTime = false, ServerWebAccessManager.IsRetryFunc isRetryFunc = null)
 	{
-		if (IsConnecting)
-		{
-			return false;
-		}
-
+		ServerWebRequest request = null;
 		ServerResponseDelegate success = delegate(SERVER_TYPE serverType)
 		{
 			ServerWebResponse response = ServerWebAccessManager.Instance(serverType).GetResponseData();
-			Finish();
+			Finish(request, connectCommonError);
 			if (dlgt != null)
 			{
 				dlgt(response != null && response.IsSuccess(), response);
@@ -44,21 +41,22 @@ public class ConnectBase
 		ServerResponseDelegate failure = delegate(SERVER_TYPE serverType)
 		{
 			ServerWebResponse response = ServerWebAccessManager.Instance(serverType).GetResponseData();
-			Finish();
+			Finish(request, connectCommonError);
 			if (dlgt != null)
 			{
 				dlgt(false, response);
 			}
 		};
 
-		m_indicator = connectCommonError;
-		if (m_indicator)
+		if (connectCommonError)
 		{
+			m_indicator++;
 			SystemFunction.ShowIndicator(true);
 		}
-		m_request = ServerWebRequestFacade.Request(success, failure, req, errorMessageHandler, errorMessageHandlerFatal);
-		m_request.m_IsTime = isTime;
-		m_request.m_isRetryFunc = isRetryFunc;
+		request = ServerWebRequestFacade.Request(success, failure, req, errorMessageHandler, errorMessageHandlerFatal);
+		m_requests.Add(request);
+		request.m_IsTime = isTime;
+		request.m_isRetryFunc = isRetryFunc;
 		return true;
 	}
 
@@ -67,19 +65,26 @@ public class ConnectBase
 	/// </summary>
 	public void Abort()
 	{
-		if (m_request != null)
+		foreach (ServerWebRequest request in m_requests.ToArray())
 		{
-			ServerWebRequestFacade.Abort(m_request);
-			Finish();
+			ServerWebRequestFacade.Abort(request);
+		}
+		m_requests.Clear();
+		for (; m_indicator > 0; m_indicator--)
+		{
+			SystemFunction.ShowIndicator(false);
 		}
 	}
 
-	private void Finish()
+	private void Finish(ServerWebRequest request, bool indicator)
 	{
-		m_request = null;
-		if (m_indicator)
+		if (!m_requests.Remove(request))
 		{
-			m_indicator = false;
+			return;
+		}
+		if (indicator)
+		{
+			m_indicator--;
 			SystemFunction.ShowIndicator(false);
 		}
 	}
