@@ -86,4 +86,96 @@ public class EventsTests
 			Assert.Matches("\"raid_received\": \\[\\s*7000001\\s*\\]", run.Saved);
 		}
 	}
+	// The defeat event from my page's defeat button (Home's gekitai_event_flg): the gate lists the
+	// event's three enemies with their entries and bonus units, and an enemy's tap opens its detail.
+	const string Defeat = "tap " + R + "/panel_my_page/battleDefeat;wait 15;tap " + R + "/panel_repulsion_event/buttons_0;wait 5;";
+	const string Formation = Defeat + "tap " + R + "/panel_re_window_enemy_detail/btnReady;wait 3;tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 20;";
+
+	[Fact]
+	public void DefeatButtonOpensTheGateWithItsEnemies()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + Defeat + "show");
+			Assert.Contains("title label=\"DEFEAT_MENU_TITLE\"", s);
+			Assert.Contains("enemy_name label=\"Iron Legion\"", s);
+			Assert.Contains("enemy_name label=\"Crimson Fleet\"", s);
+			Assert.Contains("enemy_name label=\"Shadow Corps\"", s);
+			Assert.Contains("txt_num_participate label=\"3\"", s);
+			Assert.Contains("panel_re_window_enemy_detail", s);
+			Assert.Contains("ranking_max label=\"/3DEFEAT_DETAIL_RANKING2_FORMAT\"", s);
+			Assert.Matches("\"gekitai_entry\": 0,", run.Saved);
+		}
+	}
+
+	// The detail's ready button (confirmed, the first entry) opens the team formation; its recommend
+	// button takes the team the stand-in chooses (the enemy's bonus titles first, then the strongest).
+	[Fact]
+	public void DefeatTeamFormationTakesTheRecommendedTeam()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + Formation + "tap " + R + "/panel_re_window_team_formation/recomendBtn;wait 5;show");
+			Assert.Contains("panel_re_window_team_formation", s);
+			Assert.Contains("title label=\"DEFEAT_UNIT_SELECT_TITLE\"", s);
+			string team = s.Substring(s.IndexOf("icons_0"));
+			Assert.Matches("levelText label=\"Lv.10\"[\\s\\S]*levelText label=\"Lv.5\"[\\s\\S]*levelText label=\"Lv.8\"", team);
+		}
+	}
+
+	// The formation's select button opens the unit select with the player's units; one chosen and
+	// decided, the formation shows it as the team.
+	[Fact]
+	public void DefeatUnitSelectChoosesTheTeam()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string b = R + "/panel_belongs_list/";
+			string s = run.Play(GameRun.MyPage + Formation + "tap " + R + "/panel_re_window_team_formation/selectBtn;wait 15;show;tap " + b + "unitListView/panel/m_Grid/0003/cardPoolPrefab_3/cardPrefab(Clone)/cardIcon;wait 2;tap " + b + "decisionBtn;wait 15;show");
+			Assert.Contains("sortText label=\"Lv.10\"", s);
+			string team = s.Substring(s.LastIndexOf("panel_re_window_team_formation"));
+			Assert.Contains("levelText label=\"Lv.10\"", team);
+			Assert.DoesNotContain("levelText label=\"Lv.5\"", team);
+		}
+	}
+
+	// The team's decision fights the battle (GekitaiPlay): the battle plays the course the stand-in
+	// computed (its abilities, the damage), and the result shows the damage, the points and the rank's
+	// prize; the saved player has entered the enemy with its damage and points, lost its last unit and
+	// got the prize (item 9) and the point reward of 100 points (item 1).
+	[Fact]
+	public void DefeatBattleEndsInItsResult()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + Formation + "tap " + R + "/panel_re_window_team_formation/recomendBtn;wait 5;tap " + R + "/panel_re_window_team_formation/decisionBtn;wait 10;show;wait 60;tap " + R + "/panel_premium_present/tapWindow;wait 5;show");
+			Assert.Contains("panel_repulsion_battle", s);
+			Assert.Contains("finish_txt label=\"4674\"", s);
+			Assert.Contains("txt label=\"×2 Shield Wall\"", s);
+			Assert.Contains("panel_re_window_result", s);
+			Assert.Contains("points label=\"4674\"", s);
+			Assert.Contains("total_points label=\"467DEFEAT_DETAIL_POINT_FORMAT\"", s);
+			Assert.Contains("reward_txt label=\"ITEM_TYPE_MAT_MATERIAL\"", s);
+			Assert.Matches("\"gekitai_entry\": 8100001,", run.Saved);
+			Assert.Matches("\"gekitai_pt\": \\{\\s*\"8100001\": 467\\s*\\}", run.Saved);
+			Assert.Matches("\"gekitai_lost\": \\{\\s*\"106\": \\{", run.Saved);
+		}
+	}
+
+	// The detail's ranking button opens the event ranking with the players and the rivals by their
+	// points on the enemy (the player, with none yet, after them).
+	[Fact]
+	public void DefeatRankingListsThePlayersByPoints()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + Defeat + "tap " + R + "/panel_re_window_enemy_detail/btnRanking;wait 10;show");
+			Assert.Contains("panel_event_ranking_window", s);
+			int ace = s.IndexOf("textName label=\"Rival Ace\"");
+			int lancer = s.IndexOf("textName label=\"Rival Lancer\"");
+			int rookie = s.IndexOf("textName label=\"Rival Rookie\"");
+			Assert.True(ace > 0 && ace < lancer && lancer < rookie);
+			Assert.Contains("textPt label=\"5400\"", s);
+		}
+	}
 }
