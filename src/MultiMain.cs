@@ -14,6 +14,7 @@ public class MultiMain : SingletonBase<MultiMain>
     protected override void OnSingletonAwake()
     {
         AssetBundleLoad.Instance.AddLoad(AssetPathUtil.SE.MultiSEFiles);
+        AssetBundleLoad.Instance.LoadStart();
         StartCoroutine("BuildScene");
     }
 

@@ -384,6 +384,10 @@ namespace UnityEngine
 			Component c = NewComponent(type);
 			c.m_GameObject = go;
 			go.m_Components.Add(c);
+			if (c is BoxCollider)
+			{
+				((BoxCollider)c).FitMesh();
+			}
 			if (!go.m_IsAsset)
 			{
 				s_Scripts.Add(c);

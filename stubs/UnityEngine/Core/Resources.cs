@@ -43,6 +43,9 @@
 //                                 a.b names the array b in the [Serializable] class field a
 //   array: <field> <count> children   the same with count placeholder children of the object
 //                                 (field_0, field_1, ...), as a prefab's list of its own parts
+//   value: <field> <value>        the plain field (bool, number, text) of that name on the object's
+//                                 components gets the value, as a prefab keeps a setting (a camera's
+//                                 orthographic)
 // The root is named after the file and is a placeholder: everything under it comes from
 // placeholders (see Engine: Find creates the children it names, GetComponent adds the component,
 // null [SerializeField]/public fields get placeholder children).
@@ -264,6 +267,17 @@ namespace UnityEngine
 				case "array":
 					string[] words = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 					FillArray(go, words[0], int.Parse(words[1]), words.Length > 2 && words[2] == "children");
+					break;
+				case "value":
+					string[] setting = value.Split(new char[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+					foreach (Component c in go.GetComponents<Component>())
+					{
+						FieldInfo info = c.GetType().GetField(setting[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+						if (info != null)
+						{
+							info.SetValue(c, Convert.ChangeType(setting[1], info.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+						}
+					}
 					break;
 				default:
 					Debug.LogWarning(file + ": unknown entry '" + field + "'");

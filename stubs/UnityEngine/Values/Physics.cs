@@ -116,6 +116,17 @@ namespace UnityEngine
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
+		// Added to an object with a mesh, the box takes the mesh's bounds, as Unity sizes a new box collider.
+		internal void FitMesh()
+		{
+			MeshFilter filter = (MeshFilter)gameObject.FindLocal(typeof(MeshFilter));
+			if ((object)filter != null && (object)filter.sharedMesh != null)
+			{
+				center = filter.sharedMesh.bounds.center;
+				size = filter.sharedMesh.bounds.size;
+			}
+		}
+
 		internal override void LocalBox(out Vector3 min, out Vector3 max)
 		{
 			min = center - size * 0.5f;
