@@ -6,6 +6,7 @@
 // Resources.Load(path) (or with typeof(Object)/typeof(GameObject)) gives, in this order:
 //   resources/<path>.prefab                   a prefab, see below
 //   resources/<path>.txt | .json | .bytes     a TextAsset holding that file (typeof(Object) only)
+//   resources/<path>.mat                      a blank Material of that name (typeof(Object) only)
 //   otherwise                                 a blank placeholder GameObject named after the
 //                                             path's last part
 // Load(path, typeof(TextAsset)) reads the text file (a blank TextAsset when there is none); other
@@ -137,6 +138,10 @@ namespace UnityEngine
 					if (text != null)
 					{
 						return NewTextAsset(name, text);
+					}
+					if (FindFile(path, ".mat") != null)
+					{
+						return Load(path, typeof(Material));
 					}
 				}
 				GameObject go = (GameObject)prefab ?? Engine.PlaceholderRoot(name, true);
