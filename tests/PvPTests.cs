@@ -77,14 +77,20 @@ public class PvPTests
 		using (GameRun run = new GameRun())
 		{
 			run.Play(GameRun.MyPage, "other1");
-			string s = run.Play(GameRun.MyPage + Arena + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;show");
+			// the arena's first-time intros (menu, attack formation, captain skill, battle) are skipped
+			const string Skip = "tap " + Root + "/panel_story/_btnSkip;wait 3;";
+			string s = run.Play(GameRun.MyPage + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;show;" + Skip + "tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 20;show");
 			// the match call spent one point of the arena stamina and the game went on (through the
 			// battle's download, with the arena skill tables) to the PvP battle's level, its interface
-			// and title naming the player and the opponent
+			// naming the player and the opponent, its units with their status gauges, and
+			// the intro's end let the battle's turns start in auto play
 			Assert.Contains("  pvp_battle_manager", s);
+			Assert.Contains("status_gauge_enemy_01_b00", s);
+			Assert.Contains("autoBtn sprite=btn_fullauto_on", s);
+			Assert.DoesNotContain("panel_story", s.Substring(s.LastIndexOf("autoBtn")));
 			Assert.Contains("panel_pvp_battle_ui", s);
-			Assert.Contains("useName label=\"Player2\"", s);
-			Assert.Contains("useName label=\"Player1\"", s);
+			Assert.Contains("name label=\"Player2\"", s);
+			Assert.Contains("name label=\"Player1\"", s);
 			Assert.Contains("\"arena_ep\": 4", run.Saved);
 		}
 	}
