@@ -31,6 +31,11 @@ public class BattleTests
 			// its taps: the rank panel, the exp panel, the items panel with the picked-up drops
 			string[] shows = s.Split("waited 5\n");
 			Assert.Contains("resultPanelList_1", shows[shows.Length - 3]);
+			// the rank from what the battle sent (quest_rank: four enemies defeated, not within a
+			// minute): rank A with its goals' names, the best rank saved
+			Assert.Contains("topicName_1 label=\"Defeat all 4 enemies\"", shows[shows.Length - 3]);
+			Assert.Contains("totalSpritePerfact sprite=result_rank_icon_rank_a", shows[shows.Length - 3]);
+			Assert.Contains("\"15100004\": 3", run.Saved);
 			Assert.Contains("txtGetExp label=\"30\"", shows[shows.Length - 2]);
 			Assert.Contains("txt_num_name label=\"Guard\"", shows[shows.Length - 1]);
 			// and the battle returns to the menus (return_menu): the quest's party window again

@@ -143,6 +143,9 @@ public class Player
 	public List<ArenaParty> arena_parties { get; set; } = new List<ArenaParty>();
 	// the log id of the arena match started (ArenaMatchPlay) and not yet ended, 0 none
 	public long arena_match { get; set; }
+
+	// BATTLE (stubs/Server/Quests.cs, QuestBattle): the best rank won in each quest (quest id -> 1 C ... 4 S)
+	public Dictionary<int, int> quest_ranks { get; set; } = new Dictionary<int, int>();
 }
 
 public class Players

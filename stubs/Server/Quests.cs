@@ -184,7 +184,7 @@ public static class Quests
 				}
 				list.Add(new Dictionary<string, object>
 				{
-					{ "qid", qid }, { "type", 1 }, { "rank", 0 }, { "status", status },
+					{ "qid", qid }, { "type", 1 }, { "rank", player.quest_ranks.TryGetValue(qid, out int best) ? best : 0 }, { "status", status },
 					{ "t1", 0 }, { "t2", 0 }, { "t3", 0 }, { "t4", 0 }, { "r_cnt", 0 }, { "skip", 0 }, { "sp", 0 },
 				});
 			}
@@ -463,6 +463,7 @@ public static class QuestBattle
 		int beforeExp = player.exp, beforeGold = Items.Count(player, Items.Gold);
 		List<object> drops = new List<object>();
 		List<object> clear = new List<object>();
+		Dictionary<string, object> rank = new Dictionary<string, object> { { "rank", 0 }, { "cl1", 0 }, { "cl2", 0 }, { "cl3", 0 }, { "s_prize", 0 }, { "is_new_u", 0 }, { "is_new_ps", 0 } };
 		int exp = 0, gold = 0;
 		if (won)
 		{
@@ -490,6 +491,26 @@ public static class QuestBattle
 				Give(player, BaseData.Int(quest, "prize_type"), BaseData.Int(quest, "prize_id"), BaseData.Int(quest, "prize_num"));
 				clear.Add(new Dictionary<string, object> { { "type", BaseData.Int(quest, "prize_type") }, { "id", BaseData.Int(quest, "prize_id") }, { "num", BaseData.Int(quest, "prize_num") } });
 			}
+			// the quest's rank (its quest_rank row): 1 (C) and one more a goal the battle met; the
+			// first S rank (4) gives the row's prize; the best rank is kept for the quest list
+			JsonElement rankRow = BaseData.Table("quest_rank").FirstOrDefault(r => BaseData.Int(r, "quest_id") == qid);
+			if (rankRow.ValueKind == JsonValueKind.Object)
+			{
+				int best;
+				player.quest_ranks.TryGetValue(qid, out best);
+				int pType = BaseData.Int(rankRow, "p_type"), pId = BaseData.Int(rankRow, "p_id");
+				rank["cl1"] = Met(rankRow, 1, form);
+				rank["cl2"] = Met(rankRow, 2, form);
+				rank["cl3"] = Met(rankRow, 3, form);
+				rank["rank"] = 1 + (int)rank["cl1"] + (int)rank["cl2"] + (int)rank["cl3"];
+				rank["s_prize"] = best == 4 ? 1 : 0;
+				rank["is_new_u"] = pType == Items.PrizeUnit && !player.cards.Any(c => c.bid == pId) ? 1 : 0;
+				if ((int)rank["rank"] == 4 && best < 4)
+				{
+					Give(player, pType, pId, BaseData.Int(rankRow, "p_num"));
+				}
+				player.quest_ranks[qid] = Math.Max(best, (int)rank["rank"]);
+			}
 			players.Save();
 		}
 		Dictionary<string, object> reply = GameCalls.Ok();
@@ -505,7 +526,17 @@ public static class QuestBattle
 		reply["comp"] = new object[0];
 		reply["clear"] = clear;
 		reply["bonus"] = new object[0];
+		reply["rank"] = rank;
 		return reply;
+	}
+
+	// Whether the battle met the goal n of a quest_rank row by what it sent: qrtype 2 a time (ms)
+	// the battle's time (time, seconds) is within, 3 the enemies to defeat (uc, the enemies the
+	// battle defeated); the battle sends no turns (1) or overloads left (4).
+	private static int Met(JsonElement row, int n, Dictionary<string, string> form)
+	{
+		int type = BaseData.Int(row, "qrtype" + n), value = BaseData.Int(row, "c_val" + n);
+		return (type == 2 && GameCalls.Number(form, "time") * 1000 <= value) || (type == 3 && GameCalls.Number(form, "uc") >= value) ? 1 : 0;
 	}
 
 	// A prize (1 unit card, 6 item, 7 cp) into the saved player.
