@@ -41,6 +41,7 @@ public class GameCalls
 		Events.Call,
 		Multi.Call,
 		PvP.Call,
+		Tutorial.Call,
 	};
 
 	public static Dictionary<string, object> Ok()
