@@ -28,7 +28,8 @@ namespace Tutorial
 
 		void seqOperator()
 		{
-			if ( !isStoryEnd ) return;
+			// After the story's own area skip the game has left this step (and is changing scene).
+			if ( !isStoryEnd || TutorialManager.SubStep != TutorialSubStep.SkipConfirm ) return;
 
 			openSkipConfirm();
 			proc.Func = seqSkipConfirm;
