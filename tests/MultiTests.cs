@@ -60,4 +60,29 @@ public class MultiTests
 			Assert.Equal(10, player.GetProperty("multi_mp").GetInt32());
 		}
 	}
+
+	// The field after the intros (each ended by its skip): a tap on the ship (1,1) and on the chip
+	// (2,1), then the move button, searches there (MultiSearch): the ship moves, spends 2 move points,
+	// finds the treasure at (3,2) and the enemy at (4,3); the points show after the result windows.
+	const string P = "scene_manager/multi/panel_multi/";
+	const string Skip = "tap " + R + "/panel_story/_btnSkip;wait 5;";
+	const string Field = Lobby + Skip + Skip + "tap " + M + "roomTranseform/null_multi_match_area/scrollPanel/m_Grid/0000/clickEvent;wait 5;tap " + M + "shipTranseform/null_multi_match_ship/scrollPanel/m_Grid/0001/clickEvent;wait 5;tap " + M + "entryTranseform/null_multi_match_entry/okEventListener;wait 30;" + Skip + "wait 5;";
+	const string Search = "swipe 352 330 352 330;wait 2;swipe 416 330 416 330;wait 3;tap " + P + "commandTrans/multi_captain_command/moveBtn;wait 15;";
+
+	[Fact]
+	public void ATapOnAChipMovesTheShipAndSearchesIt()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string field = run.Play(GameRun.MyPage + Field + Search + "show;tap " + P + "commandTrans/null_multi_result/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;show");
+			Assert.Contains("totalPoint label=\"110\"", field);
+			Assert.Contains("enemy_1", field);
+			Assert.Contains("movePoint label=\"8/10\"", field);
+			Assert.Contains("userPoint label=\"110\"", field);
+			JsonElement player = Player(run, "Player1");
+			Assert.Equal(2, player.GetProperty("multi_x").GetInt32());
+			Assert.Equal(8, player.GetProperty("multi_mp").GetInt32());
+			Assert.Equal(110, player.GetProperty("multi_pt").GetInt64());
+		}
+	}
 }

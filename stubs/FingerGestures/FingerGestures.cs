@@ -122,6 +122,12 @@ public class FingerGestures
 		}
 		lastInputTime = Time.time;
 		Vector2 delta = fingerPos - finger.Position;
+		if (delta.sqrMagnitude == 0f)
+		{
+			// a finger held where it is stays stationary: no move or drag (a zero-length swipe is a tap)
+			finger.Phase = FingerPhase.Stationary;
+			return;
+		}
 		finger.Phase = FingerPhase.Moved;
 		finger.Position = fingerPos;
 		finger.Moved = true;

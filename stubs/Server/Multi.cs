@@ -127,7 +127,7 @@ public static class Multi
 				{
 					{ "uid", p.user_id }, { "cap", p.multi_captain }, { "x", p.multi_x }, { "y", p.multi_y }, { "uname", p.name },
 				}).ToList();
-				reply["facility"] = new object[] { new Dictionary<string, object> { { "id", 1 }, { "x", Base[0] }, { "y", Base[1] }, { "img", 1 } } };
+				reply["facility"] = new object[] { new Dictionary<string, object> { { "id", 1 }, { "x", Facility[0] }, { "y", Facility[1] }, { "img", 1 } } };
 				reply["event_point"] = new object[0];
 				reply["enemy"] = Enemies.Where(e => player.multi_enemies.Contains(e[0])).Select(Enemy).ToList();
 				reply["boss_point"] = new object[0];
@@ -208,6 +208,8 @@ public static class Multi
 	private const int SizeX = 12;
 	private const int SizeY = 10;
 	private static readonly int[] Base = { 1, 1 };
+	// the room's facility, on a chip of its own beside the base (a tap on the base selects the ship)
+	private static readonly int[] Facility = { 0, 2 };
 	private static readonly int[][] Treasure = { new[] { 3, 2, 500 }, new[] { 5, 6, 800 }, new[] { 8, 3, 1000 }, new[] { 10, 8, 1500 } };
 	private static readonly long[][] Enemies = { new long[] { 1001, 4, 3, 1 }, new long[] { 1002, 9, 5, 2 }, new long[] { 1003, 6, 8, 1 } };
 	// move points: the most, the cost of a search, seconds a point takes to come back
