@@ -85,4 +85,24 @@ public class MultiTests
 			Assert.Equal(110, player.GetProperty("multi_pt").GetInt64());
 		}
 	}
+
+	// The enemy found at (4,3): its tap shows the sortie command (MultiBattleInfo), whose sortie opens
+	// the multi formation (multi_formation, MultiBattlePartyList) after its two intros; its battle
+	// button saves the party (MultiBattlePartySet) and sorties (MultiBattlePlay: 3 move points) into
+	// the battle.
+	[Fact]
+	public void AnEnemyLeadsThroughTheFormationIntoTheBattle()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string battle = run.Play(GameRun.MyPage + Field + Search + "tap " + P + "commandTrans/null_multi_result/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;swipe 544 458 544 458;wait 10;tap " + P + "commandTrans/multi_sortie_command/sortieBtn;wait 30;" + Skip + Skip + "show;tap " + R + "/panel_multi_formation/m_btn_battle_arena;wait 60;show");
+			Assert.Contains("txtStage label=\"Enemy fleet 1001\"", battle);
+			Assert.Contains("work_battle", battle);
+			Assert.Contains("Enemy #0", battle);
+			JsonElement player = Player(run, "Player1");
+			JsonElement party = player.GetProperty("arena_parties").EnumerateArray().First(p => p.GetProperty("type").GetInt32() == 3);
+			Assert.Equal(101, party.GetProperty("u")[0].GetInt64());
+			Assert.Equal(5, player.GetProperty("multi_mp").GetInt32());
+		}
+	}
 }

@@ -192,6 +192,68 @@ public static class Multi
 				players.Save();
 				return reply;
 			}
+		case "game/MultiBattleInfo.do":
+		case "game/MultiBattlePartyList.do":
+		case "game/MultiBattlePlay.do":
+			{
+				// a battle with an enemy the player has found: its situation (SSvMultiBattleSituation),
+				// with the player's multi parties and the enemy's team for the formation, and at the
+				// sortie (its move points spent) the chosen party
+				long[] e = Enemies.FirstOrDefault(r => r[0] == GameCalls.Number(form, "uniq_id") && player.multi_enemies.Contains(r[0]));
+				if (e == null)
+				{
+					return GameCalls.Refusal("no such enemy");
+				}
+				Dictionary<string, object> reply = GameCalls.Ok();
+				reply["situation"] = Situation(e);
+				if (call == "game/MultiBattleInfo.do")
+				{
+					return reply;
+				}
+				reply["enemy_wave"] = new object[] { EnemyTeam(e) };
+				List<ArenaParty> parties = PvP.Parties(player, MultiParty);
+				if (call == "game/MultiBattlePartyList.do")
+				{
+					reply["party_own"] = parties.Select(party => (object)Party(player, party)).ToArray();
+					return reply;
+				}
+				int mp = Mp(player);
+				if (mp < MpBattle)
+				{
+					return GameCalls.Refusal("not enough move points");
+				}
+				player.multi_mp = mp - MpBattle;
+				player.multi_mp_at = GameCalls.Now();
+				players.Save();
+				ArenaParty chosen = parties.FirstOrDefault(party => party.pt_no == GameCalls.Number(form, "party_id")) ?? parties[0];
+				reply["party_own"] = new object[] { Party(player, chosen) };
+				reply["assist"] = new object[0];
+				reply["drama"] = new object[0];
+				return reply;
+			}
+		case "game/MultiBattlePartySet.do":
+			{
+				// the formation's party: its units (u1..u5 at the places p1..p5, the leader's place
+				// l_pos), guardian g1 and captain c1, over the multi party of that number
+				long[] u = Enumerable.Range(1, 5).Select(i => Id(form, "u" + i)).ToArray();
+				if (u.All(uid => uid == 0) || u.Any(uid => uid != 0 && !player.cards.Any(c => c.uniq_id == uid)))
+				{
+					return GameCalls.Error("no such unit");
+				}
+				int ptNo = GameCalls.Number(form, "pt_no");
+				if (player.arena_parties.All(party => party.type != MultiParty))
+				{
+					player.arena_parties.AddRange(PvP.Parties(player, MultiParty));
+				}
+				player.arena_parties.RemoveAll(party => party.type == MultiParty && party.pt_no == ptNo);
+				player.arena_parties.Add(new ArenaParty
+				{
+					type = MultiParty, pt_no = ptNo, g1 = Id(form, "g1"), u = u, l_pos = GameCalls.Number(form, "l_pos"), cap = Id(form, "c1"),
+					p = Enumerable.Range(1, 5).Select(i => GameCalls.Number(form, "p" + i)).ToArray(),
+				});
+				players.Save();
+				return GameCalls.Ok();
+			}
 		case "game/MultiPointRewardInfo.do":
 			{
 				Dictionary<string, object> reply = GameCalls.Ok();
@@ -220,6 +282,48 @@ public static class Multi
 	private const long SearchPoints = 10;
 	private const long TreasurePoints = 100;
 	private static readonly int[][] PointRewards = { new[] { 100, 1, 1 }, new[] { 300, Items.Gold, 3000 }, new[] { 600, 101, 5 } };
+
+	// the multi parties are kept with the arena's parties, under a kind of their own; a battle's
+	// move points
+	private const int MultiParty = 3;
+	private const int MpBattle = 3;
+
+	// SSvMultiBattleParty: an arena party reply as the player's (type 1)
+	private static Dictionary<string, object> Party(Player player, ArenaParty party)
+	{
+		Dictionary<string, object> reply = PvP.PartyReply(player, party);
+		reply["type"] = 1;
+		return reply;
+	}
+
+	// the enemy's situation: the enemy's image is its strength (its level and units)
+	private static Dictionary<string, object> Situation(long[] e)
+	{
+		return new Dictionary<string, object>
+		{
+			{ "enemy_type", 0 }, { "situation_id", e[0] }, { "name", "Enemy fleet " + e[0] }, { "stamina", MpBattle }, { "lv", 10 * e[3] },
+			{ "enemy_id", e[0] }, { "wave_max", 1 }, { "stage_id", 3001 }, { "map", 1 }, { "time_limit_base", 60 }, { "time_limit_param", 0 },
+		};
+	}
+
+	// SSvMultiBattleEnemyTeam: one wave of units of the unit table, one more a step of the image
+	private static Dictionary<string, object> EnemyTeam(long[] e)
+	{
+		return new Dictionary<string, object>
+		{
+			{ "wave_id", 1 }, { "wave_cnt", 1 }, { "wave_max", 1 }, { "win_cond", 0 }, { "leader", 0 }, { "posi", 0 }, { "team_name", "Enemy fleet " + e[0] }, { "img", e[3] },
+			{ "unit_list", BaseData.Table("unit").Take((int)e[3] + 1).Select((u, i) => (object)new Dictionary<string, object>
+				{
+					{ "posi", i + 1 }, { "uid", 0 }, { "bid", u.GetProperty("id").GetInt32() }, { "lv", 10 * e[3] }, { "limit", 0 }, { "f1_lv", 1 }, { "m1_lv", 1 },
+				}).ToArray() },
+		};
+	}
+
+	private static long Id(Dictionary<string, string> form, string key)
+	{
+		long id;
+		return long.TryParse(GameCalls.Field(form, key), out id) ? id : 0;
+	}
 
 	private static bool Near(int x, int y, int cx, int cy, int range)
 	{
