@@ -43,6 +43,9 @@ public static class Gasha
 		new Row { id = 2000301, name = "Bonus Ticket", image = "ticket", type = TabEvent, ggid = 300, pri1 = 1, pri2 = 0, g1_type = CostItem, g1_id = BonusTicket, g1_num = 1, card_num = 1, lineup = new[] { 10000003, 10000004, 10000005 } },
 		new Row { id = 2000501, name = "Pickup Single", image = "pickup", type = TabPickup, ggid = 500, pri1 = 1, pri2 = 0, g1_type = CostCp, g1_num = 40, card_num = 1, lineup = new[] { 10000004, 10000005, 10000006 } },
 		new Row { id = 2000502, name = "Pickup x5", image = "pickup", type = TabPickup, ggid = 500, pri1 = 1, pri2 = 1, g1_type = CostCp, g1_num = 200, card_num = 5, lineup = new[] { 10000004, 10000005, 10000006 } },
+		// the third limited group: one unit, the Scout Ace (ss 1, the Scout's sell group), so that a player
+		// holding a Scout at limit break 4 is offered its sale for SS chips after the draw
+		new Row { id = 2000121, name = "Ace Single", image = "ace", type = TabLimited, ggid = 120, pri1 = 3, pri2 = 0, g1_type = CostCp, g1_num = 50, card_num = 1, lineup = new[] { 10000007 } },
 	};
 
 	// The pickup group's featured unit (SSvGachaPickup.bid)

@@ -525,6 +525,8 @@ public static class Items
 	}
 
 	public const int Ring = 13;
+	// ItemDef.SS_CHIP: the SS chips a sale of a unit held at full limit break brings (Units.SSChips)
+	public const int SSChip = 35;
 
 	private static JsonElement? Row(string table, int id)
 	{
@@ -597,7 +599,8 @@ public static class Items
 				return GameCalls.Error("the card is locked or in a party");
 			}
 		}
-		int gold = 0, ring = 0;
+		int gold = 0, ring = 0, ss = Units.SSChips(player, cards);
+		AddItem(player, SSChip, ss);
 		foreach (OwnedCard card in cards)
 		{
 			JsonElement? row = card.type == Units.CardTypeUnit ? Row("unit", card.bid) : Row("rein_card", card.bid);
@@ -605,7 +608,9 @@ public static class Items
 			ring += Int(row, "ring");
 			player.cards.Remove(card);
 		}
-		return Sold(player, players, gold, ring);
+		Dictionary<string, object> reply = Sold(player, players, gold, ring);
+		reply["get_ss"] = ss;
+		return reply;
 	}
 
 	// GameSellPartsResponse: sells the parts p (their uniq ids) for their rows' sell_gold and

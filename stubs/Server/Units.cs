@@ -86,7 +86,7 @@ public static class Units
 			new OwnedCard { uniq_id = 103, type = CardTypeUnit, bid = 10000001, exp = BaseData.CardExp(0, 8) },
 			new OwnedCard { uniq_id = 104, type = CardTypeUnit, bid = 10000004, exp = 0 },
 			new OwnedCard { uniq_id = 105, type = CardTypeUnit, bid = 10000005, exp = 0 },
-			new OwnedCard { uniq_id = 106, type = CardTypeUnit, bid = 10000001, exp = 0 },
+			new OwnedCard { uniq_id = 106, type = CardTypeUnit, bid = 10000001, exp = 0, limit = 4 },
 			new OwnedCard { uniq_id = 201, type = CardTypeReinforce, bid = 60000001 },
 			new OwnedCard { uniq_id = 202, type = CardTypeReinforce, bid = 60000001 },
 			new OwnedCard { uniq_id = 203, type = CardTypeReinforce, bid = 60000002 },
@@ -683,6 +683,32 @@ public static class Units
 	private static OwnedPilotChip ChipOn(Player player, OwnedCard card)
 	{
 		return player.pilot_chips.FirstOrDefault(chip => chip.u_id == card.p_chip_uid);
+	}
+
+	// The SS chips a sale brings (SellUnitMain.CheckSSChipCountAtSell): a sold unit of ss > 0 brings its
+	// ss where the player keeps another card of the same unit, or else of its sell group, at limit
+	// break 4 or more (the one kept: such a card not sold, else the first such card).
+	public static int SSChips(Player player, List<OwnedCard> sold)
+	{
+		int chips = 0;
+		foreach (OwnedCard card in sold.Where(card => card.type == CardTypeUnit))
+		{
+			JsonElement unit = Row("unit", "id", card.bid);
+			int group = BaseData.Int(unit, "sell_group_id");
+			if (BaseData.Int(unit, "ss") > 0 && (Kept(player, sold, card, held => held.bid == card.bid)
+				|| group > 0 && Kept(player, sold, card, held => BaseData.Int(Row("unit", "id", held.bid), "sell_group_id") == group)))
+			{
+				chips += BaseData.Int(unit, "ss");
+			}
+		}
+		return chips;
+	}
+
+	private static bool Kept(Player player, List<OwnedCard> sold, OwnedCard card, Func<OwnedCard, bool> family)
+	{
+		List<OwnedCard> full = player.cards.Where(held => held.type == CardTypeUnit && held.limit >= 4 && family(held)).ToList();
+		OwnedCard kept = full.FirstOrDefault(held => !sold.Contains(held)) ?? full.FirstOrDefault();
+		return kept != null && kept != card;
 	}
 
 	// SSvCard: one card of the card list
