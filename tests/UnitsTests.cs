@@ -221,4 +221,29 @@ public class UnitsTests
 			Assert.Matches("Lv\\.1\"[\\s\\S]*Lv\\.5\"[\\s\\S]*Lv\\.8\"[\\s\\S]*Lv\\.10\"", shows[3]);
 		}
 	}
+
+	[Fact]
+	public void GashaDrawOfAUnitHeldAtFullLimitBreakSellsItForMoneyAndSSChips()
+	{
+		using (GameRun run = new GameRun())
+		{
+			// the Ace Single draws the Scout Ace (ss 1), of the sell group of the Scout the player holds
+			// at limit break 4: the sale's confirmation, its result, and the SS chip trader it leads to
+			string d = R + "/dialog_panel/common_dialog_normal/";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/gashaBtn;wait 30;tap " + R + "/panel_gasha_menu/m_ArrowBtnLeft;wait 5;tap " + R + "/panel_gasha_menu/m_btn_pos_c/trans_parent/gashamenu_btn_2000121/m_btn;wait 3;tap " + d + "buttonRightLocator/common_button_green(Clone);wait 40;show;tap " + R + "/panel_limit_relief/m_BtnOK;wait 10;show;tap " + d + "buttonLeftLocator/common_button_green(Clone);wait 30;show");
+			string[] shows = s.Split("adjust_heaven_app");
+			Assert.Contains("unit_sell_additive", shows[1]);
+			Assert.Contains("m_LabelMessage label=\"FULL_LIMIT_SELL_GASHA_MESSAGE\"", shows[1]);
+			Assert.Contains("sellValue label=\"[00ff00]+40000[-]\"", shows[1]);
+			Assert.Contains("sschipValue label=\"[00ff00]+1[-]\"", shows[1]);
+			Assert.Contains("m_label label=\"FULL_LIMIT_SELL_RESULT_BUTTON_SS_TRADER\"", shows[2]);
+			Assert.Contains("chip_trader", shows[3]);
+			Assert.Contains("title label=\"ITEM_TYPE_SS_CHIP\"", shows[3]);
+			Assert.DoesNotContain("unit_sell_additive", shows[3]);
+			// the Scout Ace's gold 4000 x (level 1 + 9) on the starting 50000, one SS chip
+			Assert.Contains("\"10\": 90000", run.Saved);
+			Assert.Contains("\"35\": 1", run.Saved);
+			Assert.DoesNotContain("\"uniq_id\": 1000,", run.Saved);
+		}
+	}
 }
