@@ -4,7 +4,7 @@
 // The running domination (seiha) event: its areas are the quest_seiha rows of basedata.json, in order,
 // each open once the one before it is cleared (the player's cleared_quests). The raid event's bosses:
 // one the player found that the player and a rival defeated (its rewards not yet received), and one a
-// rival found that is still alive.
+// rival found that is still alive; and those the player finds by winning quests (RaidAppear).
 // The running defeat (gekitai) event: its enemies are the gekitai_detail rows of basedata.json (their
 // gauge worn down by the rivals' made-up damage and the players' battles), with the bonus titles, point
 // rewards, result ranks and skill bonuses of the gekitai_* tables; its battle is fought here (Gekitai).
@@ -94,6 +94,15 @@ public static class Events
 		return long.TryParse(text, out value) ? value : 0;
 	}
 
+	// SSvRaidAttackInfo rows: the raid's attacks (0 the first attack on a helped boss, 1 the normal, 2
+	// the full attack): the BP each uses, its time and its attack and hp coefficients
+	private static readonly Dictionary<string, object>[] RaidAttacks =
+	{
+		new Dictionary<string, object> { { "type", 0 }, { "bp", 0 }, { "time", 0 }, { "atk", 1f }, { "hp", 1f } },
+		new Dictionary<string, object> { { "type", 1 }, { "bp", 1 }, { "time", 0 }, { "atk", 1f }, { "hp", 1f } },
+		new Dictionary<string, object> { { "type", 2 }, { "bp", 2 }, { "time", 0 }, { "atk", 3f }, { "hp", 1f } },
+	};
+
 	// SSvRaidInfo: the raid event's period and the player's standing in it
 	public static Dictionary<string, object> RaidInfo(Player player)
 	{
@@ -103,7 +112,7 @@ public static class Events
 			{ "raid_st", now - 86400 }, { "raid_en", now + 86400 * 6 }, { "raid_pt", player.raid_pt }, { "raid_defeate_cnt", player.raid_received.Count },
 			{ "raid_rank", Rivals.Count(r => r.pt > player.raid_pt) + 1 },
 			{ "raid_g_cnt", Reached(RaidRewards, player.raid_pt) }, { "raid_chip_cnt", player.raid_chip }, { "raid_chip_open", 1 },
-			{ "raid_name", "Raid Titan" }, { "atk_info", new object[0] },
+			{ "raid_name", "Raid Titan" }, { "atk_info", RaidAttacks },
 		};
 	}
 
@@ -111,15 +120,38 @@ public static class Events
 	public static List<Dictionary<string, object>> RaidList(Player player)
 	{
 		long now = GameCalls.Now();
-		return RaidBosses.Where(b => !player.raid_received.Contains(b.id)).Select(b => new Dictionary<string, object>
+		return Found(player).Concat(RaidBosses).Where(b => !player.raid_received.Contains(b.id)).Select(b => new Dictionary<string, object>
 		{
 			{ "boss_id", b.id }, { "raid_id", 1 }, { "quest_id", 0 }, { "smashed", b.smashed }, { "own", b.finder == 0 ? 1 : 0 },
 			{ "discoverer", b.finder == 0 ? player.user_id : Rivals[b.finder - 1].uid }, { "discoverer_name", b.finder == 0 ? player.name : Rivals[b.finder - 1].name },
 			{ "attacker", new[] { (uid: player.user_id, name: player.name, damage: b.mine) }.Concat(Rivals.Select((r, i) => (uid: r.uid, name: r.name, damage: b.rivals[i])))
 				.Where(a => a.damage > 0).Select(a => new Dictionary<string, object> { { "uid", a.uid }, { "name", a.name }, { "damage", a.damage } }).ToList() },
-			{ "boss_param", new Dictionary<string, object> { { "lv", 20 }, { "hp", b.hp - b.mine - b.rivals.Sum() }, { "hp_max", b.hp }, { "boss_eneid", b.unit } } },
+			{ "boss_param", new Dictionary<string, object> { { "lv", RaidBossLevel }, { "hp", b.hp - b.mine - b.rivals.Sum() }, { "hp_max", b.hp }, { "boss_eneid", b.unit } } },
 			{ "validtime", now + 3600 }, { "is_friend", 0 }, { "is_member", 0 }, { "retry_help_time", 0 }, { "help_count", 0 }, { "type", 0 }, { "mov", string.Empty }, { "sp", 0 },
 		}).ToList();
+	}
+
+	// The event's rule for a raid boss to appear: a won quest finds one (the raid event's boss, its
+	// pickup unit, level RaidBossLevel) while the player has no living boss of its own; it is saved as
+	// the player's (raid_found, ids from FoundBase) and the raid list shows it. Gives the boss's unit
+	// and level for the result's raid_unit_id and raid_lv, or zeros when none appeared.
+	public const long FoundBase = 7100000;
+	public const int RaidBossLevel = 20;
+	public static int[] RaidAppear(Player player, Players players)
+	{
+		if (Found(player).Any(b => !player.raid_received.Contains(b.id)))
+		{
+			return new int[2];
+		}
+		player.raid_found.Add(FoundBase + player.raid_found.Count + 1);
+		players.Save();
+		return new[] { RaidPickupUnit, RaidBossLevel };
+	}
+
+	// the bosses the player found, alive at full hp, in the raid bosses' form
+	private static IEnumerable<(long id, int smashed, int finder, int mine, int[] rivals, int hp, int unit)> Found(Player player)
+	{
+		return player.raid_found.Select(id => (id, 0, 0, 0, new[] { 0, 0, 0 }, 8000, RaidPickupUnit));
 	}
 
 	// GameRaidRecordResponse: a defeated boss's rewards, received into the saved player once: raid chips

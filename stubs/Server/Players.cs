@@ -109,6 +109,8 @@ public class Player
 	public int raid_chip { get; set; }
 	// the raid bosses whose defeat rewards the player received
 	public List<long> raid_received { get; set; } = new List<long>();
+	// the raid bosses the player found (Events.RaidAppear after a won quest)
+	public List<long> raid_found { get; set; } = new List<long>();
 	// the defeat event (Gekitai in Events.cs): the enemy (detail id) entered (0: none); by enemy the
 	// damage dealt, the battles, the points and the best points of one battle; the units lost (card uid)
 	public int gekitai_entry { get; set; }

@@ -527,6 +527,9 @@ public static class QuestBattle
 		reply["clear"] = clear;
 		reply["bonus"] = new object[0];
 		reply["rank"] = rank;
+		int[] raid = won ? Events.RaidAppear(player, players) : new int[2];
+		reply["raid_unit_id"] = raid[0];
+		reply["raid_lv"] = raid[1];
 		return reply;
 	}
 
