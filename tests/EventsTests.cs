@@ -86,6 +86,22 @@ public class EventsTests
 			Assert.Matches("\"raid_received\": \\[\\s*7000001\\s*\\]", run.Saved);
 		}
 	}
+	// A won quest (Outskirts, the battle's auto button) finds a raid boss: the result's raid_unit_id,
+	// the boss saved as the player's; the next start's raid list shows it, found by the player at
+	// full hp, with the two others.
+	[Fact]
+	public void AWonQuestFindsARaidBossTheRaidListShows()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string m = R + "/panel_mission_selection/panel/m_Grid/", p = "tap " + R + "/panel_result/resultPanelList_";
+			run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + m + "0002;wait 3;tap " + m + "0002/grid/0001/selectBtn;wait 20;tap " + R + "/panel_user_party_window/m_btnSetOff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 5;" + p + "5/okButton;wait 60");
+			Assert.Matches("\"raid_found\": \\[\\s*7100001\\s*\\]", run.Saved);
+			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/btnRaid;wait 15;show");
+			Assert.Contains("textBossHP label=\"8000\"", s);
+		}
+	}
+
 	// The defeat event from my page's defeat button (Home's gekitai_event_flg): the gate lists the
 	// event's three enemies with their entries and bonus units, and an enemy's tap opens its detail.
 	const string Defeat = "tap " + R + "/panel_my_page/battleDefeat;wait 15;tap " + R + "/panel_repulsion_event/buttons_0;wait 5;";
