@@ -39,9 +39,10 @@ namespace UnityEngine
 			}
 		}
 
+		// a MonoBehaviour made with `new` (never on a GameObject) has no engine object: null, as in Unity
 		internal static bool IsAlive(Object o)
 		{
-			return (object)o != null && !o.m_Destroyed;
+			return (object)o != null && !o.m_Destroyed && !(o is MonoBehaviour && (object)((Component)o).m_GameObject == null);
 		}
 
 		public static bool operator ==(Object x, Object y)
