@@ -102,6 +102,40 @@ public class EventsTests
 		}
 	}
 
+	// The boss a won quest finds is held back from the raid tab (opened from the tab bar) and makes its
+	// appearance (event_raid_appear) after the defeated boss's rewards are taken, then is listed again.
+	[Fact]
+	public void AFoundRaidBossAppearsAfterTheDefeatReward()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string m = R + "/panel_mission_selection/panel/m_Grid/", p = "tap " + R + "/panel_result/resultPanelList_";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + m + "0002;wait 3;tap " + m + "0002/grid/0001/selectBtn;wait 20;tap " + R + "/panel_user_party_window/m_btnSetOff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 5;" + p + "5/okButton;wait 60;tap " + R + "/panel_user_party_window/trans_controller/info_root/panel_top_bar(Clone)/backBtn;wait 10;"
+				+ "tap " + R + "/panel_mission_selection/tab/raidTab;wait 10;show;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0000;wait 10;tap " + R + "/panel_event_result/btnOK;wait 5;tap " + R + "/panel_event_helpfriend_window/m_BtnClose;wait 5;tap " + R + "/panel_event_result_pt/btnOK;wait 5;tap " + R + "/panel_get_reward/winBase/m_BtnClose;wait 10;show;tap " + R + "/panel_event_raid_direction/tapScreen;wait 10;show");
+			string[] shows = s.Split("\nadjust_heaven_app");
+			Assert.DoesNotContain("textBossHP label=\"8000\"", shows[1]);
+			Assert.Contains("event_raid_appear", shows[2]);
+			Assert.Contains("textLevel label=\"EVENT_RAID_LIST_ITEM_LV20\"", shows[2]);
+			Assert.Contains("textBossHP label=\"8000\"", shows[3]);
+			Assert.Matches("\"raid_received\": \\[\\s*7000001\\s*\\]", run.Saved);
+		}
+	}
+
+	// A live raid boss's tap opens the sortie confirm with the boss, its attackers and the two attacks.
+	[Fact]
+	public void ALiveRaidBossOpensTheSortieConfirm()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/btnRaid;wait 15;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0001;wait 10;show");
+			string dialog = s.Substring(s.IndexOf("panel_event_friend_window"));
+			Assert.Contains("textBossHP label=\"6500\"", dialog);
+			Assert.Contains("txt_name label=\"Rival Lancer\"", dialog);
+			Assert.Contains("txt_name label=\"Rival Rookie\"", dialog);
+			Assert.Contains("textBtnRTitle label=\"EVENT_RAID_SORTIE_CONFIRM_FULL_ATTACK\"", dialog);
+		}
+	}
+
 	// The defeat event from my page's defeat button (Home's gekitai_event_flg): the gate lists the
 	// event's three enemies with their entries and bonus units, and an enemy's tap opens its detail.
 	const string Defeat = "tap " + R + "/panel_my_page/battleDefeat;wait 15;tap " + R + "/panel_repulsion_event/buttons_0;wait 5;";

@@ -85,7 +85,7 @@ public static class Events
 	private static readonly (long id, int smashed, int finder, int mine, int[] rivals, int hp, int unit)[] RaidBosses =
 	{
 		(7000001, 1, 0, 3000, new[] { 5000, 0, 0 }, 8000, 10000006),
-		(7000002, 0, 2, 0, new[] { 0, 1200, 0 }, 8000, RaidPickupUnit),
+		(7000002, 0, 2, 0, new[] { 0, 1200, 300 }, 8000, RaidPickupUnit),
 	};
 
 	private static long Long(string text)
