@@ -5,16 +5,16 @@ using Xunit;
 public class BattleTests
 {
 	const string Root = GameRun.Root;
-	const string Episodes = Root + "/panel_mission_selection/panel/m_Grid";
+	const string Episodes = Root + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid";
 	// the sortie of `Highway Entrance` (the party window opens at once with no supporters)
-	const string Sortie = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0001;wait 3;tap " + Episodes + "/0001/grid/0002/selectBtn;wait 20;tap " + Root + "/panel_user_party_window/m_btnSetOff;wait 30;";
+	const string Sortie = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0004;wait 3;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/0002;wait 20;tap " + Root + "/panel_user_party_window/m_btnSetOff;wait 30;";
 
 	// the sortie of `Outskirts` (City Line's second quest, cleared before, stamina 3, level 2) with
 	// the battle's auto button on
 	const string Auto = "tap " + Root + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;";
 	const string Result = "tap " + Root + "/panel_result/resultPanelList_";
 	const string Dialog = Root + "/dialog_panel/";
-	const string Outskirts = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0002;wait 3;tap " + Episodes + "/0002/grid/0001/selectBtn;wait 20;tap " + Root + "/panel_user_party_window/m_btnSetOff;wait 40;" + Auto;
+	const string Outskirts = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0005;wait 3;tap " + Episodes + "/0005/null_common/null_list/sub_list/grid/0001;wait 20;tap " + Root + "/panel_user_party_window/m_btnSetOff;wait 40;" + Auto;
 
 	[Fact]
 	public void TheAutoBattleIsWonAndTheResultAddsTheQuestsExpAndMoney()
@@ -53,7 +53,7 @@ public class BattleTests
 		{
 			// Ambush (City Line's first quest): two enemies of 60000 hp sink the party's ship
 			// then gives up: the continue window's give-up, its two confirmations and the game over
-			string s = run.Play(GameRun.MyPage + Outskirts.Replace("/0002/grid/0001/", "/0002/grid/0000/") + "wait 140;show;tap " + Dialog + "panel_continue_select/m_buttonLeftEvent;wait 3;show;tap " + Dialog + "common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 3;show;tap " + Dialog + "common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 5;show;" + Result + "6;wait 60;show");
+			string s = run.Play(GameRun.MyPage + Outskirts.Replace("sub_list/grid/0001;", "sub_list/grid/0000;") + "wait 140;show;tap " + Dialog + "panel_continue_select/m_buttonLeftEvent;wait 3;show;tap " + Dialog + "common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 3;show;tap " + Dialog + "common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 5;show;" + Result + "6;wait 60;show");
 			string end = s.Substring(s.LastIndexOf("waited 140"));
 			Assert.Contains("panel_continue_select", end);
 			Assert.Contains("m_labelLeft label=\"BATTLE_DEAD_BUTTON_GIVE_UP\"", end);

@@ -94,8 +94,8 @@ public class EventsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string m = R + "/panel_mission_selection/panel/m_Grid/", p = "tap " + R + "/panel_result/resultPanelList_";
-			run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + m + "0002;wait 3;tap " + m + "0002/grid/0001/selectBtn;wait 20;tap " + R + "/panel_user_party_window/m_btnSetOff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 5;" + p + "5/okButton;wait 60");
+			string m = R + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid/", p = "tap " + R + "/panel_result/resultPanelList_";
+			run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + m + "0005;wait 3;tap " + m + "0005/null_common/null_list/sub_list/grid/0001;wait 20;tap " + R + "/panel_user_party_window/m_btnSetOff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 5;" + p + "5/okButton;wait 60");
 			Assert.Matches("\"raid_found\": \\[\\s*7100001\\s*\\]", run.Saved);
 			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/btnRaid;wait 15;show");
 			Assert.Contains("textBossHP label=\"8000\"", s);

@@ -8,14 +8,14 @@ public class QuestsTests
 	// the first start's way to my page, with time for the first download on a busy machine
 	static readonly string MyPage = GameRun.MyPage.Replace("wait 15;", "wait 40;");
 	const string Sortie = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;";
-	const string Episodes = Root + "/panel_mission_selection/panel/m_Grid";
+	const string Episodes = Root + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid";
 
 	[Fact]
 	public void MissionSelectionListsTheEpisodesAndQuestsOfTheStoryWithTheirStaminaAndClearMarks()
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(MyPage + "tap " + Root + "/panel_my_page/battleBtn;wait 3;show;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0001;wait 3;show");
+			string s = run.Play(MyPage + "tap " + Root + "/panel_my_page/battleBtn;wait 3;show;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0004;wait 3;show");
 			// the sortie dialog: all four menus open at the player's rank (their seals faded out)
 			Assert.Contains("panel_sally_type", s);
 			Assert.DoesNotContain("conquest_seal", s);
@@ -39,7 +39,7 @@ public class QuestsTests
 			// two other players of the stand-in, the supporters
 			run.Play(MyPage, "other1");
 			run.Play(MyPage, "other2");
-			string s = run.Play(MyPage + Sortie + "tap " + Episodes + "/0001;wait 3;tap " + Episodes + "/0001/grid/0002/selectBtn;wait 20;show;"
+			string s = run.Play(MyPage + Sortie + "tap " + Episodes + "/0004;wait 3;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/0002;wait 20;show;"
 				+ "tap scene_manager/team_confirmation/m_panel/m_Grid/0001/m_btn_helper;wait 10;show;tap " + Root + "/panel_user_party_window/m_btnSetOff;wait 30;show");
 			Assert.Contains("m_txt_helper_name label=\"Player1\"", s);
 			Assert.Contains("m_txt_helper_name label=\"Player2\"", s);
@@ -103,7 +103,7 @@ public class QuestsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string ambush = Sortie + "tap " + Episodes + "/0002;wait 3;tap " + Episodes + "/0002/grid/0000/selectBtn;wait 20;";
+			string ambush = Sortie + "tap " + Episodes + "/0005;wait 3;tap " + Episodes + "/0005/null_common/null_list/sub_list/grid/0000;wait 20;";
 			string setOff = "tap " + Root + "/panel_user_party_window/m_btnSetOff;wait 30";
 			run.Play(MyPage + ambush + setOff);
 			for (int i = 0; i < 3; i++)

@@ -52,8 +52,8 @@ public class StoryTests
 		using (GameRun run = new GameRun())
 		{
 			const string Story = Root + "/panel_story";
-			const string Episodes = Root + "/panel_mission_selection/panel/m_Grid";
-			string s = run.Play(GameRun.MyPage + "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0003;wait 3;tap " + Episodes + "/0003/grid/0000/selectBtn;wait 20;show;tap " + Story + "/btnNext;wait 1;tap " + Story + "/btnNext;wait 3;show;tap " + Story + "/_btnSkip;wait 20;show");
+			const string Episodes = Root + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid";
+			string s = run.Play(GameRun.MyPage + "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0006;wait 3;tap " + Episodes + "/0006/null_common/null_list/sub_list/grid/0000;wait 20;show;tap " + Story + "/btnNext;wait 1;tap " + Story + "/btnNext;wait 3;show;tap " + Story + "/_btnSkip;wait 20;show");
 			string[] shows = s.Split("static_manager");
 			// the quest's drama (dramas/15100000.txt): its first line, then the next speaker's
 			Assert.Contains("_bgTex texture=EpisodeBG_002", shows[1]);
