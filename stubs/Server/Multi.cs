@@ -198,7 +198,7 @@ public static class Multi
 			{
 				// a battle with an enemy the player has found: its situation (SSvMultiBattleSituation),
 				// with the player's multi parties and the enemy's team for the formation, and at the
-				// sortie (its move points spent) the chosen party
+				// sortie (the move points for it there, spent by the battle's UserConsumeMp) the chosen party
 				long[] e = Enemies.FirstOrDefault(r => r[0] == GameCalls.Number(form, "uniq_id") && player.multi_enemies.Contains(r[0]));
 				if (e == null)
 				{
@@ -217,19 +217,28 @@ public static class Multi
 					reply["party_own"] = parties.Select(party => (object)Party(player, party)).ToArray();
 					return reply;
 				}
-				int mp = Mp(player);
-				if (mp < MpBattle)
+				if (Mp(player) < MpBattle)
 				{
 					return GameCalls.Refusal("not enough move points");
 				}
-				player.multi_mp = mp - MpBattle;
-				player.multi_mp_at = GameCalls.Now();
-				players.Save();
 				ArenaParty chosen = parties.FirstOrDefault(party => party.pt_no == GameCalls.Number(form, "party_id")) ?? parties[0];
 				reply["party_own"] = new object[] { Party(player, chosen) };
 				reply["assist"] = new object[0];
 				reply["drama"] = new object[0];
 				return reply;
+			}
+		case "game/UserConsumeMp.do":
+			{
+				// the battle's start spends the move points of a battle with an enemy the player has found
+				int mp = Mp(player);
+				if (!Enemies.Any(r => r[0] == GameCalls.Number(form, "uniq_id") && player.multi_enemies.Contains(r[0])) || mp < MpBattle)
+				{
+					return GameCalls.Refusal("no battle to spend move points on");
+				}
+				player.multi_mp = mp - MpBattle;
+				player.multi_mp_at = GameCalls.Now();
+				players.Save();
+				return GameCalls.Ok();
 			}
 		case "game/MultiBattlePartySet.do":
 			{
@@ -301,8 +310,8 @@ public static class Multi
 	{
 		return new Dictionary<string, object>
 		{
-			{ "enemy_type", 0 }, { "situation_id", e[0] }, { "name", "Enemy fleet " + e[0] }, { "stamina", MpBattle }, { "lv", 10 * e[3] },
-			{ "enemy_id", e[0] }, { "wave_max", 1 }, { "stage_id", 3001 }, { "map", 1 }, { "time_limit_base", 60 }, { "time_limit_param", 0 },
+			{ "enemy_type", 0 }, { "situation_id", e[0] }, { "name", "Enemy fleet " + e[0] }, { "stamina", MpBattle }, { "lv", e[3] },
+			{ "enemy_id", e[0] }, { "wave_max", 1 }, { "stage_id", 3001 }, { "map", 1 }, { "time_limit_base", 8 }, { "time_limit_param", 0 },
 		};
 	}
 
@@ -314,7 +323,7 @@ public static class Multi
 			{ "wave_id", 1 }, { "wave_cnt", 1 }, { "wave_max", 1 }, { "win_cond", 0 }, { "leader", 0 }, { "posi", 0 }, { "team_name", "Enemy fleet " + e[0] }, { "img", e[3] },
 			{ "unit_list", BaseData.Table("unit").Take((int)e[3] + 1).Select((u, i) => (object)new Dictionary<string, object>
 				{
-					{ "posi", i + 1 }, { "uid", 0 }, { "bid", u.GetProperty("id").GetInt32() }, { "lv", 10 * e[3] }, { "limit", 0 }, { "f1_lv", 1 }, { "m1_lv", 1 },
+					{ "posi", i + 1 }, { "uid", 0 }, { "bid", u.GetProperty("id").GetInt32() }, { "lv", e[3] }, { "limit", 0 }, { "f1_lv", 1 }, { "m1_lv", 1 },
 				}).ToArray() },
 		};
 	}
