@@ -289,13 +289,14 @@ public partial class PVPEnemyManager : MonoBehaviour
 
 	/// <summary>
 	/// True when no enemy unit of the wave is left standing; the guardian, which has its own turns
-	/// outside the units' (PVPTurnManager), does not count.
+	/// outside the units' (PVPTurnManager), does not count. Counted by hp, as PlayerManager.PlayerAllDead
+	/// does: the PvP battle's defeats leave the search's Alive list as it was.
 	/// </summary>
 	public bool EnemyAllDead()
 	{
-		foreach (CharaBehavior chara in CharaManager.Search(TagChara.Enemy, TagMove.Chara, TagStatus.Alive).Copy())
+		foreach (CharaBehavior chara in CharaManager.Search(TagChara.Enemy, TagMove.Chara, TagStatus.All).Copy())
 		{
-			if (!chara._charaParamInfo.isGuardian)
+			if (!chara._charaParamInfo.isGuardian && chara._battleParamInfo.hp > 0)
 			{
 				return false;
 			}

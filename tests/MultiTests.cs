@@ -88,21 +88,30 @@ public class MultiTests
 
 	// The enemy found at (4,3): its tap shows the sortie command (MultiBattleInfo), whose sortie opens
 	// the multi formation (multi_formation, MultiBattlePartyList) after its two intros; its battle
-	// button saves the party (MultiBattlePartySet) and sorties (MultiBattlePlay: 3 move points) into
-	// the battle.
+	// button saves the party (MultiBattlePartySet) and sorties (MultiBattlePlay) into the battle, whose
+	// start spends 3 move points (UserConsumeMp). After the battle's intro, auto play wins it
+	// (MultiBattleResult: the enemy defeated, 200 points); the win's tap returns to the field, the
+	// enemy gone and the points shown.
 	[Fact]
-	public void AnEnemyLeadsThroughTheFormationIntoTheBattle()
+	public void AnEnemyLeadsThroughTheFormationIntoTheBattleAndItsWinBackToTheField()
 	{
 		using (GameRun run = new GameRun())
 		{
-			string battle = run.Play(GameRun.MyPage + Field + Search + "tap " + P + "commandTrans/null_multi_result/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;swipe 544 458 544 458;wait 10;tap " + P + "commandTrans/multi_sortie_command/sortieBtn;wait 30;" + Skip + Skip + "show;tap " + R + "/panel_multi_formation/m_btn_battle_arena;wait 60;show");
+			string battle = run.Play(GameRun.MyPage + Field + Search + "tap " + P + "commandTrans/null_multi_result/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;swipe 544 458 544 458;wait 10;tap " + P + "commandTrans/multi_sortie_command/sortieBtn;wait 30;" + Skip + Skip + "show;tap " + R + "/panel_multi_formation/m_btn_battle_arena;wait 60;show;" + Skip + "tap " + R + "/panel_pvp_battle_ui/autoBtn;wait 900;show;tap " + R + "/panel_pvp_result/resultObj_0;wait 60;show");
 			Assert.Contains("txtStage label=\"Enemy fleet 1001\"", battle);
 			Assert.Contains("work_battle", battle);
 			Assert.Contains("Enemy #0", battle);
+			Assert.Contains("resultObj_0", battle);
+			string field = battle.Substring(battle.LastIndexOf("scene_manager"));
+			Assert.Contains("userPoint label=\"310\"", field);
+			Assert.Contains("movePoint label=\"5/10\"", field);
+			Assert.DoesNotContain("enemy_1", field);
 			JsonElement player = Player(run, "Player1");
 			JsonElement party = player.GetProperty("arena_parties").EnumerateArray().First(p => p.GetProperty("type").GetInt32() == 3);
 			Assert.Equal(101, party.GetProperty("u")[0].GetInt64());
 			Assert.Equal(5, player.GetProperty("multi_mp").GetInt32());
+			Assert.Equal(310, player.GetProperty("multi_pt").GetInt64());
+			Assert.Equal(1001, player.GetProperty("multi_defeated")[0].GetInt64());
 		}
 	}
 }

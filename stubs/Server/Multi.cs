@@ -178,7 +178,7 @@ public static class Multi
 				List<object> found = new List<object>();
 				foreach (long[] e in Enemies)
 				{
-					if (Near((int)e[1], (int)e[2], x, y, range) && !player.multi_enemies.Contains(e[0]))
+					if (Near((int)e[1], (int)e[2], x, y, range) && !player.multi_enemies.Contains(e[0]) && !player.multi_defeated.Contains(e[0]))
 					{
 						player.multi_enemies.Add(e[0]);
 						found.Add(Enemy(e));
@@ -240,6 +240,37 @@ public static class Multi
 				players.Save();
 				return GameCalls.Ok();
 			}
+		case "game/MultiBattleResult.do":
+			{
+				// the end of a battle with a found enemy (rslt 1 won): a win defeats it (gone from the
+				// field), brings points (BattlePoints a step of its image) and its prize (gold), added
+				// to the player's with the point rewards they reach; a loss leaves it on the field
+				long[] e = Enemies.FirstOrDefault(r => r[0] == GameCalls.Number(form, "uniq_id") && player.multi_enemies.Contains(r[0]));
+				if (e == null)
+				{
+					return GameCalls.Refusal("no such enemy");
+				}
+				bool won = GameCalls.Number(form, "rslt") == 1;
+				Dictionary<string, object> reply = GameCalls.Ok();
+				reply["enemy_type"] = GameCalls.Number(form, "enemy_type");
+				reply["uniq_id"] = e[0];
+				reply["is_destroy"] = won ? 1 : 0;
+				reply["is_show_result"] = won ? 1 : 0;
+				List<object> rewards = new List<object>();
+				long pt = 0;
+				if (won)
+				{
+					player.multi_enemies.Remove(e[0]);
+					player.multi_defeated.Add(e[0]);
+					pt = BattlePoints * e[3];
+					Items.AddItem(player, Items.Gold, BattleGold * (int)e[3]);
+					rewards.Add(new Dictionary<string, object> { { "box_type", 1 }, { "plate_type", Items.PrizeItem }, { "prize", Prize(Items.Gold, BattleGold * (int)e[3]) } });
+				}
+				reply["reward_list"] = rewards;
+				reply["point_result"] = AddPoints(player, pt, players);
+				players.Save();
+				return reply;
+			}
 		case "game/MultiBattlePartySet.do":
 			{
 				// the formation's party: its units (u1..u5 at the places p1..p5, the leader's place
@@ -296,6 +327,9 @@ public static class Multi
 	// move points
 	private const int MultiParty = 3;
 	private const int MpBattle = 3;
+	// a won battle's points and gold, a step of the enemy's image
+	private const long BattlePoints = 200;
+	private const int BattleGold = 1000;
 
 	// SSvMultiBattleParty: an arena party reply as the player's (type 1)
 	private static Dictionary<string, object> Party(Player player, ArenaParty party)
@@ -311,7 +345,7 @@ public static class Multi
 		return new Dictionary<string, object>
 		{
 			{ "enemy_type", 0 }, { "situation_id", e[0] }, { "name", "Enemy fleet " + e[0] }, { "stamina", MpBattle }, { "lv", e[3] },
-			{ "enemy_id", e[0] }, { "wave_max", 1 }, { "stage_id", 3001 }, { "map", 1 }, { "time_limit_base", 8 }, { "time_limit_param", 0 },
+			{ "enemy_id", e[0] }, { "wave_max", 1 }, { "stage_id", 3001 }, { "map", 1 }, { "time_limit_base", 6 }, { "time_limit_param", 0 },
 		};
 	}
 

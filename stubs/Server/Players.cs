@@ -130,6 +130,8 @@ public class Player
 	public long multi_pt { get; set; }
 	public List<int> multi_treasure { get; set; } = new List<int>();
 	public List<long> multi_enemies { get; set; } = new List<long>();
+	// the enemies the player has defeated (MultiBattleResult): gone from the field, not found again
+	public List<long> multi_defeated { get; set; } = new List<long>();
 
 	// PVP group (stubs/Server/PvP.cs): the arena points, stamina, wins in a row (and the most), the
 	// best rank and points reached, the arena log, and the attack and defense parties (id 1, 2)
