@@ -63,7 +63,8 @@ public class MultiTests
 
 	// The field after the intros (each ended by its skip): a tap on the ship (1,1) and on the chip
 	// (2,1), then the move button, searches there (MultiSearch): the ship moves, spends 2 move points,
-	// finds the treasure at (3,2) and the enemy at (4,3); the points show after the result windows.
+	// finds the treasure at (3,2) and the enemy at (4,3); the points show after the result windows,
+	// and the reward check button lists the point rewards.
 	const string P = "scene_manager/multi/panel_multi/";
 	const string Skip = "tap " + R + "/panel_story/_btnSkip;wait 5;";
 	const string Field = Lobby + Skip + Skip + "tap " + M + "roomTranseform/null_multi_match_area/scrollPanel/m_Grid/0000/clickEvent;wait 5;tap " + M + "shipTranseform/null_multi_match_ship/scrollPanel/m_Grid/0001/clickEvent;wait 5;tap " + M + "entryTranseform/null_multi_match_entry/okEventListener;wait 30;" + Skip + "wait 5;";
@@ -74,8 +75,14 @@ public class MultiTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string field = run.Play(GameRun.MyPage + Field + Search + "show;tap " + P + "commandTrans/null_multi_result/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;show");
+			string field = run.Play(GameRun.MyPage + Field + Search + "show;tap " + P + "commandTrans/null_multi_result/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;show;tap " + P + "rewardCheckBtn;wait 10;show");
 			Assert.Contains("totalPoint label=\"110\"", field);
+			// the field's reward check (MultiRewardCheckWin, from MultiPointRewardInfo): the points, the
+			// point rewards, the one reached stamped
+			string rewards = field.Substring(field.IndexOf("panel_point_info_window"));
+			Assert.Contains("userPoint label=\"110\"", rewards);
+			Assert.Contains("point label=\"300pt\"", rewards);
+			Assert.Matches("point label=\"100pt\"[^\\n]*\\n[^\\n]*\\n[^\\n]*\\n[^\\n]*\\n\\s*stamp", rewards);
 			Assert.Contains("enemy_1", field);
 			Assert.Contains("movePoint label=\"8/10\"", field);
 			Assert.Contains("userPoint label=\"110\"", field);
