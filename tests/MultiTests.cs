@@ -63,7 +63,8 @@ public class MultiTests
 
 	// The field after the intros (each ended by its skip): a tap on the ship (1,1) and on the chip
 	// (2,1), then the move button, searches there (MultiSearch): the ship moves, spends 2 move points,
-	// finds the treasure at (3,2) and the enemy at (4,3); the points show after the result windows.
+	// finds the treasure at (3,2) and the enemy at (4,3); the points show after the result windows,
+	// and the reward check button lists the point rewards.
 	const string P = "scene_manager/multi/panel_multi/";
 	const string Skip = "tap " + R + "/panel_story/_btnSkip;wait 5;";
 	const string Field = Lobby + Skip + Skip + "tap " + M + "roomTranseform/null_multi_match_area/scrollPanel/m_Grid/0000/clickEvent;wait 5;tap " + M + "shipTranseform/null_multi_match_ship/scrollPanel/m_Grid/0001/clickEvent;wait 5;tap " + M + "entryTranseform/null_multi_match_entry/okEventListener;wait 30;" + Skip + "wait 5;";
@@ -74,8 +75,14 @@ public class MultiTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string field = run.Play(GameRun.MyPage + Field + Search + "show;tap " + P + "commandTrans/null_multi_result/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;show");
+			string field = run.Play(GameRun.MyPage + Field + Search + "show;tap " + P + "commandTrans/null_multi_result/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;show;tap " + P + "rewardCheckBtn;wait 10;show");
 			Assert.Contains("totalPoint label=\"110\"", field);
+			// the field's reward check (MultiRewardCheckWin, from MultiPointRewardInfo): the points, the
+			// point rewards, the one reached stamped
+			string rewards = field.Substring(field.IndexOf("panel_point_info_window"));
+			Assert.Contains("userPoint label=\"110\"", rewards);
+			Assert.Contains("point label=\"300pt\"", rewards);
+			Assert.Matches("point label=\"100pt\"[^\\n]*\\n[^\\n]*\\n[^\\n]*\\n[^\\n]*\\n\\s*stamp", rewards);
 			Assert.Contains("enemy_1", field);
 			Assert.Contains("movePoint label=\"8/10\"", field);
 			Assert.Contains("userPoint label=\"110\"", field);
@@ -88,21 +95,30 @@ public class MultiTests
 
 	// The enemy found at (4,3): its tap shows the sortie command (MultiBattleInfo), whose sortie opens
 	// the multi formation (multi_formation, MultiBattlePartyList) after its two intros; its battle
-	// button saves the party (MultiBattlePartySet) and sorties (MultiBattlePlay: 3 move points) into
-	// the battle.
+	// button saves the party (MultiBattlePartySet) and sorties (MultiBattlePlay) into the battle, whose
+	// start spends 3 move points (UserConsumeMp). After the battle's intro, auto play wins it
+	// (MultiBattleResult: the enemy defeated, 200 points); the win's tap returns to the field, the
+	// enemy gone and the points shown.
 	[Fact]
-	public void AnEnemyLeadsThroughTheFormationIntoTheBattle()
+	public void AnEnemyLeadsThroughTheFormationIntoTheBattleAndItsWinBackToTheField()
 	{
 		using (GameRun run = new GameRun())
 		{
-			string battle = run.Play(GameRun.MyPage + Field + Search + "tap " + P + "commandTrans/null_multi_result/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;swipe 544 458 544 458;wait 10;tap " + P + "commandTrans/multi_sortie_command/sortieBtn;wait 30;" + Skip + Skip + "show;tap " + R + "/panel_multi_formation/m_btn_battle_arena;wait 60;show");
+			string battle = run.Play(GameRun.MyPage + Field + Search + "tap " + P + "commandTrans/null_multi_result/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;swipe 544 458 544 458;wait 10;tap " + P + "commandTrans/multi_sortie_command/sortieBtn;wait 30;" + Skip + Skip + "show;tap " + R + "/panel_multi_formation/m_btn_battle_arena;wait 60;show;" + Skip + "tap " + R + "/panel_pvp_battle_ui/autoBtn;wait 900;show;tap " + R + "/panel_pvp_result/resultObj_0;wait 60;show");
 			Assert.Contains("txtStage label=\"Enemy fleet 1001\"", battle);
 			Assert.Contains("work_battle", battle);
 			Assert.Contains("Enemy #0", battle);
+			Assert.Contains("resultObj_0", battle);
+			string field = battle.Substring(battle.LastIndexOf("scene_manager"));
+			Assert.Contains("userPoint label=\"310\"", field);
+			Assert.Contains("movePoint label=\"5/10\"", field);
+			Assert.DoesNotContain("enemy_1", field);
 			JsonElement player = Player(run, "Player1");
 			JsonElement party = player.GetProperty("arena_parties").EnumerateArray().First(p => p.GetProperty("type").GetInt32() == 3);
 			Assert.Equal(101, party.GetProperty("u")[0].GetInt64());
 			Assert.Equal(5, player.GetProperty("multi_mp").GetInt32());
+			Assert.Equal(310, player.GetProperty("multi_pt").GetInt64());
+			Assert.Equal(1001, player.GetProperty("multi_defeated")[0].GetInt64());
 		}
 	}
 }
