@@ -113,7 +113,7 @@ public class WindowBase : MonoBehaviour
 
 	/// <summary>
 	/// Closes the window, playing se (NONE plays nothing); without anim the window counts as closed
-	/// at once. A window already closing is left alone.
+	/// at once, with it on the next frame at the earliest. A window already closing is left alone.
 	/// </summary>
 	public void Close(SECommonDef se = SECommonDef.NONE, bool anim = true)
 	{
@@ -130,8 +130,9 @@ public class WindowBase : MonoBehaviour
 		{
 			CloseStart();
 		}
-		if (anim && ShowCloseAnim && PlayAnimation(false))
+		if (anim && ShowCloseAnim)
 		{
+			PlayAnimation(false);
 			StartCoroutine(CloseRoutine());
 		}
 		else
@@ -160,12 +161,15 @@ public class WindowBase : MonoBehaviour
 		}
 	}
 
+	// A closing animation ends on a later frame at the earliest (a window with no clip too), so a
+	// ClosedDelegate set right after Close is the one called.
 	private IEnumerator CloseRoutine()
 	{
-		while (m_Anim != null && m_Anim.IsPlaying(m_AnimationName))
+		do
 		{
 			yield return null;
 		}
+		while (m_Anim != null && m_Anim.IsPlaying(m_AnimationName));
 		FinishClose();
 	}
 
