@@ -70,6 +70,8 @@ public static class Events
 			return Rewards(player.raid_pt, RaidRewards);
 		case "game/RaidRecord.do":
 			return RaidRecord(player, Long(GameCalls.Field(form, "bid")), players);
+		case "game/UserRecoverBp.do":
+			return UserRecoverBp(player, GameCalls.Number(form, "type"), GameCalls.Number(form, "id"), players);
 		case "game/QuestSeihaList.do":
 			return SeihaList(player);
 		case "game/QuestSeihaClearTeam.do":
@@ -178,6 +180,60 @@ public static class Events
 		reply["pt"] = new Dictionary<string, object> { { "attack", pt }, { "discover", 0 }, { "mvp", 0 }, { "usr_total", player.raid_pt } };
 		reply["not_friend"] = Rivals.Where((r, i) => boss.rivals[i] > 0).Select((r, i) => new Dictionary<string, object> { { "uid", r.uid }, { "rank", r.pt > player.raid_pt ? 1 : 2 }, { "name", r.name } }).ToList();
 		reply["raid_info"] = RaidInfo(player);
+		return reply;
+	}
+
+	// the raid's BP ceiling, recovered one point every BpSeconds; a BP drink (ItemDef POT_POWER) fills
+	// it, a BP recovery (POT_POWER_1) gives one
+	public const int BpMax = 3;
+	public const int BpSeconds = 3600;
+
+	// Brings the player's BP up to now (the points recovered since bp_at), as the stamina.
+	private static void RecoverBp(Player player)
+	{
+		long now = GameCalls.Now();
+		if (player.bp >= BpMax || player.bp_at == 0)
+		{
+			player.bp_at = now;
+		}
+		long gained = (now - player.bp_at) / BpSeconds;
+		player.bp = (int)Math.Min(BpMax, player.bp + gained);
+		player.bp_at = player.bp >= BpMax ? now : player.bp_at + gained * BpSeconds;
+	}
+
+	// Seconds to the next point of BP (bp_time), and to the ceiling (bp_time_max); 0 when full.
+	public static int BpTime(Player player)
+	{
+		RecoverBp(player);
+		return player.bp >= BpMax ? 0 : BpSeconds - (int)(GameCalls.Now() - player.bp_at);
+	}
+
+	public static int BpTimeMax(Player player)
+	{
+		int next = BpTime(player);
+		return next == 0 ? 0 : next + BpSeconds * (BpMax - player.bp - 1);
+	}
+
+	// GameUserRecoverBpResponse: uses one BP recovery item (type 1, id the item): its count goes down
+	// and the player's BP up; cnt is the count left
+	private static Dictionary<string, object> UserRecoverBp(Player player, int type, int id, Players players)
+	{
+		int gives = id == 2 ? BpMax : id == 400 ? 1 : 0, have = Items.Count(player, id);
+		if (type != 1 || gives == 0)
+		{
+			return GameCalls.Error("no such recovery");
+		}
+		if (have <= 0)
+		{
+			return GameCalls.Error("no item left");
+		}
+		RecoverBp(player);
+		player.items[id] = have - 1;
+		player.bp = Math.Min(BpMax, player.bp + gives);
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["cnt"] = have - 1;
+		reply["stamina"] = new Dictionary<string, object> { { "st", player.st }, { "st_max", player.st_max }, { "bp", player.bp }, { "bp_max", BpMax }, { "bp_time", BpTime(player) }, { "bp_time_max", BpTimeMax(player) } };
 		return reply;
 	}
 

@@ -162,6 +162,10 @@ public class GameCalls
 			{ "card_max", Units.CardMax },
 			{ "parts", player.parts.Count },
 			{ "parts_max", Units.PartsMax },
+			{ "bp_time", Events.BpTime(player) },
+			{ "bp_time_max", Events.BpTimeMax(player) },
+			{ "bp", player.bp },
+			{ "bp_max", Events.BpMax },
 		};
 	}
 

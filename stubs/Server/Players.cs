@@ -111,6 +111,10 @@ public class Player
 	public List<long> raid_received { get; set; } = new List<long>();
 	// the raid bosses the player found (Events.RaidAppear after a won quest)
 	public List<long> raid_found { get; set; } = new List<long>();
+	// the raid's battle points (of Events.BpMax; one at the start) that a raid attack uses, and when
+	// (unix seconds) they last changed below the ceiling, from which they recover (Events.BpSeconds)
+	public int bp { get; set; } = 1;
+	public long bp_at { get; set; }
 	// the defeat event (Gekitai in Events.cs): the enemy (detail id) entered (0: none); by enemy the
 	// damage dealt, the battles, the points and the best points of one battle; the units lost (card uid)
 	public int gekitai_entry { get; set; }
