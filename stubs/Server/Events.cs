@@ -70,6 +70,13 @@ public static class Events
 			return Rewards(player.raid_pt, RaidRewards);
 		case "game/RaidRecord.do":
 			return RaidRecord(player, Long(GameCalls.Field(form, "bid")), players);
+		case "game/RaidPlay.do":
+			return RaidPlay(player, Long(GameCalls.Field(form, "bid")), GameCalls.Number(form, "use"), players);
+		case "game/UserConsumeBp.do":
+			// the attack's BP was taken by its sortie (RaidPlay); the battle may only start on the boss sortied
+			return player.raid_playing != 0 && Long(GameCalls.Field(form, "bid")) == player.raid_playing ? GameCalls.Ok() : GameCalls.Error("raid boss not sortied");
+		case "game/RaidLose.do":
+			return RaidLose(player, Long(GameCalls.Field(form, "bid")), GameCalls.Number(form, "damage"), players);
 		case "game/UserRecoverBp.do":
 			return UserRecoverBp(player, GameCalls.Number(form, "type"), GameCalls.Number(form, "id"), players);
 		case "game/QuestSeihaList.do":
@@ -122,15 +129,87 @@ public static class Events
 	public static List<Dictionary<string, object>> RaidList(Player player)
 	{
 		long now = GameCalls.Now();
-		return Found(player).Concat(RaidBosses).Where(b => !player.raid_received.Contains(b.id)).Select(b => new Dictionary<string, object>
+		return Bosses(player).Select(b => new Dictionary<string, object>
 		{
-			{ "boss_id", b.id }, { "raid_id", 1 }, { "quest_id", 0 }, { "smashed", b.smashed }, { "own", b.finder == 0 ? 1 : 0 },
+			{ "boss_id", b.id }, { "raid_id", 1 }, { "quest_id", RaidQuest }, { "smashed", b.smashed }, { "own", b.finder == 0 ? 1 : 0 },
 			{ "discoverer", b.finder == 0 ? player.user_id : Rivals[b.finder - 1].uid }, { "discoverer_name", b.finder == 0 ? player.name : Rivals[b.finder - 1].name },
 			{ "attacker", new[] { (uid: player.user_id, name: player.name, damage: b.mine) }.Concat(Rivals.Select((r, i) => (uid: r.uid, name: r.name, damage: b.rivals[i])))
 				.Where(a => a.damage > 0).Select(a => new Dictionary<string, object> { { "uid", a.uid }, { "name", a.name }, { "damage", a.damage } }).ToList() },
 			{ "boss_param", new Dictionary<string, object> { { "lv", RaidBossLevel }, { "hp", b.hp - b.mine - b.rivals.Sum() }, { "hp_max", b.hp }, { "boss_eneid", b.unit } } },
 			{ "validtime", now + 3600 }, { "is_friend", 0 }, { "is_member", 0 }, { "retry_help_time", 0 }, { "help_count", 0 }, { "type", 0 }, { "mov", string.Empty }, { "sp", 0 },
 		}).ToList();
+	}
+
+	// the raid bosses whose rewards the player has not received, with the damage of its lost raid battles
+	private static IEnumerable<(long id, int smashed, int finder, int mine, int[] rivals, int hp, int unit)> Bosses(Player player)
+	{
+		return Found(player).Concat(RaidBosses).Where(b => !player.raid_received.Contains(b.id))
+			.Select(b => (b.id, b.smashed, b.finder, b.mine + (player.raid_damage.TryGetValue(b.id, out int dealt) ? dealt : 0), b.rivals, b.hp, b.unit));
+	}
+
+	// the raid boss's quest (a quest row of type 9, QUEST_TYPE_RAID_BOSS): its stage; its enemy is the boss
+	public const int RaidQuest = 15900001;
+	// the raid battle's time (seconds) and the boss's strength
+	private const int RaidTime = 120, RaidBossAtk = 3000, RaidBossDef = 200;
+
+	// GameRaidPlayResponse: a raid attack (use: its BP) on a living boss of the list: the BP taken, the
+	// battle's one wave with the boss (enemy_type 4, RaidBoss, its hp left in raid_hp), the attack's
+	// coefficients (the atk_info row of that BP) on the player's side
+	private static Dictionary<string, object> RaidPlay(Player player, long bid, int use, Players players)
+	{
+		var boss = Bosses(player).FirstOrDefault(b => b.id == bid);
+		Dictionary<string, object> attack = RaidAttacks.FirstOrDefault(a => (int)a["bp"] == use);
+		int left = boss.hp - boss.mine - (boss.rivals == null ? 0 : boss.rivals.Sum());
+		if (boss.id == 0 || boss.smashed != 0 || left <= 0 || attack == null)
+		{
+			return GameCalls.Refusal("no such raid attack");
+		}
+		RecoverBp(player);
+		if (player.bp < use)
+		{
+			return GameCalls.Refusal("not enough bp");
+		}
+		if (player.bp >= BpMax)
+		{
+			player.bp_at = GameCalls.Now();
+		}
+		player.bp -= use;
+		player.raid_playing = bid;
+		players.Save();
+		Dictionary<string, object> enemy = new Dictionary<string, object>
+		{
+			{ "enemy_type", 4 }, { "enemy_id", boss.unit }, { "hp", boss.hp }, { "raid_hp", left }, { "atk", RaidBossAtk }, { "def", RaidBossDef }, { "agi", 10 },
+			{ "px", 5 }, { "py", 2 }, { "mana", 1 }, { "move_type", 2 }, { "seiryoku", 0 },
+		};
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["limit_time"] = RaidTime;
+		reply["event_id"] = 1;
+		reply["core_rate"] = 1f;
+		reply["enemy_wave"] = new[] { new Dictionary<string, object> { { "wave_id", 1 }, { "wave_cnt", 1 }, { "win_cond", 0 }, { "time", 0 }, { "stage_id", 3001 }, { "mapset_id", 4001 }, { "bgm", string.Empty }, { "bgm_title", string.Empty }, { "enemy", new[] { enemy } } } };
+		reply["drop_list"] = new object[0];
+		reply["drama"] = new object[0];
+		reply["enemy_rate"] = new Dictionary<string, object> { { "atk", 1f }, { "hp", 1f }, { "def", 1f }, { "agi", 1f } };
+		reply["player_rate"] = new Dictionary<string, object> { { "atk", attack["atk"] }, { "hp", attack["hp"] }, { "def", 1f }, { "agi", 1f } };
+		reply["help_count"] = 0;
+		reply["bgm_change"] = 0;
+		return reply;
+	}
+
+	// GameRaidLoseResponse: a lost raid battle on the boss started: its damage saved as the player's on
+	// the boss; the boss as the list now shows it (for the help request)
+	private static Dictionary<string, object> RaidLose(Player player, long bid, int damage, Players players)
+	{
+		if (bid == 0 || player.raid_playing != bid || damage < 0)
+		{
+			return GameCalls.Refusal("no raid battle on this boss");
+		}
+		player.raid_playing = 0;
+		player.raid_damage[bid] = (player.raid_damage.TryGetValue(bid, out int dealt) ? dealt : 0) + damage;
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["raid_list"] = RaidList(player).Where(b => (long)b["boss_id"] == bid).ToList();
+		reply["is_guild"] = player.guild_id > 0 ? 1 : 0;
+		return reply;
 	}
 
 	// The event's rule for a raid boss to appear: a won quest finds one (the raid event's boss, its
