@@ -77,6 +77,28 @@ public static class Events
 			return player.raid_playing != 0 && Long(GameCalls.Field(form, "bid")) == player.raid_playing ? GameCalls.Ok() : GameCalls.Error("raid boss not sortied");
 		case "game/RaidLose.do":
 			return RaidLose(player, Long(GameCalls.Field(form, "bid")), GameCalls.Number(form, "damage"), players);
+		case "game/UserHelpRaidCallEveryone.do":
+		{
+			// the players and the event's rivals who may be asked for help (friend_list: the friends among them)
+			Dictionary<string, object> reply = GameCalls.Ok();
+			reply["helper_list"] = HelpRows(player, players, false);
+			reply["friend_list"] = HelpRows(player, players, true);
+			return reply;
+		}
+		case "game/UserHelpRaidCallFriend.do":
+		{
+			Dictionary<string, object> reply = GameCalls.Ok();
+			reply["friend_list"] = HelpRows(player, players, true);
+			return reply;
+		}
+		case "game/UserHelpRaidCallMember.do":
+		{
+			Dictionary<string, object> reply = GameCalls.Ok();
+			reply["helper_list"] = players.Others(player).Where(o => player.guild_id > 0 && o.guild_id == player.guild_id).Select(o => HelpRow(o.user_id, o.name, o.rank, o.captain_bid, player)).ToList();
+			return reply;
+		}
+		case "game/RaidCall.do":
+			return RaidCall(player, form, players);
 		case "game/UserRecoverBp.do":
 			return UserRecoverBp(player, GameCalls.Number(form, "type"), GameCalls.Number(form, "id"), players);
 		case "game/QuestSeihaList.do":
@@ -136,7 +158,7 @@ public static class Events
 			{ "attacker", new[] { (uid: player.user_id, name: player.name, damage: b.mine) }.Concat(Rivals.Select((r, i) => (uid: r.uid, name: r.name, damage: b.rivals[i])))
 				.Where(a => a.damage > 0).Select(a => new Dictionary<string, object> { { "uid", a.uid }, { "name", a.name }, { "damage", a.damage } }).ToList() },
 			{ "boss_param", new Dictionary<string, object> { { "lv", RaidBossLevel }, { "hp", b.hp - b.mine - b.rivals.Sum() }, { "hp_max", b.hp }, { "boss_eneid", b.unit } } },
-			{ "validtime", now + 3600 }, { "is_friend", 0 }, { "is_member", 0 }, { "retry_help_time", 0 }, { "help_count", 0 }, { "type", 0 }, { "mov", string.Empty }, { "sp", 0 },
+			{ "validtime", now + 3600 }, { "is_friend", 0 }, { "is_member", 0 }, { "retry_help_time", 0 }, { "help_count", player.raid_help_count.TryGetValue(b.id, out int asked) ? asked : 0 }, { "type", 0 }, { "mov", string.Empty }, { "sp", 0 },
 		}).ToList();
 	}
 
@@ -195,15 +217,45 @@ public static class Events
 		return reply;
 	}
 
+	// SSvFriendList rows of those who may be asked for help on a raid boss: the other players and the
+	// event's rivals (only the friends, when asked for)
+	private static List<Dictionary<string, object>> HelpRows(Player player, Players players, bool friends)
+	{
+		return players.Others(player).Select(o => HelpRow(o.user_id, o.name, o.rank, o.captain_bid, player))
+			.Concat(Rivals.Select(r => HelpRow(r.uid, r.name, 1 + r.pt / 100, r.bid, player)))
+			.Where(row => !friends || (int)row["is_friend"] == 1).ToList();
+	}
+
+	private static Dictionary<string, object> HelpRow(int uid, string name, int rank, int bid, Player player)
+	{
+		return new Dictionary<string, object> { { "user_id", uid }, { "name", name }, { "rank", rank }, { "lasttime", GameCalls.Now() }, { "l_bid", bid }, { "l_lv", 1 }, { "is_friend", player.friends.Contains(uid) ? 1 : 0 } };
+	}
+
+	// GameRaidCallResponse: the help asked on the boss of the player's last raid battle (its own, living):
+	// the users asked (fid) saved on it with the request's count (cnt)
+	private static Dictionary<string, object> RaidCall(Player player, Dictionary<string, string> form, Players players)
+	{
+		var boss = Bosses(player).FirstOrDefault(b => b.id == player.raid_playing);
+		if (boss.id == 0 || boss.finder != 0)
+		{
+			return GameCalls.Refusal("no raid boss of yours to ask help on");
+		}
+		List<int> asked = player.raid_help.TryGetValue(boss.id, out List<int> before) ? before : new List<int>();
+		asked.AddRange(GameCalls.Field(form, "fid").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(f => int.TryParse(f, out int uid) ? uid : 0).Where(uid => uid != 0 && !asked.Contains(uid)));
+		player.raid_help[boss.id] = asked;
+		player.raid_help_count[boss.id] = GameCalls.Number(form, "cnt");
+		players.Save();
+		return GameCalls.Ok();
+	}
+
 	// GameRaidLoseResponse: a lost raid battle on the boss started: its damage saved as the player's on
 	// the boss; the boss as the list now shows it (for the help request)
 	private static Dictionary<string, object> RaidLose(Player player, long bid, int damage, Players players)
 	{
-		if (bid == 0 || player.raid_playing != bid || damage < 0)
+		if (bid == 0 || player.raid_playing != bid || damage < 0 || !Bosses(player).Any(b => b.id == bid))
 		{
 			return GameCalls.Refusal("no raid battle on this boss");
 		}
-		player.raid_playing = 0;
 		player.raid_damage[bid] = (player.raid_damage.TryGetValue(bid, out int dealt) ? dealt : 0) + damage;
 		players.Save();
 		Dictionary<string, object> reply = GameCalls.Ok();

@@ -115,10 +115,13 @@ public class Player
 	// (unix seconds) they last changed below the ceiling, from which they recover (Events.BpSeconds)
 	public int bp { get; set; } = 1;
 	public long bp_at { get; set; }
-	// the damage the player dealt to each raid boss in its lost raid battles (boss id -> damage), and the
-	// boss of the raid battle started (RaidPlay) and not yet ended (0: none)
+	// the damage the player dealt to each raid boss in its lost raid battles (boss id -> damage), the
+	// boss of the raid battle last started (RaidPlay; 0: none), and the help asked on its bosses (boss id
+	// -> the user ids asked; the help requests' count)
 	public Dictionary<long, int> raid_damage { get; set; } = new Dictionary<long, int>();
 	public long raid_playing { get; set; }
+	public Dictionary<long, List<int>> raid_help { get; set; } = new Dictionary<long, List<int>>();
+	public Dictionary<long, int> raid_help_count { get; set; } = new Dictionary<long, int>();
 	// the defeat event (Gekitai in Events.cs): the enemy (detail id) entered (0: none); by enemy the
 	// damage dealt, the battles, the points and the best points of one battle; the units lost (card uid)
 	public int gekitai_entry { get; set; }
