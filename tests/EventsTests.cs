@@ -136,6 +136,44 @@ public class EventsTests
 		}
 	}
 
+	// The sortie confirm's full attack (2 BP) with the player's one BP: the BP recovery dialog with its two
+	// items; the BP drink's use (UserRecoverBp) fills the BP and goes on to the team confirmation.
+	[Fact]
+	public void ARaidAttackShortOfBpRecoversItWithAnItem()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/btnRaid;wait 15;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0001;wait 10;tap " + R + "/panel_event_friend_window/btnR;wait 10;show;tap " + R + "/panel_event_item_window/itemList_1/useEvent;wait 10;tap " + R + "/dialog_panel/panel_use_item_conf/m_buttonRightEvent;wait 20;show");
+			string[] shows = s.Split("\nadjust_heaven_app");
+			Assert.Contains("name label=\"ITEM_TYPE_POT_POWER\"", shows[1].Substring(shows[1].IndexOf("panel_event_item_window")));
+			Assert.Contains("panel_user_party_window", shows[2]);
+			Assert.Matches("\"bp\": 3,", run.Saved);
+			Assert.Matches("\"2\": 2,", run.Saved);
+		}
+	}
+
+	// A found boss (the Outskirts win) attacked in the next start (1 BP) and lost against: the battle's
+	// damage saved on the boss (RaidLose); the help request opens, its "anyone" button lists the rivals
+	// and its request saves them on the boss (RaidCall).
+	[Fact]
+	public void ALostRaidBattleAsksForHelp()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string m = R + "/panel_mission_selection/panel/m_Grid/", p = "tap " + R + "/panel_result/resultPanelList_";
+			run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + m + "0002;wait 3;tap " + m + "0002/grid/0001/selectBtn;wait 20;tap " + R + "/panel_user_party_window/m_btnSetOff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 5;" + p + "5/okButton;wait 60");
+			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/btnRaid;wait 15;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0000;wait 10;tap " + R + "/panel_event_friend_window/btnL;wait 20;tap " + R + "/panel_user_party_window/m_btnSetOff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;show;tap " + R + "/panel_event_help_friend_window/btnLeft;wait 5;show;tap " + R + "/panel_event_help_window/btnRequst;wait 5;show");
+			string[] shows = s.Split("\nadjust_heaven_app");
+			Assert.Contains("txtStatusTitle label=\"EVENT_RAID_REQUEST_HELP_CONFIRM_STATUS_FAIL\"", shows[1]);
+			Assert.Contains("txt_name label=\"Rival Lancer\"", shows[2]);
+			Assert.Contains("txt_name label=\"Rival Rookie\"", shows[2]);
+			Assert.Contains("m_caption label=\"EVENT_RAID_REQUEST_HELP_COMPLETE_TITLE\"", shows[3]);
+			Assert.Matches("\"bp\": 0,", run.Saved);
+			Assert.Matches("\"raid_damage\": \\{\\s*\"7100001\": [1-9]", run.Saved);
+			Assert.Matches("\"raid_help\": \\{\\s*\"7100001\": \\[\\s*900001,\\s*900002,\\s*900003", run.Saved);
+		}
+	}
+
 	// The defeat event from my page's defeat button (Home's gekitai_event_flg): the gate lists the
 	// event's three enemies with their entries and bonus units, and an enemy's tap opens its detail.
 	const string Defeat = "tap " + R + "/panel_my_page/battleDefeat;wait 15;tap " + R + "/panel_repulsion_event/buttons_0;wait 5;";
