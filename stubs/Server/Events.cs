@@ -70,6 +70,37 @@ public static class Events
 			return Rewards(player.raid_pt, RaidRewards);
 		case "game/RaidRecord.do":
 			return RaidRecord(player, Long(GameCalls.Field(form, "bid")), players);
+		case "game/RaidPlay.do":
+			return RaidPlay(player, Long(GameCalls.Field(form, "bid")), GameCalls.Number(form, "use"), players);
+		case "game/UserConsumeBp.do":
+			// the attack's BP was taken by its sortie (RaidPlay); the battle may only start on the boss sortied
+			return player.raid_playing != 0 && Long(GameCalls.Field(form, "bid")) == player.raid_playing ? GameCalls.Ok() : GameCalls.Error("raid boss not sortied");
+		case "game/RaidLose.do":
+			return RaidLose(player, Long(GameCalls.Field(form, "bid")), GameCalls.Number(form, "damage"), players);
+		case "game/UserHelpRaidCallEveryone.do":
+		{
+			// the players and the event's rivals who may be asked for help (friend_list: the friends among them)
+			Dictionary<string, object> reply = GameCalls.Ok();
+			reply["helper_list"] = HelpRows(player, players, false);
+			reply["friend_list"] = HelpRows(player, players, true);
+			return reply;
+		}
+		case "game/UserHelpRaidCallFriend.do":
+		{
+			Dictionary<string, object> reply = GameCalls.Ok();
+			reply["friend_list"] = HelpRows(player, players, true);
+			return reply;
+		}
+		case "game/UserHelpRaidCallMember.do":
+		{
+			Dictionary<string, object> reply = GameCalls.Ok();
+			reply["helper_list"] = players.Others(player).Where(o => player.guild_id > 0 && o.guild_id == player.guild_id).Select(o => HelpRow(o.user_id, o.name, o.rank, o.captain_bid, player)).ToList();
+			return reply;
+		}
+		case "game/RaidCall.do":
+			return RaidCall(player, form, players);
+		case "game/UserRecoverBp.do":
+			return UserRecoverBp(player, GameCalls.Number(form, "type"), GameCalls.Number(form, "id"), players);
 		case "game/QuestSeihaList.do":
 			return SeihaList(player);
 		case "game/QuestSeihaClearTeam.do":
@@ -120,15 +151,117 @@ public static class Events
 	public static List<Dictionary<string, object>> RaidList(Player player)
 	{
 		long now = GameCalls.Now();
-		return Found(player).Concat(RaidBosses).Where(b => !player.raid_received.Contains(b.id)).Select(b => new Dictionary<string, object>
+		return Bosses(player).Select(b => new Dictionary<string, object>
 		{
-			{ "boss_id", b.id }, { "raid_id", 1 }, { "quest_id", 0 }, { "smashed", b.smashed }, { "own", b.finder == 0 ? 1 : 0 },
+			{ "boss_id", b.id }, { "raid_id", 1 }, { "quest_id", RaidQuest }, { "smashed", b.smashed }, { "own", b.finder == 0 ? 1 : 0 },
 			{ "discoverer", b.finder == 0 ? player.user_id : Rivals[b.finder - 1].uid }, { "discoverer_name", b.finder == 0 ? player.name : Rivals[b.finder - 1].name },
 			{ "attacker", new[] { (uid: player.user_id, name: player.name, damage: b.mine) }.Concat(Rivals.Select((r, i) => (uid: r.uid, name: r.name, damage: b.rivals[i])))
 				.Where(a => a.damage > 0).Select(a => new Dictionary<string, object> { { "uid", a.uid }, { "name", a.name }, { "damage", a.damage } }).ToList() },
 			{ "boss_param", new Dictionary<string, object> { { "lv", RaidBossLevel }, { "hp", b.hp - b.mine - b.rivals.Sum() }, { "hp_max", b.hp }, { "boss_eneid", b.unit } } },
-			{ "validtime", now + 3600 }, { "is_friend", 0 }, { "is_member", 0 }, { "retry_help_time", 0 }, { "help_count", 0 }, { "type", 0 }, { "mov", string.Empty }, { "sp", 0 },
+			{ "validtime", now + 3600 }, { "is_friend", 0 }, { "is_member", 0 }, { "retry_help_time", 0 }, { "help_count", player.raid_help_count.TryGetValue(b.id, out int asked) ? asked : 0 }, { "type", 0 }, { "mov", string.Empty }, { "sp", 0 },
 		}).ToList();
+	}
+
+	// the raid bosses whose rewards the player has not received, with the damage of its lost raid battles
+	private static IEnumerable<(long id, int smashed, int finder, int mine, int[] rivals, int hp, int unit)> Bosses(Player player)
+	{
+		return Found(player).Concat(RaidBosses).Where(b => !player.raid_received.Contains(b.id))
+			.Select(b => (b.id, b.smashed, b.finder, b.mine + (player.raid_damage.TryGetValue(b.id, out int dealt) ? dealt : 0), b.rivals, b.hp, b.unit));
+	}
+
+	// the raid boss's quest (a quest row of type 9, QUEST_TYPE_RAID_BOSS): its stage; its enemy is the boss
+	public const int RaidQuest = 15900001;
+	// the raid battle's time (seconds) and the boss's strength
+	private const int RaidTime = 120, RaidBossAtk = 3000, RaidBossDef = 200;
+
+	// GameRaidPlayResponse: a raid attack (use: its BP) on a living boss of the list: the BP taken, the
+	// battle's one wave with the boss (enemy_type 4, RaidBoss, its hp left in raid_hp), the attack's
+	// coefficients (the atk_info row of that BP) on the player's side
+	private static Dictionary<string, object> RaidPlay(Player player, long bid, int use, Players players)
+	{
+		var boss = Bosses(player).FirstOrDefault(b => b.id == bid);
+		Dictionary<string, object> attack = RaidAttacks.FirstOrDefault(a => (int)a["bp"] == use);
+		int left = boss.hp - boss.mine - (boss.rivals == null ? 0 : boss.rivals.Sum());
+		if (boss.id == 0 || boss.smashed != 0 || left <= 0 || attack == null)
+		{
+			return GameCalls.Refusal("no such raid attack");
+		}
+		RecoverBp(player);
+		if (player.bp < use)
+		{
+			return GameCalls.Refusal("not enough bp");
+		}
+		if (player.bp >= BpMax)
+		{
+			player.bp_at = GameCalls.Now();
+		}
+		player.bp -= use;
+		player.raid_playing = bid;
+		players.Save();
+		Dictionary<string, object> enemy = new Dictionary<string, object>
+		{
+			{ "enemy_type", 4 }, { "enemy_id", boss.unit }, { "hp", boss.hp }, { "raid_hp", left }, { "atk", RaidBossAtk }, { "def", RaidBossDef }, { "agi", 10 },
+			{ "px", 5 }, { "py", 2 }, { "mana", 1 }, { "move_type", 2 }, { "seiryoku", 0 },
+		};
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["limit_time"] = RaidTime;
+		reply["event_id"] = 1;
+		reply["core_rate"] = 1f;
+		reply["enemy_wave"] = new[] { new Dictionary<string, object> { { "wave_id", 1 }, { "wave_cnt", 1 }, { "win_cond", 0 }, { "time", 0 }, { "stage_id", 3001 }, { "mapset_id", 4001 }, { "bgm", string.Empty }, { "bgm_title", string.Empty }, { "enemy", new[] { enemy } } } };
+		reply["drop_list"] = new object[0];
+		reply["drama"] = new object[0];
+		reply["enemy_rate"] = new Dictionary<string, object> { { "atk", 1f }, { "hp", 1f }, { "def", 1f }, { "agi", 1f } };
+		reply["player_rate"] = new Dictionary<string, object> { { "atk", attack["atk"] }, { "hp", attack["hp"] }, { "def", 1f }, { "agi", 1f } };
+		reply["help_count"] = 0;
+		reply["bgm_change"] = 0;
+		return reply;
+	}
+
+	// SSvFriendList rows of those who may be asked for help on a raid boss: the other players and the
+	// event's rivals (only the friends, when asked for)
+	private static List<Dictionary<string, object>> HelpRows(Player player, Players players, bool friends)
+	{
+		return players.Others(player).Select(o => HelpRow(o.user_id, o.name, o.rank, o.captain_bid, player))
+			.Concat(Rivals.Select(r => HelpRow(r.uid, r.name, 1 + r.pt / 100, r.bid, player)))
+			.Where(row => !friends || (int)row["is_friend"] == 1).ToList();
+	}
+
+	private static Dictionary<string, object> HelpRow(int uid, string name, int rank, int bid, Player player)
+	{
+		return new Dictionary<string, object> { { "user_id", uid }, { "name", name }, { "rank", rank }, { "lasttime", GameCalls.Now() }, { "l_bid", bid }, { "l_lv", 1 }, { "is_friend", player.friends.Contains(uid) ? 1 : 0 } };
+	}
+
+	// GameRaidCallResponse: the help asked on the boss of the player's last raid battle (its own, living):
+	// the users asked (fid) saved on it with the request's count (cnt)
+	private static Dictionary<string, object> RaidCall(Player player, Dictionary<string, string> form, Players players)
+	{
+		var boss = Bosses(player).FirstOrDefault(b => b.id == player.raid_playing);
+		if (boss.id == 0 || boss.finder != 0)
+		{
+			return GameCalls.Refusal("no raid boss of yours to ask help on");
+		}
+		List<int> asked = player.raid_help.TryGetValue(boss.id, out List<int> before) ? before : new List<int>();
+		asked.AddRange(GameCalls.Field(form, "fid").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(f => int.TryParse(f, out int uid) ? uid : 0).Where(uid => uid != 0 && !asked.Contains(uid)));
+		player.raid_help[boss.id] = asked;
+		player.raid_help_count[boss.id] = GameCalls.Number(form, "cnt");
+		players.Save();
+		return GameCalls.Ok();
+	}
+
+	// GameRaidLoseResponse: a lost raid battle on the boss started: its damage saved as the player's on
+	// the boss; the boss as the list now shows it (for the help request)
+	private static Dictionary<string, object> RaidLose(Player player, long bid, int damage, Players players)
+	{
+		if (bid == 0 || player.raid_playing != bid || damage < 0 || !Bosses(player).Any(b => b.id == bid))
+		{
+			return GameCalls.Refusal("no raid battle on this boss");
+		}
+		player.raid_damage[bid] = (player.raid_damage.TryGetValue(bid, out int dealt) ? dealt : 0) + damage;
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["raid_list"] = RaidList(player).Where(b => (long)b["boss_id"] == bid).ToList();
+		reply["is_guild"] = player.guild_id > 0 ? 1 : 0;
+		return reply;
 	}
 
 	// The event's rule for a raid boss to appear: a won quest finds one (the raid event's boss, its
@@ -178,6 +311,60 @@ public static class Events
 		reply["pt"] = new Dictionary<string, object> { { "attack", pt }, { "discover", 0 }, { "mvp", 0 }, { "usr_total", player.raid_pt } };
 		reply["not_friend"] = Rivals.Where((r, i) => boss.rivals[i] > 0).Select((r, i) => new Dictionary<string, object> { { "uid", r.uid }, { "rank", r.pt > player.raid_pt ? 1 : 2 }, { "name", r.name } }).ToList();
 		reply["raid_info"] = RaidInfo(player);
+		return reply;
+	}
+
+	// the raid's BP ceiling, recovered one point every BpSeconds; a BP drink (ItemDef POT_POWER) fills
+	// it, a BP recovery (POT_POWER_1) gives one
+	public const int BpMax = 3;
+	public const int BpSeconds = 3600;
+
+	// Brings the player's BP up to now (the points recovered since bp_at), as the stamina.
+	private static void RecoverBp(Player player)
+	{
+		long now = GameCalls.Now();
+		if (player.bp >= BpMax || player.bp_at == 0)
+		{
+			player.bp_at = now;
+		}
+		long gained = (now - player.bp_at) / BpSeconds;
+		player.bp = (int)Math.Min(BpMax, player.bp + gained);
+		player.bp_at = player.bp >= BpMax ? now : player.bp_at + gained * BpSeconds;
+	}
+
+	// Seconds to the next point of BP (bp_time), and to the ceiling (bp_time_max); 0 when full.
+	public static int BpTime(Player player)
+	{
+		RecoverBp(player);
+		return player.bp >= BpMax ? 0 : BpSeconds - (int)(GameCalls.Now() - player.bp_at);
+	}
+
+	public static int BpTimeMax(Player player)
+	{
+		int next = BpTime(player);
+		return next == 0 ? 0 : next + BpSeconds * (BpMax - player.bp - 1);
+	}
+
+	// GameUserRecoverBpResponse: uses one BP recovery item (type 1, id the item): its count goes down
+	// and the player's BP up; cnt is the count left
+	private static Dictionary<string, object> UserRecoverBp(Player player, int type, int id, Players players)
+	{
+		int gives = id == 2 ? BpMax : id == 400 ? 1 : 0, have = Items.Count(player, id);
+		if (type != 1 || gives == 0)
+		{
+			return GameCalls.Error("no such recovery");
+		}
+		if (have <= 0)
+		{
+			return GameCalls.Error("no item left");
+		}
+		RecoverBp(player);
+		player.items[id] = have - 1;
+		player.bp = Math.Min(BpMax, player.bp + gives);
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["cnt"] = have - 1;
+		reply["stamina"] = new Dictionary<string, object> { { "st", player.st }, { "st_max", player.st_max }, { "bp", player.bp }, { "bp_max", BpMax }, { "bp_time", BpTime(player) }, { "bp_time_max", BpTimeMax(player) } };
 		return reply;
 	}
 
