@@ -160,8 +160,8 @@ public class EventsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string m = R + "/panel_mission_selection/panel/m_Grid/", p = "tap " + R + "/panel_result/resultPanelList_";
-			run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + m + "0002;wait 3;tap " + m + "0002/grid/0001/selectBtn;wait 20;tap " + R + "/panel_user_party_window/m_btnSetOff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 5;" + p + "5/okButton;wait 60");
+			string m = R + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid/", p = "tap " + R + "/panel_result/resultPanelList_";
+			run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + m + "0005;wait 3;tap " + m + "0005/null_common/null_list/sub_list/grid/0001;wait 20;tap " + R + "/panel_user_party_window/m_btnSetOff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 5;" + p + "5/okButton;wait 60");
 			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/btnRaid;wait 15;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0000;wait 10;tap " + R + "/panel_event_friend_window/btnL;wait 20;tap " + R + "/panel_user_party_window/m_btnSetOff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;show;tap " + R + "/panel_event_help_friend_window/btnLeft;wait 5;show;tap " + R + "/panel_event_help_window/btnRequst;wait 5;show");
 			string[] shows = s.Split("\nadjust_heaven_app");
 			Assert.Contains("txtStatusTitle label=\"EVENT_RAID_REQUEST_HELP_CONFIRM_STATUS_FAIL\"", shows[1]);
