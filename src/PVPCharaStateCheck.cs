@@ -61,6 +61,8 @@ public class PVPCharaStateCheck
 			cb.pvpCharaAction.StatusEffect.ResetAll(true);
 			cb._charaParamInfo.isStateReq = eCharaState.None;
 			cb._animInfo.SetState(eCharaState.Dead);
+			// the searches by status (TagStatus.Alive: the wave's end, the targets) leave the unit
+			Battle.CharaManager.UpdateChara(cb);
 		}
 		return true;
 	}
