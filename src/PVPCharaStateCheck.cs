@@ -13,10 +13,14 @@ public class PVPCharaStateCheck
 
 	/// <summary>
 	/// Plays the requested state; the request ends once the state's motion has ended (at once
-	/// for Wait).
+	/// for Wait). A unit whose HP is gone goes into the dead state instead.
 	/// </summary>
 	public void Update()
 	{
+		if (DeadCheck())
+		{
+			return;
+		}
 		eCharaState request = cb._charaParamInfo.isStateReq;
 		if (request == eCharaState.None || cb._animInfo.state == eCharaState.Dead)
 		{

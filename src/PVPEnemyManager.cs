@@ -289,13 +289,14 @@ public partial class PVPEnemyManager : MonoBehaviour
 
 	/// <summary>
 	/// True when no enemy unit of the wave is left standing; the guardian, which has its own turns
-	/// outside the units' (PVPTurnManager), does not count.
+	/// outside the units' (PVPTurnManager), does not count. Counted by hp, as PlayerAllDead does: a
+	/// unit felled in its own action is still in the living list when the action ends.
 	/// </summary>
 	public bool EnemyAllDead()
 	{
 		foreach (CharaBehavior chara in CharaManager.Search(TagChara.Enemy, TagMove.Chara, TagStatus.Alive).Copy())
 		{
-			if (!chara._charaParamInfo.isGuardian)
+			if (!chara._charaParamInfo.isGuardian && chara._battleParamInfo.hp > 0)
 			{
 				return false;
 			}

@@ -146,7 +146,9 @@ public partial class PVPPlayerManager : MonoBehaviour
 	private void GenerateBattleShip()
 	{
 		SSvUnitParty party = BattleDataManager.vs_data.MyParty;
-		if (party == null || party.cap == null || party.cap.bid <= 0)
+		// the player's ship is hidden in every PvP variant (BattleDataManager.IsPlayerShipRule) but
+		// as the battleship attacker, so it does not count among the living (PlayerAllDead)
+		if (party == null || party.cap == null || party.cap.bid <= 0 || !DataContext.IsExistBattleShipAction(party.cap))
 		{
 			return;
 		}
