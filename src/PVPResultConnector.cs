@@ -16,7 +16,8 @@ public class PVPResultConnector : ConnectBase
 	public ServerWebResponse res { get; private set; }
 
 	/// <summary>
-	/// True once the result request has ended (answered or failed), so the result screen may go on.
+	/// True when the arena's ranking tally time has ended (PVPResult then shows its message in place
+	/// of the points); an answer, won or lost, leaves it false.
 	/// </summary>
 	public bool aggregateTimeEnd { get; private set; }
 
@@ -232,7 +233,6 @@ public class PVPResultConnector : ConnectBase
 	void callbackQuest(bool success, ServerWebResponse response)
 	{
 		IsSuccess = success;
-		aggregateTimeEnd = true;
 		MissionDataManager.Inst.ResetAllCache();
 		if (success)
 		{
@@ -270,7 +270,6 @@ public class PVPResultConnector : ConnectBase
 	void callbackArena(bool success, ServerWebResponse response)
 	{
 		IsSuccess = success;
-		aggregateTimeEnd = true;
 		if (success)
 		{
 			res = response;

@@ -322,9 +322,9 @@ public class PvPCharaAction
         // ターゲットが存在しない時は終了
         if (target == null)
         {
-            // With no target the chain simply stops: no return walk, no EndAll, and the finish
-            // callbacks are not invoked.
-            proc.Func = null;
+            // With no target (the last enemy fell before this unit's attack) the action ends at
+            // once: no return walk; EndAll's finish callbacks let the turn loop see the wave's end.
+            proc.Func = EndAll;
         }
         // ターゲットが存在する時は移動チェック
         else

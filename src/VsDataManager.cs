@@ -17,10 +17,10 @@ public class VsDataManager
 		REVENGE,		// リベンジ
 		RIVAL,			// ライバル
 		GUILD,			// ギルド戦
-		ARENA,			// アリーナ
 		SEIHA_QUEST,	// 勢力戦
 		QUEST,			// クエスト
 		MULTI,			// マルチ
+		ARENA = BATTLE,	// アリーナ: the normal match as PVPResult names it
 	}
 
 	/// <summary>
