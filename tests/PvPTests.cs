@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Text.Json;
 using Xunit;
 
 // The PvP group's way: my page's battle button, the sortie dialog's arena button, the arena menu
@@ -79,7 +81,9 @@ public class PvPTests
 			run.Play(GameRun.MyPage, "other1");
 			// the arena's first-time intros (menu, attack formation, captain skill, battle) are skipped
 			const string Skip = "tap " + Root + "/panel_story/_btnSkip;wait 3;";
-			string s = run.Play(GameRun.MyPage + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;show;" + Skip + "tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 20;show");
+			// the result's view, won (resultObj_0) or lost (resultObj_1), then its points and medals (resultObj_2)
+			const string Result = "tap " + Root + "/panel_pvp_result";
+			string s = run.Play(GameRun.MyPage + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;show;" + Skip + "tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;" + Result + "/resultObj_0;" + Result + "/resultObj_1;wait 5;show;" + Result + "/resultObj_2;wait 60;tap " + Menu + "/tglLog;wait 5;show");
 			// the match call spent one point of the arena stamina and the game went on (through the
 			// battle's download, with the arena skill tables) to the PvP battle's level, its interface
 			// naming the player and the opponent, its units with their status gauges, and
@@ -92,6 +96,21 @@ public class PvPTests
 			Assert.Contains("name label=\"Player2\"", s);
 			Assert.Contains("name label=\"Player1\"", s);
 			Assert.Contains("\"arena_ep\": 4", run.Saved);
+			// the battle ran to a win or a loss and the game's result call saved its points and medals
+			// with the match in the log; the result shows them, and back in the arena menu
+			// (return_menu) the top and the log tab show the new points and medals
+			JsonElement me = JsonDocument.Parse(run.Saved).RootElement.EnumerateObject().Select(p => p.Value).First(p => p.GetProperty("name").GetString() == "Player2");
+			JsonElement log = me.GetProperty("arena_log")[0];
+			int pt = me.GetProperty("arena_pt").GetInt32();
+			Assert.Equal(pt, log.GetProperty("pt").GetInt32());
+			Assert.Contains("label label=\"PVP_RESULT_PT\"", s);
+			Assert.Contains("val label=\"" + pt + "(" + (pt > 0 ? "+" : "") + pt + ")\"", s);
+			Assert.Contains("label label=\"PVP_RESULT_MEDAL\"", s);
+			string menu = s.Substring(s.LastIndexOf("panel_pvp_main"));
+			Assert.Contains("winPoint label=\"" + pt + "\"", menu);
+			Assert.Contains("medalPoint label=\"" + (300 + log.GetProperty("medal").GetInt32()) + "\"", menu);
+			Assert.Contains("panelLog", menu);
+			Assert.Contains("name label=\"Player1\"", menu.Substring(menu.IndexOf("panelLog")));
 		}
 	}
 }
