@@ -13,10 +13,14 @@ public class PVPCharaStateCheck
 
 	/// <summary>
 	/// Plays the requested state; the request ends once the state's motion has ended (at once
-	/// for Wait).
+	/// for Wait). A unit whose HP is gone goes into the dead state instead.
 	/// </summary>
 	public void Update()
 	{
+		if (DeadCheck())
+		{
+			return;
+		}
 		eCharaState request = cb._charaParamInfo.isStateReq;
 		if (request == eCharaState.None || cb._animInfo.state == eCharaState.Dead)
 		{
@@ -61,6 +65,8 @@ public class PVPCharaStateCheck
 			cb.pvpCharaAction.StatusEffect.ResetAll(true);
 			cb._charaParamInfo.isStateReq = eCharaState.None;
 			cb._animInfo.SetState(eCharaState.Dead);
+			// the searches by status (TagStatus.Alive: the wave's end, the targets) leave the unit
+			Battle.CharaManager.UpdateChara(cb);
 		}
 		return true;
 	}

@@ -7,7 +7,7 @@ public class BattleTests
 	const string Root = GameRun.Root;
 	const string Episodes = Root + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid";
 	// the sortie of `Highway Entrance` (the party window opens at once with no supporters)
-	const string Sortie = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0004;wait 3;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/0002;wait 20;tap " + Root + "/panel_user_party_window/m_btnSetOff;wait 30;";
+	const string Sortie = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0004;wait 3;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/0002;wait 20;tap " + Root + "/panel_user_party_window/m_btnSetOff;wait 20;";
 
 	// the sortie of `Outskirts` (City Line's second quest, cleared before, stamina 3, level 2) with
 	// the battle's auto button on
@@ -21,7 +21,7 @@ public class BattleTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + Outskirts + "wait 20;show;wait 130;show;" + Result + "0;wait 5;show;" + Result + "1;wait 5;show;" + Result + "3/okBtn;wait 5;show;" + Result + "5/okButton;wait 60;show");
+			string s = run.Play(GameRun.MyPage + Outskirts + "wait 4;show;wait 130;show;" + Result + "0;wait 5;show;" + Result + "1;wait 5;show;" + Result + "3/okBtn;wait 5;show;" + Result + "5/okButton;wait 60;show");
 			// during the battle: the units fight, the damage figures over their gauges
 			Assert.Contains("_damageTxt label=", s);
 			// the win: the result panel's win logo; the result call gave 3 x 10 exp and 2 x 100 money
@@ -31,8 +31,8 @@ public class BattleTests
 			// its taps: the rank panel, the exp panel, the items panel with the picked-up drops
 			string[] shows = s.Split("waited 5\n");
 			Assert.Contains("resultPanelList_1", shows[shows.Length - 3]);
-			// the rank from what the battle sent (quest_rank: four enemies defeated, not within a
-			// minute): rank A with its goals' names, the best rank saved
+			// the rank from what the battle sent (quest_rank: four enemies defeated, not within ten
+			// seconds): rank A with its goals' names, the best rank saved
 			Assert.Contains("topicName_1 label=\"Defeat all 4 enemies\"", shows[shows.Length - 3]);
 			Assert.Contains("totalSpritePerfact sprite=result_rank_icon_rank_a", shows[shows.Length - 3]);
 			Assert.Contains("\"15100004\": 3", run.Saved);
@@ -74,7 +74,7 @@ public class BattleTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + Sortie + "wait 10;show");
+			string s = run.Play(GameRun.MyPage + Sortie + "show");
 			string battle = s.Substring(s.LastIndexOf("work_battle"));
 			// the level's managers, the battle's own panels and the quest's stage
 			Assert.Contains("battle_manager", battle);
