@@ -51,6 +51,8 @@
 //   value: <field> <value>        the number, flag, text or enum field of that name on the object's
 //                                 components gets the value, as a prefab keeps its settings; a.0.b
 //                                 names the field b of element 0 of the list or array a
+//   solid:                        the object is no placeholder: Find and GetComponent on it make
+//                                 nothing, as a grid whose rows only the code makes
 // The root is named after the file and is a placeholder: everything under it comes from
 // placeholders (see Engine: Find creates the children it names, GetComponent adds the component,
 // null [SerializeField]/public fields get placeholder children).
@@ -291,6 +293,9 @@ namespace UnityEngine
 				case "value":
 					string[] setting = value.Split(new char[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
 					SetValue(go, setting[0], setting.Length > 1 ? setting[1] : string.Empty);
+					break;
+				case "solid":
+					go.m_IsPlaceholder = false;
 					break;
 				default:
 					Debug.LogWarning(file + ": unknown entry '" + field + "'");
