@@ -111,7 +111,7 @@ public class EventsTests
 		{
 			string m = R + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid/", p = "tap " + R + "/panel_result/resultPanelList_";
 			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + m + "0005;wait 3;tap " + m + "0005/null_common/null_list/sub_list/grid/0001;wait 20;tap " + R + "/panel_user_party_window/m_btnSetOff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 5;" + p + "5/okButton;wait 60;tap " + R + "/panel_user_party_window/trans_controller/info_root/panel_top_bar(Clone)/backBtn;wait 10;"
-				+ "tap " + R + "/panel_mission_selection/tab/raidTab;wait 10;show;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0000;wait 10;tap " + R + "/panel_event_result/btnOK;wait 5;tap " + R + "/panel_event_helpfriend_window/m_BtnClose;wait 5;tap " + R + "/panel_event_result_pt/btnOK;wait 5;tap " + R + "/panel_get_reward/winBase/m_BtnClose;wait 10;show;tap " + R + "/panel_event_raid_direction/tapScreen;wait 10;show");
+				+ "tap " + R + "/panel_mission_selection/tab/raidTab;wait 10;show;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0000;wait 10;tap " + R + "/panel_event_result/btnOK;wait 5;tap " + R + "/panel_event_helpfriend_window/m_BtnClose;wait 5;tap " + R + "/panel_event_result_pt/btnOK;wait 5;tap " + R + "/panel_get_reward/anc_center/null_window/null_button_ok;wait 10;show;tap " + R + "/panel_event_raid_direction/tapScreen;wait 10;show");
 			string[] shows = s.Split("\nadjust_heaven_app");
 			Assert.DoesNotContain("textBossHP label=\"8000\"", shows[1]);
 			Assert.Contains("event_raid_appear", shows[2]);
@@ -177,7 +177,7 @@ public class EventsTests
 	// The defeat event from my page's defeat button (Home's gekitai_event_flg): the gate lists the
 	// event's three enemies with their entries and bonus units, and an enemy's tap opens its detail.
 	const string Defeat = "tap " + R + "/panel_my_page/battleDefeat;wait 15;tap " + R + "/panel_repulsion_event/buttons_0;wait 5;";
-	const string Formation = Defeat + "tap " + R + "/panel_re_window_enemy_detail/btnReady;wait 3;tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 20;";
+	const string Formation = Defeat + "tap " + R + "/panel_re_window_enemy_detail/btnReady;wait 3;tap " + R + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green;wait 20;";
 
 	[Fact]
 	public void DefeatButtonOpensTheGateWithItsEnemies()
@@ -219,7 +219,7 @@ public class EventsTests
 		using (GameRun run = new GameRun())
 		{
 			string b = R + "/panel_belongs_list/";
-			string s = run.Play(GameRun.MyPage + Formation + "tap " + R + "/panel_re_window_team_formation/selectBtn;wait 15;show;tap " + b + "unitListView/panel/m_Grid/0003/cardPoolPrefab_3/cardPrefab(Clone)/cardIcon;wait 2;tap " + b + "decisionBtn;wait 15;show");
+			string s = run.Play(GameRun.MyPage + Formation + "tap " + R + "/panel_re_window_team_formation/selectBtn;wait 15;show;tap " + b + "anc_center/null_move_trans/null_list/unit_card_list/scr_main/UIgrid/0003/card_pool_3/cardPrefab(Clone)/tex_icon;wait 2;tap " + b + "decisionBtn;wait 15;show");
 			Assert.Contains("sortText label=\"Lv.10\"", s);
 			string team = s.Substring(s.LastIndexOf("panel_re_window_team_formation"));
 			Assert.Contains("levelText label=\"Lv.10\"", team);

@@ -5,7 +5,7 @@ using Xunit;
 public class ItemsTests
 {
 	const string Box = GameRun.Root + "/panel_present_box";
-	const string Ok = GameRun.Root + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone)";
+	const string Ok = GameRun.Root + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_center/common_parts_btn_a_green";
 
 	// The present box lists the new player's presents; receiving the chosen one puts it in the
 	// saved player and the box's history shows it.
@@ -38,7 +38,7 @@ public class ItemsTests
 		using (GameRun run = new GameRun())
 		{
 			string goods = GameRun.Root + "/panel_goods_list";
-			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/launcherBtn;wait 5;tap " + GameRun.Root + "/panel_launcher/m_btnShop;wait 10;show;"
+			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 5;tap " + GameRun.Root + "/panel_launcher/m_btnShop;wait 10;show;"
 				+ "tap " + goods + "/panel/m_Grid/0002/onClickBtn;wait 3;tap " + GameRun.Root + "/panel_num_select/okBtn;wait 8;show;"
 				+ "tap " + Ok + ";wait 3;tap " + goods + "/panel/m_Grid/0003/onClickBtn;wait 3;tap " + GameRun.Root + "/panel_num_select/okBtn;wait 5;show");
 			string[] shows = s.Split("\n.\n");
@@ -96,7 +96,7 @@ public class ItemsTests
 		}
 	}
 
-	const string UnitMenu = "tap " + GameRun.Root + "/panel_my_page/launcherBtn;wait 5;tap " + GameRun.Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/";
+	const string UnitMenu = "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 5;tap " + GameRun.Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/";
 	const string List = GameRun.Root + "/panel_belongs_list";
 
 	// Belongings from the launcher's unit menu: the unit cards, then the item tab with the items
@@ -128,7 +128,7 @@ public class ItemsTests
 		using (GameRun run = new GameRun())
 		{
 			string s = run.Play(GameRun.MyPage + UnitMenu + "m_btnSell;wait 10;"
-				+ "tap " + List + "/unitListView/panel/m_Grid/0000/cardPoolPrefab_0/cardPrefab(Clone)/cardIcon;wait 2;tap " + List + "/decisionBtn;wait 5;show;"
+				+ "tap " + List + "/anc_center/null_move_trans/null_list/unit_card_list/scr_main/UIgrid/0000/card_pool_0/cardPrefab(Clone)/tex_icon;wait 2;tap " + List + "/decisionBtn;wait 5;show;"
 				+ "tap " + GameRun.Root + "/panel_sell_pop/m_BtnOK;wait 8;show");
 			string[] shows = s.Split("\n.\n");
 			Assert.Contains("sellValue label=\"[00ff00]+3000[-]\"", shows[0]);

@@ -66,7 +66,7 @@ public class PvPTests
 		using (GameRun run = new GameRun())
 		{
 			const string Prepare = Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare";
-			string s = run.Play(GameRun.MyPage + "tap " + Root + "/panel_my_page/launcherBtn;wait 3;tap " + Root + "/panel_launcher/m_btnPrepare;wait 3;tap " + Prepare + "/m_btnArenaDef;wait 20;show");
+			string s = run.Play(GameRun.MyPage + "tap " + Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_main_button/btn_prepare;wait 3;tap " + Prepare + "/m_btnArenaDef;wait 20;show");
 			Assert.Contains("title label=\"PVP_FORMATION_DEF_TITLE\"", s);
 			Assert.Contains("sortTextCost label=\"Lv.8\"", s);
 			Assert.Contains("\"arena_parties\": []", run.Saved);

@@ -81,8 +81,8 @@ public class QuestsTests
 		using (GameRun run = new GameRun())
 		{
 			string window = Root + "/panel_status_mission";
-			string s = run.Play(MyPage + "tap " + Root + "/panel_my_page/statusIconBtn;wait 8;tap " + window + "/normalData/tab;wait 3;show;"
-				+ "tap " + window + "/normalData/panel/m_Grid/0000/clickBtn;wait 5;show");
+			string s = run.Play(MyPage + "tap " + Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_mission;wait 8;tap " + window + "/normalData/tab;wait 3;show;"
+				+ "tap " + window + "/anc_center/winbase/null_normal_mission/null_scrollview/scr_scroll_view/grid/0000/spr_base;wait 5;show");
 			// the daily and the normal missions with the player's progress (five story quests
 			// cleared: the first mission reached, the second not yet)
 			Assert.Contains("rule label=\"[ffffff]Go on 1 sortie today\"", s);

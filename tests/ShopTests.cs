@@ -28,7 +28,7 @@ public class ShopTests
 		{
 			run.Play(MyPage);
 			string before = run.Saved;
-			string s = run.Play(Login + "tap " + R + "/panel_my_page/launcherBtn;wait 5;tap " + R + "/panel_launcher/m_btnShop;wait 10;tap " + R + "/panel_goods_list/buyBtn;wait 5;show;"
+			string s = run.Play(Login + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 5;tap " + R + "/panel_launcher/m_btnShop;wait 10;tap " + R + "/panel_goods_list/buyBtn;wait 5;show;"
 				+ "tap " + List + "/null_btn_root/btn_cont_crystal_03;wait 5;type " + Age + "/null_age_input/spr_year_base 2030;tap " + Age + "/btn_next;wait 3;show;"
 				+ "tap " + R + "/panel_point_age3_error/m_BtnClose;wait 3;type " + Age + "/null_age_input/spr_year_base 2009;tap " + Age + "/btn_next;wait 3;"
 				+ "tap " + R + "/panel_point_age2_confirm/anc_center/null_age2/btn_yes;wait 5;show;tap " + R + "/panel_point_age4_consent/anc_center/null_age4/btn_buy;wait 5;show");

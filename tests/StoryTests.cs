@@ -5,7 +5,7 @@ using Xunit;
 public class StoryTests
 {
 	const string Root = GameRun.Root;
-	const string UnitMenu = "tap " + Root + "/panel_my_page/launcherBtn;wait 2;tap " + Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/";
+	const string UnitMenu = "tap " + Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/";
 	const string Units = Root + "/panel_unit_quest/unitGrid";
 
 	[Fact]

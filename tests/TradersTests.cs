@@ -5,9 +5,9 @@ public class TradersTests
 {
 	const string Exchange = GameRun.Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_exchange";
 	const string Row = GameRun.Root + "/panel_common_trader2/gridRoot/common_trader_item(Clone)";
-	const string Yes = GameRun.Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone)";
+	const string Yes = GameRun.Root + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green";
 
-	const string ToChipTrader = "tap " + GameRun.Root + "/panel_my_page/launcherBtn;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnChipTrade;wait 2;tap " + Exchange + "/m_btnOtherExchange;wait 15;";
+	const string ToChipTrader = "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnChipTrade;wait 2;tap " + Exchange + "/m_btnOtherExchange;wait 15;";
 	// the first ring offer, a unit ticket for 10 rings (2 in stock): how many, then yes
 	const string TradeTicket = "tap " + Row + "/listener;wait 3;tap " + GameRun.Root + "/panel_num_select/okBtn;wait 3;tap " + Yes + ";wait 8;";
 
@@ -65,7 +65,7 @@ public class TradersTests
 		{
 			string t = GameRun.Root + "/panel_trade_list";
 			string grid = t + "/m_panel_parts_view/m_scroll_parts_trade/m_Grid";
-			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/launcherBtn;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnChipTrade;wait 2;"
+			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnChipTrade;wait 2;"
 				+ "tap " + Exchange + "/m_btnMTrader;wait 15;tap " + t + "/m_panel_bigbtn_view/m_BigBtnParts;wait 5;show;"
 				+ "tap " + grid + "/0002/m_btnTrade;wait 5;show;tap " + t + "/m_panel_parts_confirm_view/m_btn_no;wait 5;"
 				+ "tap " + grid + "/0000/m_btnTrade;wait 5;tap " + t + "/m_panel_parts_confirm_view/m_btn_yes;wait 10;show");

@@ -5,12 +5,12 @@ using Xunit;
 public class UnitsTests
 {
 	const string R = GameRun.Root;
-	const string Grid = R + "/panel_belongs_list/unitListView/panel/m_Grid/";
-	const string Synthesis = "tap " + R + "/panel_my_page/launcherBtn;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnSynthesization;wait 10;";
+	const string Grid = R + "/panel_belongs_list/anc_center/null_move_trans/null_list/unit_card_list/scr_main/UIgrid/";
+	const string Synthesis = "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnSynthesization;wait 10;";
 	// the base: the party's Striker at level 10 (fourth in the list)
-	const string Base = "tap " + Grid + "0003/cardPoolPrefab_3/cardPrefab(Clone)/cardIcon;wait 5;";
+	const string Base = "tap " + Grid + "0003/card_pool_3/cardPrefab(Clone)/tex_icon;wait 5;";
 	// two materials: a level-1 Paladin and a small chip
-	const string Materials = "tap " + R + "/panel_manage_synthesization/materialRange;wait 5;tap " + Grid + "0005/cardPoolPrefab_5/cardPrefab(Clone)/cardIcon;tap " + Grid + "0006/cardPoolPrefab_6/cardPrefab(Clone)/cardIcon;wait 2;tap " + R + "/panel_belongs_list/decisionBtn;wait 5;";
+	const string Materials = "tap " + R + "/panel_manage_synthesization/materialRange;wait 5;tap " + Grid + "0005/card_pool_5/cardPrefab(Clone)/tex_icon;tap " + Grid + "0006/card_pool_6/cardPrefab(Clone)/tex_icon;wait 2;tap " + R + "/panel_belongs_list/decisionBtn;wait 5;";
 	const string Enhance = "tap " + R + "/panel_manage_synthesization/enhancedBtn;wait 3;";
 
 	[Fact]
@@ -18,7 +18,7 @@ public class UnitsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + Synthesis + Base + Materials + Enhance + "tap " + R + "/panel_syn_confirmation/m_BtnOK;wait 3;tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 15;tap " + R + "/panel_cardcomposi/skipBtn;wait 5;show");
+			string s = run.Play(GameRun.MyPage + Synthesis + Base + Materials + Enhance + "tap " + R + "/panel_syn_confirmation/m_BtnOK;wait 3;tap " + R + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green;wait 15;tap " + R + "/panel_cardcomposi/skipBtn;wait 5;show");
 			Assert.Contains("subMessage label=\"TOP_BAR_SUB_MESSAGE_SYNTHESIZATION_RESULT\"", s);
 			Assert.Contains("beforeLv label=\"10\"", s);
 			Assert.Contains("afterLv label=\"14\"", s);
@@ -46,7 +46,7 @@ public class UnitsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/launcherBtn;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnCollection;wait 10;show;tap " + R + "/panel_collection/titleScrollPanel/m_Grid/0001/selectEvent;wait 3;show");
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnCollection;wait 10;show;tap " + R + "/panel_collection/titleScrollPanel/m_Grid/0001/selectEvent;wait 3;show");
 			string first = s.Substring(0, s.LastIndexOf("tapped"));
 			string second = s.Substring(s.LastIndexOf("tapped"));
 			Assert.Contains("title label=\"First Front\"", first);
@@ -62,8 +62,8 @@ public class UnitsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string party = "tap " + R + "/panel_my_page/launcherBtn;wait 2;tap " + R + "/panel_launcher/m_btnPrepare;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare/m_btnNormal;wait 10;";
-			string s = run.Play(GameRun.MyPage + party + "show;tap " + R + "/panel_user_party_window/m_card_columns_scroll/item_unit_main_04/m_btnMainCard;wait 5;tap " + Grid + "0004/cardPoolPrefab_4/cardPrefab(Clone)/cardIcon;wait 5;show;tap " + R + "/panel_user_party_window/m_btnDecide;wait 5;show");
+			string party = "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_main_button/btn_prepare;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare/btn_unit_normal_battle;wait 10;";
+			string s = run.Play(GameRun.MyPage + party + "show;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_center/holder_p_center/null_scroll_card_slot/scr_main/item_unit_main_04/null_info_common/btn_robo;wait 5;tap " + Grid + "0004/card_pool_4/cardPrefab(Clone)/tex_icon;wait 5;show;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_battle_formation_parts/btn_decide;wait 5;show");
 			// the main party: three units and the captain, cost 19 of the rank's 62
 			Assert.Contains("m_txtCurrentCost label=\"19\"", s);
 			Assert.Contains("m_txtMaxCost label=\"62\"", s);
@@ -81,7 +81,7 @@ public class UnitsTests
 		using (GameRun run = new GameRun())
 		{
 			string chips = R + "/panel_belongs_list/pilotChipListView/panel/m_Grid/0000/";
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/launcherBtn;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnPilot;wait 10;tap " + R + "/panel_pilot_change_top/m_btn_equip;wait 5;show;tap " + chips + "m_pilotChipContainerViewList_1/select;wait 5;tap " + Grid + "0000/cardPoolPrefab_0/cardPrefab(Clone)/cardIcon;wait 5;tap " + R + "/panel_pilot_change_confirm_window/m_BtnYes;wait 15;show");
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnPilot;wait 10;tap " + R + "/panel_pilot_change_top/m_btn_equip;wait 5;show;tap " + chips + "m_pilotChipContainerViewList_1/select;wait 5;tap " + Grid + "0000/card_pool_0/cardPrefab(Clone)/tex_icon;wait 5;tap " + R + "/panel_pilot_change_confirm_window/m_BtnYes;wait 15;show");
 			string before = s.Substring(0, s.LastIndexOf("tapped"));
 			// the chips: the Ace Pilot on the party's Striker (level 10), the Veteran Pilot on none
 			Assert.Contains("pilotChipName label=\"Veteran Pilot\"", before);
@@ -97,7 +97,7 @@ public class UnitsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/launcherBtn;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnRareAwake;wait 10;tap " + R + "/panel_evolve_top/ButtonEvolve;wait 5;tap " + Grid + "0000/cardPoolPrefab_0/cardPrefab(Clone)/cardIcon;wait 5;show;tap " + R + "/panel_evolve_unit/WinParam/Exec/common_button_green(Clone);wait 5;tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 15;show");
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnRareAwake;wait 10;tap " + R + "/panel_evolve_top/ButtonEvolve;wait 5;tap " + Grid + "0000/card_pool_0/cardPrefab(Clone)/tex_icon;wait 5;show;tap " + R + "/panel_evolve_unit/WinParam/Exec/common_button_green(Clone);wait 5;tap " + R + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green;wait 15;show");
 			// the Striker's evolution: 1000 money and 2 of the 8 attacker energies
 			Assert.Contains("MachineName label=\"Striker\"", s);
 			Assert.Contains("NeedGold label=\"1000\"", s);
@@ -114,8 +114,8 @@ public class UnitsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string party = "tap " + R + "/panel_my_page/launcherBtn;wait 2;tap " + R + "/panel_launcher/m_btnPrepare;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare/m_btnNormal;wait 10;";
-			string s = run.Play(GameRun.MyPage + party + "tap " + R + "/panel_user_party_window/m_card_columns_scroll/item_unit_main_01/m_btn;wait 10;show");
+			string party = "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_main_button/btn_prepare;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare/btn_unit_normal_battle;wait 10;";
+			string s = run.Play(GameRun.MyPage + party + "tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_center/holder_p_center/null_scroll_card_slot/scr_main/item_unit_main_01/m_btn;wait 10;show");
 			// the first column's unit (UserCardDetail): the Striker at level 10 of 40
 			Assert.Contains("panel_unit_card_detail_unit\n        m_txt_unit_name label=\"Striker\"\n        m_txt_unit_lv label=\"10\"\n        m_txt_unit_lv_max label=\"40\"", s);
 		}
@@ -127,7 +127,7 @@ public class UnitsTests
 		using (GameRun run = new GameRun())
 		{
 			string holder = R + "/panel_unit_reinforcement/m_info_holder/";
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/launcherBtn;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnEnfoce;wait 10;" + Base + "tap " + holder + "m_bar_hp/m_btnPlus;tap " + holder + "m_bar_hp/m_btnPlus;tap " + holder + "m_bar_atk/m_btnPlus;wait 1;show;tap " + R + "/panel_unit_reinforcement/m_btn_enforce;wait 3;tap " + R + "/panel_enforce_confirmation/m_BtnYes;wait 15;show");
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnEnfoce;wait 10;" + Base + "tap " + holder + "m_bar_hp/m_btnPlus;tap " + holder + "m_bar_hp/m_btnPlus;tap " + holder + "m_bar_atk/m_btnPlus;wait 1;show;tap " + R + "/panel_unit_reinforcement/m_btn_enforce;wait 3;tap " + R + "/panel_enforce_confirmation/m_BtnYes;wait 15;show");
 			string before = s.Substring(0, s.LastIndexOf("tapped"));
 			// the Striker: two hp slots (60 each) and one atk slot (15), 100 remodel material a slot
 			Assert.Contains("m_txt_machine_name label=\"Striker\"", before);
@@ -144,7 +144,7 @@ public class UnitsTests
 	// my page's sixth banner (action 5) opens the unit menu; its list button the unit cards, and a
 	// card held there its detail
 	const string UnitMenu = "tap " + R + "/my_page_scroll_banner/grid/0004;wait 10;";
-	const string CardDetail = "tap " + R + "/panel_unit_menu/possessionListBtn;wait 10;hold " + Grid + "0003/cardPoolPrefab_3/cardPrefab(Clone)/cardIcon 1;wait 5;";
+	const string CardDetail = "tap " + R + "/panel_unit_menu/possessionListBtn;wait 10;hold " + Grid + "0003/card_pool_3/cardPrefab(Clone)/tex_icon 1;wait 5;";
 
 	[Fact]
 	public void UnitMenuFromTheBannerListsTheCardsAndOpensACardsDetail()
@@ -174,7 +174,7 @@ public class UnitsTests
 	}
 
 	// the belongings' V-part tab (the sixth), the Attack Core's detail (second row) and its reinforce button
-	const string VParts = "tap " + R + "/panel_my_page/launcherBtn;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;tap " + R + "/panel_belongs_list/tabInfoList_5/tabBtn;wait 5;tap " + R + "/panel_belongs_list/vpartsListView/panel/m_Grid/0001/btnView;wait 3;tap " + R + "/panel_vparts_detail_win/btn_enforce;wait 5;";
+	const string VParts = "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;tap " + R + "/panel_belongs_list/tabInfoList_5/tabBtn;wait 5;tap " + R + "/panel_belongs_list/vpartsListView/panel/m_Grid/0001/btnView;wait 3;tap " + R + "/panel_vparts_detail_win/btn_enforce;wait 5;";
 	const string VPartsView = "scene_manager/m_AdditiveSceneObject/vparts_reinforce/view";
 
 	[Fact]
@@ -208,7 +208,7 @@ public class UnitsTests
 		{
 			string sort = "tap " + R + "/panel_belongs_list/sortBtn;wait 5;";
 			string win = R + "/panel_unitmenu_sortie";
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/launcherBtn;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;" + sort + "show;tap " + win + "/btnExec;wait 5;show;" + sort + "tap " + win + "/sortGroup_0/btnRev;tap " + win + "/btnExec;wait 5;show");
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;" + sort + "show;tap " + win + "/btnExec;wait 5;show;" + sort + "tap " + win + "/sortGroup_0/btnRev;tap " + win + "/btnExec;wait 5;show");
 			string[] shows = s.Split("waited 5\nadjust_heaven_app");
 			Assert.Contains("panel_unitmenu_sortie", shows[1]);
 			Assert.Contains("label label=\"UNIT_SORT_WIN_DETAIL_RARITY_HIGH\"", shows[1]);
@@ -230,7 +230,7 @@ public class UnitsTests
 			// the Ace Single draws the Scout Ace (ss 1), of the sell group of the Scout the player holds
 			// at limit break 4: the sale's confirmation, its result, and the SS chip trader it leads to
 			string d = R + "/dialog_panel/common_dialog_normal/";
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/gashaBtn;wait 30;tap " + R + "/panel_gasha_menu/m_ArrowBtnLeft;wait 5;tap " + R + "/panel_gasha_menu/m_btn_pos_c/trans_parent/gashamenu_btn_2000121/m_btn;wait 3;tap " + d + "buttonRightLocator/common_button_green(Clone);wait 40;show;tap " + R + "/panel_limit_relief/m_BtnOK;wait 10;show;tap " + d + "buttonLeftLocator/common_button_green(Clone);wait 30;show");
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/gashaBtn;wait 30;tap " + R + "/panel_gasha_menu/m_ArrowBtnLeft;wait 5;tap " + R + "/panel_gasha_menu/m_btn_pos_c/trans_parent/gashamenu_btn_2000121/m_btn;wait 3;tap " + d + "null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green;wait 40;show;tap " + R + "/panel_limit_relief/m_BtnOK;wait 10;show;tap " + d + "null_window/spr_window_bg/null_button/null_button_left/common_parts_btn_a_green;wait 30;show");
 			string[] shows = s.Split("adjust_heaven_app");
 			Assert.Contains("unit_sell_additive", shows[1]);
 			Assert.Contains("m_LabelMessage label=\"FULL_LIMIT_SELL_GASHA_MESSAGE\"", shows[1]);
