@@ -97,7 +97,7 @@ public class UnitsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnRareAwake;wait 10;tap " + R + "/panel_evolve_top/ButtonEvolve;wait 5;tap " + Grid + "0000/card_pool_0/cardPrefab(Clone)/tex_icon;wait 5;show;tap " + R + "/panel_evolve_unit/WinParam/Exec/common_button_green(Clone);wait 5;tap " + R + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green;wait 15;show");
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnRareAwake;wait 10;tap " + R + "/panel_evolve_top/ButtonEvolve;wait 5;tap " + Grid + "0000/card_pool_0/cardPrefab(Clone)/tex_icon;wait 5;show;tap " + R + "/panel_evolve_unit/WinParam/Exec/common_parts_btn_a_green;wait 5;tap " + R + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green;wait 15;show");
 			// the Striker's evolution: 1000 money and 2 of the 8 attacker energies
 			Assert.Contains("MachineName label=\"Striker\"", s);
 			Assert.Contains("NeedGold label=\"1000\"", s);
