@@ -64,4 +64,18 @@ public class TutorialMenuTests
 			Assert.Contains("\"tutorial_seq\": 12", run.Saved);
 		}
 	}
+
+	[Fact]
+	public void StartStoppedAfterTheTeamResumesAtTheMission()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(Start + ToStep11 + Team);
+			Assert.Contains("\"tutorial_seq\": 12", run.Saved);
+			string s = run.Play("wait 20;tap " + R + "/panel_title_frame/anc_center/btn_screen;wait 10;show;" + Mission + Finish + "show");
+			Assert.Contains("Missions are listed here.", s);
+			Assert.Contains("userName label=\"Player1\"", s.Substring(s.LastIndexOf("waited 40")));
+			Assert.Contains("\"tutorial_seq\": 13", run.Saved);
+		}
+	}
 }
