@@ -32,8 +32,6 @@ public class CommonButton : MonoBehaviour
 	{
 		GameObject prefab = ResourceLoader.Load(string.Format(PrefabPathFormat, color.ToString().ToLower())) as GameObject;
 		GameObject go = (prefab != null) ? (GameObject)Object.Instantiate(prefab) : new GameObject("common_button_" + color.ToString().ToLower());
-		// named as the dialogs' buttons are found (the tutorial's common_parts_btn_a_green)
-		go.name = "common_parts_btn_a_" + color.ToString().ToLower();
 		CommonButton button = go.GetComponent<CommonButton>();
 		if (button == null)
 		{

@@ -53,7 +53,7 @@ public class BattleTests
 		{
 			// Ambush (City Line's first quest): two enemies of 60000 hp sink the party's ship
 			// then gives up: the continue window's give-up, its two confirmations and the game over
-			string s = run.Play(GameRun.MyPage + Outskirts.Replace("sub_list/grid/0001;", "sub_list/grid/0000;") + "wait 140;show;tap " + Dialog + "panel_continue_select/m_buttonLeftEvent;wait 3;show;tap " + Dialog + "common_dialog_normal/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green;wait 3;show;tap " + Dialog + "common_dialog_normal/null_window/spr_window_bg/null_button/null_button_center/common_parts_btn_a_green;wait 5;show;" + Result + "6;wait 60;show");
+			string s = run.Play(GameRun.MyPage + Outskirts.Replace("sub_list/grid/0001;", "sub_list/grid/0000;") + "wait 140;show;tap " + Dialog + "panel_continue_select/m_buttonLeftEvent;wait 3;show;tap " + Dialog + "common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 3;show;tap " + Dialog + "common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 5;show;" + Result + "6;wait 60;show");
 			string end = s.Substring(s.LastIndexOf("waited 140"));
 			Assert.Contains("panel_continue_select", end);
 			Assert.Contains("m_labelLeft label=\"BATTLE_DEAD_BUTTON_GIVE_UP\"", end);

@@ -177,7 +177,7 @@ public class EventsTests
 	// The defeat event from my page's defeat button (Home's gekitai_event_flg): the gate lists the
 	// event's three enemies with their entries and bonus units, and an enemy's tap opens its detail.
 	const string Defeat = "tap " + R + "/panel_my_page/battleDefeat;wait 15;tap " + R + "/panel_repulsion_event/buttons_0;wait 5;";
-	const string Formation = Defeat + "tap " + R + "/panel_re_window_enemy_detail/btnReady;wait 3;tap " + R + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green;wait 20;";
+	const string Formation = Defeat + "tap " + R + "/panel_re_window_enemy_detail/btnReady;wait 3;tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 20;";
 
 	[Fact]
 	public void DefeatButtonOpensTheGateWithItsEnemies()

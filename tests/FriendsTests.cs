@@ -11,7 +11,7 @@ public class FriendsTests
 	const string Friend = "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + R + "/panel_launcher/m_btnFriend;wait 15;";
 	const string Player1Code = "100007919";
 	const string Confirm = R + "/dialog_panel/panel_friend_confirmation/";
-	const string Ok = "tap " + R + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_center/common_parts_btn_a_green;wait 2;";
+	const string Ok = "tap " + R + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 2;";
 
 	static string Search(string code)
 	{
@@ -86,7 +86,7 @@ public class FriendsTests
 			run.Play(GameRun.MyPage + Friend + AskPlayer1, "game2");
 			run.Play(GameRun.MyPage + Friend + AskPlayer1, "game3");
 			run.Play(GameRun.Login + Friend + "tap " + R + "/panel_friend/tglNotification;wait 3;tap " + R + "/panel_friend/notifiAll_AgreeBtn;wait 3;"
-				+ "tap " + R + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green;wait 3");
+				+ "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 3");
 			Assert.Equal(new[] { 2, 3 }, Ids(Player(run, "Player1"), "friends").OrderBy(i => i));
 
 			string s = run.Play(GameRun.Login + Friend + "show;tap " + R + "/panel_friend/Panel/m_Grid/0001/btn;wait 3;show;tap " + Confirm + "m_buttonRightEvent;wait 3;show");
@@ -111,7 +111,7 @@ public class FriendsTests
 	// report of the line.
 	const string Chat = R + "/panel_chat_main/";
 	const string JoinBeginners = "tap " + Chat + "btnChat;wait 2;tap " + Chat + "btnSelectRoom;wait 3;show;tap " + R + "/panel_chat_dialog_list/scrollList/m_Grid/0001/btnItem;wait 3;"
-		+ "tap " + R + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green;wait 3;show;tap " + R + "/dialog_panel/common_dialog_normal0/null_window/spr_window_bg/null_button/null_button_center/common_parts_btn_a_green;wait 2;";
+		+ "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 3;show;tap " + R + "/dialog_panel/common_dialog_normal0/buttonCenterLocator/common_button_green(Clone);wait 2;";
 
 	[Fact]
 	public void ChatLinesArePostedReadAndReported()
@@ -130,7 +130,7 @@ public class FriendsTests
 			// the second player's window: two join lines, then Player1's line (row 0002) and its own
 			string second = run.Play(GameRun.MyPage + JoinBeginners + "type " + Chat + "inputMessage Hello one;tap " + Chat + "btnSendMessage;wait 5;show;"
 				+ "tap " + Chat + "scrollMessage/m_Grid/0002/btnItem;wait 3;show;tap " + R + "/panel_guild_chat_userDateil/btnAddBlackList;wait 2;"
-				+ "tap " + R + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green;wait 5;show", "game2");
+				+ "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 5;show", "game2");
 			Assert.Contains("txtMessage label=\"Hi beginners\"", second);
 			Assert.Contains("txtMessage label=\"Hello one\"", second);
 			Assert.Contains("panel_guild_chat_userDateil", second);

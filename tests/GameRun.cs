@@ -16,7 +16,7 @@ public sealed class GameRun : IDisposable
 	public const string Root = "static_manager/ui_manager/ui_root";
 	const string Title = "tap " + Root + "/panel_title_frame/anc_center/btn_screen;wait 60;tap " + Root + "/dialog_panel/panel_login_news/closebtn;wait 60;";
 	const string Bonus = "tap " + Root + "/panel_login_bonus/m_btn_screen;wait 2;tap " + Root + "/panel_login_bonus/m_btn_screen;wait 40;";
-	public const string MyPage = "wait 5;tap " + Root + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green;wait 150;tap " + Root + "/panel_point_utility_confirm/useStartBtn;wait 2;" + Title + Bonus;
+	public const string MyPage = "wait 5;tap " + Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 150;tap " + Root + "/panel_point_utility_confirm/useStartBtn;wait 2;" + Title + Bonus;
 	public const string Login = "wait 20;" + Title;
 
 	static readonly string Repo = FindRepo();

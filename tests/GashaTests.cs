@@ -6,7 +6,7 @@ public class GashaTests
 {
 	const string Menu = "tap " + GameRun.Root + "/panel_my_page/gashaBtn;wait 30;";
 	const string Panel = GameRun.Root + "/panel_gasha_menu";
-	const string Yes = "tap " + GameRun.Root + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green;";
+	const string Yes = "tap " + GameRun.Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);";
 
 	static string Draw(string slot, int id)
 	{
@@ -93,7 +93,7 @@ public class GashaTests
 			run.Play(GameRun.MyPage);
 			// the message is the second dialog of the draw, named common_dialog_normal0; its yes
 			// button goes to the cp shop
-			string s = run.Play(GameRun.Login + Menu + Draw("m_btn_pos_r", 2000102) + "wait 10;show;tap " + GameRun.Root + "/dialog_panel/common_dialog_normal0/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green;wait 20;show");
+			string s = run.Play(GameRun.Login + Menu + Draw("m_btn_pos_r", 2000102) + "wait 10;show;tap " + GameRun.Root + "/dialog_panel/common_dialog_normal0/buttonRightLocator/common_button_green(Clone);wait 20;show");
 			Assert.Contains("m_message label=\"GASHA_MAIN_DIALOG_INSUDFFICIENT_CP\"", s);
 			Assert.Contains("m_label label=\"GASHA_MAIN_TXT_BUY_CP_YES\"", s);
 			Assert.Contains("panel_point_charge_list", s);

@@ -17,8 +17,8 @@ public class GuildTests
 	const string Requests = R + "/panel_guild_intro_search_member/";
 	const string Bottom = R + "/panel_guild_top/bottomMenuParent/panel_guild_frame_bottom(Clone)/";
 	const string Profile = R + "/panel_guild_profile_edit/";
-	const string Ok = "tap " + R + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_center/common_parts_btn_a_green;wait 2;";
-	const string Yes = "tap " + R + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green;wait 5;";
+	const string Ok = "tap " + R + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 2;";
+	const string Yes = "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 5;";
 
 	// creates the guild `name` from the intro: the favourite title (the drum roll's first entry) and,
 	// with manual, the approval set to the master's (the approval drum roll's first entry)
@@ -155,7 +155,7 @@ public class GuildTests
 			// the defense formation, saved without a guardian after the game's question, back to the
 			// battle menu; then an opponent's formation and its battle button
 			string s = run.Play(GameRun.Login + Guild + "tap " + Bottom + "hangerBtn;wait 15;tap " + Menu + "defSettingBtn;wait 20;show;tap " + Formation + "btnSaveFormation;wait 5;"
-				+ "tap " + R + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_blue;wait 5;show;" + Ok + "wait 15;"
+				+ "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_blue(Clone);wait 5;show;" + Ok + "wait 15;"
 				+ "tap " + Menu + "panel/m_Grid/0000/clickBtn;wait 20;show;tap " + Formation + "m_btn_battle_arena;wait 20;show");
 			string[] shows = s.Split("static_manager");
 			Assert.Contains("title label=\"PVP_FORMATION_VS_GUILD_DEF_TITLE\"", shows[1]);
@@ -182,8 +182,8 @@ public class GuildTests
 				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinActionBtn;wait 2;" + Yes + "wait 15", "game2");
 			// the master makes Player2 a sub master (the role dialog's right button), then expels it
 			string s = run.Play(GameRun.Login + Guild + "tap " + Bottom + "memberListBtn;wait 3;tap " + Requests + "listRoot/001/guildDetailActionBtn;wait 5;"
-				+ "tap " + Detail + "guildRoleActionBtn;wait 3;tap " + Dialog + "/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_blue;wait 5;show;"
-				+ "tap " + Dialog + "0/null_window/spr_window_bg/null_button/null_button_center/common_parts_btn_a_green;wait 3;show;"
+				+ "tap " + Detail + "guildRoleActionBtn;wait 3;tap " + Dialog + "/buttonRightLocator/common_button_blue(Clone);wait 5;show;"
+				+ "tap " + Dialog + "0/buttonCenterLocator/common_button_green(Clone);wait 3;show;"
 				+ "tap " + Requests + "listRoot/001/guildDetailActionBtn;wait 5;tap " + Detail + "guildWithdrawalActionBtn;wait 3;" + Yes + "wait 5;show");
 			string[] shows = s.Split("static_manager");
 			Assert.Contains("m_message label=\"GUILD_REQUEST_ROLE_CHANGE_SUCCESS_SUB_MASTER_MESSAGE\"", shows[1]);

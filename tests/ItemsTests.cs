@@ -5,7 +5,7 @@ using Xunit;
 public class ItemsTests
 {
 	const string Box = GameRun.Root + "/panel_present_box";
-	const string Ok = GameRun.Root + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_center/common_parts_btn_a_green";
+	const string Ok = GameRun.Root + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone)";
 
 	// The present box lists the new player's presents; receiving the chosen one puts it in the
 	// saved player and the box's history shows it.

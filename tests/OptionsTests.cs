@@ -8,7 +8,7 @@ public class OptionsTests
 	const string Options = "tap " + GameRun.Root + "/panel_my_page/optionBtn;wait 5;";
 	const string System = Options + "tap " + GameRun.Root + "/panel_option_list/SysBtn;wait 5;";
 	const string Switches = GameRun.Root + "/panel_system_options/";
-	const string Ok = "tap " + GameRun.Root + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_center/common_parts_btn_a_green;";
+	const string Ok = "tap " + GameRun.Root + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone);";
 	const string Inherit = GameRun.Root + "/panel_create_inherit_id/";
 	const string CreateId = Options + "tap " + GameRun.Root + "/panel_option_list/IdBtn;wait 5;";
 	const string Register = CreateId + "type " + Inherit + "password secret1;type " + Inherit + "passwordOnMore secret1;tap " + Inherit + "okBtn;wait 3;";
@@ -90,7 +90,7 @@ public class OptionsTests
 		{
 			run.Play(GameRun.MyPage + Register);
 			const string Transfer = GameRun.Root + "/panel_appli_starting_id/";
-			string s = run.Play("wait 5;tap " + GameRun.Root + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green;wait 15;tap " + GameRun.Root + "/panel_point_utility_confirm/useStartBtn;wait 2;"
+			string s = run.Play("wait 5;tap " + GameRun.Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 15;tap " + GameRun.Root + "/panel_point_utility_confirm/useStartBtn;wait 2;"
 				+ "tap " + GameRun.Root + "/panel_title_frame/anc_bottom_right/null_btn_id/btn_id_copy;wait 2;"
 				+ "type " + Transfer + "idInput 1000000001;type " + Transfer + "passwordInput wrong99;tap " + Transfer + "okBtn;wait 3;show;" + Ok + "wait 2;"
 				+ "type " + Transfer + "passwordInput secret1;tap " + Transfer + "okBtn;wait 15;tap " + GameRun.Root + "/dialog_panel/panel_login_news/closebtn;wait 15;show", "other");
@@ -124,10 +124,10 @@ public class OptionsTests
 			int before = Directory.GetFiles(assets, "*.unity3d", SearchOption.AllDirectories).Length;
 			const string Dialog = GameRun.Root + "/dialog_panel/common_dialog_normal";
 			string s = run.Play(GameRun.Login + Options + "tap " + GameRun.Root + "/panel_option_list/DlBtn;wait 3;show;"
-				+ "tap " + Dialog + "/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green;wait 10;show;"
+				+ "tap " + Dialog + "/buttonRightLocator/common_button_green(Clone);wait 10;show;"
 				// the completion dialog is named common_dialog_normal0 when it opens while the
 				// confirm dialog is still closing, which depends on how long the download takes
-				+ "tap " + Dialog + "/null_window/spr_window_bg/null_button/null_button_center/common_parts_btn_a_green;tap " + Dialog + "0/null_window/spr_window_bg/null_button/null_button_center/common_parts_btn_a_green;wait 5;show");
+				+ "tap " + Dialog + "/buttonCenterLocator/common_button_green(Clone);tap " + Dialog + "0/buttonCenterLocator/common_button_green(Clone);wait 5;show");
 			Assert.Contains("m_message label=\"DOWNLOAD_CONFIRM_MESSAGE\"", s);
 			Assert.Contains("m_message label=\"DOWNLOAD_COMPLETE\"", s);
 			Assert.Contains("txt_dl label=\"100\"", s);

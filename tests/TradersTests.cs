@@ -5,7 +5,7 @@ public class TradersTests
 {
 	const string Exchange = GameRun.Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_exchange";
 	const string Row = GameRun.Root + "/panel_common_trader2/gridRoot/common_trader_item(Clone)";
-	const string Yes = GameRun.Root + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green";
+	const string Yes = GameRun.Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone)";
 
 	const string ToChipTrader = "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnChipTrade;wait 2;tap " + Exchange + "/m_btnOtherExchange;wait 15;";
 	// the first ring offer, a unit ticket for 10 rings (2 in stock): how many, then yes

@@ -18,7 +18,7 @@ public class UnitsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + Synthesis + Base + Materials + Enhance + "tap " + R + "/panel_syn_confirmation/m_BtnOK;wait 3;tap " + R + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green;wait 15;tap " + R + "/panel_cardcomposi/skipBtn;wait 5;show");
+			string s = run.Play(GameRun.MyPage + Synthesis + Base + Materials + Enhance + "tap " + R + "/panel_syn_confirmation/m_BtnOK;wait 3;tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 15;tap " + R + "/panel_cardcomposi/skipBtn;wait 5;show");
 			Assert.Contains("subMessage label=\"TOP_BAR_SUB_MESSAGE_SYNTHESIZATION_RESULT\"", s);
 			Assert.Contains("beforeLv label=\"10\"", s);
 			Assert.Contains("afterLv label=\"14\"", s);
@@ -97,7 +97,7 @@ public class UnitsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnRareAwake;wait 10;tap " + R + "/panel_evolve_top/ButtonEvolve;wait 5;tap " + Grid + "0000/card_pool_0/cardPrefab(Clone)/tex_icon;wait 5;show;tap " + R + "/panel_evolve_unit/WinParam/Exec/common_parts_btn_a_green;wait 5;tap " + R + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green;wait 15;show");
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnRareAwake;wait 10;tap " + R + "/panel_evolve_top/ButtonEvolve;wait 5;tap " + Grid + "0000/card_pool_0/cardPrefab(Clone)/tex_icon;wait 5;show;tap " + R + "/panel_evolve_unit/WinParam/Exec/common_button_green(Clone);wait 5;tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 15;show");
 			// the Striker's evolution: 1000 money and 2 of the 8 attacker energies
 			Assert.Contains("MachineName label=\"Striker\"", s);
 			Assert.Contains("NeedGold label=\"1000\"", s);
@@ -230,7 +230,7 @@ public class UnitsTests
 			// the Ace Single draws the Scout Ace (ss 1), of the sell group of the Scout the player holds
 			// at limit break 4: the sale's confirmation, its result, and the SS chip trader it leads to
 			string d = R + "/dialog_panel/common_dialog_normal/";
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/gashaBtn;wait 30;tap " + R + "/panel_gasha_menu/m_ArrowBtnLeft;wait 5;tap " + R + "/panel_gasha_menu/m_btn_pos_c/trans_parent/gashamenu_btn_2000121/m_btn;wait 3;tap " + d + "null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green;wait 40;show;tap " + R + "/panel_limit_relief/m_BtnOK;wait 10;show;tap " + d + "null_window/spr_window_bg/null_button/null_button_left/common_parts_btn_a_green;wait 30;show");
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/gashaBtn;wait 30;tap " + R + "/panel_gasha_menu/m_ArrowBtnLeft;wait 5;tap " + R + "/panel_gasha_menu/m_btn_pos_c/trans_parent/gashamenu_btn_2000121/m_btn;wait 3;tap " + d + "buttonRightLocator/common_button_green(Clone);wait 40;show;tap " + R + "/panel_limit_relief/m_BtnOK;wait 10;show;tap " + d + "buttonLeftLocator/common_button_green(Clone);wait 30;show");
 			string[] shows = s.Split("adjust_heaven_app");
 			Assert.Contains("unit_sell_additive", shows[1]);
 			Assert.Contains("m_LabelMessage label=\"FULL_LIMIT_SELL_GASHA_MESSAGE\"", shows[1]);
