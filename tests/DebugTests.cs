@@ -88,4 +88,39 @@ public class DebugTests
 			Assert.Contains("gui/4 Button \"[15300001] Unit Trial\"", s);
 		}
 	}
+
+	[Fact]
+	public void TitleDebugBattleListsTheDevicesDebugBattlesAndSendsOneToBattleDownload()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			// The debug battles a developer puts on the device: persistentDataPath/BattleParam/<no>/.
+			string param = System.IO.Path.Combine(run.Dir, "game", "BattleParam");
+			System.IO.Directory.CreateDirectory(System.IO.Path.Combine(param, "BaseData"));
+			System.IO.File.WriteAllText(System.IO.Path.Combine(param, "BaseData", "debug_quest.txt"), "[{\"id\":10001,\"type\":1,\"stage_id\":3001},{\"id\":10002,\"type\":1,\"stage_id\":3001}]");
+			foreach (string no in new[] { "1", "2" })
+			{
+				System.IO.Directory.CreateDirectory(System.IO.Path.Combine(param, no));
+				System.IO.File.WriteAllText(System.IO.Path.Combine(param, no, "party.txt"), "{\"unit\":[{\"uid\":1,\"bid\":10000001,\"lv\":1}],\"sup\":[]}");
+				System.IO.File.WriteAllText(System.IO.Path.Combine(param, no, "friend.txt"), "{\"uid\":2,\"bid\":10000002,\"lv\":1}");
+				System.IO.File.WriteAllText(System.IO.Path.Combine(param, no, "enemy_wave.txt"), "[{\"wave_id\":1,\"wave_cnt\":1,\"stage_id\":3001,\"mapset_id\":1,\"enemy\":[]}]");
+			}
+			string s = run.Play("wait 3;show;tap gui/2;wait 10;show", boot: "title_debug_battle");
+			Assert.Contains("gui/2 Button \"No.1\"", s);
+			Assert.Contains("gui/3 Button \"No.2\"", s);
+			Assert.Contains("\n  battle_download", s);
+		}
+	}
+
+	[Fact]
+	public void SeAndEffectDebugScenesLoadFromTheirPrefabs()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			Assert.Contains("\n  se_debug", run.Play("wait 2;show", boot: "se_debug"));
+			Assert.Contains("\n  effect_debug", run.Play("wait 2;show", boot: "effect_debug"));
+		}
+	}
 }
