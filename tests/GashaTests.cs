@@ -4,13 +4,13 @@ using Xunit;
 // cannot afford, and the pickup gasha from my page's special gasha button.
 public class GashaTests
 {
-	const string Menu = "tap " + GameRun.Root + "/panel_my_page/gashaBtn;wait 30;";
+	const string Menu = "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_gasha;wait 30;";
 	const string Panel = GameRun.Root + "/panel_gasha_menu";
 	const string Yes = "tap " + GameRun.Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);";
 
 	static string Draw(string slot, int id)
 	{
-		return "tap " + Panel + "/" + slot + "/trans_parent/gashamenu_btn_" + id + "/m_btn;wait 3;" + Yes;
+		return "tap " + Panel + "/" + slot + "/gashamenu_btn_" + id + ";wait 3;" + Yes;
 	}
 
 	[Fact]
@@ -53,7 +53,7 @@ public class GashaTests
 		using (GameRun run = new GameRun())
 		{
 			run.Play(GameRun.MyPage);
-			string s = run.Play(GameRun.Login + Menu + Draw("m_btn_pos_l", 2000101) + "wait 30;show;tap static_manager/ui_manager/detail_parent/panel_unit_card_detail_unit/m_btn_back;wait 20;show");
+			string s = run.Play(GameRun.Login + Menu + Draw("m_btn_pos_l/trans_parent", 2000101) + "wait 30;show;tap static_manager/ui_manager/detail_parent/panel_unit_card_detail_unit/m_btn_back;wait 20;show");
 			Assert.Contains("panel_unit_card_detail_unit", s);
 			Assert.Contains("m_txt_unit_lv label=\"1\"", s);
 			Assert.Contains("m_txt_free_cp label=\"100\"", s);
@@ -74,14 +74,14 @@ public class GashaTests
 		using (GameRun run = new GameRun())
 		{
 			run.Play(GameRun.MyPage);
-			string s = run.Play(GameRun.Login + Menu + "tap " + Panel + "/m_ArrowBtnRight;wait 5;" + Draw("m_btn_pos_c", 2000111) + "wait 40;show");
+			string s = run.Play(GameRun.Login + Menu + "tap " + Panel + "/m_ArrowBtnRight;wait 5;" + Draw("anc_center/holder_p_main/null_btn_group/btn_pos_center", 2000111) + "wait 40;show");
 			Assert.Contains("m_combo_number label=\"2\"", s);
 			Assert.Contains("\"cp_free\": 120", run.Saved);
 			Assert.Contains("\"uniq_id\": 1001", run.Saved);
 			Assert.Matches("\"gasha_steps\": \\{\\s*\"1\": 1\\s*\\}", run.Saved);
 
 			string next = run.Play(GameRun.Login + Menu + "tap " + Panel + "/m_ArrowBtnRight;wait 5;show");
-			Assert.Contains("gashamenu_btn_2000112", next.Substring(next.IndexOf("m_btn_pos_c")));
+			Assert.Contains("gashamenu_btn_2000112", next.Substring(next.IndexOf("btn_pos_center")));
 		}
 	}
 
@@ -93,7 +93,7 @@ public class GashaTests
 			run.Play(GameRun.MyPage);
 			// the message is the second dialog of the draw, named common_dialog_normal0; its yes
 			// button goes to the cp shop
-			string s = run.Play(GameRun.Login + Menu + Draw("m_btn_pos_r", 2000102) + "wait 10;show;tap " + GameRun.Root + "/dialog_panel/common_dialog_normal0/buttonRightLocator/common_button_green(Clone);wait 20;show");
+			string s = run.Play(GameRun.Login + Menu + Draw("m_btn_pos_r/trans_parent", 2000102) + "wait 10;show;tap " + GameRun.Root + "/dialog_panel/common_dialog_normal0/buttonRightLocator/common_button_green(Clone);wait 20;show");
 			Assert.Contains("m_message label=\"GASHA_MAIN_DIALOG_INSUDFFICIENT_CP\"", s);
 			Assert.Contains("m_label label=\"GASHA_MAIN_TXT_BUY_CP_YES\"", s);
 			Assert.Contains("panel_point_charge_list", s);

@@ -41,7 +41,7 @@ public class TradersTests
 		using (GameRun run = new GameRun())
 		{
 			string s = run.Play(GameRun.MyPage + ToChipTrader + TradeTicket
-				+ "tap " + GameRun.Root + "/panel_common_trader2/topBarParent/panel_top_bar(Clone)/myPageBtn;wait 30;"
+				+ "tap " + GameRun.Root + "/panel_common_trader2/topBarParent/panel_top_bar(Clone)/btn_mypage;wait 30;"
 				+ "tap " + GameRun.Root + "/panel_my_page/unitTraderBtn;wait 15;show;tap " + Row + "/listener;wait 3;show;tap " + Yes + ";wait 8;show");
 			string[] shows = s.Split("\n.\n");
 			Assert.Contains("title label=\"ITEM_TYPE_AWAKE_UNIT_TICKET\"", shows[0]);
@@ -125,7 +125,7 @@ public class TradersTests
 			Assert.Contains("UnitName label=\"UNIT_LIST_CARD_RARITY_UC Guard\"", shows[0]);
 			Assert.Contains("NeedItemNum label=\"1\" color=RGBA(1.000, 0.000, 0.000, 1.000)", shows[0]);
 			Assert.DoesNotContain("UNIT_TRADER_CONFIRM_TITLE", shows[1]);
-			string s = run.Play(GameRun.Login + ToChipTrader + TradeTicket + "tap " + GameRun.Root + "/panel_common_trader2/topBarParent/panel_top_bar(Clone)/myPageBtn;wait 30;"
+			string s = run.Play(GameRun.Login + ToChipTrader + TradeTicket + "tap " + GameRun.Root + "/panel_common_trader2/topBarParent/panel_top_bar(Clone)/btn_mypage;wait 30;"
 				+ ToUnitTrader + "tap " + Striker + "/OnPush;wait 3;show;tap " + Yes + ";wait 10;show");
 			shows = s.Split("\n.\n");
 			Assert.Contains("ItemNum label=\"1\"", shows[0]);

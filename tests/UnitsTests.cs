@@ -230,7 +230,7 @@ public class UnitsTests
 			// the Ace Single draws the Scout Ace (ss 1), of the sell group of the Scout the player holds
 			// at limit break 4: the sale's confirmation, its result, and the SS chip trader it leads to
 			string d = R + "/dialog_panel/common_dialog_normal/";
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/gashaBtn;wait 30;tap " + R + "/panel_gasha_menu/m_ArrowBtnLeft;wait 5;tap " + R + "/panel_gasha_menu/m_btn_pos_c/trans_parent/gashamenu_btn_2000121/m_btn;wait 3;tap " + d + "buttonRightLocator/common_button_green(Clone);wait 40;show;tap " + R + "/panel_limit_relief/m_BtnOK;wait 10;show;tap " + d + "buttonLeftLocator/common_button_green(Clone);wait 30;show");
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_gasha;wait 30;tap " + R + "/panel_gasha_menu/m_ArrowBtnLeft;wait 5;tap " + R + "/panel_gasha_menu/anc_center/holder_p_main/null_btn_group/btn_pos_center/gashamenu_btn_2000121;wait 3;tap " + d + "buttonRightLocator/common_button_green(Clone);wait 40;show;tap " + R + "/panel_limit_relief/m_BtnOK;wait 10;show;tap " + d + "buttonLeftLocator/common_button_green(Clone);wait 30;show");
 			string[] shows = s.Split("adjust_heaven_app");
 			Assert.Contains("unit_sell_additive", shows[1]);
 			Assert.Contains("m_LabelMessage label=\"FULL_LIMIT_SELL_GASHA_MESSAGE\"", shows[1]);

@@ -46,7 +46,13 @@ public static class Gasha
 		// the third limited group: one unit, the Scout Ace (ss 1, the Scout's sell group), so that a player
 		// holding a Scout at limit break 4 is offered its sale for SS chips after the draw
 		new Row { id = 2000121, name = "Ace Single", image = "ace", type = TabLimited, ggid = 120, pri1 = 3, pri2 = 0, g1_type = CostCp, g1_num = 50, card_num = 1, lineup = new[] { 10000007 } },
+		// the tutorial's first draw (GachaDef.TUTORIAL, the draw TutorialGashaMain marks): free, one card of
+		// a lineup of one unit, shown alone while the player is at the tutorial's gasha step
+		new Row { id = TutorialGasha, name = "First Gasha", image = "first", type = TabLimited, ggid = 10, pri1 = 1, pri2 = 0, g1_type = CostCp, g1_num = 0, card_num = 1, lineup = new[] { 10000006 } },
 	};
+
+	// GachaDef.TUTORIAL and the tutorial step it is drawn at (TutorialDef.TUTORIAL_STEP_GASHA)
+	private const int TutorialGasha = 2000000, TutorialGashaStep = 10;
 
 	// The pickup group's featured unit (SSvGachaPickup.bid)
 	private const int PickupUnit = 10000006;
@@ -99,7 +105,7 @@ public static class Gasha
 
 	private static bool Shown(Player player, Row row)
 	{
-		return row.type != TabPickup || PickupOffers(player).Length > 0;
+		return (row.id == TutorialGasha) == (player.tutorial_seq == TutorialGashaStep) && (row.type != TabPickup || PickupOffers(player).Length > 0);
 	}
 
 	// GameGachaResponse: every draw shown to this player with its step and draw count, the player's
