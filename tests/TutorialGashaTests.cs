@@ -52,4 +52,16 @@ public class TutorialGashaTests
 			Assert.Contains("\"cp_free\": 150", run.Saved);
 		}
 	}
+
+	[Fact]
+	public void PlayerPastTheTutorialIsNotOfferedTheFirstGasha()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_gasha;wait 30;show");
+			Assert.Contains("gashamenu_btn_2000101", s);
+			Assert.DoesNotContain("gashamenu_btn_2000000", s);
+		}
+	}
 }
