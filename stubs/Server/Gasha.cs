@@ -4,7 +4,8 @@
 // the cards by their rarity's rate with a random generator, spends the cost (cp_free, or an item of
 // Player.items: tickets, friend coins) and adds the cards to Player.cards (the consumable list the
 // menu reads its ticket counts from, InventoryConsumeList.do, is answered by Items.cs). The player's
-// step-up progress, draw counts and pickup offer are kept in Player.gasha_*.
+// step-up progress, draw counts and pickup offer are kept in Player.gasha_*. The tutorial's first draw
+// (GachaDef.TUTORIAL) is the only one shown while the player is at the tutorial's gasha step.
 using System;
 using System.Collections.Generic;
 using System.Linq;
