@@ -27,7 +27,7 @@ public class StoryTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			const string Story = Root + "/panel_story";
+			const string Story = Root + "/panel_story0";
 			string s = run.Play(GameRun.MyPage + UnitMenu + "m_btnUnitScenario;wait 10;tap " + Units + "/0002/btn;wait 10;show;tap " + Story + "/btnNext;wait 1;tap " + Story + "/btnNext;wait 3;show;tap " + Story + "/_btnSkip;wait 15;show");
 			string[] shows = s.Split("static_manager");
 			// the first line of the script: its background, speaker, line and character
@@ -39,7 +39,7 @@ public class StoryTests
 			Assert.Contains("_charaName label=\"Max\"", shows[2]);
 			Assert.Contains("Then we run the drill once more.", shows[2]);
 			// skip: the drama's end returns to the unit quests
-			Assert.DoesNotContain("panel_story", shows[3]);
+			Assert.DoesNotContain("panel_story0", shows[3]);
 			Assert.Contains("panel_unit_quest", shows[3]);
 			// the unit's first quest (chara_quest 10000003, seq 1) is cleared
 			Assert.Contains("15300002", run.Saved);
