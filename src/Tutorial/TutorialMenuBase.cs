@@ -251,9 +251,9 @@ namespace  Tutorial {
 						this.isStoryEnd = true;
 				});
 				this.storyPlayer.gameObject.SetActive(true);
+				this.storyPlayer.StartEpisode(false);
 				this.isStoryStart = true;
 				this.isStoryEnd = false;
-				this.storyPlayer.StartEpisode(false);
 			} else {
 				this.endStory();
 			}
