@@ -14,13 +14,12 @@ public class TutorialMenuTests
 	const string Missions = "tap " + R + "/panel_status_mission/anc_center/winbase/null_normal_mission/null_scrollview/scr_scroll_view/grid/0000/spr_base;";
 	const string Name = R + "/panel_name_change/script_group_transformer/null_postisions/anc_center/holder_p_center/";
 
-	// A new player's first start up to the title's tap (GameRun.MyPage's way there).
-	const string Start = "wait 5;tap " + R + "/dialog_panel/common_dialog_normal/null_window/spr_window_bg/null_button/null_button_right/common_parts_btn_a_green;wait 150;tap " + R + "/panel_point_utility_confirm/useStartBtn;wait 2;tap " + R + "/panel_title_frame/anc_center/btn_screen;";
-
-	// FOR THE LEAD: from the title's tap of a new player (step 0) through the tutorial's earlier parts
-	// to my page at step 11 (the other tutorial parts' commands); empty here, so that these tests run
-	// with a new player made at step 11.
-	public const string ToStep11 = "";
+	// A new player's first start up to the title (GameRun.MyPage's way there). FOR THE LEAD: the way to
+	// step 11 is the tutorial gasha's part (TutorialGashaTests, merged): its ToStep10 in this first
+	// start, then ToStep11 (its Gasha from the title's tap) in the next start, which ends on my page at
+	// step 11 (tutorial_mypage), where this part (FromStep11) begins in the same start.
+	const string Start = "wait 5;tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 150;tap " + R + "/panel_point_utility_confirm/useStartBtn;wait 2;";
+	const string ToStep11 = "wait 20;" + TutorialGashaTests.Gasha;
 
 	// My page's team: the launcher, the prepare menu's normal battle, the fourth column's unit, the
 	// first card of the list and the decision (TutorialManager.NextTeam: step 12 saved).
@@ -45,11 +44,14 @@ public class TutorialMenuTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(Start + ToStep11 + FromStep11.Replace(" Player1;", " Kazuma;") + "show");
-			Assert.Contains("userName label=\"Kazuma\"", s);
+			run.Play(Start + TutorialGashaTests.ToStep10);
+			string s = run.Play(ToStep11 + FromStep11.Replace(" Player1;", " Kazuma;") + "show");
+			Assert.Contains("userName label=\"Kazuma\"", s.Substring(s.LastIndexOf("waited 40")));
 			Assert.DoesNotContain("tutorial_", s.Substring(s.LastIndexOf("waited 40")));
 			Assert.Contains("\"tutorial_seq\": 13", run.Saved);
 			Assert.Contains("\"name\": \"Kazuma\"", run.Saved);
+			// the team step put the gasha's new unit (1000) in the main party's fourth place
+			Assert.Matches("\"units\": \\[\\s*101,\\s*102,\\s*103,\\s*1000,", run.Saved);
 		}
 	}
 
@@ -58,7 +60,8 @@ public class TutorialMenuTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(Start + ToStep11 + Team + Mission + "tap " + Name + "btn_chg;wait 2;show");
+			run.Play(Start + TutorialGashaTests.ToStep10);
+			string s = run.Play(ToStep11 + Team + Mission + "tap " + Name + "btn_chg;wait 2;show");
 			Assert.Contains("title label=\"NAME_INPUT_TITLE\"", s);
 			Assert.Contains("m_message label=\"OPTION_NAME_CHANGE_NG\"", s);
 			Assert.Contains("\"tutorial_seq\": 12", run.Saved);
@@ -70,7 +73,8 @@ public class TutorialMenuTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(Start + ToStep11 + Team);
+			run.Play(Start + TutorialGashaTests.ToStep10);
+			run.Play(ToStep11 + Team);
 			Assert.Contains("\"tutorial_seq\": 12", run.Saved);
 			string s = run.Play("wait 20;tap " + R + "/panel_title_frame/anc_center/btn_screen;wait 10;show;" + Mission + Finish + "show");
 			Assert.Contains("Missions are listed here.", s);
