@@ -40,7 +40,7 @@ public class QuestsTests
 			run.Play(MyPage, "other1");
 			run.Play(MyPage, "other2");
 			string s = run.Play(MyPage + Sortie + "tap " + Episodes + "/0004;wait 3;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/0002;wait 20;show;"
-				+ "tap scene_manager/team_confirmation/m_panel/m_Grid/0001/m_btn_helper;wait 10;show;tap " + Root + "/panel_user_party_window/m_btnSetOff;wait 30;show");
+				+ "tap " + Root + "/panel_friend_selection/script_group_transformer/null_postisions/anc_center/holder_p_center/null_friends/scr_list/UIgrid/0001;wait 10;show;tap " + Root + "/panel_user_party_window/m_btnSetOff;wait 30;show");
 			Assert.Contains("m_txt_helper_name label=\"Player1\"", s);
 			Assert.Contains("m_txt_helper_name label=\"Player2\"", s);
 			// the party window for the chosen quest, with the player's stamina before the sortie
