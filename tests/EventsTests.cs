@@ -55,7 +55,7 @@ public class EventsTests
 		using (GameRun run = new GameRun())
 		{
 			string map = R + "/panel_new_challenge_map/transBaseParent/", info = R + "/panel_new_challenge_quest_info/";
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnConquest;wait 10;tap " + map + "BasePoint_0;wait 5;tap " + info + "tabTeamInfo;wait 5;show;tap " + info + "btnPlay;wait 15;show;tap " + R + "/panel_user_party_window/m_btnSetOff;wait 30");
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnConquest;wait 10;tap " + map + "BasePoint_0;wait 5;tap " + info + "tabTeamInfo;wait 5;show;tap " + info + "btnPlay;wait 15;show;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 30");
 			Assert.Contains("title label=\"DOMINATION_TOP_TITLE\"", s);
 			Assert.Contains("BasePoint_2", s);
 			Assert.Contains("txtQuestTitle label=\"Outpost\"", s);
@@ -95,7 +95,7 @@ public class EventsTests
 		using (GameRun run = new GameRun())
 		{
 			string m = R + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid/", p = "tap " + R + "/panel_result/resultPanelList_";
-			run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + m + "0005;wait 3;tap " + m + "0005/null_common/null_list/sub_list/grid/0001;wait 20;tap " + R + "/panel_user_party_window/m_btnSetOff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 5;" + p + "5/okButton;wait 60");
+			run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + m + "0005;wait 3;tap " + m + "0005/null_common/null_list/sub_list/grid/0001;wait 20;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 5;" + p + "5/okButton;wait 60");
 			Assert.Matches("\"raid_found\": \\[\\s*7100001\\s*\\]", run.Saved);
 			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/btnRaid;wait 15;show");
 			Assert.Contains("textBossHP label=\"8000\"", s);
@@ -110,7 +110,7 @@ public class EventsTests
 		using (GameRun run = new GameRun())
 		{
 			string m = R + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid/", p = "tap " + R + "/panel_result/resultPanelList_";
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + m + "0005;wait 3;tap " + m + "0005/null_common/null_list/sub_list/grid/0001;wait 20;tap " + R + "/panel_user_party_window/m_btnSetOff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 5;" + p + "5/okButton;wait 60;tap " + R + "/panel_user_party_window/trans_controller/info_root/panel_top_bar(Clone)/backBtn;wait 10;"
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + m + "0005;wait 3;tap " + m + "0005/null_common/null_list/sub_list/grid/0001;wait 20;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 5;" + p + "5/okButton;wait 60;tap " + R + "/panel_user_party_window/trans_controller/info_root/panel_top_bar(Clone)/backBtn;wait 10;"
 				+ "tap " + R + "/panel_mission_selection/tab/raidTab;wait 10;show;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0000;wait 10;tap " + R + "/panel_event_result/btnOK;wait 5;tap " + R + "/panel_event_helpfriend_window/m_BtnClose;wait 5;tap " + R + "/panel_event_result_pt/btnOK;wait 5;tap " + R + "/panel_get_reward/winBase/m_BtnClose;wait 10;show;tap " + R + "/panel_event_raid_direction/tapScreen;wait 10;show");
 			string[] shows = s.Split("\nadjust_heaven_app");
 			Assert.DoesNotContain("textBossHP label=\"8000\"", shows[1]);

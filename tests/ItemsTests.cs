@@ -140,7 +140,7 @@ public class ItemsTests
 	}
 
 	const string Episodes = GameRun.Root + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid";
-	const string Sortie = "tap " + GameRun.Root + "/panel_my_page/battleBtn;wait 3;tap " + GameRun.Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0004;wait 3;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/0002;wait 20;tap " + GameRun.Root + "/panel_user_party_window/m_btnSetOff;wait 30;";
+	const string Sortie = "tap " + GameRun.Root + "/panel_my_page/battleBtn;wait 3;tap " + GameRun.Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0004;wait 3;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/0002;wait 20;tap " + GameRun.Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 30;";
 	const string Potion = "m_btnList;wait 10;tap " + List + "/tabInfoList_6/tabBtn;wait 5;tap " + List + "/itemListView/panel/m_Grid/0000;wait 3;show;";
 
 	// A stamina potion tapped in belongings at full stamina only shows its detail; after a sortie

@@ -40,7 +40,7 @@ public class QuestsTests
 			run.Play(MyPage, "other1");
 			run.Play(MyPage, "other2");
 			string s = run.Play(MyPage + Sortie + "tap " + Episodes + "/0004;wait 3;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/0002;wait 20;show;"
-				+ "tap " + Root + "/panel_friend_selection/script_group_transformer/null_postisions/anc_center/holder_p_center/null_friends/scr_list/UIgrid/0001;wait 10;show;tap " + Root + "/panel_user_party_window/m_btnSetOff;wait 30;show");
+				+ "tap " + Root + "/panel_friend_selection/script_group_transformer/null_postisions/anc_center/holder_p_center/null_friends/scr_list/UIgrid/0001;wait 10;show;tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 30;show");
 			Assert.Contains("m_txt_helper_name label=\"Player1\"", s);
 			Assert.Contains("m_txt_helper_name label=\"Player2\"", s);
 			// the party window for the chosen quest, with the player's stamina before the sortie
@@ -104,7 +104,7 @@ public class QuestsTests
 		using (GameRun run = new GameRun())
 		{
 			string ambush = Sortie + "tap " + Episodes + "/0005;wait 3;tap " + Episodes + "/0005/null_common/null_list/sub_list/grid/0000;wait 20;";
-			string setOff = "tap " + Root + "/panel_user_party_window/m_btnSetOff;wait 30";
+			string setOff = "tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 30";
 			run.Play(MyPage + ambush + setOff);
 			for (int i = 0; i < 3; i++)
 			{
