@@ -22,5 +22,24 @@ namespace Tutorial
 
 			SceneManager.LoadAdditive(SceneManager.SceneList.TutorialFriendReq);
 		}
+
+		public override string textFilename { get { return "tutorial_friend_req"; } }
+
+		void Start()
+		{
+			proc.Func = seqStory;
+		}
+
+		/// <summary>
+		/// Once its story is read the scene removes itself (as TutorialOperatorMain does), so the next
+		/// tutorial menu's singleton can start.
+		/// </summary>
+		void seqStory()
+		{
+			if (!isStoryEnd) return;
+
+			SceneManager.RemoveScene(SceneManager.SceneList.TutorialFriendReq);
+			proc.Func = null;
+		}
 	}
 }

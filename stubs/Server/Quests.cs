@@ -232,14 +232,33 @@ public static class Quests
 	}
 
 	// GameUserHelpResponse: the supporters of team confirmation, the other players of the stand-in
-	// (none is a guild member or a friend of this player here).
+	// (none is a guild member or a friend of this player here); a player in the tutorial (tutorial_seq
+	// under 13) also gets the starting data's rivals (Events.Rivals), so a lone new player has helpers.
 	private static Dictionary<string, object> UserHelp(Player player, Players players)
 	{
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["member_list"] = new object[0];
 		reply["friend_list"] = new object[0];
-		reply["helper_list"] = players.Others(player).Select(p => (object)Helper(p)).ToArray();
+		reply["helper_list"] = players.Others(player).Select(p => (object)Helper(p))
+			.Concat(Events.Rivals.Where(r => player.tutorial_seq < 13).Select((r, i) => (object)RivalHelper(r.uid, r.name, 30 + i, r.bid))).ToArray();
 		return reply;
+	}
+
+	// a rival as a supporter: its leader unit (the rival's unit row) at level 1, the row's starting figures
+	private static Dictionary<string, object> RivalHelper(int uid, string name, int rank, int bid)
+	{
+		JsonElement unit = BaseData.Table("unit").First(u => BaseData.Int(u, "id") == bid);
+		Dictionary<string, object> row = new Dictionary<string, object>
+		{
+			{ "user_id", uid }, { "name", name }, { "rank", rank }, { "lasttime", 0 }, { "comment", string.Empty }, { "is_g_member", 0 },
+			{ "is_friend", 0 }, { "l_uid", 0L }, { "l_bid", bid }, { "l_lv", 1 }, { "l_mov", unit.GetProperty("mv").GetDouble() },
+		};
+		foreach (string key in new string[] { "hp", "atk", "def", "agi" })
+		{
+			row["l_" + key] = BaseData.Int(unit, key + "_s");
+		}
+		row["l_total"] = new string[] { "hp", "atk", "def", "agi" }.Sum(key => BaseData.Int(unit, key + "_s"));
+		return row;
 	}
 
 	// GameUserCardDetailResponse: a unit card of the player (user_id -1) or of another player (a

@@ -124,7 +124,18 @@ namespace UnityEngine
 		{
 			WaitTracked();
 			Time.Advance(FrameStep);
+			int destroys = s_Destroys.Count;
 			RunPendingLoads();
+			// an object destroyed in its Awake while a level loads (a duplicate singleton of the
+			// bootstrap) is gone before the start-up phase, as in Unity: its Start never runs
+			foreach (DestroyEntry e in s_Destroys.GetRange(destroys, s_Destroys.Count - destroys))
+			{
+				if (e.time <= Time.time)
+				{
+					s_Destroys.Remove(e);
+					DestroyNow(e.obj);
+				}
+			}
 
 			// every pending Start, then Update (as Unity's player loop: the delayed start-up phase
 			// runs before the scripts' Update)
