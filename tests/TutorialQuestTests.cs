@@ -22,7 +22,9 @@ public class TutorialQuestTests
 		+ Next + "wait 5;tap " + M + "0001;wait 30;show;" + Next + "wait 3;" + Helper + Next + "wait 5;" + Sortie;
 	// battle 2 won with its friend request's story, the second quest select, its quest, a helper and the sortie (step 9)
 	public const string Battle2ToBattle3 = "wait 60;tap " + R + "/panel_result/resultPanelList_0;wait 3;tap " + R + "/panel_story0/btnNext;wait 3;tap " + R + "/panel_result/resultPanelList_2/okBtn;wait 5;tap " + R + "/panel_result/resultPanelList_3/okBtn;wait 60;"
-		+ "tap " + R + "/panel_get_reward/winBase/m_BtnClose;wait 30;" + Next + "wait 5;tap " + M + "0000;wait 30;" + Next + "wait 3;" + Helper + Sortie + "show";
+		+ "tap " + R + "/panel_get_reward/winBase/m_BtnClose;wait 30;" + Next + "wait 5;tap " + M + "0000;wait 30;" + Next + "wait 3;" + Helper + Sortie;
+	// battle 3's first story offers the skip of area 4 (its right button): step 10, the third quest select
+	public const string Battle3ToQuestSelect3 = "wait 5;tap " + R + "/panel_story/_btnSkip;wait 3;show;tap " + D + "/buttonRightLocator/common_button_green(Clone);wait 60;show";
 
 	[Fact]
 	public void TheFirstStoryBattlesSkipGoesToTheThirdQuestSelect()
@@ -38,19 +40,21 @@ public class TutorialQuestTests
 		}
 	}
 
-	// The quest selects' helpers are the stand-in's rivals (a lone new player has no other player), and
-	// battles 2 and 3 follow, each sortie saved.
+	// The quest selects' helpers are the stand-in's rivals (a lone new player has no other player);
+	// battles 2 and 3 follow, and battle 3's story skips to the third quest select (step 10).
 	[Fact]
 	public void TheQuestSelectsTakeARivalAlongToBattles2And3()
 	{
 		using (GameRun run = new GameRun())
 		{
-			string[] shows = run.Play(ToBattle2 + Battle2ToBattle3).Split("\nadjust_heaven_app");
+			string[] shows = run.Play(ToBattle2 + Battle2ToBattle3 + Battle3ToQuestSelect3).Split("\nadjust_heaven_app");
 			Assert.Contains("_dialogTxt label=\"　「Take a helper along. Tap the first one.」", shows[1]);
 			Assert.Contains("m_txt_helper_name label=\"Rival Rookie\"", shows[1]);
 			Assert.Contains("m_txt_helper_name label=\"Rival Ace\"", shows[1]);
+			Assert.Contains("m_caption label=\"TUTORIAL_SKIP_STORY_TITLE\"", shows[2]);
 			Assert.Contains("panel_battle_tutorial", shows[2]);
-			Assert.Contains("\"tutorial_seq\": 9,", run.Saved);
+			Assert.Contains("    tutorial_gasha", shows[3]);
+			Assert.Contains("\"tutorial_seq\": 10,", run.Saved);
 		}
 	}
 
