@@ -8,7 +8,7 @@ using Xunit;
 public class FriendsTests
 {
 	const string R = GameRun.Root;
-	const string Friend = "tap " + R + "/panel_my_page/launcherBtn;wait 3;tap " + R + "/panel_launcher/m_btnFriend;wait 15;";
+	const string Friend = "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + R + "/panel_launcher/m_btnFriend;wait 15;";
 	const string Player1Code = "100007919";
 	const string Confirm = R + "/dialog_panel/panel_friend_confirmation/";
 	const string Ok = "tap " + R + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 2;";

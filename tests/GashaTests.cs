@@ -63,7 +63,7 @@ public class GashaTests
 
 			// the unit list (the launcher's synthesis base chooser) now lists seven unit cards, the
 			// six a new player owns and the one drawn
-			string list = run.Play(GameRun.Login + "tap " + GameRun.Root + "/panel_my_page/launcherBtn;wait 2;tap " + GameRun.Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnSynthesization;wait 10;show");
+			string list = run.Play(GameRun.Login + "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + GameRun.Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnSynthesization;wait 10;show");
 			Assert.Equal(7, list.Split("cardPrefab(Clone)").Length - 1);
 		}
 	}

@@ -11,7 +11,7 @@ public class GuildTests
 	const string R = GameRun.Root;
 	// the README's first start, with more time for the first download on a busy machine
 	static readonly string MyPage = GameRun.MyPage.Replace("wait 15;", "wait 40;");
-	const string Guild = "tap " + R + "/panel_my_page/launcherBtn;wait 3;tap " + R + "/panel_launcher/m_btnForce;wait 15;";
+	const string Guild = "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + R + "/panel_launcher/m_btnForce;wait 15;";
 	const string Create = R + "/panel_guild_intro_formation/";
 	const string Search = R + "/panel_guild_intro_search/";
 	const string Requests = R + "/panel_guild_intro_search_member/";

@@ -26,7 +26,7 @@ public class TutorialGashaTests
 	// the story and mark on the mission selection's my page button, my page's story and gasha mark,
 	// the gasha menu's story and the tutorial draw (shown), its confirm, the draw's story (shown), and
 	// the gasha menu's my page button to the my page team step (shown).
-	public const string Gasha = "tap " + R + "/panel_title_frame/anc_center/btn_screen;wait 60;tap " + R + "/panel_get_reward/winBase/m_BtnClose;wait 20;tap " + R + "/panel_unlock_pop/okBtn;wait 30;"
+	public const string Gasha = "tap " + R + "/panel_title_frame/anc_center/btn_screen;wait 60;tap " + R + "/panel_get_reward/anc_center/null_window/null_button_ok;wait 20;tap " + R + "/panel_unlock_pop/okBtn;wait 30;"
 		+ Next + "tap " + R + "/panel_mission_selection/anc_top/move_trans_tab/spr_top_bar/null_button/btn_my_page;wait 30;"
 		+ Next + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_gasha;wait 30;"
 		+ Next + "show;tap " + R + "/panel_gasha_menu/anc_center/holder_p_main/null_btn_group/btn_pos_center/gashamenu_btn_2000000;wait 5;"

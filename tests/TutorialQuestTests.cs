@@ -18,11 +18,11 @@ public class TutorialQuestTests
 	// the shortest way to step 10: the first story battle's pause and its skip (the left button)
 	public const string SkipToQuestSelect3 = ToBattle1 + "wait 12;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_pause;wait 1;show;tap " + D + "/buttonLeftLocator/common_button_red(Clone);wait 60;show";
 	// battle 1 won, the first quest select's stories, its quest, a helper and the sortie (step 7: battle 2 starts)
-	public const string ToBattle2 = ToBattle1 + "wait 80;tap " + R + "/panel_result/resultPanelList_0;wait 3;tap " + R + "/panel_result/resultPanelList_3/okBtn;wait 60;" + Next + "wait 3;tap " + R + "/panel_get_reward/winBase/m_BtnClose;wait 35;"
+	public const string ToBattle2 = ToBattle1 + "wait 80;tap " + R + "/panel_result/resultPanelList_0;wait 3;tap " + R + "/panel_result/resultPanelList_3/okBtn;wait 60;" + Next + "wait 3;tap " + R + "/panel_get_reward/anc_center/null_window/null_button_ok;wait 35;"
 		+ Next + "wait 5;tap " + M + "0001;wait 30;show;" + Next + "wait 3;" + Helper + Next + "wait 5;" + Sortie;
 	// battle 2 won with its friend request's story, the second quest select, its quest, a helper and the sortie (step 9)
 	public const string Battle2ToBattle3 = "wait 60;tap " + R + "/panel_result/resultPanelList_0;wait 3;tap " + R + "/panel_story0/btnNext;wait 3;tap " + R + "/panel_result/resultPanelList_2/okBtn;wait 5;tap " + R + "/panel_result/resultPanelList_3/okBtn;wait 60;"
-		+ "tap " + R + "/panel_get_reward/winBase/m_BtnClose;wait 30;" + Next + "wait 5;tap " + M + "0000;wait 30;" + Next + "wait 3;" + Helper + Sortie;
+		+ "tap " + R + "/panel_get_reward/anc_center/null_window/null_button_ok;wait 30;" + Next + "wait 5;tap " + M + "0000;wait 30;" + Next + "wait 3;" + Helper + Sortie;
 	// battle 3's first story offers the skip of area 4 (its right button): step 10, the third quest select
 	public const string Battle3ToQuestSelect3 = "wait 5;tap " + R + "/panel_story/_btnSkip;wait 3;show;tap " + D + "/buttonRightLocator/common_button_green(Clone);wait 60;show";
 
