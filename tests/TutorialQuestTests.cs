@@ -13,7 +13,7 @@ public class TutorialQuestTests
 	const string Sortie = "tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 30;";
 	const string Next = "tap " + R + "/panel_story/btnNext;";
 	// a new player's first start to the first story battle (area 1 skipped, the intermission and the epilogue read)
-	public const string ToBattle1 = "wait 5;tap " + D + "/buttonRightLocator/common_button_green(Clone);wait 150;tap " + R + "/panel_point_utility_confirm/useStartBtn;wait 2;tap " + R + "/panel_title_frame/anc_center/btn_screen;wait 60;"
+	public const string ToBattle1 = GameRun.Terms + "tap " + R + "/panel_title_frame/anc_center/btn_screen;wait 60;"
 		+ Next + "wait 2;tap " + R + "/panel_story/_btnSkip;wait 3;tap " + D + "/buttonRightLocator/common_button_green(Clone);wait 30;" + Next + "wait 30;tap " + R + "/panel_tutorial_prologue/anc_bottom_right/btn_ok;";
 	// the shortest way to step 10: the first story battle's pause and its skip (the left button)
 	public const string SkipToQuestSelect3 = ToBattle1 + "wait 12;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_pause;wait 1;show;tap " + D + "/buttonLeftLocator/common_button_red(Clone);wait 60;show";

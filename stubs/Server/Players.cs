@@ -210,8 +210,7 @@ public class Players
 	}
 
 	// A new player: at the rank that opens the game's menus (Items.StartRank), full stamina, the starting captain (level 1) as the main party's captain,
-	// and past the tutorial (step 13, the step the game's TutorialManager treats as finished), since
-	// the tutorial's calls are not part of this flow.
+	// and at the tutorial's first step (0: the game's TutorialManager starts it after the title).
 	public Player Add(string uuid)
 	{
 		int userId = byAccount.Count + 1;
@@ -226,7 +225,7 @@ public class Players
 			st = 20,
 			st_max = 20,
 			cp_free = 150,
-			tutorial_seq = 13,
+			tutorial_seq = 0,
 			captain_uid = userId,
 			captain_bid = BaseData.StartCaptainId,
 			// units and pilots group: unit and reinforce cards, the parties, pilot chips and parts
