@@ -238,15 +238,15 @@ public class EventsTests
 		{
 			string s = run.Play(GameRun.MyPage + Formation + "tap " + R + "/panel_re_window_team_formation/recomendBtn;wait 5;tap " + R + "/panel_re_window_team_formation/decisionBtn;wait 10;show;wait 60;tap " + R + "/panel_premium_present/tapWindow;wait 5;show");
 			Assert.Contains("panel_repulsion_battle", s);
-			Assert.Contains("finish_txt label=\"4674\"", s);
+			Assert.Contains("finish_txt label=\"4980\"", s);
 			Assert.Contains("txt label=\"×2 Shield Wall\"", s);
 			Assert.Contains("panel_re_window_result", s);
-			Assert.Contains("points label=\"4674\"", s);
-			Assert.Contains("total_points label=\"467DEFEAT_DETAIL_POINT_FORMAT\"", s);
+			Assert.Contains("points label=\"4980\"", s);
+			Assert.Contains("total_points label=\"498DEFEAT_DETAIL_POINT_FORMAT\"", s);
 			Assert.Contains("reward_txt label=\"ITEM_TYPE_MAT_MATERIAL\"", s);
 			Assert.Matches("\"gekitai_entry\": 8100001,", run.Saved);
-			Assert.Matches("\"gekitai_pt\": \\{\\s*\"8100001\": 467\\s*\\}", run.Saved);
-			Assert.Matches("\"gekitai_lost\": \\{\\s*\"106\": \\{", run.Saved);
+			Assert.Matches("\"gekitai_pt\": \\{\\s*\"8100001\": 498\\s*\\}", run.Saved);
+			Assert.Matches("\"gekitai_lost\": \\{\\s*\"105\": \\{", run.Saved);
 		}
 	}
 

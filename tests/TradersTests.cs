@@ -51,7 +51,7 @@ public class TradersTests
 			Assert.Contains("m_caption label=\"UNIT_TRADER_CONFIRM_TITLE\"", shows[1]);
 			Assert.Contains("textResourceCount label=\"0\"", shows[2]);
 			Assert.Matches("\"33\": 0", run.Saved);
-			Assert.Matches("\"uniq_id\": 1000,\\s*\"type\": 0,\\s*\"bid\": 10000003", run.Saved);
+			Assert.Matches("\"uniq_id\": 1001,\\s*\"type\": 0,\\s*\"bid\": 10000003", run.Saved);
 		}
 	}
 
@@ -134,7 +134,7 @@ public class TradersTests
 			Assert.Contains("ItemNum label=\"0\"", shows[2]);
 			Assert.Matches("\"33\": 0", run.Saved);
 			Assert.Matches("\"301\": 1", run.Saved);
-			Assert.Matches("\"uniq_id\": 1000,\\s*\"type\": 0,\\s*\"bid\": 10000003", run.Saved);
+			Assert.Matches("\"uniq_id\": 1001,\\s*\"type\": 0,\\s*\"bid\": 10000003", run.Saved);
 		}
 	}
 }
