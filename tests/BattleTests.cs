@@ -21,7 +21,7 @@ public class BattleTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + Outskirts.Replace("wait 40;" + Auto, "wait 20;show;wait 20;" + Auto) + "wait 130;show;" + Result + "0;wait 5;show;" + Result + "1;wait 5;show;" + Result + "3/okBtn;wait 5;show;" + Result + "5/okButton;wait 60;show");
+			string s = run.Play(GameRun.MyPage + Outskirts.Replace("wait 40;" + Auto, "wait 15;show;wait 25;" + Auto) + "wait 130;show;" + Result + "0;wait 5;show;" + Result + "1;wait 5;show;" + Result + "3/okBtn;wait 5;show;" + Result + "5/okButton;wait 60;show");
 			// during the battle: the units fight, the damage figures over their gauges
 			Assert.Contains("_damageTxt label=", s);
 			// the win: the result panel's win logo; the result call gave 3 x 10 exp and 2 x 100 money

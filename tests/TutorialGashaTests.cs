@@ -19,7 +19,7 @@ public class TutorialGashaTests
 			run.Play(GameRun.Terms + GameRun.ToStep10);
 			Assert.Contains("\"tutorial_seq\": 10", run.Saved);
 
-			string s = run.Play("wait 20;" + Title + GameRun.Gasha.Replace(Draw, "show;" + Draw) + "show");
+			string s = run.Play("wait 20;" + Title + GameRun.Gasha.Replace(Draw, "show;" + Draw).Replace("common_parts_btn_a_green;wait 40;", "common_parts_btn_a_green;wait 40;show;") + "show");
 			string menu = s.Substring(0, s.IndexOf("tapped", s.IndexOf("gashamenu_btn_2000000")));
 			Assert.Contains("m_txt_step_name label=\"First Gasha\"", menu);
 			Assert.Contains("m_txt_get_num label=\"1\"", menu);
