@@ -58,13 +58,13 @@ public class GashaTests
 			Assert.Contains("m_txt_unit_lv label=\"1\"", s);
 			Assert.Contains("m_txt_free_cp label=\"100\"", s);
 			Assert.Contains("\"cp_free\": 100", run.Saved);
-			Assert.Contains("\"uniq_id\": 1000", run.Saved);
-			Assert.DoesNotContain("\"uniq_id\": 1001", run.Saved);
+			Assert.Contains("\"uniq_id\": 1001", run.Saved);
+			Assert.DoesNotContain("\"uniq_id\": 1002", run.Saved);
 
-			// the unit list (the launcher's synthesis base chooser) now lists seven unit cards, the
-			// six a new player owns and the one drawn
+			// the unit list (the launcher's synthesis base chooser) now lists eight unit cards, the
+			// six a new player owns, the tutorial gasha's and the one drawn
 			string list = run.Play(GameRun.Login + "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + GameRun.Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnSynthesization;wait 10;show");
-			Assert.Equal(7, list.Split("cardPrefab(Clone)").Length - 1);
+			Assert.Equal(8, list.Split("cardPrefab(Clone)").Length - 1);
 		}
 	}
 
@@ -98,7 +98,7 @@ public class GashaTests
 			Assert.Contains("m_label label=\"GASHA_MAIN_TXT_BUY_CP_YES\"", s);
 			Assert.Contains("panel_point_charge_list", s);
 			Assert.Contains("\"cp_free\": 150", run.Saved);
-			Assert.DoesNotContain("\"uniq_id\": 1000", run.Saved);
+			Assert.DoesNotContain("\"uniq_id\": 1001", run.Saved);
 		}
 	}
 
