@@ -133,7 +133,7 @@ public class ItemsTests
 			string[] shows = s.Split("\n.\n");
 			Assert.Contains("sellValue label=\"[00ff00]+3000[-]\"", shows[0]);
 			Assert.DoesNotContain("panel_sell_pop", shows[1]);
-			Assert.Matches("possessionInfo\\s+max label=\"100\"\\s+obj\\s+num label=\"9\"", shows[1]);
+			Assert.Matches("possessionInfo\\s+max label=\"100\"\\s+obj\\s+num label=\"10\"", shows[1]);
 			Assert.Contains("num label=\"53000\"", shows[1]);
 			Assert.Contains("\"10\": 53000", run.Saved);
 		}

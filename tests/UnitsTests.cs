@@ -10,7 +10,7 @@ public class UnitsTests
 	// the base: the party's Striker at level 10 (fourth in the list)
 	const string Base = "tap " + Grid + "0003/card_pool_3/cardPrefab(Clone)/tex_icon;wait 5;";
 	// two materials: a level-1 Paladin and a small chip
-	const string Materials = "tap " + R + "/panel_manage_synthesization/materialRange;wait 5;tap " + Grid + "0005/card_pool_5/cardPrefab(Clone)/tex_icon;tap " + Grid + "0006/card_pool_6/cardPrefab(Clone)/tex_icon;wait 2;tap " + R + "/panel_belongs_list/decisionBtn;wait 5;";
+	const string Materials = "tap " + R + "/panel_manage_synthesization/materialRange;wait 5;tap " + Grid + "0006/card_pool_6/cardPrefab(Clone)/tex_icon;tap " + Grid + "0007/card_pool_7/cardPrefab(Clone)/tex_icon;wait 2;tap " + R + "/panel_belongs_list/decisionBtn;wait 5;";
 	const string Enhance = "tap " + R + "/panel_manage_synthesization/enhancedBtn;wait 3;";
 
 	[Fact]
@@ -64,11 +64,10 @@ public class UnitsTests
 		{
 			string party = "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_main_button/btn_prepare;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare/btn_unit_normal_battle;wait 10;";
 			string s = run.Play(GameRun.MyPage + party + "show;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_center/holder_p_center/null_scroll_card_slot/scr_main/item_unit_main_04/null_info_common/btn_robo;wait 5;tap " + Grid + "0004/card_pool_4/cardPrefab(Clone)/tex_icon;wait 5;show;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_battle_formation_parts/btn_decide;wait 5;show");
-			// the main party: three units and the captain, cost 19 of the rank's 62
-			Assert.Contains("m_txtCurrentCost label=\"19\"", s);
+			// the main party: four units (the tutorial put its gasha's unit fourth) and the captain, cost
+			// 29 of the rank's 62; the SR Lancer chosen for the fourth place costs the same
+			Assert.Contains("m_txtCurrentCost label=\"29\"", s);
 			Assert.Contains("m_txtMaxCost label=\"62\"", s);
-			// the SR Lancer chosen for the fourth place: cost 10 more
-			Assert.True(s.IndexOf("m_txtCurrentCost label=\"29\"") > s.IndexOf("m_txtCurrentCost label=\"19\""));
 			// decided: saved, and back on my page
 			Assert.Contains("\"units\": [\n          101,\n          102,\n          103,\n          104,", run.Saved);
 			Assert.Contains("panel_my_page", s.Substring(s.LastIndexOf("tapped")));
@@ -182,7 +181,8 @@ public class UnitsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + VParts + "show;tap " + VPartsView + "/btnExecConReinforce;wait 3;tap " + R + "/panel_vparts_level_select/selectBtn;wait 30;show;tap " + VPartsView + "/windowBase/m_BtnClose;wait 5;show");
+			run.Play(GameRun.MyPage);
+			string s = run.Play(GameRun.Login + VParts + "show;tap " + VPartsView + "/btnExecConReinforce;wait 3;tap " + R + "/panel_vparts_level_select/selectBtn;wait 30;show;tap " + VPartsView + "/windowBase/m_BtnClose;wait 5;show");
 			string[] shows = s.Split("waited 5\n");
 			string before = s.Substring(0, s.IndexOf("tapped\nwaited 3\ntapped\nwaited 30"));
 			Assert.Contains("vparts_reinforce", before);
@@ -243,7 +243,7 @@ public class UnitsTests
 			// the Scout Ace's gold 4000 x (level 1 + 9) on the starting 50000, one SS chip
 			Assert.Contains("\"10\": 90000", run.Saved);
 			Assert.Contains("\"35\": 1", run.Saved);
-			Assert.DoesNotContain("\"uniq_id\": 1000,", run.Saved);
+			Assert.DoesNotContain("\"uniq_id\": 1001,", run.Saved);
 		}
 	}
 }
