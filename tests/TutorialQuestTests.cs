@@ -73,4 +73,21 @@ public class TutorialQuestTests
 			Assert.Contains("\"tutorial_seq\": 8,", run.Saved);
 		}
 	}
+
+	// Declining the skip (the story skip's left button, then the skip confirm's TUTORIAL_SKIP_START)
+	// runs the practice battle (step 1) with its battle tutorial; its pause offers the area skip,
+	// whose left button goes on to the intermission (step 3).
+	[Fact]
+	public void DecliningTheSkipRunsThePracticeBattle()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string[] shows = run.Play(GameRun.Terms + "tap " + R + "/panel_title_frame/anc_center/btn_screen;wait 60;" + Next + "wait 2;tap " + R + "/panel_story/_btnSkip;wait 3;tap " + D + "/buttonLeftLocator/common_button_red(Clone);wait 5;tap " + D + "0/buttonRightLocator/common_button_green(Clone);wait 50;"
+				+ Next + "wait 10;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_pause;wait 1;show;tap " + D + "/buttonLeftLocator/common_button_red(Clone);wait 60;show").Split("\nadjust_heaven_app");
+			Assert.Contains("titleLabel label=\"TUTORIAL_BATTLE_TITLE_SUB_01\"", shows[1]);
+			Assert.Contains("m_caption label=\"TUTORIAL_BATTLE_TITLE\"", shows[1]);
+			Assert.Contains("\n  tutorial_intermission", shows[2]);
+			Assert.Contains("\"tutorial_seq\": 3,", run.Saved);
+		}
+	}
 }
