@@ -93,7 +93,7 @@ public class MyPageTests
 			Assert.Contains("skillName label=\"Beam Saber\"", shows[1]);
 			Assert.Contains("robotName label=\"Guard\"", shows[2]);
 			Assert.Contains("pilotName label=\"Ben\"", shows[2]);
-			Assert.Contains("robotName label=\"Scout\"", shows[3]);
+			Assert.Contains("robotName label=\"Striker Kai\"", shows[3]);
 			Assert.DoesNotContain("panel_unit_card_detail_unit", shows[3]);
 			Assert.Contains("panel_unit_card_detail_unit", shows[4]);
 			Assert.Matches("\"units\": \\[\\s*101,\\s*102,\\s*103", run.Saved);
@@ -110,7 +110,7 @@ public class MyPageTests
 			string s = run.Play(GameRun.MyPage + "tap " + Page + "playerInfoBtn;wait 3;show;tap " + GameRun.Root + "/panel_player_info/winBase/m_BtnClose;wait 3;show");
 			int closed = s.LastIndexOf("asset_bundle_manager");
 			string open = s.Substring(0, closed);
-			Assert.Contains("unit label=\"10/100\"", open);
+			Assert.Contains("unit label=\"11/100\"", open);
 			Assert.Contains("freeCrystal label=\"150\"", open);
 			Assert.Contains("gold label=\"50000\"", open);
 			Assert.Contains("firendCoin label=\"1200\"", open);
