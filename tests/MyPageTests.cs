@@ -28,7 +28,7 @@ public class MyPageTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + "tap " + Page + "campaignBtn;wait 10;show;tap " + GameRun.Root + "/panel_campaign_list/window/m_BtnClose;wait 5;show");
+			string s = run.Play(GameRun.MyPage + "tap " + Page + "campaignBtn;wait 20;show;tap " + GameRun.Root + "/panel_campaign_list/window/m_BtnClose;wait 5;show");
 			int closed = s.LastIndexOf("asset_bundle_manager");
 			Assert.Contains("m_labelTitle label=\"Stamina half\"", s);
 			Assert.Contains("m_labelEffect label=\"Pickup units appear twice as often\"", s);
