@@ -206,16 +206,7 @@ public static class Quests
 	// card at its first position) and that card's figures.
 	private static Dictionary<string, object> Helper(Player other)
 	{
-		Dictionary<string, object> row = new Dictionary<string, object>
-		{
-			{ "user_id", other.user_id },
-			{ "name", other.name },
-			{ "rank", other.rank },
-			{ "lasttime", 0 },
-			{ "comment", string.Empty },
-			{ "is_g_member", 0 },
-			{ "is_friend", 0 },
-		};
+		Dictionary<string, object> row = Helper(other.user_id, other.name, other.rank);
 		OwnedParty party = other.parties == null ? null : other.parties.FirstOrDefault(p => p.id == other.main_party);
 		OwnedCard leader = party == null ? null : other.cards.FirstOrDefault(c => party.units.Length > 0 && c.uniq_id == party.units[0]);
 		if (leader != null)
@@ -240,24 +231,41 @@ public static class Quests
 		reply["member_list"] = new object[0];
 		reply["friend_list"] = new object[0];
 		reply["helper_list"] = players.Others(player).Select(p => (object)Helper(p))
-			.Concat(Events.Rivals.Where(r => player.tutorial_seq < 13).Select((r, i) => (object)RivalHelper(r.uid, r.name, 30 + i, r.bid))).ToArray();
+			.Concat(player.tutorial_seq < 13 ? Events.Rivals.Select((r, i) => (object)RivalHelper(r.uid, r.name, 30 + i, r.bid)) : Enumerable.Empty<object>()).ToArray();
 		return reply;
+	}
+
+	// a supporter's row without its leader unit
+	private static Dictionary<string, object> Helper(int uid, string name, int rank)
+	{
+		return new Dictionary<string, object>
+		{
+			{ "user_id", uid },
+			{ "name", name },
+			{ "rank", rank },
+			{ "lasttime", 0 },
+			{ "comment", string.Empty },
+			{ "is_g_member", 0 },
+			{ "is_friend", 0 },
+		};
 	}
 
 	// a rival as a supporter: its leader unit (the rival's unit row) at level 1, the row's starting figures
 	private static Dictionary<string, object> RivalHelper(int uid, string name, int rank, int bid)
 	{
 		JsonElement unit = BaseData.Table("unit").First(u => BaseData.Int(u, "id") == bid);
-		Dictionary<string, object> row = new Dictionary<string, object>
-		{
-			{ "user_id", uid }, { "name", name }, { "rank", rank }, { "lasttime", 0 }, { "comment", string.Empty }, { "is_g_member", 0 },
-			{ "is_friend", 0 }, { "l_uid", 0L }, { "l_bid", bid }, { "l_lv", 1 }, { "l_mov", unit.GetProperty("mv").GetDouble() },
-		};
+		Dictionary<string, object> row = Helper(uid, name, rank);
+		row["l_uid"] = 0L;
+		row["l_bid"] = bid;
+		row["l_lv"] = 1;
+		row["l_mov"] = unit.GetProperty("mv").GetDouble();
+		int total = 0;
 		foreach (string key in new string[] { "hp", "atk", "def", "agi" })
 		{
+			total += BaseData.Int(unit, key + "_s");
 			row["l_" + key] = BaseData.Int(unit, key + "_s");
 		}
-		row["l_total"] = new string[] { "hp", "atk", "def", "agi" }.Sum(key => BaseData.Int(unit, key + "_s"));
+		row["l_total"] = total;
 		return row;
 	}
 
