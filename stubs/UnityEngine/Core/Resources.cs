@@ -17,6 +17,7 @@
 //   tag: <Tag>                    the root object's tag (default Untagged)
 //   layer: <number>               the root object's layer (default 0)
 //   position: <x> <y> <z>         the object's local position (default 0 0 0)
+//   rotation: <x> <y> <z>         the object's local rotation in degrees (default 0 0 0)
 //   component: <FullTypeName>     a component on the root object; the type is looked up by its
 //                                 full name in every loaded assembly (and the ones they reference)
 //   child: <name/name/...>        the placeholder child at that path under the root: the tag, layer
@@ -48,8 +49,8 @@
 //                                 a.b names the array b in the [Serializable] class field a
 //   array: <field> <count> children   the same with count placeholder children of the object
 //                                 (field_0, field_1, ...), as a prefab's list of its own parts
-//   value: <field> <value>        the number, flag, text or enum field of that name on the object's
-//                                 components gets the value, as a prefab keeps its settings; a.0.b
+//   value: <field> <value>        the number, flag, text, enum or vector ("x y z") field of that name
+//                                 on the object's components gets the value, as a prefab keeps its settings; a.0.b
 //                                 names the field b of element 0 of the list or array a
 //   solid:                        the object is no placeholder: Find and GetComponent on it make
 //                                 nothing, as a grid whose rows only the code makes
@@ -229,8 +230,10 @@ namespace UnityEngine
 					go.layer = int.Parse(value);
 					break;
 				case "position":
-					string[] xyz = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-					go.transform.localPosition = new Vector3(float.Parse(xyz[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xyz[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xyz[2], System.Globalization.CultureInfo.InvariantCulture));
+					go.transform.localPosition = ParseVector(value);
+					break;
+				case "rotation":
+					go.transform.localEulerAngles = ParseVector(value);
 					break;
 				case "child":
 					go = root;
@@ -402,9 +405,15 @@ namespace UnityEngine
 				if (target != null && info != null)
 				{
 					Type type = info.FieldType;
-					info.SetValue(target, type.IsEnum ? Enum.Parse(type, text) : type == typeof(string) ? text : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture));
+					info.SetValue(target, type.IsEnum ? Enum.Parse(type, text) : type == typeof(string) ? text : type == typeof(Vector3) ? ParseVector(text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture));
 				}
 			}
+		}
+
+		private static Vector3 ParseVector(string text)
+		{
+			string[] xyz = text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			return new Vector3(float.Parse(xyz[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xyz[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xyz[2], System.Globalization.CultureInfo.InvariantCulture));
 		}
 
 		// Adds to the list field `field` (of event delegates) of each component on go one delegate
