@@ -10,7 +10,7 @@ public partial class BattleManagerCommon : MonoBehaviour
 	/// pauses the battle, except for the characters of the cut-in; other time always runs. Both
 	/// follow Time.deltaTime, so they are 0 while the game is paused (time scale 0).
 	/// </summary>
-	public static float GetDeltaTime(bool isCounterTime = true, CharaBehavior chara = null)
+	public static float GetDeltaTime(bool isCounterTime = false, CharaBehavior chara = null)
 	{
 		if (isCounterTime)
 		{
