@@ -266,7 +266,7 @@ namespace BattleData
 			{
 				return;
 			}
-			skill.id = data.id;
+			skill.id = data.type;
 			skill.name = data.name;
 			skill.cost = BattleDataUtil.GetManaCost(data.cost, jobType);
 		}
