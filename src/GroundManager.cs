@@ -264,11 +264,11 @@ public class GroundManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Cell of the world position as (column, row, 0).
+	/// Cell of the world position as (column, 0, row).
 	/// </summary>
 	public static Vector3 GetGroundXZ(Vector3 pos)
 	{
-		return new Vector3(GetGroundX(pos), GetGroundZ(pos.z), 0f);
+		return new Vector3(GetGroundX(pos), 0f, GetGroundZ(pos.z));
 	}
 
 	/// <summary>
