@@ -19,12 +19,12 @@ public class TutorialBattle3Tests
 		using (GameRun run = new GameRun())
 		{
 			string[] shows = run.Play(TutorialQuestTests.ToBattle2 + TutorialQuestTests.Battle2ToBattle3 + Battle3).Split("\nadjust_heaven_app");
-			Assert.Contains("CharaMoveObject", shows[2]);
-			Assert.Contains("DocMessageObject", shows[2]);
-			Assert.Contains("_dialogTxt label=\"　「Mana is charged. Use it well.」", shows[3]);
-			Assert.Contains("txtRankBefore label=\"1\"", shows[4]);
-			Assert.Contains("    tutorial_gasha", shows[5]);
-			Assert.Contains("panel_mission_selection", shows[5]);
+			Assert.Contains("CharaMoveObject", shows[4]);
+			Assert.Contains("DocMessageObject", shows[4]);
+			Assert.Contains("_dialogTxt label=\"　「Mana is charged. Use it well.」", shows[5]);
+			Assert.Contains("txtRankBefore label=\"2\"", shows[6]);
+			Assert.Contains("    tutorial_gasha", shows[7]);
+			Assert.Contains("panel_mission_selection", shows[7]);
 			Assert.Contains("\"tutorial_seq\": 10,", run.Saved);
 		}
 	}

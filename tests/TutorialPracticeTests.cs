@@ -26,9 +26,8 @@ public class TutorialPracticeTests
 			Assert.Contains("titleLabel label=\"TUTORIAL_BATTLE_TITLE_SUB_04\"\n          countLabel label=\"1/1\"", shows[1]);
 			Assert.Contains("_dialogTxt label=\"　「The practice battle is won.」", shows[2]);
 			Assert.Contains("countLabel label=\"3/3\"", shows[2]);
-			// step 1 left for the practice arena (its own data is the arena's part: without it the
-			// arena's load fails and the game goes on to step 3)
-			Assert.Matches("\"tutorial_seq\": [23],", run.Saved);
+			// step 1 left for the practice arena
+			Assert.Contains("\"tutorial_seq\": 2,", run.Saved);
 		}
 	}
 }
