@@ -6,9 +6,9 @@ using Xunit;
 public class TutorialArenaTests
 {
 	const string R = GameRun.Root;
-		// Each of the player's turns waits for a tap on a front enemy: the rival's two units (on the screen's
-	// left of the PvP camera), the guide stories' btnNext between them.
-	const string Turn = "tap " + R + "/panel_story0/btnNext;wait 5;swipe -260 397 -260 397;wait 5;swipe -236 490 -236 490;wait 5;";
+		// Each of the player's turns waits for a tap on a front enemy: the rival's two units, the guide
+	// stories' btnNext between them.
+	const string Turn = "tap " + R + "/panel_story0/btnNext;wait 5;swipe 194 363 194 363;wait 5;swipe 199 394 199 394;wait 5;";
 	const string Turns = Turn + Turn + Turn + Turn;
 	// A player at step 2, after the title's tap or the practice battle's result: the arena battle (battle_download with the ARENA telop,
 	// then work_battle) and its first story, the turns to the win, the result's tap (no result call in

@@ -10,8 +10,8 @@ public class TutorialBattle3Tests
 	const string Next = "tap " + R + "/panel_story/btnNext;wait 6;";
 	// battle 3 from its first story to the third quest select: the unit 1 (cell 3,2) dragged to the
 	// battleship's column and later onto the boss (cell 5,2)
-	public const string Battle3 = "wait 15;" + Next + Next + Next + Next + "wait 20;" + Next + "show;swipe 237 377 701 287;wait 10;" + Next + Next + "wait 30;show;"
-		+ Next + "swipe 237 377 568 409;wait 20;" + Next + "wait 30;tap " + R + "/panel_result/resultPanelList_0;wait 3;show;tap " + R + "/panel_result/resultPanelList_3/okBtn;wait 60;show";
+	public const string Battle3 = "wait 15;" + Next + Next + Next + Next + "wait 20;" + Next + "show;swipe 409 348 632 304;wait 10;" + Next + Next + "wait 30;show;"
+		+ Next + "swipe 409 348 568 363;wait 20;" + Next + "wait 30;tap " + R + "/panel_result/resultPanelList_0;wait 3;show;tap " + R + "/panel_result/resultPanelList_3/okBtn;wait 60;show";
 
 	[Fact]
 	public void Battle3IsPlayedToTheThirdQuestSelect()

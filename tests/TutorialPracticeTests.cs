@@ -13,8 +13,8 @@ public class TutorialPracticeTests
 	public const string ToPractice = GameRun.Terms + "tap " + R + "/panel_title_frame/anc_center/btn_screen;wait 60;" + Next + "wait 2;tap " + R + "/panel_story/_btnSkip;wait 3;"
 		+ "tap " + D + "/buttonLeftLocator/common_button_red(Clone);wait 5;tap " + D + "0/buttonRightLocator/common_button_green(Clone);wait 50;" + Next + "wait 10;";
 	// the move (Chara #3 to cell 3,0), the mind and the skill, and two units dragged next to the enemies
-	public const string Practice = "swipe 300 340 305 222;wait 5;" + Next + "wait 4;" + T + "UseMindListener;wait 3;" + T + "UseSkillListener;wait 3;show;"
-		+ "swipe 434 345 568 287;wait 3;swipe 437 409 701 352;wait 10;show;" + Next + "wait 5;tap " + R + "/panel_result/resultPanelList_0;wait 40;";
+	public const string Practice = "swipe 440 332 438 271;wait 5;" + Next + "wait 4;" + T + "UseMindListener;wait 3;" + T + "UseSkillListener;wait 3;show;"
+		+ "swipe 504 332 568 304;wait 3;swipe 505 363 631 336;wait 10;show;" + Next + "wait 5;tap " + R + "/panel_result/resultPanelList_0;wait 40;";
 
 	[Fact]
 	public void ThePracticeBattleIsPlayedToItsEnd()
