@@ -5,7 +5,8 @@ using Xunit;
 // to, driven as the README's command line does.
 public class OptionsTests
 {
-	const string Options = "tap " + GameRun.Root + "/panel_my_page/optionBtn;wait 5;";
+	// the options open with their first visit's intro (tutorial_open), whose story the tap ends
+	const string Options = "tap " + GameRun.Root + "/panel_my_page/optionBtn;wait 10;tap " + GameRun.Root + "/panel_story/btnNext;wait 3;";
 	const string System = Options + "tap " + GameRun.Root + "/panel_option_list/SysBtn;wait 5;";
 	const string Switches = GameRun.Root + "/panel_system_options/";
 	const string Ok = "tap " + GameRun.Root + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone);";

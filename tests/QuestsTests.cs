@@ -63,7 +63,7 @@ public class QuestsTests
 		using (GameRun run = new GameRun())
 		{
 			string list = Root + "/panel_scenario_selection/scrollPanel/m_Grid";
-			string s = run.Play(MyPage + "tap " + Root + "/panel_my_page/optionBtn;wait 5;tap " + Root + "/panel_option_list/StoryBtn;wait 8;show;"
+			string s = run.Play(MyPage + "tap " + Root + "/panel_my_page/optionBtn;wait 10;tap " + Root + "/panel_story/btnNext;wait 3;tap " + Root + "/panel_option_list/StoryBtn;wait 8;show;"
 				+ "tap " + list + "/0000/clickEvent;wait 3;tap " + list + "/0000/clickEvent;wait 3;tap " + list + "/0001/clickEvent;wait 3;show");
 			// the album's two kinds, story and event
 			Assert.Contains("messageLabel label=\"SCENARIO_SELECTION_TYPE_EVENT\"", s);
