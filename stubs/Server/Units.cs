@@ -39,6 +39,16 @@ public class OwnedPilotChip
 	public long unit_uid { get; set; }
 	public int rank { get; set; }
 	public int is_lock { get; set; }
+	// the abilities learned on its TAC tree (none on a chip saved before the tree)
+	public List<OwnedPilotSkill> skills { get; set; }
+}
+
+// An ability learned on a pilot chip's TAC tree, at its rank, equipped or not.
+public class OwnedPilotSkill
+{
+	public int id { get; set; }
+	public int rank { get; set; }
+	public int equip { get; set; }
 }
 
 // A part the player owns, on the unit card unit_id (0: on none).
@@ -109,7 +119,7 @@ public static class Units
 	{
 		return new List<OwnedPilotChip>
 		{
-			new OwnedPilotChip { u_id = 301, b_id = 70000001, unit_uid = 101, rank = 1 },
+			new OwnedPilotChip { u_id = 301, b_id = 70000001, unit_uid = 101, rank = 1, skills = new List<OwnedPilotSkill> { new OwnedPilotSkill { id = 600001, rank = 1 }, new OwnedPilotSkill { id = 600002, rank = 1 } } },
 			new OwnedPilotChip { u_id = 302, b_id = 70000002, unit_uid = 0, rank = 1 },
 		};
 	}
@@ -392,6 +402,106 @@ public static class Units
 			chips["list"] = PilotChips(player);
 			chips["rc_fg"] = 0;
 			return chips;
+		case "game/PilotChipSkillList.do":
+		case "game/PilotChipSetSkill.do":
+		case "game/PilotChipSkillRankUp.do":
+		{
+			// The TAC tree of the pilot chip uniq_id: its abilities in the order of the chip's
+			// pilot_chip_skill rows (skill_pos), each at the rank learned (0: not yet)
+			long chipUid;
+			long.TryParse(GameCalls.Field(form, "uniq_id"), out chipUid);
+			OwnedPilotChip chip = player.pilot_chips.FirstOrDefault(c => c.u_id == chipUid);
+			if (chip == null)
+			{
+				return GameCalls.Error("no such pilot chip");
+			}
+			if (chip.skills == null)
+			{
+				chip.skills = new List<OwnedPilotSkill>();
+			}
+			if (call == "game/PilotChipSetSkill.do")
+			{
+				// GamePilotChipSetSkillResponse: the learned abilities skill_ids are the ones equipped
+				int[] ids = GameCalls.Field(form, "skill_ids").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray();
+				if (ids.Any(id => !chip.skills.Any(skill => skill.id == id)))
+				{
+					return GameCalls.Refusal("ability not learned");
+				}
+				chip.skills.ForEach(skill => skill.equip = ids.Contains(skill.id) ? 1 : 0);
+				players.Save();
+				return GameCalls.Ok();
+			}
+			if (call == "game/PilotChipSkillRankUp.do")
+			{
+				// GamePilotChipSkillRankUpResponse: learns skill_id (or raises its rank) for the cp
+				// (use_cp 1, the half with discount 1) or the items of the next rank's growth row
+				int skillId = GameCalls.Number(form, "skill_id");
+				OwnedPilotSkill learned = chip.skills.FirstOrDefault(skill => skill.id == skillId);
+				int next = (learned != null ? learned.rank : 0) + 1;
+				JsonElement[] rows = BaseData.Table("skill_unit_arena_pilot").Where(row => BaseData.Int(row, "id") == skillId && BaseData.Int(row, "rank") == next).ToArray();
+				JsonElement[] growth = rows.Length == 0 ? rows : BaseData.Table("pilot_chip_growth").Where(row => BaseData.Int(row, "id") == BaseData.Int(rows[0], "growth_id")).ToArray();
+				if (growth.Length == 0 || !BaseData.Table("pilot_chip_skill").Any(row => BaseData.Int(row, "pilot_chip_id") == chip.b_id && BaseData.Int(row, "skill_id") == skillId))
+				{
+					return GameCalls.Refusal("no such ability rank");
+				}
+				string pack = GameCalls.Field(form, "discount") == "1" ? "_ppack" : "";
+				if (GameCalls.Field(form, "use_cp") == "1")
+				{
+					int cp = BaseData.Int(growth[0], "cp_free" + pack);
+					if (player.cp_free < cp)
+					{
+						return GameCalls.Refusal("not enough cp");
+					}
+					player.cp_free -= cp;
+				}
+				else
+				{
+					for (int i = 1; i <= 3; i++)
+					{
+						int item = BaseData.Int(growth[0], "item_id" + i), num = BaseData.Int(growth[0], pack == "" ? "item_num" + i : "item_ppack_num" + i);
+						if (item != 0 && Items.Count(player, item) < num)
+						{
+							return GameCalls.Refusal("not enough items");
+						}
+					}
+					for (int i = 1; i <= 3; i++)
+					{
+						int item = BaseData.Int(growth[0], "item_id" + i), num = BaseData.Int(growth[0], pack == "" ? "item_num" + i : "item_ppack_num" + i);
+						if (item != 0)
+						{
+							Items.AddItem(player, item, -num);
+						}
+					}
+				}
+				if (learned == null)
+				{
+					chip.skills.Add(new OwnedPilotSkill { id = skillId, rank = 1 });
+				}
+				else
+				{
+					learned.rank = next;
+				}
+				players.Save();
+				return GameCalls.Ok();
+			}
+			// GamePilotChipSkillListResponse: the chip, its tree and no rank costumes
+			Dictionary<string, object> tree = GameCalls.Ok();
+			tree["chip"] = PilotChip(player, chip);
+			tree["skill"] = BaseData.Table("pilot_chip_skill").Where(row => BaseData.Int(row, "pilot_chip_id") == chip.b_id).OrderBy(row => BaseData.Int(row, "skill_pos")).Select(row =>
+			{
+				OwnedPilotSkill learned = chip.skills.FirstOrDefault(skill => skill.id == BaseData.Int(row, "skill_id"));
+				return (object)new Dictionary<string, object> { { "id", BaseData.Int(row, "skill_id") }, { "rank", learned != null ? learned.rank : 0 }, { "release_flg", 0 } };
+			}).ToArray();
+			tree["disp"] = new object[0];
+			return tree;
+		}
+		case "game/PilotChipGetPriceFlg.do":
+		{
+			// GamePilotChipGetPriceFlgResponse: no premium pack, so the full prices
+			Dictionary<string, object> flag = GameCalls.Ok();
+			flag["is_ppack_price"] = 0;
+			return flag;
+		}
 		case "game/UnitSetPilotChipExec.do":
 		{
 			// GameUnitSetPilotChipExecResponse: slot 1 puts the pilot chip p_chip_uid on the unit
@@ -805,7 +915,7 @@ public static class Units
 			{ "unit_bid", unit != null ? unit.bid : 0 },
 			{ "is_lock", chip.is_lock },
 			{ "rank", chip.rank },
-			{ "skill", new object[0] },
+			{ "skill", (chip.skills ?? new List<OwnedPilotSkill>()).Where(skill => skill.equip == 1).Select(skill => (object)new Dictionary<string, object> { { "id", skill.id }, { "rank", skill.rank } }).ToArray() },
 		};
 	}
 

@@ -28,7 +28,7 @@
 //                                 the field's type, as a prefab's reference to one of its parts (the
 //                                 placeholder child made for the field before is dropped; an array or
 //                                 List field gets it added at its end); a.b names the field b in
-//                                 the [Serializable] class field a
+//                                 the [Serializable] class field a, a.0.b in a list a's first one
 //   asset: <field> <path>         the object field of that name on the object's components gets
 //                                 the asset Load(path) gives (a prefab file of its own, or a
 //                                 placeholder), as a prefab links another prefab
@@ -319,8 +319,7 @@ namespace UnityEngine
 				string[] names = field.Split('.');
 				for (int p = 0; c != null && p < names.Length - 1; p++)
 				{
-					FieldInfo holder = c.GetType().GetField(names[p], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-					c = holder != null ? holder.GetValue(c) : null;
+					c = Member(c, names[p]);
 				}
 				FieldInfo info = c != null ? c.GetType().GetField(names[names.Length - 1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
 				if (info == null)
@@ -355,6 +354,25 @@ namespace UnityEngine
 				}
 				info.SetValue(c, value);
 			}
+		}
+
+		// The field `name` of c, or (a number) the element of that index of the list c, as a.0.b
+		// names the field b of a list a's first element.
+		private static object Member(object c, string name)
+		{
+			int index;
+			if (int.TryParse(name, out index))
+			{
+				System.Collections.IList items = c as System.Collections.IList;
+				return items != null && index < items.Count ? items[index] : null;
+			}
+			FieldInfo holder = c.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (holder != null && holder.GetValue(c) == null && holder.FieldType.IsSerializable && !holder.FieldType.IsArray && holder.FieldType.GetConstructor(Type.EmptyTypes) != null)
+			{
+				// a [Serializable] class deeper than the placeholders go: Unity makes it all the same
+				holder.SetValue(c, Activator.CreateInstance(holder.FieldType));
+			}
+			return holder != null ? holder.GetValue(c) : null;
 		}
 
 		// Leaves the object field `field` of the components on go empty, as a scene leaves a field
@@ -448,8 +466,7 @@ namespace UnityEngine
 				string[] path = field.Split('.');
 				for (int p = 0; c != null && p < path.Length - 1; p++)
 				{
-					FieldInfo holder = c.GetType().GetField(path[p], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-					c = holder != null ? holder.GetValue(c) : null;
+					c = Member(c, path[p]);
 				}
 				FieldInfo info = c != null ? c.GetType().GetField(path[path.Length - 1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
 				bool list = info != null && info.FieldType.IsGenericType && info.FieldType.GetGenericTypeDefinition() == typeof(List<>);
