@@ -319,7 +319,7 @@ namespace UnityEngine
 				string[] names = field.Split('.');
 				for (int p = 0; c != null && p < names.Length - 1; p++)
 				{
-					c = Member(c, names[p]);
+					c = Member(c, names[p], go);
 				}
 				FieldInfo info = c != null ? c.GetType().GetField(names[names.Length - 1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
 				if (info == null)
@@ -358,7 +358,7 @@ namespace UnityEngine
 
 		// The field `name` of c, or (a number) the element of that index of the list c, as a.0.b
 		// names the field b of a list a's first element.
-		private static object Member(object c, string name)
+		private static object Member(object c, string name, GameObject go)
 		{
 			int index;
 			if (int.TryParse(name, out index))
@@ -370,7 +370,7 @@ namespace UnityEngine
 			if (holder != null && holder.GetValue(c) == null && holder.FieldType.IsSerializable && !holder.FieldType.IsArray && holder.FieldType.GetConstructor(Type.EmptyTypes) != null)
 			{
 				// a [Serializable] class deeper than the placeholders go: Unity makes it all the same
-				holder.SetValue(c, Activator.CreateInstance(holder.FieldType));
+				holder.SetValue(c, Engine.PlaceholderSerializable(holder.FieldType, Engine.PlaceholderChild(go, name)));
 			}
 			return holder != null ? holder.GetValue(c) : null;
 		}
@@ -466,7 +466,7 @@ namespace UnityEngine
 				string[] path = field.Split('.');
 				for (int p = 0; c != null && p < path.Length - 1; p++)
 				{
-					c = Member(c, path[p]);
+					c = Member(c, path[p], go);
 				}
 				FieldInfo info = c != null ? c.GetType().GetField(path[path.Length - 1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
 				bool list = info != null && info.FieldType.IsGenericType && info.FieldType.GetGenericTypeDefinition() == typeof(List<>);
