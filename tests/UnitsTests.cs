@@ -246,4 +246,29 @@ public class UnitsTests
 			Assert.DoesNotContain("\"uniq_id\": 1001,", run.Saved);
 		}
 	}
+
+	[Fact]
+	public void TacTreeLearnsAnAbilityForCpAndEquipsOneWithinThePilotsPoints()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string tree = R + "/panel_TACtree/tree/m_dispTreePattern_0/parent/";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;tap " + R + "/panel_belongs_list/tabInfoList_4/tabBtn;wait 5;tap " + R + "/panel_belongs_list/pilotChipListView/panel/m_Grid/0000/m_pilotChipContainerViewList_0/select;wait 10;tap " + R + "/panel_detial_parent_pilotchip/panel_unit_card_detail_pilot_element/m_btnTACTree;wait 10;show;"
+				+ "tap " + R + "/panel_story/btnNext;wait 3;tap " + tree + "slot_1_rank1/btnOnOff;wait 3;tap " + tree + "slot_2_rank1/btnOnOff;wait 3;show;tap " + tree + "slot_2_rank1/btn;wait 5;tap " + R + "/panel_pp_Pability_detail/m_dispCommon/btnLvUpByCP;wait 3;tap " + R + "/panel_pp_confirmation/m_btnOK;wait 5;show;tap " + R + "/panel_TACtree/window/m_BtnClose;wait 5");
+			string[] shows = s.Split("\n.\n");
+			// the Ace Pilot's tree: the two abilities it has learned at rank 1, the rank-2 one hidden, and the intro
+			Assert.Contains("name label=\"Quick Reload\"", shows[0]);
+			Assert.Contains("name label=\"Iron Wall\"", shows[0]);
+			Assert.DoesNotContain("name label=\"Overdrive\"", shows[0]);
+			Assert.Contains("Learn and equip your pilot's abilities", shows[0]);
+			// Quick Reload equipped (2 of the 3 points); Iron Wall, 2 more, is refused
+			Assert.Contains("tap: nothing at " + tree + "slot_2_rank1/btnOnOff", s);
+			Assert.Contains("txtTotalCost label=\"2/3\"", shows[1]);
+			// Iron Wall raised to rank 2 for the 20 cp of its growth row; the close saves the equipped one
+			Assert.Matches("slot_2_rank1\\s+name label=\"Iron Wall\"\\s+rank label=\"2\"", shows[2]);
+			Assert.Contains("\"cp_free\": 130,", run.Saved);
+			Assert.Matches("\"id\": 600002,\\s+\"rank\": 2,\\s+\"equip\": 0", run.Saved);
+			Assert.Matches("\"id\": 600001,\\s+\"rank\": 1,\\s+\"equip\": 1", run.Saved);
+		}
+	}
 }
