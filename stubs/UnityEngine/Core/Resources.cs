@@ -367,7 +367,7 @@ namespace UnityEngine
 				return items != null && index < items.Count ? items[index] : null;
 			}
 			FieldInfo holder = c.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (holder != null && holder.GetValue(c) == null && holder.FieldType.IsSerializable && !holder.FieldType.IsArray && holder.FieldType.GetConstructor(Type.EmptyTypes) != null)
+			if (holder != null && holder.GetValue(c) == null && holder.FieldType.IsSerializable && !holder.FieldType.IsArray && !typeof(Object).IsAssignableFrom(holder.FieldType) && holder.FieldType.GetConstructor(Type.EmptyTypes) != null)
 			{
 				// a [Serializable] class deeper than the placeholders go: Unity makes it all the same
 				holder.SetValue(c, Engine.PlaceholderSerializable(holder.FieldType, Engine.PlaceholderChild(go, name)));
