@@ -107,6 +107,19 @@ public static class Events
 			return SeihaClearTeams(GameCalls.Number(form, "qid"), players);
 		case "game/QuestSeihaPlay.do":
 			return SeihaPlay(player, GameCalls.Number(form, "qid"), players);
+		case "game/QuestArenaSeihaList.do":
+			return SeihaVsList(player);
+		case "game/QuestArenaSeihaClearTeam.do":
+			return SeihaVsClearTeams(GameCalls.Number(form, "qid"), players);
+		case "game/ArenaPartyListArenaSeiha.do":
+			return SeihaVsParties(player, GameCalls.Number(form, "quest_id"), players);
+		case "game/UnitPartyVsSet.do":
+			// the VS party saved as the arena attack party of its number (c1 the captain card)
+			form["type"] = PvP.AttackParty.ToString();
+			form["cap"] = GameCalls.Field(form, "c1");
+			return PvP.Call("game/ArenaPartySet.do", player, form, players);
+		case "game/QuestArenaSeihaPlay.do":
+			return SeihaVsPlay(player, GameCalls.Number(form, "qid"), GameCalls.Number(form, "pt"), players);
 		}
 		return Gekitai.Call(call, player, form, players);
 	}
@@ -427,6 +440,135 @@ public static class Events
 		reply["enemy_wave"] = BaseData.Table("quest_wave").Where(w => BaseData.Int(w, "enemy_set") == BaseData.Int(area, "enemy_id"))
 			.Select(w => w.EnumerateObject().Where(f => f.Name != "enemy_set").ToDictionary(f => f.Name, f => (object)f.Value)).ToList();
 		reply["drama"] = new object[0];
+		return reply;
+	}
+
+	// The domination's VS mode: its areas are the quest_arena_seiha rows of basedata.json, in order, each
+	// open once the one before it is cleared and the player's rank reaches its rank_border; an area's
+	// enemy waves are the other players' arena defense parties (as the arena's opponents), up to its
+	// wave_max, and its party cost is the arena's
+	private const int SeihaVsCost = 999;
+
+	// GameQuestArenaSeihaListResponse: the areas with their status (as the normal list's) and the period
+	private static Dictionary<string, object> SeihaVsList(Player player)
+	{
+		var list = new List<Dictionary<string, object>>();
+		bool open = true;
+		foreach (var row in BaseData.Table("quest_arena_seiha"))
+		{
+			int qid = BaseData.Int(row, "id");
+			bool cleared = player.cleared_quests.Contains(qid);
+			list.Add(new Dictionary<string, object> { { "qid", qid }, { "status", cleared ? 1 : open && player.rank >= BaseData.Int(row, "rank_border") ? 0 : -2 }, { "cost", SeihaVsCost } });
+			open = open && cleared;
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		long now = GameCalls.Now();
+		reply["user"] = GameCalls.User(player);
+		reply["list"] = list;
+		reply["c_list"] = new object[0];
+		reply["ap_list"] = new object[0];
+		reply["term_st"] = now - 86400;
+		reply["term_en"] = now + 86400 * (SeihaDays - 1);
+		reply["gacha_num"] = 0;
+		reply["view_flg"] = 0;
+		reply["offer"] = new object[0];
+		return reply;
+	}
+
+	// SSvArenaSeihaEnemyTeam rows: one wave for each other player (up to the area's wave_max), its
+	// arena defense party with the leader by its slot
+	private static List<Dictionary<string, object>> SeihaVsWaves(Player player, JsonElement area, Players players)
+	{
+		var others = players.Others(player).Take(BaseData.Int(area, "wave_max")).ToList();
+		return others.Select((o, i) =>
+		{
+			ArenaParty party = PvP.Party(o, PvP.DefenseParty);
+			Dictionary<string, object> team = PvP.PartyReply(o, party);
+			var wave = new Dictionary<string, object>
+			{
+				{ "wave_id", i + 1 }, { "wave_cnt", i + 1 }, { "wave_max", others.Count }, { "win_cond", 0 },
+				{ "leader", party.l_pos }, { "posi", 0 }, { "unit_list", team["unit"] }, { "captain", team["captain"] },
+				{ "team_name", o.name }, { "img", 0 }, { "bgm1", "" }, { "bgm2", "" },
+			};
+			if (team.ContainsKey("gunit"))
+			{
+				wave["gunit"] = team["gunit"];
+			}
+			return wave;
+		}).ToList();
+	}
+
+	private static JsonElement? SeihaVsArea(Player player, int qid)
+	{
+		var open = (List<Dictionary<string, object>>)SeihaVsList(player)["list"];
+		if (!open.Any(q => (int)q["qid"] == qid && (int)q["status"] >= 0))
+		{
+			return null;
+		}
+		return BaseData.Table("quest_arena_seiha").First(r => BaseData.Int(r, "id") == qid);
+	}
+
+	// GameArenaPartyListArenaSeihaResponse: the player's attack parties and the open area's enemy waves
+	private static Dictionary<string, object> SeihaVsParties(Player player, int qid, Players players)
+	{
+		JsonElement? area = SeihaVsArea(player, qid);
+		if (area == null)
+		{
+			return GameCalls.Refusal("area not open");
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["party_own"] = PvP.Parties(player, PvP.AttackParty).Select(p => (object)PvP.PartyReply(player, p)).ToArray();
+		reply["enemy_wave"] = SeihaVsWaves(player, area.Value, players);
+		return reply;
+	}
+
+	// GameQuestArenaSeihaPlayResponse: an open area's battle starts with the attack party `pt`: its
+	// stamina is taken from the saved player, the area counts as played
+	private static Dictionary<string, object> SeihaVsPlay(Player player, int qid, int pt, Players players)
+	{
+		JsonElement? area = SeihaVsArea(player, qid);
+		if (area == null)
+		{
+			return GameCalls.Refusal("area not open");
+		}
+		int cost = BaseData.Int(area.Value, "stamina");
+		Quests.RecoverStamina(player);
+		if (player.st < cost)
+		{
+			return GameCalls.Refusal("not enough stamina");
+		}
+		if (player.st >= player.st_max)
+		{
+			player.st_at = GameCalls.Now();
+		}
+		player.st -= cost;
+		if (!player.played_quests.Contains(qid))
+		{
+			player.played_quests.Add(qid);
+		}
+		players.Save();
+		ArenaParty party = PvP.Parties(player, PvP.AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? PvP.Party(player, PvP.AttackParty);
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["party_own"] = new object[] { PvP.PartyReply(player, party) };
+		reply["enemy_wave"] = SeihaVsWaves(player, area.Value, players);
+		reply["drama"] = new object[0];
+		return reply;
+	}
+
+	// GameQuestArenaSeihaClearTeamResponse: the attack parties of the players who cleared the area
+	private static Dictionary<string, object> SeihaVsClearTeams(int qid, Players players)
+	{
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["team_list"] = players.All.Where(p => p.cleared_quests.Contains(qid)).Select(p =>
+		{
+			ArenaParty party = PvP.Party(p, PvP.AttackParty);
+			var units = party.u.Select((uid, i) => new { card = p.cards.FirstOrDefault(c => c.uniq_id == uid), posi = party.p[i] }).Where(e => e.card != null);
+			return new Dictionary<string, object>
+			{
+				{ "name", p.name }, { "rank", p.rank }, { "c_id", p.captain_bid }, { "c_lv", 1 }, { "time", p.last_play },
+				{ "unit_list", units.Select(e => new Dictionary<string, object> { { "bid", e.card.bid }, { "lv", 1 }, { "posi", e.posi + 1 }, { "limit", e.card.limit } }).ToList() },
+			};
+		}).ToList();
 		return reply;
 	}
 
