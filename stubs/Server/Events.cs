@@ -118,6 +118,8 @@ public static class Events
 			form["type"] = PvP.AttackParty.ToString();
 			form["cap"] = GameCalls.Field(form, "c1");
 			return PvP.Call("game/ArenaPartySet.do", player, form, players);
+		case "game/QuestArenaSeihaResult.do":
+			return SeihaVsResult(player, GameCalls.Number(form, "qid"), GameCalls.Number(form, "rslt") == 1, players);
 		case "game/QuestArenaSeihaPlay.do":
 			return SeihaVsPlay(player, GameCalls.Number(form, "qid"), GameCalls.Number(form, "pt"), players);
 		}
@@ -552,6 +554,51 @@ public static class Events
 		reply["party_own"] = new object[] { PvP.PartyReply(player, party) };
 		reply["enemy_wave"] = SeihaVsWaves(player, area.Value, players);
 		reply["drama"] = new object[0];
+		return reply;
+	}
+
+	// GameQuestArenaSeihaResultResponse: the end of a sortied area (rslt 1 won, 0 lost). A win gives the
+	// area's exp (ten a stamina point) and money (a hundred a level); its first clear the area's prize,
+	// the area counts as cleared and the next one opens
+	private static Dictionary<string, object> SeihaVsResult(Player player, int qid, bool won, Players players)
+	{
+		List<int> areas = BaseData.Table("quest_arena_seiha").Select(r => BaseData.Int(r, "id")).ToList();
+		if (!areas.Contains(qid) || !(player.played_quests.Contains(qid) || player.cleared_quests.Contains(qid)))
+		{
+			return GameCalls.Error("area not sortied");
+		}
+		JsonElement area = BaseData.Table("quest_arena_seiha").First(r => BaseData.Int(r, "id") == qid);
+		int beforeExp = player.exp, beforeGold = Items.Count(player, Items.Gold), exp = 0, gold = 0, next = 0;
+		List<object> clear = new List<object>();
+		if (won)
+		{
+			exp = BaseData.Int(area, "stamina") * 10;
+			gold = BaseData.Int(area, "lv") * 100;
+			player.exp += exp;
+			Items.AddItem(player, Items.Gold, gold);
+			if (!player.cleared_quests.Contains(qid))
+			{
+				player.cleared_quests.Add(qid);
+				player.played_quests.Remove(qid);
+				QuestBattle.Give(player, BaseData.Int(area, "prize_type"), BaseData.Int(area, "prize_id"), BaseData.Int(area, "prize_num"));
+				clear.Add(new Dictionary<string, object> { { "type", BaseData.Int(area, "prize_type") }, { "id", BaseData.Int(area, "prize_id") }, { "num", BaseData.Int(area, "prize_num") } });
+				next = areas.IndexOf(qid) + 1 < areas.Count ? areas[areas.IndexOf(qid) + 1] : 0;
+			}
+			players.Save();
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["exp"] = exp;
+		reply["gold"] = gold;
+		reply["before_exp"] = beforeExp;
+		reply["after_exp"] = player.exp;
+		reply["before_gold"] = beforeGold;
+		reply["after_gold"] = Items.Count(player, Items.Gold);
+		reply["next_id"] = next;
+		reply["open_id_list"] = next != 0 ? new[] { next } : new int[0];
+		reply["card"] = new object[0];
+		reply["clear"] = clear;
+		reply["offer"] = new object[0];
+		reply["quest_unit"] = new object[0];
 		return reply;
 	}
 

@@ -570,7 +570,7 @@ public static class QuestBattle
 	}
 
 	// A prize (1 unit card, 6 item, 7 cp) into the saved player.
-	private static void Give(Player player, int type, int id, int num)
+	internal static void Give(Player player, int type, int id, int num)
 	{
 		if (type == Items.PrizeUnit)
 		{
