@@ -5,6 +5,8 @@
 // each open once the one before it is cleared (the player's cleared_quests). The raid event's bosses:
 // one the player found that the player and a rival defeated (its rewards not yet received), and one a
 // rival found that is still alive; and those the player finds by winning quests (RaidAppear).
+// The domination's VS mode: its areas are the quest_arena_seiha rows, fought against the other players'
+// arena defense parties (one enemy wave each).
 // The running defeat (gekitai) event: its enemies are the gekitai_detail rows of basedata.json (their
 // gauge worn down by the rivals' made-up damage and the players' battles), with the bonus titles, point
 // rewards, result ranks and skill bonuses of the gekitai_* tables; its battle is fought here (Gekitai).
