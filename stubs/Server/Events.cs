@@ -414,6 +414,27 @@ public static class Events
 		return reply;
 	}
 
+	// An area's sortie takes its stamina from the saved player (recovered first; a full bar starts its
+	// recovery clock) and counts the area as played; false when the player has too little
+	private static bool TakeStamina(Player player, int cost, int qid)
+	{
+		Quests.RecoverStamina(player);
+		if (player.st < cost)
+		{
+			return false;
+		}
+		if (player.st >= player.st_max)
+		{
+			player.st_at = GameCalls.Now();
+		}
+		player.st -= cost;
+		if (!player.played_quests.Contains(qid))
+		{
+			player.played_quests.Add(qid);
+		}
+		return true;
+	}
+
 	// GameQuestSeihaPlayResponse: an open area's battle starts: its stamina is taken from the saved player,
 	// the area counts as played, and the reply carries the enemy waves of its enemy set (quest_wave rows)
 	private static Dictionary<string, object> SeihaPlay(Player player, int qid, Players players)
@@ -424,20 +445,9 @@ public static class Events
 		{
 			return GameCalls.Refusal("area not open");
 		}
-		int cost = BaseData.Int(area, "stamina");
-		Quests.RecoverStamina(player);
-		if (player.st < cost)
+		if (!TakeStamina(player, BaseData.Int(area, "stamina"), qid))
 		{
 			return GameCalls.Refusal("not enough stamina");
-		}
-		if (player.st >= player.st_max)
-		{
-			player.st_at = GameCalls.Now();
-		}
-		player.st -= cost;
-		if (!player.played_quests.Contains(qid))
-		{
-			player.played_quests.Add(qid);
 		}
 		players.Save();
 		Dictionary<string, object> reply = GameCalls.Ok();
@@ -535,20 +545,9 @@ public static class Events
 		{
 			return GameCalls.Refusal("area not open");
 		}
-		int cost = BaseData.Int(area.Value, "stamina");
-		Quests.RecoverStamina(player);
-		if (player.st < cost)
+		if (!TakeStamina(player, BaseData.Int(area.Value, "stamina"), qid))
 		{
 			return GameCalls.Refusal("not enough stamina");
-		}
-		if (player.st >= player.st_max)
-		{
-			player.st_at = GameCalls.Now();
-		}
-		player.st -= cost;
-		if (!player.played_quests.Contains(qid))
-		{
-			player.played_quests.Add(qid);
 		}
 		players.Save();
 		ArenaParty party = PvP.Parties(player, PvP.AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? PvP.Party(player, PvP.AttackParty);
