@@ -99,6 +99,10 @@ public class OptionsTests
 			Assert.Contains("userName label=\"Player1\"", s);
 			Assert.DoesNotContain("Player2", run.Saved);
 			Assert.Contains(File.ReadAllText(Path.Combine(run.Dir, "other", "device_uuid")).Trim().ToUpperInvariant(), run.Saved);
+			// the old device, started again, is refused at its login and stays on the title
+			string old = run.Play(GameRun.Login + "show");
+			Assert.Contains("m_message label=\"the account was moved to another device\"", old);
+			Assert.DoesNotContain("panel_my_page", old);
 		}
 	}
 

@@ -71,6 +71,12 @@ public class GameCalls
 			{
 				return Error("no such account");
 			}
+			// an account transferred to another device (common/AccountTransfer.do) logs in from
+			// that device's id alone
+			if (player.uuid != Field(form, "uuid"))
+			{
+				return Refusal("the account was moved to another device");
+			}
 			setSession = player.account_id;
 			return Login(player);
 		}
