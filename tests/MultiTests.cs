@@ -121,4 +121,23 @@ public class MultiTests
 			Assert.Equal(1001, player.GetProperty("multi_defeated")[0].GetInt64());
 		}
 	}
+
+	// The field's buttons for its room: the member list (MultiMember) and the room's window
+	// (MultiSenikiInfo), whose ok asks before leaving; leaving (MultiSenikiEscape) takes the player
+	// out of the room, back to the lobby, and uses one of the day's escapes.
+	[Fact]
+	public void TheFieldListsTheRoomsMembersAndLeavesTheRoom()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + Field + "tap " + P + "charaListBtn;wait 5;show;tap " + R + "/dialog_panel/panel_multi_chara_order/winBase/m_BtnClose;wait 5;"
+				+ "tap " + P + "roomInfoBtn;wait 5;tap " + P + "commandTrans/panel_multi_room/okBtn;wait 5;show;tap " + R + "/dialog_panel/panel_multi_default/okTrans/cancelBtn;wait 30;show");
+			Assert.Contains("name label=\"Player1\"", s.Substring(s.IndexOf("panel_multi_chara_order")));
+			Assert.Contains("messageLabel label=\"MULTI_MAP_ESCAPE_MESSAGE\"", s);
+			Assert.Contains("multi_lobby", s.Substring(s.LastIndexOf("scene_manager")));
+			JsonElement player = Player(run, "Player1");
+			Assert.Equal(0, player.GetProperty("multi_seniki").GetInt64());
+			Assert.Equal(1, player.GetProperty("multi_escapes").GetInt32());
+		}
+	}
 }

@@ -134,6 +134,8 @@ public static class Multi
 				reply["boss"] = new object[0];
 				AddMp(reply, player);
 				reply["mp_search"] = MpSearch;
+				// too few move points open the recovery window (cp or mp potions, UserRecoverMp)
+				reply["mp_pod_flg"] = 1;
 				reply["pt_total_my"] = player.multi_pt;
 				reply["pt_total_room"] = Members(player.multi_seniki, players).Sum(p => p.multi_pt);
 				return reply;
@@ -301,8 +303,130 @@ public static class Multi
 				reply["reward_list"] = PointRewards.Select(r => (object)new Dictionary<string, object> { { "pt", r[0] }, { "prize", Prize(r[1], r[2]) } }).ToList();
 				return reply;
 			}
+		case "game/MultiMember.do":
+			{
+				// the field's member list (id -1: every member of the player's room) or one member
+				// whose ship was tapped (its user id), with that member's multi party
+				int id = GameCalls.Number(form, "id");
+				if (player.multi_seniki == 0)
+				{
+					return GameCalls.Refusal("not in a room");
+				}
+				List<Player> members = Members(player.multi_seniki, players).Where(p => id == -1 || p.user_id == id).OrderBy(p => p.user_id).ToList();
+				Dictionary<string, object> reply = GameCalls.Ok();
+				reply["m_num"] = RoomLimit;
+				reply["list"] = members.Select(p =>
+				{
+					Dictionary<string, object> row = Friends.Row(p, player);
+					row["is_g_member"] = player.guild_id != 0 && p.guild_id == player.guild_id ? 1 : 0;
+					return (object)row;
+				}).ToList();
+				reply["party_list"] = id == -1 ? new List<object>() : members.Select(p => (object)SimpleParty(p)).ToList();
+				return reply;
+			}
+		case "game/MultiSenikiInfo.do":
+			{
+				// the room option window: the player's room, the room's end (the day's end) and, as
+				// r_cnt, the escapes from a room left to the player today
+				if (player.multi_seniki == 0)
+				{
+					return GameCalls.Refusal("not in a room");
+				}
+				Dictionary<string, object> reply = GameCalls.Ok();
+				Dictionary<string, object> room = Room(player.multi_seniki, player, players);
+				room["r_cnt"] = EscapesLeft(player);
+				reply["seniki"] = room;
+				reply["end_tm"] = new System.DateTimeOffset(System.DateTime.UtcNow.Date.AddDays(1)).ToUnixTimeSeconds();
+				return reply;
+			}
+		case "game/MultiSenikiEscape.do":
+			{
+				// leaving the room: the ship, its points and finds are given up, one of the day's escapes is used
+				if (player.multi_seniki == 0 || EscapesLeft(player) <= 0)
+				{
+					return GameCalls.Refusal("no escape left");
+				}
+				int today = int.Parse(System.DateTime.Now.ToString("yyyyMMdd"));
+				player.multi_escapes = player.multi_escape_day == today ? player.multi_escapes + 1 : 1;
+				player.multi_escape_day = today;
+				player.multi_seniki = 0;
+				player.multi_captain = 0;
+				player.multi_pt = 0;
+				player.multi_treasure.Clear();
+				player.multi_enemies.Clear();
+				players.Save();
+				return GameCalls.Ok();
+			}
+		case "game/UserRecoverMp.do":
+			{
+				// the field's move points raised by a max's worth, for one cp (type 0) or one of the
+				// player's mp potions (type 1, the item id posted; the big one adds 1000)
+				int type = GameCalls.Number(form, "type");
+				int item = GameCalls.Number(form, "id");
+				int mp = Mp(player);
+				int count = 0;
+				if (player.multi_seniki == 0)
+				{
+					return GameCalls.Refusal("not in a room");
+				}
+				if (type == 0)
+				{
+					if (player.cp_free + player.cp_buy < 1)
+					{
+						return GameCalls.Refusal("not enough cp");
+					}
+					if (player.cp_free > 0) player.cp_free--; else player.cp_buy--;
+					mp += MpMax;
+				}
+				else
+				{
+					if ((item != PotMp && item != PotMp1000) || Items.Count(player, item) < 1)
+					{
+						return GameCalls.Refusal("no such potion");
+					}
+					Items.AddItem(player, item, -1);
+					count = Items.Count(player, item);
+					mp += item == PotMp1000 ? 1000 : MpMax;
+				}
+				player.multi_mp = mp;
+				player.multi_mp_at = GameCalls.Now();
+				players.Save();
+				Dictionary<string, object> reply = GameCalls.Ok();
+				reply["cnt"] = count;
+				// SSvUserStamina: the player's stamina figures with the move points
+				Dictionary<string, object> stamina = GameCalls.User(player);
+				AddMp(stamina, player);
+				reply["stamina"] = stamina;
+				return reply;
+			}
 		}
 		return null;
+	}
+
+	// the escapes from a room a player has a day, and the mp potions (item ids, small and big)
+	private const int EscapeMax = 3;
+	private const int PotMp = 200;
+	private const int PotMp1000 = 201;
+
+	private static int EscapesLeft(Player player)
+	{
+		return player.multi_escape_day == int.Parse(System.DateTime.Now.ToString("yyyyMMdd")) ? EscapeMax - player.multi_escapes : EscapeMax;
+	}
+
+	// SSvMultiSimpleParty: a member's first multi party, its captain then its units
+	private static Dictionary<string, object> SimpleParty(Player member)
+	{
+		ArenaParty party = PvP.Parties(member, MultiParty)[0];
+		List<object> units = new List<object>();
+		foreach (long uid in party.u.Where(uid => uid != 0))
+		{
+			OwnedCard card = member.cards.FirstOrDefault(c => c.uniq_id == uid);
+			if (card != null)
+			{
+				units.Add(new Dictionary<string, object> { { "uid", uid }, { "bid", card.bid }, { "lv", Units.Level(card) }, { "posi", units.Count + 1 }, { "limit", card.limit } });
+			}
+		}
+		return new Dictionary<string, object> { { "user_id", member.user_id }, { "pt_no", party.pt_no + 1 }, { "leader", party.cap }, { "unit", units } };
 	}
 
 	// the room's field: its size, the base where ships start, the treasure chips (x, y, gold in them)
@@ -384,8 +508,13 @@ public static class Multi
 	}
 
 	// the move points now: the saved ones and one more for each MpTime seconds since, up to the most
+	// (more than the most only from a recovery, UserRecoverMp, until spent)
 	private static int Mp(Player player)
 	{
+		if (player.multi_mp >= MpMax)
+		{
+			return player.multi_mp;
+		}
 		return (int)System.Math.Min(MpMax, player.multi_mp + (GameCalls.Now() - player.multi_mp_at) / MpTime);
 	}
 
@@ -395,7 +524,7 @@ public static class Multi
 		reply["mp"] = mp;
 		reply["mp_max"] = MpMax;
 		reply["mp_time"] = MpTime;
-		reply["mp_time_max"] = (MpMax - mp) * MpTime;
+		reply["mp_time_max"] = System.Math.Max(0, MpMax - mp) * MpTime;
 	}
 
 	// SSvMultiPointResult: the points added to the player's, and the point rewards they reach, added to its items

@@ -145,6 +145,9 @@ public class Player
 	public List<long> multi_enemies { get; set; } = new List<long>();
 	// the enemies the player has defeated (MultiBattleResult): gone from the field, not found again
 	public List<long> multi_defeated { get; set; } = new List<long>();
+	// the day (yyyymmdd) of the player's escapes from a room (MultiSenikiEscape) and how many that day
+	public int multi_escape_day { get; set; }
+	public int multi_escapes { get; set; }
 
 	// PVP group (stubs/Server/PvP.cs): the arena points, stamina, wins in a row (and the most), the
 	// best rank and points reached, the arena log, and the attack and defense parties (id 1, 2)
