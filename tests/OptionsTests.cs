@@ -140,4 +140,20 @@ public class OptionsTests
 			Assert.True(Directory.GetFiles(assets, "*.unity3d", SearchOption.AllDirectories).Length > before);
 		}
 	}
+
+	// The system options' Twitter link: its button opens the sign-in page (sns/SNSAuth.do) in the web
+	// view; closing it asks the link (sns/SNSAuthCheck.do), which the sign-in stand-in never makes, so
+	// the options still show the account not linked.
+	[Fact]
+	public void TheTwitterLinkStaysNotLinked()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + System + "tap " + Switches + "m_twitterBtn;wait 5;show;tap " + GameRun.Root + "/dialog_panel/panel_login_news/closebtn;wait 5;show");
+			Assert.Contains("title label=\"TWITTER_TITLE\"", s);
+			string after = s.Substring(s.LastIndexOf("waited 5"));
+			Assert.DoesNotContain("TWITTER_TITLE", after);
+			Assert.Contains("twitterLabel label=\"TWITTER_NO_AUTHENTICATION\"", after);
+		}
+	}
 }

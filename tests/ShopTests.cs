@@ -122,4 +122,20 @@ public class ShopTests
 		int at = saved.IndexOf("\"" + field + "\"");
 		return saved.Substring(at, saved.IndexOf('\n', at) - at);
 	}
+
+	// The goods list's cp history button (CpOrderWin, game/UserCpOrder.do): the player's paid and
+	// free cp as of today, a row each.
+	[Fact]
+	public void CpHistoryListsThePaidAndTheFreeCp()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 5;tap " + R + "/panel_launcher/m_btnShop;wait 10;tap " + R + "/panel_goods_list/cpHistory;wait 5;show");
+			string history = s.Substring(s.IndexOf("panel_window_cp_order"));
+			Assert.Contains("0000", history);
+			Assert.Contains("buyCp", history);
+			Assert.Contains("freeCp", history);
+			Assert.Contains("day label=\"" + DateTime.Now.ToString("yyyy/MM/dd") + "\"", history);
+		}
+	}
 }

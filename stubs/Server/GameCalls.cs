@@ -319,6 +319,8 @@ public class GameCalls
 		// the chat is open (its calls are answered in Friends.cs)
 		reply["chat_exec_on"] = 1;
 		reply["p_end"] = 0;
+		// the Twitter link is open (its sign-in stand-in, MyPage.cs, links no account)
+		reply["twitter_exec_on"] = 1;
 		return reply;
 	}
 }

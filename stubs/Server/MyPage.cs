@@ -22,6 +22,18 @@ public static class MyPage
 			player.banner_log.Add(banner);
 			players.Save();
 			return GameCalls.Ok();
+		case "sns/SNSAuthCheck.do":
+			// SnsSNSAuthCheckResponse: the Twitter link's sign-in service stand-in signs no one in,
+			// so the account is not linked
+			Dictionary<string, object> check = GameCalls.Ok();
+			check["succes_flg"] = 0;
+			return check;
+		case "sns/SNSAuth.do":
+			// SnsSNSAuthResponse: the sign-in page of the link, for this account (the web view
+			// stand-in draws nothing, and the link is never made)
+			Dictionary<string, object> auth = GameCalls.Ok();
+			auth["auth_url"] = "http://api.example/sns/SNSAuthCallback.do?account=" + player.account_id;
+			return auth;
 		}
 		return null;
 	}

@@ -48,6 +48,17 @@ public static class Shop
 			return confirmed;
 		case "google/CompleteIapPurchaseGoogle.do":
 			return CompletePurchase(player, GameCalls.Field(form, "receipt_data"), players);
+		case "game/UserCpOrder.do":
+			// GameUserCpOrderResponse: the goods list's cp history, the player's cp as of today by
+			// kind (SSvCpOrder type 1 paid: bought this month and held, type 0 free: held)
+			Dictionary<string, object> order = GameCalls.Ok();
+			string today = DateTime.Now.ToString("yyyy/MM/dd");
+			order["order"] = new object[]
+			{
+				new Dictionary<string, object> { { "idx", 1 }, { "type", 1 }, { "day", today }, { "num", player.cp_buy + Spent(player) }, { "remain", player.cp_buy } },
+				new Dictionary<string, object> { { "idx", 2 }, { "type", 0 }, { "day", today }, { "num", player.cp_free }, { "remain", player.cp_free } },
+			};
+			return order;
 		}
 		return null;
 	}
