@@ -138,4 +138,25 @@ public class ShopTests
 			Assert.Contains("day label=\"" + DateTime.Now.ToString("yyyy/MM/dd") + "\"", history);
 		}
 	}
+
+	// My page's premium packs list the free pack (a pack with a name) at no price; taking it
+	// (game/PremiumFree.do) adds its free cp and makes it the player's pack, which my page shows.
+	[Fact]
+	public void FreePremiumPackIsTakenWithoutTheStore()
+	{
+		using (GameRun run = new GameRun())
+		{
+			const string Dialog = R + "/dialog_panel/common_dialog_normal";
+			string s = run.Play(MyPage + Pack + "show;tap " + R + "/panel_limited_offer_win/scrollPanel/m_Grid/0002/button;wait 5;tap " + Dialog + "/buttonRightLocator/common_button_green(Clone);wait 5;show;"
+				// the success dialog is common_dialog_normal0 while the confirm dialog is still closing
+				+ "tap " + Dialog + "/buttonCenterLocator/common_button_green(Clone);tap " + Dialog + "0/buttonCenterLocator/common_button_green(Clone);wait 20;" + Pack + "show");
+			Assert.Contains("txtPurchasePrice label=\"FREE_PACK_LABEL\"", s);
+			Assert.Contains("m_message label=\"FREE_PACK_SUCCESS_MESSAGE\"", s);
+			string after = s.Substring(s.LastIndexOf("scene_manager"));
+			Assert.Contains("cp label=\"160\"", after);
+			Assert.Contains("panel_premium_info", after);
+			Assert.Contains("\"premium_offer_id\": 9003", run.Saved);
+			Assert.Contains("\"cp_free\": 160", run.Saved);
+		}
+	}
 }

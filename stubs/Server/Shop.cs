@@ -59,8 +59,33 @@ public static class Shop
 				new Dictionary<string, object> { { "idx", 2 }, { "type", 0 }, { "day", today }, { "num", player.cp_free }, { "remain", player.cp_free } },
 			};
 			return order;
+		case "game/PremiumFree.do":
+			return PremiumFree(player, long.Parse("0" + GameCalls.Field(form, "offer_id")), players);
 		}
 		return null;
+	}
+
+	// GamePremiumFreeResponse: a free premium pack (a premium_offer row with a name, which the game
+	// lists as free) taken: its free cp added and the pack the player's for 30 days; a pack the
+	// player already runs, or an offer that is no free pack, is refused.
+	static Dictionary<string, object> PremiumFree(Player player, long offerId, Players players)
+	{
+		JsonElement row;
+		if (!FindRow("premium_offer", "offer_id", offerId.ToString(), out row) || string.IsNullOrEmpty(row.GetProperty("name").GetString()))
+		{
+			Dictionary<string, object> gone = GameCalls.Error("no such free pack");
+			gone["res"] = OfferGone;
+			return gone;
+		}
+		if (player.premium_end > GameCalls.Now())
+		{
+			return GameCalls.Refusal("a premium pack is already running");
+		}
+		player.cp_free += row.GetProperty("add_cp_free").GetInt32();
+		player.premium_offer_id = offerId;
+		player.premium_end = DateTimeOffset.UtcNow.AddDays(30).ToUnixTimeSeconds();
+		players.Save();
+		return GameCalls.Ok();
 	}
 
 	// GameOfferPremiumListResponse: the premium packs on sale, their bonus, and the player's own pack
