@@ -140,4 +140,25 @@ public class MultiTests
 			Assert.Equal(1, player.GetProperty("multi_escapes").GetInt32());
 		}
 	}
+
+	// Searches back and forth until the move points are spent (2 a search); a tap on the ship then
+	// warns and opens the recovery window, whose cp choice and its confirm spend one cp for a max of
+	// move points (UserRecoverMp).
+	[Fact]
+	public void SpentMovePointsAreRecoveredForCp()
+	{
+		using (GameRun run = new GameRun())
+		{
+			const string Back = "swipe 416 330 416 330;wait 2;swipe 352 330 352 330;wait 3;tap " + P + "commandTrans/multi_captain_command/moveBtn;wait 15;";
+			run.Play(GameRun.MyPage);
+			string s = run.Play(GameRun.Login + Field + Search + "tap " + P + "commandTrans/null_multi_result/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;"
+				+ Back + Search + Back + Search + "swipe 416 330 416 330;wait 3;tap " + R + "/panel_ap_recovery_window/cp/useEvent;wait 3;tap " + R + "/dialog_panel/panel_continue_select/m_buttonRightEvent;wait 5;show");
+			Assert.Contains("labelCaution label=\"MULTI_UI_DONT_MOVE_CAUTION\"", s);
+			Assert.Contains("m_message label=\"CP_USE_SUCCESS\"", s);
+			Assert.Contains("movePoint label=\"10/10\"", s);
+			JsonElement player = Player(run, "Player1");
+			Assert.Equal(10, player.GetProperty("multi_mp").GetInt32());
+			Assert.Equal(149, player.GetProperty("cp_free").GetInt32());
+		}
+	}
 }
