@@ -121,4 +121,44 @@ public class MultiTests
 			Assert.Equal(1001, player.GetProperty("multi_defeated")[0].GetInt64());
 		}
 	}
+
+	// The field's buttons for its room: the member list (MultiMember) and the room's window
+	// (MultiSenikiInfo), whose ok asks before leaving; leaving (MultiSenikiEscape) takes the player
+	// out of the room, back to the lobby, and uses one of the day's escapes.
+	[Fact]
+	public void TheFieldListsTheRoomsMembersAndLeavesTheRoom()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + Field + "tap " + P + "charaListBtn;wait 5;show;tap " + R + "/dialog_panel/panel_multi_chara_order/winBase/m_BtnClose;wait 5;"
+				+ "tap " + P + "roomInfoBtn;wait 5;tap " + P + "commandTrans/panel_multi_room/okBtn;wait 5;show;tap " + R + "/dialog_panel/panel_multi_default/okTrans/cancelBtn;wait 30;show");
+			Assert.Contains("name label=\"Player1\"", s.Substring(s.IndexOf("panel_multi_chara_order")));
+			Assert.Contains("messageLabel label=\"MULTI_MAP_ESCAPE_MESSAGE\"", s);
+			Assert.Contains("multi_lobby", s.Substring(s.LastIndexOf("scene_manager")));
+			JsonElement player = Player(run, "Player1");
+			Assert.Equal(0, player.GetProperty("multi_seniki").GetInt64());
+			Assert.Equal(1, player.GetProperty("multi_escapes").GetInt32());
+		}
+	}
+
+	// Searches back and forth until the move points are spent (2 a search); a tap on the ship then
+	// warns and opens the recovery window, whose cp choice and its confirm spend one cp for a max of
+	// move points (UserRecoverMp).
+	[Fact]
+	public void SpentMovePointsAreRecoveredForCp()
+	{
+		using (GameRun run = new GameRun())
+		{
+			const string Back = "swipe 416 330 416 330;wait 2;swipe 352 330 352 330;wait 3;tap " + P + "commandTrans/multi_captain_command/moveBtn;wait 15;";
+			run.Play(GameRun.MyPage);
+			string s = run.Play(GameRun.Login + Field + Search + "tap " + P + "commandTrans/null_multi_result/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;"
+				+ Back + Search + Back + Search + "swipe 416 330 416 330;wait 3;tap " + R + "/panel_ap_recovery_window/cp/useEvent;wait 3;tap " + R + "/dialog_panel/panel_continue_select/m_buttonRightEvent;wait 5;show");
+			Assert.Contains("labelCaution label=\"MULTI_UI_DONT_MOVE_CAUTION\"", s);
+			Assert.Contains("m_message label=\"CP_USE_SUCCESS\"", s);
+			Assert.Contains("movePoint label=\"10/10\"", s);
+			JsonElement player = Player(run, "Player1");
+			Assert.Equal(10, player.GetProperty("multi_mp").GetInt32());
+			Assert.Equal(149, player.GetProperty("cp_free").GetInt32());
+		}
+	}
 }

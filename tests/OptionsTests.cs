@@ -99,6 +99,10 @@ public class OptionsTests
 			Assert.Contains("userName label=\"Player1\"", s);
 			Assert.DoesNotContain("Player2", run.Saved);
 			Assert.Contains(File.ReadAllText(Path.Combine(run.Dir, "other", "device_uuid")).Trim().ToUpperInvariant(), run.Saved);
+			// the old device, started again, is refused at its login and stays on the title
+			string old = run.Play(GameRun.Login + "show");
+			Assert.Contains("m_message label=\"the account was moved to another device\"", old);
+			Assert.DoesNotContain("panel_my_page", old);
 		}
 	}
 
@@ -134,6 +138,22 @@ public class OptionsTests
 			Assert.Contains("txt_dl label=\"100\"", s);
 			Assert.Contains("title label=\"OPTION_TITLE\"", s.Substring(s.LastIndexOf("waited 5")));
 			Assert.True(Directory.GetFiles(assets, "*.unity3d", SearchOption.AllDirectories).Length > before);
+		}
+	}
+
+	// The system options' Twitter link: its button opens the sign-in page (sns/SNSAuth.do) in the web
+	// view; closing it asks the link (sns/SNSAuthCheck.do), which the sign-in stand-in never makes, so
+	// the options still show the account not linked.
+	[Fact]
+	public void TheTwitterLinkStaysNotLinked()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + System + "tap " + Switches + "m_twitterBtn;wait 5;show;tap " + GameRun.Root + "/dialog_panel/panel_login_news/closebtn;wait 5;show");
+			Assert.Contains("title label=\"TWITTER_TITLE\"", s);
+			string after = s.Substring(s.LastIndexOf("waited 5"));
+			Assert.DoesNotContain("TWITTER_TITLE", after);
+			Assert.Contains("twitterLabel label=\"TWITTER_NO_AUTHENTICATION\"", after);
 		}
 	}
 }

@@ -122,4 +122,41 @@ public class ShopTests
 		int at = saved.IndexOf("\"" + field + "\"");
 		return saved.Substring(at, saved.IndexOf('\n', at) - at);
 	}
+
+	// The goods list's cp history button (CpOrderWin, game/UserCpOrder.do): the player's paid and
+	// free cp as of today, a row each.
+	[Fact]
+	public void CpHistoryListsThePaidAndTheFreeCp()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 5;tap " + R + "/panel_launcher/m_btnShop;wait 10;tap " + R + "/panel_goods_list/cpHistory;wait 5;show");
+			string history = s.Substring(s.IndexOf("panel_window_cp_order"));
+			Assert.Contains("0000", history);
+			Assert.Contains("buyCp", history);
+			Assert.Contains("freeCp", history);
+			Assert.Contains("day label=\"" + DateTime.Now.ToString("yyyy/MM/dd") + "\"", history);
+		}
+	}
+
+	// My page's premium packs list the free pack (a pack with a name) at no price; taking it
+	// (game/PremiumFree.do) adds its free cp and makes it the player's pack, which my page shows.
+	[Fact]
+	public void FreePremiumPackIsTakenWithoutTheStore()
+	{
+		using (GameRun run = new GameRun())
+		{
+			const string Dialog = R + "/dialog_panel/common_dialog_normal";
+			string s = run.Play(MyPage + Pack + "show;tap " + R + "/panel_limited_offer_win/scrollPanel/m_Grid/0002/button;wait 5;tap " + Dialog + "/buttonRightLocator/common_button_green(Clone);wait 5;show;"
+				// the success dialog is common_dialog_normal0 while the confirm dialog is still closing
+				+ "tap " + Dialog + "/buttonCenterLocator/common_button_green(Clone);tap " + Dialog + "0/buttonCenterLocator/common_button_green(Clone);wait 20;" + Pack + "show");
+			Assert.Contains("txtPurchasePrice label=\"FREE_PACK_LABEL\"", s);
+			Assert.Contains("m_message label=\"FREE_PACK_SUCCESS_MESSAGE\"", s);
+			string after = s.Substring(s.LastIndexOf("scene_manager"));
+			Assert.Contains("cp label=\"160\"", after);
+			Assert.Contains("panel_premium_info", after);
+			Assert.Contains("\"premium_offer_id\": 9003", run.Saved);
+			Assert.Contains("\"cp_free\": 160", run.Saved);
+		}
+	}
 }

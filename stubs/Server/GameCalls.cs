@@ -71,6 +71,12 @@ public class GameCalls
 			{
 				return Error("no such account");
 			}
+			// an account transferred to another device (common/AccountTransfer.do) logs in from
+			// that device's id alone
+			if (player.uuid != Field(form, "uuid"))
+			{
+				return Refusal("the account was moved to another device");
+			}
 			setSession = player.account_id;
 			return Login(player);
 		}
@@ -313,6 +319,8 @@ public class GameCalls
 		// the chat is open (its calls are answered in Friends.cs)
 		reply["chat_exec_on"] = 1;
 		reply["p_end"] = 0;
+		// the Twitter link is open (its sign-in stand-in, MyPage.cs, links no account)
+		reply["twitter_exec_on"] = 1;
 		return reply;
 	}
 }
