@@ -90,6 +90,8 @@ public class BattleTests
 			// the battle's stamina call (UserConsumeAp) answered: no error dialog
 			Assert.DoesNotContain("UserConsumeAp", s);
 			Assert.Contains("\"st\": 16", run.Saved);
+			// the Highway's map chips (mud) awake with their parts: nothing thrown
+			Assert.DoesNotContain("Exception", run.Errors);
 		}
 	}
 }

@@ -61,6 +61,7 @@ public sealed class GameRun : IDisposable
 	public readonly string Dir = Directory.CreateTempSubdirectory("gamerun").FullName;
 	readonly string port;
 	readonly Process server;
+	readonly System.Text.StringBuilder errors = new System.Text.StringBuilder();
 
 	public GameRun()
 	{
@@ -104,12 +105,13 @@ public sealed class GameRun : IDisposable
 		}
 		using (Process start = Launch("start", "Start", game, boot))
 		{
-			start.ErrorDataReceived += (sender, e) => { };
+			start.ErrorDataReceived += (sender, e) => { lock (errors) errors.AppendLine(e.Data); };
 			start.BeginErrorReadLine();
 			start.StandardInput.Write(commands.Replace(";", "\n"));
 			start.StandardInput.Close();
 			string output = start.StandardOutput.ReadToEnd();
 			Assert.True(start.WaitForExit(120000));
+			start.WaitForExit();
 			return output;
 		}
 	}
@@ -118,6 +120,12 @@ public sealed class GameRun : IDisposable
 	public string Saved
 	{
 		get { return File.ReadAllText(Path.Combine(Dir, "server.json")); }
+	}
+
+	// What the starts wrote to their standard error (the log and the exceptions the player loop caught).
+	public string Errors
+	{
+		get { lock (errors) return errors.ToString(); }
 	}
 
 	public void Dispose()
