@@ -75,7 +75,8 @@ public static class Story
 
 	// GameQuestPlayBattleNoneResponse: a quest without enemies (enemy_id 0) is its drama only: the
 	// drama (the script dramas/<quest id>.txt, played at the start), the quest cleared on the saved
-	// player, and the next quest of its kind that this clear opens.
+	// player with its prize on the first clear (the window the game shows), and the next quest of
+	// its kind that this clear opens.
 	private static Dictionary<string, object> QuestPlayBattleNone(Player player, int qid, Players players)
 	{
 		JsonElement? quest = Quests.Quest(qid);
@@ -87,14 +88,17 @@ public static class Story
 		int type = BaseData.Int(quest.Value, "type");
 		int next = BaseData.Table("quest").Where(q => BaseData.Int(q, "type") == type && BaseData.Int(q, "id") > qid).Select(q => BaseData.Int(q, "id")).OrderBy(id => id).FirstOrDefault();
 		bool opens = next != 0 && !player.cleared_quests.Contains(qid) && !player.cleared_quests.Contains(next);
+		List<object> clear = new List<object>();
 		if (!player.cleared_quests.Contains(qid))
 		{
 			player.cleared_quests.Add(qid);
+			QuestBattle.Give(player, BaseData.Int(quest.Value, "prize_type"), BaseData.Int(quest.Value, "prize_id"), BaseData.Int(quest.Value, "prize_num"));
+			clear.Add(new Dictionary<string, object> { { "type", BaseData.Int(quest.Value, "prize_type") }, { "id", BaseData.Int(quest.Value, "prize_id") }, { "num", BaseData.Int(quest.Value, "prize_num") } });
 		}
 		players.Save();
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["next_id_list"] = opens ? new int[] { next } : new int[0];
-		reply["clear"] = new object[0];
+		reply["clear"] = clear;
 		reply["is_new_p"] = 0;
 		reply["touha_pt_reward"] = new object[0];
 		reply["drama"] = new object[] { new Dictionary<string, object> { { "id", qid }, { "timing", 0 }, { "story", File.ReadAllText(file) } } };
