@@ -64,6 +64,9 @@ public class StoryTests
 			Assert.DoesNotContain("panel_story", shows[3]);
 			Assert.Contains("title label=\"Briefing\"", shows[3]);
 			Assert.Matches("\"cleared_quests\": \\[[^\\]]*15100000", run.Saved);
+			// the first clear's window shows the quest's prize, the one the stand-in saved (150 + 5 cp)
+			Assert.Contains("rewardNum label=\"5\"", shows[3]);
+			Assert.Contains("\"cp_free\": 155", run.Saved);
 		}
 	}
 }
