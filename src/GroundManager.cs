@@ -126,6 +126,15 @@ public class GroundManager : MonoBehaviour
 			_mapchips = null;
 		}
 		_stageData.Dispose();
+		// the next battle's level is made on the one-screen four-line field, as the first one is:
+		// EnemyManager sizes its warning arrays from groundDepth and groundWidth when the level is
+		// made, before that battle's Initialize sets its own field
+		groundWidth = ScreenWidth;
+		groundDepth = 4;
+		groundStartX = 0;
+		enemyShipLine = 0;
+		moveLine = PlayerFrontX;
+		frontLine = PlayerFrontX;
 	}
 
 	private void Update()
