@@ -112,6 +112,9 @@ public class TutorialQuestTests
 			Assert.Contains("userName label=\"Player1\"", shows[shows.Length - 1]);
 			Assert.DoesNotContain("tutorial_", shows[shows.Length - 1]);
 			Assert.Contains("\"tutorial_seq\": 13,", run.Saved);
+			// nothing thrown on the way: the practice battle's and battle 3's bullets find no map
+			// chips those battles never start, battle 1's warnings are sized for its field
+			Assert.DoesNotContain("Exception", run.Errors);
 		}
 	}
 }
