@@ -137,4 +137,33 @@ public class TradersTests
 			Assert.Matches("\"uniq_id\": 1001,\\s*\"type\": 0,\\s*\"bid\": 10000003", run.Saved);
 		}
 	}
+
+	// The matrix trader's V-parts button lists the day's V-part offers for materials (one the
+	// materials can't pay in red; its confirmation shows the game's shortage message and its OK does
+	// nothing); trading an Attack Core for 4 of material A and 1 of B opens the window of the V-part
+	// got, and the saved player has it at level 1 and the offer traded.
+	[Fact]
+	public void TraderTradesMaterialsForVParts()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string t = GameRun.Root + "/panel_trade_list";
+			string grid = t + "/m_panel_v_parts_view/m_scroll_vparts_obtain_list/m_Grid";
+			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnChipTrade;wait 2;"
+				+ "tap " + Exchange + "/m_btnMTrader;wait 15;tap " + t + "/m_panel_bigbtn_view/m_BigBtnVParts;wait 10;show;"
+				+ "tap " + grid + "/0001/btnTrade;wait 5;show;tap " + t + "/m_panel_v_parts_confirm_view/m_btnOK;wait 3;tap " + t + "/m_panel_v_parts_confirm_view/m_btnCancel;wait 5;"
+				+ "tap " + grid + "/0000/btnTrade;wait 5;tap " + t + "/m_panel_v_parts_confirm_view/m_btnOK;wait 10;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Matches("txtVPartsName label=\"Attack Core\"\\s+txtSubEffectNum label=\"0\"(\\s+\\S+)*?\\s+m_txt_RequireMat1 label=\"4\"", shows[0]);
+			Assert.Contains("txtVPartsName label=\"Guard Core\"", shows[0]);
+			Assert.Contains("m_txt_RequireMat3 label=\"[FF0000]8[-]\"", shows[0]);
+			Assert.Contains("txtLackMaterial label=\"TRADER_PANEL_VPARTS_CONFIRM_TXT_HELP_INSUFFICIENT_MATERIAL\"", shows[1]);
+			Assert.Contains("tap: nothing at " + t + "/m_panel_v_parts_confirm_view/m_btnOK", s);
+			Assert.Contains("window_trade_vparts_obtain", shows[2]);
+			Assert.Contains("m_txt_num_label label=\"6\"", shows[2]);
+			Assert.Matches("\"101\": 6,\\s*\"102\": 5,", run.Saved);
+			Assert.Matches("\"uniq_id\": 1001,\\s*\"id\": 5000001,\\s*\"lv\": 1", run.Saved);
+			Assert.Matches("\"vparts_traded\": \\[\\s*2\\s*\\]", run.Saved);
+		}
+	}
 }

@@ -166,6 +166,8 @@ public class GameCalls
 			{ "bp_time_max", Events.BpTimeMax(player) },
 			{ "bp", player.bp },
 			{ "bp_max", Events.BpMax },
+			{ "vparts", player.vparts.Count },
+			{ "vparts_max", Units.VPartsMax },
 		};
 	}
 

@@ -99,6 +99,11 @@ public class Player
 
 	// TRADERS group: how many times the player has traded each trader offer (offer id -> times)
 	public Dictionary<int, int> trader_bought { get; set; } = new Dictionary<int, int>();
+	// the matrix trader's V-parts lineup: its round, the day it was drawn for (days since 1970) and
+	// the offers of the round traded (Traders.VPartsLineup)
+	public int vparts_round { get; set; }
+	public int vparts_day { get; set; }
+	public List<int> vparts_traded { get; set; } = new List<int>();
 
 	// GUILD group (stubs/Server/Guild.cs): the id of the player's guild (0: none)
 	public int guild_id { get; set; }

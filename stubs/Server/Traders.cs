@@ -1,6 +1,6 @@
 // The traders' calls: the chip trader's lineups (rings, pilot chip tickets, SS chips, unit tickets,
 // gold) and its trades (rings; unit tickets on its unit tab), the unit trader's ticket trade, the
-// matrix trader's materials, ships and parts trade, and the medal trader's list and trade. The goods
+// matrix trader's materials, ships, parts and V-parts trade, and the medal trader's list and trade. The goods
 // are the stand-in's own (the game reads them from these replies, not from the base data): each offer
 // gives an item or a card for a price in one currency, with a stock (-1: no limit) lowered by what the
 // player has traded (Player.trader_bought). A trade the player cannot afford or that is sold out
@@ -8,6 +8,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
 
 public static class Traders
 {
@@ -234,6 +235,10 @@ public static class Traders
 			return reply;
 		case "game/ArenaMedalChangeExec.do":
 			return Trade(player, form, players, MedalOffers, Items.ArenaMedal, "medal_num");
+		case "game/TraderForArenaParts.do":
+			return VPartsLineup(player, form, players);
+		case "game/TraderExecForArenaParts.do":
+			return TradeVParts(player, form, players);
 		}
 		return null;
 	}
@@ -291,6 +296,109 @@ public static class Traders
 		reply["list"] = Row(player, offer, priceKey);
 		reply["gg_id"] = 0;
 		reply["offer"] = new object[0];
+		return reply;
+	}
+
+	// The matrix trader's V-parts lineup: VPartsOffers offers numbered 1 on, each a V-part of the
+	// arena_parts rows (taken in turn from the lineup's round on) for materials A to D; the round
+	// moves on with a refresh paid in cp (VPartsListCp) and with each new day, which also brings back
+	// the offers traded (Player.vparts_traded).
+	const int VPartsOffers = 4, VPartsListCp = 10;
+
+	// The lineup's offer no (1 on) of the round: its arena_parts row and its materials A to D, the
+	// last offer dearer than a new player's materials.
+	static Dictionary<string, object> VPartsOffer(int round, int no)
+	{
+		JsonElement[] rows = BaseData.Table("arena_parts").ToArray();
+		JsonElement row = rows[(round + no - 1) % rows.Length];
+		Dictionary<string, object> offer = Units.VPartsFigures(row, 1);
+		offer["id"] = BaseData.Int(row, "id");
+		offer["no"] = no;
+		offer["name"] = row.GetProperty("name").GetString();
+		offer["num"] = 1;
+		offer["ma"] = 2 * no;
+		offer["mb"] = no - 1;
+		offer["mc"] = no == VPartsOffers ? 8 : 0;
+		offer["md"] = 0;
+		offer["equip"] = BaseData.Int(row, "equip");
+		offer["rarity"] = BaseData.Int(row, "rarity");
+		offer["attr"] = BaseData.Int(row, "attr");
+		offer["a_num"] = 0;
+		offer["a_type"] = 0;
+		offer["a_val"] = 0.0;
+		offer["m_type"] = BaseData.Int(row, "m_type");
+		offer["sub"] = new object[0];
+		return offer;
+	}
+
+	// The day (days since 1970) the lineup was last drawn for: a new day starts a new round.
+	static int VPartsDay(Player player, Players players)
+	{
+		int day = (int)(GameCalls.Now() / 86400);
+		if (player.vparts_day != day)
+		{
+			player.vparts_day = day;
+			player.vparts_round++;
+			player.vparts_traded = new List<int>();
+			players.Save();
+		}
+		return day;
+	}
+
+	// GameTraderForArenaPartsResponse: the materials held, the lineup's offers not yet traded, the
+	// seconds to the next day's lineup (r_time) and the cp of a refresh; cp 1 pays for a new lineup
+	// first (refused without the cp).
+	static Dictionary<string, object> VPartsLineup(Player player, Dictionary<string, string> form, Players players)
+	{
+		int day = VPartsDay(player, players);
+		if (GameCalls.Number(form, "cp") == 1)
+		{
+			if (player.cp_free < VPartsListCp)
+			{
+				return GameCalls.Refusal("not enough cp");
+			}
+			player.cp_free -= VPartsListCp;
+			player.vparts_round++;
+			player.vparts_traded = new List<int>();
+			players.Save();
+		}
+		Dictionary<string, object> reply = Materials(player, GameCalls.Ok());
+		reply["parts"] = Enumerable.Range(1, VPartsOffers).Where(no => !player.vparts_traded.Contains(no))
+			.Select(no => (object)VPartsOffer(player.vparts_round, no)).ToArray();
+		reply["r_time"] = (long)(day + 1) * 86400 - GameCalls.Now();
+		reply["list_cp"] = VPartsListCp;
+		return reply;
+	}
+
+	// GameTraderExecForArenaPartsResponse: the lineup's offer no traded for its materials, the V-part
+	// (level 1, on no unit) to player.vparts; the reply names it and the materials left. An offer
+	// traded already or not affordable changes nothing.
+	static Dictionary<string, object> TradeVParts(Player player, Dictionary<string, string> form, Players players)
+	{
+		VPartsDay(player, players);
+		int no = GameCalls.Number(form, "no");
+		if (no < 1 || no > VPartsOffers || player.vparts_traded.Contains(no))
+		{
+			return GameCalls.Refusal("no such offer");
+		}
+		Dictionary<string, object> offer = VPartsOffer(player.vparts_round, no);
+		string[] keys = { "ma", "mb", "mc", "md" };
+		for (int i = 0; i < 4; i++)
+		{
+			if (Have(player, MaterialA + i) < (int)offer[keys[i]])
+			{
+				return GameCalls.Refusal("not enough materials");
+			}
+		}
+		for (int i = 0; i < 4; i++)
+		{
+			Items.AddItem(player, MaterialA + i, -(int)offer[keys[i]]);
+		}
+		player.vparts.Add(new OwnedVParts { uniq_id = player.next_uid++, id = (int)offer["id"], lv = 1 });
+		player.vparts_traded.Add(no);
+		players.Save();
+		Dictionary<string, object> reply = Materials(player, GameCalls.Ok());
+		reply["id"] = offer["id"];
 		return reply;
 	}
 }

@@ -925,6 +925,8 @@ public static class Units
 	}
 
 	public const int VPartsMaxLevel = 15;
+	// the V-parts a player can hold (SSvUserStatus.vparts_max)
+	public const int VPartsMax = 30;
 
 	// The success rate (percent) of reinforcing a V-part of level lv: 5 less a level, at least 30.
 	// The stand-in's reinforcements always succeed.
