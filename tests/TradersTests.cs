@@ -166,4 +166,30 @@ public class TradersTests
 			Assert.Matches("\"vparts_traded\": \\[\\s*2\\s*\\]", run.Saved);
 		}
 	}
+
+	// The matrix trader's ship button lists the ships to obtain for materials (the Cruiser, whose
+	// material D the player lacks); on the upgrade tab the player's own ship at level 1 is raised to
+	// 2 for 2, 2 and 1 of materials A to C, and the list then shows it at level 2 with its next
+	// step's materials; the Cruiser's detail shows the game's shortage message.
+	[Fact]
+	public void TraderTradesMaterialsForAShipLevel()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string t = GameRun.Root + "/panel_trade_list/m_panel_ship_view";
+			string detail = GameRun.Root + "/panel_unit_card_detail_ship";
+			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnChipTrade;wait 2;"
+				+ "tap " + Exchange + "/m_btnMTrader;wait 15;tap " + GameRun.Root + "/panel_trade_list/m_panel_bigbtn_view/m_BigBtnShip;wait 10;show;"
+				+ "tap " + t + "/m_btnTabEnforce;wait 5;tap " + t + "/m_scroll_ship_trade/m_Grid/0000/m_btnTrade;wait 5;tap " + detail + "/m_btn_yes_normal;wait 12;tap " + detail + "/m_btn_no_normal;wait 5;show;"
+				+ "tap " + t + "/m_btnTabObtain;wait 5;tap " + t + "/m_scroll_ship_trade/m_Grid/0000/m_btnTrade;wait 5;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("m_txt_Ship label=\"Cruiser\"", shows[0]);
+			Assert.Contains("m_txt_RequireMat4 label=\"[FF0000]1[-]\"", shows[0]);
+			Assert.Matches("m_txt_Lv label=\"Lv.2\"\\s+m_txt_Ship label=\"Ship\"", shows[1]);
+			Assert.Contains("m_txt_RequireMat1 label=\"4\"", shows[1]);
+			Assert.Contains("m_trade_txt_HelpText label=\"TRADER_PANEL_PARTS_CONFIRM_TXT_HELP_INSUFFICIENT_MATERIAL\"", shows[2]);
+			Assert.Matches("\"101\": 8,\\s*\"102\": 4,\\s*\"103\": 2,", run.Saved);
+			Assert.Matches("\"ship_levels\": \\{\\s*\"40000001\": 2", run.Saved);
+		}
+	}
 }

@@ -104,6 +104,8 @@ public class Player
 	public int vparts_round { get; set; }
 	public int vparts_day { get; set; }
 	public List<int> vparts_traded { get; set; } = new List<int>();
+	// the matrix trader's ships: the level of each ship traded for (captain id -> level)
+	public Dictionary<int, int> ship_levels { get; set; } = new Dictionary<int, int>();
 
 	// GUILD group (stubs/Server/Guild.cs): the id of the player's guild (0: none)
 	public int guild_id { get; set; }

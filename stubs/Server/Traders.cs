@@ -199,11 +199,7 @@ public static class Traders
 			// GameTraderForShipResponse: the materials held and the ships, the player's own at its
 			// level, the other still to obtain, with the materials of their next step
 			reply = Materials(player, GameCalls.Ok());
-			reply["ships"] = new object[]
-			{
-				new Dictionary<string, object> { { "id", player.captain_bid }, { "uid", player.captain_uid }, { "lv", 1 }, { "ma", 2 }, { "mb", 2 }, { "mc", 1 }, { "md", 0 } },
-				new Dictionary<string, object> { { "id", 40000002 }, { "uid", 0 }, { "lv", 0 }, { "ma", 5 }, { "mb", 4 }, { "mc", 2 }, { "md", 1 } },
-			};
+			reply["ships"] = BaseData.Table("captain").Select(row => (object)ShipRow(player, BaseData.Int(row, "id"))).ToArray();
 			return reply;
 		case "game/TraderForParts.do":
 			// GameTraderForPartsResponse: the materials held and the parts offered for them, with
@@ -239,6 +235,8 @@ public static class Traders
 			return VPartsLineup(player, form, players);
 		case "game/TraderExecForArenaParts.do":
 			return TradeVParts(player, form, players);
+		case "game/TraderExecForShip.do":
+			return TradeShip(player, form, players);
 		}
 		return null;
 	}
@@ -399,6 +397,84 @@ public static class Traders
 		players.Save();
 		Dictionary<string, object> reply = Materials(player, GameCalls.Ok());
 		reply["id"] = offer["id"];
+		return reply;
+	}
+
+	// The level of the player's ship bid (0: not owned): its own captain's at 1 until traded up.
+	public static int ShipLevel(Player player, int bid)
+	{
+		int lv;
+		if (player.ship_levels != null && player.ship_levels.TryGetValue(bid, out lv))
+		{
+			return lv;
+		}
+		return bid == player.captain_bid ? 1 : 0;
+	}
+
+	// The materials A to D of a ship's next step from level lv: to obtain it (lv 0) 5, 4, 2, 1,
+	// then 2, 2, 1, 0 times the level.
+	static int[] ShipStep(int lv)
+	{
+		return lv == 0 ? new[] { 5, 4, 2, 1 } : new[] { 2 * lv, 2 * lv, lv, lv - 1 };
+	}
+
+	// SSvTraderShip: the ship bid at the player's level (0: still to obtain) with the materials of its
+	// next step.
+	static Dictionary<string, object> ShipRow(Player player, int bid)
+	{
+		int lv = ShipLevel(player, bid);
+		int[] step = ShipStep(lv);
+		return new Dictionary<string, object>
+		{
+			{ "id", bid }, { "uid", bid == player.captain_bid ? player.captain_uid : lv > 0 ? bid : 0 }, { "lv", lv },
+			{ "ma", step[0] }, { "mb", step[1] }, { "mc", step[2] }, { "md", step[3] },
+		};
+	}
+
+	const int ShipMaxLevel = 10;
+
+	// GameTraderExecForShipResponse: the ship id obtained (level 1) or raised a level for the
+	// materials of its step; the reply has its level, the materials left, those of its next step and
+	// the ship as a captain card. A ship at its top level or not affordable changes nothing.
+	static Dictionary<string, object> TradeShip(Player player, Dictionary<string, string> form, Players players)
+	{
+		int bid = GameCalls.Number(form, "id");
+		if (!BaseData.Table("captain").Any(row => BaseData.Int(row, "id") == bid))
+		{
+			return GameCalls.Refusal("no such ship");
+		}
+		int lv = ShipLevel(player, bid);
+		int[] step = ShipStep(lv);
+		if (lv >= ShipMaxLevel)
+		{
+			return GameCalls.Refusal("the ship is at its top level");
+		}
+		for (int i = 0; i < 4; i++)
+		{
+			if (Have(player, MaterialA + i) < step[i])
+			{
+				return GameCalls.Refusal("not enough materials");
+			}
+		}
+		for (int i = 0; i < 4; i++)
+		{
+			Items.AddItem(player, MaterialA + i, -step[i]);
+		}
+		if (player.ship_levels == null)
+		{
+			player.ship_levels = new Dictionary<int, int>();
+		}
+		player.ship_levels[bid] = lv + 1;
+		players.Save();
+		Dictionary<string, object> reply = Materials(player, GameCalls.Ok());
+		Dictionary<string, object> next = ShipRow(player, bid);
+		reply["id"] = bid;
+		reply["lv"] = lv + 1;
+		foreach (string key in new[] { "ma", "mb", "mc", "md" })
+		{
+			reply["next_" + key] = next[key];
+		}
+		reply["cap"] = new Dictionary<string, object> { { "uid", next["uid"] }, { "bid", bid }, { "lv", lv + 1 }, { "skl_lv", 1 } };
 		return reply;
 	}
 }

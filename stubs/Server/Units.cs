@@ -900,7 +900,7 @@ public static class Units
 	// SSvCaptain: the player's captain
 	private static Dictionary<string, object> Captain(Player player)
 	{
-		return new Dictionary<string, object> { { "uid", player.captain_uid }, { "bid", player.captain_bid }, { "lv", 1 }, { "skl_lv", 1 } };
+		return new Dictionary<string, object> { { "uid", player.captain_uid }, { "bid", player.captain_bid }, { "lv", Traders.ShipLevel(player, player.captain_bid) }, { "skl_lv", 1 } };
 	}
 
 	// SSvInventoryPilotChip: a pilot chip the player owns, with the unit it is on
