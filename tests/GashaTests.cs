@@ -114,4 +114,20 @@ public class GashaTests
 			Assert.DoesNotContain("Premium Single", s);
 		}
 	}
+
+	// A draw's rates button (m_percentage) opens the rate window with the stand-in's rates of its
+	// lineup: each rarity's chance from the units' draw weights, and its units by rarity.
+	[Fact]
+	public void RatesButtonShowsTheDrawsRates()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + Menu + "tap " + Panel + "/m_btn_pos_l/trans_parent/gashamenu_btn_2000101/m_percentage;wait 10;show");
+			Assert.Contains("panel_gasha_probability_notation", s);
+			Assert.Contains("GASHA_PROBABILITY_LINE_RARITY_INFO_SSR                    5GASHA_PROBABILITY_UNIT", s);
+			Assert.Contains("GASHA_PROBABILITY_LINE_RARITY_INFO_C                      40GASHA_PROBABILITY_UNIT", s);
+			Assert.Contains("GASHA_PROBABILITY_TANKPaladin/Eve", s);
+			Assert.Contains("40.00%GASHA_PROBABILITY_UNIT", s);
+		}
+	}
 }

@@ -70,6 +70,8 @@ public static class Gasha
 			return Lineup(GameCalls.Number(form, "gacha_id"));
 		case "game/GachaExec.do":
 			return Exec(player, GameCalls.Number(form, "gacha_id"), players);
+		case "game/GachaProbability.do":
+			return Probability(player, GameCalls.Number(form, "gacha_id"));
 		}
 		return null;
 	}
@@ -129,6 +131,8 @@ public static class Gasha
 				{ "omake_list_cnt", new object[0] }, { "omake_list_rate", new object[0] },
 				{ "sgid", row.sgid }, { "sg_cnt", row.sg_cnt }, { "sg_now", Count(player.gasha_steps, row.sgid) },
 				{ "type", row.type }, { "r_time", row.type == TabPickup ? player.gasha_pickup_end - now : 0 },
+				// every draw but the tutorial's shows its rates button (GameGachaProbability.do)
+				{ "prob", row.id == TutorialGasha ? 0 : 1 },
 			});
 		}
 		reply["list"] = list.ToArray();
@@ -253,6 +257,35 @@ public static class Gasha
 		reply["omake"] = new object[0];
 		reply["count_bonus_remain"] = new Dictionary<string, object> { { "gg_id", row.ggid }, { "cnt", 0 }, { "type", row.type } };
 		reply["sg_next"] = row.sgid > 0 ? next : -1;
+		return reply;
+	}
+
+	// GameGachaProbabilityResponse: the rates of a draw shown to the player, from its lineup's draw
+	// weights: one lineup (a_prob) for all of its cards, the chance of each rarity (ssr 5 to c 1) and
+	// of each unit, in percent.
+	private static Dictionary<string, object> Probability(Player player, int id)
+	{
+		Row row = Rows.FirstOrDefault(candidate => candidate.id == id);
+		if (row == null || !Shown(player, row))
+		{
+			return GameCalls.Error("no such gasha");
+		}
+		double total = row.lineup.Sum(Weight);
+		Func<int, double> rarity = r => Math.Round(row.lineup.Where(unit => Unit(unit).GetProperty("rarity").GetInt32() == r).Sum(Weight) * 100 / total, 2);
+		Dictionary<string, object> lineup = new Dictionary<string, object>
+		{
+			{ "num", row.card_num }, { "ssr", rarity(5) }, { "sr", rarity(4) }, { "r", rarity(3) }, { "uc", rarity(2) }, { "c", rarity(1) }, { "i", 0.0 },
+			{ "unit", row.lineup.Select(unit => (object)new Dictionary<string, object> { { "id", unit }, { "prob", (Weight(unit) * 100 / total).ToString("0.00") + "%" } }).ToArray() },
+			{ "item", new object[0] },
+		};
+		Dictionary<string, object> none = new Dictionary<string, object> { { "num", 0 }, { "unit", new object[0] }, { "item", new object[0] } };
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["a_prob"] = lineup;
+		reply["b_prob"] = none;
+		reply["c_prob"] = none;
+		reply["bonus_prob"] = none;
+		reply["bonus_count"] = 0;
+		reply["list"] = new object[0];
 		return reply;
 	}
 }
