@@ -166,4 +166,32 @@ public class ItemsTests
 			Assert.Matches("\"1\": 4,", run.Saved);
 		}
 	}
+
+	// The launcher's sale lists the V-parts and the pilot chips too: the Attack Core (one chosen, its
+	// 500 shown in the confirmation) and then the Veteran Pilot, on no unit, are sold; each leaves
+	// its list, and the saved player has 1000 more money and neither of them.
+	[Fact]
+	public void SaleSellsAVPartAndAPilotChip()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string b = GameRun.Root + "/panel_belongs_list";
+			string ok = "tap " + GameRun.Root + "/panel_sell_pop/m_BtnOK;wait 8;show;";
+			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;"
+				+ "tap " + GameRun.Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnSell;wait 10;"
+				+ "tap " + b + "/tabInfoList_5/tabBtn;wait 5;tap " + b + "/vpartsListView/panel/m_Grid/0001/btnView;wait 2;tap " + b + "/decisionBtn;wait 5;show;" + ok
+				+ "tap " + b + "/tabInfoList_4/tabBtn;wait 5;tap " + b + "/pilotChipListView/panel/m_Grid/0000/m_pilotChipContainerViewList_1/select;wait 2;tap " + b + "/decisionBtn;wait 5;show;" + ok);
+			string[] shows = s.Split("\n.\n");
+			Assert.Matches("panel_sell_pop\\s+sellValue label=\"\\[00ff00\\]\\+500\\[-\\]\"(\\s+\\S+)*?\\s+txtVPartsName label=\"Attack Core\"", shows[0]);
+			Assert.DoesNotContain("txtVPartsName label=\"Attack Core\"", shows[1]);
+			Assert.Contains("txtVPartsName label=\"Guard Core\"", shows[1]);
+			Assert.Contains("num label=\"50500\"", shows[1]);
+			Assert.Matches("panel_sell_pop\\s+sellValue label=\"\\[00ff00\\]\\+500\\[-\\]\"(\\s+\\S+)*?\\s+pilotChipName label=\"Veteran Pilot\"", shows[2]);
+			Assert.DoesNotContain("pilotChipName label=\"Veteran Pilot\"", shows[3]);
+			Assert.Contains("num label=\"51000\"", shows[3]);
+			Assert.Contains("\"10\": 51000", run.Saved);
+			Assert.DoesNotContain("\"uniq_id\": 501,", run.Saved);
+			Assert.DoesNotContain("\"u_id\": 302,", run.Saved);
+		}
+	}
 }

@@ -4,6 +4,7 @@
 // of the items and presents jobs.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json;
 
 public static class Items
@@ -111,6 +112,10 @@ public static class Items
 			return PresentSell(player, form, players);
 		case "game/PresentRecvHistoryList.do":
 			return PresentRecvHistoryList(player);
+		case "game/SellArenaParts.do":
+			return SellVParts(player, form, players);
+		case "game/SellPilotChip.do":
+			return SellPilotChips(player, form, players);
 		}
 		return null;
 	}
@@ -650,6 +655,44 @@ public static class Items
 		int have;
 		player.items.TryGetValue(id, out have);
 		player.items[id] = have + num;
+	}
+
+	// GameSellArenaPartsResponse: sells the V-parts p (their uniq ids) for their arena_parts row's
+	// sell_gold; a V-part on a unit or locked is not sold.
+	private static Dictionary<string, object> SellVParts(Player player, Dictionary<string, string> form, Players players)
+	{
+		List<long> uids = Uids(form, "p");
+		List<OwnedVParts> parts = player.vparts.FindAll(part => uids.Contains(part.uniq_id));
+		if (parts.Count == 0 || parts.Count != uids.Count || parts.Exists(part => part.unit_id != 0 || part.is_lock != 0))
+		{
+			return GameCalls.Error("no such V-parts, or on a unit");
+		}
+		int gold = 0;
+		foreach (OwnedVParts part in parts)
+		{
+			gold += Int(Row("arena_parts", part.id), "sell_gold");
+			player.vparts.Remove(part);
+		}
+		return Sold(player, players, gold, 0);
+	}
+
+	// GameSellPilotChipResponse: sells the pilot chips pc (their uniq ids) for their pilot_chip row's
+	// sale_gold; a chip on a unit or locked is not sold.
+	private static Dictionary<string, object> SellPilotChips(Player player, Dictionary<string, string> form, Players players)
+	{
+		List<long> uids = Uids(form, "pc");
+		List<OwnedPilotChip> chips = player.pilot_chips.FindAll(chip => uids.Contains(chip.u_id));
+		if (chips.Count == 0 || chips.Count != uids.Count || chips.Exists(chip => chip.unit_uid != 0 || chip.is_lock != 0))
+		{
+			return GameCalls.Error("no such pilot chips, or on a unit");
+		}
+		int gold = 0;
+		foreach (OwnedPilotChip chip in chips)
+		{
+			gold += BaseData.Int(BaseData.Table("pilot_chip").First(row => BaseData.Int(row, "pilot_chip_id") == chip.b_id), "sale_gold");
+			player.pilot_chips.Remove(chip);
+		}
+		return Sold(player, players, gold, 0);
 	}
 }
 
