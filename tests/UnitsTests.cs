@@ -271,4 +271,32 @@ public class UnitsTests
 			Assert.Matches("\"id\": 600001,\\s+\"rank\": 1,\\s+\"equip\": 1", run.Saved);
 		}
 	}
+
+	// The party window's info switch turns the columns to their parts plate, whose button opens the
+	// unit's parts slots: an empty slot lists the parts held (InventoryPartsList) and a chosen one
+	// goes in it (UnitSetPartsExec). The Striker's cost of 2 takes the Armor Plate and the Booster;
+	// in the third slot's list the Targeting Unit is over the cost and its tap does nothing.
+	[Fact]
+	public void PartyWindowPutsPartsInAUnitsSlots()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string p = R + "/panel_user_party_window";
+			string w = R + "/panel_select_change_parts_win";
+			string g = R + "/panel_select_parts_list_win/panel/m_Grid/";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;"
+				+ "tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_main_button/btn_prepare;wait 3;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare/btn_unit_normal_battle;wait 10;"
+				+ "tap " + p + "/m_btnInfoSwitch;tap " + p + "/m_btnInfoSwitch;tap " + p + "/m_btnInfoSwitch;tap " + p + "/m_btnInfoSwitch;wait 2;"
+				+ "tap " + p + "/script_group_transformer/null_postisions/anc_center/holder_p_center/null_scroll_card_slot/scr_main/item_unit_main_01/m_btn;wait 5;"
+				+ "tap " + w + "/emptyInfo_0/0000;wait 5;tap " + g + "0002/select;wait 5;tap " + w + "/emptyInfo_1/0001;wait 5;tap " + g + "0001/select;wait 5;"
+				+ "tap " + w + "/emptyInfo_2/0002;wait 5;show;tap " + g + "0000/select;wait 5;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Matches("partsName label=\"Targeting Unit\"(\\s+\\S+)*?\\s+stateSpr sprite=icon_costover", shows[0]);
+			Assert.Matches("partsName label=\"Booster\"(\\s+\\S+)*?\\s+stateSpr sprite=icon_equipment", shows[0]);
+			Assert.Contains("panel_select_parts_list_win", shows[1]);
+			Assert.Matches("\"uniq_id\": 401,\\s*\"id\": 3000001,\\s*\"unit_id\": 101,\\s*\"is_lock\": 0,\\s*\"slot\": 1", run.Saved);
+			Assert.Matches("\"uniq_id\": 402,\\s*\"id\": 3000002,\\s*\"unit_id\": 101,\\s*\"is_lock\": 0,\\s*\"slot\": 2", run.Saved);
+			Assert.Matches("\"uniq_id\": 403,\\s*\"id\": 3000003,\\s*\"unit_id\": 0,", run.Saved);
+		}
+	}
 }

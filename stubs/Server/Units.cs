@@ -51,13 +51,14 @@ public class OwnedPilotSkill
 	public int equip { get; set; }
 }
 
-// A part the player owns, on the unit card unit_id (0: on none).
+// A part the player owns, on the unit card unit_id (0: on none) in its parts slot (1 to 3).
 public class OwnedParts
 {
 	public long uniq_id { get; set; }
 	public int id { get; set; }
 	public long unit_id { get; set; }
 	public int is_lock { get; set; }
+	public int slot { get; set; }
 }
 
 // A V-part (arena part) the player owns, at level lv (1 to 15), on the unit card unit_id (0: on none);
@@ -681,6 +682,17 @@ public static class Units
 			Dictionary<string, object> cards = GameCalls.Ok();
 			cards["list"] = player.cards.Select(card => (object)Card(player, card)).ToArray();
 			return cards;
+		case "game/InventoryPartsList.do":
+			// GameInventoryPartsListResponse: the player's parts, each with the unit it is on
+			Dictionary<string, object> partsList = GameCalls.Ok();
+			partsList["list"] = player.parts.Select(part => (object)new Dictionary<string, object>
+			{
+				{ "uniq_id", part.uniq_id }, { "id", part.id }, { "unit_id", part.unit_id },
+				{ "unit_bid", player.cards.Where(card => card.uniq_id == part.unit_id).Select(card => card.bid).FirstOrDefault() }, { "is_lock", part.is_lock },
+			}).ToArray();
+			return partsList;
+		case "game/UnitSetPartsExec.do":
+			return SetParts(player, form, players);
 		}
 		return null;
 	}
@@ -879,6 +891,9 @@ public static class Units
 			{ "p_chip_uid", chip != null ? chip.u_id : 0 },
 			{ "p_chip_bid", chip != null ? chip.b_id : 0 },
 			{ "chip", chip != null ? PilotChip(player, chip) : new Dictionary<string, object>() },
+			{ "p1_uid", PartsIn(player, card, 1, "uid") }, { "p1_bid", PartsIn(player, card, 1, "bid") },
+			{ "p2_uid", PartsIn(player, card, 2, "uid") }, { "p2_bid", PartsIn(player, card, 2, "bid") },
+			{ "p3_uid", PartsIn(player, card, 3, "uid") }, { "p3_bid", PartsIn(player, card, 3, "bid") },
 		};
 	}
 
@@ -980,5 +995,48 @@ public static class Units
 				.Select(k => (object)new Dictionary<string, object> { { "s_type", figures["s" + k + "_type"] }, { "s_val", figures["s" + k + "_val"] } }).ToArray() },
 			{ "set_lv", BaseData.Int(row, "set_lv") },
 		};
+	}
+
+	// The uniq id ("uid") or base id ("bid") of the part in a unit card's parts slot (0: none).
+	private static long PartsIn(Player player, OwnedCard card, int slot, string what)
+	{
+		OwnedParts part = player.parts.FirstOrDefault(p => p.unit_id == card.uniq_id && p.slot == slot);
+		return part == null ? 0 : what == "uid" ? part.uniq_id : part.id;
+	}
+
+	// GameUnitSetPartsExecResponse: puts the part parts_uid (0: none) in the unit card unit_uid's
+	// parts slot (1 to 3), taking it off the unit or slot it was in and freeing the part that was in
+	// the slot; refused when the unit's parts would cost more than its unit row's slot.
+	private static Dictionary<string, object> SetParts(Player player, Dictionary<string, string> form, Players players)
+	{
+		long unitUid, partsUid;
+		long.TryParse(GameCalls.Field(form, "unit_uid"), out unitUid);
+		long.TryParse(GameCalls.Field(form, "parts_uid"), out partsUid);
+		int slot = GameCalls.Number(form, "slot");
+		OwnedCard card = player.cards.FirstOrDefault(c => c.uniq_id == unitUid && c.type == CardTypeUnit);
+		OwnedParts part = player.parts.FirstOrDefault(p => p.uniq_id == partsUid);
+		if (card == null || slot < 1 || slot > 3 || (partsUid != 0 && part == null))
+		{
+			return GameCalls.Error("no such unit, slot or parts");
+		}
+		OwnedParts before = player.parts.FirstOrDefault(p => p.unit_id == unitUid && p.slot == slot);
+		int cost = player.parts.Where(p => p.unit_id == unitUid && p != before && p != part).Sum(p => BaseData.Int(Row("parts", "id", p.id), "slot"))
+			+ (part != null ? BaseData.Int(Row("parts", "id", part.id), "slot") : 0);
+		if (cost > BaseData.Int(Row("unit", "id", card.bid), "slot"))
+		{
+			return GameCalls.Error("the parts cost too much");
+		}
+		if (before != null)
+		{
+			before.unit_id = 0;
+			before.slot = 0;
+		}
+		if (part != null)
+		{
+			part.unit_id = unitUid;
+			part.slot = slot;
+		}
+		players.Save();
+		return GameCalls.Ok();
 	}
 }
