@@ -78,7 +78,7 @@ public class TradersTests
 			Assert.Contains("window_trade_parts_obtain", shows[2]);
 			Assert.Contains("m_txt_num_label label=\"7\"", shows[2]);
 			Assert.Matches("\"101\": 7,", run.Saved);
-			Assert.Matches("\"id\": 3000003,\\s*\"unit_id\": 0,\\s*\"is_lock\": 0\\s*\\},\\s*\\{\\s*\"uniq_id\": \\d+,\\s*\"id\": 3000001", run.Saved);
+			Assert.Matches("\"id\": 3000003,\\s*\"unit_id\": 0,\\s*\"is_lock\": 0,\\s*\"slot\": 0\\s*\\},\\s*\\{\\s*\"uniq_id\": \\d+,\\s*\"id\": 3000001", run.Saved);
 		}
 	}
 
