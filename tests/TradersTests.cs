@@ -78,7 +78,7 @@ public class TradersTests
 			Assert.Contains("window_trade_parts_obtain", shows[2]);
 			Assert.Contains("m_txt_num_label label=\"7\"", shows[2]);
 			Assert.Matches("\"101\": 7,", run.Saved);
-			Assert.Matches("\"id\": 3000003,\\s*\"unit_id\": 0,\\s*\"is_lock\": 0\\s*\\},\\s*\\{\\s*\"uniq_id\": \\d+,\\s*\"id\": 3000001", run.Saved);
+			Assert.Matches("\"id\": 3000003,\\s*\"unit_id\": 0,\\s*\"is_lock\": 0,\\s*\"slot\": 0\\s*\\},\\s*\\{\\s*\"uniq_id\": \\d+,\\s*\"id\": 3000001", run.Saved);
 		}
 	}
 
@@ -135,6 +135,61 @@ public class TradersTests
 			Assert.Matches("\"33\": 0", run.Saved);
 			Assert.Matches("\"301\": 1", run.Saved);
 			Assert.Matches("\"uniq_id\": 1001,\\s*\"type\": 0,\\s*\"bid\": 10000003", run.Saved);
+		}
+	}
+
+	// The matrix trader's V-parts button lists the day's V-part offers for materials (one the
+	// materials can't pay in red; its confirmation shows the game's shortage message and its OK does
+	// nothing); trading an Attack Core for 4 of material A and 1 of B opens the window of the V-part
+	// got, and the saved player has it at level 1 and the offer traded.
+	[Fact]
+	public void TraderTradesMaterialsForVParts()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string t = GameRun.Root + "/panel_trade_list";
+			string grid = t + "/m_panel_v_parts_view/m_scroll_vparts_obtain_list/m_Grid";
+			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnChipTrade;wait 2;"
+				+ "tap " + Exchange + "/m_btnMTrader;wait 15;tap " + t + "/m_panel_bigbtn_view/m_BigBtnVParts;wait 10;show;"
+				+ "tap " + grid + "/0001/btnTrade;wait 5;show;tap " + t + "/m_panel_v_parts_confirm_view/m_btnOK;wait 3;tap " + t + "/m_panel_v_parts_confirm_view/m_btnCancel;wait 5;"
+				+ "tap " + grid + "/0000/btnTrade;wait 5;tap " + t + "/m_panel_v_parts_confirm_view/m_btnOK;wait 10;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Matches("txtVPartsName label=\"Attack Core\"\\s+txtSubEffectNum label=\"0\"(\\s+\\S+)*?\\s+m_txt_RequireMat1 label=\"4\"", shows[0]);
+			Assert.Contains("txtVPartsName label=\"Guard Core\"", shows[0]);
+			Assert.Contains("m_txt_RequireMat3 label=\"[FF0000]8[-]\"", shows[0]);
+			Assert.Contains("txtLackMaterial label=\"TRADER_PANEL_VPARTS_CONFIRM_TXT_HELP_INSUFFICIENT_MATERIAL\"", shows[1]);
+			Assert.Contains("tap: nothing at " + t + "/m_panel_v_parts_confirm_view/m_btnOK", s);
+			Assert.Contains("window_trade_vparts_obtain", shows[2]);
+			Assert.Contains("m_txt_num_label label=\"6\"", shows[2]);
+			Assert.Matches("\"101\": 6,\\s*\"102\": 5,", run.Saved);
+			Assert.Matches("\"uniq_id\": 1001,\\s*\"id\": 5000001,\\s*\"lv\": 1", run.Saved);
+			Assert.Matches("\"vparts_traded\": \\[\\s*2\\s*\\]", run.Saved);
+		}
+	}
+
+	// The matrix trader's ship button lists the ships to obtain for materials (the Cruiser, whose
+	// material D the player lacks); on the upgrade tab the player's own ship at level 1 is raised to
+	// 2 for 2, 2 and 1 of materials A to C, and the list then shows it at level 2 with its next
+	// step's materials; the Cruiser's detail shows the game's shortage message.
+	[Fact]
+	public void TraderTradesMaterialsForAShipLevel()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string t = GameRun.Root + "/panel_trade_list/m_panel_ship_view";
+			string detail = GameRun.Root + "/panel_unit_card_detail_ship";
+			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnChipTrade;wait 2;"
+				+ "tap " + Exchange + "/m_btnMTrader;wait 15;tap " + GameRun.Root + "/panel_trade_list/m_panel_bigbtn_view/m_BigBtnShip;wait 10;show;"
+				+ "tap " + t + "/m_btnTabEnforce;wait 5;tap " + t + "/m_scroll_ship_trade/m_Grid/0000/m_btnTrade;wait 5;tap " + detail + "/m_btn_yes_normal;wait 12;tap " + detail + "/m_btn_no_normal;wait 5;show;"
+				+ "tap " + t + "/m_btnTabObtain;wait 5;tap " + t + "/m_scroll_ship_trade/m_Grid/0000/m_btnTrade;wait 5;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("m_txt_Ship label=\"Cruiser\"", shows[0]);
+			Assert.Contains("m_txt_RequireMat4 label=\"[FF0000]1[-]\"", shows[0]);
+			Assert.Matches("m_txt_Lv label=\"Lv.2\"\\s+m_txt_Ship label=\"Ship\"", shows[1]);
+			Assert.Contains("m_txt_RequireMat1 label=\"4\"", shows[1]);
+			Assert.Contains("m_trade_txt_HelpText label=\"TRADER_PANEL_PARTS_CONFIRM_TXT_HELP_INSUFFICIENT_MATERIAL\"", shows[2]);
+			Assert.Matches("\"101\": 8,\\s*\"102\": 4,\\s*\"103\": 2,", run.Saved);
+			Assert.Matches("\"ship_levels\": \\{\\s*\"40000001\": 2", run.Saved);
 		}
 	}
 }
