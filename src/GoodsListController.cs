@@ -92,7 +92,7 @@ public class GoodsListController : MonoBehaviour
 				if (CheckCp(shopData.price, shopData.is_buy == 1)) {
 					// 通信中に次購入できないようにフラグ設定
 					BackLock = true;
-					SystemFunction.DisableEvents(view.gameObject);
+					SystemFunction.DisableEvents(view.gameObject, true);
 					datamodel.RequestShopPurchase(data.id, 1, (bool success, int id) => {
 						// リクエスト戻り
 						BackLock = false;
@@ -137,7 +137,7 @@ public class GoodsListController : MonoBehaviour
 					if ( ( shopData.is_buy == 1 ? UserInfo.Inst.CpAccounting : UserInfo.Inst.Cp ) >= needCP ) {
 						// 通信中に次購入できないようにフラグ設定
 						BackLock = true;
-						SystemFunction.DisableEvents(view.gameObject);
+						SystemFunction.DisableEvents(view.gameObject, true);
 						datamodel.RequestShopPurchase(id, num, (bool success, int _id) => {
 							// リクエスト戻り
 							BackLock = false;
@@ -468,7 +468,7 @@ public class GoodsListController : MonoBehaviour
 	{
 		// 通信中に次購入できないようにフラグ設定
 		BackLock = true;
-		SystemFunction.DisableEvents(view.gameObject);
+		SystemFunction.DisableEvents(view.gameObject, true);
 		// リクエスト送信
 		datamodel.RequestShopPurchase(shopData.id, num, (bool success, int id) => {
 			// リクエスト戻り
@@ -518,7 +518,7 @@ public class GoodsListController : MonoBehaviour
 		Heaven.ToolLog.SetLogAction(100003); // 特商法　表示
 		WebViewWin.Open(Localization.Get("PURCHASE_CP_LIST_SPECIFIED_COMMERCIAL_TRANSACTION_ACT"),
 		                NetworkContext.transactionWebURL, () => {
-			SystemFunction.DisableEvents(view.gameObject);
+			SystemFunction.DisableEvents(view.gameObject, true);
 		}, () => {
 			SystemFunction.EnableEvents(view.gameObject);
 		});
@@ -530,7 +530,7 @@ public class GoodsListController : MonoBehaviour
 	/// <param name="btnObj">Button object.</param>
 	void BuyCpBtnEvent(GameObject btnObj) {
 		Heaven.ToolLog.SetLogAction(100002); // CP購入画面　表示
-		SystemFunction.DisableEvents(view.gameObject);
+		SystemFunction.DisableEvents(view.gameObject, true);
 		var script = SceneManager.LoadAdditive("purchase_cp").GetComponent<PurchaseCpMain>();
 		// The label is set to the returned total minus the stored free amount. CPFree is not
 		// refreshed here.

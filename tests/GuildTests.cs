@@ -105,8 +105,8 @@ public class GuildTests
 			Assert.Contains("labelMasterName label=\"Player1\"", joined);
 			Assert.Equal(3, Saved(run, "guilds")[0].GetProperty("members").GetProperty("2").GetInt32());
 
-			string edited = run.Play(GameRun.Login + Guild + "tap " + Bottom + "memberListBtn;wait 3;show;tap " + Requests + "closeBtn;wait 3;"
-				+ "tap " + Bottom + "profileBtn;wait 10;type " + Profile + "inputComment We fly at dusk;tap " + Profile + "policyActionBtn;wait 3;"
+			string edited = run.Play(GameRun.Login + Guild + "tap " + Bottom + "memberListBtnRoot/memberListBtn;wait 3;show;tap " + Requests + "closeBtn;wait 3;"
+				+ "tap " + Bottom + "profileBtnRoot/profileBtn;wait 10;type " + Profile + "inputComment We fly at dusk;tap " + Profile + "policyActionBtn;wait 3;"
 				+ "tap " + R + "/panel_num_select_guild/scrollList/centerChild/002;wait 2;tap " + R + "/panel_num_select_guild/okBtn;wait 3;tap " + Profile + "decisionActionBtn;wait 10;show");
 			Assert.Contains("labelTitle label=\"GUILD_REQUEST_LIST_WIN_MEMBER_TITLE\"", edited);
 			Assert.Contains("labelName1 label=\"Player1\"", edited);
@@ -118,8 +118,8 @@ public class GuildTests
 			Assert.Equal(2, guild.GetProperty("policy").GetInt32());
 
 			// the member leaves from its own row's detail window, back to my page
-			string left = run.Play(GameRun.Login + Guild + "tap " + Bottom + "memberListBtn;wait 3;tap " + Requests + "listRoot/001/guildDetailActionBtn;wait 5;"
-				+ "tap " + R + "/panel_guild_intro_base/guildWithdrawalActionBtn;wait 2;show;" + Yes + "wait 15;show", "game2");
+			string left = run.Play(GameRun.Login + Guild + "tap " + Bottom + "memberListBtnRoot/memberListBtn;wait 3;tap " + Requests + "listRoot/001/guildDetailActionBtn;wait 5;"
+				+ "tap " + R + "/panel_guild_intro_base/guildWithdrawalActionRoot/guildWithdrawalActionBtn;wait 2;show;" + Yes + "wait 15;show", "game2");
 			Assert.Contains("m_caption label=\"GUILD_REQUEST_LEAVE_DIALOG_TITLE\"", left);
 			Assert.Contains("panel_my_page", left);
 			Assert.Equal(0, Player(run, "Player2").GetProperty("guild_id").GetInt32());
@@ -135,7 +135,7 @@ public class GuildTests
 			run.Play(MyPage + Guild + CreateGuild("Blue Wolves", false));
 			run.Play(MyPage + Guild + "tap " + R + "/panel_guild_introduction/searchActionBtn;wait 10;type " + Search + "labelGuildName blue;tap " + Search + "decisionActionBtn;wait 8;"
 				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinActionBtn;wait 2;" + Yes + "wait 15", "game2");
-			string s = run.Play(GameRun.Login + Guild + "tap " + Bottom + "hangerBtn;wait 15;show");
+			string s = run.Play(GameRun.Login + Guild + "tap " + Bottom + "hangerBtnRoot/hangerBtn;wait 15;show");
 			Assert.Contains("title label=\"GUILD_PVP_TOP_BAR_TITLE\"", s);
 			Assert.Contains("name label=\"Player2\"", s);
 			Assert.DoesNotContain("name label=\"Player1\"", s);
@@ -154,7 +154,7 @@ public class GuildTests
 				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinActionBtn;wait 2;" + Yes + "wait 15", "game2");
 			// the defense formation, saved without a guardian after the game's question, back to the
 			// battle menu; then an opponent's formation and its battle button
-			string s = run.Play(GameRun.Login + Guild + "tap " + Bottom + "hangerBtn;wait 15;tap " + Menu + "defSettingBtn;wait 20;show;tap " + Formation + "btnSaveFormation;wait 5;"
+			string s = run.Play(GameRun.Login + Guild + "tap " + Bottom + "hangerBtnRoot/hangerBtn;wait 15;tap " + Menu + "defSettingBtn;wait 20;show;tap " + Formation + "btnSaveFormation;wait 5;"
 				+ "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_blue(Clone);wait 5;show;" + Ok + "wait 15;"
 				+ "tap " + Menu + "panel/m_Grid/0000/clickBtn;wait 20;show;tap " + Formation + "m_btn_battle_arena;wait 20;show");
 			string[] shows = s.Split("static_manager");
@@ -181,10 +181,10 @@ public class GuildTests
 			run.Play(MyPage + Guild + "tap " + R + "/panel_guild_introduction/searchActionBtn;wait 10;type " + Search + "labelGuildName blue;tap " + Search + "decisionActionBtn;wait 8;"
 				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinActionBtn;wait 2;" + Yes + "wait 15", "game2");
 			// the master makes Player2 a sub master (the role dialog's right button), then expels it
-			string s = run.Play(GameRun.Login + Guild + "tap " + Bottom + "memberListBtn;wait 3;tap " + Requests + "listRoot/001/guildDetailActionBtn;wait 5;"
-				+ "tap " + Detail + "guildRoleActionBtn;wait 3;tap " + Dialog + "/buttonRightLocator/common_button_blue(Clone);wait 5;show;"
+			string s = run.Play(GameRun.Login + Guild + "tap " + Bottom + "memberListBtnRoot/memberListBtn;wait 3;tap " + Requests + "listRoot/001/guildDetailActionBtn;wait 5;"
+				+ "tap " + Detail + "guildRoleActionRoot/guildRoleActionBtn;wait 3;tap " + Dialog + "/buttonRightLocator/common_button_blue(Clone);wait 5;show;"
 				+ "tap " + Dialog + "0/buttonCenterLocator/common_button_green(Clone);wait 3;show;"
-				+ "tap " + Requests + "listRoot/001/guildDetailActionBtn;wait 5;tap " + Detail + "guildWithdrawalActionBtn;wait 3;" + Yes + "wait 5;show");
+				+ "tap " + Requests + "listRoot/001/guildDetailActionBtn;wait 5;tap " + Detail + "guildWithdrawalActionRoot/guildWithdrawalActionBtn;wait 3;" + Yes + "wait 5;show");
 			string[] shows = s.Split("static_manager");
 			Assert.Contains("m_message label=\"GUILD_REQUEST_ROLE_CHANGE_SUCCESS_SUB_MASTER_MESSAGE\"", shows[1]);
 			Assert.Contains("labelAuthority label=\"GUILD_MEMBER_AUTHORITY_SUB_MASTER\"", shows[2]);
