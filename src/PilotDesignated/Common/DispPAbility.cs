@@ -7,8 +7,8 @@ namespace Common
 {
 	/// <summary>
 	/// One pilot ability slot: the ability's icon, name, rank and cost, a badge, and a button that
-	/// opens the ability's level-up detail (AbilityDetail.Manager). dispTreeStatus holds the slot's
-	/// on/off button on the ability tree.
+	/// opens the ability's detail to learn it or raise its rank (AbilityDetail.Manager).
+	/// dispTreeStatus holds the slot's on/off button on the ability tree.
 	/// </summary>
 	[Serializable]
 	public class DispPAbility
@@ -80,8 +80,15 @@ namespace Common
 			if (badge != null) badge.SetActive(isBadge_);
 			if (btn != null)
 			{
+				// An ability not learned yet (rank 0) opens the detail to learn it, a learned one the
+				// detail to raise its rank.
 				btn.onClick = delegate(GameObject go)
 				{
+					if (SkillInfo.rank == 0)
+					{
+						PilotDesignated.AbilityDetail.Manager.SetupPAbilityGet(SkillInfo, onFinishedExecution_);
+						return;
+					}
 					PilotDesignated.AbilityDetail.Manager.SetupPAbilityLvUP(SkillInfo, onFinishedExecution_);
 				};
 			}
