@@ -117,9 +117,15 @@ public class GuildTests
 			Assert.Equal("We fly at dusk", guild.GetProperty("comment").GetString());
 			Assert.Equal(2, guild.GetProperty("policy").GetInt32());
 
-			// the member leaves from its own row's detail window, back to my page
-			string left = run.Play(GameRun.Login + Guild + "tap " + Bottom + "memberListBtnRoot/memberListBtn;wait 3;tap " + Requests + "listRoot/001/guildDetailActionBtn;wait 5;"
-				+ "tap " + R + "/panel_guild_intro_base/guildWithdrawalActionRoot/guildWithdrawalActionBtn;wait 2;show;" + Yes + "wait 15;show", "game2");
+			// the member's menu hides the profile edit, the master's row its leave button (the roots the
+			// game hides take their buttons away); the member leaves from its own row's detail window,
+			// back to my page
+			string leave = R + "/panel_guild_intro_base/guildWithdrawalActionRoot/guildWithdrawalActionBtn";
+			string left = run.Play(GameRun.Login + Guild + "tap " + Bottom + "profileBtnRoot/profileBtn;wait 3;tap " + Bottom + "memberListBtnRoot/memberListBtn;wait 3;"
+				+ "tap " + Requests + "listRoot/000/guildDetailActionBtn;wait 5;tap " + leave + ";wait 2;tap " + R + "/panel_guild_intro_base/closeBtn;wait 5;"
+				+ "tap " + Requests + "listRoot/001/guildDetailActionBtn;wait 5;tap " + leave + ";wait 2;show;" + Yes + "wait 15;show", "game2");
+			Assert.Contains("tap: nothing at " + Bottom + "profileBtnRoot/profileBtn", left);
+			Assert.Contains("tap: nothing at " + leave, left);
 			Assert.Contains("m_caption label=\"GUILD_REQUEST_LEAVE_DIALOG_TITLE\"", left);
 			Assert.Contains("panel_my_page", left);
 			Assert.Equal(0, Player(run, "Player2").GetProperty("guild_id").GetInt32());

@@ -166,4 +166,45 @@ public class ItemsTests
 			Assert.Matches("\"1\": 4,", run.Saved);
 		}
 	}
+
+	// The buttons the game switches off while nothing is chosen take no tap: the present box's
+	// select button and the sale list's decision button (no PresentRecv, no SellCard); a card
+	// chosen switches the decision button on, and it shows what the sale brings.
+	[Fact]
+	public void ButtonsSwitchedOffTakeNoTap()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/presentboxBtn;wait 10;tap " + Box + "/selectBtn;wait 5;"
+				+ "tap " + Box + "/topMenuParent/panel_top_bar(Clone)/btn_mypage;wait 30;" + UnitMenu + "m_btnSell;wait 10;tap " + List + "/decisionBtn;wait 5;show;"
+				+ "tap " + List + "/anc_center/null_move_trans/null_list/unit_card_list/scr_main/UIgrid/0000/card_pool_0/cardPrefab(Clone)/tex_icon;wait 2;tap " + List + "/decisionBtn;wait 5;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("tap: nothing at " + Box + "/selectBtn", shows[0]);
+			Assert.Contains("tap: nothing at " + List + "/decisionBtn", shows[0]);
+			Assert.DoesNotContain("panel_sell_pop", shows[0]);
+			Assert.Contains("sellValue label=\"[00ff00]+3000[-]\"", shows[1]);
+			Assert.Contains("\"10\": 50000", run.Saved);
+			Assert.Contains("\"present_history\": []", run.Saved);
+		}
+	}
+
+	// The goods list hides the remaining count of goods without a limit (only the limited row
+	// shows one), and after a purchase the game gives the rows their taps back: the bought row
+	// opens its number window again.
+	[Fact]
+	public void GoodsListHidesUnlimitedCountsAndTakesTheBoughtRowAgain()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string goods = GameRun.Root + "/panel_goods_list/panel/m_Grid/0002/onClickBtn";
+			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 5;tap " + GameRun.Root + "/panel_launcher/m_btnShop;wait 10;show;"
+				+ "tap " + goods + ";wait 3;tap " + GameRun.Root + "/panel_num_select/okBtn;wait 8;tap " + Ok + ";wait 3;tap " + goods + ";wait 3;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(shows[0], "remainingNum label="));
+			Assert.Contains("remainingNumObj\n                remainingNum label=\"3\"", shows[0]);
+			Assert.DoesNotContain("tap: nothing", shows[1]);
+			Assert.Contains("panel_num_select", shows[1]);
+			Assert.Contains("remainingNum label=\"2\"", shows[1]);
+		}
+	}
 }
