@@ -27,6 +27,11 @@ public class VPartsReinforceMain : SingletonBase<VPartsReinforceMain>
 	private bool isEnded = false;
 
 	/// <summary>
+	/// The part's last estimate: the success rate of the reinforcement it shows.
+	/// </summary>
+	private GameArenaPartsStrengthSelectResponse estimate;
+
+	/// <summary>
 	/// Opens the scene for parts. onEnd runs when the window closes; onLeave when the scene is
 	/// taken away by a change of screen before that.
 	/// </summary>
@@ -54,10 +59,15 @@ public class VPartsReinforceMain : SingletonBase<VPartsReinforceMain>
 			{
 				ExitScene();
 			}
+			else if (action == VPartsReinforceView.ACTION.CLICK_REINFORCE)
+			{
+				Reinforce();
+			}
 		};
 		// the estimate (ArenaPartsStrengthSelect) gives the cost, success rate and next figures
 		new VPartsSelectEnhanceLevel.VPartsEnhanceConecter().RequestStrengthSelect(ReinforceParts.uniq_id, (estimate) =>
 		{
+			this.estimate = estimate;
 			view.Init(ReinforceParts, estimate, false);
 		});
 		view.Open();
@@ -71,6 +81,47 @@ public class VPartsReinforceMain : SingletonBase<VPartsReinforceMain>
 	{
 		yield return null;
 		view.SetEnable(true);
+	}
+
+	/// <summary>
+	/// The view's reinforce button: one level for money (ArenaPartsStrengthExec to the next level),
+	/// its success or failure played by the view with the figures after it, then the part's next
+	/// estimate drawn and the view given back to the player's taps.
+	/// </summary>
+	private void Reinforce()
+	{
+		view.SetEnable(false);
+		VPartsSelectEnhanceLevel.VPartsEnhanceConecter connecter = new VPartsSelectEnhanceLevel.VPartsEnhanceConecter();
+		connecter.RequestConnect(ReinforceParts.uniq_id, ReinforceParts.lv + 1, (err, unit, steps) =>
+		{
+			connecter.RequestStrengthSelect(ReinforceParts.uniq_id, (next) =>
+			{
+				bool success = steps != null && steps.Length > 0 && steps[0].flg == 1;
+				if (success)
+				{
+					ReinforceParts.lv = steps[0].lv;
+				}
+				if (OnExecReinforce != null)
+				{
+					OnExecReinforce(success, unit);
+				}
+				int prob = estimate != null ? estimate.prob : 0;
+				estimate = next;
+				view.PlayResult(success, prob, -1, ReinforceParts.lv >= 15, (result) =>
+				{
+					if (result == VPartsReinforceView.PLAY_RESULT.SHOW_RESULT)
+					{
+						view.DrawVPartsInfoMainUp(ReinforceParts, next, -1, success);
+						return;
+					}
+					view.Init(ReinforceParts, next, true);
+					StartCoroutine(WaitTap());
+				}, (result) =>
+				{
+					view.DrawVPartsInfoSubUp(ReinforceParts, next, -1, success);
+				});
+			});
+		});
 	}
 
 	private void ExitScene()
