@@ -469,6 +469,8 @@ public static class QuestBattle
 			return qid == 0 || player.played_quests.Contains(qid) || player.cleared_quests.Contains(qid) ? GameCalls.Ok() : GameCalls.Error("quest not sortied");
 		case "game/QuestResult.do":
 			return Result(player, form, players);
+		case "game/UserContinue.do":
+			return Continue(player, GameCalls.Number(form, "type"), players);
 		}
 		return null;
 	}
@@ -587,5 +589,30 @@ public static class QuestBattle
 		{
 			player.cp_free += num;
 		}
+	}
+
+	// What a lost battle's continue costs (ContinueSelectWin shows one used).
+	public const int ContinueCp = 1;
+
+	// GameUserContinueResponse: a lost battle's continue (type 0 cp; 1 a revive item, which the
+	// stand-in's items have none of) takes its cp from the saved player, free cp first, and answers
+	// the cp left (cnt); a player without the cp is refused.
+	private static Dictionary<string, object> Continue(Player player, int type, Players players)
+	{
+		if (type != 0)
+		{
+			return GameCalls.Refusal("no revive item");
+		}
+		if (player.cp_free + player.cp_buy < ContinueCp)
+		{
+			return GameCalls.Refusal("not enough cp");
+		}
+		int free = Math.Min(player.cp_free, ContinueCp);
+		player.cp_free -= free;
+		player.cp_buy -= ContinueCp - free;
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["cnt"] = player.cp_free + player.cp_buy;
+		return reply;
 	}
 }
