@@ -11,7 +11,7 @@ public static class Quests
 {
 	// The story quests of the tutorial (TutorialManager's quest ids): a player past the tutorial has
 	// cleared them and the quest list leaves them out, as the game does with its master rows.
-	private static readonly int[] TutorialQuests = { 15100001, 15100002, 15100003 };
+	internal static readonly int[] TutorialQuests = { 15100001, 15100002, 15100003 };
 
 	// The ranks at which the sortie dialog's other menus open (the game's TutorialSealedManager
 	// ranks in MyPage.Sally.Manager): multi 5, arena 11, conquest 12.

@@ -19,6 +19,8 @@ public static class Story
 			return QuestPlayBattleNone(player, GameCalls.Number(form, "quest_id"), players);
 		case "game/QuestUnitList.do":
 			return QuestUnitList(player, GameCalls.Number(form, "uid"), players);
+		case "game/MenuAlbumSenarioPlay.do":
+			return AlbumPlay(player, GameCalls.Number(form, "qid"));
 		}
 		return null;
 	}
@@ -98,6 +100,46 @@ public static class Story
 		reply["is_new_p"] = 0;
 		reply["touha_pt_reward"] = new object[0];
 		reply["drama"] = new object[] { new Dictionary<string, object> { { "id", qid }, { "timing", 0 }, { "story", File.ReadAllText(file) } } };
+		return reply;
+	}
+
+	// GameMenuAlbumSenarioPlayResponse: the drama of a story quest in the player's album (the
+	// tutorial's quests and the story quests cleared, as game/MenuAlbumSenario.do lists them): its
+	// own script (dramas/<quest id>.txt) where it has one, else a narration of the quest's name and
+	// its episode's story, on the episode's background (its quest_story row).
+	// An event scenario of the album (a quest_scenario row's id) plays its script,
+	// dramas/scenario_<group>_<seq>.txt.
+	private static Dictionary<string, object> AlbumPlay(Player player, int qid)
+	{
+		JsonElement scenario = BaseData.Table("quest_scenario").FirstOrDefault(r => BaseData.Int(r, "id") == qid);
+		if (scenario.ValueKind == JsonValueKind.Object)
+		{
+			return Drama(qid, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "dramas", "scenario_" + BaseData.Int(scenario, "group") + "_" + BaseData.Int(scenario, "seq") + ".txt")));
+		}
+		JsonElement? quest = Quests.Quest(qid);
+		if (!quest.HasValue || BaseData.Int(quest.Value, "type") != 1 || !(Quests.TutorialQuests.Contains(qid) || player.cleared_quests.Contains(qid)))
+		{
+			return GameCalls.Error("This quest is not in the album.");
+		}
+		string file = Path.Combine(AppContext.BaseDirectory, "dramas", qid + ".txt");
+		string script;
+		if (File.Exists(file))
+		{
+			script = File.ReadAllText(file);
+		}
+		else
+		{
+			JsonElement story = BaseData.Table("quest_story").First(r => BaseData.Int(r, "id") == BaseData.Int(quest.Value, "story_id"));
+			script = "<CharacterData>\n<StoryChapterData=A1>\nbg,0," + BaseData.Int(story, "bg") + ",C,0\nnull,0," + quest.Value.GetProperty("name").GetString() + ",C,0\nnull,0," + story.GetProperty("story").GetString() + ",C,0\n<END>\n";
+		}
+		return Drama(qid, script);
+	}
+
+	// a reply of one drama, played at the start (timing 0)
+	private static Dictionary<string, object> Drama(int id, string script)
+	{
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["drama"] = new object[] { new Dictionary<string, object> { { "id", id }, { "timing", 0 }, { "story", script } } };
 		return reply;
 	}
 }
