@@ -126,6 +126,8 @@ public static class Events
 			return SeihaVsPlay(player, GameCalls.Number(form, "qid"), GameCalls.Number(form, "pt"), players);
 		case "game/QuestSeihaResult.do":
 			return SeihaResult(player, GameCalls.Number(form, "qid"), GameCalls.Number(form, "rslt") == 1, players);
+		case "game/RaidResult.do":
+			return RaidResult(player, Long(GameCalls.Field(form, "bid")), GameCalls.Number(form, "damage"), players);
 		}
 		return Gekitai.Call(call, player, form, players);
 	}
@@ -743,6 +745,30 @@ public static class Events
 		reply["raid_lv"] = 0;
 		reply["offer"] = new object[0];
 		reply["quest_unit"] = new object[0];
+		return reply;
+	}
+
+	// GameRaidResultResponse: the end of a raid battle that asks no help (a boss another found, or a
+	// battle given up): its damage saved as the player's on the boss (up to the hp it had left), and
+	// the boss as the list now shows it; the raid battle drops nothing
+	private static Dictionary<string, object> RaidResult(Player player, long bid, int damage, Players players)
+	{
+		var boss = Bosses(player).FirstOrDefault(b => b.id == bid);
+		if (bid == 0 || player.raid_playing != bid || damage < 0 || boss.id == 0)
+		{
+			return GameCalls.Refusal("no raid battle on this boss");
+		}
+		int left = boss.hp - boss.mine - boss.rivals.Sum();
+		player.raid_damage[bid] = (player.raid_damage.TryGetValue(bid, out int dealt) ? dealt : 0) + Math.Min(damage, Math.Max(0, left));
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["next_id_list"] = new int[0];
+		reply["drop"] = new object[0];
+		reply["raid_list"] = RaidList(player).Where(b => (long)b["boss_id"] == bid).ToList();
+		reply["offer"] = new object[0];
+		reply["gg_id"] = 0;
+		reply["raid_unit_id"] = 0;
+		reply["raid_lv"] = 0;
 		return reply;
 	}
 }

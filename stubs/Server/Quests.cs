@@ -92,6 +92,8 @@ public static class Quests
 			return MissionPrize(player, GameCalls.Number(form, "id"), players);
 		case "game/QuestPlay.do":
 			return QuestPlay(player, GameCalls.Number(form, "qid"), players);
+		case "game/UserMissionAllGetPrize.do":
+			return MissionAllPrize(player, GameCalls.Field(form, "ids"), GameCalls.Number(form, "type"), players);
 		}
 		return null;
 	}
@@ -424,7 +426,8 @@ public static class Quests
 		reply["n_b_num"] = list.Count(m => (int)m["mtype"] == 0 && (int)m["status"] == 1);
 		reply["e_b_num"] = 0;
 		reply["prtime"] = 0;
-		reply["limit"] = 0;
+		// how many reached missions one "receive all" takes: all of them
+		reply["limit"] = list.Count;
 		return reply;
 	}
 
@@ -451,6 +454,34 @@ public static class Quests
 		reply["pid"] = new int[0];
 		reply["psid"] = new int[0];
 		reply["pp"] = new object[0];
+		return reply;
+	}
+
+	// GameUserMissionAllGetPrizeResponse: the "receive all" of a mission tab (type: the missions'
+	// mtype): the rewards of the asked missions (ids) of that type that are reached and not received
+	// go to the saved player, as one by one; with none of them reached the answer is err 1 (expired),
+	// on which the game reloads the list.
+	private static Dictionary<string, object> MissionAllPrize(Player player, string ids, int type, Players players)
+	{
+		Today(player);
+		List<int> received = new List<int>();
+		foreach (string id in ids.Split(',', StringSplitOptions.RemoveEmptyEntries))
+		{
+			JsonElement row = BaseData.Table("mission").FirstOrDefault(m => BaseData.Int(m, "m_id").ToString() == id);
+			if (row.ValueKind == JsonValueKind.Object && BaseData.Int(row, "mtype") == type && (int)Mission(player, row)["status"] == 1)
+			{
+				player.missions_received.Add(BaseData.Int(row, "m_id"));
+				player.cp_free += BaseData.Int(row, "c_val") * 5;
+				received.Add(BaseData.Int(row, "m_id"));
+			}
+		}
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["err"] = received.Count > 0 ? 0 : 1;
+		reply["e_err"] = 0;
+		reply["id"] = received;
+		reply["pid"] = new int[0];
+		reply["psid"] = new int[0];
 		return reply;
 	}
 }
