@@ -94,6 +94,20 @@ public static class Quests
 			return QuestPlay(player, GameCalls.Number(form, "qid"), players);
 		case "game/UserMissionAllGetPrize.do":
 			return MissionAllPrize(player, GameCalls.Field(form, "ids"), GameCalls.Number(form, "type"), players);
+		case "game/MainPartySet.do":
+		{
+			// GameMainPartySetResponse: the party window's team star makes the party the main one
+			// (the one my page shows and the sorties take); a party without units is refused
+			int party = GameCalls.Number(form, "party");
+			OwnedParty chosen = player.parties.FirstOrDefault(p => p.id == party);
+			if (chosen == null || chosen.units.All(uid => uid == 0))
+			{
+				return GameCalls.Refusal("This team has no units.");
+			}
+			player.main_party = party;
+			players.Save();
+			return GameCalls.Ok();
+		}
 		}
 		return null;
 	}
