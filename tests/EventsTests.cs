@@ -288,4 +288,45 @@ public class EventsTests
 			Assert.Contains("textPt label=\"5400\"", s);
 		}
 	}
+
+	// A won domination area (the map's intro ended, Outpost's sortie won by the party alone): its result
+	// (QuestSeihaResult) saves the area as cleared with its exp, and the win's taps return to the map,
+	// where Outpost is cleared and Relay Base is the next open area.
+	[Fact]
+	public void AWonConquestAreaIsClearedAndOpensTheNext()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string map = R + "/panel_new_challenge_map/transBaseParent/", info = R + "/panel_new_challenge_quest_info/";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnConquest;wait 10;tap " + R + "/panel_story/btnNext;wait 3;tap " + map + "BasePoint_0;wait 5;tap " + info + "btnPlay;wait 15;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 150;"
+				+ "tap " + R + "/panel_result/resultPanelList_0;wait 5;show;tap " + R + "/panel_result/resultPanelList_3/okBtn;wait 10;show");
+			Assert.Contains("txtGetExp label=\"30\"", s);
+			string back = s.Substring(s.LastIndexOf("waited 10"));
+			Assert.Matches("BasePoint_0\\s+sprLockBase[^\\n]*\\s+objRoot_1", back);
+			Assert.Matches("BasePoint_1\\s+sprLockBase[^\\n]*\\s+objRoot_2", back);
+			Assert.Matches("\"cleared_quests\": \\[[^\\]]*15600001", run.Saved);
+			Assert.Contains("\"exp\": 1130", run.Saved);
+		}
+	}
+
+	// A lost raid battle on the boss a rival found asks no help: the continue window's give-up, its
+	// two confirmations and the game over send the result (RaidResult), which saves the battle's damage
+	// on the boss, and the raid list shows its hp less than the 6500 before.
+	[Fact]
+	public void AGivenUpRaidBattleSavesItsDamageOnTheBoss()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string dialog = R + "/dialog_panel/";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/btnRaid;wait 15;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0001;wait 10;tap " + R + "/panel_event_friend_window/btnL;wait 20;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 190;"
+				+ "tap " + dialog + "panel_continue_select/m_buttonLeftEvent;wait 5;tap " + dialog + "common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 5;tap " + dialog + "common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 5;tap " + R + "/panel_result/resultPanelList_6;wait 60;show");
+			System.Text.RegularExpressions.Match damage = System.Text.RegularExpressions.Regex.Match(run.Saved, "\"raid_damage\": \\{\\s*\"7000002\": (\\d+)");
+			Assert.True(damage.Success);
+			int left = 6500 - int.Parse(damage.Groups[1].Value);
+			Assert.True(left < 6500);
+			string back = s.Substring(s.LastIndexOf("waited 60"));
+			Assert.Contains("panel_mission_selection", back);
+			Assert.Contains("textBossHP label=\"" + left + "\"", back);
+		}
+	}
 }

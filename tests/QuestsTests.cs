@@ -117,4 +117,63 @@ public class QuestsTests
 			Assert.DoesNotContain("team_confirmation", s);
 		}
 	}
+
+	// A lost battle's continue (Ambush, its two strong enemies sink the party): the continue window
+	// shows the cp held and after the continue's one; the continue (UserContinue) takes it from the
+	// saved player and the battle goes on, the window gone and the party's gauges back.
+	[Fact]
+	public void ALostBattlesContinueTakesItsCpAndTheBattleGoesOn()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(MyPage + Sortie + "tap " + Episodes + "/0005;wait 3;tap " + Episodes + "/0005/null_common/null_list/sub_list/grid/0000;wait 20;tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;"
+				+ "tap " + Root + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 140;show;tap " + Root + "/dialog_panel/panel_continue_select/m_buttonRightEvent;wait 5;show");
+			string lost = s.Substring(s.LastIndexOf("waited 140"));
+			Assert.Contains("m_labelRight label=\"BATTLE_DEAD_BUTTON_CONTINUE\"", lost);
+			Assert.Contains("m_haveNum label=\"150\"", lost);
+			Assert.Contains("m_afterNum label=\"149\"", lost);
+			string after = s.Substring(s.LastIndexOf("waited 5"));
+			Assert.DoesNotContain("panel_continue_select", after);
+			Assert.Contains("status_gauge_player", after);
+			Assert.Contains("\"cp_free\": 149", run.Saved);
+		}
+	}
+
+	// The status missions' receive-all (the normal tab's button, shown while a mission is reached):
+	// the reached mission's reward window (UserMissionAllGetPrize: its 15 cp saved, the mission
+	// received), whose ok lists the missions again with the button gone.
+	[Fact]
+	public void StatusMissionsReceiveAllTakesTheReachedMissionsRewards()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string window = Root + "/panel_status_mission";
+			string s = run.Play(MyPage + "tap " + Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_mission;wait 8;tap " + window + "/normalData/tab;wait 3;tap " + window + "/allGetButton;wait 5;show;tap " + Root + "/panel_get_icon/m_BtnOK;wait 5;show");
+			int ok = s.LastIndexOf("waited 5"), all = s.LastIndexOf("waited 5", ok - 1);
+			Assert.Contains("titleLabel label=\"MISSION_STATUS_GET_ALL_REWARD_TITLE\"", s.Substring(all, ok - all));
+			Assert.Contains("number label=\"×15\"", s.Substring(all, ok - all));
+			Assert.DoesNotContain("allGetButton", s.Substring(ok));
+			Assert.Contains("barData label=\"5/6\"", s.Substring(ok));
+			Assert.Matches("\"missions_received\": \\[\\s*1001\\s*\\]", run.Saved);
+			Assert.Contains("\"cp_free\": 165", run.Saved);
+		}
+	}
+
+	// The party window's team change window (its change team button): a second team made with the
+	// Lancer and saved, then its star makes it the main team (MainPartySet), and my page shows it.
+	[Fact]
+	public void ATeamsStarMakesItTheMainTeamMyPageShows()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string launcher = "tap " + Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_main_button/btn_prepare;wait 3;tap " + Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare/btn_unit_normal_battle;wait 10;tap " + Root + "/panel_user_party_window/m_btnChangeTeam;wait 5;";
+			string party = Root + "/panel_user_party_window/script_group_transformer/null_postisions/";
+			string s = run.Play(MyPage + launcher + "tap " + Root + "/m_TeamSelectWindowPrefab/m_btn_teams_1;wait 5;tap " + party + "anc_center/holder_p_center/null_scroll_card_slot/scr_main/item_unit_main_01/null_info_common/btn_robo;wait 10;"
+				+ "tap " + Root + "/panel_belongs_list/anc_center/null_move_trans/null_list/unit_card_list/scr_main/UIgrid/0004/card_pool_4/cardPrefab(Clone)/tex_icon;wait 5;tap " + party + "anc_right/holder_p_right/null_battle_formation_parts/btn_decide;wait 10;"
+				+ launcher + "tap " + Root + "/m_TeamSelectWindowPrefab/m_btn_star_pos_1;wait 5;tap " + Root + "/m_TeamSelectWindowPrefab/m_btn_teams_1;wait 5;tap " + Root + "/panel_user_party_window/trans_controller/info_root/panel_top_bar(Clone)/btn_mypage;wait 30;show");
+			Assert.Contains("\"main_party\": 1,", run.Saved);
+			string myPage = s.Substring(s.LastIndexOf("waited 30"));
+			Assert.Contains("robotName label=\"Lancer\"", myPage);
+		}
+	}
 }

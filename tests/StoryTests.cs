@@ -66,4 +66,28 @@ public class StoryTests
 			Assert.Matches("\"cleared_quests\": \\[[^\\]]*15100000", run.Saved);
 		}
 	}
+
+	// The story album (the option list's story button): volume 1's chapters from chapter zero (the
+	// prologue), chapter 1's first quest (Outskirts, cleared) plays its drama (MenuAlbumSenarioPlay: a
+	// narration of the quest and its episode), and its skip returns to the chapter's quests.
+	[Fact]
+	public void TheStoryAlbumPlaysAClearedQuestsDrama()
+	{
+		using (GameRun run = new GameRun())
+		{
+			const string List = Root + "/panel_scenario_selection/scrollPanel/m_Grid";
+			string s = run.Play(GameRun.MyPage + "tap " + Root + "/panel_my_page/optionBtn;wait 10;tap " + Root + "/panel_story/btnNext;wait 3;tap " + Root + "/panel_option_list/StoryBtn;wait 8;tap " + List + "/0000/clickEvent;wait 3;tap " + List + "/0000/clickEvent;wait 3;show;"
+				+ "tap " + List + "/0001/clickEvent;wait 3;tap " + List + "/0000/clickEvent;wait 15;show;tap " + Root + "/panel_story/btnNext;wait 1;tap " + Root + "/panel_story/btnNext;wait 3;show;tap " + Root + "/panel_story/_btnSkip;wait 10;show");
+			string[] shows = s.Split("static_manager");
+			// volume 1: chapter zero, then chapter 1
+			Assert.Contains("messageLabel label=\"SCENARIO_SELECTION_TXT_CHAPTER_ZERO\"", shows[1]);
+			Assert.Contains("messageLabel label=\"SCENARIO_SELECTION_TXT_CHAPTER_FORMAT\"", shows[1]);
+			// the quest's drama on its episode's background, then its episode's story
+			Assert.Contains("_bgTex texture=EpisodeBG_001", shows[2]);
+			Assert.Contains("_dialogTxt label=\"　「Outskirts」", shows[2]);
+			Assert.Contains("Hold the city outskirts.", shows[3]);
+			Assert.DoesNotContain("panel_story", shows[4]);
+			Assert.Contains("title label=\"SCENARIO_SELECTION_SUBTITLE_EPISODE_SELECTION\"", shows[4]);
+		}
+	}
 }
