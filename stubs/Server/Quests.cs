@@ -11,7 +11,7 @@ public static class Quests
 {
 	// The story quests of the tutorial (TutorialManager's quest ids): a player past the tutorial has
 	// cleared them and the quest list leaves them out, as the game does with its master rows.
-	private static readonly int[] TutorialQuests = { 15100001, 15100002, 15100003 };
+	internal static readonly int[] TutorialQuests = { 15100001, 15100002, 15100003 };
 
 	// The ranks at which the sortie dialog's other menus open (the game's TutorialSealedManager
 	// ranks in MyPage.Sally.Manager): multi 5, arena 11, conquest 12.
@@ -92,6 +92,22 @@ public static class Quests
 			return MissionPrize(player, GameCalls.Number(form, "id"), players);
 		case "game/QuestPlay.do":
 			return QuestPlay(player, GameCalls.Number(form, "qid"), players);
+		case "game/UserMissionAllGetPrize.do":
+			return MissionAllPrize(player, GameCalls.Field(form, "ids"), GameCalls.Number(form, "type"), players);
+		case "game/MainPartySet.do":
+		{
+			// GameMainPartySetResponse: the party window's team star makes the party the main one
+			// (the one my page shows and the sorties take); a party without units is refused
+			int party = GameCalls.Number(form, "party");
+			OwnedParty chosen = player.parties.FirstOrDefault(p => p.id == party);
+			if (chosen == null || chosen.units.All(uid => uid == 0))
+			{
+				return GameCalls.Refusal("This team has no units.");
+			}
+			player.main_party = party;
+			players.Save();
+			return GameCalls.Ok();
+		}
 		}
 		return null;
 	}
@@ -424,7 +440,8 @@ public static class Quests
 		reply["n_b_num"] = list.Count(m => (int)m["mtype"] == 0 && (int)m["status"] == 1);
 		reply["e_b_num"] = 0;
 		reply["prtime"] = 0;
-		reply["limit"] = 0;
+		// how many reached missions one "receive all" takes: all of them
+		reply["limit"] = list.Count;
 		return reply;
 	}
 
@@ -453,6 +470,34 @@ public static class Quests
 		reply["pp"] = new object[0];
 		return reply;
 	}
+
+	// GameUserMissionAllGetPrizeResponse: the "receive all" of a mission tab (type: the missions'
+	// mtype): the rewards of the asked missions (ids) of that type that are reached and not received
+	// go to the saved player, as one by one; with none of them reached the answer is err 1 (expired),
+	// on which the game reloads the list.
+	private static Dictionary<string, object> MissionAllPrize(Player player, string ids, int type, Players players)
+	{
+		Today(player);
+		List<int> received = new List<int>();
+		foreach (string id in ids.Split(',', StringSplitOptions.RemoveEmptyEntries))
+		{
+			JsonElement row = BaseData.Table("mission").FirstOrDefault(m => BaseData.Int(m, "m_id").ToString() == id);
+			if (row.ValueKind == JsonValueKind.Object && BaseData.Int(row, "mtype") == type && (int)Mission(player, row)["status"] == 1)
+			{
+				player.missions_received.Add(BaseData.Int(row, "m_id"));
+				player.cp_free += BaseData.Int(row, "c_val") * 5;
+				received.Add(BaseData.Int(row, "m_id"));
+			}
+		}
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["err"] = received.Count > 0 ? 0 : 1;
+		reply["e_err"] = 0;
+		reply["id"] = received;
+		reply["pid"] = new int[0];
+		reply["psid"] = new int[0];
+		return reply;
+	}
 }
 
 // The battle's calls (BattleManager): the stamina a battle spends at its start, and the battle's end.
@@ -469,6 +514,8 @@ public static class QuestBattle
 			return qid == 0 || player.played_quests.Contains(qid) || player.cleared_quests.Contains(qid) ? GameCalls.Ok() : GameCalls.Error("quest not sortied");
 		case "game/QuestResult.do":
 			return Result(player, form, players);
+		case "game/UserContinue.do":
+			return Continue(player, GameCalls.Number(form, "type"), players);
 		}
 		return null;
 	}
@@ -587,5 +634,30 @@ public static class QuestBattle
 		{
 			player.cp_free += num;
 		}
+	}
+
+	// What a lost battle's continue costs (ContinueSelectWin shows one used).
+	public const int ContinueCp = 1;
+
+	// GameUserContinueResponse: a lost battle's continue (type 0 cp; 1 a revive item, which the
+	// stand-in's items have none of) takes its cp from the saved player, free cp first, and answers
+	// the cp left (cnt); a player without the cp is refused.
+	private static Dictionary<string, object> Continue(Player player, int type, Players players)
+	{
+		if (type != 0)
+		{
+			return GameCalls.Refusal("no revive item");
+		}
+		if (player.cp_free + player.cp_buy < ContinueCp)
+		{
+			return GameCalls.Refusal("not enough cp");
+		}
+		int free = Math.Min(player.cp_free, ContinueCp);
+		player.cp_free -= free;
+		player.cp_buy -= ContinueCp - free;
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["cnt"] = player.cp_free + player.cp_buy;
+		return reply;
 	}
 }
