@@ -194,4 +194,30 @@ public class ItemsTests
 			Assert.DoesNotContain("\"u_id\": 302,", run.Saved);
 		}
 	}
+
+	// The box's V-part present, whose kind is chosen when received: the select window's right button
+	// and the kinds the rows lack take no tap; an attack V-part with the HP effect chosen comes in its
+	// window of the V-part got, then the result, and the saved player has it with that effect.
+	[Fact]
+	public void PresentBoxReceivesAVPartOfTheChosenKind()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string v = GameRun.Root + "/panel_vparts_select";
+			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/presentboxBtn;wait 10;"
+				+ "tap " + Box + "/panel/m_Grid/0006/onClickBtn;wait 1;tap " + Box + "/selectBtn;wait 5;show;"
+				+ "tap " + v + "/btnRight;tap " + v + "/toggleAttr_1;tap " + v + "/toggleAttr_2;tap " + v + "/toggleEffect_1;wait 1;tap " + v + "/btnRight;wait 10;show;"
+				+ "tap " + GameRun.Root + "/panel_vparts_detail_pbox/btn_enforce;wait 5;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("txtTitle label=\"PRESENTBOX_VPARTS_SELECT_EFFECT_TITLE\"", shows[0]);
+			Assert.Contains("tap: nothing at " + v + "/btnRight", shows[1]);
+			Assert.Contains("tap: nothing at " + v + "/toggleAttr_1", shows[1]);
+			Assert.Contains("labelTitle label=\"PRESENTBOX_GET_ARENA_PARTS_TITLE\"", shows[1]);
+			Assert.Contains("txtVPartsName label=\"Attack Core\"", shows[1]);
+			Assert.Contains("m_message label=\"PRESENTBOX_RESULT_MESSAGE\"", shows[2]);
+			Assert.DoesNotContain("presentName label=\"PRESENTBOX_GET_ARENA_PARTS_NAME\"", shows[2]);
+			Assert.Matches("\"id\": 5000001,\\s*\"lv\": 1,\\s*\"unit_id\": 0,\\s*\"is_lock\": 0,\\s*\"m_type\": 4", run.Saved);
+			Assert.Matches("\"present_history\": \\[\\s*\\{\\s*\"uid\": 0,", run.Saved);
+		}
+	}
 }

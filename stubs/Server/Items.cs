@@ -116,6 +116,8 @@ public static class Items
 			return SellVParts(player, form, players);
 		case "game/SellPilotChip.do":
 			return SellPilotChips(player, form, players);
+		case "game/PresentRecvArenaParts.do":
+			return PresentRecvVParts(player, form, players);
 		}
 		return null;
 	}
@@ -171,7 +173,8 @@ public static class Items
 	public const int PrizeCp = 7;
 
 	// The presents a new player finds in its box: money, CP, stamina potions, materials, an event
-	// ticket and a unit card; the materials are to be received within a week, the ticket once received is to
+	// ticket, a unit card and a V-part whose kind is chosen when received (uid 0: the box lists it
+	// last); the materials are to be received within a week, the ticket once received is to
 	// be used within half a day (limit_sec).
 	public static List<Present> StartingPresents()
 	{
@@ -184,6 +187,7 @@ public static class Items
 			new Present { uid = 4, type = PrizeItem, pid = 101, num = 5, text = "Campaign bonus", r_time = week },
 			new Present { uid = 5, type = PrizeItem, pid = 10001, num = 1, text = "Event ticket, to be used within half a day", limit_sec = 12 * 3600 },
 			new Present { uid = 6, type = PrizeUnit, pid = 10000001, num = 1, text = "Campaign unit" },
+			new Present { uid = 0, type = PrizeVParts, pid = 5000003, num = 1, text = "Arena gift" },
 		};
 	}
 
@@ -255,6 +259,7 @@ public static class Items
 		}
 		List<long> notReceived = new List<long>();
 		List<int> newIds = new List<int>();
+		int errVParts = 0;
 		long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		foreach (Present present in player.presents.ToArray())
 		{
@@ -295,6 +300,8 @@ public static class Items
 			}
 			else
 			{
+				// a V-part whose kind is chosen when received comes only through PresentRecvArenaParts
+				errVParts = present.type == PrizeVParts ? 1 : errVParts;
 				notReceived.Add(present.uid);
 				continue;
 			}
@@ -311,7 +318,7 @@ public static class Items
 		reply["gg_id"] = 0;
 		reply["vparts"] = new object[0];
 		reply["err"] = 0;
-		reply["err_vparts"] = 0;
+		reply["err_vparts"] = errVParts;
 		return reply;
 	}
 
@@ -693,6 +700,61 @@ public static class Items
 			player.pilot_chips.Remove(chip);
 		}
 		return Sold(player, players, gold, 0);
+	}
+
+	// the prize type (GameDef.PRIZE_TYPE_*) of a V-part present
+	public const int PrizeVParts = 10;
+
+	// GamePresentRecvArenaPartsResponse: receives the V-part present p whose arena_parts row has no
+	// attribute as the row of the chosen attr at the same set level (the rows the select window
+	// offers, DataContext.ExistVPartsAttribute), at level 1 with the chosen main effect m_type (one
+	// of the arena_parts_main rows of the present row's equip and rarity); the present leaves the
+	// box for the history. A choice the rows don't have, or a full V-parts box, is refused.
+	private static Dictionary<string, object> PresentRecvVParts(Player player, Dictionary<string, string> form, Players players)
+	{
+		long uid;
+		long.TryParse(GameCalls.Field(form, "p"), out uid);
+		int attr = GameCalls.Number(form, "attr");
+		int mType = GameCalls.Number(form, "m_type");
+		Present present = (player.presents ?? new List<Present>()).Find(p => p.uid == uid && p.type == PrizeVParts);
+		JsonElement? box = present != null ? Row("arena_parts", present.pid) : null;
+		if (box == null || Int(box, "attr") != 0)
+		{
+			return GameCalls.Refusal("no such V-part present");
+		}
+		JsonElement[] rows = BaseData.Table("arena_parts").Where(r => Int(r, "attr") == attr && attr != 0 && Int(r, "set_lv") == Int(box, "set_lv")).ToArray();
+		bool effect = BaseData.Table("arena_parts_main").Any(r => Int(r, "equip") == Int(box, "equip") && Int(r, "rarity") == Int(box, "rarity") && Int(r, "main_type") == mType);
+		if (rows.Length == 0 || !effect)
+		{
+			return GameCalls.Refusal("no such V-part kind");
+		}
+		if (player.vparts.Count + present.num > Units.VPartsMax)
+		{
+			return GameCalls.Refusal("V-parts box full");
+		}
+		OwnedVParts part = null;
+		for (int i = 0; i < present.num; i++)
+		{
+			part = new OwnedVParts { uniq_id = player.next_uid++, id = Int(rows[0], "id"), lv = 1, m_type = mType };
+			player.vparts.Add(part);
+		}
+		player.presents.Remove(present);
+		present.time = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		if (player.present_history == null)
+		{
+			player.present_history = new List<Present>();
+		}
+		player.present_history.Add(present);
+		players.Save();
+		Dictionary<string, object> vparts = Units.VParts(player, part);
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["vparts"] = new Dictionary<string, object>
+		{
+			{ "id", vparts["id"] }, { "name", vparts["name"] }, { "equip", vparts["equip"] }, { "rarity", vparts["rarity"] },
+			{ "attr", vparts["attr"] }, { "a_num", vparts["a_num"] }, { "a_type", vparts["a_type"] }, { "a_val", vparts["a_val"] },
+			{ "m_type", vparts["m_type"] }, { "m_val", vparts["m_val"] }, { "sub", vparts["sub"] },
+		};
+		return reply;
 	}
 }
 

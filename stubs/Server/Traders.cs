@@ -298,7 +298,8 @@ public static class Traders
 	}
 
 	// The matrix trader's V-parts lineup: VPartsOffers offers numbered 1 on, each a V-part of the
-	// arena_parts rows (taken in turn from the lineup's round on) for materials A to D; the round
+	// arena_parts rows with an attribute (taken in turn from the lineup's round on; a row of none is a
+	// present's V-part whose kind is chosen when received) for materials A to D; the round
 	// moves on with a refresh paid in cp (VPartsListCp) and with each new day, which also brings back
 	// the offers traded (Player.vparts_traded).
 	const int VPartsOffers = 4, VPartsListCp = 10;
@@ -307,7 +308,7 @@ public static class Traders
 	// last offer dearer than a new player's materials.
 	static Dictionary<string, object> VPartsOffer(int round, int no)
 	{
-		JsonElement[] rows = BaseData.Table("arena_parts").ToArray();
+		JsonElement[] rows = BaseData.Table("arena_parts").Where(r => BaseData.Int(r, "attr") != 0).ToArray();
 		JsonElement row = rows[(round + no - 1) % rows.Length];
 		Dictionary<string, object> offer = Units.VPartsFigures(row, 1);
 		offer["id"] = BaseData.Int(row, "id");

@@ -70,6 +70,8 @@ public class OwnedVParts
 	public int lv { get; set; }
 	public long unit_id { get; set; }
 	public int is_lock { get; set; }
+	// the main effect's type chosen when it came from a present (0: its row's m_type)
+	public int m_type { get; set; }
 }
 
 public static class Units
@@ -987,7 +989,7 @@ public static class Units
 			{ "a_num", 0 },
 			{ "a_type", 0 },
 			{ "a_val", 0.0 },
-			{ "m_type", BaseData.Int(row, "m_type") },
+			{ "m_type", part.m_type != 0 ? part.m_type : BaseData.Int(row, "m_type") },
 			{ "m_val", figures["m_val"] },
 			{ "s_gold", BaseData.Int(row, "sell_gold") },
 			{ "e_gold", BaseData.Int(row, "e_gold") * part.lv },
