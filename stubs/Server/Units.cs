@@ -552,12 +552,12 @@ public static class Units
 				int owned;
 				if (item != 0 && (!player.items.TryGetValue(item, out owned) || owned < num))
 				{
-					return GameCalls.Error("not enough materials");
+					return GameCalls.Refusal("not enough materials");
 				}
 			}
 			if (Items.Count(player, Items.Gold) < gold)
 			{
-				return GameCalls.Error("not enough money");
+				return GameCalls.Refusal("not enough money");
 			}
 			for (int m = 1; m <= 4; m++)
 			{
