@@ -271,4 +271,27 @@ public class UnitsTests
 			Assert.Matches("\"id\": 600001,\\s+\"rank\": 1,\\s+\"equip\": 1", run.Saved);
 		}
 	}
+
+	[Fact]
+	public void EnergySynthesisMakesTheNextGradeFromTheGradeBelowForMoney()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string grid = R + "/panel_energy_menu/ScrollPanel/m_Grid/0000/";
+			string confirm = R + "/panel_energy_comfirm/";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnRareAwake;wait 20;tap " + R + "/panel_evolve_top/ButtonElement;wait 5;"
+				+ "tap " + grid + "GradeUP1;wait 3;tap " + confirm + "ButtonUp;wait 1;show;tap " + confirm + "ButtonExecParent/common_button_green(Clone);wait 10;show;tap " + grid + "GradeUP2;wait 3;show");
+			string[] shows = s.Split("\n.\n");
+			// two attacker energies B from 3 A each of the 8, for 500 money each
+			Assert.Contains("AfterNum label=\"2\"", shows[0]);
+			Assert.Contains("NeedGold label=\"1000\"", shows[0]);
+			Assert.Matches("TitleLabel label=\"UNIT_EVOLVE_ELEMENT_TITLE_ATK\"[^.]*?EnergyNumList_0\\s+m_txt_num_label label=\"2\"\\s+EnergyNumList_1\\s+m_txt_num_label label=\"2\"", shows[1]);
+			Assert.Contains("\"501\": 2,", run.Saved);
+			Assert.Contains("\"502\": 2", run.Saved);
+			Assert.Contains("\"10\": 49000", run.Saved);
+			// a C takes 3 B: too few, the game says so and offers nothing to make
+			Assert.Contains("UNIT_EVOLVE_ELEMENT_DISABLE_MESSAGE", shows[2]);
+			Assert.Contains("NeedGold label=\"0\"", shows[2]);
+		}
+	}
 }

@@ -681,6 +681,33 @@ public static class Units
 			Dictionary<string, object> cards = GameCalls.Ok();
 			cards["list"] = player.cards.Select(card => (object)Card(player, card)).ToArray();
 			return cards;
+		case "game/CardCombineEnergyExec.do":
+		{
+			// GameCardCombineEnergyExecResponse: num energies of the next grade made by the
+			// combine_energy row id, each from its m_num energies of the grade below and its gold
+			int num = GameCalls.Number(form, "num");
+			JsonElement recipe = BaseData.Table("combine_energy").FirstOrDefault(row => BaseData.Int(row, "id") == GameCalls.Number(form, "id"));
+			if (recipe.ValueKind != JsonValueKind.Object || num < 1)
+			{
+				return GameCalls.Error("no such energy");
+			}
+			int material = BaseData.Int(recipe, "m_type"), need = BaseData.Int(recipe, "m_num") * num, gold = BaseData.Int(recipe, "gold") * num;
+			if (Items.Count(player, material) < need)
+			{
+				return GameCalls.Refusal("not enough energy");
+			}
+			if (Items.Count(player, Items.Gold) < gold)
+			{
+				return GameCalls.Refusal("not enough money");
+			}
+			Items.AddItem(player, material, -need);
+			Items.AddItem(player, BaseData.Int(recipe, "g_type"), num);
+			Items.AddItem(player, Items.Gold, -gold);
+			players.Save();
+			Dictionary<string, object> energy = GameCalls.Ok();
+			energy["gold"] = gold;
+			return energy;
+		}
 		}
 		return null;
 	}
