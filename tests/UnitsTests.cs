@@ -294,4 +294,18 @@ public class UnitsTests
 			Assert.Contains("NeedGold label=\"0\"", shows[2]);
 		}
 	}
+
+	[Fact]
+	public void PilotChipDetailsLockButtonLocksTheChip()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;tap " + R + "/panel_belongs_list/tabInfoList_4/tabBtn;wait 5;tap " + R + "/panel_belongs_list/pilotChipListView/panel/m_Grid/0000/m_pilotChipContainerViewList_0/select;wait 10;show;tap " + R + "/panel_detial_parent_pilotchip/panel_unit_card_detail_pilot_element/m_btn_lock/m_lockBtn;wait 3;show");
+			string[] shows = s.Split("\n.\n");
+			// the Ace Pilot's detail: unlocked, then locked (UserPilotChipLock)
+			Assert.Contains("m_lockBtn sprite=lock_off", shows[0]);
+			Assert.Contains("m_lockBtn sprite=lock_on", shows[1]);
+			Assert.Matches("\"u_id\": 301,\\s+\"b_id\": 70000001,\\s+\"unit_uid\": 101,\\s+\"rank\": 1,\\s+\"is_lock\": 1", run.Saved);
+		}
+	}
 }

@@ -708,6 +708,23 @@ public static class Units
 			energy["gold"] = gold;
 			return energy;
 		}
+		case "game/UserPilotChipLock.do":
+		{
+			// GameUserPilotChipLockResponse: the pilot chip's lock turned over (as UserCardLock a card's)
+			long uid;
+			long.TryParse(GameCalls.Field(form, "uniq_id"), out uid);
+			OwnedPilotChip chip = player.pilot_chips.FirstOrDefault(c => c.u_id == uid);
+			if (chip == null)
+			{
+				return GameCalls.Error("no such pilot chip");
+			}
+			chip.is_lock = chip.is_lock == 0 ? 1 : 0;
+			players.Save();
+			Dictionary<string, object> locked = GameCalls.Ok();
+			locked["uniq_id"] = chip.u_id;
+			locked["is_lock"] = chip.is_lock;
+			return locked;
+		}
 		}
 		return null;
 	}
