@@ -725,6 +725,53 @@ public static class Units
 			locked["is_lock"] = chip.is_lock;
 			return locked;
 		}
+		case "game/UserCardDetailPartyInfo.do":
+		{
+			// GameUserCardDetailPartyInfoResponse: the numbers (from 1) of the player's teams of each
+			// kind that hold the unit card uniq_id: its parties and its arena attack and defense
+			// parties (no VS, multi or guild defense teams are kept)
+			long uid;
+			long.TryParse(GameCalls.Field(form, "uniq_id"), out uid);
+			if (!player.cards.Any(card => card.uniq_id == uid && card.type == CardTypeUnit))
+			{
+				return GameCalls.Error("no such card");
+			}
+			Dictionary<string, object> teams = GameCalls.Ok();
+			teams["normal"] = player.parties.Where(party => party.units.Contains(uid)).Select(party => party.id + 1).ToArray();
+			teams["arena_atk"] = player.arena_parties.Where(party => party.type == 1 && party.u.Contains(uid)).Select(party => party.pt_no + 1).ToArray();
+			teams["arena_def"] = player.arena_parties.Where(party => party.type == 2 && party.u.Contains(uid)).Select(party => party.pt_no + 1).ToArray();
+			foreach (string kind in new[] { "vs", "multi", "guild_def" })
+			{
+				teams[kind] = new int[0];
+			}
+			return teams;
+		}
+		case "game/UnitPartyRemove.do":
+		{
+			// GameUnitPartyRemoveResponse: the unit card uniq_id leaves every team of the kind
+			// party_type (CardDetailManager.OrganizeType: 0 parties, 2 arena attack, 3 arena defense),
+			// a party's but where it leads (its first place, which the game's party window keeps too);
+			// no support cards are kept, so none are removed with it
+			long uid;
+			long.TryParse(GameCalls.Field(form, "uniq_id"), out uid);
+			int kind = GameCalls.Number(form, "party_type");
+			if (!player.cards.Any(card => card.uniq_id == uid && card.type == CardTypeUnit))
+			{
+				return GameCalls.Error("no such card");
+			}
+			if (kind == 0)
+			{
+				player.parties.ForEach(party => party.units = party.units.Select((unit, i) => i > 0 && unit == uid ? 0 : unit).ToArray());
+			}
+			else if (kind == 2 || kind == 3)
+			{
+				player.arena_parties.Where(party => party.type == kind - 1).ToList().ForEach(party => party.u = party.u.Select(unit => unit == uid ? 0 : unit).ToArray());
+			}
+			players.Save();
+			Dictionary<string, object> removed = GameCalls.Ok();
+			removed["remove_sup_list"] = new long[0];
+			return removed;
+		}
 		}
 		return null;
 	}
