@@ -136,4 +136,41 @@ public class OptionsTests
 			Assert.True(Directory.GetFiles(assets, "*.unity3d", SearchOption.AllDirectories).Length > before);
 		}
 	}
+
+	[Fact]
+	public void FriendScreensProfileTabSavesTheCommentAndTheIconChosen()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string friend = "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnFriend;wait 15;tap " + GameRun.Root + "/panel_friend/tglProfile;wait 5;";
+			string icons = GameRun.Root + "/panel_belongs_list/anc_center/null_move_trans/null_list/unit_card_list/scr_main/UIgrid/";
+			string s = run.Play(GameRun.MyPage + friend + "type " + GameRun.Root + "/panel_friend/inputProfileMessage Hello pilots;wait 3;tap " + GameRun.Root + "/panel_friend/profileUnitBtn;wait 8;show;tap " + icons + "0001/card_pool_1/cardPrefab(Clone)/tex_icon;wait 5;show");
+			string[] shows = s.Split("\n.\n");
+			// the comment typed is saved (UserProfileUpdate); the icon chooser lists the units owned (FavoriteIconList)
+			Assert.Contains("title label=\"FRIEND_MENU_TITLE_PROFILE_ICON_SELECTION\"", shows[0]);
+			Assert.Contains("sortText label=\"Lv.1\"", shows[0]);
+			Assert.Contains("labelProfileMessage label=\"Hello pilots\"", shows[1]);
+			Assert.Contains("\"profile_bid\": 10000002,\n    \"profile_type\": 0,\n    \"profile_comment\": \"Hello pilots\"", run.Saved);
+		}
+	}
+
+	[Fact]
+	public void EmblemChooserPutsOnTheEmblemChosen()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string friend = "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnFriend;wait 15;tap " + GameRun.Root + "/panel_friend/tglProfile;wait 5;";
+			string row = GameRun.Root + "/panel_emblem/m_scrollPanel/m_Grid/0000/";
+			string s = run.Play(GameRun.MyPage + friend + "tap " + GameRun.Root + "/panel_friend/EmblemListener;wait 5;tap " + row + "m_emblemList_1/1;wait 2;hold " + row + "m_emblemList_0/0 1;wait 3;show;"
+				+ "tap " + GameRun.Root + "/panel_emblem_detail/winBase/m_BtnClose;wait 2;tap " + GameRun.Root + "/panel_emblem/m_winBase/m_BtnClose;wait 5;show");
+			string[] shows = s.Split("\n.\n");
+			// the two emblems a new player has won (EmblemList), the second chosen, the first's detail held open (EmblemDetail)
+			Assert.Matches("m_emblemList_0\\s+ctrl\\s+m_tex texture=\\S*\\s+m_text label=\"Rookie\"", shows[0]);
+			Assert.Matches("m_nowEmblem\\s+m_tex texture=\\S*\\s+m_text label=\"First Sortie\"", shows[0]);
+			Assert.Contains("m_labelDetail label=\"Given to every new pilot.\"", shows[0]);
+			// the chooser closed puts it on (EmblemSet)
+			Assert.Matches("EmbremController\\s+m_tex texture=\\S*\\s+m_text label=\"First Sortie\"", shows[1]);
+			Assert.Contains("\"emblem_id\": 2,", run.Saved);
+		}
+	}
 }

@@ -327,4 +327,21 @@ public class UnitsTests
 			Assert.Contains("\"units\": [\n          101,\n          0,\n          103,", run.Saved);
 		}
 	}
+
+	[Fact]
+	public void FriendScreensHelperTabMakesTheChosenUnitTheMainHelper()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string friend = "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + R + "/panel_launcher/m_btnFriend;wait 15;";
+			string s = run.Play(GameRun.MyPage + friend + "tap " + R + "/panel_friend/tglMainUnit;wait 5;show;tap " + R + "/panel_friend/mainUnitBtn;wait 5;show;tap " + Grid + "0000/card_pool_0/cardPrefab(Clone)/tex_icon;wait 5;show");
+			string[] shows = s.Split("\n.\n");
+			// the main helper (UnitMain): the main party's leader, the Striker with its Ace Pilot
+			Assert.Matches("mainUnitIcon\\s+cardIcon texture=\\S*(\\s+\\S+ (label|sprite)=\\S*)+\\s+pilotElementTex", shows[0]);
+			Assert.Contains("title label=\"FRIEND_MENU_TITLE_MAIN_HELPER_UNIT_SELECTION\"", shows[1]);
+			// the newest card chosen (UnitSetMain): the Scout, with no pilot
+			Assert.Contains("\"helper_main\": 106,", run.Saved);
+			Assert.DoesNotMatch("mainUnitIcon\\s+cardIcon texture=\\S*(\\s+\\S+ (label|sprite)=\\S*)+\\s+pilotElementTex", shows[2]);
+		}
+	}
 }

@@ -3,6 +3,8 @@
 // class parses, from and into the saved player.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
 
 public static class Options
 {
@@ -29,6 +31,67 @@ public static class Options
 			// GameUserMissionVariousResponse: the common part only (the option list reports its
 			// opening; the stand-in keeps no mission counts)
 			return GameCalls.Ok();
+		case "game/UserProfile.do":
+			return UserProfile(player);
+		case "game/UserProfileUpdate.do":
+			return UserProfileUpdate(player, form, players);
+		case "game/FavoriteIconList.do":
+		{
+			// GameFavoriteIconListResponse: the icons the profile may show: the units the player has
+			// owned, its ship (captain) and its pilots (no supports are kept)
+			Dictionary<string, object> icons = GameCalls.Ok();
+			icons["unit_ids"] = Units.Album(player);
+			icons["ship_ids"] = new int[] { player.captain_bid };
+			icons["support_ids"] = new int[0];
+			icons["pilot_ids"] = player.pilot_chips.Select(chip => chip.b_id).Distinct().OrderBy(id => id).ToArray();
+			return icons;
+		}
+		case "game/EmblemList.do":
+		{
+			// GameEmblemListResponse: the emblems the player has won (their emblem rows) and the one
+			// it wears
+			Dictionary<string, object> list = GameCalls.Ok();
+			list["eq_id"] = player.emblem_id;
+			list["e_list"] = BaseData.Table("emblem").Where(row => player.emblems.ContainsKey(BaseData.Int(row, "e_id"))).Select(row => (object)new Dictionary<string, object>
+			{
+				{ "new_flg", 0 }, { "e_id", BaseData.Int(row, "e_id") }, { "e_name", row.GetProperty("e_name").GetString() }, { "rare", BaseData.Int(row, "rare") },
+				{ "category", BaseData.Int(row, "category") }, { "priority", BaseData.Int(row, "priority") }, { "img", row.GetProperty("img").GetString() },
+				{ "update_ts", player.emblems[BaseData.Int(row, "e_id")] },
+			}).ToArray();
+			return list;
+		}
+		case "game/EmblemDetail.do":
+		{
+			// GameEmblemDetailResponse: the emblem row e_id, how many players won it (cl_num) and
+			// whether this player did (cl_flg)
+			int id = GameCalls.Number(form, "e_id");
+			JsonElement row = BaseData.Table("emblem").FirstOrDefault(r => BaseData.Int(r, "e_id") == id);
+			if (row.ValueKind != JsonValueKind.Object)
+			{
+				return GameCalls.Error("no such emblem");
+			}
+			Dictionary<string, object> detail = GameCalls.Ok();
+			detail["e_name"] = row.GetProperty("e_name").GetString();
+			detail["detail"] = row.GetProperty("detail").GetString();
+			detail["category"] = BaseData.Int(row, "category");
+			detail["rare"] = BaseData.Int(row, "rare");
+			detail["cl_num"] = BaseData.Int(row, "cl_num");
+			detail["cl_flg"] = player.emblems.ContainsKey(id) ? 1 : 0;
+			detail["img"] = row.GetProperty("img").GetString();
+			return detail;
+		}
+		case "game/EmblemSet.do":
+		{
+			// GameEmblemSetResponse: the player wears the emblem e_id (0: none), one it has won
+			int id = GameCalls.Number(form, "e_id");
+			if (id != 0 && !player.emblems.ContainsKey(id))
+			{
+				return GameCalls.Refusal("emblem not won");
+			}
+			player.emblem_id = id;
+			players.Save();
+			return GameCalls.Ok();
+		}
 		}
 		return null;
 	}
@@ -137,5 +200,43 @@ public static class Options
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["name"] = player.name;
 		return reply;
+	}
+
+	// GameUserProfileResponse: the profile's icon (the main helper unit's until one is chosen), its
+	// kind and the comment
+	private static Dictionary<string, object> UserProfile(Player player)
+	{
+		Dictionary<string, object> reply = GameCalls.Ok();
+		OwnedCard helper = player.cards.FirstOrDefault(card => card.uniq_id == Units.HelperMain(player));
+		reply["i_bid"] = player.profile_bid != 0 ? player.profile_bid : helper != null ? helper.bid : 0;
+		reply["i_type"] = player.profile_type;
+		reply["comment"] = player.profile_comment ?? "";
+		return reply;
+	}
+
+	// GameUserProfileUpdateResponse: the icon i_bid of kind i_type and the comment, saved; an icon
+	// that FavoriteIconList does not offer, or a comment over the input's 42 characters, is refused.
+	private static Dictionary<string, object> UserProfileUpdate(Player player, Dictionary<string, string> form, Players players)
+	{
+		int bid = GameCalls.Number(form, "i_bid");
+		int type = GameCalls.Number(form, "i_type");
+		string comment = GameCalls.Field(form, "comment");
+		bool offered = type == 0 && Units.Album(player).Contains(bid) || type == 1 && bid == player.captain_bid
+			|| type == 4 && player.pilot_chips.Any(chip => chip.b_id == bid) || bid == 0 || bid == player.profile_bid;
+		if (!offered || comment.Length > 42)
+		{
+			return GameCalls.Refusal("no such profile");
+		}
+		player.profile_bid = bid;
+		player.profile_type = type;
+		player.profile_comment = comment;
+		players.Save();
+		return GameCalls.Ok();
+	}
+
+	// The emblems a new player has won: the first two emblem rows, won on registering
+	public static Dictionary<int, long> StartingEmblems()
+	{
+		return BaseData.Table("emblem").Take(2).ToDictionary(row => BaseData.Int(row, "e_id"), row => GameCalls.Now());
 	}
 }

@@ -32,6 +32,10 @@ public class Player
 	public long next_uid { get; set; }
 	public List<int> album { get; set; }
 	public List<OwnedVParts> vparts { get; set; }
+	// the player's helper units, main and sub, that other players borrow (0: none chosen; the main
+	// then is the main party's leader)
+	public long helper_main { get; set; }
+	public long helper_sub { get; set; }
 
 	// QUESTS group: the story quests cleared (status 1 in the quest list) and those started but not
 	// cleared (status 0); the quest after the last cleared one is open (status -1).
@@ -65,6 +69,15 @@ public class Player
 	public Dictionary<string, int> push_options { get; set; }
 	// the digest of the account transfer's password (none until the player registers one)
 	public string transfer_password { get; set; }
+	// the profile (the friend screen's profile tab): the icon chosen (a master id, 0: none yet, then the
+	// main helper unit's), its kind (MainHelperSettingConnector: 0 unit, 1 ship, 2 support, 3 reinforce
+	// card, 4 pilot) and the comment
+	public int profile_bid { get; set; }
+	public int profile_type { get; set; }
+	public string profile_comment { get; set; } = "";
+	// the emblems the player has won (emblem id -> when, unix seconds) and the one it wears (0: none)
+	public Dictionary<int, long> emblems { get; set; } = new Dictionary<int, long>();
+	public int emblem_id { get; set; }
 	// Friends (Friends.cs): the code other players search by, when the player was last seen (the
 	// chat's entry on my page), the user ids of its friends, of the players it asked, and of the
 	// players who asked it and whose requests it has not yet seen.
@@ -253,6 +266,8 @@ public class Players
 			item_limits = Items.StartingItemLimits(),
 			// Friends: a nine-digit friend code made from the user id
 			friend_code = 100000000 + userId * 7919,
+			// Options: the emblems a new pilot wins (Options.StartingEmblems)
+			emblems = Options.StartingEmblems(),
 			// SHOP group: no paid cp, no birthday given yet
 			cp_buy = 0,
 			birthday = string.Empty,

@@ -772,6 +772,30 @@ public static class Units
 			removed["remove_sup_list"] = new long[0];
 			return removed;
 		}
+		case "game/UnitMain.do":
+		case "game/UnitSetMain.do":
+		{
+			// GameUnitMainResponse, GameUnitSetMainResponse: the helper units (main and sub) that
+			// other players borrow; UnitSetMain makes the unit cards b_uniq_id and s_uniq_id (0: none)
+			// the player's helper units
+			if (call == "game/UnitSetMain.do")
+			{
+				long main, sub;
+				long.TryParse(GameCalls.Field(form, "b_uniq_id"), out main);
+				long.TryParse(GameCalls.Field(form, "s_uniq_id"), out sub);
+				if (!player.cards.Any(card => card.uniq_id == main && card.type == CardTypeUnit) || sub != 0 && !player.cards.Any(card => card.uniq_id == sub && card.type == CardTypeUnit))
+				{
+					return GameCalls.Error("no such card");
+				}
+				player.helper_main = main;
+				player.helper_sub = sub;
+				players.Save();
+			}
+			Dictionary<string, object> helpers = GameCalls.Ok();
+			helpers["b_uniq_id"] = HelperMain(player);
+			helpers["s_uniq_id"] = player.cards.Any(card => card.uniq_id == player.helper_sub) ? player.helper_sub : 0;
+			return helpers;
+		}
 		}
 		return null;
 	}
@@ -1069,5 +1093,12 @@ public static class Units
 				.Select(k => (object)new Dictionary<string, object> { { "s_type", figures["s" + k + "_type"] }, { "s_val", figures["s" + k + "_val"] } }).ToArray() },
 			{ "set_lv", BaseData.Int(row, "set_lv") },
 		};
+	}
+
+	// The player's main helper unit: the one chosen while the player owns it, else its main party's
+	// leader
+	public static long HelperMain(Player player)
+	{
+		return player.cards.Any(card => card.uniq_id == player.helper_main) ? player.helper_main : player.parties[player.main_party].units[0];
 	}
 }
