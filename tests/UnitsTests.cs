@@ -344,4 +344,21 @@ public class UnitsTests
 			Assert.DoesNotMatch("mainUnitIcon\\s+cardIcon texture=\\S*(\\s+\\S+ (label|sprite)=\\S*)+\\s+pilotElementTex", shows[2]);
 		}
 	}
+
+	[Fact]
+	public void TacTreesRankUpRaisesThePilotsRankForCp()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;tap " + R + "/panel_belongs_list/tabInfoList_4/tabBtn;wait 5;tap " + R + "/panel_belongs_list/pilotChipListView/panel/m_Grid/0000/m_pilotChipContainerViewList_0/select;wait 10;tap " + R + "/panel_detial_parent_pilotchip/panel_unit_card_detail_pilot_element/m_btnTACTree;wait 10;"
+				+ "tap " + R + "/panel_story/btnNext;wait 3;show;tap " + R + "/panel_TACtree/m_btnDesignated;wait 5;tap " + R + "/panel_pp_Pability_detail/m_dispCommon/btnLvUpByCP;wait 3;tap " + R + "/panel_pp_confirmation/m_btnOK;wait 20;show");
+			string[] shows = s.Split("\n.\n");
+			// the Ace Pilot at rank 1, raised to 2 for the 10 cp of its rank growth row (PilotChipRankUp)
+			Assert.Contains("m_nowPPRank label=\"1\"", shows[0]);
+			Assert.Contains("m_nowPPRank label=\"2\"", shows[1]);
+			Assert.Contains("m_nextPPRank label=\"3\"", shows[1]);
+			Assert.Contains("\"cp_free\": 140,", run.Saved);
+			Assert.Matches("\"u_id\": 301,\\s+\"b_id\": 70000001,\\s+\"unit_uid\": 101,\\s+\"rank\": 2,", run.Saved);
+		}
+	}
 }

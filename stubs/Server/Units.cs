@@ -796,6 +796,50 @@ public static class Units
 			helpers["s_uniq_id"] = player.cards.Any(card => card.uniq_id == player.helper_sub) ? player.helper_sub : 0;
 			return helpers;
 		}
+		case "game/PilotChipRankUp.do":
+		{
+			// GamePilotChipRankUpResponse: the pilot chip uniq_id one rank up (to its pilot_chip row's
+			// rank_max), for the cp (use_cp 1) or the items of the pilot_chip_growth row that its
+			// pilot_chip_rank_growth row names for the next rank
+			long uid;
+			long.TryParse(GameCalls.Field(form, "uniq_id"), out uid);
+			OwnedPilotChip chip = player.pilot_chips.FirstOrDefault(c => c.u_id == uid);
+			if (chip == null)
+			{
+				return GameCalls.Error("no such pilot chip");
+			}
+			JsonElement pilot = Row("pilot_chip", "pilot_chip_id", chip.b_id);
+			int next = chip.rank + 1;
+			JsonElement rankGrowth = BaseData.Table("pilot_chip_rank_growth").FirstOrDefault(row => BaseData.Int(row, "id") == BaseData.Int(pilot, "growth_id"));
+			JsonElement growth = next > BaseData.Int(pilot, "rank_max") || rankGrowth.ValueKind != JsonValueKind.Object ? default(JsonElement)
+				: BaseData.Table("pilot_chip_growth").FirstOrDefault(row => BaseData.Int(row, "id") == BaseData.Int(rankGrowth, "growth_id_rank" + next));
+			if (growth.ValueKind != JsonValueKind.Object)
+			{
+				return GameCalls.Refusal("no such pilot rank");
+			}
+			if (GameCalls.Field(form, "use_cp") == "1")
+			{
+				if (player.cp_free < BaseData.Int(growth, "cp_free"))
+				{
+					return GameCalls.Refusal("not enough cp");
+				}
+				player.cp_free -= BaseData.Int(growth, "cp_free");
+			}
+			else
+			{
+				if (Enumerable.Range(1, 3).Any(i => BaseData.Int(growth, "item_id" + i) != 0 && Items.Count(player, BaseData.Int(growth, "item_id" + i)) < BaseData.Int(growth, "item_num" + i)))
+				{
+					return GameCalls.Refusal("not enough items");
+				}
+				foreach (int i in Enumerable.Range(1, 3).Where(i => BaseData.Int(growth, "item_id" + i) != 0))
+				{
+					Items.AddItem(player, BaseData.Int(growth, "item_id" + i), -BaseData.Int(growth, "item_num" + i));
+				}
+			}
+			chip.rank = next;
+			players.Save();
+			return GameCalls.Ok();
+		}
 		}
 		return null;
 	}

@@ -641,6 +641,7 @@ namespace PilotDesignated.AbilityDetail
 		/// <param name="tgt_">ターゲットゲームオブジェクト</param>
 		private void OnClickPPRankUpByItem( GameObject tgt_ )
 		{
+			m_isUseCP = false;
 			Confirm.Manager.Setup( Type.PPRankUp, Confirm.Manager.Type.Item, m_pilotInfo.b_id, (m_pilotInfo.rank + 1), m_isDiscount, OnAgreementPPRankUp );
 		}
 
@@ -650,6 +651,7 @@ namespace PilotDesignated.AbilityDetail
 		/// <param name="tgt_">ターゲットゲームオブジェクト</param>
 		private void OnClickPPRankUpByCP( GameObject tgt_ )
 		{
+			m_isUseCP = true;
 			// Crystal rank-up also ignores the discount flag.
 			Confirm.Manager.Setup( Type.PPRankUp, Confirm.Manager.Type.CP, m_pilotInfo.b_id, (m_pilotInfo.rank + 1), false, OnAgreementPPRankUp );
 		}
