@@ -361,4 +361,33 @@ public class UnitsTests
 			Assert.Matches("\"u_id\": 301,\\s+\"b_id\": 70000001,\\s+\"unit_uid\": 101,\\s+\"rank\": 2,", run.Saved);
 		}
 	}
+
+	[Fact]
+	public void FullRemodelOffersBonusesToChooseAndToReset()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string holder = R + "/panel_unit_reinforcement/m_info_holder/";
+			string slots = "";
+			foreach (string bar in new[] { "hp", "hp", "atk", "atk", "amr", "amr", "spd", "spd" })
+			{
+				slots += "tap " + holder + "m_bar_" + bar + "/m_btnPlus;wait 1;";
+			}
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnEnfoce;wait 10;tap " + Grid + "0001/card_pool_1/cardPrefab(Clone)/tex_icon;wait 5;" + slots
+				+ "tap " + R + "/panel_unit_reinforcement/m_btn_enforce;wait 3;tap " + R + "/panel_enforce_confirmation/m_BtnYes;wait 20;show;tap " + R + "/panel_choose_bonus/m_btn_bonus_item_1;wait 3;tap " + R + "/panel_bonus_confirmation/m_BtnYes;wait 5;show;"
+				+ "tap " + R + "/panel_bonus_obtain/m_BtnClose;wait 3;tap " + R + "/panel_unit_reinforcement/m_btn_bonus;wait 3;tap " + R + "/panel_bonus_reset_confirmation/m_BtnYes;wait 5;show");
+			string[] shows = s.Split("\n.\n");
+			// the Scout's eight slots all used (800 remodel material): three bonuses offered
+			Assert.Contains("m_txt_bonus_name_1 label=\"Tuned Weapons\"", shows[0]);
+			// chosen (UnitRemodelBonusChoose): attack 168 + 40
+			Assert.Contains("m_txt_bonus_name label=\"Tuned Weapons\"", shows[1]);
+			Assert.Contains("m_txt_param_before label=\"208\"", shows[1]);
+			// reset for 100 remodel material (UnitRemodelBonusReset): attack back to 168, the other three offered
+			Assert.Contains("panel_bonus_reset_obtain", shows[2]);
+			Assert.Contains("m_txt_param_before label=\"168\"", shows[2]);
+			Assert.Contains("m_txt_current_money label=\"100\"", shows[2]);
+			Assert.Matches("\"bns1\": 0,\\s+\"bonus_offer\": \\[\\s+1,\\s+3,\\s+4\\s+\\]", run.Saved);
+			Assert.Contains("\"9\": 100", run.Saved);
+		}
+	}
 }

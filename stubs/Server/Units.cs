@@ -22,6 +22,10 @@ public class OwnedCard
 	public int cstm_atk { get; set; }
 	public int cstm_def { get; set; }
 	public int cstm_agi { get; set; }
+	// the remodel bonus chosen (a remodel_bonus row, 0: none) and the bonuses offered to choose
+	// from once every remodel slot is used (UnitRemodelBonusChoose, UnitRemodelBonusReset)
+	public int bns1 { get; set; }
+	public List<int> bonus_offer { get; set; } = new List<int>();
 }
 
 // One of the player's parties: its unit cards in positions 1 to 6 (0: none), and its captain.
@@ -83,6 +87,8 @@ public static class Units
 	public const int PartsMax = 50;
 	// the remodel material (ItemDef.MAT_REMODEL) that unit remodelling spends
 	public const int MaterialRemodel = 9;
+	// the remodel material that resetting a unit's remodel bonus costs
+	public const int BonusResetCost = 100;
 
 	// What a new player owns: six unit cards of five kinds and rarities (three of them, and the
 	// captain, in the main party), four reinforce cards, two pilot chips (one on a party unit) and
@@ -245,17 +251,20 @@ public static class Units
 			return result;
 		}
 		case "game/UserCardDetailRemodel.do":
-			// GameUserCardDetailRemodelResponse: the remodel bonuses offered for the card (none:
-			// the base data has no remodel_bonus rows) and what resetting one costs
-			if (CardsOf(player, GameCalls.Field(form, "uniq_id")).FirstOrDefault() == null)
+		{
+			// GameUserCardDetailRemodelResponse: the remodel bonuses offered for the card (once its
+			// remodel slots are all used) and what resetting the chosen one costs
+			OwnedCard remodelled = CardsOf(player, GameCalls.Field(form, "uniq_id")).FirstOrDefault();
+			if (remodelled == null)
 			{
 				return GameCalls.Error("no such card");
 			}
 			Dictionary<string, object> remodel = GameCalls.Ok();
 			remodel["flg"] = 0;
-			remodel["bonus"] = new int[0];
-			remodel["bonus_reset_cost"] = 0;
+			remodel["bonus"] = (remodelled.bonus_offer ?? new List<int>()).ToArray();
+			remodel["bonus_reset_cost"] = BonusResetCost;
 			return remodel;
+		}
 		case "game/UnitRemodelExec.do":
 		{
 			// GameUnitRemodelExecResponse: hp, atk, def and agi more remodel slots on the unit card,
@@ -286,10 +295,15 @@ public static class Units
 			unit.cstm_atk += plus[1];
 			unit.cstm_def += plus[2];
 			unit.cstm_agi += plus[3];
+			if (unit.bns1 == 0 && new int[] { unit.cstm_hp, unit.cstm_atk, unit.cstm_def, unit.cstm_agi }.All(n => n == slots))
+			{
+				// every slot used: the first three remodel bonuses are offered
+				unit.bonus_offer = BaseData.Table("remodel_bonus").Select(r => BaseData.Int(r, "id")).Take(3).ToList();
+			}
 			players.Save();
 			Dictionary<string, object> remodelled = GameCalls.Ok();
 			remodelled["flg"] = 0;
-			remodelled["bonus"] = new int[0];
+			remodelled["bonus"] = (unit.bonus_offer ?? new List<int>()).ToArray();
 			return remodelled;
 		}
 		case "game/UserCardAlbum.do":
@@ -840,6 +854,46 @@ public static class Units
 			players.Save();
 			return GameCalls.Ok();
 		}
+		case "game/UnitRemodelBonusChoose.do":
+		case "game/UnitRemodelBonusReset.do":
+		{
+			// GameUnitRemodelBonusChooseResponse: the unit card uniq_id takes the offered bonus
+			// bonus_id. GameUnitRemodelBonusResetResponse: its bonus goes for BonusResetCost remodel
+			// material, and three other bonuses than that one are offered instead.
+			OwnedCard unit = CardsOf(player, GameCalls.Field(form, "uniq_id")).FirstOrDefault();
+			if (unit == null || unit.type != CardTypeUnit)
+			{
+				return GameCalls.Error("no such card");
+			}
+			if (call == "game/UnitRemodelBonusChoose.do")
+			{
+				int bonusId = GameCalls.Number(form, "bonus_id");
+				if (unit.bonus_offer == null || !unit.bonus_offer.Contains(bonusId))
+				{
+					return GameCalls.Refusal("no such bonus offered");
+				}
+				unit.bns1 = bonusId;
+				unit.bonus_offer = new List<int>();
+				players.Save();
+				return GameCalls.Ok();
+			}
+			if (unit.bns1 == 0)
+			{
+				return GameCalls.Refusal("no bonus to reset");
+			}
+			if (Items.Count(player, MaterialRemodel) < BonusResetCost)
+			{
+				return GameCalls.Refusal("not enough remodel material");
+			}
+			Items.AddItem(player, MaterialRemodel, -BonusResetCost);
+			int old = unit.bns1;
+			unit.bns1 = 0;
+			unit.bonus_offer = BaseData.Table("remodel_bonus").Select(r => BaseData.Int(r, "id")).Where(id => id != old).Take(3).ToList();
+			players.Save();
+			Dictionary<string, object> reset = GameCalls.Ok();
+			reset["bonus"] = unit.bonus_offer.ToArray();
+			return reset;
+		}
 		}
 		return null;
 	}
@@ -936,9 +990,11 @@ public static class Units
 		float rate = maxLv > 1 ? (float)(lv - 1) / (maxLv - 1) : 0f;
 		int firstSlots = RemodelSlots(BaseData.Int(unit, "rarity"));
 		int[] used = { card.cstm_hp, card.cstm_atk, card.cstm_def, card.cstm_agi };
+		JsonElement bonus = BaseData.Table("remodel_bonus").FirstOrDefault(row => card.bns1 != 0 && BaseData.Int(row, "id") == card.bns1);
 		return new string[] { "hp", "atk", "def", "agi" }
 			.Select((name, i) => BaseData.Int(unit, name + "_s") + (int)((BaseData.Int(unit, name + "_e") - BaseData.Int(unit, name + "_s")) * rate) + BaseData.Int(unit, name + "_lb") * card.limit
-				+ Math.Min(used[i], firstSlots) * BaseData.Int(unit, name + "1") + Math.Max(used[i] - firstSlots, 0) * BaseData.Int(unit, name + "2"))
+				+ Math.Min(used[i], firstSlots) * BaseData.Int(unit, name + "1") + Math.Max(used[i] - firstSlots, 0) * BaseData.Int(unit, name + "2")
+				+ (bonus.ValueKind == JsonValueKind.Object && BaseData.Int(bonus, "type") == i + 1 ? (int)bonus.GetProperty("val").GetDouble() : 0))
 			.ToArray();
 	}
 
@@ -1009,6 +1065,7 @@ public static class Units
 			reply["cstm_atk"] = card.cstm_atk;
 			reply["cstm_def"] = card.cstm_def;
 			reply["cstm_agi"] = card.cstm_agi;
+			reply["bns1"] = card.bns1;
 			reply["team"] = player.parties.Count(party => party.units.Contains(card.uniq_id));
 			OwnedPilotChip chip = ChipOn(player, card);
 			reply["p_chip_uid"] = chip != null ? chip.u_id : 0;
