@@ -390,4 +390,27 @@ public class UnitsTests
 			Assert.Contains("\"9\": 100", run.Saved);
 		}
 	}
+
+	[Fact]
+	public void CrossOmegaSynthesisEvolvesTheBaseWithItsMaterial()
+	{
+		using (GameRun run = new GameRun())
+		{
+			// the limited Ace Single draws the Scout Ace, kept (its sale refused), the cross omega base of the Paladin
+			string d = R + "/dialog_panel/common_dialog_normal/";
+			run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_gasha;wait 30;tap " + R + "/panel_gasha_menu/m_ArrowBtnLeft;wait 5;tap " + R + "/panel_gasha_menu/anc_center/holder_p_main/null_btn_group/btn_pos_center/gashamenu_btn_2000121;wait 3;tap " + d + "buttonRightLocator/common_button_green(Clone);wait 40;tap " + R + "/panel_limit_relief/m_BtnCancel;wait 20");
+			string s = run.Play(GameRun.Login + Synthesis + "tap " + Grid + "0007/card_pool_7/cardPrefab(Clone)/tex_icon;wait 5;tap " + R + "/panel_manage_synthesization/materialRange;wait 5;show;tap " + Grid + "0000/card_pool_0/cardPrefab(Clone)/tex_icon;wait 5;show;"
+				+ Enhance + "tap " + R + "/panel_syn_confirmation/m_BtnOK;wait 3;show;tap " + d + "buttonRightLocator/common_button_green(Clone);wait 15;tap " + R + "/panel_cardcomposi/skipBtn;wait 10;show");
+			string[] shows = s.Split("\n.\n");
+			// the Scout Ace's material list holds only its cross omega material; the preview (CardCrossomegaMatSelect)
+			Assert.Contains("sprIconUniq sprite=unit_icon_crossomega", shows[0]);
+			Assert.Contains("neededMoney label=\"5000\"", shows[1]);
+			Assert.Contains("m_message label=\"ENHANCE_TRANSPLANT_MESSAGE\"", shows[2]);
+			// evolved (CardCrossomegaEvolveExec): the Scout Omega, the Paladin gone, 5000 money spent
+			Assert.Contains("robotName label=\"Scout Omega\"", shows[3]);
+			Assert.Matches("\"type\": 0,\\s+\"bid\": 10000008,", run.Saved);
+			Assert.DoesNotContain("\"uniq_id\": 105,", run.Saved);
+			Assert.Contains("\"10\": 45000", run.Saved);
+		}
+	}
 }

@@ -89,6 +89,8 @@ public static class Units
 	public const int MaterialRemodel = 9;
 	// the remodel material that resetting a unit's remodel bonus costs
 	public const int BonusResetCost = 100;
+	// the money a cross omega evolution costs
+	public const int CrossomegaGold = 5000;
 
 	// What a new player owns: six unit cards of five kinds and rarities (three of them, and the
 	// captain, in the main party), four reinforce cards, two pilot chips (one on a party unit) and
@@ -893,6 +895,57 @@ public static class Units
 			Dictionary<string, object> reset = GameCalls.Ok();
 			reset["bonus"] = unit.bonus_offer.ToArray();
 			return reset;
+		}
+		case "game/CardCrossomegaMatSelect.do":
+		case "game/CardCrossomegaEvolveExec.do":
+		{
+			// The cross omega evolution of the unit card uniq_id with the unit card mat_id, as the
+			// crossomega_evolve row of their units names it: the base becomes the row's evolve_id unit
+			// (keeping its exp, limit break and remodel), the material goes, for CrossomegaGold money.
+			// GameCardCrossomegaMatSelectResponse: the base's figures after it and the cost;
+			// GameCardCrossomegaEvolveExecResponse: the evolved card.
+			OwnedCard unit = CardsOf(player, GameCalls.Field(form, "uniq_id")).FirstOrDefault();
+			OwnedCard material = CardsOf(player, GameCalls.Field(form, "mat_id")).FirstOrDefault();
+			JsonElement evolve = unit == null || material == null || unit == material ? default(JsonElement)
+				: BaseData.Table("crossomega_evolve").FirstOrDefault(row => BaseData.Int(row, "base_id") == unit.bid && BaseData.Int(row, "material_id") == material.bid);
+			if (evolve.ValueKind != JsonValueKind.Object)
+			{
+				return GameCalls.Error("no such evolution");
+			}
+			if (call == "game/CardCrossomegaMatSelect.do")
+			{
+				OwnedCard after = new OwnedCard { uniq_id = unit.uniq_id, type = unit.type, bid = BaseData.Int(evolve, "evolve_id"), exp = unit.exp, limit = unit.limit, cstm_hp = unit.cstm_hp, cstm_atk = unit.cstm_atk, cstm_def = unit.cstm_def, cstm_agi = unit.cstm_agi, bns1 = unit.bns1 };
+				int[] figures = Figures(after, Level(after));
+				Dictionary<string, object> preview = GameCalls.Ok();
+				preview["lv"] = Level(after);
+				preview["exp"] = after.exp;
+				preview["hp"] = figures[0];
+				preview["atk"] = figures[1];
+				preview["def"] = figures[2];
+				preview["agi"] = figures[3];
+				preview["total"] = figures.Sum();
+				preview["gold"] = CrossomegaGold;
+				return preview;
+			}
+			if (Items.Count(player, Items.Gold) < CrossomegaGold)
+			{
+				return GameCalls.Refusal("not enough money");
+			}
+			Items.AddItem(player, Items.Gold, -CrossomegaGold);
+			player.cards.Remove(material);
+			foreach (OwnedParty party in player.parties)
+			{
+				party.units = party.units.Select(uid => uid == material.uniq_id ? 0 : uid).ToArray();
+			}
+			player.pilot_chips.Where(chip => chip.unit_uid == material.uniq_id).ToList().ForEach(chip => chip.unit_uid = 0);
+			unit.bid = BaseData.Int(evolve, "evolve_id");
+			player.album = Album(player).Concat(new[] { material.bid }).Distinct().ToList();
+			players.Save();
+			Dictionary<string, object> evolved = GameCalls.Ok();
+			evolved["result"] = 0;
+			evolved["gold"] = CrossomegaGold;
+			evolved["card"] = Card(player, unit);
+			return evolved;
 		}
 		}
 		return null;
