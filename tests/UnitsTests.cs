@@ -299,4 +299,146 @@ public class UnitsTests
 			Assert.Matches("\"uniq_id\": 403,\\s*\"id\": 3000003,\\s*\"unit_id\": 0,", run.Saved);
 		}
 	}
+
+	[Fact]
+	public void EnergySynthesisMakesTheNextGradeFromTheGradeBelowForMoney()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string grid = R + "/panel_energy_menu/ScrollPanel/m_Grid/0000/";
+			string confirm = R + "/panel_energy_comfirm/";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnRareAwake;wait 20;tap " + R + "/panel_evolve_top/ButtonElement;wait 5;"
+				+ "tap " + grid + "GradeUP1;wait 3;tap " + confirm + "ButtonUp;wait 1;show;tap " + confirm + "ButtonExecParent/common_button_green(Clone);wait 10;show;tap " + grid + "GradeUP2;wait 3;show");
+			string[] shows = s.Split("\n.\n");
+			// two attacker energies B from 3 A each of the 8, for 500 money each
+			Assert.Contains("AfterNum label=\"2\"", shows[0]);
+			Assert.Contains("NeedGold label=\"1000\"", shows[0]);
+			Assert.Matches("TitleLabel label=\"UNIT_EVOLVE_ELEMENT_TITLE_ATK\"[^.]*?EnergyNumList_0\\s+m_txt_num_label label=\"2\"\\s+EnergyNumList_1\\s+m_txt_num_label label=\"2\"", shows[1]);
+			Assert.Contains("\"501\": 2,", run.Saved);
+			Assert.Contains("\"502\": 2", run.Saved);
+			Assert.Contains("\"10\": 49000", run.Saved);
+			// a C takes 3 B: too few, the game says so and offers nothing to make
+			Assert.Contains("UNIT_EVOLVE_ELEMENT_DISABLE_MESSAGE", shows[2]);
+			Assert.Contains("NeedGold label=\"0\"", shows[2]);
+		}
+	}
+
+	[Fact]
+	public void PilotChipDetailsLockButtonLocksTheChip()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;tap " + R + "/panel_belongs_list/tabInfoList_4/tabBtn;wait 5;tap " + R + "/panel_belongs_list/pilotChipListView/panel/m_Grid/0000/m_pilotChipContainerViewList_0/select;wait 10;show;tap " + R + "/panel_detial_parent_pilotchip/panel_unit_card_detail_pilot_element/m_btn_lock/m_lockBtn;wait 3;show");
+			string[] shows = s.Split("\n.\n");
+			// the Ace Pilot's detail: unlocked, then locked (UserPilotChipLock)
+			Assert.Contains("m_lockBtn sprite=lock_off", shows[0]);
+			Assert.Contains("m_lockBtn sprite=lock_on", shows[1]);
+			Assert.Matches("\"u_id\": 301,\\s+\"b_id\": 70000001,\\s+\"unit_uid\": 101,\\s+\"rank\": 1,\\s+\"is_lock\": 1", run.Saved);
+		}
+	}
+
+	[Fact]
+	public void UnitDetailsTeamsWindowTakesTheUnitOutOfItsParties()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string party = "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_main_button/btn_prepare;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare/btn_unit_normal_battle;wait 10;";
+			string dialog = R + "/dialog_panel/common_dialog_normal";
+			string s = run.Play(GameRun.MyPage + party + "tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_center/holder_p_center/null_scroll_card_slot/scr_main/item_unit_main_02/m_btn;wait 10;tap static_manager/ui_manager/detail_parent/panel_unit_card_detail_unit/BelongingTeamsButton;wait 5;show;"
+				+ "tap " + R + "/dialog_panel/panel_team_organize/belongLists_0/btnAllRelease;wait 3;tap " + dialog + "/buttonLeftLocator/common_button_green(Clone);wait 5;show;tap " + dialog + "0/buttonCenterLocator/common_button_green(Clone);wait 5;show");
+			string[] shows = s.Split("\n.\n");
+			// the second column's Guard is in party 1 (UserCardDetailPartyInfo)
+			Assert.Matches("belongLists_0\\s+grid\\s+buttonObject\\s+label label=\"1\"\\s+btnAllRelease", shows[0]);
+			// released from its parties (UnitPartyRemove), the window shows it in none
+			Assert.Contains("m_message label=\"USER_PARTY_WINDOW_PARTY_RELEASE_ALL_TEAM_CONFIRM_FINISHED_INFO\"", shows[1]);
+			Assert.Matches("belongLists_0\\s+grid\\s+belongLists_1", shows[2]);
+			Assert.Contains("\"units\": [\n          101,\n          0,\n          103,", run.Saved);
+		}
+	}
+
+	[Fact]
+	public void FriendScreensHelperTabMakesTheChosenUnitTheMainHelper()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string friend = "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + R + "/panel_launcher/m_btnFriend;wait 15;";
+			string s = run.Play(GameRun.MyPage + friend + "tap " + R + "/panel_friend/tglMainUnit;wait 5;show;tap " + R + "/panel_friend/mainUnitBtn;wait 5;show;tap " + Grid + "0000/card_pool_0/cardPrefab(Clone)/tex_icon;wait 5;show");
+			string[] shows = s.Split("\n.\n");
+			// the main helper (UnitMain): the main party's leader, the Striker with its Ace Pilot
+			Assert.Matches("mainUnitIcon\\s+cardIcon texture=\\S*(\\s+\\S+ (label|sprite)=\\S*)+\\s+pilotElementTex", shows[0]);
+			Assert.Contains("title label=\"FRIEND_MENU_TITLE_MAIN_HELPER_UNIT_SELECTION\"", shows[1]);
+			// the newest card chosen (UnitSetMain): the Scout, with no pilot
+			Assert.Contains("\"helper_main\": 106,", run.Saved);
+			Assert.DoesNotMatch("mainUnitIcon\\s+cardIcon texture=\\S*(\\s+\\S+ (label|sprite)=\\S*)+\\s+pilotElementTex", shows[2]);
+		}
+	}
+
+	[Fact]
+	public void TacTreesRankUpRaisesThePilotsRankForCp()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;tap " + R + "/panel_belongs_list/tabInfoList_4/tabBtn;wait 5;tap " + R + "/panel_belongs_list/pilotChipListView/panel/m_Grid/0000/m_pilotChipContainerViewList_0/select;wait 10;tap " + R + "/panel_detial_parent_pilotchip/panel_unit_card_detail_pilot_element/m_btnTACTree;wait 10;"
+				+ "tap " + R + "/panel_story/btnNext;wait 3;show;tap " + R + "/panel_TACtree/m_btnDesignated;wait 5;tap " + R + "/panel_pp_Pability_detail/m_dispCommon/btnLvUpByCP;wait 3;tap " + R + "/panel_pp_confirmation/m_btnOK;wait 20;show");
+			string[] shows = s.Split("\n.\n");
+			// the Ace Pilot at rank 1, raised to 2 for the 10 cp of its rank growth row (PilotChipRankUp)
+			Assert.Contains("m_nowPPRank label=\"1\"", shows[0]);
+			Assert.Contains("m_nowPPRank label=\"2\"", shows[1]);
+			Assert.Contains("m_nextPPRank label=\"3\"", shows[1]);
+			Assert.Contains("\"cp_free\": 140,", run.Saved);
+			Assert.Matches("\"u_id\": 301,\\s+\"b_id\": 70000001,\\s+\"unit_uid\": 101,\\s+\"rank\": 2,", run.Saved);
+		}
+	}
+
+	[Fact]
+	public void FullRemodelOffersBonusesToChooseAndToReset()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string holder = R + "/panel_unit_reinforcement/m_info_holder/";
+			string slots = "";
+			foreach (string bar in new[] { "hp", "hp", "atk", "atk", "amr", "amr", "spd", "spd" })
+			{
+				slots += "tap " + holder + "m_bar_" + bar + "/m_btnPlus;wait 1;";
+			}
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnEnfoce;wait 10;tap " + Grid + "0001/card_pool_1/cardPrefab(Clone)/tex_icon;wait 5;" + slots
+				+ "tap " + R + "/panel_unit_reinforcement/m_btn_enforce;wait 3;tap " + R + "/panel_enforce_confirmation/m_BtnYes;wait 20;show;tap " + R + "/panel_choose_bonus/m_btn_bonus_item_1;wait 3;tap " + R + "/panel_bonus_confirmation/m_BtnYes;wait 5;show;"
+				+ "tap " + R + "/panel_bonus_obtain/m_BtnClose;wait 3;tap " + R + "/panel_unit_reinforcement/m_btn_bonus;wait 3;tap " + R + "/panel_bonus_reset_confirmation/m_BtnYes;wait 5;show");
+			string[] shows = s.Split("\n.\n");
+			// the Scout's eight slots all used (800 remodel material): three bonuses offered
+			Assert.Contains("m_txt_bonus_name_1 label=\"Tuned Weapons\"", shows[0]);
+			// chosen (UnitRemodelBonusChoose): attack 168 + 40
+			Assert.Contains("m_txt_bonus_name label=\"Tuned Weapons\"", shows[1]);
+			Assert.Contains("m_txt_param_before label=\"208\"", shows[1]);
+			// reset for 100 remodel material (UnitRemodelBonusReset): attack back to 168, the other three offered
+			Assert.Contains("panel_bonus_reset_obtain", shows[2]);
+			Assert.Contains("m_txt_param_before label=\"168\"", shows[2]);
+			Assert.Contains("m_txt_current_money label=\"100\"", shows[2]);
+			Assert.Matches("\"bns1\": 0,\\s+\"bonus_offer\": \\[\\s+1,\\s+3,\\s+4\\s+\\]", run.Saved);
+			Assert.Contains("\"9\": 100", run.Saved);
+		}
+	}
+
+	[Fact]
+	public void CrossOmegaSynthesisEvolvesTheBaseWithItsMaterial()
+	{
+		using (GameRun run = new GameRun())
+		{
+			// the limited Ace Single draws the Scout Ace, kept (its sale refused), the cross omega base of the Paladin
+			string d = R + "/dialog_panel/common_dialog_normal/";
+			run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_gasha;wait 30;tap " + R + "/panel_gasha_menu/m_ArrowBtnLeft;wait 5;tap " + R + "/panel_gasha_menu/anc_center/holder_p_main/null_btn_group/btn_pos_center/gashamenu_btn_2000121;wait 3;tap " + d + "buttonRightLocator/common_button_green(Clone);wait 40;tap " + R + "/panel_limit_relief/m_BtnCancel;wait 20");
+			string s = run.Play(GameRun.Login + Synthesis + "tap " + Grid + "0007/card_pool_7/cardPrefab(Clone)/tex_icon;wait 5;tap " + R + "/panel_manage_synthesization/materialRange;wait 5;show;tap " + Grid + "0000/card_pool_0/cardPrefab(Clone)/tex_icon;wait 5;show;"
+				+ Enhance + "tap " + R + "/panel_syn_confirmation/m_BtnOK;wait 3;show;tap " + d + "buttonRightLocator/common_button_green(Clone);wait 15;tap " + R + "/panel_cardcomposi/skipBtn;wait 10;show");
+			string[] shows = s.Split("\n.\n");
+			// the Scout Ace's material list holds only its cross omega material; the preview (CardCrossomegaMatSelect)
+			Assert.Contains("sprIconUniq sprite=unit_icon_crossomega", shows[0]);
+			Assert.Contains("neededMoney label=\"5000\"", shows[1]);
+			Assert.Contains("m_message label=\"ENHANCE_TRANSPLANT_MESSAGE\"", shows[2]);
+			// evolved (CardCrossomegaEvolveExec): the Scout Omega, the Paladin gone, 5000 money spent
+			Assert.Contains("robotName label=\"Scout Omega\"", shows[3]);
+			Assert.Matches("\"type\": 0,\\s+\"bid\": 10000008,", run.Saved);
+			Assert.DoesNotContain("\"uniq_id\": 105,", run.Saved);
+			Assert.Contains("\"10\": 45000", run.Saved);
+		}
+	}
 }

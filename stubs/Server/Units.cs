@@ -22,6 +22,10 @@ public class OwnedCard
 	public int cstm_atk { get; set; }
 	public int cstm_def { get; set; }
 	public int cstm_agi { get; set; }
+	// the remodel bonus chosen (a remodel_bonus row, 0: none) and the bonuses offered to choose
+	// from once every remodel slot is used (UnitRemodelBonusChoose, UnitRemodelBonusReset)
+	public int bns1 { get; set; }
+	public List<int> bonus_offer { get; set; } = new List<int>();
 }
 
 // One of the player's parties: its unit cards in positions 1 to 6 (0: none), and its captain.
@@ -86,6 +90,10 @@ public static class Units
 	public const int PartsMax = 50;
 	// the remodel material (ItemDef.MAT_REMODEL) that unit remodelling spends
 	public const int MaterialRemodel = 9;
+	// the remodel material that resetting a unit's remodel bonus costs
+	public const int BonusResetCost = 100;
+	// the money a cross omega evolution costs
+	public const int CrossomegaGold = 5000;
 
 	// What a new player owns: six unit cards of five kinds and rarities (three of them, and the
 	// captain, in the main party), four reinforce cards, two pilot chips (one on a party unit) and
@@ -248,17 +256,20 @@ public static class Units
 			return result;
 		}
 		case "game/UserCardDetailRemodel.do":
-			// GameUserCardDetailRemodelResponse: the remodel bonuses offered for the card (none:
-			// the base data has no remodel_bonus rows) and what resetting one costs
-			if (CardsOf(player, GameCalls.Field(form, "uniq_id")).FirstOrDefault() == null)
+		{
+			// GameUserCardDetailRemodelResponse: the remodel bonuses offered for the card (once its
+			// remodel slots are all used) and what resetting the chosen one costs
+			OwnedCard remodelled = CardsOf(player, GameCalls.Field(form, "uniq_id")).FirstOrDefault();
+			if (remodelled == null)
 			{
 				return GameCalls.Error("no such card");
 			}
 			Dictionary<string, object> remodel = GameCalls.Ok();
 			remodel["flg"] = 0;
-			remodel["bonus"] = new int[0];
-			remodel["bonus_reset_cost"] = 0;
+			remodel["bonus"] = (remodelled.bonus_offer ?? new List<int>()).ToArray();
+			remodel["bonus_reset_cost"] = BonusResetCost;
 			return remodel;
+		}
 		case "game/UnitRemodelExec.do":
 		{
 			// GameUnitRemodelExecResponse: hp, atk, def and agi more remodel slots on the unit card,
@@ -289,10 +300,15 @@ public static class Units
 			unit.cstm_atk += plus[1];
 			unit.cstm_def += plus[2];
 			unit.cstm_agi += plus[3];
+			if (unit.bns1 == 0 && new int[] { unit.cstm_hp, unit.cstm_atk, unit.cstm_def, unit.cstm_agi }.All(n => n == slots))
+			{
+				// every slot used: the first three remodel bonuses are offered
+				unit.bonus_offer = BaseData.Table("remodel_bonus").Select(r => BaseData.Int(r, "id")).Take(3).ToList();
+			}
 			players.Save();
 			Dictionary<string, object> remodelled = GameCalls.Ok();
 			remodelled["flg"] = 0;
-			remodelled["bonus"] = new int[0];
+			remodelled["bonus"] = (unit.bonus_offer ?? new List<int>()).ToArray();
 			return remodelled;
 		}
 		case "game/UserCardAlbum.do":
@@ -555,12 +571,12 @@ public static class Units
 				int owned;
 				if (item != 0 && (!player.items.TryGetValue(item, out owned) || owned < num))
 				{
-					return GameCalls.Error("not enough materials");
+					return GameCalls.Refusal("not enough materials");
 				}
 			}
 			if (Items.Count(player, Items.Gold) < gold)
 			{
-				return GameCalls.Error("not enough money");
+				return GameCalls.Refusal("not enough money");
 			}
 			for (int m = 1; m <= 4; m++)
 			{
@@ -695,6 +711,256 @@ public static class Units
 			return partsList;
 		case "game/UnitSetPartsExec.do":
 			return SetParts(player, form, players);
+		case "game/CardCombineEnergyExec.do":
+		{
+			// GameCardCombineEnergyExecResponse: num energies of the next grade made by the
+			// combine_energy row id, each from its m_num energies of the grade below and its gold
+			int num = GameCalls.Number(form, "num");
+			JsonElement recipe = BaseData.Table("combine_energy").FirstOrDefault(row => BaseData.Int(row, "id") == GameCalls.Number(form, "id"));
+			if (recipe.ValueKind != JsonValueKind.Object || num < 1)
+			{
+				return GameCalls.Error("no such energy");
+			}
+			int material = BaseData.Int(recipe, "m_type"), need = BaseData.Int(recipe, "m_num") * num, gold = BaseData.Int(recipe, "gold") * num;
+			if (Items.Count(player, material) < need)
+			{
+				return GameCalls.Refusal("not enough energy");
+			}
+			if (Items.Count(player, Items.Gold) < gold)
+			{
+				return GameCalls.Refusal("not enough money");
+			}
+			Items.AddItem(player, material, -need);
+			Items.AddItem(player, BaseData.Int(recipe, "g_type"), num);
+			Items.AddItem(player, Items.Gold, -gold);
+			players.Save();
+			Dictionary<string, object> energy = GameCalls.Ok();
+			energy["gold"] = gold;
+			return energy;
+		}
+		case "game/UserPilotChipLock.do":
+		{
+			// GameUserPilotChipLockResponse: the pilot chip's lock turned over (as UserCardLock a card's)
+			long uid;
+			long.TryParse(GameCalls.Field(form, "uniq_id"), out uid);
+			OwnedPilotChip chip = player.pilot_chips.FirstOrDefault(c => c.u_id == uid);
+			if (chip == null)
+			{
+				return GameCalls.Error("no such pilot chip");
+			}
+			chip.is_lock = chip.is_lock == 0 ? 1 : 0;
+			players.Save();
+			Dictionary<string, object> locked = GameCalls.Ok();
+			locked["uniq_id"] = chip.u_id;
+			locked["is_lock"] = chip.is_lock;
+			return locked;
+		}
+		case "game/UserCardDetailPartyInfo.do":
+		{
+			// GameUserCardDetailPartyInfoResponse: the numbers (from 1) of the player's teams of each
+			// kind that hold the unit card uniq_id: its parties and its arena attack and defense
+			// parties (no VS, multi or guild defense teams are kept)
+			long uid;
+			long.TryParse(GameCalls.Field(form, "uniq_id"), out uid);
+			if (!player.cards.Any(card => card.uniq_id == uid && card.type == CardTypeUnit))
+			{
+				return GameCalls.Error("no such card");
+			}
+			Dictionary<string, object> teams = GameCalls.Ok();
+			teams["normal"] = player.parties.Where(party => party.units.Contains(uid)).Select(party => party.id + 1).ToArray();
+			teams["arena_atk"] = player.arena_parties.Where(party => party.type == 1 && party.u.Contains(uid)).Select(party => party.pt_no + 1).ToArray();
+			teams["arena_def"] = player.arena_parties.Where(party => party.type == 2 && party.u.Contains(uid)).Select(party => party.pt_no + 1).ToArray();
+			foreach (string kind in new[] { "vs", "multi", "guild_def" })
+			{
+				teams[kind] = new int[0];
+			}
+			return teams;
+		}
+		case "game/UnitPartyRemove.do":
+		{
+			// GameUnitPartyRemoveResponse: the unit card uniq_id leaves every team of the kind
+			// party_type (CardDetailManager.OrganizeType: 0 parties, 2 arena attack, 3 arena defense),
+			// a party's but where it leads (its first place, which the game's party window keeps too);
+			// no support cards are kept, so none are removed with it
+			long uid;
+			long.TryParse(GameCalls.Field(form, "uniq_id"), out uid);
+			int kind = GameCalls.Number(form, "party_type");
+			if (!player.cards.Any(card => card.uniq_id == uid && card.type == CardTypeUnit))
+			{
+				return GameCalls.Error("no such card");
+			}
+			if (kind == 0)
+			{
+				player.parties.ForEach(party => party.units = party.units.Select((unit, i) => i > 0 && unit == uid ? 0 : unit).ToArray());
+			}
+			else if (kind == 2 || kind == 3)
+			{
+				player.arena_parties.Where(party => party.type == kind - 1).ToList().ForEach(party => party.u = party.u.Select(unit => unit == uid ? 0 : unit).ToArray());
+			}
+			players.Save();
+			Dictionary<string, object> removed = GameCalls.Ok();
+			removed["remove_sup_list"] = new long[0];
+			return removed;
+		}
+		case "game/UnitMain.do":
+		case "game/UnitSetMain.do":
+		{
+			// GameUnitMainResponse, GameUnitSetMainResponse: the helper units (main and sub) that
+			// other players borrow; UnitSetMain makes the unit cards b_uniq_id and s_uniq_id (0: none)
+			// the player's helper units
+			if (call == "game/UnitSetMain.do")
+			{
+				long main, sub;
+				long.TryParse(GameCalls.Field(form, "b_uniq_id"), out main);
+				long.TryParse(GameCalls.Field(form, "s_uniq_id"), out sub);
+				if (!player.cards.Any(card => card.uniq_id == main && card.type == CardTypeUnit) || sub != 0 && !player.cards.Any(card => card.uniq_id == sub && card.type == CardTypeUnit))
+				{
+					return GameCalls.Error("no such card");
+				}
+				player.helper_main = main;
+				player.helper_sub = sub;
+				players.Save();
+			}
+			Dictionary<string, object> helpers = GameCalls.Ok();
+			helpers["b_uniq_id"] = HelperMain(player);
+			helpers["s_uniq_id"] = player.cards.Any(card => card.uniq_id == player.helper_sub) ? player.helper_sub : 0;
+			return helpers;
+		}
+		case "game/PilotChipRankUp.do":
+		{
+			// GamePilotChipRankUpResponse: the pilot chip uniq_id one rank up (to its pilot_chip row's
+			// rank_max), for the cp (use_cp 1) or the items of the pilot_chip_growth row that its
+			// pilot_chip_rank_growth row names for the next rank
+			long uid;
+			long.TryParse(GameCalls.Field(form, "uniq_id"), out uid);
+			OwnedPilotChip chip = player.pilot_chips.FirstOrDefault(c => c.u_id == uid);
+			if (chip == null)
+			{
+				return GameCalls.Error("no such pilot chip");
+			}
+			JsonElement pilot = Row("pilot_chip", "pilot_chip_id", chip.b_id);
+			int next = chip.rank + 1;
+			JsonElement rankGrowth = BaseData.Table("pilot_chip_rank_growth").FirstOrDefault(row => BaseData.Int(row, "id") == BaseData.Int(pilot, "growth_id"));
+			JsonElement growth = next > BaseData.Int(pilot, "rank_max") || rankGrowth.ValueKind != JsonValueKind.Object ? default(JsonElement)
+				: BaseData.Table("pilot_chip_growth").FirstOrDefault(row => BaseData.Int(row, "id") == BaseData.Int(rankGrowth, "growth_id_rank" + next));
+			if (growth.ValueKind != JsonValueKind.Object)
+			{
+				return GameCalls.Refusal("no such pilot rank");
+			}
+			if (GameCalls.Field(form, "use_cp") == "1")
+			{
+				if (player.cp_free < BaseData.Int(growth, "cp_free"))
+				{
+					return GameCalls.Refusal("not enough cp");
+				}
+				player.cp_free -= BaseData.Int(growth, "cp_free");
+			}
+			else
+			{
+				if (Enumerable.Range(1, 3).Any(i => BaseData.Int(growth, "item_id" + i) != 0 && Items.Count(player, BaseData.Int(growth, "item_id" + i)) < BaseData.Int(growth, "item_num" + i)))
+				{
+					return GameCalls.Refusal("not enough items");
+				}
+				foreach (int i in Enumerable.Range(1, 3).Where(i => BaseData.Int(growth, "item_id" + i) != 0))
+				{
+					Items.AddItem(player, BaseData.Int(growth, "item_id" + i), -BaseData.Int(growth, "item_num" + i));
+				}
+			}
+			chip.rank = next;
+			players.Save();
+			return GameCalls.Ok();
+		}
+		case "game/UnitRemodelBonusChoose.do":
+		case "game/UnitRemodelBonusReset.do":
+		{
+			// GameUnitRemodelBonusChooseResponse: the unit card uniq_id takes the offered bonus
+			// bonus_id. GameUnitRemodelBonusResetResponse: its bonus goes for BonusResetCost remodel
+			// material, and three other bonuses than that one are offered instead.
+			OwnedCard unit = CardsOf(player, GameCalls.Field(form, "uniq_id")).FirstOrDefault();
+			if (unit == null || unit.type != CardTypeUnit)
+			{
+				return GameCalls.Error("no such card");
+			}
+			if (call == "game/UnitRemodelBonusChoose.do")
+			{
+				int bonusId = GameCalls.Number(form, "bonus_id");
+				if (unit.bonus_offer == null || !unit.bonus_offer.Contains(bonusId))
+				{
+					return GameCalls.Refusal("no such bonus offered");
+				}
+				unit.bns1 = bonusId;
+				unit.bonus_offer = new List<int>();
+				players.Save();
+				return GameCalls.Ok();
+			}
+			if (unit.bns1 == 0)
+			{
+				return GameCalls.Refusal("no bonus to reset");
+			}
+			if (Items.Count(player, MaterialRemodel) < BonusResetCost)
+			{
+				return GameCalls.Refusal("not enough remodel material");
+			}
+			Items.AddItem(player, MaterialRemodel, -BonusResetCost);
+			int old = unit.bns1;
+			unit.bns1 = 0;
+			unit.bonus_offer = BaseData.Table("remodel_bonus").Select(r => BaseData.Int(r, "id")).Where(id => id != old).Take(3).ToList();
+			players.Save();
+			Dictionary<string, object> reset = GameCalls.Ok();
+			reset["bonus"] = unit.bonus_offer.ToArray();
+			return reset;
+		}
+		case "game/CardCrossomegaMatSelect.do":
+		case "game/CardCrossomegaEvolveExec.do":
+		{
+			// The cross omega evolution of the unit card uniq_id with the unit card mat_id, as the
+			// crossomega_evolve row of their units names it: the base becomes the row's evolve_id unit
+			// (keeping its exp, limit break and remodel), the material goes, for CrossomegaGold money.
+			// GameCardCrossomegaMatSelectResponse: the base's figures after it and the cost;
+			// GameCardCrossomegaEvolveExecResponse: the evolved card.
+			OwnedCard unit = CardsOf(player, GameCalls.Field(form, "uniq_id")).FirstOrDefault();
+			OwnedCard material = CardsOf(player, GameCalls.Field(form, "mat_id")).FirstOrDefault();
+			JsonElement evolve = unit == null || material == null || unit == material ? default(JsonElement)
+				: BaseData.Table("crossomega_evolve").FirstOrDefault(row => BaseData.Int(row, "base_id") == unit.bid && BaseData.Int(row, "material_id") == material.bid);
+			if (evolve.ValueKind != JsonValueKind.Object)
+			{
+				return GameCalls.Error("no such evolution");
+			}
+			if (call == "game/CardCrossomegaMatSelect.do")
+			{
+				OwnedCard after = new OwnedCard { uniq_id = unit.uniq_id, type = unit.type, bid = BaseData.Int(evolve, "evolve_id"), exp = unit.exp, limit = unit.limit, cstm_hp = unit.cstm_hp, cstm_atk = unit.cstm_atk, cstm_def = unit.cstm_def, cstm_agi = unit.cstm_agi, bns1 = unit.bns1 };
+				int[] figures = Figures(after, Level(after));
+				Dictionary<string, object> preview = GameCalls.Ok();
+				preview["lv"] = Level(after);
+				preview["exp"] = after.exp;
+				preview["hp"] = figures[0];
+				preview["atk"] = figures[1];
+				preview["def"] = figures[2];
+				preview["agi"] = figures[3];
+				preview["total"] = figures.Sum();
+				preview["gold"] = CrossomegaGold;
+				return preview;
+			}
+			if (Items.Count(player, Items.Gold) < CrossomegaGold)
+			{
+				return GameCalls.Refusal("not enough money");
+			}
+			Items.AddItem(player, Items.Gold, -CrossomegaGold);
+			player.cards.Remove(material);
+			foreach (OwnedParty party in player.parties)
+			{
+				party.units = party.units.Select(uid => uid == material.uniq_id ? 0 : uid).ToArray();
+			}
+			player.pilot_chips.Where(chip => chip.unit_uid == material.uniq_id).ToList().ForEach(chip => chip.unit_uid = 0);
+			unit.bid = BaseData.Int(evolve, "evolve_id");
+			player.album = Album(player).Concat(new[] { material.bid }).Distinct().ToList();
+			players.Save();
+			Dictionary<string, object> evolved = GameCalls.Ok();
+			evolved["result"] = 0;
+			evolved["gold"] = CrossomegaGold;
+			evolved["card"] = Card(player, unit);
+			return evolved;
+		}
 		}
 		return null;
 	}
@@ -791,9 +1057,11 @@ public static class Units
 		float rate = maxLv > 1 ? (float)(lv - 1) / (maxLv - 1) : 0f;
 		int firstSlots = RemodelSlots(BaseData.Int(unit, "rarity"));
 		int[] used = { card.cstm_hp, card.cstm_atk, card.cstm_def, card.cstm_agi };
+		JsonElement bonus = BaseData.Table("remodel_bonus").FirstOrDefault(row => card.bns1 != 0 && BaseData.Int(row, "id") == card.bns1);
 		return new string[] { "hp", "atk", "def", "agi" }
 			.Select((name, i) => BaseData.Int(unit, name + "_s") + (int)((BaseData.Int(unit, name + "_e") - BaseData.Int(unit, name + "_s")) * rate) + BaseData.Int(unit, name + "_lb") * card.limit
-				+ Math.Min(used[i], firstSlots) * BaseData.Int(unit, name + "1") + Math.Max(used[i] - firstSlots, 0) * BaseData.Int(unit, name + "2"))
+				+ Math.Min(used[i], firstSlots) * BaseData.Int(unit, name + "1") + Math.Max(used[i] - firstSlots, 0) * BaseData.Int(unit, name + "2")
+				+ (bonus.ValueKind == JsonValueKind.Object && BaseData.Int(bonus, "type") == i + 1 ? (int)bonus.GetProperty("val").GetDouble() : 0))
 			.ToArray();
 	}
 
@@ -864,6 +1132,7 @@ public static class Units
 			reply["cstm_atk"] = card.cstm_atk;
 			reply["cstm_def"] = card.cstm_def;
 			reply["cstm_agi"] = card.cstm_agi;
+			reply["bns1"] = card.bns1;
 			reply["team"] = player.parties.Count(party => party.units.Contains(card.uniq_id));
 			OwnedPilotChip chip = ChipOn(player, card);
 			reply["p_chip_uid"] = chip != null ? chip.u_id : 0;
@@ -1040,5 +1309,12 @@ public static class Units
 		}
 		players.Save();
 		return GameCalls.Ok();
+	}
+
+	// The player's main helper unit: the one chosen while the player owns it, else its main party's
+	// leader
+	public static long HelperMain(Player player)
+	{
+		return player.cards.Any(card => card.uniq_id == player.helper_main) ? player.helper_main : player.parties[player.main_party].units[0];
 	}
 }
