@@ -124,6 +124,8 @@ public static class Events
 			return SeihaVsResult(player, GameCalls.Number(form, "qid"), GameCalls.Number(form, "rslt") == 1, players);
 		case "game/QuestArenaSeihaPlay.do":
 			return SeihaVsPlay(player, GameCalls.Number(form, "qid"), GameCalls.Number(form, "pt"), players);
+		case "game/EventRankingRewardInfo.do":
+			return RankingRewards(GameCalls.Number(form, "event_type"));
 		}
 		return Gekitai.Call(call, player, form, players);
 	}
@@ -693,6 +695,38 @@ public static class Events
 		{
 			{ "pt", r[0] }, { "prize_type", r[1] }, { "prize_id", r[2] }, { "prize_num", r[3] },
 			{ "vparts_name", string.Empty }, { "vparts_rarity", 0 }, { "vparts_equip", 0 },
+		}).ToList();
+		return reply;
+	}
+
+	// the ranking rewards of an event (SSvGameEventRewardBaseData.Type: 1 raid, 2 touha): places from, to
+	// -> prize (prize_type 6: an item row, 1: a unit row), more for a higher place
+	private static readonly int[][] TouhaRankingRewards =
+	{
+		new[] { 1, 1, 1, 10000003, 1 },
+		new[] { 2, 3, 6, 7, 3 },
+		new[] { 4, 10, 6, 1, 5 },
+	};
+	private static readonly int[][] RaidRankingRewards =
+	{
+		new[] { 1, 1, 1, 10000005, 1 },
+		new[] { 2, 5, 6, 9, 3 },
+		new[] { 6, 20, 6, 2, 2 },
+	};
+
+	// GameEventRankingRewardInfoResponse: the event's ranking rewards by places (the ranking window's reward tab)
+	private static Dictionary<string, object> RankingRewards(int eventType)
+	{
+		int[][] rewards = eventType == 1 ? RaidRankingRewards : eventType == 2 ? TouhaRankingRewards : null;
+		if (rewards == null)
+		{
+			return GameCalls.Error("no such event");
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["reward_list"] = rewards.Select(r => new Dictionary<string, object>
+		{
+			{ "rank_upper", r[0] }, { "rank_lower", r[1] },
+			{ "prize_list", new List<object> { new Dictionary<string, object> { { "prize_type", r[2] }, { "prize_id", r[3] }, { "prize_num", r[4] }, { "vparts_name", string.Empty }, { "vparts_rarity", 0 }, { "vparts_equip", 0 } } } },
 		}).ToList();
 		return reply;
 	}

@@ -67,7 +67,7 @@ public static class Guilds
 		case "game/GuildArenaMatchList.do":
 			return ArenaMatchList(player, GameCalls.Number(form, "guild_id"), players);
 		case "game/GuildArenaLog.do":
-			return ArenaLog();
+			return ArenaLog(player, players);
 		case "game/GuildFollow.do":
 			return Follow(player, GameCalls.Number(form, "guild_id"), true, players);
 		case "game/GuildUnfollow.do":
@@ -80,6 +80,15 @@ public static class Guilds
 			return ArenaPartyList(player, GameCalls.Number(form, "type"), players.ByUserId(GameCalls.Number(form, "user_id")));
 		case "game/GuildArenaMatchPlay.do":
 			return ArenaMatchPlay(player, GameCalls.Number(form, "pt"), players.ByUserId(GameCalls.Number(form, "user_id")), players);
+		case "game/GuildFollowList.do":
+			return FollowList(player, players);
+		case "game/GuildArenaMatchResult.do":
+			return ArenaMatchResult(player, form, players.ByUserId(GameCalls.Number(form, "user_id")), players);
+		case "game/GuildArenaDetailLog.do":
+		{
+			long logId = PvP.Id(form, "log_id");
+			return PvP.DetailReply(player, player.guild_log.FirstOrDefault(l => l.logid == logId), players);
+		}
 		}
 		return null;
 	}
@@ -518,11 +527,11 @@ public static class Guilds
 		return reply;
 	}
 
-	// The guild battles fought: none are kept yet, so the log is empty.
-	private static Dictionary<string, object> ArenaLog()
+	// The guild battles the player fought or that were fought against it, the latest first.
+	private static Dictionary<string, object> ArenaLog(Player player, Players players)
 	{
 		Dictionary<string, object> reply = GameCalls.Ok();
-		reply["list"] = new object[0];
+		reply["list"] = PvP.LogRows(player.guild_log, players);
 		return reply;
 	}
 
@@ -548,8 +557,10 @@ public static class Guilds
 		{
 			return GameCalls.Refusal("The opponent is not a member of your guild.");
 		}
+		player.guild_match = GameCalls.Now() * 1000 + player.user_id;
+		players.Save();
 		Dictionary<string, object> reply = GameCalls.Ok();
-		reply["log_id"] = GameCalls.Now() * 1000 + player.user_id;
+		reply["log_id"] = player.guild_match;
 		reply["party_own"] = new object[] { PvP.PartyReply(player, PvP.Parties(player, PvP.AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? PvP.Party(player, PvP.AttackParty)) };
 		reply["party_tgt"] = new object[] { PvP.PartyReply(other, PvP.Party(other, GuildDefenseParty)) };
 		return reply;
@@ -632,5 +643,35 @@ public static class Guilds
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["mem_list"] = Members(guild, player, players);
 		return reply;
+	}
+
+	// the guilds a player may follow at most (GuildDef.GUILD_FOLLOW_MAX_INDEX)
+	public const int FollowMax = 10;
+
+	// The guilds the player follows (the friend list's guild tab), as the search shows them.
+	private static Dictionary<string, object> FollowList(Player player, Players players)
+	{
+		List<Guild> followed = players.Guilds.Where(g => g.followers.Contains(player.user_id)).ToList();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["guild_list"] = followed.Select(g => (object)ListRow(g, player, players)).ToArray();
+		reply["flw_num"] = followed.Count;
+		reply["max_flw_num"] = FollowMax;
+		return reply;
+	}
+
+	// The end of the guild battle the player started (rslt 1 win, 2 loss): no points or medals, a log
+	// of it for both members with the two parties and their defeats (the guild battle menu's log tab).
+	private static Dictionary<string, object> ArenaMatchResult(Player player, Dictionary<string, string> form, Player other, Players players)
+	{
+		long logId = PvP.Id(form, "log_id");
+		int rslt = GameCalls.Number(form, "rslt");
+		if (other == null || player.guild_match == 0 || logId != player.guild_match || (rslt != 1 && rslt != 2))
+		{
+			return GameCalls.Refusal("No such guild battle.");
+		}
+		player.guild_match = 0;
+		PvP.AddLogs(player.guild_log, other.guild_log, player, other, form, logId, rslt, 0, 0);
+		players.Save();
+		return GameCalls.Ok();
 	}
 }

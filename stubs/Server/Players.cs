@@ -102,6 +102,10 @@ public class Player
 
 	// GUILD group (stubs/Server/Guild.cs): the id of the player's guild (0: none)
 	public int guild_id { get; set; }
+	// the guild battle started (GuildArenaMatchPlay) and not yet ended (its log id, 0 none), and the
+	// guild battles the player fought or that were fought against it (as the arena log)
+	public long guild_match { get; set; }
+	public List<ArenaLog> guild_log { get; set; } = new List<ArenaLog>();
 	// EVENTS group (stubs/Server/Events.cs): the player's points and chips of the running events
 	public int touha_pt { get; set; }
 	public int touha_chip { get; set; }
@@ -158,6 +162,10 @@ public class Player
 	public List<ArenaParty> arena_parties { get; set; } = new List<ArenaParty>();
 	// the log id of the arena match started (ArenaMatchPlay) and not yet ended, 0 none
 	public long arena_match { get; set; }
+	// when the arena stamina last counted up (unix seconds; as st_at), and the rival (team id) whose
+	// battle was started (ArenaRivalPlay) and not yet ended, 0 none
+	public long arena_ep_at { get; set; }
+	public int arena_rival { get; set; }
 
 	// BATTLE (stubs/Server/Quests.cs, QuestBattle): the best rank won in each quest (quest id -> 1 C ... 4 S)
 	public Dictionary<int, int> quest_ranks { get; set; } = new Dictionary<int, int>();

@@ -23,6 +23,8 @@ public class ArenaLog
 	public long[] tgt { get; set; }
 	public string[] own_defeat { get; set; }
 	public string[] tgt_defeat { get; set; }
+	// a match played against the log's owner: 1 once the owner took its revenge (ArenaRevengeResult)
+	public int revenged { get; set; }
 }
 
 // An arena party as the formation saves it (game/ArenaPartySet.do): its kind (1 attack, 2 defense),
@@ -68,8 +70,8 @@ public static class PvP
 		case "game/ArenaMatchPlay.do":
 			return MatchPlay(player, GameCalls.Number(form, "pt"), players.ByUserId(GameCalls.Number(form, "user_id")), players);
 		case "game/UserConsumeEp.do":
-			// the match's arena stamina was spent by its start (ArenaMatchPlay)
-			return player.arena_match != 0 ? GameCalls.Ok() : GameCalls.Error("no match started");
+			// the match's arena stamina was spent by its start (ArenaMatchPlay, ArenaRivalPlay, ArenaRevengePlay)
+			return player.arena_match != 0 || player.arena_rival != 0 ? GameCalls.Ok() : GameCalls.Error("no match started");
 		case "game/ArenaMatchResult.do":
 			return MatchResult(player, form, players.ByUserId(GameCalls.Number(form, "user_id")), players);
 		case "game/ArenaDetailLog.do":
@@ -81,6 +83,18 @@ public static class PvP
 			rewards["list"] = Rewards(1, 5);
 			rewards["end_tm"] = DateTimeOffset.FromUnixTimeSeconds(WeekEnd()).UtcDateTime.ToString("yyyy/MM/dd HH:mm");
 			return rewards;
+		case "game/ArenaPartyListRival.do":
+			return RivalPartyList(player, players.ByUserId(GameCalls.Number(form, "team_id")));
+		case "game/ArenaRivalPlay.do":
+			return RivalPlay(player, GameCalls.Number(form, "pt"), players.ByUserId(GameCalls.Number(form, "team_id")), players);
+		case "game/ArenaRivalResult.do":
+			return RivalResult(player, form, players);
+		case "game/ArenaRevengePlay.do":
+			return RevengePlay(player, GameCalls.Number(form, "pt"), Id(form, "id"), players);
+		case "game/ArenaRevengeResult.do":
+			return RevengeResult(player, form, players);
+		case "game/UserRecoverEp.do":
+			return RecoverEpBy(player, GameCalls.Number(form, "type"), GameCalls.Number(form, "id"), players);
 		}
 		return null;
 	}
@@ -109,8 +123,10 @@ public static class PvP
 		Dictionary<string, object> reply = GameCalls.Ok();
 		int rank = Rank(player);
 		reply["log"] = player.arena_log.Count(log => log.attacked == 0);
-		reply["ep"] = player.arena_ep;
+		reply["ep"] = EpNow(player);
 		reply["ep_max"] = EpMax;
+		reply["ep_time"] = EpTime(player);
+		reply["ep_time_max"] = EpTimeMax(player);
 		reply["rank"] = rank;
 		reply["ranking"] = Ranking(player, players);
 		reply["win_pt"] = player.arena_pt;
@@ -277,7 +293,7 @@ public static class PvP
 		{
 			return GameCalls.Error("no such opponent");
 		}
-		if (player.arena_ep <= 0)
+		if (EpNow(player) <= 0)
 		{
 			return GameCalls.Error("no arena stamina");
 		}
@@ -292,7 +308,7 @@ public static class PvP
 		return reply;
 	}
 
-	private static long Id(Dictionary<string, string> form, string key)
+	public static long Id(Dictionary<string, string> form, string key)
 	{
 		long id;
 		return long.TryParse(GameCalls.Field(form, key), out id) ? id : 0;
@@ -343,7 +359,14 @@ public static class PvP
 	private static Dictionary<string, object> Log(Player player, Players players)
 	{
 		Dictionary<string, object> reply = GameCalls.Ok();
-		reply["list"] = player.arena_log.OrderByDescending(log => log.tm).Select(log =>
+		reply["list"] = LogRows(player.arena_log, players);
+		return reply;
+	}
+
+	// SSvArenaLogList: the matches of a log, the latest first
+	public static object[] LogRows(List<ArenaLog> logs, Players players)
+	{
+		return logs.OrderByDescending(log => log.tm).Select(log =>
 		{
 			Player other = players.ByUserId(log.user_id);
 			return (object)new Dictionary<string, object>
@@ -357,13 +380,13 @@ public static class PvP
 				{ "rank", other != null ? Rank(other) : 1 },
 				{ "win_pt", log.pt },
 				{ "rslt", log.rslt },
-				{ "reve", log.attacked },
+				// 0 a match against the player that it may avenge, 1 avenged, -1 its own attack
+				{ "reve", log.attacked == 0 ? -1 : log.revenged },
 				{ "medal", log.medal },
 				{ "ts", DateTimeOffset.FromUnixTimeSeconds(log.tm).UtcDateTime.ToString("yyyy/MM/dd HH:mm:ss") },
 				{ "emblem", new object[0] },
 			};
 		}).ToArray();
-		return reply;
 	}
 
 	// the medals a match brings: a win 20 and the bonus of the player's arena rank, a loss 5
@@ -393,13 +416,7 @@ public static class PvP
 		player.arena_best_rank = Math.Max(player.arena_best_rank, Rank(player));
 		player.arena_match = 0;
 		Items.AddItem(player, Items.ArenaMedal, medals);
-		long[] own = Enumerable.Range(1, 5).Select(i => Id(form, "a" + i)).ToArray();
-		long[] tgt = Enumerable.Range(1, 5).Select(i => Id(form, "d" + i)).ToArray();
-		string[] ownDefeat = Enumerable.Range(1, 5).Select(i => GameCalls.Field(form, "adi" + i)).ToArray();
-		string[] tgtDefeat = Enumerable.Range(1, 5).Select(i => GameCalls.Field(form, "ddi" + i)).ToArray();
-		long tm = GameCalls.Now();
-		player.arena_log.Add(new ArenaLog { logid = logId, tm = tm, user_id = other.user_id, attacked = 0, rslt = rslt, pt = pt, medal = medals, own = own, tgt = tgt, own_defeat = ownDefeat, tgt_defeat = tgtDefeat });
-		other.arena_log.Add(new ArenaLog { logid = logId, tm = tm, user_id = player.user_id, attacked = 1, rslt = win ? 2 : 1, pt = 0, medal = 0, own = tgt, tgt = own, own_defeat = tgtDefeat, tgt_defeat = ownDefeat });
+		AddLogs(player.arena_log, other.arena_log, player, other, form, logId, rslt, pt, medals);
 		players.Save();
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["is_rookie"] = 0;
@@ -409,6 +426,19 @@ public static class PvP
 		reply["add_medal"] = bonus;
 		reply["rookie_reward"] = new object[0];
 		return reply;
+	}
+
+	// a match's log for each side (the attacker's `mine`, the other's `theirs`), with the two parties
+	// (a1.., d1..) and their defeats (adi1.., ddi1..) as the result call posts them
+	public static void AddLogs(List<ArenaLog> mine, List<ArenaLog> theirs, Player player, Player other, Dictionary<string, string> form, long logId, int rslt, int pt, int medals)
+	{
+		long[] own = Enumerable.Range(1, 5).Select(i => Id(form, "a" + i)).ToArray();
+		long[] tgt = Enumerable.Range(1, 5).Select(i => Id(form, "d" + i)).ToArray();
+		string[] ownDefeat = Enumerable.Range(1, 5).Select(i => GameCalls.Field(form, "adi" + i)).ToArray();
+		string[] tgtDefeat = Enumerable.Range(1, 5).Select(i => GameCalls.Field(form, "ddi" + i)).ToArray();
+		long tm = GameCalls.Now();
+		mine.Add(new ArenaLog { logid = logId, tm = tm, user_id = other.user_id, attacked = 0, rslt = rslt, pt = pt, medal = medals, own = own, tgt = tgt, own_defeat = ownDefeat, tgt_defeat = tgtDefeat });
+		theirs.Add(new ArenaLog { logid = logId, tm = tm, user_id = player.user_id, attacked = 1, rslt = rslt == 1 ? 2 : 1, pt = 0, medal = 0, own = tgt, tgt = own, own_defeat = tgtDefeat, tgt_defeat = ownDefeat });
 	}
 
 	// a party of the log: the unit cards in their order, the first leading
@@ -421,7 +451,12 @@ public static class PvP
 	// defeats (own_info_list: the player's units defeated, tgt_info_list: the other's)
 	private static Dictionary<string, object> DetailLog(Player player, long logId, Players players)
 	{
-		ArenaLog log = player.arena_log.FirstOrDefault(l => l.logid == logId);
+		return DetailReply(player, player.arena_log.FirstOrDefault(l => l.logid == logId), players);
+	}
+
+	// the detail of a match of a log (GameArenaDetailLogResponse, GameGuildArenaDetailLogResponse)
+	public static Dictionary<string, object> DetailReply(Player player, ArenaLog log, Players players)
+	{
 		Player other = log != null ? players.ByUserId(log.user_id) : null;
 		if (other == null)
 		{
@@ -447,5 +482,219 @@ public static class PvP
 	private static object[] Defeats(string[] defeats)
 	{
 		return (defeats ?? new string[0]).Where(d => !string.IsNullOrEmpty(d)).Select(d => (object)System.Text.Json.JsonSerializer.Deserialize<System.Text.Json.JsonElement>(d)).ToArray();
+	}
+
+	// The arena stamina recovers one point every this many seconds up to EpMax (as the quests' stamina).
+	public const int EpSeconds = 1200;
+
+	// Brings the player's arena stamina up to now (the points recovered since arena_ep_at) and gives it.
+	public static int EpNow(Player player)
+	{
+		long now = GameCalls.Now();
+		if (player.arena_ep >= EpMax)
+		{
+			player.arena_ep_at = now;
+			return player.arena_ep;
+		}
+		long gained = (now - player.arena_ep_at) / EpSeconds;
+		player.arena_ep = (int)Math.Min(EpMax, player.arena_ep + gained);
+		player.arena_ep_at = player.arena_ep >= EpMax ? now : player.arena_ep_at + gained * EpSeconds;
+		return player.arena_ep;
+	}
+
+	// Seconds to the next point of arena stamina (ep_time), and to a full ceiling (ep_time_max); 0 when full.
+	public static int EpTime(Player player)
+	{
+		return EpNow(player) >= EpMax ? 0 : EpSeconds - (int)(GameCalls.Now() - player.arena_ep_at);
+	}
+
+	public static int EpTimeMax(Player player)
+	{
+		int next = EpTime(player);
+		return next == 0 ? 0 : next + EpSeconds * (EpMax - player.arena_ep - 1);
+	}
+
+	// SSvUserStamina's arena part, with the quests' stamina
+	public static Dictionary<string, object> Stamina(Player player)
+	{
+		return new Dictionary<string, object>
+		{
+			{ "st", player.st }, { "st_max", player.st_max }, { "st_time", Quests.StaminaTime(player) }, { "st_time_max", Quests.StaminaTimeMax(player) },
+			{ "ep", EpNow(player) }, { "ep_max", EpMax }, { "ep_time", EpTime(player) }, { "ep_time_max", EpTimeMax(player) },
+		};
+	}
+
+	// the items that give arena stamina back (GlobalDefine.ItemType: PotEp all of it, EpRecover5 five points)
+	public const int PotEp = 4;
+	public const int EpRecover5 = 401;
+
+	// The arena stamina given back when none is left for a match (the formation's recovery window):
+	// type 0 for one cp (the free cp first), type 1 for one of the item `id`; cnt is what is left of it.
+	private static Dictionary<string, object> RecoverEpBy(Player player, int type, int id, Players players)
+	{
+		int gives = type == 0 || id == PotEp ? EpMax : id == EpRecover5 ? 5 : 0;
+		if ((type != 0 && type != 1) || gives == 0)
+		{
+			return GameCalls.Error("no such recovery");
+		}
+		int left;
+		if (type == 0)
+		{
+			if (player.cp_free + player.cp_buy <= 0)
+			{
+				return GameCalls.Error("no cp left");
+			}
+			if (player.cp_free > 0)
+			{
+				player.cp_free--;
+			}
+			else
+			{
+				player.cp_buy--;
+			}
+			left = player.cp_free + player.cp_buy;
+		}
+		else
+		{
+			left = Items.Count(player, id);
+			if (left <= 0)
+			{
+				return GameCalls.Error("no item left");
+			}
+			player.items[id] = --left;
+		}
+		player.arena_ep = Math.Min(EpMax, EpNow(player) + gives);
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["cnt"] = left;
+		reply["stamina"] = Stamina(player);
+		return reply;
+	}
+
+	// SSvArenaRivalParty: a rival's party as the rival tab's attack and battle show it (its defense party)
+	private static Dictionary<string, object> RivalParty(Player rival)
+	{
+		ArenaParty party = Party(rival, DefenseParty);
+		Dictionary<string, object> reply = PartyReply(rival, party);
+		reply["leader"] = (int)(Leader(rival, party)?.uniq_id ?? 0);
+		reply["posi"] = 0;
+		reply["img"] = rival.captain_bid;
+		reply.Remove("pt_no");
+		return reply;
+	}
+
+	// a rival of the rival tab (ArenaMatchListRival): another player
+	private static bool IsRival(Player player, Player rival)
+	{
+		return rival != null && rival.user_id != player.user_id;
+	}
+
+	// the rival tab's attack formation: the player's attack parties and the rival's party
+	private static Dictionary<string, object> RivalPartyList(Player player, Player rival)
+	{
+		if (!IsRival(player, rival))
+		{
+			return GameCalls.Error("no such rival");
+		}
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["party_own"] = Parties(player, AttackParty).Select(p => (object)PartyReply(player, p)).ToArray();
+		reply["party_rival"] = new object[] { RivalParty(rival) };
+		return reply;
+	}
+
+	// a rival's battle starts: one point of arena stamina spent, the player's attack party `pt` and the
+	// rival's party; no drama of the rival's is played
+	private static Dictionary<string, object> RivalPlay(Player player, int pt, Player rival, Players players)
+	{
+		if (!IsRival(player, rival))
+		{
+			return GameCalls.Error("no such rival");
+		}
+		if (EpNow(player) <= 0)
+		{
+			return GameCalls.Error("no arena stamina");
+		}
+		player.arena_ep--;
+		player.arena_rival = rival.user_id;
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["party_own"] = new object[] { PartyReply(player, Parties(player, AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? Party(player, AttackParty)) };
+		reply["party_rival"] = new object[] { RivalParty(rival) };
+		reply["drama"] = new object[0];
+		return reply;
+	}
+
+	// the medals and crystal fragments a rival's battle brings: a win more, a loss the loss's medals
+	public const int RivalWinMedals = 30;
+	public const int CrystalFragment = 36;
+
+	// the end of the rival's battle started (rslt 1 win, 2 loss): medals, and a crystal fragment for a win
+	private static Dictionary<string, object> RivalResult(Player player, Dictionary<string, string> form, Players players)
+	{
+		int rslt = GameCalls.Number(form, "rslt");
+		if (player.arena_rival == 0 || GameCalls.Number(form, "team_id") != player.arena_rival || (rslt != 1 && rslt != 2))
+		{
+			return GameCalls.Error("no such rival battle");
+		}
+		int medals = rslt == 1 ? RivalWinMedals : LoseMedals;
+		int fragments = rslt == 1 ? 1 : 0;
+		player.arena_rival = 0;
+		Items.AddItem(player, Items.ArenaMedal, medals);
+		Items.AddItem(player, CrystalFragment, fragments);
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["medal"] = medals;
+		reply["fragment"] = fragments;
+		return reply;
+	}
+
+	// a match of the log played against the player that it has not avenged yet
+	private static ArenaLog Avengeable(Player player, long logId)
+	{
+		return player.arena_log.FirstOrDefault(log => log.logid == logId && log.attacked == 1 && log.revenged == 0);
+	}
+
+	// a revenge starts on a match of the log (`id`): one point of arena stamina spent, the player's
+	// attack party `pt` and the attacker's defense party; the battle's log id is the avenged match's
+	private static Dictionary<string, object> RevengePlay(Player player, int pt, long logId, Players players)
+	{
+		ArenaLog log = Avengeable(player, logId);
+		Player other = log != null ? players.ByUserId(log.user_id) : null;
+		if (other == null)
+		{
+			return GameCalls.Error("no such match to avenge");
+		}
+		if (EpNow(player) <= 0)
+		{
+			return GameCalls.Error("no arena stamina");
+		}
+		player.arena_ep--;
+		player.arena_match = log.logid;
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["log_id"] = log.logid;
+		reply["party_own"] = new object[] { PartyReply(player, Parties(player, AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? Party(player, AttackParty)) };
+		reply["party_tgt"] = new object[] { PartyReply(other, Party(other, DefenseParty)) };
+		return reply;
+	}
+
+	// the end of a revenge: as a match's end (MatchResult, a new match in both logs), and the avenged
+	// match is marked so
+	private static Dictionary<string, object> RevengeResult(Player player, Dictionary<string, string> form, Players players)
+	{
+		ArenaLog log = player.arena_match != 0 && Id(form, "log_id") == player.arena_match ? Avengeable(player, player.arena_match) : null;
+		Player other = log != null ? players.ByUserId(log.user_id) : null;
+		int rslt = GameCalls.Number(form, "rslt");
+		if (other == null || GameCalls.Number(form, "user_id") != other.user_id || (rslt != 1 && rslt != 2))
+		{
+			return GameCalls.Error("no such revenge");
+		}
+		log.revenged = 1;
+		player.arena_match = GameCalls.Now() * 1000 + player.user_id;
+		form["log_id"] = player.arena_match.ToString();
+		Dictionary<string, object> reply = MatchResult(player, form, other, players);
+		reply.Remove("is_rookie");
+		reply.Remove("rookie_reward");
+		return reply;
 	}
 }
