@@ -113,4 +113,60 @@ public class PvPTests
 			Assert.Contains("name label=\"Player1\"", menu.Substring(menu.IndexOf("panelLog")));
 		}
 	}
+
+	[Fact]
+	public void ARivalFromTheRivalTabIsFoughtToItsResultWithMedalsAndACrystalFragment()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage, "other1");
+			const string Skip = "tap " + Root + "/panel_story/_btnSkip;wait 3;";
+			const string Result = "tap " + Root + "/panel_pvp_result";
+			// the medals of a rival won (a loss: 5)
+			const int Win = 30;
+			// the rival tab's first rival, its formation (the arena's intros skipped) and battle, whose
+			// intro opens beside the rival battle's own story panel (panel_story0)
+			string s = run.Play(GameRun.MyPage + Arena + Skip + "tap " + Menu + "/tglRival;wait 5;tap " + Menu + "/panelRival/m_Grid/0000/clickBtn;wait 20;show;" + Skip + Skip
+				+ "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;tap " + Root + "/panel_story0/_btnSkip;wait 3;tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;"
+				+ Result + "/resultObj_0;" + Result + "/resultObj_1;wait 5;show");
+			Assert.Contains("title label=\"PVP_FORMATION_ATK_TITLE\"", s);
+			Assert.Contains("m_formation_left_0", s);
+			// the result call (ArenaRivalResult) gave medals and, for a win, a crystal fragment
+			JsonElement me = JsonDocument.Parse(run.Saved).RootElement.EnumerateObject().Select(p => p.Value).First(p => p.GetProperty("name").GetString() == "Player2");
+			int medals = me.GetProperty("items").GetProperty("5").GetInt32() - 300;
+			Assert.True(medals == Win || medals == 5);
+			Assert.Contains("label label=\"PVP_RESULT_FRAGMENT\"", s);
+			Assert.Contains("val label=\"+" + (medals == Win ? 1 : 0) + "\"", s);
+			Assert.Contains("val label=\"+" + medals + "\"", s);
+			Assert.Equal(4, me.GetProperty("arena_ep").GetInt32());
+			Assert.Equal(0, me.GetProperty("arena_rival").GetInt32());
+		}
+	}
+
+	[Fact]
+	public void AMatchAgainstThePlayerIsAvengedFromTheLog()
+	{
+		using (GameRun run = new GameRun())
+		{
+			const string Skip = "tap " + Root + "/panel_story/_btnSkip;wait 3;";
+			const string Result = "tap " + Root + "/panel_pvp_result";
+			const string Battle = "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;" + Skip + "tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;" + Result + "/resultObj_0;" + Result + "/resultObj_1;wait 5;";
+			run.Play(GameRun.MyPage, "other1");
+			// Player2 attacks Player1; then Player1's log lists the match as one to avenge
+			run.Play(GameRun.MyPage + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + Battle, "game2");
+			string s = run.Play(GameRun.Login + Arena + Skip + "tap " + Menu + "/tglLog;wait 5;show;tap " + Menu + "/panelLog/m_Grid/0000/clickBtn;wait 20;show;" + Skip + Skip + Battle + "show", "other1");
+			Assert.Contains("name label=\"Player2\"", s.Substring(s.IndexOf("panelLog")));
+			Assert.Contains("title label=\"PVP_FORMATION_ATK_TITLE\"", s);
+			// the revenge's result (ArenaRevengeResult): the points and medals as a match's, the avenged
+			// match marked and the revenge in the log
+			JsonElement me = JsonDocument.Parse(run.Saved).RootElement.EnumerateObject().Select(p => p.Value).First(p => p.GetProperty("name").GetString() == "Player1");
+			JsonElement[] log = me.GetProperty("arena_log").EnumerateArray().ToArray();
+			Assert.Equal(2, log.Length);
+			Assert.Equal(1, log[0].GetProperty("revenged").GetInt32());
+			int pt = me.GetProperty("arena_pt").GetInt32();
+			Assert.Equal(pt, log[1].GetProperty("pt").GetInt32());
+			Assert.Contains("val label=\"" + pt + "(" + (pt > 0 ? "+" : "") + pt + ")\"", s);
+			Assert.Equal(4, me.GetProperty("arena_ep").GetInt32());
+		}
+	}
 }
