@@ -288,4 +288,19 @@ public class EventsTests
 			Assert.Contains("textPt label=\"5400\"", s);
 		}
 	}
+
+	// The event ranking's reward tab: the ranking rewards of the touha event by places, the first
+	// place's alone, the others' ranges.
+	[Fact]
+	public void EventRankingsRewardTabListsTheRewardsByPlaces()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/my_page_scroll_banner/grid/0003;wait 10;tap " + R + "/panel_eventinfo/btn3;wait 5;tap " + R + "/panel_event_ranking_window/tabRewardList;wait 5;show");
+			Assert.Contains("textRanking label=\"EVENT_COMMON_RANKING_MESSAGE_REWARD_LIST\"", s);
+			Assert.Contains("0000\n              rankingLabel label=\"EVENT_COMMON_RANKING_REWARD_RANK_UNIT_ONE\"", s);
+			Assert.Contains("0002\n              rankingLabel label=\"EVENT_COMMON_RANKING_REWARD_RANK_UNIT_RANGE\"", s);
+			Assert.Matches("\"touha_pt\": 1200", run.Saved);
+		}
+	}
 }
