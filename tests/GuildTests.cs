@@ -200,4 +200,49 @@ public class GuildTests
 			Assert.Equal(2, Saved(run, "guilds")[0].GetProperty("followers")[0].GetInt32());
 		}
 	}
+
+	[Fact]
+	public void AGuildBattlesEndIsLoggedForBothMembersAndItsDetailShown()
+	{
+		using (GameRun run = new GameRun())
+		{
+			const string Menu = R + "/panel_simulated_game/";
+			const string Result = "tap " + R + "/panel_pvp_result";
+			run.Play(MyPage + Guild + CreateGuild("Blue Wolves", false));
+			run.Play(MyPage + Guild + "tap " + R + "/panel_guild_introduction/searchActionBtn;wait 10;type " + Search + "labelGuildName blue;tap " + Search + "decisionActionBtn;wait 8;"
+				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinActionBtn;wait 2;" + Yes + "wait 15", "game2");
+			const string Skip = "tap " + R + "/panel_story/_btnSkip;wait 3;";
+			// the battle against Player2 (the formation's and the battle's intros skipped) to its end (the
+			// result call), back in the battle menu its log tab, the match's formation (GuildArenaDetailLog)
+			// and its detail
+			string s = run.Play(GameRun.Login + Guild + "tap " + Bottom + "hangerBtn;wait 15;tap " + Menu + "panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + R + "/panel_pvp_formation/m_btn_battle_arena;wait 60;"
+				+ Skip + "tap " + R + "/panel_pvp_battle_ui/autoBtn;wait 900;" + Result + "/resultObj_0;" + Result + "/resultObj_1;wait 5;" + Result + "/resultObj_2;wait 60;"
+				+ "tap " + Menu + "tglLog;wait 5;show;tap " + Menu + "panelLog/m_Grid/0000/clickBtn;wait 20;show;tap " + R + "/panel_pvp_formation/btnLogDetail;wait 5;show");
+			// (a tap that finds nothing names static_manager too: the shows are split at their first line)
+			string[] shows = s.Split("adjust_heaven_app");
+			Assert.Contains("name label=\"Player2\"", shows[1].Substring(shows[1].IndexOf("panelLog")));
+			Assert.Contains("title label=\"PVP_LOG_TITLE\"", shows[2]);
+			Assert.Contains("textTeamName_0 label=\"Player1\"", shows[3]);
+			Assert.Contains("textTeamName_1 label=\"Player2\"", shows[3]);
+			JsonElement mine = Player(run, "Player1").GetProperty("guild_log")[0], theirs = Player(run, "Player2").GetProperty("guild_log")[0];
+			Assert.Equal(mine.GetProperty("logid").GetInt64(), theirs.GetProperty("logid").GetInt64());
+			Assert.Equal(3, mine.GetProperty("rslt").GetInt32() + theirs.GetProperty("rslt").GetInt32());
+			Assert.Equal(0, Player(run, "Player1").GetProperty("guild_match").GetInt64());
+		}
+	}
+
+	[Fact]
+	public void TheFriendScreensGuildTabListsTheGuildsFollowed()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(MyPage + Guild + CreateGuild("Blue Wolves", false));
+			run.Play(MyPage + Guild + "tap " + R + "/panel_guild_introduction/searchActionBtn;wait 10;type " + Search + "labelGuildName blue;tap " + Search + "decisionActionBtn;wait 8;"
+				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildDetailActionBtn;wait 15;tap " + R + "/panel_guild_top/followActionBtn;wait 2;" + Yes, "game2");
+			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + R + "/panel_launcher/m_btnFriend;wait 15;tap " + R + "/panel_friend/tglGuildFollowList;wait 5;show", "game2");
+			Assert.Contains("labelGuildName label=\"Blue Wolves\"", s.Substring(s.IndexOf("FollowListPanel")));
+			Assert.Contains("labelFollowNum label=\"1\"", s);
+			Assert.Contains("labelFollowMax label=\"10\"", s);
+		}
+	}
 }

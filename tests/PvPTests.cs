@@ -111,6 +111,10 @@ public class PvPTests
 			Assert.Contains("medalPoint label=\"" + (300 + log.GetProperty("medal").GetInt32()) + "\"", menu);
 			Assert.Contains("panelLog", menu);
 			Assert.Contains("name label=\"Player1\"", menu.Substring(menu.IndexOf("panelLog")));
+			// the arena stamina spent comes back with time: the time to its next point is shown
+			Assert.Contains("textEpTime label=", menu);
+			Assert.DoesNotContain("textEpTime label=\"00:00\"", menu);
+			Assert.NotEqual(0, me.GetProperty("arena_ep_at").GetInt64());
 		}
 	}
 

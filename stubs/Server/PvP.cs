@@ -1,7 +1,9 @@
 // The game server's stand-in: the arena (PvP) calls, between the players this stand-in knows. Each
 // player has its arena points (arena_pt), wins, the battle log of the matches it played or that were
 // played against it, and its attack and defense parties (arena_parties; none saved: the main party).
-// An opponent is another player; its party is its saved defense party.
+// An opponent is another player; its party is its saved defense party. A rival (the menu's rival tab)
+// is another player too, fought with its defense party; a match played against the player may be
+// avenged once from its log (a revenge). The arena stamina (ep) comes back with time (EpSeconds a point).
 using System;
 using System.Collections.Generic;
 using System.Linq;
