@@ -173,4 +173,35 @@ public class PvPTests
 			Assert.Equal(4, me.GetProperty("arena_ep").GetInt32());
 		}
 	}
+
+	[Fact]
+	public void ABattleWithNoArenaStaminaLeftOpensTheRecoveryWindowWhoseDrinkFillsIt()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage, "other1");
+			const string Skip = "tap " + Root + "/panel_story/_btnSkip;wait 3;";
+			const string Dialog = Root + "/dialog_panel/common_dialog_normal";
+			const string Match = "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;";
+			const string Battle = "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;";
+			// a match given up (the pause's left button, then the confirmation's right), its loss's result
+			// tapped through back to the arena menu
+			const string GiveUp = "wait 30;tap " + Root + "/panel_pvp_battle_ui/pauseBtn;wait 2;tap " + Dialog + "/buttonLeftLocator/common_button_red(Clone);wait 2;tap " + Dialog + "0/buttonRightLocator/common_button_green(Clone);wait 30;"
+				+ "tap " + Root + "/panel_pvp_result/resultObj_1;wait 5;tap " + Root + "/panel_pvp_result/resultObj_2;wait 60;";
+			const string Window = Root + "/panel_ep_recovery_window";
+			// the five points of the arena stamina spent (the intros skipped in the first), then the battle
+			// button with none left, the EP drink of the recovery window and its confirmation
+			string s = run.Play(GameRun.MyPage + Arena + Skip + Match + Skip + Skip + Battle + "wait 30;" + Skip + GiveUp
+				+ Match + Battle + GiveUp + Match + Battle + GiveUp + Match + Battle + GiveUp + Match + Battle + GiveUp
+				+ Match + Battle + "wait 5;show;tap " + Window + "/item/useEvent;wait 5;tap " + Root + "/dialog_panel/panel_use_item_conf/m_buttonRightEvent;wait 5;show");
+			string window = s.Substring(s.IndexOf("panel_ep_recovery_window"));
+			Assert.Contains("name label=\"ITEM_TYPE_POT_EP\"", window);
+			Assert.Contains("num label=\"2\"", window);
+			Assert.Contains("m_message label=\"ITEM_USE_ITEM_SUCCESS\"", s.Substring(s.LastIndexOf("adjust_heaven_app")));
+			JsonElement me = JsonDocument.Parse(run.Saved).RootElement.EnumerateObject().Select(p => p.Value).First(p => p.GetProperty("name").GetString() == "Player2");
+			Assert.Equal(5, me.GetProperty("arena_ep").GetInt32());
+			Assert.Equal(1, me.GetProperty("items").GetProperty("4").GetInt32());
+			Assert.Equal(5, me.GetProperty("arena_log").GetArrayLength());
+		}
+	}
 }
