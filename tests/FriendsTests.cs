@@ -106,6 +106,21 @@ public class FriendsTests
 		}
 	}
 
+	// The tabs are one toggle group: after the requests tab, one tap on the friends tab lists the friends.
+	[Fact]
+	public void OneTapOnTheFriendsTabListsTheFriends()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage + "show");
+			run.Play(GameRun.MyPage + Friend + AskPlayer1, "game2");
+			string s = run.Play(GameRun.Login + Friend + "tap " + R + "/panel_friend/tglNotification;wait 3;tap " + R + "/panel_friend/Panel/m_Grid/0000/btn;wait 3;tap " + Confirm + "m_buttonRightEvent;wait 3;" + Ok
+				+ "tap " + R + "/panel_friend/tglFriend;wait 3;show");
+			Assert.Contains("labelFriendNum label=\"1\"", s);
+			Assert.Contains("name label=\"Player2\"", s);
+		}
+	}
+
 	// The chat on my page (chat_view_controll, opened by ChatManager): the rooms, joining one,
 	// posting a line and reading the room's lines, and putting a writer on the blacklist with the
 	// report of the line.
