@@ -126,7 +126,7 @@ public class FriendsTests
 	// report of the line.
 	const string Chat = R + "/panel_chat_main/";
 	const string JoinBeginners = "tap " + Chat + "btnChat;wait 2;tap " + Chat + "btnSelectRoom;wait 3;show;tap " + R + "/panel_chat_dialog_list/scrollList/m_Grid/0001/btnItem;wait 3;"
-		+ "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 3;show;tap " + R + "/dialog_panel/common_dialog_normal0/buttonCenterLocator/common_button_green(Clone);wait 2;";
+		+ "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 3;show;tap " + R + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 2;";
 
 	[Fact]
 	public void ChatLinesArePostedReadAndReported()

@@ -91,9 +91,8 @@ public class GashaTests
 		using (GameRun run = new GameRun())
 		{
 			run.Play(GameRun.MyPage);
-			// the message is the second dialog of the draw, named common_dialog_normal0; its yes
-			// button goes to the cp shop
-			string s = run.Play(GameRun.Login + Menu + Draw("m_btn_pos_r/trans_parent", 2000102) + "wait 10;show;tap " + GameRun.Root + "/dialog_panel/common_dialog_normal0/buttonRightLocator/common_button_green(Clone);wait 20;show");
+			// the message's yes button goes to the cp shop
+			string s = run.Play(GameRun.Login + Menu + Draw("m_btn_pos_r/trans_parent", 2000102) + "wait 10;show;tap " + GameRun.Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 20;show");
 			Assert.Contains("m_message label=\"GASHA_MAIN_DIALOG_INSUDFFICIENT_CP\"", s);
 			Assert.Contains("m_label label=\"GASHA_MAIN_TXT_BUY_CP_YES\"", s);
 			Assert.Contains("panel_point_charge_list", s);

@@ -183,7 +183,7 @@ public class GuildTests
 			// the master makes Player2 a sub master (the role dialog's right button), then expels it
 			string s = run.Play(GameRun.Login + Guild + "tap " + Bottom + "memberListBtn;wait 3;tap " + Requests + "listRoot/001/guildDetailActionBtn;wait 5;"
 				+ "tap " + Detail + "guildRoleActionBtn;wait 3;tap " + Dialog + "/buttonRightLocator/common_button_blue(Clone);wait 5;show;"
-				+ "tap " + Dialog + "0/buttonCenterLocator/common_button_green(Clone);wait 3;show;"
+				+ "tap " + Dialog + "/buttonCenterLocator/common_button_green(Clone);wait 3;show;"
 				+ "tap " + Requests + "listRoot/001/guildDetailActionBtn;wait 5;tap " + Detail + "guildWithdrawalActionBtn;wait 3;" + Yes + "wait 5;show");
 			string[] shows = s.Split("static_manager");
 			Assert.Contains("m_message label=\"GUILD_REQUEST_ROLE_CHANGE_SUCCESS_SUB_MASTER_MESSAGE\"", shows[1]);
