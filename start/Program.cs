@@ -10,8 +10,9 @@
 //    scene named by GAME_BOOT_SCENE, a scene prefab name such as debug_dlsize, else the logo) and the
 //    Init of the server access objects named server_<type>;
 //  - the player loop and the touch screen and display, read from standard input, one command a line:
-//      tap PATH          NGUI click on the active object at that hierarchy path (root/child/...),
-//                        or, for gui/N, a click on control N of the OnGUI pass (as `show` lists it)
+//      tap PATH          NGUI click on the active object at that hierarchy path (root/child/...; a
+//                        name[N] is the N-th, from 0, of the active parts of that name), or, for
+//                        gui/N, a click on control N of the OnGUI pass (as `show` lists it)
 //      hold PATH N       a finger down on the active object at PATH (NGUI press and the gesture
 //                        library's finger events), held for N seconds of frames
 //      swipe X Y X2 Y2   one finger down at screen point X,Y, dragged in ten steps (a frame each)
@@ -260,18 +261,30 @@ public static class Program
 		return roots;
 	}
 
-	// The active object at a path of names from a root; reads the hierarchy only (Transform.Find
-	// would make the children it names on placeholders).
+	// The active object at a path of names from a root (a name[N] the N-th active part of that name,
+	// counting from 0, where parts share a name); reads the hierarchy only (Transform.Find would make
+	// the children it names on placeholders).
 	private static GameObject FindPath(string path)
 	{
 		List<Transform> level = Roots();
 		Transform found = null;
-		foreach (string name in path.Trim('/').Split('/'))
+		foreach (string part in path.Trim('/').Split('/'))
 		{
+			string name = part;
+			int nth = 0;
+			int open = part.LastIndexOf('[');
+			if (open > 0 && part.EndsWith("]") && int.TryParse(part.Substring(open + 1, part.Length - open - 2), out nth))
+			{
+				name = part.Substring(0, open);
+			}
+			else
+			{
+				nth = 0;
+			}
 			found = null;
 			foreach (Transform t in level)
 			{
-				if (t.name == name && t.gameObject.activeInHierarchy)
+				if (t.name == name && t.gameObject.activeInHierarchy && nth-- == 0)
 				{
 					found = t;
 					break;

@@ -92,4 +92,22 @@ public class BattleTests
 			Assert.Contains("\"st\": 16", run.Saved);
 		}
 	}
+
+	[Fact]
+	public void APausedBattleIsGivenUpBackToTheQuestsPartyWindow()
+	{
+		using (GameRun run = new GameRun())
+		{
+			// the pause dialog's give-up opens the give-up dialog over it (common_dialog_normal0),
+			// whose OK ends the battle; the closing dialog's OK returns to the menus
+			string s = run.Play(GameRun.MyPage + Sortie + "wait 10;tap " + Root + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_pause;wait 2;"
+				+ "tap " + Dialog + "common_dialog_normal/buttonLeftLocator/common_button_red(Clone);wait 3;show;tap " + Dialog + "common_dialog_normal0/buttonRightLocator/common_button_green(Clone);wait 5;show;"
+				+ "tap " + Dialog + "common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 60;show");
+			string[] shows = s.Substring(s.LastIndexOf("waited 2\n")).Split("waited ");
+			Assert.Contains("m_caption label=\"BATTLE_GIVE_UP_TITLE_1\"", shows[2]);
+			Assert.Contains("m_caption label=\"BATTLE_GIVE_UP_TITLE_2\"", shows[3]);
+			Assert.Contains("m_txtStory label=\"Highway Entrance\"", shows[4]);
+			Assert.DoesNotContain("work_battle", shows[4]);
+		}
+	}
 }
