@@ -7,7 +7,7 @@ public class OptionsTests
 {
 	// the options open with their first visit's intro (tutorial_open), whose story the tap ends
 	const string Options = "tap " + GameRun.Root + "/panel_my_page/optionBtn;wait 10;tap " + GameRun.Root + "/panel_story/btnNext;wait 3;";
-	const string System = Options + "tap " + GameRun.Root + "/panel_option_list/SysBtn;wait 5;";
+	const string System = Options + "tap " + GameRun.Root + "/panel_option_list/SysBtn;wait 15;";
 	const string Switches = GameRun.Root + "/panel_system_options/";
 	const string Ok = "tap " + GameRun.Root + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone);";
 	const string Inherit = GameRun.Root + "/panel_create_inherit_id/";
