@@ -26,4 +26,22 @@ public class NguiTapTests
 		UICamera.Tap(button);
 		Assert.Equal(2, taps);
 	}
+
+	// A tap reaches a part only through a collider of its own that is on: the common button's own
+	// collider is off while the game turns the button off.
+	[Fact]
+	public void TapReachesOnlyAPartWhoseColliderIsOn()
+	{
+		Engine.Reset();
+		int taps = 0;
+		CommonButton button = CommonButton.Create(ButtonColor.Green, "OK", go => taps++);
+		button.ButtonAccessor.isEnabled = false;
+		Assert.False(UICamera.Tap(button.gameObject));
+		button.ButtonAccessor.isEnabled = true;
+		Assert.True(UICamera.Tap(button.gameObject));
+		Assert.Equal(1, taps);
+
+		// a part made by code (no placeholder) has no collider unless the code gives it one
+		Assert.False(UICamera.Tap(new GameObject("label")));
+	}
 }

@@ -80,9 +80,9 @@ public class UICamera : MonoBehaviour
 	/// A tap on the object (or, for null, on empty space, which reaches fallThrough): sends
 	/// OnPress(true), OnSelect, OnPress(false), OnClick and, for a second tap within a quarter
 	/// second, OnDoubleClick to the components of the object, each only while it is still active.
-	/// An object that is inactive, whose collider is disabled or whose layer the eventReceiverMask
-	/// of the interface camera drawing it leaves out gets nothing. Returns whether the tap reached
-	/// an object.
+	/// An object that is inactive, that has no collider that is on (see ColliderOn) or whose layer
+	/// the eventReceiverMask of the interface camera drawing it leaves out gets nothing. Returns
+	/// whether the tap reached an object.
 	public static bool Tap(GameObject go)
 	{
 		if (go == null)
@@ -93,8 +93,7 @@ public class UICamera : MonoBehaviour
 		else
 		{
 			if (!go.activeInHierarchy) return false;
-			Collider col = go.GetComponent<Collider>();
-			if (col != null && !col.enabled) return false;
+			if (!ColliderOn(go)) return false;
 		}
 		if (!go.activeInHierarchy) return false;
 
@@ -144,6 +143,19 @@ public class UICamera : MonoBehaviour
 			mLastClickTime = now;
 		}
 		return true;
+	}
+
+	/// Whether a touch on the object lands on a collider of its own that is on. A placeholder part
+	/// with no collider (content never written) is taken to carry one, as its prefab would. Reads
+	/// the colliders without adding any (GetComponent on a placeholder adds what it asks for).
+	static bool ColliderOn(GameObject go)
+	{
+		Collider[] own = go.GetComponents<Collider>();
+		for (int i = 0; i < own.Length; ++i)
+		{
+			if (own[i].enabled) return true;
+		}
+		return own.Length == 0 && go.m_IsPlaceholder;
 	}
 
 	static void Notify(GameObject go, string funcName, object obj)
