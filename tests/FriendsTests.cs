@@ -106,12 +106,27 @@ public class FriendsTests
 		}
 	}
 
+	// The tabs are one toggle group: after the requests tab, one tap on the friends tab lists the friends.
+	[Fact]
+	public void OneTapOnTheFriendsTabListsTheFriends()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage + "show");
+			run.Play(GameRun.MyPage + Friend + AskPlayer1, "game2");
+			string s = run.Play(GameRun.Login + Friend + "tap " + R + "/panel_friend/tglNotification;wait 3;tap " + R + "/panel_friend/Panel/m_Grid/0000/btn;wait 3;tap " + Confirm + "m_buttonRightEvent;wait 3;" + Ok
+				+ "tap " + R + "/panel_friend/tglFriend;wait 3;show");
+			Assert.Contains("labelFriendNum label=\"1\"", s);
+			Assert.Contains("name label=\"Player2\"", s);
+		}
+	}
+
 	// The chat on my page (chat_view_controll, opened by ChatManager): the rooms, joining one,
 	// posting a line and reading the room's lines, and putting a writer on the blacklist with the
 	// report of the line.
 	const string Chat = R + "/panel_chat_main/";
 	const string JoinBeginners = "tap " + Chat + "btnChat;wait 2;tap " + Chat + "btnSelectRoom;wait 3;show;tap " + R + "/panel_chat_dialog_list/scrollList/m_Grid/0001/btnItem;wait 3;"
-		+ "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 3;show;tap " + R + "/dialog_panel/common_dialog_normal0/buttonCenterLocator/common_button_green(Clone);wait 2;";
+		+ "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 3;show;tap " + R + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 2;";
 
 	[Fact]
 	public void ChatLinesArePostedReadAndReported()

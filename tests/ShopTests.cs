@@ -148,8 +148,7 @@ public class ShopTests
 		{
 			const string Dialog = R + "/dialog_panel/common_dialog_normal";
 			string s = run.Play(MyPage + Pack + "show;tap " + R + "/panel_limited_offer_win/scrollPanel/m_Grid/0002/button;wait 5;tap " + Dialog + "/buttonRightLocator/common_button_green(Clone);wait 5;show;"
-				// the success dialog is common_dialog_normal0 while the confirm dialog is still closing
-				+ "tap " + Dialog + "/buttonCenterLocator/common_button_green(Clone);tap " + Dialog + "0/buttonCenterLocator/common_button_green(Clone);wait 20;" + Pack + "show");
+				+ "tap " + Dialog + "/buttonCenterLocator/common_button_green(Clone);wait 20;" + Pack + "show");
 			Assert.Contains("txtPurchasePrice label=\"FREE_PACK_LABEL\"", s);
 			Assert.Contains("m_message label=\"FREE_PACK_SUCCESS_MESSAGE\"", s);
 			string after = s.Substring(s.LastIndexOf("scene_manager"));
