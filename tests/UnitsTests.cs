@@ -441,4 +441,25 @@ public class UnitsTests
 			Assert.Contains("\"10\": 45000", run.Saved);
 		}
 	}
+
+	[Fact]
+	public void TacTreesDesignationDedicatesAFreshPilotToItsUnit()
+	{
+		using (GameRun run = new GameRun())
+		{
+			// the fresh Rookie Pilot (rank 0) put on the Lancer, whose arena row has a personalize bonus
+			string chip = R + "/panel_belongs_list/pilotChipListView/panel/m_Grid/0000/m_pilotChipContainerViewList_2/select;wait 5;";
+			string launcher = R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + launcher + "m_btnPilot;wait 10;tap " + R + "/panel_pilot_change_top/m_btn_equip;wait 5;tap " + chip + "tap " + Grid + "0000/card_pool_0/cardPrefab(Clone)/tex_icon;wait 5;tap " + R + "/panel_pilot_change_confirm_window/m_BtnYes;wait 15;"
+				+ "tap " + R + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 3;tap " + R + "/panel_launcher/m_btnOpenMenuSmall;wait 3;tap " + launcher + "m_btnList;wait 10;tap " + R + "/panel_belongs_list/tabInfoList_4/tabBtn;wait 5;tap " + chip + "wait 5;tap " + R + "/panel_detial_parent_pilotchip/panel_unit_card_detail_pilot_element/m_btnTACTree;wait 10;"
+				+ "tap " + R + "/panel_story/btnNext;wait 3;tap " + R + "/panel_TACtree/m_btnDesignated;wait 5;show;tap " + R + "/panel_pp_onlybonus_detail/m_btnDesignated;wait 10;show");
+			string[] shows = s.Split("\n.\n");
+			// the designation window with the Lancer's bonus, then the tree at rank 1 (PilotChipPersonalize)
+			Assert.Contains("m_nowPPRank label=\"0\"", shows[0]);
+			Assert.Contains("detail label=\"The Lancer's own pilot: attack up 15\"", shows[0]);
+			Assert.Contains("m_nowPPRank label=\"1\"", shows[1]);
+			Assert.Contains("m_sprDesignatedTxt sprite=pp_btn_txt_rankup", shows[1]);
+			Assert.Matches("\"u_id\": 303,\\s+\"b_id\": 70000003,\\s+\"unit_uid\": 104,\\s+\"rank\": 1,[^}]*\"personalize_id\": 10000004", run.Saved);
+		}
+	}
 }

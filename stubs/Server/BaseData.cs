@@ -142,12 +142,13 @@ public static class BaseData
 
 	// The units' PvP figures, in the columns of DataContext.ForceConvertBaseDataUnitArena (i: id,
 	// four ex abilities, cost, personalize bonus; b: four ex limits; f: critical, critical damage,
-	// hit, avoid, abnormal, abnormal resist), taken from each unit's row.
+	// hit, avoid, abnormal, abnormal resist), taken from each unit's row; the personalize bonus (a
+	// skill_unit_arena row, 0: none) from the unit's unit_personalize row.
 	private static object[] UnitArenaColumns()
 	{
 		return Table("unit").Select(row => (object)new Dictionary<string, object>
 		{
-			{ "i", new int[] { row.GetProperty("id").GetInt32(), 0, 0, 0, 0, row.GetProperty("cost").GetInt32(), 0 } },
+			{ "i", new int[] { row.GetProperty("id").GetInt32(), 0, 0, 0, 0, row.GetProperty("cost").GetInt32(), Table("unit_personalize").Where(p => Int(p, "unit_id") == row.GetProperty("id").GetInt32()).Select(p => Int(p, "personalize_bonus_id")).FirstOrDefault() } },
 			{ "b", new int[] { 0, 0, 0, 0 } },
 			{ "f", new double[] { row.GetProperty("critical").GetDouble(), row.GetProperty("critical_rate").GetDouble(), 1.0, 0.0, 0.0, 0.0 } },
 		}).ToArray();

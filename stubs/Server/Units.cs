@@ -45,6 +45,8 @@ public class OwnedPilotChip
 	public int is_lock { get; set; }
 	// the abilities learned on its TAC tree (none on a chip saved before the tree)
 	public List<OwnedPilotSkill> skills { get; set; }
+	// the unit (its bid) the chip was designated to (PilotChipPersonalize; 0: none)
+	public int personalize_id { get; set; }
 }
 
 // An ability learned on a pilot chip's TAC tree, at its rank, equipped or not.
@@ -96,8 +98,8 @@ public static class Units
 	public const int CrossomegaGold = 5000;
 
 	// What a new player owns: six unit cards of five kinds and rarities (three of them, and the
-	// captain, in the main party), four reinforce cards, two pilot chips (one on a party unit) and
-	// three parts. Card ids are the player's own, from 101 on.
+	// captain, in the main party), four reinforce cards, three pilot chips (one on a party unit, one
+	// fresh, not yet designated to a unit) and three parts. Card ids are the player's own, from 101 on.
 	public static List<OwnedCard> StartingCards()
 	{
 		return new List<OwnedCard>
@@ -132,6 +134,7 @@ public static class Units
 		{
 			new OwnedPilotChip { u_id = 301, b_id = 70000001, unit_uid = 101, rank = 1, skills = new List<OwnedPilotSkill> { new OwnedPilotSkill { id = 600001, rank = 1 }, new OwnedPilotSkill { id = 600002, rank = 1 } } },
 			new OwnedPilotChip { u_id = 302, b_id = 70000002, unit_uid = 0, rank = 1 },
+			new OwnedPilotChip { u_id = 303, b_id = 70000003, unit_uid = 0, rank = 0 },
 		};
 	}
 
@@ -961,6 +964,32 @@ public static class Units
 			evolved["card"] = Card(player, unit);
 			return evolved;
 		}
+		case "game/PilotChipPersonalize.do":
+		{
+			// GamePilotChipPersonalizeResponse: the pilot chip uniq_id, not yet designated (rank 0)
+			// and on a unit whose unit_personalize row gives a personalize bonus, is designated to
+			// that unit: its personalize_id is the unit's bid and it is at rank 1
+			long uid;
+			long.TryParse(GameCalls.Field(form, "uniq_id"), out uid);
+			OwnedPilotChip chip = player.pilot_chips.FirstOrDefault(c => c.u_id == uid);
+			if (chip == null)
+			{
+				return GameCalls.Error("no such pilot chip");
+			}
+			OwnedCard unit = player.cards.FirstOrDefault(card => card.uniq_id == chip.unit_uid);
+			if (chip.rank != 0 || unit == null)
+			{
+				return GameCalls.Refusal("the pilot chip cannot be designated");
+			}
+			if (!BaseData.Table("unit_personalize").Any(row => BaseData.Int(row, "unit_id") == unit.bid && BaseData.Int(row, "personalize_bonus_id") != 0))
+			{
+				return GameCalls.Refusal("the unit has no personalize bonus");
+			}
+			chip.personalize_id = unit.bid;
+			chip.rank = 1;
+			players.Save();
+			return GameCalls.Ok();
+		}
 		}
 		return null;
 	}
@@ -1202,6 +1231,7 @@ public static class Units
 			{ "is_lock", chip.is_lock },
 			{ "rank", chip.rank },
 			{ "skill", (chip.skills ?? new List<OwnedPilotSkill>()).Where(skill => skill.equip == 1).Select(skill => (object)new Dictionary<string, object> { { "id", skill.id }, { "rank", skill.rank } }).ToArray() },
+			{ "personalize_id", chip.personalize_id },
 		};
 	}
 
