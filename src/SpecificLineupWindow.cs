@@ -10,7 +10,7 @@ using UnityEngine;
 public class SpecificLineupWindow : MonoBehaviour
 {
 	private const string Group = "specific_lineup_window";
-	private const string PrefabPath = "Assets/Design/MenuUI/MenuFlow/Mission/Prefab/panel_specific_lineup_window.prefab";
+	private const string PrefabPath = "Assets/Design/MenuUI/MenuFlow/Map/SpecificList/Prefab/panel_specific_lineup_window.prefab";
 
 	[SerializeField]
 	private WindowBase winBase = null;

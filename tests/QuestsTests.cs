@@ -176,4 +176,20 @@ public class QuestsTests
 			Assert.Contains("robotName label=\"Lancer\"", myPage);
 		}
 	}
+
+	// The challenge tab's special lineup: its first quest has one (sp 1), so the tab shows the
+	// lineup button, which lists the lineup's units with their abilities (QuestSpecialAbilityList).
+	[Fact]
+	public void TheChallengeTabsSpecialLineupButtonListsTheLineupsUnits()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(MyPage + Sortie + "tap " + Root + "/panel_mission_selection/tab/challengeTab;wait 8;tap " + Root + "/panel_mission_selection/eventTopView/btnSpecificLineup;wait 5;show");
+			Assert.Contains("name label=\"Proving Ground\"", s);
+			string window = s.Substring(s.IndexOf("panel_specific_lineup_window"));
+			Assert.Contains("unitName label=\"Guard\"", window);
+			Assert.Contains("abilityName label=\"Hard Armor\"", window);
+			Assert.Contains("abilityName label=\"Sharp Aim\"", window);
+		}
+	}
 }

@@ -19,6 +19,9 @@ public static class Quests
 	private const int ArenaRank = 11;
 	private const int ConquestRank = 12;
 
+	// The quest type (and mission selection tab) of the challenge quests.
+	private const int ChallengeType = 2;
+
 	// Stamina recovers one point every this many seconds up to the player's ceiling.
 	public const int StaminaSeconds = 180;
 
@@ -108,6 +111,14 @@ public static class Quests
 			players.Save();
 			return GameCalls.Ok();
 		}
+		case "game/QuestSpecialAbilityList.do":
+		{
+			// GameQuestSpecialAbilityListResponse: the units of a quest's special lineup with the
+			// ability each has in that quest (its quest_special_ability rows); none for another quest
+			Dictionary<string, object> lineup = GameCalls.Ok();
+			lineup["list"] = SpecialLineup(GameCalls.Number(form, "qid")).Select(row => (object)new Dictionary<string, object> { { "id", BaseData.Int(row, "unit_id") }, { "skill_id", BaseData.Int(row, "skill_id") } }).ToArray();
+			return lineup;
+		}
 		}
 		return null;
 	}
@@ -157,15 +168,15 @@ public static class Quests
 		return new Dictionary<string, object> { { "label_id", new int[0] }, { "free_text", string.Empty }, { "is_close", closed ? 1 : 0 } };
 	}
 
-	// The quests of one type (1 story) in id order, without the tutorial's; each is open when it is
-	// the first or the one before it is cleared.
+	// The quests of one type (1 story, 2 challenge) in id order, without the tutorial's; each is open
+	// when it is the first or the one before it is cleared (each challenge is open by itself).
 	private static List<int> OpenQuests(Player player, int type)
 	{
 		List<int> ids = BaseData.Table("quest").Where(q => BaseData.Int(q, "type") == type).Select(q => BaseData.Int(q, "id")).Where(id => !TutorialQuests.Contains(id)).OrderBy(id => id).ToList();
 		List<int> open = new List<int>();
 		for (int i = 0; i < ids.Count; i++)
 		{
-			if (i == 0 || player.cleared_quests.Contains(ids[i - 1]) || player.cleared_quests.Contains(ids[i]))
+			if (i == 0 || type == ChallengeType || player.cleared_quests.Contains(ids[i - 1]) || player.cleared_quests.Contains(ids[i]))
 			{
 				open.Add(ids[i]);
 			}
@@ -183,25 +194,28 @@ public static class Quests
 		return player.played_quests.Contains(qid) ? 0 : -1;
 	}
 
-	// GameQuestListResponse: the open quests of the tab (1 story; the stand-in has no quests of the
-	// other tabs) with the player's status of each, and how many are not started yet.
+	// GameQuestListResponse: the open quests of the tab (1 story, 2 challenge; the stand-in has no
+	// quests of the other tabs) with the player's status of each, and how many are not started yet.
+	// A quest that takes skip passports (p_flg 1) can be skipped once cleared (skip 1; -1 until then);
+	// sp 1 marks a quest with a special lineup (quest_special_ability rows).
 	private static Dictionary<string, object> QuestList(Player player, int tab)
 	{
 		List<object> list = new List<object>();
 		int fresh = 0;
-		if (tab == 1)
+		if (tab == 1 || tab == ChallengeType)
 		{
-			foreach (int qid in OpenQuests(player, 1))
+			foreach (int qid in OpenQuests(player, tab))
 			{
 				int status = Status(player, qid);
 				if (status == -1)
 				{
 					fresh++;
 				}
+				int skip = BaseData.Int(Quest(qid).Value, "p_flg") != 1 ? 0 : status == 1 ? 1 : -1;
 				list.Add(new Dictionary<string, object>
 				{
-					{ "qid", qid }, { "type", 1 }, { "rank", player.quest_ranks.TryGetValue(qid, out int best) ? best : 0 }, { "status", status },
-					{ "t1", 0 }, { "t2", 0 }, { "t3", 0 }, { "t4", 0 }, { "r_cnt", 0 }, { "skip", 0 }, { "sp", 0 },
+					{ "qid", qid }, { "type", tab }, { "rank", player.quest_ranks.TryGetValue(qid, out int best) ? best : 0 }, { "status", status },
+					{ "t1", 0 }, { "t2", 0 }, { "t3", 0 }, { "t4", 0 }, { "r_cnt", 0 }, { "skip", skip }, { "sp", SpecialLineup(qid).Any() ? 1 : 0 },
 				});
 			}
 		}
@@ -497,6 +511,12 @@ public static class Quests
 		reply["pid"] = new int[0];
 		reply["psid"] = new int[0];
 		return reply;
+	}
+
+	// The quest_special_ability rows of a quest: its special lineup.
+	private static IEnumerable<JsonElement> SpecialLineup(int qid)
+	{
+		return BaseData.Table("quest_special_ability").Where(row => BaseData.Int(row, "quest_id") == qid);
 	}
 }
 
