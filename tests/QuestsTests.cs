@@ -192,4 +192,29 @@ public class QuestsTests
 			Assert.Contains("abilityName label=\"Sharp Aim\"", window);
 		}
 	}
+
+	// The challenge tab's Target Drill takes skip passports: locked until cleared, its first clear
+	// gives three; then its skip button's window skips one battle (QuestSkipResult: the stamina and a
+	// passport taken, the quest's drops shown).
+	[Fact]
+	public void AClearedQuestIsSkippedWithASkipPassport()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string drill = Sortie + "tap " + Root + "/panel_mission_selection/tab/challengeTab;wait 8;tap " + Episodes + "/0001;wait 3;";
+			string s = run.Play(MyPage + drill + "show;tap " + Episodes + "/0001/null_common/null_list/sub_list/grid/0000;wait 20;"
+				+ "tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;"
+				+ "tap " + Root + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 130;show");
+			Assert.Contains("title label=\"Target Drill\"", s);
+			Assert.Contains("passPortLock", s);
+			Assert.Contains("resultPanelList_0", s);
+			Assert.Contains("\"42\": 3", run.Saved);
+			s = run.Play(GameRun.Login + drill + "tap " + Episodes + "/0001/null_common/null_list/sub_list/grid/0000/battleSkip;wait 5;show;tap " + Root + "/panel_skip_passport/sortieBtn;wait 10;show");
+			Assert.Contains("passPortNum label=\"3\"", s);
+			string result = s.Substring(s.LastIndexOf("panel_skip_result"));
+			Assert.Contains("name label=\"ITEM_TYPE_MATERIAL_A\"", result);
+			Assert.Contains("num label=\"2\"", result);
+			Assert.Contains("\"42\": 2", run.Saved);
+		}
+	}
 }

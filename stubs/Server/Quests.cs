@@ -119,6 +119,8 @@ public static class Quests
 			lineup["list"] = SpecialLineup(GameCalls.Number(form, "qid")).Select(row => (object)new Dictionary<string, object> { { "id", BaseData.Int(row, "unit_id") }, { "skill_id", BaseData.Int(row, "skill_id") } }).ToArray();
 			return lineup;
 		}
+		case "game/QuestSkipResult.do":
+			return SkipResult(player, GameCalls.Number(form, "qid"), GameCalls.Number(form, "sp"), players);
 		}
 		return null;
 	}
@@ -517,6 +519,75 @@ public static class Quests
 	private static IEnumerable<JsonElement> SpecialLineup(int qid)
 	{
 		return BaseData.Table("quest_special_ability").Where(row => BaseData.Int(row, "quest_id") == qid);
+	}
+
+	// The skip passport (ItemDef.PASSPORT): one skips one battle of a cleared quest.
+	private const int SkipPassport = 42;
+
+	// GameQuestSkipResultResponse: `count` battles of a cleared quest that takes skip passports
+	// (p_flg 1) skipped at once: each takes the quest's stamina and one passport from the saved player
+	// and gives what a won battle gives (ten exp a stamina point, a hundred money a quest level) and
+	// every drop of the quest's quest_drop row; a player short of passports or stamina is refused.
+	private static Dictionary<string, object> SkipResult(Player player, int qid, int count, Players players)
+	{
+		JsonElement? found = Quest(qid);
+		if (found == null || BaseData.Int(found.Value, "p_flg") != 1 || !player.cleared_quests.Contains(qid) || count < 1)
+		{
+			return GameCalls.Refusal("This quest can't be skipped.");
+		}
+		JsonElement quest = found.Value;
+		int cost = BaseData.Int(quest, "stamina") * count;
+		RecoverStamina(player);
+		if (Items.Count(player, SkipPassport) < count)
+		{
+			return GameCalls.Refusal("Not enough skip passports.");
+		}
+		if (player.st < cost)
+		{
+			return GameCalls.Refusal("Not enough stamina.");
+		}
+		if (player.st >= player.st_max)
+		{
+			player.st_at = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+		player.st -= cost;
+		Items.AddItem(player, SkipPassport, -count);
+		Today(player);
+		player.day_sorties += count;
+		player.day_stamina += cost;
+		int beforeExp = player.exp, beforeGold = Items.Count(player, Items.Gold);
+		int exp = BaseData.Int(quest, "stamina") * 10 * count, gold = BaseData.Int(quest, "lv") * 100 * count;
+		player.exp += exp;
+		Items.AddItem(player, Items.Gold, gold);
+		List<object> drops = new List<object>();
+		JsonElement dropRow = BaseData.Table("quest_drop").FirstOrDefault(d => d.GetProperty("i")[0].GetInt32() == qid);
+		if (dropRow.ValueKind == JsonValueKind.Object)
+		{
+			int[] i = dropRow.GetProperty("i").EnumerateArray().Select(v => v.GetInt32()).ToArray();
+			for (int slot = 0; slot < 4; slot++)
+			{
+				int box = i[1 + slot * 4], type = i[2 + slot * 4], id = i[3 + slot * 4], num = i[4 + slot * 4];
+				if (type != 0)
+				{
+					QuestBattle.Give(player, type, id, num * count);
+					drops.Add(new Dictionary<string, object> { { "drop_id", slot + 1 }, { "type", type }, { "id", id }, { "num", num * count }, { "box_type", box } });
+				}
+			}
+		}
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["exp"] = exp;
+		reply["gold"] = gold;
+		reply["before_exp"] = beforeExp;
+		reply["after_exp"] = player.exp;
+		reply["before_gold"] = beforeGold;
+		reply["after_gold"] = Items.Count(player, Items.Gold);
+		reply["next_id_list"] = new int[0];
+		reply["card"] = new object[0];
+		reply["drop"] = drops;
+		reply["comp"] = new object[0];
+		reply["quest_unit"] = new object[0];
+		return reply;
 	}
 }
 
