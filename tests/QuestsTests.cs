@@ -217,4 +217,31 @@ public class QuestsTests
 			Assert.Contains("\"42\": 2", run.Saved);
 		}
 	}
+
+	// The challenge tab's VS quest: its sortie opens the PvP formation against the quest's enemy team
+	// (UserPartyVsList), whose battle button starts it (QuestVsPlay) in the PvP battle; the won
+	// battle's result (QuestVsResult) clears it with its three skip passports, and its skip window
+	// shows the VS team (UserPartyVsList) and skips a battle.
+	[Fact]
+	public void AVsQuestIsFoughtInThePvPBattleAndThenSkipped()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string sparring = Sortie + "tap " + Root + "/panel_mission_selection/tab/challengeTab;wait 8;tap " + Episodes + "/0000;wait 3;";
+			string result = Root + "/panel_result/resultPanelList_";
+			string s = run.Play(MyPage + sparring + "tap " + Episodes + "/0000/null_common/null_list/sub_list/grid/0000;wait 20;show;"
+				+ "tap " + Root + "/panel_story/_btnSkip;wait 3;tap " + Root + "/panel_story/_btnSkip;wait 3;tap " + Root + "/panel_pvp_formation/m_btn_battle_seiha;wait 60;show;"
+				+ "tap " + Root + "/panel_story0/_btnSkip;wait 3;tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;tap " + result + "0;wait 5;tap " + result + "1;wait 5;tap " + result + "6/okBtn;wait 60;show");
+			Assert.Contains("title label=\"PVP_FORMATION_VS_QUEST_TITLE\"", s);
+			Assert.Contains("txtQuestName label=\"Instructors\"", s);
+			Assert.Contains("panel_pvp_battle_ui", s);
+			Assert.Contains("name label=\"Instructors\"", s);
+			Assert.Contains("panel_mission_selection", s.Substring(s.LastIndexOf("waited 60")));
+			Assert.Matches("\"cleared_quests\": \\[[^\\]]*15400002", run.Saved);
+			Assert.Contains("\"42\": 3", run.Saved);
+			s = run.Play(GameRun.Login + sparring + "tap " + Episodes + "/0000/null_common/null_list/sub_list/grid/0000/battleSkip;wait 5;show;tap " + Root + "/panel_skip_passport/sortieBtn;wait 10");
+			Assert.Contains("teamInfo label=\"QUEST_SKIP_TEAM_DESCRIPTION_VS\"", s);
+			Assert.Contains("\"42\": 2", run.Saved);
+		}
+	}
 }

@@ -121,6 +121,10 @@ public static class Quests
 		}
 		case "game/QuestSkipResult.do":
 			return SkipResult(player, GameCalls.Number(form, "qid"), GameCalls.Number(form, "sp"), players);
+		case "game/UserPartyVsList.do":
+			return PartyVsList(player, GameCalls.Number(form, "qid"), GameCalls.Number(form, "party_no"));
+		case "game/QuestVsPlay.do":
+			return QuestVsPlay(player, GameCalls.Number(form, "qid"), GameCalls.Number(form, "uid"), GameCalls.Number(form, "pt"), players);
 		}
 		return null;
 	}
@@ -589,6 +593,95 @@ public static class Quests
 		reply["quest_unit"] = new object[0];
 		return reply;
 	}
+
+	// An open VS quest (battle_type 1): its row.
+	private static JsonElement? VsQuest(Player player, int qid)
+	{
+		JsonElement? found = Quest(qid);
+		return found != null && BaseData.Int(found.Value, "battle_type") == 1 && OpenQuests(player, BaseData.Int(found.Value, "type")).Contains(qid) ? found : null;
+	}
+
+	// SSvArenaSeihaEnemyTeam rows: the enemy team of a VS quest, one wave a quest_wave row of its
+	// enemy set, each enemy a unit of its enemy_id at the quest's level, led by the first, the team
+	// named after the quest.
+	private static List<object> VsWaves(JsonElement quest)
+	{
+		List<JsonElement> rows = BaseData.Table("quest_wave").Where(w => BaseData.Int(w, "enemy_set") == BaseData.Int(quest, "enemy_id")).ToList();
+		return rows.Select((row, n) =>
+		{
+			List<object> units = row.GetProperty("enemy").EnumerateArray().Select((e, i) => (object)new Dictionary<string, object>
+			{
+				{ "posi", i + 1 }, { "uid", (long)(n * 10 + i + 1) }, { "bid", BaseData.Int(e, "enemy_id") }, { "lv", BaseData.Int(quest, "lv") }, { "limit", 0 }, { "exp", 0 }, { "f1_lv", 1 }, { "m1_lv", 1 },
+			}).ToList();
+			return (object)new Dictionary<string, object>
+			{
+				{ "wave_id", n + 1 }, { "wave_cnt", n + 1 }, { "wave_max", rows.Count }, { "win_cond", 0 }, { "leader", 1L + n * 10 }, { "posi", 0 },
+				{ "unit_list", units }, { "captain", new Dictionary<string, object> { { "uid", 0 }, { "bid", BaseData.StartCaptainId }, { "lv", 1 }, { "skl_lv", 1 } } },
+				{ "team_name", Text(quest, "name") }, { "img", 0 }, { "bgm1", "" }, { "bgm2", "" }, { "qid", BaseData.Int(quest, "id") }, { "ap", BaseData.Int(quest, "stamina") },
+			};
+		}).ToList();
+	}
+
+	// GameUserPartyVsListResponse: the PvP formation of a VS quest: the player's attack parties (as the
+	// arena's), the shown one (party_no, -1 the first) and the quest's enemy team.
+	private static Dictionary<string, object> PartyVsList(Player player, int qid, int partyNo)
+	{
+		JsonElement? quest = VsQuest(player, qid);
+		if (quest == null)
+		{
+			return GameCalls.Refusal("This quest is not open.");
+		}
+		List<ArenaParty> parties = PvP.Parties(player, PvP.AttackParty);
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["party_own"] = parties.Select(p => (object)PvP.PartyReply(player, p)).ToArray();
+		reply["enemy_wave"] = VsWaves(quest.Value);
+		reply["main_pt"] = parties[0].pt_no;
+		reply["disp_party_no"] = partyNo < 0 ? parties[0].pt_no : partyNo;
+		return reply;
+	}
+
+	// GameQuestVsPlayResponse: a VS quest starts with the attack party `pt` (and the supporter uid's
+	// leader unit): the quest's stamina is taken from the saved player and the quest counts as started;
+	// a player without the stamina is refused.
+	private static Dictionary<string, object> QuestVsPlay(Player player, int qid, int uid, int pt, Players players)
+	{
+		JsonElement? quest = VsQuest(player, qid);
+		if (quest == null)
+		{
+			return GameCalls.Refusal("This quest is not open.");
+		}
+		int cost = BaseData.Int(quest.Value, "stamina");
+		RecoverStamina(player);
+		if (player.st < cost)
+		{
+			return GameCalls.Refusal("Not enough stamina.");
+		}
+		if (player.st >= player.st_max)
+		{
+			player.st_at = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+		player.st -= cost;
+		Today(player);
+		player.day_sorties++;
+		player.day_stamina += cost;
+		if (!player.cleared_quests.Contains(qid) && !player.played_quests.Contains(qid))
+		{
+			player.played_quests.Add(qid);
+		}
+		players.Save();
+		ArenaParty party = PvP.Parties(player, PvP.AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? PvP.Party(player, PvP.AttackParty);
+		Player helper = uid > 0 ? players.ByUserId(uid) : null;
+		OwnedParty helperParty = helper == null ? null : helper.parties.FirstOrDefault(p => p.id == helper.main_party);
+		OwnedCard helperLeader = helperParty == null ? null : helper.cards.FirstOrDefault(c => helperParty.units.Length > 0 && c.uniq_id == helperParty.units[0]);
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["party_own"] = new object[] { PvP.PartyReply(player, party) };
+		reply["help_unit"] = helperLeader != null ? Units.PartyUnit(helper, helperLeader, 6) : new Dictionary<string, object> { { "uid", 0L } };
+		reply["enemy_wave"] = VsWaves(quest.Value);
+		reply["rank_list"] = new object[0];
+		reply["drama"] = new object[0];
+		reply["event_id"] = 0;
+		return reply;
+	}
 }
 
 // The battle's calls (BattleManager): the stamina a battle spends at its start, and the battle's end.
@@ -607,6 +700,9 @@ public static class QuestBattle
 			return Result(player, form, players);
 		case "game/UserContinue.do":
 			return Continue(player, GameCalls.Number(form, "type"), players);
+		case "game/QuestVsResult.do":
+			// GameQuestVsResultResponse: the end of a sortied VS quest, as a quest battle's end
+			return Result(player, form, players);
 		}
 		return null;
 	}
