@@ -176,4 +176,72 @@ public class QuestsTests
 			Assert.Contains("robotName label=\"Lancer\"", myPage);
 		}
 	}
+
+	// The challenge tab's special lineup: its first quest has one (sp 1), so the tab shows the
+	// lineup button, which lists the lineup's units with their abilities (QuestSpecialAbilityList).
+	[Fact]
+	public void TheChallengeTabsSpecialLineupButtonListsTheLineupsUnits()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(MyPage + Sortie + "tap " + Root + "/panel_mission_selection/tab/challengeTab;wait 8;tap " + Root + "/panel_mission_selection/eventTopView/btnSpecificLineup;wait 5;show");
+			Assert.Contains("name label=\"Proving Ground\"", s);
+			string window = s.Substring(s.IndexOf("panel_specific_lineup_window"));
+			Assert.Contains("unitName label=\"Guard\"", window);
+			Assert.Contains("abilityName label=\"Hard Armor\"", window);
+			Assert.Contains("abilityName label=\"Sharp Aim\"", window);
+		}
+	}
+
+	// The challenge tab's Target Drill takes skip passports: locked until cleared, its first clear
+	// gives three; then its skip button's window skips one battle (QuestSkipResult: the stamina and a
+	// passport taken, the quest's drops shown).
+	[Fact]
+	public void AClearedQuestIsSkippedWithASkipPassport()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string drill = Sortie + "tap " + Root + "/panel_mission_selection/tab/challengeTab;wait 8;tap " + Episodes + "/0001;wait 3;";
+			string s = run.Play(MyPage + drill + "show;tap " + Episodes + "/0001/null_common/null_list/sub_list/grid/0000;wait 20;"
+				+ "tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;"
+				+ "tap " + Root + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 130;show");
+			Assert.Contains("title label=\"Target Drill\"", s);
+			Assert.Contains("passPortLock", s);
+			Assert.Contains("resultPanelList_0", s);
+			Assert.Contains("\"42\": 3", run.Saved);
+			s = run.Play(GameRun.Login + drill + "tap " + Episodes + "/0001/null_common/null_list/sub_list/grid/0000/battleSkip;wait 5;show;tap " + Root + "/panel_skip_passport/sortieBtn;wait 10;show");
+			Assert.Contains("passPortNum label=\"3\"", s);
+			string result = s.Substring(s.LastIndexOf("panel_skip_result"));
+			Assert.Contains("name label=\"ITEM_TYPE_MATERIAL_A\"", result);
+			Assert.Contains("num label=\"2\"", result);
+			Assert.Contains("\"42\": 2", run.Saved);
+		}
+	}
+
+	// The challenge tab's VS quest: its sortie opens the PvP formation against the quest's enemy team
+	// (UserPartyVsList), whose battle button starts it (QuestVsPlay) in the PvP battle; the won
+	// battle's result (QuestVsResult) clears it with its three skip passports, and its skip window
+	// shows the VS team (UserPartyVsList) and skips a battle.
+	[Fact]
+	public void AVsQuestIsFoughtInThePvPBattleAndThenSkipped()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string sparring = Sortie + "tap " + Root + "/panel_mission_selection/tab/challengeTab;wait 8;tap " + Episodes + "/0000;wait 3;";
+			string result = Root + "/panel_result/resultPanelList_";
+			string s = run.Play(MyPage + sparring + "tap " + Episodes + "/0000/null_common/null_list/sub_list/grid/0000;wait 20;show;"
+				+ "tap " + Root + "/panel_story/_btnSkip;wait 3;tap " + Root + "/panel_story/_btnSkip;wait 3;tap " + Root + "/panel_pvp_formation/m_btn_battle_seiha;wait 60;show;"
+				+ "tap " + Root + "/panel_story0/_btnSkip;wait 3;tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;tap " + result + "0;wait 5;tap " + result + "1;wait 5;tap " + result + "6/okBtn;wait 60;show");
+			Assert.Contains("title label=\"PVP_FORMATION_VS_QUEST_TITLE\"", s);
+			Assert.Contains("txtQuestName label=\"Instructors\"", s);
+			Assert.Contains("panel_pvp_battle_ui", s);
+			Assert.Contains("name label=\"Instructors\"", s);
+			Assert.Contains("panel_mission_selection", s.Substring(s.LastIndexOf("waited 60")));
+			Assert.Matches("\"cleared_quests\": \\[[^\\]]*15400002", run.Saved);
+			Assert.Contains("\"42\": 3", run.Saved);
+			s = run.Play(GameRun.Login + sparring + "tap " + Episodes + "/0000/null_common/null_list/sub_list/grid/0000/battleSkip;wait 5;show;tap " + Root + "/panel_skip_passport/sortieBtn;wait 10");
+			Assert.Contains("teamInfo label=\"QUEST_SKIP_TEAM_DESCRIPTION_VS\"", s);
+			Assert.Contains("\"42\": 2", run.Saved);
+		}
+	}
 }

@@ -19,6 +19,9 @@ public static class Quests
 	private const int ArenaRank = 11;
 	private const int ConquestRank = 12;
 
+	// The quest type (and mission selection tab) of the challenge quests.
+	private const int ChallengeType = 2;
+
 	// Stamina recovers one point every this many seconds up to the player's ceiling.
 	public const int StaminaSeconds = 180;
 
@@ -108,6 +111,20 @@ public static class Quests
 			players.Save();
 			return GameCalls.Ok();
 		}
+		case "game/QuestSpecialAbilityList.do":
+		{
+			// GameQuestSpecialAbilityListResponse: the units of a quest's special lineup with the
+			// ability each has in that quest (its quest_special_ability rows); none for another quest
+			Dictionary<string, object> lineup = GameCalls.Ok();
+			lineup["list"] = SpecialLineup(GameCalls.Number(form, "qid")).Select(row => (object)new Dictionary<string, object> { { "id", BaseData.Int(row, "unit_id") }, { "skill_id", BaseData.Int(row, "skill_id") } }).ToArray();
+			return lineup;
+		}
+		case "game/QuestSkipResult.do":
+			return SkipResult(player, GameCalls.Number(form, "qid"), GameCalls.Number(form, "sp"), players);
+		case "game/UserPartyVsList.do":
+			return PartyVsList(player, GameCalls.Number(form, "qid"), GameCalls.Number(form, "party_no"));
+		case "game/QuestVsPlay.do":
+			return QuestVsPlay(player, GameCalls.Number(form, "qid"), GameCalls.Number(form, "uid"), GameCalls.Number(form, "pt"), players);
 		}
 		return null;
 	}
@@ -157,15 +174,15 @@ public static class Quests
 		return new Dictionary<string, object> { { "label_id", new int[0] }, { "free_text", string.Empty }, { "is_close", closed ? 1 : 0 } };
 	}
 
-	// The quests of one type (1 story) in id order, without the tutorial's; each is open when it is
-	// the first or the one before it is cleared.
+	// The quests of one type (1 story, 2 challenge) in id order, without the tutorial's; each is open
+	// when it is the first or the one before it is cleared (each challenge is open by itself).
 	private static List<int> OpenQuests(Player player, int type)
 	{
 		List<int> ids = BaseData.Table("quest").Where(q => BaseData.Int(q, "type") == type).Select(q => BaseData.Int(q, "id")).Where(id => !TutorialQuests.Contains(id)).OrderBy(id => id).ToList();
 		List<int> open = new List<int>();
 		for (int i = 0; i < ids.Count; i++)
 		{
-			if (i == 0 || player.cleared_quests.Contains(ids[i - 1]) || player.cleared_quests.Contains(ids[i]))
+			if (i == 0 || type == ChallengeType || player.cleared_quests.Contains(ids[i - 1]) || player.cleared_quests.Contains(ids[i]))
 			{
 				open.Add(ids[i]);
 			}
@@ -183,25 +200,28 @@ public static class Quests
 		return player.played_quests.Contains(qid) ? 0 : -1;
 	}
 
-	// GameQuestListResponse: the open quests of the tab (1 story; the stand-in has no quests of the
-	// other tabs) with the player's status of each, and how many are not started yet.
+	// GameQuestListResponse: the open quests of the tab (1 story, 2 challenge; the stand-in has no
+	// quests of the other tabs) with the player's status of each, and how many are not started yet.
+	// A quest that takes skip passports (p_flg 1) can be skipped once cleared (skip 1; -1 until then);
+	// sp 1 marks a quest with a special lineup (quest_special_ability rows).
 	private static Dictionary<string, object> QuestList(Player player, int tab)
 	{
 		List<object> list = new List<object>();
 		int fresh = 0;
-		if (tab == 1)
+		if (tab == 1 || tab == ChallengeType)
 		{
-			foreach (int qid in OpenQuests(player, 1))
+			foreach (int qid in OpenQuests(player, tab))
 			{
 				int status = Status(player, qid);
 				if (status == -1)
 				{
 					fresh++;
 				}
+				int skip = BaseData.Int(Quest(qid).Value, "p_flg") != 1 ? 0 : status == 1 ? 1 : -1;
 				list.Add(new Dictionary<string, object>
 				{
-					{ "qid", qid }, { "type", 1 }, { "rank", player.quest_ranks.TryGetValue(qid, out int best) ? best : 0 }, { "status", status },
-					{ "t1", 0 }, { "t2", 0 }, { "t3", 0 }, { "t4", 0 }, { "r_cnt", 0 }, { "skip", 0 }, { "sp", 0 },
+					{ "qid", qid }, { "type", tab }, { "rank", player.quest_ranks.TryGetValue(qid, out int best) ? best : 0 }, { "status", status },
+					{ "t1", 0 }, { "t2", 0 }, { "t3", 0 }, { "t4", 0 }, { "r_cnt", 0 }, { "skip", skip }, { "sp", SpecialLineup(qid).Any() ? 1 : 0 },
 				});
 			}
 		}
@@ -498,6 +518,170 @@ public static class Quests
 		reply["psid"] = new int[0];
 		return reply;
 	}
+
+	// The quest_special_ability rows of a quest: its special lineup.
+	private static IEnumerable<JsonElement> SpecialLineup(int qid)
+	{
+		return BaseData.Table("quest_special_ability").Where(row => BaseData.Int(row, "quest_id") == qid);
+	}
+
+	// The skip passport (ItemDef.PASSPORT): one skips one battle of a cleared quest.
+	private const int SkipPassport = 42;
+
+	// GameQuestSkipResultResponse: `count` battles of a cleared quest that takes skip passports
+	// (p_flg 1) skipped at once: each takes the quest's stamina and one passport from the saved player
+	// and gives what a won battle gives (ten exp a stamina point, a hundred money a quest level) and
+	// every drop of the quest's quest_drop row; a player short of passports or stamina is refused.
+	private static Dictionary<string, object> SkipResult(Player player, int qid, int count, Players players)
+	{
+		JsonElement? found = Quest(qid);
+		if (found == null || BaseData.Int(found.Value, "p_flg") != 1 || !player.cleared_quests.Contains(qid) || count < 1)
+		{
+			return GameCalls.Refusal("This quest can't be skipped.");
+		}
+		JsonElement quest = found.Value;
+		int cost = BaseData.Int(quest, "stamina") * count;
+		RecoverStamina(player);
+		if (Items.Count(player, SkipPassport) < count)
+		{
+			return GameCalls.Refusal("Not enough skip passports.");
+		}
+		if (player.st < cost)
+		{
+			return GameCalls.Refusal("Not enough stamina.");
+		}
+		if (player.st >= player.st_max)
+		{
+			player.st_at = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+		player.st -= cost;
+		Items.AddItem(player, SkipPassport, -count);
+		Today(player);
+		player.day_sorties += count;
+		player.day_stamina += cost;
+		int beforeExp = player.exp, beforeGold = Items.Count(player, Items.Gold);
+		int exp = BaseData.Int(quest, "stamina") * 10 * count, gold = BaseData.Int(quest, "lv") * 100 * count;
+		player.exp += exp;
+		Items.AddItem(player, Items.Gold, gold);
+		List<object> drops = new List<object>();
+		JsonElement dropRow = BaseData.Table("quest_drop").FirstOrDefault(d => d.GetProperty("i")[0].GetInt32() == qid);
+		if (dropRow.ValueKind == JsonValueKind.Object)
+		{
+			int[] i = dropRow.GetProperty("i").EnumerateArray().Select(v => v.GetInt32()).ToArray();
+			for (int slot = 0; slot < 4; slot++)
+			{
+				int box = i[1 + slot * 4], type = i[2 + slot * 4], id = i[3 + slot * 4], num = i[4 + slot * 4];
+				if (type != 0)
+				{
+					QuestBattle.Give(player, type, id, num * count);
+					drops.Add(new Dictionary<string, object> { { "drop_id", slot + 1 }, { "type", type }, { "id", id }, { "num", num * count }, { "box_type", box } });
+				}
+			}
+		}
+		players.Save();
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["exp"] = exp;
+		reply["gold"] = gold;
+		reply["before_exp"] = beforeExp;
+		reply["after_exp"] = player.exp;
+		reply["before_gold"] = beforeGold;
+		reply["after_gold"] = Items.Count(player, Items.Gold);
+		reply["next_id_list"] = new int[0];
+		reply["card"] = new object[0];
+		reply["drop"] = drops;
+		reply["comp"] = new object[0];
+		reply["quest_unit"] = new object[0];
+		return reply;
+	}
+
+	// An open VS quest (battle_type 1): its row.
+	private static JsonElement? VsQuest(Player player, int qid)
+	{
+		JsonElement? found = Quest(qid);
+		return found != null && BaseData.Int(found.Value, "battle_type") == 1 && OpenQuests(player, BaseData.Int(found.Value, "type")).Contains(qid) ? found : null;
+	}
+
+	// SSvArenaSeihaEnemyTeam rows: the enemy team of a VS quest, one wave a quest_wave row of its
+	// enemy set, each enemy a unit of its enemy_id at the quest's level, led by the first, the team
+	// named after the quest.
+	private static List<object> VsWaves(JsonElement quest)
+	{
+		List<JsonElement> rows = BaseData.Table("quest_wave").Where(w => BaseData.Int(w, "enemy_set") == BaseData.Int(quest, "enemy_id")).ToList();
+		return rows.Select((row, n) =>
+		{
+			List<object> units = row.GetProperty("enemy").EnumerateArray().Select((e, i) => (object)new Dictionary<string, object>
+			{
+				{ "posi", i + 1 }, { "uid", (long)(n * 10 + i + 1) }, { "bid", BaseData.Int(e, "enemy_id") }, { "lv", BaseData.Int(quest, "lv") }, { "limit", 0 }, { "exp", 0 }, { "f1_lv", 1 }, { "m1_lv", 1 },
+			}).ToList();
+			return (object)new Dictionary<string, object>
+			{
+				{ "wave_id", n + 1 }, { "wave_cnt", n + 1 }, { "wave_max", rows.Count }, { "win_cond", 0 }, { "leader", 1L + n * 10 }, { "posi", 0 },
+				{ "unit_list", units }, { "captain", new Dictionary<string, object> { { "uid", 0 }, { "bid", BaseData.StartCaptainId }, { "lv", 1 }, { "skl_lv", 1 } } },
+				{ "team_name", Text(quest, "name") }, { "img", 0 }, { "bgm1", "" }, { "bgm2", "" }, { "qid", BaseData.Int(quest, "id") }, { "ap", BaseData.Int(quest, "stamina") },
+			};
+		}).ToList();
+	}
+
+	// GameUserPartyVsListResponse: the PvP formation of a VS quest: the player's attack parties (as the
+	// arena's), the shown one (party_no, -1 the first) and the quest's enemy team.
+	private static Dictionary<string, object> PartyVsList(Player player, int qid, int partyNo)
+	{
+		JsonElement? quest = VsQuest(player, qid);
+		if (quest == null)
+		{
+			return GameCalls.Refusal("This quest is not open.");
+		}
+		List<ArenaParty> parties = PvP.Parties(player, PvP.AttackParty);
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["party_own"] = parties.Select(p => (object)PvP.PartyReply(player, p)).ToArray();
+		reply["enemy_wave"] = VsWaves(quest.Value);
+		reply["main_pt"] = parties[0].pt_no;
+		reply["disp_party_no"] = partyNo < 0 ? parties[0].pt_no : partyNo;
+		return reply;
+	}
+
+	// GameQuestVsPlayResponse: a VS quest starts with the attack party `pt` (and the supporter uid's
+	// leader unit): the quest's stamina is taken from the saved player and the quest counts as started;
+	// a player without the stamina is refused.
+	private static Dictionary<string, object> QuestVsPlay(Player player, int qid, int uid, int pt, Players players)
+	{
+		JsonElement? quest = VsQuest(player, qid);
+		if (quest == null)
+		{
+			return GameCalls.Refusal("This quest is not open.");
+		}
+		int cost = BaseData.Int(quest.Value, "stamina");
+		RecoverStamina(player);
+		if (player.st < cost)
+		{
+			return GameCalls.Refusal("Not enough stamina.");
+		}
+		if (player.st >= player.st_max)
+		{
+			player.st_at = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+		player.st -= cost;
+		Today(player);
+		player.day_sorties++;
+		player.day_stamina += cost;
+		if (!player.cleared_quests.Contains(qid) && !player.played_quests.Contains(qid))
+		{
+			player.played_quests.Add(qid);
+		}
+		players.Save();
+		ArenaParty party = PvP.Parties(player, PvP.AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? PvP.Party(player, PvP.AttackParty);
+		Player helper = uid > 0 ? players.ByUserId(uid) : null;
+		OwnedParty helperParty = helper == null ? null : helper.parties.FirstOrDefault(p => p.id == helper.main_party);
+		OwnedCard helperLeader = helperParty == null ? null : helper.cards.FirstOrDefault(c => helperParty.units.Length > 0 && c.uniq_id == helperParty.units[0]);
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["party_own"] = new object[] { PvP.PartyReply(player, party) };
+		reply["help_unit"] = helperLeader != null ? Units.PartyUnit(helper, helperLeader, 6) : new Dictionary<string, object> { { "uid", 0L } };
+		reply["enemy_wave"] = VsWaves(quest.Value);
+		reply["rank_list"] = new object[0];
+		reply["drama"] = new object[0];
+		reply["event_id"] = 0;
+		return reply;
+	}
 }
 
 // The battle's calls (BattleManager): the stamina a battle spends at its start, and the battle's end.
@@ -516,6 +700,9 @@ public static class QuestBattle
 			return Result(player, form, players);
 		case "game/UserContinue.do":
 			return Continue(player, GameCalls.Number(form, "type"), players);
+		case "game/QuestVsResult.do":
+			// GameQuestVsResultResponse: the end of a sortied VS quest, as a quest battle's end
+			return Result(player, form, players);
 		}
 		return null;
 	}
