@@ -62,7 +62,8 @@ public class EventsTests
 			Assert.Contains("txtUserName label=\"Rival Lancer\"", s);
 			Assert.Contains("m_txtStory label=\"Outpost\"", s);
 			Assert.Matches("\"st\": 17,", run.Saved);
-			Assert.Matches("\"played_quests\": \\[\\s*15600001\\s*\\]", run.Saved);
+			// the sortie saved the area as played, or already as cleared where the battle was won in the wait
+			Assert.Matches("\"(played|cleared)_quests\": \\[[^\\]]*15600001", run.Saved);
 		}
 	}
 
