@@ -566,15 +566,21 @@ public static class Events
 
 	// GameQuestArenaSeihaResultResponse: the end of a sortied area (rslt 1 won, 0 lost). A win gives the
 	// area's exp (ten a stamina point) and money (a hundred a level); its first clear the area's prize,
-	// the area counts as cleared and the next one opens
+	// the area counts as cleared and the next one opens (next_id)
 	private static Dictionary<string, object> SeihaVsResult(Player player, int qid, bool won, Players players)
 	{
-		List<int> areas = BaseData.Table("quest_arena_seiha").Select(r => BaseData.Int(r, "id")).ToList();
+		return AreaResult("quest_arena_seiha", player, qid, won, players);
+	}
+
+	// The result of a sortied area of the table's rows (quest_arena_seiha, quest_seiha), as above
+	private static Dictionary<string, object> AreaResult(string table, Player player, int qid, bool won, Players players)
+	{
+		List<int> areas = BaseData.Table(table).Select(r => BaseData.Int(r, "id")).ToList();
 		if (!areas.Contains(qid) || !(player.played_quests.Contains(qid) || player.cleared_quests.Contains(qid)))
 		{
 			return GameCalls.Error("area not sortied");
 		}
-		JsonElement area = BaseData.Table("quest_arena_seiha").First(r => BaseData.Int(r, "id") == qid);
+		JsonElement area = BaseData.Table(table).First(r => BaseData.Int(r, "id") == qid);
 		int beforeExp = player.exp, beforeGold = Items.Count(player, Items.Gold), exp = 0, gold = 0, next = 0;
 		List<object> clear = new List<object>();
 		if (won)
@@ -703,50 +709,16 @@ public static class Events
 		return reply;
 	}
 
-	// GameQuestSeihaResultResponse: the end of a sortied domination area (rslt 1 won, 0 lost). A win
-	// gives the area's exp (ten a stamina point) and money (a hundred a level); its first clear the
-	// area's prize, the area counts as cleared and the next one opens (next_id)
+	// GameQuestSeihaResultResponse: the end of a sortied domination area, as a VS area's (AreaResult),
+	// with no raid boss found
 	private static Dictionary<string, object> SeihaResult(Player player, int qid, bool won, Players players)
 	{
-		List<int> areas = BaseData.Table("quest_seiha").Select(r => BaseData.Int(r, "id")).ToList();
-		if (!areas.Contains(qid) || !(player.played_quests.Contains(qid) || player.cleared_quests.Contains(qid)))
+		Dictionary<string, object> reply = AreaResult("quest_seiha", player, qid, won, players);
+		if ((int)reply["res"] == 0)
 		{
-			return GameCalls.Error("area not sortied");
+			reply["raid_unit_id"] = 0;
+			reply["raid_lv"] = 0;
 		}
-		JsonElement area = BaseData.Table("quest_seiha").First(r => BaseData.Int(r, "id") == qid);
-		int beforeExp = player.exp, beforeGold = Items.Count(player, Items.Gold), exp = 0, gold = 0, next = 0;
-		List<object> clear = new List<object>();
-		if (won)
-		{
-			exp = BaseData.Int(area, "stamina") * 10;
-			gold = BaseData.Int(area, "lv") * 100;
-			player.exp += exp;
-			Items.AddItem(player, Items.Gold, gold);
-			if (!player.cleared_quests.Contains(qid))
-			{
-				player.cleared_quests.Add(qid);
-				player.played_quests.Remove(qid);
-				QuestBattle.Give(player, BaseData.Int(area, "prize_type"), BaseData.Int(area, "prize_id"), BaseData.Int(area, "prize_num"));
-				clear.Add(new Dictionary<string, object> { { "type", BaseData.Int(area, "prize_type") }, { "id", BaseData.Int(area, "prize_id") }, { "num", BaseData.Int(area, "prize_num") } });
-				next = areas.IndexOf(qid) + 1 < areas.Count ? areas[areas.IndexOf(qid) + 1] : 0;
-			}
-			players.Save();
-		}
-		Dictionary<string, object> reply = GameCalls.Ok();
-		reply["exp"] = exp;
-		reply["gold"] = gold;
-		reply["before_exp"] = beforeExp;
-		reply["after_exp"] = player.exp;
-		reply["before_gold"] = beforeGold;
-		reply["after_gold"] = Items.Count(player, Items.Gold);
-		reply["next_id"] = next;
-		reply["open_id_list"] = next != 0 ? new[] { next } : new int[0];
-		reply["card"] = new object[0];
-		reply["clear"] = clear;
-		reply["raid_unit_id"] = 0;
-		reply["raid_lv"] = 0;
-		reply["offer"] = new object[0];
-		reply["quest_unit"] = new object[0];
 		return reply;
 	}
 

@@ -347,22 +347,9 @@ public static class Quests
 		}
 		JsonElement quest = found.Value;
 		int cost = BaseData.Int(quest, "stamina");
-		RecoverStamina(player);
-		if (player.st < cost)
+		if (!TakeSortie(player, qid, cost))
 		{
 			return GameCalls.Error("not enough stamina");
-		}
-		if (player.st >= player.st_max)
-		{
-			player.st_at = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-		}
-		player.st -= cost;
-		Today(player);
-		player.day_sorties++;
-		player.day_stamina += cost;
-		if (!player.cleared_quests.Contains(qid) && !player.played_quests.Contains(qid))
-		{
-			player.played_quests.Add(qid);
 		}
 		players.Save();
 
@@ -651,22 +638,9 @@ public static class Quests
 			return GameCalls.Refusal("This quest is not open.");
 		}
 		int cost = BaseData.Int(quest.Value, "stamina");
-		RecoverStamina(player);
-		if (player.st < cost)
+		if (!TakeSortie(player, qid, cost))
 		{
 			return GameCalls.Refusal("Not enough stamina.");
-		}
-		if (player.st >= player.st_max)
-		{
-			player.st_at = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-		}
-		player.st -= cost;
-		Today(player);
-		player.day_sorties++;
-		player.day_stamina += cost;
-		if (!player.cleared_quests.Contains(qid) && !player.played_quests.Contains(qid))
-		{
-			player.played_quests.Add(qid);
 		}
 		players.Save();
 		ArenaParty party = PvP.Parties(player, PvP.AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? PvP.Party(player, PvP.AttackParty);
@@ -681,6 +655,30 @@ public static class Quests
 		reply["drama"] = new object[0];
 		reply["event_id"] = 0;
 		return reply;
+	}
+
+	// A sortie of the quest qid: the stamina it costs taken (recovered first), counted for the day's
+	// missions, and the quest played; false, with nothing taken, where the player has too little
+	private static bool TakeSortie(Player player, int qid, int cost)
+	{
+		RecoverStamina(player);
+		if (player.st < cost)
+		{
+			return false;
+		}
+		if (player.st >= player.st_max)
+		{
+			player.st_at = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+		player.st -= cost;
+		Today(player);
+		player.day_sorties++;
+		player.day_stamina += cost;
+		if (!player.cleared_quests.Contains(qid) && !player.played_quests.Contains(qid))
+		{
+			player.played_quests.Add(qid);
+		}
+		return true;
 	}
 }
 
