@@ -71,6 +71,9 @@ public sealed class GameRun : IDisposable
 		probe.Stop();
 		server = Launch("stubs/Server", "Server", "game");
 		server.StandardOutput.ReadLine();
+		// the stand-in's log of calls and errors is read on, or a full pipe would stall its answers
+		System.Threading.Tasks.Task.Run(() => server.StandardOutput.ReadToEnd());
+		System.Threading.Tasks.Task.Run(() => server.StandardError.ReadToEnd());
 	}
 
 	static string FindRepo()
