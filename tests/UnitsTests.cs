@@ -345,7 +345,7 @@ public class UnitsTests
 			string party = "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_main_button/btn_prepare;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare/btn_unit_normal_battle;wait 10;";
 			string dialog = R + "/dialog_panel/common_dialog_normal";
 			string s = run.Play(GameRun.MyPage + party + "tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_center/holder_p_center/null_scroll_card_slot/scr_main/item_unit_main_02/m_btn;wait 10;tap static_manager/ui_manager/detail_parent/panel_unit_card_detail_unit/BelongingTeamsButton;wait 5;show;"
-				+ "tap " + R + "/dialog_panel/panel_team_organize/belongLists_0/btnAllRelease;wait 3;tap " + dialog + "/buttonLeftLocator/common_button_green(Clone);wait 5;show;tap " + dialog + "0/buttonCenterLocator/common_button_green(Clone);wait 5;show");
+				+ "tap " + R + "/dialog_panel/panel_team_organize/belongLists_0/btnAllRelease;wait 3;tap " + dialog + "/buttonLeftLocator/common_button_green(Clone);wait 5;show;tap " + dialog + "/buttonCenterLocator/common_button_green(Clone);wait 5;show");
 			string[] shows = s.Split("\n.\n");
 			// the second column's Guard is in party 1 (UserCardDetailPartyInfo)
 			Assert.Matches("belongLists_0\\s+grid\\s+buttonObject\\s+label label=\"1\"\\s+btnAllRelease", shows[0]);
