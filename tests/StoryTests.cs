@@ -53,7 +53,9 @@ public class StoryTests
 		{
 			const string Story = Root + "/panel_story";
 			const string Episodes = Root + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid";
-			string s = run.Play(GameRun.MyPage + "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0006;wait 3;tap " + Episodes + "/0006/null_common/null_list/sub_list/grid/0000;wait 20;show;tap " + Story + "/btnNext;wait 1;tap " + Story + "/btnNext;wait 3;show;tap " + Story + "/_btnSkip;wait 20;show");
+			const string Quest = Episodes + "/0006/null_common/null_list/sub_list/grid/0000";
+			string s = run.Play(GameRun.MyPage + "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0006;wait 3;tap " + Quest + ";wait 20;show;tap " + Story + "/btnNext;wait 1;tap " + Story + "/btnNext;wait 3;show;tap " + Story + "/_btnSkip;wait 20;show;"
+				+ "tap " + Quest + ";tap " + Root + "/panel_get_reward/anc_center/null_window/null_button_ok;wait 5;tap " + Quest + ";wait 20;show");
 			string[] shows = s.Split("static_manager");
 			// the quest's drama (dramas/15100000.txt): its first line, then the next speaker's
 			Assert.Contains("_bgTex texture=EpisodeBG_002", shows[1]);
@@ -67,6 +69,10 @@ public class StoryTests
 			// the first clear's window shows the quest's prize, the one the stand-in saved (150 + 5 cp)
 			Assert.Contains("rewardNum label=\"5\"", shows[3]);
 			Assert.Contains("\"cp_free\": 155", run.Saved);
+			// the window's backdrop takes the tap on the quest behind it; after its OK the quest plays again
+			Assert.Contains("tap: nothing at " + Quest, s);
+			Assert.Contains("_charaName label=\"Cleo\"", shows[shows.Length - 1]);
+			Assert.DoesNotContain("Exception", run.Errors);
 		}
 	}
 

@@ -93,7 +93,7 @@ public class UICamera : MonoBehaviour
 		else
 		{
 			if (!go.activeInHierarchy) return false;
-			if (!ColliderOn(go)) return false;
+			if (!ColliderOn(go) || Covered(go)) return false;
 		}
 		if (!go.activeInHierarchy) return false;
 
@@ -156,6 +156,41 @@ public class UICamera : MonoBehaviour
 			if (own[i].enabled) return true;
 		}
 		return own.Length == 0 && go.m_IsPlaceholder;
+	}
+
+	/// A box collider as large as the screen in the interface's pixels (a window's backdrop) takes the
+	/// touches on what lies under it, outside its own window (the backdrop's parent): the objects of a
+	/// panel of lower depth, and of the same depth those made before it.
+	static bool Covered(GameObject go)
+	{
+		bool after = false;
+		foreach (GameObject cover in Engine.SceneObjects())
+		{
+			if (cover == go)
+			{
+				after = true;
+				continue;
+			}
+			if (!cover.activeInHierarchy || (cover.transform.parent != null && go.transform.IsChildOf(cover.transform.parent))) continue;
+			foreach (BoxCollider box in cover.GetComponents<BoxCollider>())
+			{
+				if (!box.enabled || box.size.x < Screen.width || box.size.y < Screen.height) continue;
+				int under = PanelDepth(go), over = PanelDepth(cover);
+				if (under < over || (under == over && after)) return true;
+			}
+		}
+		return false;
+	}
+
+	/// The depth of the panel that draws the object (its nearest panel up the hierarchy); 0 for none.
+	static int PanelDepth(GameObject go)
+	{
+		for (Transform t = go.transform; t != null; t = t.parent)
+		{
+			UIPanel[] panel = t.gameObject.GetComponents<UIPanel>();
+			if (panel.Length > 0) return panel[0].depth;
+		}
+		return 0;
 	}
 
 	static void Notify(GameObject go, string funcName, object obj)
