@@ -55,7 +55,7 @@ public class StoryTests
 			const string Episodes = Root + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid";
 			const string Quest = Episodes + "/0006/null_common/null_list/sub_list/grid/0000";
 			string s = run.Play(GameRun.MyPage + "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0006;wait 3;tap " + Quest + ";wait 20;show;tap " + Story + "/btnNext;wait 1;tap " + Story + "/btnNext;wait 3;show;tap " + Story + "/_btnSkip;wait 20;show;"
-				+ "tap " + Quest + ";tap " + Root + "/panel_get_reward/anc_center/null_window/null_button_ok;wait 5;tap " + Quest + ";wait 20;show");
+				+ "tap " + Quest + ";wait 5;tap " + Root + "/panel_get_reward/anc_center/null_window/null_button_ok;wait 5;tap " + Quest + ";wait 20;show");
 			string[] shows = s.Split("static_manager");
 			// the quest's drama (dramas/15100000.txt): its first line, then the next speaker's
 			Assert.Contains("_bgTex texture=EpisodeBG_002", shows[1]);
