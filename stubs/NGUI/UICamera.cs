@@ -185,12 +185,8 @@ public class UICamera : MonoBehaviour
 	/// The depth of the panel that draws the object (its nearest panel up the hierarchy); 0 for none.
 	static int PanelDepth(GameObject go)
 	{
-		for (Transform t = go.transform; t != null; t = t.parent)
-		{
-			UIPanel[] panel = t.gameObject.GetComponents<UIPanel>();
-			if (panel.Length > 0) return panel[0].depth;
-		}
-		return 0;
+		UIPanel panel = go.GetComponentInParent<UIPanel>();
+		return panel != null ? panel.depth : 0;
 	}
 
 	static void Notify(GameObject go, string funcName, object obj)
