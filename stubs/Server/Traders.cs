@@ -412,6 +412,12 @@ public static class Traders
 		return bid == player.captain_bid ? 1 : 0;
 	}
 
+	// A ship's uniq id: the captain's own, the ship's id for one the trader gave, 0 for one not held
+	public static long ShipUid(Player player, int bid)
+	{
+		return bid == player.captain_bid ? player.captain_uid : ShipLevel(player, bid) > 0 ? bid : 0;
+	}
+
 	// The materials A to D of a ship's next step from level lv: to obtain it (lv 0) 5, 4, 2, 1,
 	// then 2, 2, 1, 0 times the level.
 	static int[] ShipStep(int lv)
@@ -427,7 +433,7 @@ public static class Traders
 		int[] step = ShipStep(lv);
 		return new Dictionary<string, object>
 		{
-			{ "id", bid }, { "uid", bid == player.captain_bid ? player.captain_uid : lv > 0 ? bid : 0 }, { "lv", lv },
+			{ "id", bid }, { "uid", ShipUid(player, bid) }, { "lv", lv },
 			{ "ma", step[0] }, { "mb", step[1] }, { "mc", step[2] }, { "md", step[3] },
 		};
 	}

@@ -699,9 +699,9 @@ public static class Units
 			return reply;
 		}
 		case "game/UserCardList.do":
-			// GameUserCardListResponse: the player's unit and reinforce cards
+			// GameUserCardListResponse: the player's unit and reinforce cards, and its ships
 			Dictionary<string, object> cards = GameCalls.Ok();
-			cards["list"] = player.cards.Select(card => (object)Card(player, card)).ToArray();
+			cards["list"] = player.cards.Select(card => (object)Card(player, card)).Concat(Ships(player)).ToArray();
 			return cards;
 		case "game/InventoryPartsList.do":
 			// GameInventoryPartsListResponse: the player's parts, each with the unit it is on
@@ -1213,6 +1213,18 @@ public static class Units
 	}
 
 	// SSvCaptain: the player's captain
+	// SSvCard: the ships the player holds (its captain and those the matrix trader gave it) as
+	// captain cards at their levels, with the uniq ids the trader gives them; the captain is in
+	// its parties (team 1, which the sale list keeps from being sold)
+	private static IEnumerable<object> Ships(Player player)
+	{
+		return BaseData.Table("captain").Select(row => BaseData.Int(row, "id")).Where(bid => Traders.ShipLevel(player, bid) > 0).Select(bid => (object)new Dictionary<string, object>
+		{
+			{ "uniq_id", Traders.ShipUid(player, bid) }, { "type", CardTypeCaptain }, { "bid", bid }, { "lv", Traders.ShipLevel(player, bid) },
+			{ "team", bid == player.captain_bid ? 1 : 0 },
+		});
+	}
+
 	private static Dictionary<string, object> Captain(Player player)
 	{
 		return new Dictionary<string, object> { { "uid", player.captain_uid }, { "bid", player.captain_bid }, { "lv", Traders.ShipLevel(player, player.captain_bid) }, { "skl_lv", 1 } };
