@@ -139,6 +139,33 @@ public class ItemsTests
 		}
 	}
 
+	const string Trader = GameRun.Root + "/panel_trade_list";
+	const string Ship = Trader + "/m_panel_ship_view";
+	const string ShipDetail = GameRun.Root + "/panel_unit_card_detail_ship";
+
+	// Belongings' ship and parts tabs after the matrix trader's parts trade (an Armor Plate) and ship
+	// trade (the captain's ship to level 2): the ship tab lists the player's ship at its level, the
+	// parts tab its parts with the one traded, and nothing throws.
+	[Fact]
+	public void BelongingsListsTheShipsAndPartsTraded()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnChipTrade;wait 2;"
+				+ "tap " + GameRun.Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_exchange/m_btnMTrader;wait 15;tap " + Trader + "/m_panel_bigbtn_view/m_BigBtnParts;wait 5;"
+				+ "tap " + Trader + "/m_panel_parts_view/m_scroll_parts_trade/m_Grid/0000/m_btnTrade;wait 5;tap " + Trader + "/m_panel_parts_confirm_view/m_btn_yes;wait 10;"
+				+ "tap " + GameRun.Root + "/window_trade_parts_obtain/m_BtnClose;wait 3;tap " + Trader + "/m_topMenuParent/panel_top_bar(Clone)/backBtn;wait 5;tap " + Trader + "/m_panel_bigbtn_view/m_BigBtnShip;wait 10;"
+				+ "tap " + Ship + "/m_btnTabEnforce;wait 5;tap " + Ship + "/m_scroll_ship_trade/m_Grid/0000/m_btnTrade;wait 5;tap " + ShipDetail + "/m_btn_yes_normal;wait 12;tap " + ShipDetail + "/m_btn_no_normal;wait 5;"
+				+ "tap " + Trader + "/m_topMenuParent/panel_top_bar(Clone)/btn_mypage;wait 30;" + UnitMenu + "m_btnList;wait 10;"
+				+ "tap " + List + "/tabInfoList_1/tabBtn;wait 5;show;tap " + List + "/tabInfoList_3/tabBtn;wait 5;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Matches("cardPrefab\\(Clone\\)\\s+sortText label=\"Lv.2\"", shows[0]);
+			Assert.Contains("partsName label=\"Targeting Unit\"", shows[1]);
+			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(shows[1], "partsName label=\"Armor Plate\"").Count);
+			Assert.DoesNotContain("Exception", run.Errors);
+		}
+	}
+
 	const string Episodes = GameRun.Root + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid";
 	const string Sortie = "tap " + GameRun.Root + "/panel_my_page/battleBtn;wait 3;tap " + GameRun.Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0004;wait 3;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/0002;wait 20;tap " + GameRun.Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 30;";
 	const string Potion = "m_btnList;wait 10;tap " + List + "/tabInfoList_6/tabBtn;wait 5;tap " + List + "/itemListView/panel/m_Grid/0000;wait 3;show;";
