@@ -638,9 +638,11 @@ public static class Units
 		case "game/ArenaPartsStrengthExec.do":
 		{
 			// GameArenaPartsStrengthSelectResponse: the part's figures now, its main figure at the next
-			// level, the cost and success rate of the next level and the player's money.
-			// GameArenaPartsStrengthExecResponse: the part reinforced level by level up to lv (at most
-			// 15) while the money lasts (err 1 when it ran out, 2 when lv is past 15), a step each.
+			// level, the next level's cost and success rate by money and by cp, and the player's money.
+			// GameArenaPartsStrengthExecResponse: the part reinforced toward lv (at most 15), a try a
+			// level, each a step that succeeds at its rate (a failed one spends its cost and leaves the
+			// level); by money (cp 0) while it lasts or by cp (cp 1) at the cp way's rate and cost
+			// (err 1 when it ran out, 2 when lv is past 15).
 			long uid;
 			long.TryParse(GameCalls.Field(form, "id"), out uid);
 			OwnedVParts part = player.vparts.FirstOrDefault(p => p.uniq_id == uid);
@@ -660,38 +662,52 @@ public static class Units
 				reply["m_type"] = BaseData.Int(row, "m_type");
 				reply["m_up_val"] = VPartsFigures(row, Math.Min(part.lv + 1, VPartsMaxLevel))["m_val"];
 				reply["s_flg"] = 0;
-				reply["prob"] = reply["cpn_prob"] = VPartsProb(part.lv);
-				reply["cp_prob"] = reply["cpn_cp_prob"] = 100;
+				reply["prob"] = reply["cpn_prob"] = VPartsProb(row, "e_prob", part.lv);
+				reply["cp_prob"] = reply["cpn_cp_prob"] = VPartsProb(row, "e_cp_prob", part.lv);
 				reply["gold"] = Items.Count(player, Items.Gold);
 				reply["n_gold"] = reply["cpn_n_gold"] = BaseData.Int(row, "e_gold") * part.lv;
 				reply["c_list"] = new object[0];
-				reply["cp_use"] = 0;
+				reply["cp_use"] = BaseData.Int(row, "e_cp") * part.lv;
 				return reply;
 			}
 			int target = GameCalls.Number(form, "lv");
+			bool byCp = GameCalls.Number(form, "cp") != 0;
+			int from = part.lv;
 			List<object> steps = new List<object>();
 			int err = target > VPartsMaxLevel ? 2 : 0;
-			while (part.lv < Math.Min(target, VPartsMaxLevel))
+			for (int tries = Math.Min(target, VPartsMaxLevel) - part.lv; tries > 0; tries--)
 			{
-				int cost = BaseData.Int(row, "e_gold") * part.lv;
-				if (Items.Count(player, Items.Gold) < cost)
+				int cost = BaseData.Int(row, byCp ? "e_cp" : "e_gold") * part.lv;
+				if ((byCp ? player.cp_free : Items.Count(player, Items.Gold)) < cost)
 				{
 					err = 1;
 					break;
 				}
-				Items.AddItem(player, Items.Gold, -cost);
-				Dictionary<string, object> step = VPartsFigures(row, part.lv + 1);
+				if (byCp)
+				{
+					player.cp_free -= cost;
+				}
+				else
+				{
+					Items.AddItem(player, Items.Gold, -cost);
+				}
+				int prob = VPartsProb(row, "e_prob", part.lv), cpProb = VPartsProb(row, "e_cp_prob", part.lv);
+				bool success = Rng.Next(100) < (byCp ? cpProb : prob);
+				if (success)
+				{
+					part.lv++;
+				}
+				Dictionary<string, object> step = VPartsFigures(row, part.lv);
 				step["idx"] = steps.Count;
-				step["flg"] = 1;
-				step["use_gold"] = cost;
-				step["prob"] = VPartsProb(part.lv) * 100;
-				step["cp_prob"] = 10000;
-				part.lv++;
+				step["flg"] = success ? 1 : 0;
+				step["use_gold"] = byCp ? 0 : cost;
+				step["prob"] = prob * 100;
+				step["cp_prob"] = cpProb * 100;
 				steps.Add(step);
 			}
 			players.Save();
 			OwnedCard on = player.cards.FirstOrDefault(c => c.uniq_id == part.unit_id);
-			reply["lvup"] = steps.Count;
+			reply["lvup"] = part.lv - from;
 			reply["gold"] = Items.Count(player, Items.Gold);
 			reply["unit"] = on != null ? Card(player, on) : new Dictionary<string, object>();
 			reply["list"] = steps.ToArray();
@@ -1244,12 +1260,15 @@ public static class Units
 	// the V-parts a player can hold (SSvUserStatus.vparts_max)
 	public const int VPartsMax = 30;
 
-	// The success rate (percent) of reinforcing a V-part of level lv: 5 less a level, at least 30.
-	// The stand-in's reinforcements always succeed.
-	private static int VPartsProb(int lv)
+	// The success rate (percent) of reinforcing a V-part of level lv by money or by cp: 100 less
+	// the arena_parts row's e_prob or e_cp_prob a level past the first, at least 30.
+	private static int VPartsProb(JsonElement row, string column, int lv)
 	{
-		return Math.Max(100 - 5 * (lv - 1), 30);
+		return Math.Max(100 - BaseData.Int(row, column) * (lv - 1), 30);
 	}
+
+	// decides the V-parts reinforcements' tries
+	private static readonly Random Rng = new Random();
 
 	// A V-part's figures at level lv: the main figure m_val + m_up a level past the first, and sub
 	// slot k (types s_type, s_type + 1, ...) open from level 3 + 2k at 5 + k, doubled from level 12.
