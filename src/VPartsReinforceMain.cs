@@ -27,7 +27,7 @@ public class VPartsReinforceMain : SingletonBase<VPartsReinforceMain>
 	private bool isEnded = false;
 
 	/// <summary>
-	/// The part's last estimate: the success rate of the reinforcement it shows.
+	/// The part's last estimate: the success rates of the reinforcement it shows and the cp way's cost.
 	/// </summary>
 	private GameArenaPartsStrengthSelectResponse estimate;
 
@@ -61,7 +61,21 @@ public class VPartsReinforceMain : SingletonBase<VPartsReinforceMain>
 			}
 			else if (action == VPartsReinforceView.ACTION.CLICK_REINFORCE)
 			{
-				Reinforce();
+				Reinforce(0);
+			}
+			else if (action == VPartsReinforceView.ACTION.CLICK_REINFORCE_CP)
+			{
+				// too little cp for the estimate's cp cost: the game's offer to buy cp instead
+				if (estimate != null && UserInfo.Inst.Cp < estimate.cp_use)
+				{
+					CommonDialog.ShowYesNoDialog(null, string.Format(Localization.Get("QUEST_SELECT_LACK_CP_BUY_REC_MESSAGE2"), Localization.Get("CP")), Localization.Get("QUEST_SELECT_LACK_CP_BUY_REC_BUTTON_NO"), Localization.Get("QUEST_SELECT_LACK_CP_BUY_REC_BUTTON_OK"), null, () =>
+					{
+						CommonDialog.ClosePeekDialog(false);
+						PurchaseCpMain.CreateAdditiveScene(null);
+					});
+					return;
+				}
+				Reinforce(1);
 			}
 		};
 		// the estimate (ArenaPartsStrengthSelect) gives the cost, success rate and next figures
@@ -84,15 +98,16 @@ public class VPartsReinforceMain : SingletonBase<VPartsReinforceMain>
 	}
 
 	/// <summary>
-	/// The view's reinforce button: one level for money (ArenaPartsStrengthExec to the next level),
-	/// its success or failure played by the view with the figures after it, then the part's next
-	/// estimate drawn and the view given back to the player's taps.
+	/// The view's reinforce buttons: one level for money (cp 0) or for cp at the cp way's rate
+	/// (cp 1; ArenaPartsStrengthExec to the next level), its success or failure played by the view
+	/// with the figures after it, then the part's next estimate drawn and the view given back to
+	/// the player's taps.
 	/// </summary>
-	private void Reinforce()
+	private void Reinforce(int cp)
 	{
 		view.SetEnable(false);
 		VPartsSelectEnhanceLevel.VPartsEnhanceConecter connecter = new VPartsSelectEnhanceLevel.VPartsEnhanceConecter();
-		connecter.RequestConnect(ReinforceParts.uniq_id, ReinforceParts.lv + 1, (err, unit, steps) =>
+		Action<int, SSvUnit, SSvArenaPartsStrength[]> onExec = (err, unit, steps) =>
 		{
 			connecter.RequestStrengthSelect(ReinforceParts.uniq_id, (next) =>
 			{
@@ -105,7 +120,7 @@ public class VPartsReinforceMain : SingletonBase<VPartsReinforceMain>
 				{
 					OnExecReinforce(success, unit);
 				}
-				int prob = estimate != null ? estimate.prob : 0;
+				int prob = estimate != null ? (cp == 0 ? estimate.prob : estimate.cp_prob) : 0;
 				estimate = next;
 				view.PlayResult(success, prob, -1, ReinforceParts.lv >= 15, (result) =>
 				{
@@ -121,6 +136,26 @@ public class VPartsReinforceMain : SingletonBase<VPartsReinforceMain>
 					view.DrawVPartsInfoSubUp(ReinforceParts, next, -1, success);
 				});
 			});
+		};
+		if (cp == 0)
+		{
+			connecter.RequestConnect(ReinforceParts.uniq_id, ReinforceParts.lv + 1, onExec);
+			return;
+		}
+		// the cp way: the same request in its cp mode, the estimate's cp cost taken off the cp held
+		int cpUse = estimate != null ? estimate.cp_use : 0;
+		connecter.Request(GameArenaPartsStrengthExecRequest.Create(ReinforceParts.uniq_id, cp, ReinforceParts.lv + 1), (success, response) =>
+		{
+			GameArenaPartsStrengthExecResponse res = response as GameArenaPartsStrengthExecResponse;
+			if (success && res != null)
+			{
+				VPartsCache.AddInfos(ReinforceParts.uniq_id);
+				if (res.list != null && res.list.Length > 0)
+				{
+					UserInfo.Inst.Cp -= cpUse;
+				}
+				onExec(res.err, res.unit, res.list);
+			}
 		});
 	}
 
