@@ -154,12 +154,14 @@ namespace Common
 		}
 
 		/// <summary>
-		/// Shows the slot in its state on the ability tree: hidden when disabled, and its on/off
-		/// button usable only when it can be selected or is selected.
+		/// Shows the slot in its state on the ability tree, its ability drawn again (a rank just
+		/// learned): hidden when disabled, and its on/off button usable only when it can be selected
+		/// or is selected.
 		/// </summary>
 		public void SetDispStatus(PilotDesignated.TACTree.TreeView.DispContaints.Status status_)
 		{
 			status = status_;
+			RenewDisp();
 			if (parent != null)
 			{
 				parent.SetActive(status_ != PilotDesignated.TACTree.TreeView.DispContaints.Status.DISABLE);
