@@ -202,6 +202,22 @@ public class UnitsTests
 	}
 
 	[Fact]
+	public void VPartsReinforceByCpRaisesThePartForTheCpWaysCost()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			string s = run.Play(GameRun.Login + VParts + "tap " + VPartsView + "/btnExecUseCp;wait 10;show");
+			// the Attack Core at level 1 by cp: its row's cp rate 100, 10 cp a level, no money
+			string result = s.Substring(s.LastIndexOf("tapped"));
+			Assert.Contains("txtLv label=\"2\"", result);
+			Assert.Contains("txtGoldOwned label=\"50000\"", result);
+			Assert.Contains("\"cp_free\": 140,", run.Saved);
+			Assert.Contains("\"uniq_id\": 501,\n        \"id\": 5000001,\n        \"lv\": 2,", run.Saved);
+		}
+	}
+
+	[Fact]
 	public void SortWindowSortsTheUnitCardsByLevel()
 	{
 		using (GameRun run = new GameRun())
