@@ -60,7 +60,7 @@ public sealed class GameRun : IDisposable
 
 	public readonly string Dir = Directory.CreateTempSubdirectory("gamerun").FullName;
 	readonly string port;
-	readonly Process server;
+	Process server;
 	readonly System.Text.StringBuilder errors = new System.Text.StringBuilder();
 
 	public GameRun()
@@ -69,11 +69,26 @@ public sealed class GameRun : IDisposable
 		probe.Start();
 		port = ((IPEndPoint)probe.LocalEndpoint).Port.ToString();
 		probe.Stop();
-		server = Launch("stubs/Server", "Server", "game");
-		server.StandardOutput.ReadLine();
+		Serve();
+	}
+
+	void Serve()
+	{
+		Process started = server = Launch("stubs/Server", "Server", "game");
+		started.StandardOutput.ReadLine();
 		// the stand-in's log of calls and errors is read on, or a full pipe would stall its answers
-		System.Threading.Tasks.Task.Run(() => server.StandardOutput.ReadToEnd());
-		System.Threading.Tasks.Task.Run(() => server.StandardError.ReadToEnd());
+		System.Threading.Tasks.Task.Run(() => started.StandardOutput.ReadToEnd());
+		System.Threading.Tasks.Task.Run(() => started.StandardError.ReadToEnd());
+	}
+
+	// The server stand-in stopped, the text of its saved players rewritten by `change` (as its keeper
+	// edits the file) and started again on the same port, reading them anew.
+	public void Change(Func<string, string> change)
+	{
+		server.Kill();
+		server.WaitForExit();
+		File.WriteAllText(Path.Combine(Dir, "server.json"), change(Saved));
+		Serve();
 	}
 
 	static string FindRepo()

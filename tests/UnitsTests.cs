@@ -462,4 +462,40 @@ public class UnitsTests
 			Assert.Matches("\"u_id\": 303,\\s+\"b_id\": 70000003,\\s+\"unit_uid\": 104,\\s+\"rank\": 1,[^}]*\"personalize_id\": 10000004", run.Saved);
 		}
 	}
+
+	// The buttons that the game switches off while the player is short take no tap and send nothing:
+	// the skip window's sortie without skip passports (Target Drill cleared), the ship trade's yes for
+	// the Cruiser, whose material D is short, the pilot's rank-up for 10 cp with 5 and the V-part's
+	// reinforcement for 100 money with 50; the same yes, back on for the player's own ship, raises it.
+	[Fact]
+	public void ButtonsSwitchedOffForWhatThePlayerLacksTakeNoTap()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			run.Change(saved => saved.Replace("\"cleared_quests\": [", "\"cleared_quests\": [ 15400001,").Replace("\"cp_free\": 150", "\"cp_free\": 5").Replace("\"10\": 50000", "\"10\": 50"));
+			string drill = R + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid/0001";
+			string ships = R + "/panel_trade_list/m_panel_ship_view/";
+			string yes = R + "/panel_unit_card_detail_ship/m_btn_yes_normal";
+			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + R + "/panel_mission_selection/tab/challengeTab;wait 8;"
+				+ "tap " + drill + ";wait 3;tap " + drill + "/null_common/null_list/sub_list/grid/0000/battleSkip;wait 5;tap " + R + "/panel_skip_passport/sortieBtn;wait 10")
+				+ run.Play(GameRun.Login + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + R + "/panel_launcher/m_btnChipTrade;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_exchange/m_btnMTrader;wait 15;"
+				+ "tap " + R + "/panel_trade_list/m_panel_bigbtn_view/m_BigBtnShip;wait 10;tap " + ships + "m_scroll_ship_trade/m_Grid/0000/m_btnTrade;wait 5;tap " + yes + ";wait 12;tap " + R + "/panel_unit_card_detail_ship/m_btn_no_normal;wait 5;"
+				+ "tap " + ships + "m_btnTabEnforce;wait 5;tap " + ships + "m_scroll_ship_trade/m_Grid/0000/m_btnTrade;wait 5;tap " + yes + ";wait 12")
+				+ run.Play(GameRun.Login + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;tap " + R + "/panel_belongs_list/tabInfoList_4/tabBtn;wait 5;tap " + R + "/panel_belongs_list/pilotChipListView/panel/m_Grid/0000/m_pilotChipContainerViewList_0/select;wait 10;"
+				+ "tap " + R + "/panel_detial_parent_pilotchip/panel_unit_card_detail_pilot_element/m_btnTACTree;wait 10;tap " + R + "/panel_story/btnNext;wait 3;tap " + R + "/panel_TACtree/m_btnDesignated;wait 5;tap " + R + "/panel_pp_Pability_detail/m_dispCommon/btnLvUpByCP;wait 3")
+				+ run.Play(GameRun.Login + VParts + "tap " + VPartsView + "/btnExecReinforce;wait 10");
+			Assert.Contains("tap: nothing at " + R + "/panel_skip_passport/sortieBtn", s);
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(s, "tap: nothing at " + yes));
+			Assert.Contains("tap: nothing at " + R + "/panel_pp_Pability_detail/m_dispCommon/btnLvUpByCP", s);
+			Assert.Contains("tap: nothing at " + VPartsView + "/btnExecReinforce", s);
+			// nothing skipped, no Cruiser, rank and level as they were, the cp and money kept; the own ship raised
+			Assert.DoesNotContain("\"42\":", run.Saved);
+			Assert.Matches("\"ship_levels\": \\{\\s*\"40000001\": 2\\s*\\}", run.Saved);
+			Assert.Matches("\"u_id\": 301,\\s+\"b_id\": 70000001,\\s+\"unit_uid\": 101,\\s+\"rank\": 1,", run.Saved);
+			Assert.Contains("\"uniq_id\": 501,\n        \"id\": 5000001,\n        \"lv\": 1,", run.Saved);
+			Assert.Contains("\"cp_free\": 5,", run.Saved);
+			Assert.Contains("\"10\": 50,", run.Saved);
+		}
+	}
 }
