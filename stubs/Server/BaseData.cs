@@ -103,6 +103,12 @@ public static class BaseData
 		return 50 + rank;
 	}
 
+	// the stamina ceiling of a rank
+	public static int RankStamina(int rank)
+	{
+		return 20 + rank - Items.StartRank;
+	}
+
 	private static object[] UserRanks()
 	{
 		object[] ranks = new object[MaxRank];
@@ -112,7 +118,7 @@ public static class BaseData
 			{
 				{ "rank", rank },
 				{ "exp", RankExp(rank) },
-				{ "sta", 20 + rank - Items.StartRank },
+				{ "sta", RankStamina(rank) },
 				{ "cost", RankCost(rank) },
 				{ "fri", 20 },
 				{ "cont_rel", Items.ReleasedAt(rank) },

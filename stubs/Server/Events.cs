@@ -587,7 +587,7 @@ public static class Events
 		{
 			exp = BaseData.Int(area, "stamina") * 10;
 			gold = BaseData.Int(area, "lv") * 100;
-			player.exp += exp;
+			Players.AddExp(player, exp);
 			Items.AddItem(player, Items.Gold, gold);
 			if (!player.cleared_quests.Contains(qid))
 			{

@@ -304,6 +304,26 @@ public class Players
 		return player;
 	}
 
+	// The player gains exp: it reaches the rank its exp reaches in the rank table (BaseData.RankExp, up
+	// to BaseData.MaxRank) with that rank's stamina ceiling, and a rank up fills its stamina (the
+	// result screen's RESULT_STAMINA_RECOVERY).
+	public static void AddExp(Player player, int exp)
+	{
+		player.exp += exp;
+		int rank = player.rank;
+		while (rank < BaseData.MaxRank && player.exp >= BaseData.RankExp(rank + 1))
+		{
+			rank++;
+		}
+		if (rank > player.rank)
+		{
+			player.rank = rank;
+			player.st_max = BaseData.RankStamina(rank);
+			player.st = Math.Max(player.st, player.st_max);
+			player.st_at = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+	}
+
 	// Friends: every player, and the player of a user id
 	public IEnumerable<Player> All
 	{

@@ -548,7 +548,7 @@ public static class Quests
 		player.day_stamina += cost;
 		int beforeExp = player.exp, beforeGold = Items.Count(player, Items.Gold);
 		int exp = BaseData.Int(quest, "stamina") * 10 * count, gold = BaseData.Int(quest, "lv") * 100 * count;
-		player.exp += exp;
+		Players.AddExp(player, exp);
 		Items.AddItem(player, Items.Gold, gold);
 		List<object> drops = new List<object>();
 		JsonElement dropRow = BaseData.Table("quest_drop").FirstOrDefault(d => d.GetProperty("i")[0].GetInt32() == qid);
@@ -728,7 +728,7 @@ public static class QuestBattle
 		{
 			exp = BaseData.Int(quest, "stamina") * 10;
 			gold = BaseData.Int(quest, "lv") * 100;
-			player.exp += exp;
+			Players.AddExp(player, exp);
 			Items.AddItem(player, Items.Gold, gold);
 			JsonElement dropRow = BaseData.Table("quest_drop").FirstOrDefault(d => d.GetProperty("i")[0].GetInt32() == qid);
 			foreach (string id in GameCalls.Field(form, "prize").Split(',', StringSplitOptions.RemoveEmptyEntries))
