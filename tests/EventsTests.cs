@@ -292,21 +292,27 @@ public class EventsTests
 
 	// A won domination area (the map's intro ended, Outpost's sortie won by the party alone): its result
 	// (QuestSeihaResult) saves the area as cleared with its exp, and the win's taps return to the map,
-	// where Outpost is cleared and Relay Base is the next open area.
+	// where Outpost is cleared and Relay Base is the next open area; the first clear's reward window
+	// opens over the map (once its background is loaded), and after its OK Relay Base is played and
+	// won the same way.
 	[Fact]
 	public void AWonConquestAreaIsClearedAndOpensTheNext()
 	{
 		using (GameRun run = new GameRun())
 		{
 			string map = R + "/panel_new_challenge_map/transBaseParent/", info = R + "/panel_new_challenge_quest_info/";
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnConquest;wait 10;tap " + R + "/panel_story/btnNext;wait 3;tap " + map + "BasePoint_0;wait 5;tap " + info + "btnPlay;wait 15;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 150;"
-				+ "tap " + R + "/panel_result/resultPanelList_0;wait 5;show;tap " + R + "/panel_result/resultPanelList_3/okBtn;wait 10;show");
+			string play = "tap " + info + "btnPlay;wait 15;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 150;tap " + R + "/panel_result/resultPanelList_0;wait 5;";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnConquest;wait 10;tap " + R + "/panel_story/btnNext;wait 3;tap " + map + "BasePoint_0;wait 5;" + play
+				+ "show;tap " + R + "/panel_result/resultPanelList_3/okBtn;wait 300;show;tap " + R + "/panel_get_reward/anc_center/null_window/null_button_ok;wait 5;tap " + map + "BasePoint_1;wait 5;" + play + "tap " + R + "/panel_result/resultPanelList_3/okBtn;wait 10;show");
 			Assert.Contains("txtGetExp label=\"30\"", s);
-			string back = s.Substring(s.LastIndexOf("waited 10"));
-			Assert.Matches("BasePoint_0\\s+sprLockBase[^\\n]*\\s+objRoot_1", back);
-			Assert.Matches("BasePoint_1\\s+sprLockBase[^\\n]*\\s+objRoot_2", back);
-			Assert.Matches("\"cleared_quests\": \\[[^\\]]*15600001", run.Saved);
-			Assert.Contains("\"exp\": 1130", run.Saved);
+			string[] backs = s.Substring(s.IndexOf("waited 300")).Split("waited 10");
+			Assert.Matches("BasePoint_0\\s+sprLockBase[^\\n]*\\s+objRoot_1", backs[0]);
+			Assert.Matches("BasePoint_1\\s+sprLockBase[^\\n]*\\s+objRoot_2", backs[0]);
+			Assert.Matches("\\n\\s+panel_get_reward\\n", backs[0]);
+			Assert.Matches("BasePoint_1\\s+sprLockBase[^\\n]*\\s+objRoot_1", backs[1]);
+			Assert.Matches("BasePoint_2\\s+sprLockBase[^\\n]*\\s+objRoot_2", backs[1]);
+			Assert.Matches("\"cleared_quests\": \\[[^\\]]*15600001,\\s*15600002", run.Saved);
+			Assert.Contains("\"exp\": 1170", run.Saved);
 		}
 	}
 
