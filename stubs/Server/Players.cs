@@ -189,6 +189,11 @@ public class Player
 	// battle was started (ArenaRivalPlay) and not yet ended, 0 none
 	public long arena_ep_at { get; set; }
 	public int arena_rival { get; set; }
+	// the rookie tournament (PvP.Rookie): when the player first came to the arena (unix seconds, 0 not
+	// yet), the matches it won in it, and 1 once the arena top has told its end
+	public long arena_rookie_at { get; set; }
+	public int arena_rookie_wins { get; set; }
+	public int arena_rookie_told { get; set; }
 
 	// BATTLE (stubs/Server/Quests.cs, QuestBattle): the best rank won in each quest (quest id -> 1 C ... 4 S)
 	public Dictionary<int, int> quest_ranks { get; set; } = new Dictionary<int, int>();

@@ -97,6 +97,8 @@ public static class PvP
 			return RevengeResult(player, form, players);
 		case "game/UserRecoverEp.do":
 			return RecoverEpBy(player, GameCalls.Number(form, "type"), GameCalls.Number(form, "id"), players);
+		case "game/ArenaRookieRewardInfo.do":
+			return RookieRewardInfo(player);
 		}
 		return null;
 	}
@@ -145,6 +147,7 @@ public static class PvP
 		reply["cost_limit"] = 999;
 		// the week's rewards from the next rank up: medals, more for a higher rank
 		reply["reward"] = Rewards(rank + 1, 3);
+		RookieTop(player, reply, players);
 		return reply;
 	}
 
@@ -335,7 +338,7 @@ public static class PvP
 			{ "lb", 1 },
 			{ "rank", Rank(other) },
 			{ "win_pt", other.arena_pt },
-			{ "pt", WinPoints(player, other) },
+			{ "pt", Rookie(player) ? 0 : WinPoints(player, other) },
 			{ "emblem", new object[0] },
 		}).ToArray();
 		return reply;
@@ -407,8 +410,9 @@ public static class PvP
 			return GameCalls.Error("no such match");
 		}
 		bool win = rslt == 1;
+		bool rookie = Rookie(player);
 		int before = player.arena_pt;
-		int pt = win ? WinPoints(player, other) : 0;
+		int pt = win && !rookie ? WinPoints(player, other) : 0;
 		int bonus = win ? Rank(player) : 0;
 		int medals = (win ? WinMedals : LoseMedals) + bonus;
 		player.arena_pt += pt;
@@ -419,14 +423,15 @@ public static class PvP
 		player.arena_match = 0;
 		Items.AddItem(player, Items.ArenaMedal, medals);
 		AddLogs(player.arena_log, other.arena_log, player, other, form, logId, rslt, pt, medals);
+		object[] rookieReward = rookie && win ? RookieWin(player) : new object[0];
 		players.Save();
 		Dictionary<string, object> reply = GameCalls.Ok();
-		reply["is_rookie"] = 0;
+		reply["is_rookie"] = rookie ? 1 : 0;
 		reply["before_pt"] = before;
 		reply["after_pt"] = player.arena_pt;
 		reply["medal"] = medals;
 		reply["add_medal"] = bonus;
-		reply["rookie_reward"] = new object[0];
+		reply["rookie_reward"] = rookieReward;
 		return reply;
 	}
 
@@ -697,6 +702,93 @@ public static class PvP
 		Dictionary<string, object> reply = MatchResult(player, form, other, players);
 		reply.Remove("is_rookie");
 		reply.Remove("rookie_reward");
+		return reply;
+	}
+
+	// The rookie tournament (basedata.json: the arena_rookie row's number of wins and term in days, the
+	// arena_rookie_reward rows reached at their win_border wins): a player is a rookie from its first
+	// arena visit (arena_rookie_at) until it has won the tournament's number of matches or its term is
+	// over, whichever comes first. A rookie's win brings no points; the arena top tells the end once.
+	private static int RookieWins()
+	{
+		return BaseData.Table("arena_rookie").Select(row => BaseData.Int(row, "wins")).FirstOrDefault();
+	}
+
+	private static long RookieEndTime(Player player)
+	{
+		return player.arena_rookie_at + BaseData.Table("arena_rookie").Select(row => BaseData.Int(row, "days")).FirstOrDefault() * 86400L;
+	}
+
+	// how the player's tournament ended (ArenaDef.ROOKIE_END_STATE_*): 0 not (or not started), 1 its
+	// wins reached, 2 its term over
+	private static int RookieEnd(Player player)
+	{
+		if (player.arena_rookie_at == 0)
+		{
+			return 0;
+		}
+		return player.arena_rookie_wins >= RookieWins() ? 1 : GameCalls.Now() >= RookieEndTime(player) ? 2 : 0;
+	}
+
+	public static bool Rookie(Player player)
+	{
+		return player.arena_rookie_at != 0 && RookieEnd(player) == 0;
+	}
+
+	// SSvArenaRookieRewardList: a reward row with the player's wins
+	private static Dictionary<string, object> RookieReward(Player player, System.Text.Json.JsonElement row)
+	{
+		return new Dictionary<string, object>
+		{
+			{ "win_border", BaseData.Int(row, "win_border") },
+			{ "win_num", player.arena_rookie_wins },
+			{ "msg", row.GetProperty("msg").GetString() },
+			{ "pp_list", row.GetProperty("pp_list") },
+		};
+	}
+
+	// the top's rookie part: the first visit starts the tournament; a rookie gets the wins and the
+	// seconds left and its next reward; once it is over, its end (rookie_end) is told on one visit
+	private static void RookieTop(Player player, Dictionary<string, object> reply, Players players)
+	{
+		if (player.arena_rookie_at == 0)
+		{
+			player.arena_rookie_at = GameCalls.Now();
+			players.Save();
+		}
+		int end = RookieEnd(player);
+		reply["is_rookie"] = end == 0 ? 1 : 0;
+		if (end == 0)
+		{
+			reply["rookie_end_win"] = RookieWins() - player.arena_rookie_wins;
+			reply["rookie_end_tm"] = RookieEndTime(player) - GameCalls.Now();
+			reply["rookie_reward"] = BaseData.Table("arena_rookie_reward").Where(row => BaseData.Int(row, "win_border") > player.arena_rookie_wins).Take(1).Select(row => (object)RookieReward(player, row)).ToArray();
+		}
+		else if (player.arena_rookie_told == 0)
+		{
+			reply["rookie_end"] = end;
+			player.arena_rookie_told = 1;
+			players.Save();
+		}
+	}
+
+	// a rookie's won match: one more win, and the rewards of the rows that win reaches, given
+	private static object[] RookieWin(Player player)
+	{
+		player.arena_rookie_wins++;
+		List<System.Text.Json.JsonElement> reached = BaseData.Table("arena_rookie_reward").Where(row => BaseData.Int(row, "win_border") == player.arena_rookie_wins).ToList();
+		foreach (System.Text.Json.JsonElement prize in reached.SelectMany(row => row.GetProperty("pp_list").EnumerateArray()))
+		{
+			QuestBattle.Give(player, BaseData.Int(prize, "prize_type"), BaseData.Int(prize, "prize_id"), BaseData.Int(prize, "prize_num"));
+		}
+		return reached.Select(row => (object)RookieReward(player, row)).ToArray();
+	}
+
+	// the ranking window's rookie rewards (GameArenaRookieRewardInfoResponse): every reward row
+	private static Dictionary<string, object> RookieRewardInfo(Player player)
+	{
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["list"] = BaseData.Table("arena_rookie_reward").Select(row => (object)RookieReward(player, row)).ToArray();
 		return reply;
 	}
 }
