@@ -60,7 +60,7 @@ public sealed class GameRun : IDisposable
 
 	public readonly string Dir = Directory.CreateTempSubdirectory("gamerun").FullName;
 	readonly string port;
-	readonly Process server;
+	Process server;
 	readonly System.Text.StringBuilder errors = new System.Text.StringBuilder();
 
 	public GameRun()
@@ -129,6 +129,19 @@ public sealed class GameRun : IDisposable
 	public string Errors
 	{
 		get { lock (errors) return errors.ToString(); }
+	}
+
+	// The server stand-in started again from what it saved, changed by `edit` (a saved player's state
+	// that no way of the game's reaches in a test's time).
+	public void Restart(Func<string, string> edit)
+	{
+		server.Kill();
+		server.WaitForExit();
+		File.WriteAllText(Path.Combine(Dir, "server.json"), edit(Saved));
+		server = Launch("stubs/Server", "Server", "game");
+		server.StandardOutput.ReadLine();
+		System.Threading.Tasks.Task.Run(() => server.StandardOutput.ReadToEnd());
+		System.Threading.Tasks.Task.Run(() => server.StandardError.ReadToEnd());
 	}
 
 	public void Dispose()

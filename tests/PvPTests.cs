@@ -11,6 +11,13 @@ public class PvPTests
 	const string Menu = Root + "/panel_pvp_main";
 	const string Arena = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnPvP;wait 10;";
 
+	// The saved players' rookie tournaments over (begun long ago, their end told), so that their arena
+	// is the normal one.
+	static string RookieOver(string saved)
+	{
+		return saved.Replace("\"arena_rookie_at\": 0,", "\"arena_rookie_at\": 1,").Replace("\"arena_rookie_told\": 0,", "\"arena_rookie_told\": 1,");
+	}
+
 	[Fact]
 	public void ArenaMenuShowsTheRankPointsMedalsTheOpponentsTheRivalsAndTheRanking()
 	{
@@ -19,7 +26,9 @@ public class PvPTests
 			// two other players of the stand-in, the opponents
 			run.Play(GameRun.MyPage, "other1");
 			run.Play(GameRun.MyPage, "other2");
-			string s = run.Play(GameRun.MyPage + Arena + "show;tap " + Menu + "/tglRival;wait 5;show;tap " + Menu + "/rankingBtn;wait 5;show");
+			run.Play(GameRun.MyPage);
+			run.Restart(RookieOver);
+			string s = run.Play(GameRun.Login + Arena + "show;tap " + Menu + "/tglRival;wait 5;show;tap " + Menu + "/rankingBtn;wait 5;show");
 			// the arena top: no points yet, first place, the 300 starting medals, full arena stamina
 			Assert.Contains("medalPoint label=\"300\"", s);
 			Assert.Contains("winPoint label=\"0\"", s);
@@ -83,7 +92,9 @@ public class PvPTests
 			const string Skip = "tap " + Root + "/panel_story/_btnSkip;wait 3;";
 			// the result's view, won (resultObj_0) or lost (resultObj_1), then its points and medals (resultObj_2)
 			const string Result = "tap " + Root + "/panel_pvp_result";
-			string s = run.Play(GameRun.MyPage + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;show;" + Skip + "tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;" + Result + "/resultObj_0;" + Result + "/resultObj_1;wait 5;show;" + Result + "/resultObj_2;wait 60;tap " + Menu + "/tglLog;wait 5;show");
+			run.Play(GameRun.MyPage);
+			run.Restart(RookieOver);
+			string s = run.Play(GameRun.Login + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;show;" + Skip + "tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;" + Result + "/resultObj_0;" + Result + "/resultObj_1;wait 5;show;" + Result + "/resultObj_2;wait 60;tap " + Menu + "/tglLog;wait 5;show");
 			// the match call spent one point of the arena stamina and the game went on (through the
 			// battle's download, with the arena skill tables) to the PvP battle's level, its interface
 			// naming the player and the opponent, its units with their status gauges, and
@@ -158,6 +169,7 @@ public class PvPTests
 			run.Play(GameRun.MyPage, "other1");
 			// Player2 attacks Player1; then Player1's log lists the match as one to avenge
 			run.Play(GameRun.MyPage + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + Battle, "game2");
+			run.Restart(RookieOver);
 			string s = run.Play(GameRun.Login + Arena + Skip + "tap " + Menu + "/tglLog;wait 5;show;tap " + Menu + "/panelLog/m_Grid/0000/clickBtn;wait 20;show;" + Skip + Skip + Battle + "show", "other1");
 			Assert.Contains("name label=\"Player2\"", s.Substring(s.IndexOf("panelLog")));
 			Assert.Contains("title label=\"PVP_FORMATION_ATK_TITLE\"", s);
@@ -202,6 +214,41 @@ public class PvPTests
 			Assert.Equal(5, me.GetProperty("arena_ep").GetInt32());
 			Assert.Equal(1, me.GetProperty("items").GetProperty("4").GetInt32());
 			Assert.Equal(5, me.GetProperty("arena_log").GetArrayLength());
+		}
+	}
+
+	[Fact]
+	public void ANewPlayersArenaIsTheRookieTournamentWhoseLastWinEndsItOnceForTheNormalArena()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage, "other1");
+			const string Skip = "tap " + Root + "/panel_story/_btnSkip;wait 3;";
+			const string Result = "tap " + Root + "/panel_pvp_result";
+			// the rookie menu (its intro skipped), its rewards from the ranking button, a match won to the
+			// result, back to the arena menu and past the end's dialog
+			string[] shows = run.Play(GameRun.MyPage + Arena + "show;" + Skip + "tap " + Menu + "/rankingBtn;wait 5;show;tap " + Root + "/panel_pvp_ranking/winBase/m_BtnClose;wait 5;"
+				+ "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;" + Skip + "tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;"
+				+ Result + "/resultObj_0;" + Result + "/resultObj_1;wait 5;show;" + Result + "/resultObj_2;wait 60;show;tap " + Root + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 5;show").Split("\nadjust_heaven_app");
+			// the first visit began the tournament (the arena_rookie row: one win, seven days): its title,
+			// the wins and the time left, the next rookie reward (50 medals)
+			Assert.Contains("title label=\"PVP_MAIN_ROOKIE_TITLE\"", shows[1]);
+			Assert.Contains("txtRookieWins label=\"PVP_MAIN_ROOKIE_WINS\"", shows[1]);
+			Assert.Contains("time_counter label=\"PVP_MAIN_ROOKIE_FORMAT_MORE_THAN_A_DAY\"", shows[1]);
+			Assert.Contains("nextRewardNum1 label=\"×50\"", shows[1]);
+			// the ranking window's rookie rewards: the arena_rookie_reward rows
+			Assert.Contains("txtCondition label=\"Win a match\"", shows[2]);
+			// the win was a rookie's (no points), its reward given, and it ended the tournament: told once
+			// by the arena top, whose normal arena follows
+			Assert.Contains("resultRookieWin", shows[3]);
+			Assert.Contains("m_message label=\"PVP_MAIN_TOP_POP_WINDOW_ROOKIE_END_WINS_TXT_MSG\"", shows[4]);
+			Assert.Contains("title label=\"PVP_MAIN_TITLE\"", shows[5]);
+			Assert.DoesNotContain("ROOKIE", shows[5]);
+			JsonElement me = JsonDocument.Parse(run.Saved).RootElement.EnumerateObject().Select(p => p.Value).First(p => p.GetProperty("name").GetString() == "Player2");
+			Assert.Equal(1, me.GetProperty("arena_rookie_wins").GetInt32());
+			Assert.Equal(1, me.GetProperty("arena_rookie_told").GetInt32());
+			Assert.Equal(0, me.GetProperty("arena_pt").GetInt32());
+			Assert.Equal(300 + 21 + 50, me.GetProperty("items").GetProperty("5").GetInt32());
 		}
 	}
 }
