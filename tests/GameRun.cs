@@ -146,19 +146,6 @@ public sealed class GameRun : IDisposable
 		get { lock (errors) return errors.ToString(); }
 	}
 
-	// The server stand-in started again from what it saved, changed by `edit` (a saved player's state
-	// that no way of the game's reaches in a test's time).
-	public void Restart(Func<string, string> edit)
-	{
-		server.Kill();
-		server.WaitForExit();
-		File.WriteAllText(Path.Combine(Dir, "server.json"), edit(Saved));
-		server = Launch("stubs/Server", "Server", "game");
-		server.StandardOutput.ReadLine();
-		System.Threading.Tasks.Task.Run(() => server.StandardOutput.ReadToEnd());
-		System.Threading.Tasks.Task.Run(() => server.StandardError.ReadToEnd());
-	}
-
 	public void Dispose()
 	{
 		server.Kill();

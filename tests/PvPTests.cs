@@ -27,7 +27,7 @@ public class PvPTests
 			run.Play(GameRun.MyPage, "other1");
 			run.Play(GameRun.MyPage, "other2");
 			run.Play(GameRun.MyPage);
-			run.Restart(RookieOver);
+			run.Change(RookieOver);
 			string s = run.Play(GameRun.Login + Arena + "show;tap " + Menu + "/tglRival;wait 5;show;tap " + Menu + "/rankingBtn;wait 5;show");
 			// the arena top: no points yet, first place, the 300 starting medals, full arena stamina
 			Assert.Contains("medalPoint label=\"300\"", s);
@@ -93,7 +93,7 @@ public class PvPTests
 			// the result's view, won (resultObj_0) or lost (resultObj_1), then its points and medals (resultObj_2)
 			const string Result = "tap " + Root + "/panel_pvp_result";
 			run.Play(GameRun.MyPage);
-			run.Restart(RookieOver);
+			run.Change(RookieOver);
 			string s = run.Play(GameRun.Login + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;show;" + Skip + "tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;" + Result + "/resultObj_0;" + Result + "/resultObj_1;wait 5;show;" + Result + "/resultObj_2;wait 60;tap " + Menu + "/tglLog;wait 5;show");
 			// the match call spent one point of the arena stamina and the game went on (through the
 			// battle's download, with the arena skill tables) to the PvP battle's level, its interface
@@ -169,7 +169,7 @@ public class PvPTests
 			run.Play(GameRun.MyPage, "other1");
 			// Player2 attacks Player1; then Player1's log lists the match as one to avenge
 			run.Play(GameRun.MyPage + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + Battle, "game2");
-			run.Restart(RookieOver);
+			run.Change(RookieOver);
 			string s = run.Play(GameRun.Login + Arena + Skip + "tap " + Menu + "/tglLog;wait 5;show;tap " + Menu + "/panelLog/m_Grid/0000/clickBtn;wait 20;show;" + Skip + Skip + Battle + "show", "other1");
 			Assert.Contains("name label=\"Player2\"", s.Substring(s.IndexOf("panelLog")));
 			Assert.Contains("title label=\"PVP_FORMATION_ATK_TITLE\"", s);
