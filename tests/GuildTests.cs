@@ -233,6 +233,10 @@ public class GuildTests
 			JsonElement mine = Player(run, "Player1").GetProperty("guild_log")[0], theirs = Player(run, "Player2").GetProperty("guild_log")[0];
 			Assert.Equal(mine.GetProperty("logid").GetInt64(), theirs.GetProperty("logid").GetInt64());
 			Assert.Equal(3, mine.GetProperty("rslt").GetInt32() + theirs.GetProperty("rslt").GetInt32());
+			// each side's log holds its own defeats: not the other's, and the winner's units not all defeated
+			Assert.NotEqual(mine.GetProperty("own_defeat").GetRawText(), mine.GetProperty("tgt_defeat").GetRawText());
+			JsonElement won = mine.GetProperty("rslt").GetInt32() == 1 ? mine : theirs;
+			Assert.True(won.GetProperty("own_defeat").EnumerateArray().Count(d => d.GetString() != "") < won.GetProperty("own").EnumerateArray().Count(u => u.GetInt64() != 0));
 			Assert.Equal(0, Player(run, "Player1").GetProperty("guild_match").GetInt64());
 		}
 	}

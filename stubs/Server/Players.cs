@@ -245,6 +245,9 @@ public class Players
 	public Player Add(string uuid)
 	{
 		int userId = byAccount.Count + 1;
+		// its cards' ids are its own, no other player's: each player numbers them in a block of a
+		// million (Player1 from 101, Player2 from 1000101, ...)
+		long first = (userId - 1) * 1000000L;
 		Player player = new Player
 		{
 			account_id = (1000000000 + userId).ToString(),
@@ -260,13 +263,13 @@ public class Players
 			captain_uid = userId,
 			captain_bid = BaseData.StartCaptainId,
 			// units and pilots group: unit and reinforce cards, the parties, pilot chips and parts
-			cards = Units.StartingCards(),
-			parties = Units.StartingParties(),
+			cards = Units.StartingCards(first),
+			parties = Units.StartingParties(first),
 			main_party = 0,
-			pilot_chips = Units.StartingPilotChips(),
+			pilot_chips = Units.StartingPilotChips(first),
 			parts = Units.StartingParts(),
 			vparts = Units.StartingVParts(),
-			next_uid = 1000,
+			next_uid = first + 1000,
 			// QUESTS group: past the tutorial's quests (episode 1) and the whole of episode 2
 			cleared_quests = new List<int> { 15100001, 15100002, 15100003, 15100004, 15100005 },
 			// ITEMS group: money, medals, stamina and other potions, materials, energy, fragments

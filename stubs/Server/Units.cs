@@ -99,40 +99,40 @@ public static class Units
 
 	// What a new player owns: six unit cards of five kinds and rarities (three of them, and the
 	// captain, in the main party), four reinforce cards, three pilot chips (one on a party unit, one
-	// fresh, not yet designated to a unit) and three parts. Card ids are the player's own, from 101 on.
-	public static List<OwnedCard> StartingCards()
+	// fresh, not yet designated to a unit) and three parts. Card ids are the player's own, from first + 101 on.
+	public static List<OwnedCard> StartingCards(long first)
 	{
 		return new List<OwnedCard>
 		{
-			new OwnedCard { uniq_id = 101, type = CardTypeUnit, bid = 10000003, exp = BaseData.CardExp(1, 10), p_chip_uid = 301 },
-			new OwnedCard { uniq_id = 102, type = CardTypeUnit, bid = 10000002, exp = BaseData.CardExp(0, 5) },
-			new OwnedCard { uniq_id = 103, type = CardTypeUnit, bid = 10000001, exp = BaseData.CardExp(0, 8) },
-			new OwnedCard { uniq_id = 104, type = CardTypeUnit, bid = 10000004, exp = 0 },
-			new OwnedCard { uniq_id = 105, type = CardTypeUnit, bid = 10000005, exp = 0 },
-			new OwnedCard { uniq_id = 106, type = CardTypeUnit, bid = 10000001, exp = 0, limit = 4 },
-			new OwnedCard { uniq_id = 201, type = CardTypeReinforce, bid = 60000001 },
-			new OwnedCard { uniq_id = 202, type = CardTypeReinforce, bid = 60000001 },
-			new OwnedCard { uniq_id = 203, type = CardTypeReinforce, bid = 60000002 },
-			new OwnedCard { uniq_id = 204, type = CardTypeReinforce, bid = 60000003 },
+			new OwnedCard { uniq_id = first + 101, type = CardTypeUnit, bid = 10000003, exp = BaseData.CardExp(1, 10), p_chip_uid = 301 },
+			new OwnedCard { uniq_id = first + 102, type = CardTypeUnit, bid = 10000002, exp = BaseData.CardExp(0, 5) },
+			new OwnedCard { uniq_id = first + 103, type = CardTypeUnit, bid = 10000001, exp = BaseData.CardExp(0, 8) },
+			new OwnedCard { uniq_id = first + 104, type = CardTypeUnit, bid = 10000004, exp = 0 },
+			new OwnedCard { uniq_id = first + 105, type = CardTypeUnit, bid = 10000005, exp = 0 },
+			new OwnedCard { uniq_id = first + 106, type = CardTypeUnit, bid = 10000001, exp = 0, limit = 4 },
+			new OwnedCard { uniq_id = first + 201, type = CardTypeReinforce, bid = 60000001 },
+			new OwnedCard { uniq_id = first + 202, type = CardTypeReinforce, bid = 60000001 },
+			new OwnedCard { uniq_id = first + 203, type = CardTypeReinforce, bid = 60000002 },
+			new OwnedCard { uniq_id = first + 204, type = CardTypeReinforce, bid = 60000003 },
 		};
 	}
 
-	public static List<OwnedParty> StartingParties()
+	public static List<OwnedParty> StartingParties(long first)
 	{
 		List<OwnedParty> parties = new List<OwnedParty>();
 		for (int id = 0; id < PartyCount; id++)
 		{
 			parties.Add(new OwnedParty { id = id, units = new long[PartyUnits] });
 		}
-		parties[0].units = new long[] { 101, 102, 103, 0, 0, 0 };
+		parties[0].units = new long[] { first + 101, first + 102, first + 103, 0, 0, 0 };
 		return parties;
 	}
 
-	public static List<OwnedPilotChip> StartingPilotChips()
+	public static List<OwnedPilotChip> StartingPilotChips(long first)
 	{
 		return new List<OwnedPilotChip>
 		{
-			new OwnedPilotChip { u_id = 301, b_id = 70000001, unit_uid = 101, rank = 1, skills = new List<OwnedPilotSkill> { new OwnedPilotSkill { id = 600001, rank = 1 }, new OwnedPilotSkill { id = 600002, rank = 1 } } },
+			new OwnedPilotChip { u_id = 301, b_id = 70000001, unit_uid = first + 101, rank = 1, skills = new List<OwnedPilotSkill> { new OwnedPilotSkill { id = 600001, rank = 1 }, new OwnedPilotSkill { id = 600002, rank = 1 } } },
 			new OwnedPilotChip { u_id = 302, b_id = 70000002, unit_uid = 0, rank = 1 },
 			new OwnedPilotChip { u_id = 303, b_id = 70000003, unit_uid = 0, rank = 0 },
 		};
@@ -376,7 +376,12 @@ public static class Units
 		case "game/UserCardDetail.do":
 		{
 			// GameUserCardDetailResponse: one of the player's cards (a unit with its chip, a
-			// reinforce card, or its captain)
+			// reinforce card, or its captain); another player's is Quests.CardDetail's
+			int owner = GameCalls.Number(form, "user_id");
+			if (owner > 0 && owner != player.user_id)
+			{
+				return null;
+			}
 			long uid;
 			long.TryParse(GameCalls.Field(form, "uniq_id"), out uid);
 			OwnedCard card = player.cards.FirstOrDefault(c => c.uniq_id == uid);
@@ -1213,7 +1218,7 @@ public static class Units
 	}
 
 	// SSvCaptain: the player's captain
-	private static Dictionary<string, object> Captain(Player player)
+	public static Dictionary<string, object> Captain(Player player)
 	{
 		return new Dictionary<string, object> { { "uid", player.captain_uid }, { "bid", player.captain_bid }, { "lv", Traders.ShipLevel(player, player.captain_bid) }, { "skl_lv", 1 } };
 	}
