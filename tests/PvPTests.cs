@@ -36,6 +36,19 @@ public class PvPTests
 		}
 	}
 
+	// The menu's tabs are one toggle group: after the log tab and the rival tab, one tap on the log tab
+	// shows the log again.
+	[Fact]
+	public void EveryTapOnAMenuTabShowsThatTab()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + Arena + "tap " + Root + "/panel_story/_btnSkip;wait 3;tap " + Menu + "/tglLog;wait 5;tap " + Menu + "/tglRival;wait 5;tap " + Menu + "/tglLog;wait 5;show");
+			Assert.Contains("panelLog", s);
+			Assert.DoesNotContain("panelRival", s);
+		}
+	}
+
 	[Fact]
 	public void ArenaFormationShowsBothPartiesSavesTheAttackPartyAndADefenseWithoutGuardianShowsTheGamesMessage()
 	{
@@ -111,7 +124,7 @@ public class PvPTests
 			Assert.Contains("medalPoint label=\"" + (300 + log.GetProperty("medal").GetInt32()) + "\"", menu);
 			Assert.Contains("panelLog", menu);
 			Assert.Contains("name label=\"Player1\"", menu.Substring(menu.IndexOf("panelLog")));
-			// the arena stamina spent comes back with time: the time to its next point is shown
+			// the arena stamina spent comes back with time: the time until it is full is shown
 			Assert.Contains("textEpTime label=", menu);
 			Assert.DoesNotContain("textEpTime label=\"00:00\"", menu);
 			Assert.NotEqual(0, me.GetProperty("arena_ep_at").GetInt64());
