@@ -233,7 +233,7 @@ public static class PvP
 			{ "leader", leader?.uniq_id ?? 0 },
 			{ "unit", party.u.Select((uid, i) => new { card = player.cards.FirstOrDefault(c => c.uniq_id == uid), posi = party.p[i] })
 				.Where(e => e.card != null).Select(e => (object)Units.PartyUnit(player, e.card, e.posi)).ToArray() },
-			{ "captain", new Dictionary<string, object> { { "uid", player.captain_uid }, { "bid", player.captain_bid }, { "lv", 1 }, { "skl_lv", 1 } } },
+			{ "captain", Units.Captain(player) },
 		};
 		OwnedCard guardian = player.cards.FirstOrDefault(c => c.uniq_id == party.g1 && party.g1 != 0);
 		if (guardian != null)
