@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Text.Json;
+using System.Text.Json.Nodes;
 using Xunit;
 
 // The PvP group's way: my page's battle button, the sortie dialog's arena button, the arena menu
@@ -236,11 +237,25 @@ public class PvPTests
 		using (GameRun run = new GameRun())
 		{
 			run.Play(GameRun.MyPage, "other1");
+			run.Play(GameRun.MyPage);
+			// the win made certain: the attacker's (Player2's) units at their level caps, the opponent's at 1
+			run.Change(saved =>
+			{
+				JsonNode players = JsonNode.Parse(saved);
+				foreach (var player in players.AsObject())
+				{
+					foreach (JsonNode card in player.Value["cards"].AsArray())
+					{
+						card["exp"] = player.Value["user_id"].GetValue<int>() == 2 ? 10000000 : 0;
+					}
+				}
+				return players.ToJsonString();
+			});
 			const string Skip = "tap " + Root + "/panel_story/_btnSkip;wait 3;";
 			const string Result = "tap " + Root + "/panel_pvp_result";
 			// the rookie menu (its intro skipped), its rewards from the ranking button, a match won to the
 			// result, back to the arena menu and past the end's dialog
-			string[] shows = run.Play(GameRun.MyPage + Arena + "show;" + Skip + "tap " + Menu + "/rankingBtn;wait 5;show;tap " + Root + "/panel_pvp_ranking/winBase/m_BtnClose;wait 5;"
+			string[] shows = run.Play(GameRun.Login + Arena + "show;" + Skip + "tap " + Menu + "/rankingBtn;wait 5;show;tap " + Root + "/panel_pvp_ranking/winBase/m_BtnClose;wait 5;"
 				+ "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;" + Skip + "tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;"
 				+ Result + "/resultObj_0;" + Result + "/resultObj_1;wait 5;show;" + Result + "/resultObj_2;wait 60;show;tap " + Root + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 5;show").Split("\nadjust_heaven_app");
 			// the first visit began the tournament (the arena_rookie row: one win, seven days): its title,
