@@ -697,7 +697,7 @@ public static class Units
 					Items.AddItem(player, Items.Gold, -cost);
 				}
 				int prob = VPartsProb(row, "e_prob", part.lv), cpProb = VPartsProb(row, "e_cp_prob", part.lv);
-				bool success = Rng.Next(100) < (byCp ? cpProb : prob);
+				bool success = Random.Shared.Next(100) < (byCp ? cpProb : prob);
 				if (success)
 				{
 					part.lv++;
@@ -1283,9 +1283,6 @@ public static class Units
 	{
 		return Math.Max(100 - BaseData.Int(row, column) * (lv - 1), 30);
 	}
-
-	// decides the V-parts reinforcements' tries
-	private static readonly Random Rng = new Random();
 
 	// A V-part's figures at level lv: the main figure m_val + m_up a level past the first, and sub
 	// slot k (types s_type, s_type + 1, ...) open from level 3 + 2k at 5 + k, doubled from level 12.
