@@ -138,46 +138,67 @@ namespace UnityEngine
 			}
 
 			// every pending Start, then Update (as Unity's player loop: the delayed start-up phase
-			// runs before the scripts' Update)
-			foreach (Component c in s_Scripts.ToArray())
+			// runs before the scripts' Update); a script added later in the frame starts in the next,
+			// so the scripts of this frame's phases are those there at its start
+			int n = Phase();
+			for (int i = 0; i < n; i++)
 			{
+				Component c = s_Phase[i];
 				if (!c.m_Started && ScriptRuns(c))
 				{
 					c.m_Started = true;
 					CallMessage(c, "Start");
 				}
 			}
-			foreach (Component c in s_Scripts.ToArray())
-			{
-				if (c.m_Started && ScriptRuns(c))
-				{
-					CallMessage(c, "Update");
-				}
-			}
+			FrameMessage(n, 0);
 
 			RunInvokes();
 			RunCoroutines(false);
 
-			foreach (Component c in s_Scripts.ToArray())
-			{
-				if (c.m_Started && ScriptRuns(c))
-				{
-					CallMessage(c, "LateUpdate");
-				}
-			}
-
+			FrameMessage(n, 1);
 			GUI.s_Drawn.Clear();
-			foreach (Component c in s_Scripts.ToArray())
-			{
-				if (c.m_Started && ScriptRuns(c))
-				{
-					CallMessage(c, "OnGUI");
-				}
-			}
+			FrameMessage(n, 2);
 			GUI.EndPass();
 
 			RunCoroutines(true);
 			RunDestroys();
+		}
+
+		// The scripts as the frame's phases begin, in one buffer that each frame fills again (a copy of
+		// the list made for each phase of each frame kept the collector busy).
+		private static Component[] s_Phase = new Component[0];
+
+		private static int Phase()
+		{
+			int n = s_Scripts.Count;
+			if (s_Phase.Length < n)
+			{
+				s_Phase = new Component[n * 2];
+			}
+			s_Scripts.CopyTo(s_Phase);
+			return n;
+		}
+
+		// Update, LateUpdate or OnGUI (0, 1, 2) on each started script of the frame that has it.
+		private static readonly string[] s_FrameMessages = { "Update", "LateUpdate", "OnGUI" };
+		private static Dictionary<Type, MethodInfo[]> s_FrameMethods = new Dictionary<Type, MethodInfo[]>();
+
+		private static void FrameMessage(int n, int message)
+		{
+			for (int i = 0; i < n; i++)
+			{
+				Component c = s_Phase[i];
+				MethodInfo[] methods;
+				if (!s_FrameMethods.TryGetValue(c.GetType(), out methods))
+				{
+					methods = Array.ConvertAll(s_FrameMessages, name => FindMethod(c.GetType(), name, 0));
+					s_FrameMethods[c.GetType()] = methods;
+				}
+				if (c.m_Started && methods[message] != null && ScriptRuns(c))
+				{
+					Call(c, methods[message], null);
+				}
+			}
 		}
 
 		public static string[] GuiControls()

@@ -86,7 +86,7 @@ namespace UnityEngine
 				{
 					return false;
 				}
-				for (Transform t = m_Transform; t != null; t = t.m_Parent)
+				for (Transform t = m_Transform; (object)t != null && !t.m_Destroyed; t = t.m_Parent)
 				{
 					if (!t.m_GameObject.m_ActiveSelf)
 					{
