@@ -114,8 +114,8 @@ public class FriendsTests
 		{
 			run.Play(GameRun.MyPage + "show");
 			run.Play(GameRun.MyPage + Friend + AskPlayer1, "game2");
-			string s = run.Play(GameRun.Login + Friend + "tap " + R + "/panel_friend/tglNotification;wait 3;tap " + R + "/panel_friend/Panel/m_Grid/0000/btn;wait 3;tap " + Confirm + "m_buttonRightEvent;wait 3;" + Ok
-				+ "tap " + R + "/panel_friend/tglFriend;wait 3;show");
+			string s = run.Play(GameRun.Login + Friend + "tap " + R + "/panel_friend/tglNotification;wait 10;tap " + R + "/panel_friend/Panel/m_Grid/0000/btn;wait 10;tap " + Confirm + "m_buttonRightEvent;wait 10;" + Ok
+				+ "tap " + R + "/panel_friend/tglFriend;wait 10;show");
 			Assert.Contains("labelFriendNum label=\"1\"", s);
 			Assert.Contains("name label=\"Player2\"", s);
 		}

@@ -179,7 +179,8 @@ namespace UnityEngine
 			Component c = FindInChildren(m_Transform, typeof(T), includeInactive);
 			if ((object)c == null && m_IsPlaceholder)
 			{
-				c = Engine.PlaceholderComponent(this, typeof(T));
+				// an inactive placeholder's own part of the type, added at an earlier call, else a new one
+				c = FindLocal(typeof(T)) ?? Engine.PlaceholderComponent(this, typeof(T));
 			}
 			if ((object)c == null)
 			{
