@@ -67,25 +67,27 @@ public class EventsTests
 		}
 	}
 
-	// The domination's VS mode from the map's VS button (with two other players): its intro, its areas,
-	// the first area's play button into the VS attack formation with the other players' parties as its
-	// waves, and the sortie that takes the area's stamina (2 of 20) and starts the VS battle.
+	// The domination's VS mode from the map's VS button (with one other player): its intro, its areas,
+	// the first area's play button into the VS attack formation with the other player's party as its
+	// one wave, the sortie that takes the area's stamina (2 of 20) into the VS battle, and the battle,
+	// after its guide and in auto, won: the area saved as cleared.
 	[Fact]
-	public void ConquestVsAreaGoesIntoItsBattleAgainstTheOtherPlayers()
+	public void ConquestVsAreaIsWonAgainstTheOtherPlayer()
 	{
 		using (GameRun run = new GameRun())
 		{
 			run.Play(GameRun.MyPage, "other1");
-			run.Play(GameRun.MyPage, "other2");
 			string map = R + "/panel_new_challenge_map/", info = R + "/panel_new_challenge_quest_info/";
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnConquest;wait 10;tap " + R + "/panel_story/btnNext;wait 3;tap " + map + "btnChangeBattleMode;wait 10;show;tap " + R + "/panel_story/btnNext;wait 30;tap " + map + "transBaseParent/BasePoint_0;wait 5;tap " + info + "btnPlay;wait 20;show;tap " + R + "/panel_story/_btnSkip;wait 3;tap " + R + "/panel_story/_btnSkip;wait 3;tap " + R + "/panel_pvp_formation/m_btn_battle_seiha;wait 30;show");
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnConquest;wait 10;tap " + R + "/panel_story/btnNext;wait 3;tap " + map + "btnChangeBattleMode;wait 10;show;tap " + R + "/panel_story/btnNext;wait 30;tap " + map + "transBaseParent/BasePoint_0;wait 5;tap " + info + "btnPlay;wait 20;show;tap " + R + "/panel_story/_btnSkip;wait 3;tap " + R + "/panel_story/_btnSkip;wait 3;tap " + R + "/panel_pvp_formation/m_btn_battle_seiha;wait 30;show;"
+				+ "tap " + R + "/panel_story/_btnSkip;wait 3;tap " + R + "/panel_pvp_battle_ui/autoBtn;wait 1500;show");
 			Assert.Contains("title label=\"DOMINATION_VS_TOP_TITLE\"", s);
 			Assert.Contains("_dialogTxt label=\"　「In the VS domination your team takes each area from the other players' teams.」", s);
 			Assert.Contains("title label=\"DOMINATION_VS_ATACK_SETTING_TITLE\"", s);
-			Assert.Contains("txtWaveCount label=\"2\"", s);
+			Assert.Contains("txtWaveCount label=\"1\"", s);
 			Assert.Contains("pvp_battle_manager", s);
+			Assert.Contains("resultObj_0", s);
 			Assert.Matches("\"st\": 18,", run.Saved);
-			Assert.Matches("\"played_quests\": \\[\\s*15700001\\s*\\]", run.Saved);
+			Assert.Matches("\"cleared_quests\": \\[[^\\]]*15700001", run.Saved);
 		}
 	}
 
