@@ -86,15 +86,18 @@ public class CriFsInstallRequest
 
 	internal Action<CriFsInstallRequest> doneDelegate;
 	private volatile bool done;
+	// the frame the install began in: its end is seen from the next frame on, never in the same one
+	private int startFrame;
 	private System.Threading.CancellationTokenSource cancel = new System.Threading.CancellationTokenSource();
 
 	public bool isDone
 	{
-		get { return done; }
+		get { return done && UnityEngine.Time.frameCount > startFrame; }
 	}
 
 	internal void Start(HttpClient client)
 	{
+		startFrame = UnityEngine.Time.frameCount;
 		// tracked as the engine's other real I/O: the next frame waits for the file, so an install
 		// takes the same game time however busy the machine is
 		UnityEngine.Engine.Track(Task.Run(async () =>
@@ -167,7 +170,7 @@ public class CriFsInstallRequest
 
 	private IEnumerator CheckDone()
 	{
-		while (!done)
+		while (!isDone)
 		{
 			yield return null;
 		}

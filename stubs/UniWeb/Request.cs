@@ -32,6 +32,9 @@ namespace HTTP
 
 		private readonly CancellationTokenSource cancel = new CancellationTokenSource();
 		private volatile bool done;
+		// the frame of Send: the call's end is seen from the next frame on (Engine.Track), never in
+		// the same frame however fast the reply
+		private int sentFrame;
 		private volatile Response reply;
 		private volatile Exception failure;
 
@@ -43,7 +46,7 @@ namespace HTTP
 
 		public bool isDone
 		{
-			get { return done; }
+			get { return done && UnityEngine.Time.frameCount > sentFrame; }
 		}
 
 		public Response response
@@ -58,6 +61,7 @@ namespace HTTP
 
 		public void Send()
 		{
+			sentFrame = UnityEngine.Time.frameCount;
 			string target = UnityEngine.HostMap.Apply(uri.AbsoluteUri);
 			string cookieHeader = cookies.GetCookieHeader(uri);
 			if (connectTimeout > 0)

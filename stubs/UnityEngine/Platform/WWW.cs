@@ -8,9 +8,9 @@
 //   UNITY_HOST_MAP="api.example.com=127.0.0.1:8080,other.host=127.0.0.1:8081"
 // sends https://api.example.com/game/x.do to http://127.0.0.1:8080/game/x.do.
 // file:// URLs read the local file. The engine's next frame waits for the call (Engine.Track), so
-// the reply is in one frame after the request. A reply with a status outside 2xx sets error to
-// "CODE Reason" (e.g. "404 Not Found") and still fills text/bytes with its body; a transport failure
-// sets error to the exception's message. error stays null on success.
+// the reply is in one frame after the request, and not before. A reply with a status outside 2xx
+// sets error to "CODE Reason" (e.g. "404 Not Found") and still fills text/bytes with its body; a
+// transport failure sets error to the exception's message. error stays null on success.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,7 +27,10 @@ namespace UnityEngine
 
 		private readonly string url;
 		private readonly CancellationTokenSource cancel = new CancellationTokenSource();
-		private volatile bool done;
+		private volatile bool finished;
+		// the frame the request was made in: its end is seen from the next frame on, when the engine
+		// has waited for it, and never in the same frame however fast the reply
+		private readonly int sentFrame = Time.frameCount;
 		private byte[] body;
 		private string errorText;
 		private Dictionary<string, string> headersIn = new Dictionary<string, string>();
@@ -44,6 +47,11 @@ namespace UnityEngine
 		{
 			this.url = url;
 			Start(postData, headers);
+		}
+
+		private bool done
+		{
+			get { return finished && Time.frameCount > sentFrame; }
 		}
 
 		public override bool keepWaiting
@@ -235,7 +243,7 @@ namespace UnityEngine
 		{
 			body = data;
 			errorText = failure;
-			done = true;
+			finished = true;
 		}
 
 		private static string FileNameOf(string url)
