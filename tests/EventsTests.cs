@@ -77,7 +77,7 @@ public class EventsTests
 		using (GameRun run = new GameRun())
 		{
 			run.Play(GameRun.MyPage, "other1");
-			// the win made certain (the battle's rolls are random): the other player's units at level 1
+			// the win made certain (the battle's rolls are random): every exp of the saved other player at 0, its units at level 1
 			run.Change(saved => System.Text.RegularExpressions.Regex.Replace(saved, "\"exp\": \\d+", "\"exp\": 0"));
 			string map = R + "/panel_new_challenge_map/", info = R + "/panel_new_challenge_quest_info/";
 			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnConquest;wait 10;tap " + R + "/panel_story/btnNext;wait 3;tap " + map + "btnChangeBattleMode;wait 10;show;tap " + R + "/panel_story/btnNext;wait 30;tap " + map + "transBaseParent/BasePoint_0;wait 5;tap " + info + "btnPlay;wait 20;show;tap " + R + "/panel_story/_btnSkip;wait 3;tap " + R + "/panel_story/_btnSkip;wait 3;tap " + R + "/panel_pvp_formation/m_btn_battle_seiha;wait 30;show;"
