@@ -266,9 +266,11 @@ public class PvPTests
 			Assert.Contains("nextRewardNum1 label=\"×50\"", shows[1]);
 			// the ranking window's rookie rewards: the arena_rookie_reward rows
 			Assert.Contains("txtCondition label=\"Win a match\"", shows[2]);
-			// the win was a rookie's (no points), its reward given, and it ended the tournament: told once
-			// by the arena top, whose normal arena follows
-			Assert.Contains("resultRookieWin", shows[3]);
+			// with its rewards drawn (50 medals, and one EP drink: no count), as the win's result draws them
+			Assert.Matches("reward_0\\s+texIcon texture=item_5\\s+txtNum label=\"×50\"\\s+reward_1\\s+texIcon texture=item_4\\s+txtNum label=\"\"", shows[2]);
+			// the win was a rookie's (no points), its reward given and drawn, and it ended the tournament:
+			// told once by the arena top, whose normal arena follows
+			Assert.Matches("resultRookieWin\\s+reward_0\\s+texIcon texture=item_5\\s+txtNum label=\"×50\"\\s+reward_1\\s+texIcon texture=item_4\\s+txtNum label=\"\"", shows[3]);
 			Assert.Contains("m_message label=\"PVP_MAIN_TOP_POP_WINDOW_ROOKIE_END_WINS_TXT_MSG\"", shows[4]);
 			Assert.Contains("title label=\"PVP_MAIN_TITLE\"", shows[5]);
 			Assert.DoesNotContain("ROOKIE", shows[5]);
