@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 // The units and pilots group: my page's launcher opens the unit menus, driven as the README's
@@ -235,6 +236,24 @@ public class UnitsTests
 			// turned over: low first
 			Assert.Contains("sortName label=\"UNIT_SORT_WIN_DETAIL_LV_LOW\"", shows[3]);
 			Assert.Matches("Lv\\.1\"[\\s\\S]*Lv\\.5\"[\\s\\S]*Lv\\.8\"[\\s\\S]*Lv\\.10\"", shows[3]);
+		}
+	}
+
+	[Fact]
+	public void FilterWindowShowsOnlyTheUnitCardsOfTheChosenRole()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string filter = "tap " + R + "/panel_belongs_list/filterBtn;wait 5;";
+			string win = R + "/panel_unitmenu_filter";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;show;" + filter + "tap " + win + "/filterRole/itemList_0/btn;tap " + win + "/btnOk;wait 5;show;" + filter + "show");
+			string[] shows = s.Split("\nadjust_heaven_app");
+			// seven cards, then the four of role 1 (the Guard, Lancer and Paladin gone)
+			Assert.Equal(7, Regex.Matches(shows[1], "sortText label=\"Lv\\.").Count);
+			Assert.Equal(4, Regex.Matches(shows[2], "sortText label=\"Lv\\.").Count);
+			Assert.Contains("filterName label=\"UNIT_FILTER_ENABLE\"", shows[2]);
+			// opened again, the window keeps the role chosen
+			Assert.Matches("itemList_0\\n *btn\\n *on\\n", shows[3]);
 		}
 	}
 

@@ -1331,10 +1331,11 @@ namespace UnityEngine
 		}
 
 		// A new instance of a [Serializable] class of the game, its fields filled as a prefab's
-		// (object fields: placeholder children of go).
+		// (object fields: placeholder children of go). A class with no parameterless constructor is
+		// made without one, as Unity's serializer does.
 		internal static object PlaceholderSerializable(Type type, GameObject go)
 		{
-			object value = Activator.CreateInstance(type, true);
+			object value = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
 			FillFields(value, go, true, 1);
 			return value;
 		}
