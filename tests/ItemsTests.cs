@@ -139,6 +139,30 @@ public class ItemsTests
 		}
 	}
 
+	// The sale's batch selection: its confirm with the kinds and rarities it starts with (all cards,
+	// C and UC) selects the cards of those rarities that are in no party and unlocked, and the sale
+	// sells them all.
+	[Fact]
+	public void SellItemsBatchSelectionSelectsTheCardsForTheSale()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + UnitMenu + "m_btnSell;wait 10;tap " + List + "/extractBtn;wait 5;show;"
+				+ "tap " + GameRun.Root + "/panel_batch_sel_battle_unit/confirmBtn;wait 5;tap " + List + "/decisionBtn;wait 5;show;"
+				+ "tap " + GameRun.Root + "/panel_sell_pop/m_BtnOK;wait 8;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("panel_batch_sel_battle_unit", shows[0]);
+			// the Scout at limit break 4 (3000) and the two Chip S (50 each)
+			Assert.Contains("sellValue label=\"[00ff00]+3100[-]\"", shows[1]);
+			Assert.Contains("num label=\"53100\"", shows[2]);
+			Assert.Contains("\"10\": 53100", run.Saved);
+			Assert.DoesNotContain("\"uniq_id\": 106,", run.Saved);
+			Assert.DoesNotContain("\"uniq_id\": 201,", run.Saved);
+			Assert.DoesNotContain("\"uniq_id\": 202,", run.Saved);
+			Assert.Contains("\"uniq_id\": 103,", run.Saved);
+		}
+	}
+
 	const string Trader = GameRun.Root + "/panel_trade_list";
 	const string Ship = Trader + "/m_panel_ship_view";
 	const string ShipDetail = GameRun.Root + "/panel_unit_card_detail_ship";
