@@ -70,8 +70,8 @@ public class GuildSortWin : SortAndFilterBase {
 		currentSortType = sortType;
 		SelectedAction = selectAction;
 
-		// GetSprite returns null for any type not listed, and that null is passed straight to
-		// SetLight here.
+		// GetSprite returns null for any type not listed (the default LAST_STAGE_HIGH), and
+		// SetLight then lights nothing.
 		SetLight(GetSprite(currentSortType), LightType.ON);
 
 		seriesLow.onClick = (GameObject go) =>

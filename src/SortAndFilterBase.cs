@@ -28,6 +28,8 @@ public class SortAndFilterBase : MonoBehaviour
 	/// </summary>
 	protected void SetLight(UISprite sp, LightType type)
 	{
+		// a sort type without a button (the guild list's default, LAST_STAGE_HIGH) has no sprite to light
+		if (sp == null) return;
 		string spriteName = DefaultSpriteName;
 		// An unknown type leaves spriteName at null from TryGetValue, and the line after the if
 		// assigns it regardless.
