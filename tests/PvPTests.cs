@@ -83,6 +83,21 @@ public class PvPTests
 		}
 	}
 
+	// A tap on an empty slot of the player's side and then on the leader's slot moves the leader there
+	// (the slot's card face, panel_0, takes the taps), which the save keeps
+	[Fact]
+	public void TappedSlotsOfTheFormationSwapTheirUnits()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage, "other1");
+			const string Slot = "tap " + Root + "/panel_pvp_formation/m_formation_right_";
+			run.Play(GameRun.MyPage + Arena + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Slot + "4/m_BtnIcon;wait 3;" + Slot + "0/m_BtnIcon;wait 5;tap " + Root + "/panel_pvp_formation/btnSaveFormation;wait 5");
+			Assert.Contains("\"l_pos\": 4", run.Saved);
+			Assert.DoesNotContain("Exception", run.Errors);
+		}
+	}
+
 	[Fact]
 	public void LaunchersPrepareMenuOpensTheArenaDefenseFormationWithTheParty()
 	{
