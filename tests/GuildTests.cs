@@ -72,7 +72,7 @@ public class GuildTests
 			run.Play(MyPage + Guild + CreateGuild("Blue Wolves", true));
 			run.Play(MyPage + Guild + CreateGuild("Red Wolves", false), "game2");
 			string asked = run.Play(MyPage + Guild + "tap " + R + "/panel_guild_introduction/searchActionBtn;wait 10;type " + Search + "labelGuildName Wolves;tap " + Search + "decisionActionBtn;wait 8;show;"
-				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinActionBtn;wait 2;" + Yes + "show", "game3");
+				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinBtnRoot/guildJoinActionBtn;wait 2;" + Yes + "show", "game3");
 			Assert.Contains("labelGuildName label=\"Blue Wolves\"", asked);
 			Assert.Contains("labelGuildName label=\"Red Wolves\"", asked);
 			Assert.Contains("labelApproval label=\"GUILD_INFO_APPROVAL_MANUAL\"", asked);
@@ -80,7 +80,7 @@ public class GuildTests
 			Assert.True(Saved(run, "guilds")[0].GetProperty("requests").TryGetProperty("3", out _));
 			Assert.Equal(0, Player(run, "Player3").GetProperty("guild_id").GetInt32());
 
-			string accepted = run.Play(GameRun.Login + Guild + "tap " + R + "/panel_guild_top/applyingListActionBtn;wait 3;show;tap " + Requests + "listRoot/000/guildAdmissionActionBtn;wait 5;show;" + Ok + "wait 3;show");
+			string accepted = run.Play(GameRun.Login + Guild + "tap " + R + "/panel_guild_top/applyingListBtnRoot/applyingListActionBtn;wait 3;show;tap " + Requests + "listRoot/000/guildAdmissionActionBtn;wait 5;show;" + Ok + "wait 3;show");
 			Assert.Contains("labelTitle label=\"GUILD_REQUEST_LIST_WIN_REQUEST_TITLE\"", accepted);
 			Assert.Contains("labelName1 label=\"Player3\"", accepted);
 			Assert.Contains("m_caption label=\"GUILD_REQUEST_ADMISSION_SUCCESS_TITLE\"", accepted);
@@ -100,7 +100,7 @@ public class GuildTests
 			run.Play(MyPage + Guild + CreateGuild("Blue Wolves", false));
 			// a guild that approves by itself takes the searching player at once, into its menu
 			string joined = run.Play(MyPage + Guild + "tap " + R + "/panel_guild_introduction/searchActionBtn;wait 10;type " + Search + "labelGuildName blue;tap " + Search + "decisionActionBtn;wait 8;"
-				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinActionBtn;wait 2;" + Yes + "wait 15;show", "game2");
+				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinBtnRoot/guildJoinActionBtn;wait 2;" + Yes + "wait 15;show", "game2");
 			Assert.Contains("labelBelong label=\"2/10\"", joined);
 			Assert.Contains("labelMasterName label=\"Player1\"", joined);
 			Assert.Equal(3, Saved(run, "guilds")[0].GetProperty("members").GetProperty("2").GetInt32());
@@ -140,7 +140,7 @@ public class GuildTests
 		{
 			run.Play(MyPage + Guild + CreateGuild("Blue Wolves", false));
 			run.Play(MyPage + Guild + "tap " + R + "/panel_guild_introduction/searchActionBtn;wait 10;type " + Search + "labelGuildName blue;tap " + Search + "decisionActionBtn;wait 8;"
-				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinActionBtn;wait 2;" + Yes + "wait 15", "game2");
+				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinBtnRoot/guildJoinActionBtn;wait 2;" + Yes + "wait 15", "game2");
 			string s = run.Play(GameRun.Login + Guild + "tap " + Bottom + "hangerBtnRoot/hangerBtn;wait 15;show");
 			Assert.Contains("title label=\"GUILD_PVP_TOP_BAR_TITLE\"", s);
 			Assert.Contains("name label=\"Player2\"", s);
@@ -157,7 +157,7 @@ public class GuildTests
 			const string Formation = R + "/panel_pvp_formation/";
 			run.Play(MyPage + Guild + CreateGuild("Blue Wolves", false));
 			run.Play(MyPage + Guild + "tap " + R + "/panel_guild_introduction/searchActionBtn;wait 10;type " + Search + "labelGuildName blue;tap " + Search + "decisionActionBtn;wait 8;"
-				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinActionBtn;wait 2;" + Yes + "wait 15", "game2");
+				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinBtnRoot/guildJoinActionBtn;wait 2;" + Yes + "wait 15", "game2");
 			// the defense formation, saved without a guardian after the game's question, back to the
 			// battle menu; then an opponent's formation and its battle button
 			string s = run.Play(GameRun.Login + Guild + "tap " + Bottom + "hangerBtnRoot/hangerBtn;wait 15;tap " + Menu + "defSettingBtn;wait 20;show;tap " + Formation + "btnSaveFormation;wait 5;"
@@ -185,7 +185,7 @@ public class GuildTests
 			const string Detail = R + "/panel_guild_intro_base/";
 			run.Play(MyPage + Guild + CreateGuild("Blue Wolves", false));
 			run.Play(MyPage + Guild + "tap " + R + "/panel_guild_introduction/searchActionBtn;wait 10;type " + Search + "labelGuildName blue;tap " + Search + "decisionActionBtn;wait 8;"
-				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinActionBtn;wait 2;" + Yes + "wait 15", "game2");
+				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinBtnRoot/guildJoinActionBtn;wait 2;" + Yes + "wait 15", "game2");
 			// the master makes Player2 a sub master (the role dialog's right button), then expels it
 			string s = run.Play(GameRun.Login + Guild + "tap " + Bottom + "memberListBtnRoot/memberListBtn;wait 3;tap " + Requests + "listRoot/001/guildDetailActionBtn;wait 5;"
 				+ "tap " + Detail + "guildRoleActionRoot/guildRoleActionBtn;wait 3;tap " + Dialog + "/buttonRightLocator/common_button_blue(Clone);wait 5;show;"
@@ -200,7 +200,7 @@ public class GuildTests
 
 			// Player2 is without a guild again: the intro; it opens the guild from the search and follows it
 			s = run.Play(GameRun.Login + Guild + "show;tap " + R + "/panel_guild_introduction/searchActionBtn;wait 10;type " + Search + "labelGuildName blue;tap " + Search + "decisionActionBtn;wait 8;"
-				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildDetailActionBtn;wait 15;tap " + R + "/panel_guild_top/followActionBtn;wait 2;" + Yes + "show", "game2");
+				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildDetailActionBtn;wait 15;tap " + R + "/panel_guild_top/followBtnRoot/followActionBtn;wait 2;" + Yes + "show", "game2");
 			Assert.Contains("panel_guild_introduction", s);
 			Assert.Contains("m_caption label=\"GUILD_FOLLOW_SUCCESS_DIALOG_TITLE\"", s);
 			Assert.Equal(2, Saved(run, "guilds")[0].GetProperty("followers")[0].GetInt32());
@@ -216,7 +216,7 @@ public class GuildTests
 			const string Result = "tap " + R + "/panel_pvp_result";
 			run.Play(MyPage + Guild + CreateGuild("Blue Wolves", false));
 			run.Play(MyPage + Guild + "tap " + R + "/panel_guild_introduction/searchActionBtn;wait 10;type " + Search + "labelGuildName blue;tap " + Search + "decisionActionBtn;wait 8;"
-				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinActionBtn;wait 2;" + Yes + "wait 15", "game2");
+				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinBtnRoot/guildJoinActionBtn;wait 2;" + Yes + "wait 15", "game2");
 			const string Skip = "tap " + R + "/panel_story/_btnSkip;wait 3;";
 			// the battle against Player2 (the formation's and the battle's intros skipped) to its end (the
 			// result call), back in the battle menu its log tab, the match's formation (GuildArenaDetailLog)
@@ -248,7 +248,7 @@ public class GuildTests
 		{
 			run.Play(MyPage + Guild + CreateGuild("Blue Wolves", false));
 			run.Play(MyPage + Guild + "tap " + R + "/panel_guild_introduction/searchActionBtn;wait 10;type " + Search + "labelGuildName blue;tap " + Search + "decisionActionBtn;wait 8;"
-				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildDetailActionBtn;wait 15;tap " + R + "/panel_guild_top/followActionBtn;wait 2;" + Yes, "game2");
+				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildDetailActionBtn;wait 15;tap " + R + "/panel_guild_top/followBtnRoot/followActionBtn;wait 2;" + Yes, "game2");
 			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + R + "/panel_launcher/m_btnFriend;wait 15;tap " + R + "/panel_friend/tglGuildFollowList;wait 5;show", "game2");
 			Assert.Contains("labelGuildName label=\"Blue Wolves\"", s.Substring(s.IndexOf("FollowListPanel")));
 			Assert.Contains("labelFollowNum label=\"1\"", s);

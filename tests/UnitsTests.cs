@@ -222,7 +222,7 @@ public class UnitsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string sort = "tap " + R + "/panel_belongs_list/sortBtn;wait 5;";
+			string sort = "tap " + R + "/panel_belongs_list/sortTrans/sortBtn;wait 5;";
 			string win = R + "/panel_unitmenu_sortie";
 			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;" + sort + "show;tap " + win + "/btnExec;wait 5;show;" + sort + "tap " + win + "/sortGroup_0/btnRev;tap " + win + "/btnExec;wait 5;show");
 			string[] shows = s.Split("waited 5\nadjust_heaven_app");
@@ -245,7 +245,7 @@ public class UnitsTests
 		using (GameRun run = new GameRun())
 		{
 			string win = R + "/panel_unitmenu_sortie";
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;tap " + R + "/panel_belongs_list/tabInfoList_4/tabBtn;wait 5;tap " + R + "/panel_belongs_list/sortBtn;wait 5;show;tap " + win + "/btnExec;wait 5;show");
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;tap " + R + "/panel_belongs_list/tabInfoList_4/tabBtn;wait 5;tap " + R + "/panel_belongs_list/sortTrans/sortBtn;wait 5;show;tap " + win + "/btnExec;wait 5;show");
 			Assert.Contains("label label=\"UNIT_SORT_WIN_DETAIL_PRANK_HIGH\"", s);
 			Assert.Contains("sortName label=\"UNIT_SORT_WIN_DETAIL_RARITY_HIGH\"", s);
 			Assert.DoesNotContain("Exception", run.Errors);
