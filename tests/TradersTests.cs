@@ -192,4 +192,29 @@ public class TradersTests
 			Assert.Matches("\"ship_levels\": \\{\\s*\"40000001\": 2", run.Saved);
 		}
 	}
+
+	// With 1 of material D besides (the saved player changed), the Cruiser's trade on the ship
+	// button's obtain list shows the new ship's reveal with its name; its tap ends it, the trader
+	// takes the materials it saved (5, 2, 1 and 0 left) and the upgrade tab lists the Cruiser.
+	[Fact]
+	public void TraderTradesMaterialsForANewShip()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string t = GameRun.Root + "/panel_trade_list/m_panel_ship_view";
+			run.Play(GameRun.MyPage);
+			run.Change(saved => saved.Replace("\"103\": 3,", "\"103\": 3, \"104\": 1,"));
+			string s = run.Play(GameRun.Login + "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnChipTrade;wait 2;"
+				+ "tap " + Exchange + "/m_btnMTrader;wait 15;tap " + GameRun.Root + "/panel_trade_list/m_panel_bigbtn_view/m_BigBtnShip;wait 10;"
+				+ "tap " + t + "/m_scroll_ship_trade/m_Grid/0000/m_btnTrade;wait 5;tap " + GameRun.Root + "/panel_unit_card_detail_ship/m_btn_yes_normal;wait 15;show;"
+				+ "tap " + GameRun.Root + "/panel_card_obtain/m_coli_finish;wait 5;tap " + t + "/m_btnTabEnforce;wait 5;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("robotName label=\"Cruiser\"", shows[0]);
+			Assert.DoesNotContain("panel_card_obtain", shows[1]);
+			Assert.Matches("m_txt_Lv label=\"Lv.1\"\\s+m_txt_Ship label=\"Cruiser\"", shows[1]);
+			Assert.Matches("m_txt_num_label label=\"1\"\\s+m_txt_material4\\s+m_txt_num_label label=\"0\"", shows[1]);
+			Assert.Matches("\"ship_levels\": \\{\\s*\"40000002\": 1", run.Saved);
+			Assert.DoesNotContain("Exception", run.Errors);
+		}
+	}
 }
