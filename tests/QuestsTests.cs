@@ -244,4 +244,26 @@ public class QuestsTests
 			Assert.Contains("\"42\": 2", run.Saved);
 		}
 	}
+
+	// With the last quest of the first chapter cleared (the saved player changed) the second chapter
+	// opens and mission selection shows it; its chapter button lists both chapters, the shown one
+	// marked, and the tap on the first one lists that chapter's episodes.
+	[Fact]
+	public void ChapterSelectionListsTheChaptersAndShowsTheChosenOnesEpisodes()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(MyPage);
+			run.Change(saved => saved.Replace("\"cleared_quests\": [", "\"cleared_quests\": [ 15100013,"));
+			string s = run.Play(GameRun.Login + Sortie + "tap " + Root + "/panel_mission_selection/chapterSelectBtn;wait 5;show;tap " + Root + "/panel_chapter_selection/panel/m_Grid/0001;wait 10;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("title label=\"QUEST_SELECT_CHAPTER_SELECT_TITLE_CHAPTER\"", shows[0]);
+			Assert.Contains("Space Front\" sprite=cmnbtn_a_base_green_on", shows[0]);
+			Assert.Contains("Earth Front\" sprite=cmnbtn_a_base_green\n", shows[0]);
+			Assert.DoesNotContain("name label=\"Highway Run\"", shows[0]);
+			Assert.DoesNotContain("panel_chapter_selection", shows[1]);
+			Assert.Contains("name label=\"Highway Run\"", shows[1]);
+			Assert.DoesNotContain("Exception", run.Errors);
+		}
+	}
 }
