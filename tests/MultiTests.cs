@@ -42,6 +42,25 @@ public class MultiTests
 		}
 	}
 
+	// The launcher's prepare menu opens the multi and the VS formations outside a battle (no enemy, no
+	// quest) with the player's parties, and their save buttons save them (multi type 3, VS attack 1).
+	[Fact]
+	public void LaunchersPrepareMenuOpensAndSavesTheMultiAndVsFormations()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string prepare = "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_main_button/btn_prepare;wait 3;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare/";
+			string save = ";wait 20;show;tap " + R + "/panel_pvp_formation/btnSaveFormation;wait 10;";
+			string s = run.Play(GameRun.MyPage + prepare + "m_btnMulti" + save + "tap " + R + "/panel_pvp_formation/m_topMenuParent/panel_top_bar(Clone)/backBtn;wait 10;" + prepare + "m_btnVs" + save);
+			Assert.Contains("title label=\"MULTI_FORMATION_SETTING_TITLE\"", s);
+			Assert.Contains("title label=\"PVP_FORMATION_VS_QUEST_TITLE\"", s);
+			Assert.Contains("sortTextCost label=\"Lv.8\"", s);
+			JsonElement parties = Player(run, "Player1").GetProperty("arena_parties");
+			Assert.Contains(parties.EnumerateArray(), p => p.GetProperty("type").GetInt32() == 3);
+			Assert.Contains(parties.EnumerateArray(), p => p.GetProperty("type").GetInt32() == 1);
+		}
+	}
+
 	// Entering room 1 with the Cruiser leads to the multi field (multi): the ship at the room's base,
 	// the player's and the room's points and the full move points that the stand-in's MultiField sent.
 	[Fact]

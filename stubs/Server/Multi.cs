@@ -200,7 +200,14 @@ public static class Multi
 			{
 				// a battle with an enemy the player has found: its situation (SSvMultiBattleSituation),
 				// with the player's multi parties and the enemy's team for the formation, and at the
-				// sortie (the move points for it there, spent by the battle's UserConsumeMp) the chosen party
+				// sortie (the move points for it there, spent by the battle's UserConsumeMp) the chosen party;
+				// the launcher's formation asks the list with no enemy (uniq_id -1): the parties alone
+				if (call == "game/MultiBattlePartyList.do" && GameCalls.Field(form, "uniq_id") == "-1")
+				{
+					Dictionary<string, object> own = GameCalls.Ok();
+					own["party_own"] = PvP.Parties(player, MultiParty).Select(party => (object)Party(player, party)).ToArray();
+					return own;
+				}
 				long[] e = Enemies.FirstOrDefault(r => r[0] == GameCalls.Number(form, "uniq_id") && player.multi_enemies.Contains(r[0]));
 				if (e == null)
 				{

@@ -610,18 +610,19 @@ public static class Quests
 	}
 
 	// GameUserPartyVsListResponse: the PvP formation of a VS quest: the player's attack parties (as the
-	// arena's), the shown one (party_no, -1 the first) and the quest's enemy team.
+	// arena's), the shown one (party_no, -1 the first) and the quest's enemy team; the launcher's
+	// formation asks it with quest 0: the parties with no enemy team.
 	private static Dictionary<string, object> PartyVsList(Player player, int qid, int partyNo)
 	{
 		JsonElement? quest = VsQuest(player, qid);
-		if (quest == null)
+		if (quest == null && qid != 0)
 		{
 			return GameCalls.Refusal("This quest is not open.");
 		}
 		List<ArenaParty> parties = PvP.Parties(player, PvP.AttackParty);
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["party_own"] = parties.Select(p => (object)PvP.PartyReply(player, p)).ToArray();
-		reply["enemy_wave"] = VsWaves(quest.Value);
+		reply["enemy_wave"] = quest == null ? new List<object>() : VsWaves(quest.Value);
 		reply["main_pt"] = parties[0].pt_no;
 		reply["disp_party_no"] = partyNo < 0 ? parties[0].pt_no : partyNo;
 		return reply;
