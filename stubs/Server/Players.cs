@@ -119,6 +119,8 @@ public class Player
 	public List<int> vparts_traded { get; set; } = new List<int>();
 	// the matrix trader's ships: the level of each ship traded for (captain id -> level)
 	public Dictionary<int, int> ship_levels { get; set; } = new Dictionary<int, int>();
+	// the ships the player has locked (their uniq ids, Traders.ShipUid)
+	public List<long> ship_locks { get; set; } = new List<long>();
 
 	// GUILD group (stubs/Server/Guild.cs): the id of the player's guild (0: none)
 	public int guild_id { get; set; }

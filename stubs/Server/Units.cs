@@ -618,19 +618,28 @@ public static class Units
 		case "game/UserCardLock.do":
 		{
 			// GameUserCardLockResponse: the card's lock turned over (a locked card is kept out of
-			// materials and sales)
+			// materials and sales); a ship the player holds (the ship detail's lock sends its uid) is
+			// locked as a card, in the player's ship_locks
 			long uid;
 			long.TryParse(GameCalls.Field(form, "uniq_id"), out uid);
 			OwnedCard card = player.cards.FirstOrDefault(c => c.uniq_id == uid);
-			if (card == null)
+			bool ship = card == null && uid != 0 && BaseData.Table("captain").Any(row => Traders.ShipUid(player, BaseData.Int(row, "id")) == uid);
+			if (card == null && !ship)
 			{
 				return GameCalls.Error("no such card");
 			}
-			card.is_lock = card.is_lock == 0 ? 1 : 0;
+			if (ship && !player.ship_locks.Remove(uid))
+			{
+				player.ship_locks.Add(uid);
+			}
+			if (card != null)
+			{
+				card.is_lock = card.is_lock == 0 ? 1 : 0;
+			}
 			players.Save();
 			Dictionary<string, object> locked = GameCalls.Ok();
-			locked["uniq_id"] = card.uniq_id;
-			locked["is_lock"] = card.is_lock;
+			locked["uniq_id"] = uid;
+			locked["is_lock"] = ship ? ShipLock(player, uid) : card.is_lock;
 			return locked;
 		}
 		case "game/InventoryArenaPartsList.do":
@@ -1242,13 +1251,23 @@ public static class Units
 		return BaseData.Table("captain").Select(row => BaseData.Int(row, "id")).Where(bid => Traders.ShipLevel(player, bid) > 0).Select(bid => (object)new Dictionary<string, object>
 		{
 			{ "uniq_id", Traders.ShipUid(player, bid) }, { "type", CardTypeCaptain }, { "bid", bid }, { "lv", Traders.ShipLevel(player, bid) },
-			{ "team", bid == player.captain_bid ? 1 : 0 },
+			{ "team", bid == player.captain_bid ? 1 : 0 }, { "is_lock", ShipLock(player, Traders.ShipUid(player, bid)) },
 		});
 	}
 
 	public static Dictionary<string, object> Captain(Player player)
 	{
-		return new Dictionary<string, object> { { "uid", player.captain_uid }, { "bid", player.captain_bid }, { "lv", Traders.ShipLevel(player, player.captain_bid) }, { "skl_lv", 1 } };
+		return new Dictionary<string, object>
+		{
+			{ "uid", player.captain_uid }, { "bid", player.captain_bid }, { "lv", Traders.ShipLevel(player, player.captain_bid) }, { "skl_lv", 1 },
+			{ "is_lock", ShipLock(player, player.captain_uid) },
+		};
+	}
+
+	// a ship's lock (1 locked) by its uniq id
+	private static int ShipLock(Player player, long uid)
+	{
+		return player.ship_locks.Contains(uid) ? 1 : 0;
 	}
 
 	// SSvInventoryPilotChip: a pilot chip the player owns, with the unit it is on
