@@ -178,8 +178,9 @@ public class GameCalls
 	}
 
 	// GameCommonMainMenuInfoResponse: the launcher's marks, shown on every menu screen: the presents
-	// waiting in the box, the friend requests not yet seen (f_cnt); no limited gacha, offer or
-	// campaign, and the unit menus' campaign and "new" flags are off. The launcher being shown also
+	// waiting in the box, the friend requests not yet seen (f_cnt), the pickup offers as my page's
+	// (p_list, the launcher's special gasha button); no offer or campaign, and the unit
+	// menus' campaign and "new" flags are off. The launcher being shown also
 	// marks when the player was last seen in the game (a friend row's last play time).
 	private Dictionary<string, object> CommonMainMenuInfo(Player player)
 	{
@@ -192,7 +193,7 @@ public class GameCalls
 		}
 		menu["present"] = player.presents != null ? player.presents.Count : 0;
 		menu["f_cnt"] = player.offers_new.Count;
-		menu["p_list"] = new object[0];
+		menu["p_list"] = Gasha.PickupOffers(player);
 		menu["offer"] = MyPage.SpecialOffers(player);
 		menu["image"] = string.Empty;
 		return menu;
