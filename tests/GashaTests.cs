@@ -114,6 +114,24 @@ public class GashaTests
 		}
 	}
 
+	// The paid tab (m_tabGashaPaid) shows its lineup, whose draw is paid in paid cp only: the player's
+	// 100 paid cp (as bought) less its 30, the free cp untouched, the card saved.
+	[Fact]
+	public void PaidTabsDrawSpendsPaidCpAndAddsTheCard()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			run.Change(saved => saved.Replace("\"cp_buy\": 0,", "\"cp_buy\": 100,"));
+			string s = run.Play(GameRun.Login + Menu + "tap " + Panel + "/m_tabGashaPaid;wait 5;show;" + Draw("anc_center/holder_p_main/null_btn_group/btn_pos_center", 2000401) + "wait 40;show");
+			Assert.Contains("m_txt_step_name label=\"Paid Single\"", s);
+			Assert.Contains("m_txt_cp label=\"70\"", s);
+			Assert.Contains("\"cp_buy\": 70,", run.Saved);
+			Assert.Contains("\"cp_free\": 150,", run.Saved);
+			Assert.Contains("\"uniq_id\": 1001", run.Saved);
+		}
+	}
+
 	// A draw's rates button (m_percentage) opens the rate window with the stand-in's rates of its
 	// lineup: each rarity's chance from the units' draw weights, and its units by rarity.
 	[Fact]

@@ -1,9 +1,9 @@
 // The game server's stand-in: the gasha group. The gasha lineups the stand-in holds (Rows: the
 // SSvGachaList fields the menu reads, and the unit ids of basedata.json's unit table each one draws
 // from), the menu's top list (Gacha.do), a lineup (GachaList.do), a draw (GachaExec.do) that picks
-// the cards by their rarity's rate with a random generator, spends the cost (cp_free, or an item of
-// Player.items: tickets, friend coins) and adds the cards to Player.cards (the consumable list the
-// menu reads its ticket counts from, InventoryConsumeList.do, is answered by Items.cs). The player's
+// the cards by their rarity's rate with a random generator, spends the cost (cp_free, the paid
+// cp_buy, or an item of Player.items: tickets, friend coins) and adds the cards to Player.cards (the
+// consumable list the menu reads its ticket counts from, InventoryConsumeList.do, is answered by Items.cs). The player's
 // step-up progress, draw counts and pickup offer are kept in Player.gasha_*. The tutorial's first draw
 // (GachaDef.TUTORIAL) is the only one shown while the player is at the tutorial's gasha step.
 using System;
@@ -14,8 +14,8 @@ using System.Text.Json;
 public static class Gasha
 {
 	// GameDef.GACHA_TYPE_* (the menu's tabs) and GACHA_POINT_TYPE_* (what a draw costs)
-	private const int TabFriend = 1, TabLimited = 2, TabEvent = 3, TabPickup = 5;
-	private const int CostItem = 2, CostCp = 3;
+	private const int TabFriend = 1, TabLimited = 2, TabEvent = 3, TabPaid = 4, TabPickup = 5;
+	private const int CostItem = 2, CostCp = 3, CostCpPaid = 5;
 	// ItemDef ids of the costs: friend coins and the bonus ticket (item table of basedata.json)
 	private const int FriendCoin = 11, BonusTicket = 10000;
 	// The answers the game's draw checks by number (GashaMenuPanel.ErrorHandler_RequestGashaDraw)
@@ -30,18 +30,22 @@ public static class Gasha
 		public int[] lineup;
 	}
 
-	// pri2 0 is the group's main draw (the menu's right cursor slot), 1 its second (left slot); a
-	// step-up group (sgid) has one draw a step (sg_cnt 1, 2, 3).
+	// pri2 0 is the group's main draw (the menu's right cursor slot), 1 its second (left slot), a
+	// higher one an item draw of the group's ticket window (m_btnTicket); a step-up group (sgid) has
+	// one draw a step (sg_cnt 1, 2, 3). The paid tab (TabPaid) lists the draws that Gacha.do's
+	// sakaba rows name, drawn in paid cp only.
 	private static readonly Row[] Rows =
 	{
 		new Row { id = 2000101, name = "Premium Single", image = "premium", type = TabLimited, ggid = 100, pri1 = 1, pri2 = 0, g1_type = CostCp, g1_num = 50, card_num = 1, lineup = new[] { 10000001, 10000002, 10000003, 10000004, 10000005 } },
 		new Row { id = 2000102, name = "Premium x10", image = "premium", type = TabLimited, ggid = 100, pri1 = 1, pri2 = 1, g1_type = CostCp, g1_num = 450, card_num = 10, lineup = new[] { 10000001, 10000002, 10000003, 10000004, 10000005 } },
+		new Row { id = 2000103, name = "Premium Ticket", image = "premium", type = TabLimited, ggid = 100, pri1 = 1, pri2 = 2, g1_type = CostItem, g1_id = BonusTicket, g1_num = 1, card_num = 1, lineup = new[] { 10000001, 10000002, 10000003, 10000004, 10000005 } },
 		new Row { id = 2000111, name = "Step 1", image = "stepup", type = TabLimited, ggid = 110, pri1 = 2, pri2 = 0, g1_type = CostCp, g1_num = 30, card_num = 2, sgid = 1, sg_cnt = 1, lineup = new[] { 10000002, 10000003, 10000004, 10000006 } },
 		new Row { id = 2000112, name = "Step 2", image = "stepup", type = TabLimited, ggid = 110, pri1 = 2, pri2 = 1, g1_type = CostCp, g1_num = 60, card_num = 3, sgid = 1, sg_cnt = 2, lineup = new[] { 10000002, 10000003, 10000004, 10000006 } },
 		new Row { id = 2000113, name = "Step 3", image = "stepup", type = TabLimited, ggid = 110, pri1 = 2, pri2 = 2, g1_type = CostCp, g1_num = 90, card_num = 5, sgid = 1, sg_cnt = 3, lineup = new[] { 10000003, 10000004, 10000005, 10000006 } },
 		new Row { id = 2000201, name = "Friend Single", image = "friend", type = TabFriend, ggid = 200, pri1 = 1, pri2 = 0, g1_type = CostItem, g1_id = FriendCoin, g1_num = 200, card_num = 1, lineup = new[] { 10000001, 10000002, 10000003 } },
 		new Row { id = 2000202, name = "Friend x10", image = "friend", type = TabFriend, ggid = 200, pri1 = 1, pri2 = 1, g1_type = CostItem, g1_id = FriendCoin, g1_num = 2000, card_num = 10, lineup = new[] { 10000001, 10000002, 10000003 } },
 		new Row { id = 2000301, name = "Bonus Ticket", image = "ticket", type = TabEvent, ggid = 300, pri1 = 1, pri2 = 0, g1_type = CostItem, g1_id = BonusTicket, g1_num = 1, card_num = 1, lineup = new[] { 10000003, 10000004, 10000005 } },
+		new Row { id = 2000401, name = "Paid Single", image = "paid", type = TabPaid, ggid = 400, pri1 = 1, pri2 = 0, g1_type = CostCpPaid, g1_num = 30, card_num = 1, lineup = new[] { 10000003, 10000004, 10000005, 10000006 } },
 		new Row { id = 2000501, name = "Pickup Single", image = "pickup", type = TabPickup, ggid = 500, pri1 = 1, pri2 = 0, g1_type = CostCp, g1_num = 40, card_num = 1, lineup = new[] { 10000004, 10000005, 10000006 } },
 		new Row { id = 2000502, name = "Pickup x5", image = "pickup", type = TabPickup, ggid = 500, pri1 = 1, pri2 = 1, g1_type = CostCp, g1_num = 200, card_num = 5, lineup = new[] { 10000004, 10000005, 10000006 } },
 		// the third limited group: one unit, the Scout Ace (ss 1, the Scout's sell group), so that a player
@@ -117,8 +121,8 @@ public static class Gasha
 	{
 		long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		Dictionary<string, object> reply = GameCalls.Ok();
-		reply["cp"] = player.cp_free;
-		reply["cp_buy"] = 0;
+		reply["cp"] = player.cp_free + player.cp_buy;
+		reply["cp_buy"] = player.cp_buy;
 		reply["coin_n"] = Count(player.items, FriendCoin);
 		List<object> list = new List<object>();
 		foreach (Row row in Rows.Where(row => Shown(player, row)))
@@ -140,7 +144,8 @@ public static class Gasha
 			.Select(row => (object)new Dictionary<string, object> { { "id", row.id }, { "cnt", Count(player.gasha_draws, row.id) } }).ToArray();
 		reply["pickup"] = Rows.Where(row => row.type == TabPickup && row.pri2 == 0)
 			.Select(row => (object)new Dictionary<string, object> { { "gid", row.id }, { "type", row.type }, { "bid", PickupUnit }, { "cnt", 1 }, { "str", "" } }).ToArray();
-		reply["sakaba"] = new object[0];
+		reply["sakaba"] = Rows.Where(row => row.type == TabPaid && Shown(player, row)).GroupBy(row => row.ggid)
+			.Select(group => (object)new Dictionary<string, object> { { "id", group.Key }, { "name", group.First().image }, { "ids", group.Select(row => row.id).ToArray() } }).ToArray();
 		reply["gacha_c"] = new object[0];
 		reply["count_bonus_remain"] = new object[0];
 		reply["stepup_info"] = Rows.Where(row => row.sgid > 0).GroupBy(row => row.sgid).Select(steps => (object)new Dictionary<string, object>
@@ -190,7 +195,7 @@ public static class Gasha
 		{
 			return GameCalls.Error("not this step");
 		}
-		if (row.g1_type == CostCp && player.cp_free < row.g1_num)
+		if ((row.g1_type == CostCp && player.cp_free + player.cp_buy < row.g1_num) || (row.g1_type == CostCpPaid && player.cp_buy < row.g1_num))
 		{
 			return new Dictionary<string, object> { { "res", ResShortCp }, { "msg", "not enough cp" } };
 		}
@@ -205,7 +210,14 @@ public static class Gasha
 
 		if (row.g1_type == CostCp)
 		{
-			player.cp_free -= row.g1_num;
+			// cp draws spend the free cp first, then the paid (the menu's own check counts both)
+			int free = Math.Min(player.cp_free, row.g1_num);
+			player.cp_free -= free;
+			player.cp_buy -= row.g1_num - free;
+		}
+		else if (row.g1_type == CostCpPaid)
+		{
+			player.cp_buy -= row.g1_num;
 		}
 		else
 		{
@@ -244,8 +256,9 @@ public static class Gasha
 		players.Save();
 
 		Dictionary<string, object> reply = GameCalls.Ok();
-		reply["cp"] = player.cp_free;
-		reply["cp_buy"] = 0;
+		// cp is the player's whole cp, free and paid (GashaMenuPanel keeps cp - cp_buy as the free)
+		reply["cp"] = player.cp_free + player.cp_buy;
+		reply["cp_buy"] = player.cp_buy;
 		reply["item"] = row.g1_type == CostItem
 			? new object[] { new Dictionary<string, object> { { "item_id", row.g1_id }, { "cnt", player.items[row.g1_id] } } }
 			: new object[0];
