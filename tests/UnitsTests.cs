@@ -316,6 +316,32 @@ public class UnitsTests
 		}
 	}
 
+	// The party window's info switch turns the columns to their finisher plate (twice) and mind plate
+	// (three times), whose button opens the skill window (panel_window_card_detail_skill): a row a
+	// skill of the unit with its name and level; a row's tap chooses it and closes the window, and
+	// its close button shuts it.
+	[Fact]
+	public void PartyWindowsSkillPlatesOpenTheUnitsFinisherAndMindWindows()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string p = R + "/panel_user_party_window";
+			string w = R + "/panel_window_card_detail_skill";
+			string column = "tap " + p + "/script_group_transformer/null_postisions/anc_center/holder_p_center/null_scroll_card_slot/scr_main/item_unit_main_01/m_btn;wait 5;show;";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;"
+				+ "tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_main_button/btn_prepare;wait 3;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare/btn_unit_normal_battle;wait 10;"
+				+ "tap " + p + "/m_btnInfoSwitch;tap " + p + "/m_btnInfoSwitch;wait 2;" + column + "tap " + w + "/rowButtons_0;wait 3;show;"
+				+ "tap " + p + "/m_btnInfoSwitch;wait 2;" + column + "tap " + w + "/winBase/m_BtnClose;wait 3;show");
+			string[] shows = s.Split("\n.\n");
+			// the Striker's finisher and mind, each at level 1
+			Assert.Contains("panel_window_card_detail_skill\n        winBase\n          m_Anim\n          m_BtnClose\n        rowButtons_0\n          name label=\"Full Burst\"\n          lv label=\"1\"", shows[0]);
+			Assert.DoesNotContain("panel_window_card_detail_skill", shows[1]);
+			Assert.Contains("rowButtons_0\n          name label=\"Focus\"\n          lv label=\"1\"", shows[2]);
+			Assert.DoesNotContain("panel_window_card_detail_skill", shows[3]);
+			Assert.DoesNotContain("Exception", run.Errors);
+		}
+	}
+
 	[Fact]
 	public void EnergySynthesisMakesTheNextGradeFromTheGradeBelowForMoney()
 	{
@@ -350,6 +376,26 @@ public class UnitsTests
 			Assert.Contains("m_lockBtn sprite=lock_off", shows[0]);
 			Assert.Contains("m_lockBtn sprite=lock_on", shows[1]);
 			Assert.Matches("\"u_id\": 301,\\s+\"b_id\": 70000001,\\s+\"unit_uid\": 101,\\s+\"rank\": 1,\\s+\"is_lock\": 1", run.Saved);
+		}
+	}
+
+	// A pilot chip's detail: its mind button opens the window of the chip's minds
+	// (panel_window_pilot_element_detail_mind, PilotElementWindowMindDetail), each with its name and
+	// text, and the window's close button shuts it.
+	[Fact]
+	public void PilotChipDetailsMindButtonShowsTheChipsMinds()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string w = R + "/panel_window_pilot_element_detail_mind";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;tap " + R + "/panel_belongs_list/tabInfoList_4/tabBtn;wait 5;tap " + R + "/panel_belongs_list/pilotChipListView/panel/m_Grid/0000/m_pilotChipContainerViewList_1/select;wait 10;"
+				+ "tap " + R + "/panel_detial_parent_pilotchip/panel_unit_card_detail_pilot_element/m_btn_mind_detail;wait 5;show;tap " + w + "/winBase/m_BtnClose;wait 3;show");
+			string[] shows = s.Split("\n.\n");
+			// the Veteran Pilot's one mind, Courage
+			Assert.Contains("txtTitle label=\"PILOT_CHIP_DETAIL_MIND_WINDOW_TXT_TITLE\"", shows[0]);
+			Assert.Matches("mindSlot_0(\\s+\\S+)*?\\s+skillName label=\"Courage\"", shows[0]);
+			Assert.DoesNotContain("panel_window_pilot_element_detail_mind", shows[1]);
+			Assert.DoesNotContain("Exception", run.Errors);
 		}
 	}
 
