@@ -57,6 +57,23 @@ public class QuestsTests
 		}
 	}
 
+	// The supporters' back button (with one other player, so the list shows) returns to mission
+	// selection, as the arena formation's handler for the same panel does.
+	[Fact]
+	public void TheSupportersBackButtonReturnsToMissionSelection()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(MyPage, "other1");
+			string s = run.Play(MyPage + Sortie + "tap " + Episodes + "/0004;wait 3;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/0002;wait 20;"
+				+ "tap " + Root + "/panel_friend_selection/m_TopBtn_Back;wait 10;show");
+			string after = s.Substring(s.LastIndexOf("waited 10"));
+			Assert.DoesNotContain("panel_friend_selection", after);
+			Assert.Contains("panel_mission_selection", after);
+			Assert.Contains("title label=\"Highway Entrance\"", after);
+		}
+	}
+
 	[Fact]
 	public void ScenarioSelectionListsTheClearedStoryQuestsByVolumeAndEpisode()
 	{
