@@ -6,7 +6,8 @@ using UnityEngine;
 /// Frame of a pop-up window: Open plays the window's animation forward and calls OpenedDelegate
 /// when it ends, Close plays it backward, calls CloseStart at its start and ClosedDelegate at its
 /// end. The frame's close button and the back key close the window unless it is Locked, opening or
-/// closing; the close button calls CloseButtonDelegate first.
+/// closing; the close button calls CloseButtonDelegate first. A window whose caller has neither
+/// opened nor closed it by its first frame (one created for its first show) opens itself then.
 /// </summary>
 public class WindowBase : MonoBehaviour
 {
@@ -57,6 +58,8 @@ public class WindowBase : MonoBehaviour
 
 	private bool locked;
 
+	private bool shown;
+
 	/// <summary>
 	/// While locked, the close button and the back key do nothing.
 	/// </summary>
@@ -86,6 +89,10 @@ public class WindowBase : MonoBehaviour
 
 	protected virtual void Start()
 	{
+		if (!shown)
+		{
+			Open();
+		}
 	}
 
 	protected virtual void Update()
@@ -103,6 +110,7 @@ public class WindowBase : MonoBehaviour
 	/// </summary>
 	public void Open(SECommonDef se = SECommonDef.NONE, bool anim = true)
 	{
+		shown = true;
 		isClosing = false;
 		isOpening = true;
 		SeManager.PlaySE(se);
@@ -121,6 +129,7 @@ public class WindowBase : MonoBehaviour
 		{
 			return;
 		}
+		shown = true;
 		isOpening = false;
 		isClosing = true;
 		SeManager.PlaySE(se);
