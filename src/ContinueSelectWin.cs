@@ -3,8 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Continue / item-use prompt on a common dialog: the left and right buttons run their callbacks
-/// (which close the dialog themselves), and the panel shows the item kind, the count held and the
-/// count left after using useNum.
+/// and close the prompt, and the panel shows the item kind, the count held and the count left after
+/// using useNum.
 /// </summary>
 public class ContinueSelectWin : MonoBehaviour
 {
@@ -66,9 +66,10 @@ public class ContinueSelectWin : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Opens the prompt. The left and right callbacks replace the dialog's own closing, as in
-	/// CommonDialog. showItemInfo shows the held/after counts; with playButtonSE, buttonSE is the
-	/// sound of both buttons.
+	/// Opens the prompt. A button's callback that neither closes the prompt nor opens a dialog over
+	/// it is followed by the prompt's closing (some callers close it themselves, some don't).
+	/// showItemInfo shows the held/after counts; with playButtonSE, buttonSE is the sound of both
+	/// buttons.
 	/// </summary>
 	public static ContinueSelectWin Open(string title, string message, string labelLeft, string labelRight, ItemType itemType, int haveNum, int useNum, Action onLeft, Action onRight, CommonDialogSE dialogSE = null, Action onClosed = null, bool ignoreBackKey = false, bool showCloseBtn = false, Action onCloseButton = null, bool showItemInfo = true, SECommonDef buttonSE = SECommonDef.BUTTON_OK, bool playButtonSE = false)
 	{
@@ -83,15 +84,17 @@ public class ContinueSelectWin : MonoBehaviour
 			dialogSE.left = buttonSE;
 			dialogSE.right = buttonSE;
 		}
-		GameObject obj = CommonDialog.ShowOKDialogBase(PrefabPath, title, message, null, null, labelRight, onRight, labelLeft, onLeft, onClosed, onCloseButton, dialogSE, ignoreBackKey, showCloseBtn);
+		CommonDialog dialog = null;
+		GameObject obj = CommonDialog.ShowOKDialogBase(PrefabPath, title, message, null, null, labelRight, ClosingAfter(onRight, () => dialog), labelLeft, ClosingAfter(onLeft, () => dialog), onClosed, onCloseButton, dialogSE, ignoreBackKey, showCloseBtn);
 		if (obj == null)
 		{
 			return null;
 		}
+		dialog = obj.GetComponent<CommonDialog>();
 		ContinueSelectWin win = obj.GetComponent<ContinueSelectWin>();
 		if (win != null)
 		{
-			win.m_dialog = obj.GetComponent<CommonDialog>();
+			win.m_dialog = dialog;
 			win.SetItem(itemType, haveNum, useNum);
 			if (win.m_itemInfo != null)
 			{
@@ -103,6 +106,22 @@ public class ContinueSelectWin : MonoBehaviour
 			}
 		}
 		return win;
+	}
+
+	private static Action ClosingAfter(Action action, Func<CommonDialog> dialog)
+	{
+		if (action == null)
+		{
+			return null;
+		}
+		return () =>
+		{
+			action();
+			if (dialog() != null && UIManager.GetPeekDialog() == dialog())
+			{
+				dialog().Close();
+			}
+		};
 	}
 
 	/// <summary>
