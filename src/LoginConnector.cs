@@ -2,8 +2,8 @@ using System;
 
 /// <summary>
 /// タイトル画面の通信: registers a new account for this device, then logs the account in and
-/// takes over what the login reply says (server time, tutorial step, login stamp, notices,
-/// offers).
+/// takes over what the login reply says (server time, the player's id, tutorial step, login
+/// stamp, notices, offers).
 /// </summary>
 public class LoginConnector : ConnectBase
 {
@@ -48,6 +48,7 @@ public class LoginConnector : ConnectBase
 					TimeManager.ServerTime = res.server_tm;
 				}
 				NetworkContext.rebootTime = res.reboot_tm;
+				PlayerContext.userID = res.user_id;
 				Tutorial.TutorialManager.SetMainStep(res.tutorial_seq);
 				// The awake flag counts only when the stamp has awake days, as for the login stamp
 				// request.

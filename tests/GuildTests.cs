@@ -133,6 +133,22 @@ public class GuildTests
 		}
 	}
 
+	// The player's own row in the member list: its detail's profile button opens the friend screen
+	// with the player's profile (the login's user id tells the game which row is its own).
+	[Fact]
+	public void TheOwnRowsProfileButtonOpensTheProfile()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(MyPage + Guild + CreateGuild("Blue Wolves", false) + "tap " + Bottom + "memberListBtnRoot/memberListBtn;wait 3;"
+				+ "tap " + Requests + "listRoot/000/guildDetailActionBtn;wait 5;tap " + R + "/panel_guild_intro_base/guildProfileActionRoot/guildProfileActionBtn;wait 15;show");
+			string after = s.Substring(s.LastIndexOf("waited 15"));
+			Assert.Contains("panel_friend", after);
+			Assert.Contains("labelProfileMessage", after);
+			Assert.DoesNotContain("NullReferenceException", run.Errors);
+		}
+	}
+
 	[Fact]
 	public void TheGuildBattleMenuListsTheOtherMembers()
 	{
