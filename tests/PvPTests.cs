@@ -98,6 +98,27 @@ public class PvPTests
 		}
 	}
 
+	// A tap on the other side's slot opens its unit's status, whose ability button opens the unit's
+	// V abilities with their texts; both close
+	[Fact]
+	public void TheOpponentsSlotOpensItsUnitStatusAndItsAbilityWindow()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage, "other1");
+			const string Status = Root + "/panel_unit_detail_pvp_status";
+			string s = run.Play(GameRun.MyPage + Arena + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;tap " + Root + "/panel_pvp_formation/m_formation_left_0/m_BtnIcon;wait 5;tap " + Status + "/pvpStatus/ability/btn;wait 3;show;"
+				+ "tap " + Root + "/panel_window_card_detail_ability/winBase/m_BtnClose;wait 3;tap " + Status + "/btnClose;wait 3;show");
+			string open = s.Substring(0, s.LastIndexOf("tapped"));
+			Assert.Contains("m_txt_unit_param_lv label=\"10\"", open);
+			Assert.Contains("name label=\"Quick Move\"", open);
+			Assert.Contains("detail label=\"Sharp Aim up\"", open);
+			Assert.DoesNotContain("_pvp_status", s.Substring(s.LastIndexOf("tapped")));
+			Assert.DoesNotContain("panel_window_card_detail_ability", s.Substring(s.LastIndexOf("tapped")));
+			Assert.DoesNotContain("Exception", run.Errors);
+		}
+	}
+
 	[Fact]
 	public void LaunchersPrepareMenuOpensTheArenaDefenseFormationWithTheParty()
 	{
