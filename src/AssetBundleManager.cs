@@ -281,7 +281,7 @@ public class AssetBundleManager : SingletonBase<AssetBundleManager>
 		MenuDir.Live2D
 	};
 
-	private static string[] BelongingsDownloadDir = new string[8]
+	private static string[] BelongingsDownloadDir = new string[9]
 	{
 		MenuDir.Belongings,
 		MenuDir.Card,
@@ -290,7 +290,8 @@ public class AssetBundleManager : SingletonBase<AssetBundleManager>
 		MenuDir.VParts,
 		MenuDir.Live2D,
 		MenuDir.Launcher,
-		MenuDir.StatusMission
+		MenuDir.StatusMission,
+		MenuDir.CpOrder
 	};
 
 	private static string[] SellDownloadDir = new string[9]
