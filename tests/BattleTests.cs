@@ -122,7 +122,7 @@ public class BattleTests
 		using (GameRun run = new GameRun())
 		{
 			string win = "wait 20;tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;" + Auto + "wait 130;" + Result + "0;wait 5;" + Result + "1;wait 5;" + Result + "3/okBtn;wait 5;";
-			string next = Result + "5/okButton;wait 60;tap " + Root + "/panel_user_party_window/trans_controller/info_root/panel_top_bar(Clone)/backBtn;wait 10;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/";
+			string next = Result + "5/okButton;wait 60;tap " + Root + "/panel_user_party_window/trans_controller/info_root/panel_top_bar(Clone)/backBtnObj/backBtn;wait 10;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/";
 			string s = run.Play(GameRun.MyPage + Sortie.Substring(0, Sortie.IndexOf("wait 20;")) + win + next + "0001;" + win + next + "0000;" + win + "show");
 			Assert.Contains("rankInfo label=\"RESULT_RANK_UP\"", s.Substring(s.LastIndexOf("waited")));
 			Assert.Contains("\"exp\": 1250", run.Saved);

@@ -178,7 +178,7 @@ public class ItemsTests
 			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnChipTrade;wait 2;"
 				+ "tap " + GameRun.Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_exchange/m_btnMTrader;wait 15;tap " + Trader + "/m_panel_bigbtn_view/m_BigBtnParts;wait 5;"
 				+ "tap " + Trader + "/m_panel_parts_view/m_scroll_parts_trade/m_Grid/0000/m_btnTrade;wait 5;tap " + Trader + "/m_panel_parts_confirm_view/m_btn_yes;wait 10;"
-				+ "tap " + GameRun.Root + "/window_trade_parts_obtain/m_BtnClose;wait 3;tap " + Trader + "/m_topMenuParent/panel_top_bar(Clone)/backBtn;wait 5;tap " + Trader + "/m_panel_bigbtn_view/m_BigBtnShip;wait 10;"
+				+ "tap " + GameRun.Root + "/window_trade_parts_obtain/m_BtnClose;wait 3;tap " + Trader + "/m_topMenuParent/panel_top_bar(Clone)/backBtnObj/backBtn;wait 5;tap " + Trader + "/m_panel_bigbtn_view/m_BigBtnShip;wait 10;"
 				+ "tap " + Ship + "/m_btnTabEnforce;wait 5;tap " + Ship + "/m_scroll_ship_trade/m_Grid/0000/m_btnTrade;wait 5;tap " + ShipDetail + "/m_btn_yes_normal;wait 12;tap " + ShipDetail + "/m_btn_no_normal;wait 5;"
 				+ "tap " + Trader + "/m_topMenuParent/panel_top_bar(Clone)/btn_mypage;wait 30;" + UnitMenu + "m_btnList;wait 10;"
 				+ "tap " + List + "/tabInfoList_1/tabBtn;wait 5;show;tap " + List + "/tabInfoList_3/tabBtn;wait 5;show");

@@ -51,7 +51,7 @@ public class MultiTests
 		{
 			string prepare = "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_main_button/btn_prepare;wait 3;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare/";
 			string save = ";wait 20;show;tap " + R + "/panel_pvp_formation/btnSaveFormation;wait 10;";
-			string s = run.Play(GameRun.MyPage + prepare + "m_btnMulti" + save + "tap " + R + "/panel_pvp_formation/m_topMenuParent/panel_top_bar(Clone)/backBtn;wait 10;" + prepare + "m_btnVs" + save);
+			string s = run.Play(GameRun.MyPage + prepare + "m_btnMulti" + save + "tap " + R + "/panel_pvp_formation/m_topMenuParent/panel_top_bar(Clone)/backBtnObj/backBtn;wait 10;" + prepare + "m_btnVs" + save);
 			Assert.Contains("title label=\"MULTI_FORMATION_SETTING_TITLE\"", s);
 			Assert.Contains("title label=\"PVP_FORMATION_VS_QUEST_TITLE\"", s);
 			Assert.Contains("sortTextCost label=\"Lv.8\"", s);

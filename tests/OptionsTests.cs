@@ -31,12 +31,25 @@ public class OptionsTests
 		}
 	}
 
+	// The option list's menu bar asks for no help text: its top bar's help button is under the root
+	// that MenuBarTopView hides then (helpBtnObj), and shows nowhere.
+	[Fact]
+	public void OptionListsTopBarHidesItsHelpButton()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + Options + "show");
+			Assert.Contains("title label=\"OPTION_TITLE\"", s);
+			Assert.DoesNotContain("helpBtn", s);
+		}
+	}
+
 	[Fact]
 	public void SystemOptionsKeepTheChangedSwitchesForTheNextStart()
 	{
 		using (GameRun run = new GameRun())
 		{
-			string first = run.Play(GameRun.MyPage + System + "tap " + Switches + "m_toggle_switch_push_bp;tap " + Switches + "m_toggle_switch_chat;tap " + Switches + "topMenuParent/panel_top_bar(Clone)/backBtn;wait 5;show");
+			string first = run.Play(GameRun.MyPage + System + "tap " + Switches + "m_toggle_switch_push_bp;tap " + Switches + "m_toggle_switch_chat;tap " + Switches + "topMenuParent/panel_top_bar(Clone)/backBtnObj/backBtn;wait 5;show");
 			Assert.Contains("title label=\"OPTION_TITLE\"", first);
 			Assert.Contains("\"PUSH_BP_FULL_RECOVER\": 0", run.Saved);
 			Assert.Contains("\"PUSH_AP_FULL_RECOVER\": 1", run.Saved);
@@ -59,7 +72,7 @@ public class OptionsTests
 				+ "type " + Name + "spr_id_title_bg/txt_id;tap " + Name + "btn_chg;"
 				+ "type " + Name + "spr_id_title_bg/txt_id ABCDEFGHIJKL;tap " + Name + "btn_chg;wait 2;show;" + Ok + "wait 2;"
 				+ "type " + Name + "spr_id_title_bg/txt_id Kazuma;tap " + Name + "btn_chg;wait 3;" + Ok + "wait 3;"
-				+ "tap " + GameRun.Root + "/panel_option_list/topMenuParent/panel_top_bar(Clone)/backBtn;wait 8;show");
+				+ "tap " + GameRun.Root + "/panel_option_list/topMenuParent/panel_top_bar(Clone)/backBtnObj/backBtn;wait 8;show");
 			Assert.Contains("tap: nothing at " + Name + "btn_chg", s);
 			Assert.Contains("m_message label=\"OPTION_NAME_CHANGE_NG_LENGTH_OVER\"", s);
 			Assert.Contains("userName label=\"Kazuma\"", s);
