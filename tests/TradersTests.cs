@@ -7,7 +7,10 @@ public class TradersTests
 	const string Row = GameRun.Root + "/panel_common_trader2/gridRoot/common_trader_item(Clone)";
 	const string Yes = GameRun.Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone)";
 
-	const string ToChipTrader = "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnChipTrade;wait 2;tap " + Exchange + "/m_btnOtherExchange;wait 15;";
+	const string Trader = GameRun.Root + "/panel_common_trader2";
+	// the chip trader opens on the tab of the newest sale (the raid chips'); ToChipTrader goes on to the rings' tab
+	const string OpenChipTrader = "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnChipTrade;wait 2;tap " + Exchange + "/m_btnOtherExchange;wait 15;";
+	const string ToChipTrader = OpenChipTrader + "tap " + Trader + "/sChipToggle;wait 5;";
 	// the first ring offer, a unit ticket for 10 rings (2 in stock): how many, then yes
 	const string TradeTicket = "tap " + Row + "/listener;wait 3;tap " + GameRun.Root + "/panel_num_select/okBtn;wait 3;tap " + Yes + ";wait 8;";
 
@@ -52,6 +55,29 @@ public class TradersTests
 			Assert.Contains("textResourceCount label=\"0\"", shows[2]);
 			Assert.Matches("\"33\": 0", run.Saved);
 			Assert.Matches("\"uniq_id\": 1001,\\s*\"type\": 0,\\s*\"bid\": 10000003", run.Saved);
+		}
+	}
+
+	// The chip trader opens on the raid chip tab with the player's 15 raid chips; its event chip
+	// toggle opens the event chip offers for the player's 15 event chips (the one they can't pay
+	// greyed out); trading Material B for 5 leaves 10 and adds 2 of it to the saved player.
+	[Fact]
+	public void ChipTraderTradesEventChipsForGoods()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + OpenChipTrader + "show;tap " + Trader + "/touhaChipToggle;wait 5;show;" + TradeTicket + "show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("title label=\"ITEM_TYPE_CHIP_RAID\"", shows[0]);
+			Assert.Contains("textResourceCount label=\"15\"", shows[0]);
+			Assert.Contains("textItemName label=\"Power Potion\"", shows[0]);
+			Assert.Contains("title label=\"ITEM_TYPE_CHIP_EVEMT\"", shows[1]);
+			Assert.Contains("textItemName label=\"Material B\"", shows[1]);
+			Assert.Matches("textItemName label=\"Chip L\"\\s+textCost label=\"30\" color=RGBA\\(1.000, 0.000, 0.000, 1.000\\)(\\s+\\S+)*?\\s+invalidItemOverlay", shows[1]);
+			Assert.Contains("textResourceCount label=\"10\"", shows[2]);
+			Assert.Matches("\"102\": 8,", run.Saved);
+			Assert.Matches("\"touha_chip\": 10,", run.Saved);
+			Assert.Matches("\"trader_bought\": \\{\\s*\"501\": 1", run.Saved);
 		}
 	}
 

@@ -287,6 +287,8 @@ public class Players
 				{ 101, 10 }, { 102, 6 }, { 103, 3 }, { 501, 8 }, { 504, 4 }, { 601, 3 }, { 606, 1 }, { 10000, 2 },
 				// UNITS group: remodel material for the unit reinforcement
 				{ Units.MaterialRemodel, 1000 },
+				// TRADERS group: pilot chip tickets for the chip trader's pilot parts tab
+				{ 34, 3 },
 			},
 			cont_rel_seen = Items.ReleasedUpTo(Items.StartRank),
 			presents = Items.StartingPresents(),

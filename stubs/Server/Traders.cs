@@ -1,8 +1,8 @@
-// The traders' calls: the chip trader's lineups (rings, pilot chip tickets, SS chips, unit tickets,
-// gold) and its trades (rings; unit tickets on its unit tab), the unit trader's ticket trade, the
+// The traders' calls: the chip trader's lineups (rings, raid and event chips, pilot chip tickets, SS
+// chips, unit tickets, gold) and their trades, the unit trader's ticket and SS chip trades, the
 // matrix trader's materials, ships, parts and V-parts trade, and the medal trader's list and trade. The goods
 // are the stand-in's own (the game reads them from these replies, not from the base data): each offer
-// gives an item or a card for a price in one currency, with a stock (-1: no limit) lowered by what the
+// gives an item, a card or a pilot chip for a price in one currency, with a stock (-1: no limit) lowered by what the
 // player has traded (Player.trader_bought). A trade the player cannot afford or that is sold out
 // changes nothing.
 using System;
@@ -13,8 +13,8 @@ using System.Text.Json;
 public static class Traders
 {
 	// Prize types of the goods (GameDef.PRIZE_TYPE_*) and the currencies (ItemDef ids).
-	const int PrizeUnit = 1, PrizeReinforce = 4, PrizeItem = 6;
-	const int PilotChipTicket = 34, SSChip = 35, AwakeTicket = 33;
+	const int PrizeUnit = 1, PrizeReinforce = 4, PrizeItem = 6, PrizePilotChip = 9;
+	const int PilotChipTicket = 34, SSChip = 35, AwakeTicket = 33, EventChip = 17, RaidChip = 40;
 
 	// One offer: its id, the ring list type (SSCpProductDataType, 0: S chip), the goods (prize type,
 	// base id, name, number), its price, its stock and sort order.
@@ -37,6 +37,45 @@ public static class Traders
 		O(103, PrizeReinforce, 60000002, "Chip L", 1, 30, -1),
 		O(104, PrizeUnit, 10000001, "Scout", 1, 15, 1),
 		O(105, PrizeItem, AwakeTicket, "Unit Ticket", 1, 10, 2, 0),
+	};
+
+	// The ring list types (SSCpProductDataType) of the event (touha) and raid chips' offers.
+	const int TypeTouha = 1, TypeRaid = 2;
+
+	static Offer[] Typed(int type, params Offer[] offers)
+	{
+		foreach (Offer offer in offers)
+		{
+			offer.type = type;
+		}
+		return offers;
+	}
+
+	// The chip trader's raid chip and event chip offers, listed with the ring offers (Ring.do) and
+	// paid in the player's raid_chip and touha_chip.
+	static readonly Offer[] RaidOffers = Typed(TypeRaid,
+		O(401, PrizeItem, 2, "Power Potion", 1, 5, 3),
+		O(402, PrizeUnit, 10000004, "Lancer", 1, 20, 1));
+	static readonly Offer[] TouhaOffers = Typed(TypeTouha,
+		O(501, PrizeItem, 102, "Material B", 2, 5, -1),
+		O(502, PrizeReinforce, 60000002, "Chip L", 1, 30, -1));
+
+	// The unit cards offered for SS chips (item 35), the pilot chips for pilot chip tickets (item 34)
+	// and the cross omega units for money.
+	static readonly Offer[] SSOffers =
+	{
+		O(601, PrizeUnit, 10000007, "Scout Ace", 1, 1, 1),
+		O(602, PrizeUnit, 10000005, "Paladin", 1, 3, -1),
+	};
+	static readonly Offer[] PilotOffers =
+	{
+		O(701, PrizePilotChip, 70000002, "Veteran Pilot", 1, 2, -1),
+		O(702, PrizePilotChip, 70000001, "Ace Pilot", 1, 5, 1),
+	};
+	static readonly Offer[] CrossOmegaOffers =
+	{
+		O(801, PrizeUnit, 10000008, "Scout Omega", 1, 30000, 1),
+		O(802, PrizeUnit, 10000005, "Paladin", 1, 80000, 1),
 	};
 
 	// The unit cards offered for unit tickets (item 33), on the chip trader's awakening tab that my
@@ -107,14 +146,35 @@ public static class Traders
 		return reply;
 	}
 
+	// What the player holds of a currency: the raid and event chips are its own counts, the rest items.
 	static int Have(Player player, int item)
 	{
+		if (item == RaidChip || item == EventChip)
+		{
+			return item == RaidChip ? player.raid_chip : player.touha_chip;
+		}
 		int have = 0;
 		if (player.items != null)
 		{
 			player.items.TryGetValue(item, out have);
 		}
 		return have;
+	}
+
+	static void Pay(Player player, int item, int num)
+	{
+		if (item == RaidChip)
+		{
+			player.raid_chip -= num;
+		}
+		else if (item == EventChip)
+		{
+			player.touha_chip -= num;
+		}
+		else
+		{
+			Items.AddItem(player, item, -num);
+		}
 	}
 
 	static int Remain(Player player, Offer offer)
@@ -131,12 +191,13 @@ public static class Traders
 		return Math.Max(0, offer.stock - bought);
 	}
 
-	// SSvRingList / SSvArenaMedalList: the offer with the price under the list's own key.
+	// SSvRingList / SSvArenaMedalList / ...: the offer with the price under the list's own key; its
+	// group is its lineup's (the id's hundreds), which the chip trader's trade sends back as type.
 	static Dictionary<string, object> Row(Player player, Offer offer, string priceKey)
 	{
 		return new Dictionary<string, object>
 		{
-			{ "type", offer.type }, { "id", offer.id }, { "base_id", offer.base_id }, { "group_id", 1 }, { "item_type", offer.item_type },
+			{ "type", offer.type }, { "id", offer.id }, { "base_id", offer.base_id }, { "group_id", offer.id / 100 }, { "item_type", offer.item_type },
 			{ "name", offer.name }, { "num", offer.num }, { priceKey, offer.price }, { "start", 0L }, { "limit", 0L },
 			{ "remain", Remain(player, offer) }, { "publicity", string.Empty }, { "sgid", 0 }, { "sg_cnt", 0 }, { "sg_now", 0 }, { "sort", offer.sort }, { "dis_flg", 0 },
 		};
@@ -152,26 +213,32 @@ public static class Traders
 			// GameRingResponse: the ring offers and the chips the player holds
 			reply = GameCalls.Ok();
 			reply["now"] = now;
-			reply["list"] = RingOffers.Select(offer => (object)Row(player, offer, "ring_num")).ToArray();
+			reply["list"] = RingOffers.Concat(RaidOffers).Concat(TouhaOffers).Select(offer => (object)Row(player, offer, "ring_num")).ToArray();
 			reply["schip_num"] = Have(player, Items.Ring);
-			reply["echip_num"] = 0;
-			reply["rchip_num"] = 0;
+			reply["echip_num"] = player.touha_chip;
+			reply["rchip_num"] = player.raid_chip;
 			reply["kchip_num"] = 0;
 			reply["spchip_num"] = 0;
 			reply["c_list"] = new object[0];
 			return reply;
 		case "game/PilotChip.do":
-			// GamePilotChipResponse: pilot chip tickets held; no pilot chip offers
+			// GamePilotChipResponse: the pilot chip offers, picked up (the pilot parts tab's first
+			// list shows those), and the pilot chip tickets held
 			reply = GameCalls.Ok();
 			reply["now"] = now;
-			reply["list"] = new object[0];
+			reply["list"] = PilotOffers.Select(offer =>
+			{
+				Dictionary<string, object> row = Row(player, offer, "ticket_num");
+				row["pickup_flg"] = 1;
+				return (object)row;
+			}).ToArray();
 			reply["ticket_num"] = Have(player, PilotChipTicket);
 			reply["c_list"] = new object[0];
 			return reply;
 		case "game/ChipChangeSpecialUnitLineup.do":
 			reply = GameCalls.Ok();
 			reply["now"] = now;
-			reply["card_list"] = new object[0];
+			reply["card_list"] = SSOffers.Select(offer => (object)Row(player, offer, "chip_num")).ToArray();
 			reply["chip_num"] = Have(player, SSChip);
 			return reply;
 		case "game/TicketAwakeUnitLineup.do":
@@ -183,18 +250,18 @@ public static class Traders
 		case "game/CrossomegaUnitLineup.do":
 			reply = GameCalls.Ok();
 			reply["now"] = now;
-			reply["card_list"] = new object[0];
+			reply["card_list"] = CrossOmegaOffers.Select(offer => (object)Row(player, offer, "gold_num")).ToArray();
 			reply["gold_num"] = Have(player, Items.Gold);
 			return reply;
 		case "game/ChipChangeView.do":
 			return GameCalls.Ok();
 		case "game/RingChangeExec.do":
-			// the chip trader's trades of every tab: rings, or unit tickets on the awakening tab
-			if (TicketOffers.Any(offer => offer.id == GameCalls.Number(form, "id")))
-			{
-				return Trade(player, form, players, TicketOffers, AwakeTicket, "ring_num");
-			}
-			return Trade(player, form, players, RingOffers, Items.Ring, "ring_num");
+			// the chip trader's trades of every tab, from the lineup of the offer's group (type) in
+			// its currency
+			return ChipTrade(player, form, players);
+		case "game/ChipChangeSpecialUnitExec.do":
+			// the unit trader's trade of SS chips for the offer id
+			return Trade(player, form, players, SSOffers, SSChip, "chip_num");
 		case "game/TraderForShip.do":
 			// GameTraderForShipResponse: the materials held and the ships, the player's own at its
 			// level, the other still to obtain, with the materials of their next step
@@ -241,9 +308,21 @@ public static class Traders
 		return null;
 	}
 
+	static Dictionary<string, object> ChipTrade(Player player, Dictionary<string, string> form, Players players)
+	{
+		Offer[][] lineups = { RingOffers, TicketOffers, RaidOffers, TouhaOffers, SSOffers, PilotOffers, CrossOmegaOffers };
+		int[] currencies = { Items.Ring, AwakeTicket, RaidChip, EventChip, SSChip, PilotChipTicket, Items.Gold };
+		int i = Array.FindIndex(lineups, offers => offers[0].id / 100 == GameCalls.Number(form, "type"));
+		if (i < 0)
+		{
+			return GameCalls.Error("no such offer");
+		}
+		return Trade(player, form, players, lineups[i], currencies[i], "ring_num");
+	}
+
 	// A trade of the offer id, change_num times: spends the price from the currency, gives the goods
-	// (items to player.items, cards to player.cards) and lowers the stock; the reply names the
-	// cards got (get_cards) and the offer as it is now (list).
+	// (items to player.items, pilot chips to player.pilot_chips, cards to player.cards) and lowers
+	// the stock; the reply names the cards got (get_cards) and the offer as it is now (list).
 	static Dictionary<string, object> Trade(Player player, Dictionary<string, string> form, Players players, Offer[] offers, int currency, string priceKey)
 	{
 		Offer offer = offers.FirstOrDefault(o => o.id == GameCalls.Number(form, "id"));
@@ -261,13 +340,18 @@ public static class Traders
 		{
 			return GameCalls.Error("not enough to trade");
 		}
-		Items.AddItem(player, currency, -offer.price * times);
+		Pay(player, currency, offer.price * times);
 		List<object> cards = new List<object>();
 		for (int i = 0; i < times; i++)
 		{
 			if (offer.item_type == PrizeItem)
 			{
 				Items.AddItem(player, offer.base_id, offer.num);
+				continue;
+			}
+			if (offer.item_type == PrizePilotChip)
+			{
+				player.pilot_chips.Add(new OwnedPilotChip { u_id = player.next_uid++, b_id = offer.base_id });
 				continue;
 			}
 			int type = offer.item_type == PrizeUnit ? Units.CardTypeUnit : Units.CardTypeReinforce;
