@@ -39,6 +39,11 @@ public static partial class StructDefExtentions
 				SSvReinforceCardBaseData data = DataContext.GetReinforceCardBaseData(card.bid);
 				return data != null ? data.rarity : GameDef.RARITY_NONE;
 			}
+		case GameDef.CARD_TYPE_PILOT_CHIP:
+			{
+				SSvPilotChipBaseData data = DataContext.GetPilotChipBaseData(card.bid);
+				return data != null ? data.pilot_rarity : GameDef.RARITY_NONE;
+			}
 		}
 		return GameDef.RARITY_NONE;
 	}

@@ -253,6 +253,24 @@ public class UnitsTests
 		}
 	}
 
+	// The belongings' unit tab after its ship tab lists the seven units again (the tabs are one
+	// toggle group), and the pilot chip tab's rarity low lists the Rookie (2), the Veteran (3), the Ace (4)
+	[Fact]
+	public void UnitTabAfterShipTabListsTheUnitsAndPilotChipsSortByRarity()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string b = R + "/panel_belongs_list";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;"
+				+ "tap " + b + "/tabInfoList_1/tabBtn;wait 5;tap " + b + "/tabInfoList_0/tabBtn;wait 30;show;tap " + b + "/tabInfoList_4/tabBtn;wait 5;tap " + b + "/sortTrans/sortBtn;wait 5;"
+				+ "tap " + R + "/panel_unitmenu_sortie/sortGroup_0/btnRev;tap " + R + "/panel_unitmenu_sortie/btnExec;wait 5;show");
+			string[] shows = s.Split("\nadjust_heaven_app");
+			Assert.Equal(7, Regex.Matches(shows[1], "sortText label=\"Lv\\.").Count);
+			Assert.Contains("sortName label=\"UNIT_SORT_WIN_DETAIL_RARITY_LOW\"", shows[2]);
+			Assert.Matches("\"Rookie Pilot\"[\\s\\S]*\"Veteran Pilot\"[\\s\\S]*\"Ace Pilot\"", shows[2]);
+		}
+	}
+
 	[Fact]
 	public void FilterWindowShowsOnlyTheUnitCardsOfTheChosenRole()
 	{
