@@ -31,10 +31,9 @@ public partial class MenuBarManager
 		/// </summary>
 		public const int ARENA = 63;
 		/// <summary>
-		/// Not fixed by the code: the guild pages take 56 (create), 57 (search) and 58 (top), and
-		/// this one is counted on after them.
+		/// The guild intro's help page, as GameDef numbers it.
 		/// </summary>
-		public const int GUILD_INTRO = 59;
+		public const int GUILD_INTRO = GameDef.HELP_DISP_TYPE_GUILD_INTRO;
 	}
 
 	/// <summary>

@@ -271,4 +271,25 @@ public class GuildTests
 			Assert.Contains("labelFollowMax label=\"10\"", s);
 		}
 	}
+	// A followed guild: the follow list's row offers its unfollow, its menu (opened from the row) the
+	// unfollow in place of the follow, and the unfollow is saved.
+	[Fact]
+	public void AFollowedGuildIsUnfollowedFromItsMenu()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(MyPage + Guild + CreateGuild("Blue Wolves", false));
+			run.Play(MyPage + Guild + "tap " + R + "/panel_guild_introduction/searchActionBtn;wait 10;type " + Search + "labelGuildName blue;tap " + Search + "decisionActionBtn;wait 8;"
+				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildDetailActionBtn;wait 15;tap " + R + "/panel_guild_top/followBtnRoot/followActionBtn;wait 2;" + Yes, "game2");
+			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + R + "/panel_launcher/m_btnFriend;wait 15;tap " + R + "/panel_friend/tglGuildFollowList;wait 5;show;"
+				+ "tap " + R + "/panel_friend/FollowListPanel/m_Grid/0000/guildDetailActionBtn;wait 15;show;tap " + R + "/panel_guild_top/unfollowBtnRoot/unfollowActionBtn;wait 2;" + Yes + "show", "game2");
+			string[] shows = s.Split("adjust_heaven_app");
+			string list = shows[1].Substring(shows[1].IndexOf("FollowListPanel"));
+			Assert.Contains("guildUnfollowBtnRoot", list.Substring(0, list.IndexOf("m_ScrollBar")));
+			Assert.Contains(" unfollowActionBtn", shows[2]);
+			Assert.DoesNotContain(" followActionBtn", shows[2]);
+			Assert.Contains(" followActionBtn", shows[3]);
+			Assert.Equal(0, Saved(run, "guilds")[0].GetProperty("followers").GetArrayLength());
+		}
+	}
 }

@@ -279,12 +279,12 @@ public static class Guilds
 		reply["is_flw"] = guild.followers.Contains(player.user_id) ? 1 : 0;
 		reply["flwr_num"] = guild.followers.Count;
 		reply["en_join_req"] = !member && player.guild_id == 0 && !guild.requests.ContainsKey(player.user_id) ? 1 : 0;
-		reply["en_flw"] = member ? 0 : 1;
+		reply["en_flw"] = member ? 0 : guild.followers.Contains(player.user_id) ? 2 : 1;
 		reply["en_sch"] = member ? 1 : 0;
 		reply["en_prf_edit"] = mine == Master || mine == SubMaster ? 1 : 0;
 		reply["en_mem_list"] = 1;
 		reply["en_req_list"] = mine == Master || mine == SubMaster ? 1 : 0;
-		reply["en_cam_list"] = 0;
+		reply["en_cam_list"] = member ? 1 : 0;
 		reply["flw_gid_list"] = players.Guilds.Where(g => g.followers.Contains(player.user_id)).Select(g => g.id).ToArray();
 		reply["point"] = guild.point;
 		reply["total_point"] = guild.total_point;
@@ -315,7 +315,7 @@ public static class Guilds
 			{ "comment", guild.comment },
 			{ "flwr_num", guild.followers.Count },
 			{ "en_join_req", viewer.guild_id == 0 && !guild.requests.ContainsKey(viewer.user_id) && guild.members.Count < MaxMembers(guild) ? 1 : 0 },
-			{ "en_flw", guild.members.ContainsKey(viewer.user_id) || guild.followers.Contains(viewer.user_id) ? 0 : 1 },
+			{ "en_flw", guild.members.ContainsKey(viewer.user_id) ? 0 : guild.followers.Contains(viewer.user_id) ? 2 : 1 },
 			{ "is_active", 1 },
 			{ "create_ts", guild.create_ts },
 		};
