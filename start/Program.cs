@@ -17,6 +17,9 @@
 //                        library's finger events), held for N seconds of frames
 //      swipe X Y X2 Y2   one finger down at screen point X,Y, dragged in ten steps (a frame each)
 //                        to X2,Y2 and lifted there (the gesture library's finger events)
+//      drag PATH DX DY   NGUI press on the active object at PATH, drags by DX,DY screen pixels in
+//                        ten steps (a frame each) and the release (a scroll view's item moves its
+//                        list; the release clicks nothing)
 //      type PATH TEXT    sets the value of the UIInput at PATH and submits it (gui/N: types into
 //                        text field N of the OnGUI pass)
 //      show              prints the active hierarchy with each label's text, sprite and texture name
@@ -214,6 +217,29 @@ public static class Program
 			FingerGestures.RaiseFingerUp(0, to);
 			Console.WriteLine("swiped");
 			return;
+		case "drag":
+			string[] moved = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			float dx = 0f, dy = 0f;
+			if (moved.Length < 4 || !float.TryParse(moved[moved.Length - 2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out dx)
+				|| !float.TryParse(moved[moved.Length - 1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out dy))
+			{
+				break;
+			}
+			string dragPath = string.Join(" ", moved, 1, moved.Length - 3);
+			GameObject dragged = FindPath(dragPath);
+			if (dragged == null || !UICamera.Press(dragged))
+			{
+				Console.WriteLine("drag: nothing at " + dragPath);
+				return;
+			}
+			for (int step = 0; step < 10; step++)
+			{
+				Engine.Step();
+				UICamera.Drag(new Vector2(dx / 10f, dy / 10f));
+			}
+			UICamera.Release(false);
+			Console.WriteLine("dragged");
+			return;
 		case "show":
 			StringBuilder sb = new StringBuilder();
 			foreach (Transform root in Roots())
@@ -238,7 +264,7 @@ public static class Program
 			Console.WriteLine("waited " + parts[1]);
 			return;
 		}
-		Console.WriteLine("commands: tap PATH | hold PATH SECONDS | swipe X Y X2 Y2 | type PATH TEXT | show | wait SECONDS");
+		Console.WriteLine("commands: tap PATH | hold PATH SECONDS | swipe X Y X2 Y2 | drag PATH DX DY | type PATH TEXT | show | wait SECONDS");
 	}
 
 	// A control of the OnGUI pass, named gui/N by its number in the pass (as `show` lists them).

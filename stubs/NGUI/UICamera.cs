@@ -1,7 +1,8 @@
 // Stand-in for NGUI's UICamera: the component on the interface camera that turns touches into
 // messages (OnPress, OnSelect, OnClick, OnDoubleClick) sent to the touched object's components.
 // There is no touch screen: the start and the tests deliver a tap to an object through
-// UICamera.Tap(GameObject). Raycast casts against the colliders of the engine stand-in.
+// UICamera.Tap(GameObject), and a drag through Press, Drag and Release. Raycast casts against the
+// colliders of the engine stand-in.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -22,6 +23,7 @@ public class UICamera : MonoBehaviour
 	public static Vector2 lastTouchPosition = Vector2.zero;
 
 	static GameObject mSelected;
+	static GameObject mPressed;
 	static GameObject mLastClicked;
 	static float mLastClickTime = -1f;
 
@@ -77,13 +79,22 @@ public class UICamera : MonoBehaviour
 		return false;
 	}
 
-	/// A tap on the object (or, for null, on empty space, which reaches fallThrough): sends
-	/// OnPress(true), OnSelect, OnPress(false), OnClick and, for a second tap within a quarter
-	/// second, OnDoubleClick to the components of the object, each only while it is still active.
-	/// An object that is inactive, that has no collider that is on (see ColliderOn) or whose layer
-	/// the eventReceiverMask of the interface camera drawing it leaves out gets nothing. Returns
-	/// whether the tap reached an object.
+	/// A tap on the object (or, for null, on empty space, which reaches fallThrough): a press and
+	/// its release with the click (OnPress(true), OnSelect, OnPress(false), OnClick and, for a second
+	/// tap within a quarter second, OnDoubleClick). Returns whether the tap reached an object.
 	public static bool Tap(GameObject go)
+	{
+		if (!Press(go)) return false;
+		Release(true);
+		return true;
+	}
+
+	/// A finger down on the object (or, for null, on empty space, which reaches fallThrough): sends
+	/// OnPress(true) and OnSelect to the components of the object, each only while it is still
+	/// active. An object that is inactive, that has no collider that is on (see ColliderOn) or whose
+	/// layer the eventReceiverMask of the interface camera drawing it leaves out gets nothing.
+	/// Returns whether the press reached an object.
+	public static bool Press(GameObject go)
 	{
 		if (go == null)
 		{
@@ -120,6 +131,7 @@ public class UICamera : MonoBehaviour
 			}
 		}
 
+		mPressed = go;
 		Notify(go, "OnPress", true);
 		if (mSelected != go)
 		{
@@ -128,7 +140,26 @@ public class UICamera : MonoBehaviour
 			if (previous != null) Notify(previous, "OnSelect", false);
 			Notify(go, "OnSelect", true);
 		}
+		return true;
+	}
+
+	/// The pressed finger moved by delta screen pixels: OnDrag(delta) to the object it pressed, as
+	/// NGUI sends the drags of a touch to the object the touch pressed.
+	public static void Drag(Vector2 delta)
+	{
+		lastTouchPosition += delta;
+		Notify(mPressed, "OnDrag", delta);
+	}
+
+	/// The finger lifted: OnPress(false) to the pressed object and, for a tap (click), OnClick and,
+	/// for a second tap within a quarter second, OnDoubleClick; a touch that was dragged clicks
+	/// nothing, as NGUI's scroll views drop the click of a touch that moved.
+	public static void Release(bool click)
+	{
+		GameObject go = mPressed;
+		mPressed = null;
 		Notify(go, "OnPress", false);
+		if (!click) return;
 		Notify(go, "OnClick", null);
 
 		float now = Time.realtimeSinceStartup;
@@ -142,7 +173,6 @@ public class UICamera : MonoBehaviour
 			mLastClicked = go;
 			mLastClickTime = now;
 		}
-		return true;
 	}
 
 	/// Whether a touch on the object lands on a collider of its own that is on. A placeholder part

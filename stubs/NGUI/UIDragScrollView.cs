@@ -1,5 +1,5 @@
-// Stand-in for NGUI's UIDragScrollView: passes the presses on its object (an item of a list) to
-// the scroll view that holds it.
+// Stand-in for NGUI's UIDragScrollView: passes the presses and drags on its object (an item of a
+// list) to the scroll view that holds it.
 using UnityEngine;
 
 public class UIDragScrollView : MonoBehaviour
@@ -14,5 +14,10 @@ public class UIDragScrollView : MonoBehaviour
 	void OnPress(bool pressed)
 	{
 		if (scrollView != null && enabled && gameObject.activeInHierarchy) scrollView.Press(pressed);
+	}
+
+	void OnDrag(Vector2 delta)
+	{
+		if (scrollView != null && gameObject.activeInHierarchy) scrollView.Drag(delta);
 	}
 }

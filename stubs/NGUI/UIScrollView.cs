@@ -1,8 +1,10 @@
 // Stand-in for NGUI's UIScrollView: moves its panel's content (the panel object itself, with the
 // panel's clipOffset shifted back so that the clip window stays in place) and keeps its scroll
-// bars in step. The content bounds are those of the widgets under it. There is no drag input, so
-// the scroll view moves only when the code asks it to (MoveRelative, SetDragAmount, ResetPosition,
-// ShowTarget, Scroll, a scroll bar's value, a SpringPanel).
+// bars in step. The content bounds are those of the widgets under it. It moves when the code asks
+// it to (MoveRelative, SetDragAmount, ResetPosition, ShowTarget, Scroll, a scroll bar's value, a
+// SpringPanel) and under a drag (Press, Drag, Press(false), from a UIDragScrollView); the momentum
+// of a drag is gathered as NGUI gathers it, for what reads it on the drag's end, but does not carry
+// the content on after the release.
 using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
@@ -204,6 +206,22 @@ public class UIScrollView : MonoBehaviour
 				if (onDragFinished != null) onDragFinished();
 			}
 		}
+	}
+
+	/// A drag of the pressed content by the touch's move of delta screen pixels: the move in the
+	/// interface's units (those of the root, as the panel's view size), along the scroll view's
+	/// movement, added to the momentum and reported to onDragUpdate.
+	public void Drag(Vector2 delta)
+	{
+		if (!enabled || !gameObject.activeInHierarchy || !mPressed) return;
+		mDragStarted = true;
+		UIRoot root = NGUITools.FindInParents<UIRoot>(gameObject);
+		Vector3 offset = new Vector3(delta.x, delta.y, 0f) * (root != null ? root.pixelSizeAdjustment : 1f);
+		if (!canMoveHorizontally) offset.x = 0f;
+		if (!canMoveVertically) offset.y = 0f;
+		currentMomentum = Vector3.Lerp(currentMomentum, currentMomentum + offset * (0.01f * momentumAmount), 0.67f);
+		MoveRelative(offset);
+		if (!IgnoreCallbacks && onDragUpdate != null) onDragUpdate(offset);
 	}
 
 	/// A scroll of the content by delta times scrollWheelFactor along its axis.
