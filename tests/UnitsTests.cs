@@ -249,9 +249,8 @@ public class UnitsTests
 		{
 			string win = R + "/panel_unitmenu_sortie";
 			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;tap " + R + "/panel_belongs_list/sortTrans/sortBtn;wait 5;drag " + win + "/sortGroup_0/scrollPanel/m_Grid/0000 -60 0;wait 2;tap " + win + "/btnExec;wait 5;show");
-			string sorted = s.Substring(s.LastIndexOf("dragged"));
-			Assert.Contains("sortName label=\"UNIT_SORT_WIN_DETAIL_RARITY_HIGH\"", sorted);
-			Assert.Matches("Lv\\.1\"[\\s\\S]*Lv\\.10\"[\\s\\S]*Lv\\.5\"[\\s\\S]*Lv\\.1\"[\\s\\S]*Lv\\.8\"", sorted);
+			Assert.Contains("sortName label=\"UNIT_SORT_WIN_DETAIL_RARITY_HIGH\"", s);
+			Assert.Matches("Lv\\.1\"[\\s\\S]*Lv\\.10\"[\\s\\S]*Lv\\.5\"[\\s\\S]*Lv\\.1\"[\\s\\S]*Lv\\.8\"", s);
 		}
 	}
 

@@ -18,6 +18,6 @@ public class UIDragScrollView : MonoBehaviour
 
 	void OnDrag(Vector2 delta)
 	{
-		if (scrollView != null && gameObject.activeInHierarchy) scrollView.Drag(delta);
+		if (scrollView != null && enabled && gameObject.activeInHierarchy) scrollView.Drag(delta);
 	}
 }
