@@ -224,17 +224,19 @@ public class EventsTests
 	}
 
 	// The detail's ready button (confirmed, the first entry) opens the team formation; its recommend
-	// button takes the team the stand-in chooses (the enemy's bonus titles first, then the strongest).
+	// button takes the team the stand-in chooses (the enemy's bonus titles first, then the strongest),
+	// and the ability button counts the team's unit abilities by their icons (Sharp Aim: accuracy).
 	[Fact]
 	public void DefeatTeamFormationTakesTheRecommendedTeam()
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + Formation + "tap " + R + "/panel_re_window_team_formation/recomendBtn;wait 5;show");
+			string s = run.Play(GameRun.MyPage + Formation + "tap " + R + "/panel_re_window_team_formation/recomendBtn;wait 5;show;tap " + R + "/panel_re_window_team_formation/abilityBtn;wait 5;show");
 			Assert.Contains("panel_re_window_team_formation", s);
 			Assert.Contains("title label=\"DEFEAT_UNIT_SELECT_TITLE\"", s);
 			string team = s.Substring(s.IndexOf("icons_0"));
 			Assert.Matches("levelText label=\"Lv.10\"[\\s\\S]*levelText label=\"Lv.5\"[\\s\\S]*levelText label=\"Lv.8\"", team);
+			Assert.Matches("num1 label=\"Ｘ3\"\\s+num2 label=\"／2\"\\s+level label=\"Lv.MAX\"\\s+title label=\"Accuracy Drill\"", s);
 		}
 	}
 

@@ -741,15 +741,17 @@ public static class QuestBattle
 				}
 				int[] i = dropRow.GetProperty("i").EnumerateArray().Select(v => v.GetInt32()).ToArray();
 				int box = i[1 + slot * 4], type = i[2 + slot * 4], pid = i[3 + slot * 4], num = i[4 + slot * 4];
+				int isNew = IsNewUnit(player, type, pid);
 				Give(player, type, pid, num);
-				drops.Add(new Dictionary<string, object> { { "drop_id", slot + 1 }, { "type", type }, { "id", pid }, { "num", num }, { "box_type", box } });
+				drops.Add(new Dictionary<string, object> { { "drop_id", slot + 1 }, { "type", type }, { "id", pid }, { "num", num }, { "box_type", box }, { "is_new_u", isNew }, { "is_new_ps", 0 } });
 			}
 			if (!player.cleared_quests.Contains(qid))
 			{
 				player.cleared_quests.Add(qid);
 				player.played_quests.Remove(qid);
+				int isNew = IsNewUnit(player, BaseData.Int(quest, "prize_type"), BaseData.Int(quest, "prize_id"));
 				Give(player, BaseData.Int(quest, "prize_type"), BaseData.Int(quest, "prize_id"), BaseData.Int(quest, "prize_num"));
-				clear.Add(new Dictionary<string, object> { { "type", BaseData.Int(quest, "prize_type") }, { "id", BaseData.Int(quest, "prize_id") }, { "num", BaseData.Int(quest, "prize_num") } });
+				clear.Add(new Dictionary<string, object> { { "type", BaseData.Int(quest, "prize_type") }, { "id", BaseData.Int(quest, "prize_id") }, { "num", BaseData.Int(quest, "prize_num") }, { "is_new_u", isNew }, { "is_new_ps", 0 } });
 			}
 			// the quest's rank (its quest_rank row): 1 (C) and one more a goal the battle met; the
 			// first S rank (4) gives the row's prize; the best rank is kept for the quest list
@@ -800,6 +802,12 @@ public static class QuestBattle
 	{
 		int type = BaseData.Int(row, "qrtype" + n), value = BaseData.Int(row, "c_val" + n);
 		return (type == 2 && GameCalls.Number(form, "time") * 1000 <= value) || (type == 3 && GameCalls.Number(form, "uc") >= value) ? 1 : 0;
+	}
+
+	// 1 for a unit card prize of a unit the player has no card of (its reveal), else 0.
+	private static int IsNewUnit(Player player, int type, int id)
+	{
+		return type == Items.PrizeUnit && !player.cards.Any(c => c.type == Units.CardTypeUnit && c.bid == id) ? 1 : 0;
 	}
 
 	// A prize (1 unit card, 6 item, 7 cp) into the saved player.
