@@ -53,7 +53,7 @@ public class MyPageDataModel {
 
 	public long PremiumPackEnd { get; private set; }			//!< プレミアムパック終了時間(UTC)
 
-	public int PremiumPackState { get; set; }					//!< プレミアムパックの状態 n >= 0 で残り日数(UTC)、-1:買っていない、-2:終了済み
+	public int PremiumPackState { get; set; }					//!< プレミアムパックの状態 0:未販売、1:終了済み(残存)、2:販売中
 
 	private bool isPremiumPackEnd = false;
 

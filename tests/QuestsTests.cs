@@ -177,6 +177,21 @@ public class QuestsTests
 		}
 	}
 
+	// The status missions' premium tab: my page's premium pack on sale (p_icon 2) shows it, and it
+	// lists the premium mission (mtype 3, its mission_premium row) with the player's progress.
+	[Fact]
+	public void StatusMissionsPremiumTabListsThePremiumMission()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string window = Root + "/panel_status_mission";
+			string s = run.Play(MyPage + "tap " + Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_mission;wait 8;tap " + window + "/premiumData/tab;wait 3;show");
+			string tab = s.Substring(s.LastIndexOf("waited 3"));
+			Assert.Contains("rule label=\"[ffffff]Premium: clear 10 story quests\"", tab);
+			Assert.Contains("barData label=\"5/10\"", tab);
+		}
+	}
+
 	// The party window's team change window (its change team button): a second team made with the
 	// Lancer and saved, then its star makes it the main team (MainPartySet), and my page shows it.
 	[Fact]

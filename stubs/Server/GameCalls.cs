@@ -179,15 +179,15 @@ public class GameCalls
 
 	// GameCommonMainMenuInfoResponse: the launcher's marks, shown on every menu screen: the presents
 	// waiting in the box, the friend requests not yet seen (f_cnt), the pickup offers as my page's
-	// (p_list, the launcher's special gasha button); no offer or campaign, and the unit
-	// menus' campaign and "new" flags are off. The launcher being shown also
+	// (p_list, the launcher's special gasha button), the premium pack as my page's; no offer or
+	// campaign, and the unit menus' campaign and "new" flags are off. The launcher being shown also
 	// marks when the player was last seen in the game (a friend row's last play time).
 	private Dictionary<string, object> CommonMainMenuInfo(Player player)
 	{
 		player.last_play = Now();
 		players.Save();
 		Dictionary<string, object> menu = Ok();
-		foreach (string flag in new string[] { "tac_fg", "album_fg", "remodel_fg", "sell_fg", "combine_fg", "e_new_cnt", "ts_cnt", "ts_max", "tp_cnt", "rc_fg", "cs_cnt", "p_icon", "p_time" })
+		foreach (string flag in new string[] { "tac_fg", "album_fg", "remodel_fg", "sell_fg", "combine_fg", "e_new_cnt", "ts_cnt", "ts_max", "tp_cnt", "rc_fg", "cs_cnt" })
 		{
 			menu[flag] = 0;
 		}
@@ -195,6 +195,7 @@ public class GameCalls
 		menu["f_cnt"] = player.offers_new.Count;
 		menu["p_list"] = Gasha.PickupOffers(player);
 		menu["offer"] = MyPage.SpecialOffers(player);
+		MyPage.PremiumPack(player, menu);
 		menu["image"] = string.Empty;
 		return menu;
 	}
@@ -322,6 +323,7 @@ public class GameCalls
 		// the chat is open (its calls are answered in Friends.cs)
 		reply["chat_exec_on"] = 1;
 		reply["p_end"] = 0;
+		MyPage.PremiumPack(player, reply);
 		// the Twitter link is open (its sign-in stand-in, MyPage.cs, links no account)
 		reply["twitter_exec_on"] = 1;
 		return reply;

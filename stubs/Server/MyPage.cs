@@ -2,6 +2,7 @@
 // the login stamp card that the login and the login bonus scene (menu mode) show.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json;
 
 public static class MyPage
@@ -90,6 +91,20 @@ public static class MyPage
 			});
 		}
 		return offers;
+	}
+
+	// The premium pack state of my page and the launcher (p_icon: 0 not on sale, 1 ended, 2 on sale;
+	// the state the status missions' premium tab reads) and the seconds to its end (p_time): the
+	// packs of the premium_offer rows are on sale to the end of the month, or the player's bought
+	// pack runs to its end (premium_end).
+	public static void PremiumPack(Player player, Dictionary<string, object> reply)
+	{
+		bool onSale = BaseData.Table("premium_offer").Any();
+		long now = GameCalls.Now();
+		DateTime today = DateTime.UtcNow;
+		long saleEnd = new DateTimeOffset(today.Year, today.Month, 1, 0, 0, 0, TimeSpan.Zero).AddMonths(1).ToUnixTimeSeconds();
+		reply["p_icon"] = onSale ? 2 : 0;
+		reply["p_time"] = onSale ? (player.premium_end > now ? player.premium_end : saleEnd) - now : 0;
 	}
 
 	// The status mission badge of my page (Home's m_flg): the status missions reached and not yet
