@@ -766,7 +766,7 @@ public static class QuestBattle
 				rank["cl3"] = Met(rankRow, 3, form);
 				rank["rank"] = 1 + (int)rank["cl1"] + (int)rank["cl2"] + (int)rank["cl3"];
 				rank["s_prize"] = best == 4 ? 1 : 0;
-				rank["is_new_u"] = pType == Items.PrizeUnit && !player.cards.Any(c => c.bid == pId) ? 1 : 0;
+				rank["is_new_u"] = IsNewUnit(player, pType, pId);
 				if ((int)rank["rank"] == 4 && best < 4)
 				{
 					Give(player, pType, pId, BaseData.Int(rankRow, "p_num"));

@@ -149,9 +149,13 @@ public static class Traders
 	// What the player holds of a currency: the raid and event chips are its own counts, the rest items.
 	static int Have(Player player, int item)
 	{
-		if (item == RaidChip || item == EventChip)
+		if (item == RaidChip)
 		{
-			return item == RaidChip ? player.raid_chip : player.touha_chip;
+			return player.raid_chip;
+		}
+		if (item == EventChip)
+		{
+			return player.touha_chip;
 		}
 		int have = 0;
 		if (player.items != null)
