@@ -312,4 +312,22 @@ public class ItemsTests
 			Assert.Matches("\"present_history\": \\[\\s*\\{\\s*\"uid\": 0,", run.Saved);
 		}
 	}
+
+	// The V-part select window's attribute toggles are one group: attack chosen again after defence
+	// takes one tap, and the V-part received is the Attack Core, not the Guard Core (5000002) at
+	// level 1.
+	[Fact]
+	public void PresentBoxVPartTakesTheAttributeChosenLast()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string v = GameRun.Root + "/panel_vparts_select";
+			run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/presentboxBtn;wait 10;"
+				+ "tap " + Box + "/panel/m_Grid/0006/onClickBtn;wait 1;tap " + Box + "/selectBtn;wait 5;"
+				+ "tap " + v + "/toggleAttr_2;tap " + v + "/toggleAttr_4;tap " + v + "/toggleAttr_2;tap " + v + "/toggleEffect_1;wait 1;tap " + v + "/btnRight;wait 10");
+			// (the new player's own Attack Core and Guard Core are at levels 1 and 4, of their rows' effects)
+			Assert.Matches("\"id\": 5000001,\\s*\"lv\": 1,\\s*\"unit_id\": 0,\\s*\"is_lock\": 0,\\s*\"m_type\": 4", run.Saved);
+			Assert.DoesNotMatch("\"id\": 5000002,\\s*\"lv\": 1,", run.Saved);
+		}
+	}
 }
