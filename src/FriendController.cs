@@ -60,7 +60,7 @@ public class FriendController : MonoBehaviour
         object emblem_num = 0;
 
         // Badge counts may come in as scene arguments. Each value must be a boxed int, or the cast
-        // throws. The keys are matched exactly as written.
+        // throws. The keys are the ones the launcher's friend button passes.
         if (SceneManager.CurrentScene.args != null)
         {
             if (SceneManager.CurrentScene.args.TryGetValue("friend_notification", out friend_num))
@@ -68,7 +68,7 @@ public class FriendController : MonoBehaviour
                 this.view.FriendNotificationNum = (int)friend_num;
             }
 
-            if (SceneManager.CurrentScene.args.TryGetValue("emblem_notigication", out emblem_num))
+            if (SceneManager.CurrentScene.args.TryGetValue("emblem_notification", out emblem_num))
             {
                 this.view.ProfileNotificationNum = (int)emblem_num;
             }

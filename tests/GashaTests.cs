@@ -147,4 +147,18 @@ public class GashaTests
 			Assert.Contains("40.00%GASHA_PROBABILITY_UNIT", s);
 		}
 	}
+
+	// The step-up's rates button opens the rate window with one tab a step (the stand-in's step list);
+	// the second tab asks for the second step's rates and shows its lineup, the only one of steps 1
+	// and 2 with the Paladin.
+	[Fact]
+	public void StepUpRatesSecondTabShowsItsStepsLineup()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + Menu + "tap " + Panel + "/m_ArrowBtnRight;wait 5;tap " + Panel + "/anc_center/holder_p_main/null_btn_group/btn_pos_center/gashamenu_btn_2000111/m_percentage;wait 10;tap " + GameRun.Root + "/panel_gasha_probability_notation/tabParentObj/tabToggle_1;wait 10;show");
+			Assert.Contains("GASHA_PROBABILITY_LINE_RARITY_INFO_SSR                    7.14GASHA_PROBABILITY_UNIT", s);
+			Assert.Contains("GASHA_PROBABILITY_TANKPaladin/Eve", s);
+		}
+	}
 }

@@ -40,7 +40,7 @@ public static class Gasha
 		new Row { id = 2000102, name = "Premium x10", image = "premium", type = TabLimited, ggid = 100, pri1 = 1, pri2 = 1, g1_type = CostCp, g1_num = 450, card_num = 10, lineup = new[] { 10000001, 10000002, 10000003, 10000004, 10000005 } },
 		new Row { id = 2000103, name = "Premium Ticket", image = "premium", type = TabLimited, ggid = 100, pri1 = 1, pri2 = 2, g1_type = CostItem, g1_id = BonusTicket, g1_num = 1, card_num = 1, lineup = new[] { 10000001, 10000002, 10000003, 10000004, 10000005 } },
 		new Row { id = 2000111, name = "Step 1", image = "stepup", type = TabLimited, ggid = 110, pri1 = 2, pri2 = 0, g1_type = CostCp, g1_num = 30, card_num = 2, sgid = 1, sg_cnt = 1, lineup = new[] { 10000002, 10000003, 10000004, 10000006 } },
-		new Row { id = 2000112, name = "Step 2", image = "stepup", type = TabLimited, ggid = 110, pri1 = 2, pri2 = 1, g1_type = CostCp, g1_num = 60, card_num = 3, sgid = 1, sg_cnt = 2, lineup = new[] { 10000002, 10000003, 10000004, 10000006 } },
+		new Row { id = 2000112, name = "Step 2", image = "stepup", type = TabLimited, ggid = 110, pri1 = 2, pri2 = 1, g1_type = CostCp, g1_num = 60, card_num = 3, sgid = 1, sg_cnt = 2, lineup = new[] { 10000002, 10000003, 10000004, 10000005, 10000006 } },
 		new Row { id = 2000113, name = "Step 3", image = "stepup", type = TabLimited, ggid = 110, pri1 = 2, pri2 = 2, g1_type = CostCp, g1_num = 90, card_num = 5, sgid = 1, sg_cnt = 3, lineup = new[] { 10000003, 10000004, 10000005, 10000006 } },
 		new Row { id = 2000201, name = "Friend Single", image = "friend", type = TabFriend, ggid = 200, pri1 = 1, pri2 = 0, g1_type = CostItem, g1_id = FriendCoin, g1_num = 200, card_num = 1, lineup = new[] { 10000001, 10000002, 10000003 } },
 		new Row { id = 2000202, name = "Friend x10", image = "friend", type = TabFriend, ggid = 200, pri1 = 1, pri2 = 1, g1_type = CostItem, g1_id = FriendCoin, g1_num = 2000, card_num = 10, lineup = new[] { 10000001, 10000002, 10000003 } },
@@ -275,7 +275,8 @@ public static class Gasha
 
 	// GameGachaProbabilityResponse: the rates of a draw shown to the player, from its lineup's draw
 	// weights: one lineup (a_prob) for all of its cards, the chance of each rarity (ssr 5 to c 1) and
-	// of each unit, in percent.
+	// of each unit, in percent; for a step-up draw the step list (SSvGachaStepup: each step's draw id
+	// and its step), one tab a step of the rate window, each asking for its own draw's rates.
 	private static Dictionary<string, object> Probability(Player player, int id)
 	{
 		Row row = Rows.FirstOrDefault(candidate => candidate.id == id);
@@ -298,7 +299,8 @@ public static class Gasha
 		reply["c_prob"] = none;
 		reply["bonus_prob"] = none;
 		reply["bonus_count"] = 0;
-		reply["list"] = new object[0];
+		reply["list"] = Rows.Where(step => row.sgid > 0 && step.sgid == row.sgid).OrderBy(step => step.sg_cnt)
+			.Select(step => (object)new Dictionary<string, object> { { "id", step.id }, { "seq", step.sg_cnt } }).ToArray();
 		return reply;
 	}
 }
