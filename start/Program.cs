@@ -17,9 +17,10 @@
 //                        library's finger events), held for N seconds of frames
 //      swipe X Y X2 Y2   one finger down at screen point X,Y, dragged in ten steps (a frame each)
 //                        to X2,Y2 and lifted there (the gesture library's finger events)
-//      drag PATH DX DY   NGUI press on the active object at PATH, drags by DX,DY screen pixels in
-//                        ten steps (a frame each) and the release (a scroll view's item moves its
-//                        list; the release clicks nothing)
+//      drag PATH DX DY   a finger down on the active object at PATH, dragged by DX,DY screen pixels
+//                        in ten steps (a frame each) and lifted: NGUI's press, drags and release
+//                        (a scroll view's item moves its list, a slider's thumb its value; the
+//                        release clicks nothing) and the gesture library's finger events
 //      type PATH TEXT    sets the value of the UIInput at PATH and submits it (gui/N: types into
 //                        text field N of the OnGUI pass)
 //      show              prints the active hierarchy with each label's text, sprite and texture name
@@ -232,12 +233,16 @@ public static class Program
 				Console.WriteLine("drag: nothing at " + dragPath);
 				return;
 			}
+			// the finger on the screen (the gesture library sees it) is the touch that NGUI delivers
+			FingerGestures.RaiseFingerDown(0, UICamera.lastTouchPosition);
 			for (int step = 0; step < 10; step++)
 			{
 				Engine.Step();
 				UICamera.Drag(new Vector2(dx / 10f, dy / 10f));
+				FingerGestures.RaiseFingerMove(0, UICamera.lastTouchPosition);
 			}
 			UICamera.Release(false);
+			FingerGestures.RaiseFingerUp(0, UICamera.lastTouchPosition);
 			Console.WriteLine("dragged");
 			return;
 		case "show":

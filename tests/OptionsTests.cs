@@ -62,6 +62,22 @@ public class OptionsTests
 		}
 	}
 
+	// The system options' SE slider: its thumb dragged to the left sets a lower volume (8 to 5), kept
+	// on the device, which the next start's slider shows; dragged to 0 it turns the sound effects off.
+	[Fact]
+	public void DraggedVolumeSliderIsKeptForTheNextStart()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage + System + "drag " + Switches + "slider_se/thumb -90 0;wait 2");
+			string s = run.Play(GameRun.Login + System + "show;drag " + Switches + "slider_se/thumb -300 0;wait 2");
+			Assert.Matches("slider_se\n\\s+bg sprite=\n\\s+thumb sprite=\n\\s+num label=\"5\"\n", s);
+			string prefs = File.ReadAllText(Path.Combine(run.Dir, "game", "PlayerPrefs.json"));
+			Assert.Contains("\"sound_volume_se\": 0", prefs);
+			Assert.Contains("\"sound_enable_se\": 0", prefs);
+		}
+	}
+
 	[Fact]
 	public void NameChangeSavesTheNewNameThatMyPageThenShows()
 	{

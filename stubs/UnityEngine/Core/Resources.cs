@@ -37,10 +37,11 @@
 //                                 animation events), as a prefab's animation lists its clips
 //   unset: <field>                the object field of that name on the object's components stays
 //                                 empty (no placeholder), as a scene leaves a field its code sets
-//   event: <field> <Type> <Method> the list of event delegates of that name on the object's
-//                                 components (a button's onClick) gets one calling Method on the
-//                                 root's component of that type, as a prefab links a button to
-//                                 the method it calls
+//   event: <field> <Type> <Method> [<path>]   the list of event delegates of that name on the
+//                                 object's components (a button's onClick) gets one calling Method
+//                                 on the root's component of that type (with a path, on that of the
+//                                 part at path under the object, "." the object itself), as a prefab
+//                                 links a button to the method it calls
 //   array: <field> <count>        the array (or List) field of that name on the object's components gets
 //                                 count blank placeholder assets (GameObjects, or carrying the
 //                                 element's component type), as a prefab's list of asset links;
@@ -287,7 +288,12 @@ namespace UnityEngine
 					break;
 				case "event":
 					string[] ev = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-					AddEvent(go, ev[0], root.GetComponent(FindType(ev[1])), ev[2]);
+					GameObject holder = ev.Length > 3 ? go : root;
+					foreach (string part in ev.Length > 3 ? ev[3].Split('/') : new string[0])
+					{
+						holder = part == "." ? holder : Engine.PlaceholderChild(holder, part);
+					}
+					AddEvent(go, ev[0], holder.GetComponent(FindType(ev[1])), ev[2]);
 					break;
 				case "array":
 					string[] words = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
