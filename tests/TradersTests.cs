@@ -81,6 +81,18 @@ public class TradersTests
 		}
 	}
 
+	// The chip trader's tabs are one toggle group: from the raid chip tab to the event chip tab, one
+	// tap on the raid chip toggle shows the raid chip tab again.
+	[Fact]
+	public void ChipTraderGoesBackToATabOnOneTap()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + OpenChipTrader + "tap " + Trader + "/touhaChipToggle;wait 5;tap " + Trader + "/raidChipToggle;wait 5;show");
+			Assert.Contains("title label=\"ITEM_TYPE_CHIP_RAID\"", s);
+		}
+	}
+
 	// The matrix trader from the exchange sub-menu shows the materials held; its parts list offers
 	// parts for materials, a parts the materials can't pay shows the game's shortage message, and
 	// the trade of an Armor Plate for 3 of material A adds it to the saved player's parts.
