@@ -26,6 +26,13 @@
 //                        and each widget's colour where it is not white, then the OnGUI pass's
 //                        controls (gui/N Kind "text")
 //      wait N            runs N seconds of frames
+//      back              the device's back key released in the next frame (Input.GetKeyUp(Escape)
+//                        true for that one frame), and that frame
+//      longpress X Y     one finger down at screen point X,Y, held still for the gesture library's
+//                        long-press time, then its long press; the finger is lifted there (its
+//                        release) before the next command other than show runs
+//      pinch X Y X2 Y2 D the gesture library's pinch of two fingers at X,Y and X2,Y2 spread by D
+//                        screen pixels (D below 0 closes them), and a frame
 //    End of input or Application.Quit ends the run.
 using System;
 using System.Collections.Generic;
@@ -37,6 +44,9 @@ using UnityEngine;
 public static class Program
 {
 	private const string GameHost = "api.example";
+
+	// the finger of a long press, down until the next command other than show
+	private static Vector2? s_LongPressed;
 
 	public static int Main(string[] args)
 	{
@@ -125,6 +135,11 @@ public static class Program
 			return;
 		}
 		string[] parts = line.Split(new char[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		if (s_LongPressed != null && parts[0] != "show")
+		{
+			FingerGestures.RaiseFingerUp(0, s_LongPressed.Value);
+			s_LongPressed = null;
+		}
 		switch (parts[0])
 		{
 		case "tap":
@@ -263,8 +278,40 @@ public static class Program
 			Engine.Run(seconds);
 			Console.WriteLine("waited " + parts[1]);
 			return;
+		case "back":
+			Input.ReleaseKey(KeyCode.Escape);
+			Engine.Step();
+			Console.WriteLine("back");
+			return;
+		case "longpress":
+		case "pinch":
+			string[] numbers = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			float[] p = new float[parts[0] == "pinch" ? 5 : 2];
+			bool given = numbers.Length == p.Length + 1;
+			for (int i = 0; given && i < p.Length; i++)
+			{
+				given = float.TryParse(numbers[i + 1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out p[i]);
+			}
+			if (!given)
+			{
+				break;
+			}
+			if (parts[0] == "longpress")
+			{
+				// held still: no move between the finger's down and its long press
+				s_LongPressed = new Vector2(p[0], p[1]);
+				FingerGestures.RaiseFingerDown(0, s_LongPressed.Value);
+				Engine.Run(FingerGestures.LongPressDuration);
+				FingerGestures.RaiseLongPress(s_LongPressed.Value);
+				Console.WriteLine("long-pressed");
+				return;
+			}
+			FingerGestures.RaisePinchMove(new Vector2(p[0], p[1]), new Vector2(p[2], p[3]), p[4]);
+			Engine.Step();
+			Console.WriteLine("pinched");
+			return;
 		}
-		Console.WriteLine("commands: tap PATH | hold PATH SECONDS | swipe X Y X2 Y2 | drag PATH DX DY | type PATH TEXT | show | wait SECONDS");
+		Console.WriteLine("commands: tap PATH | hold PATH SECONDS | swipe X Y X2 Y2 | drag PATH DX DY | type PATH TEXT | show | wait SECONDS | back | longpress X Y | pinch X Y X2 Y2 D");
 	}
 
 	// A control of the OnGUI pass, named gui/N by its number in the pass (as `show` lists them).

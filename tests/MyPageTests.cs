@@ -140,4 +140,23 @@ public class MyPageTests
 			Assert.Contains("\"cp_free\": 150", run.Saved);
 		}
 	}
+
+	// The device's back key on my page asks to quit the game (the quit question); its no closes the
+	// question and the game stays on my page, whose swipe works again; a second back key closes it.
+	[Fact]
+	public void BackKeyAsksToQuit()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string no = GameRun.Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_red(Clone)";
+			string s = run.Play(GameRun.MyPage + "back;wait 3;show;tap " + no + ";wait 3;swipe 700 320 450 320;wait 3;show;back;wait 3;back;wait 3;show");
+			string[] shows = s.Split("asset_bundle_manager");
+			Assert.Contains("m_caption label=\"TITLE_LABEL_CONFIRM_QUIT_TITLE\"", shows[1]);
+			Assert.Contains("m_label label=\"TITLE_LABEL_CONFIRM_NO\"", shows[1]);
+			Assert.DoesNotContain("TITLE_LABEL_CONFIRM_QUIT_TITLE", shows[2]);
+			Assert.Contains("pilotName label=\"Ben\"", shows[2]);
+			Assert.DoesNotContain("TITLE_LABEL_CONFIRM_QUIT_TITLE", shows[3]);
+			Assert.Contains("panel_my_page", shows[3]);
+		}
+	}
 }

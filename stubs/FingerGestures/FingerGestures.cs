@@ -47,6 +47,9 @@ public class FingerGestures
 
 	private const int FingerCount = 5;
 
+	/// <summary>Seconds a finger stays down, unmoved, before its long press (RaiseLongPress).</summary>
+	public const float LongPressDuration = 1f;
+
 	private static FingerGestures instance;
 	private static readonly Finger[] fingers = CreateFingers();
 	private static readonly List<Finger> touches = new List<Finger>();
