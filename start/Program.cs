@@ -22,8 +22,9 @@
 //                        list; the release clicks nothing)
 //      type PATH TEXT    sets the value of the UIInput at PATH and submits it (gui/N: types into
 //                        text field N of the OnGUI pass)
-//      show              prints the active hierarchy with each label's text, sprite and texture name
-//                        and each widget's colour where it is not white, then the OnGUI pass's
+//      show              prints the active hierarchy with each label's text, sprite and texture name,
+//                        each widget's colour where it is not white and each orthographic camera's
+//                        size (half its view's height: a pinch's zoom), then the OnGUI pass's
 //                        controls (gui/N Kind "text")
 //      wait N            runs N seconds of frames
 //      back              the device's back key released in the next frame (Input.GetKeyUp(Escape)
@@ -400,6 +401,13 @@ public static class Program
 			if (widget.color != Color.white)
 			{
 				sb.Append(" color=").Append(widget.color.ToString());
+			}
+		}
+		foreach (Camera camera in t.gameObject.GetComponents<Camera>())
+		{
+			if (camera.orthographic)
+			{
+				sb.Append(" size=").Append(camera.orthographicSize.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
 		}
 		sb.AppendLine();
