@@ -1,6 +1,6 @@
 // Stand-in for NGUI's UICenterOnChild: springs its scroll view so that a child (the one nearest
-// the view's centre on Start, or the one given to CenterOn) sits in the centre of the view, and
-// calls onFinished once it is there.
+// the view's centre on Start and when a drag of the scroll view ends, or the one given to
+// CenterOn) sits in the centre of the view, and calls onFinished once it is there.
 using UnityEngine;
 
 public class UICenterOnChild : MonoBehaviour
@@ -23,7 +23,11 @@ public class UICenterOnChild : MonoBehaviour
 
 	UIPanel FindPanel()
 	{
-		if (mScrollView == null) mScrollView = NGUITools.FindInParents<UIScrollView>(gameObject);
+		if (mScrollView == null)
+		{
+			mScrollView = NGUITools.FindInParents<UIScrollView>(gameObject);
+			if (mScrollView != null) mScrollView.onDragFinished = OnDragFinished;
+		}
 		return mScrollView != null ? mScrollView.panel : null;
 	}
 
@@ -49,6 +53,11 @@ public class UICenterOnChild : MonoBehaviour
 			}
 		}
 		if (closest != null) CenterOn(closest);
+	}
+
+	void OnDragFinished()
+	{
+		if (enabled) Recenter();
 	}
 
 	/// Springs the scroll view so that the target sits in the centre of its view.
