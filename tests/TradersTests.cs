@@ -81,6 +81,25 @@ public class TradersTests
 		}
 	}
 
+	// The number window's drum dragged on by a row (its rows pass the drag to their scroll view, which
+	// centres the nearest on the drag's end): okBtn trades two Material B for twice the price, 10 of
+	// the 15 event chips, and gives 4 of it to the saved player.
+	[Fact]
+	public void ChipTradersNumberWindowDraggedToTwoTradesTwo()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + OpenChipTrader + "tap " + Trader + "/touhaChipToggle;wait 5;tap " + Row + "/listener;wait 3;show;"
+				+ "drag " + GameRun.Root + "/panel_num_select/scrollList/centerChild/00 0 60;wait 2;tap " + GameRun.Root + "/panel_num_select/okBtn;wait 3;tap " + Yes + ";wait 8;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("num label=\"10\"", shows[0]);
+			Assert.Contains("textResourceCount label=\"5\"", shows[1]);
+			Assert.Matches("\"102\": 10,", run.Saved);
+			Assert.Matches("\"touha_chip\": 5,", run.Saved);
+			Assert.Matches("\"trader_bought\": \\{\\s*\"501\": 2", run.Saved);
+		}
+	}
+
 	// The matrix trader from the exchange sub-menu shows the materials held; its parts list offers
 	// parts for materials, a parts the materials can't pay shows the game's shortage message, and
 	// the trade of an Armor Plate for 3 of material A adds it to the saved player's parts.

@@ -202,6 +202,23 @@ public class UnitsTests
 		}
 	}
 
+	// The level window's list of target levels (15, 12, 9, ... for the Attack Core at 1) dragged on by
+	// a row: the list centres 12 on the drag's end and selectBtn sends it, 100 a level times the level
+	// from 1 to 12, 6600 in all
+	[Fact]
+	public void VPartsLevelWindowDraggedToTwelveReinforcesToTwelve()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			string s = run.Play(GameRun.Login + VParts + "tap " + VPartsView + "/btnExecConReinforce;wait 3;drag " + R + "/panel_vparts_level_select/scrollView/grid/ContainerObj 0 60;wait 2;tap " + R + "/panel_vparts_level_select/selectBtn;wait 30;show");
+			string result = s.Substring(s.LastIndexOf("waited 30"));
+			Assert.Contains("txtLv label=\"12\"", result);
+			Assert.Contains("txtGoldOwned label=\"43400\"", result);
+			Assert.Contains("\"uniq_id\": 501,\n        \"id\": 5000001,\n        \"lv\": 12,", run.Saved);
+		}
+	}
+
 	[Fact]
 	public void VPartsReinforceByCpRaisesThePartForTheCpWaysCost()
 	{
