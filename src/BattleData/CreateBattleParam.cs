@@ -79,6 +79,7 @@ namespace BattleData
 			param.skill_id = param.skill_normal.id;
 			param.combi_skill_id = param.skill_combi_base.id;
 			param.mind.id = isPVP ? (info.pvpMind != null ? info.pvpMind.id : 0) : (info.mind != null ? info.mind.id : 0);
+			param.mind.name = isPVP ? (info.pvpMind != null ? info.pvpMind.name : string.Empty) : (info.mind != null ? info.mind.name : string.Empty);
 
 			// ユニットアビリティ
 			AddUnitAbilities(param, isPVP ? info.pvpUnitSkillList : info.unitSkillList, isPVP);
