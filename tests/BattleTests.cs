@@ -113,6 +113,27 @@ public class BattleTests
 		}
 	}
 
+	// Outskirts played by hand (no auto): the mind bar's pilot icon selects the next unit, the Guard
+	// (the unit panel and the mind bar show its skill and mind; its Iron Wall costs 4 mana, more than
+	// the gauge holds, so its skill button stays off), and the mind button fires its mind
+	[Fact]
+	public void APilotIconsTapSelectsTheNextUnitWhoseMindButtonFiresItsMind()
+	{
+		using (GameRun run = new GameRun())
+		{
+			const string Panels = Root + "/panel_battle_main/";
+			string s = run.Play(GameRun.MyPage + Outskirts.Replace("wait 40;" + Auto, "wait 10;tap " + Panels + "panel_mind_btn/_pilotIcon;wait 1;show;tap " + Panels + "panel_mind_btn/_mindButton;wait 1;show"));
+			string[] shows = s.Substring(s.LastIndexOf("waited 10")).Split("waited 1\n");
+			Assert.Contains("_skillName label=\"Iron Wall\"", shows[1]);
+			Assert.Contains("_mindName label=\"Courage\"", shows[1]);
+			Assert.Contains("\n          _mindButton\n", shows[1]);
+			Assert.DoesNotContain("_skillButton", shows[1]);
+			// the mind fired: its button off while the mind recovers
+			Assert.DoesNotContain("tap: nothing", shows[1]);
+			Assert.DoesNotContain("\n          _mindButton\n", shows[2]);
+		}
+	}
+
 	// Highway Entrance, Overpass and Toll Gate won in a row (40, 50 and 60 exp) take the player from
 	// 1100 exp past rank 13's 1200: the last result shows the rank up, the saved player is at rank 13
 	// with its stamina ceiling (21, filled), and the next login's my page shows the rank.
