@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 // The quest battle (work_battle): from my page through the quests' sortie into the battle level,
@@ -131,6 +132,34 @@ public class BattleTests
 			// the mind fired: its button off while the mind recovers
 			Assert.DoesNotContain("tap: nothing", shows[1]);
 			Assert.DoesNotContain("\n          _mindButton\n", shows[2]);
+		}
+	}
+
+	// Outskirts played by hand with the Guard out of the main party (as the party window's removal
+	// leaves it): the game draws each mana's colour from the party's roles, so with the Striker, the
+	// Scout and the Striker Kai (all shooters) the gauge holds Full Burst's 3 shooter mana from the
+	// second wave's start. The skill button shows only while it does and goes off while the unit
+	// docks, so the player taps it each second: the first tap that lands fires the Striker's skill,
+	// its cut-in shown half a second later.
+	[Fact]
+	public void TheSkillButtonFiresTheUnitsSkillWithItsCutIn()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string taps = "";
+			for (int i = 0; i < 60; i++)
+			{
+				taps += "tap " + Root + "/panel_battle_main/panel_chara_info/_skillButton;wait 0.5;show;wait 0.5;";
+			}
+			run.Play(GameRun.MyPage);
+			run.Change(saved => Regex.Replace(saved, "(\"units\": \\[\\s*101,\\s*)102,", "${1}0,"));
+			string s = run.Play(GameRun.Login + Outskirts.Replace("wait 40;" + Auto, "wait 10;" + taps));
+			string[] fired = s.Substring(s.LastIndexOf("waited 10\n")).Split("\ntapped\n", 2);
+			Assert.Equal(2, fired.Length);
+			string cutin = fired[1].Split("waited 0.5\n")[1];
+			Assert.Contains("panel_cutin_skill", cutin);
+			Assert.Contains("pilotNameLabel label=\"Cleo\"", cutin);
+			Assert.Contains("skillNameLabel label=\"Full Burst Lv0\"", cutin);
 		}
 	}
 
