@@ -274,12 +274,12 @@ public partial class PVPEnemyManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Ground cell of the enemy formation place posi (from 1), shifted to the enemy's side of the
+	/// Ground cell of the enemy formation place posi (from 0), shifted to the enemy's side of the
 	/// field as PVPCharaDefine does.
 	/// </summary>
 	private static Vector2 GetEnemyPos(int posi)
 	{
-		int index = Mathf.Clamp(posi - 1, 0, VsDataManager.EnemyPosList.Length - 1);
+		int index = Mathf.Clamp(posi, 0, VsDataManager.EnemyPosList.Length - 1);
 		return VsDataManager.EnemyPosList[index] + Vector2.right * GroundManager.GetStartX(daBattleRule.HeavenRule.PvPDefault, daBattleRule.GridScreen.Screen1);
 	}
 

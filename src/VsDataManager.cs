@@ -38,7 +38,7 @@ public class VsDataManager
 
 	/// <summary>
 	/// Ground cells (column, row) of the player's nine formation places, front column first;
-	/// GetPlayerPos takes a unit's posi from 1.
+	/// GetPlayerPos takes a unit's posi from 0.
 	/// </summary>
 	public static readonly Vector2[] PlayerPosList = new Vector2[]
 	{
@@ -271,11 +271,11 @@ public class VsDataManager
 	}
 
 	/// <summary>
-	/// Cell of the player's formation place posi (from 1).
+	/// Cell of the player's formation place posi (from 0).
 	/// </summary>
 	public static Vector2 GetPlayerPos(int posi)
 	{
-		int index = Mathf.Clamp(posi - 1, 0, PlayerPosList.Length - 1);
+		int index = Mathf.Clamp(posi, 0, PlayerPosList.Length - 1);
 		return PlayerPosList[index];
 	}
 

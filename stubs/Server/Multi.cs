@@ -488,7 +488,7 @@ public static class Multi
 			{ "wave_id", 1 }, { "wave_cnt", 1 }, { "wave_max", 1 }, { "win_cond", 0 }, { "leader", 0 }, { "posi", 0 }, { "team_name", "Enemy fleet " + e[0] }, { "img", e[3] },
 			{ "unit_list", BaseData.Table("unit").Take((int)e[3] + 1).Select((u, i) => (object)new Dictionary<string, object>
 				{
-					{ "posi", i + 1 }, { "uid", 0 }, { "bid", u.GetProperty("id").GetInt32() }, { "lv", e[3] }, { "limit", 0 }, { "f1_lv", 1 }, { "m1_lv", 1 },
+					{ "posi", i }, { "uid", 0 }, { "bid", u.GetProperty("id").GetInt32() }, { "lv", e[3] }, { "limit", 0 }, { "f1_lv", 1 }, { "m1_lv", 1 },
 				}).ToArray() },
 		};
 	}

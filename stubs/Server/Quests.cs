@@ -598,7 +598,7 @@ public static class Quests
 		{
 			List<object> units = row.GetProperty("enemy").EnumerateArray().Select((e, i) => (object)new Dictionary<string, object>
 			{
-				{ "posi", i + 1 }, { "uid", (long)(n * 10 + i + 1) }, { "bid", BaseData.Int(e, "enemy_id") }, { "lv", BaseData.Int(quest, "lv") }, { "limit", 0 }, { "exp", 0 }, { "f1_lv", 1 }, { "m1_lv", 1 },
+				{ "posi", i }, { "uid", (long)(n * 10 + i + 1) }, { "bid", BaseData.Int(e, "enemy_id") }, { "lv", BaseData.Int(quest, "lv") }, { "limit", 0 }, { "exp", 0 }, { "f1_lv", 1 }, { "m1_lv", 1 },
 			}).ToList();
 			return (object)new Dictionary<string, object>
 			{
