@@ -925,12 +925,6 @@ public class PVPCharaAttack {
 					}
 				}
 				PVPBattleManager.Inst.SetLogInfo(cb, appliedDmg, attacker._battleParamInfo.unique_id, killedType, skillId);
-				// a player's unit choosing its target chooses from those left (a shot's hit can land after
-				// the next unit's turn has begun and shown its targets)
-				CharaBehavior chooser = PVPWaveManager.Inst.CharaActionManager.CurrentChara;
-				if (chooser != null && chooser._charaParamInfo.IsPlayerChara && !PVPBattleManager.Inst.AutoPlay) {
-					PVPWaveManager.Inst.CharaActionManager.ResetSelectableCharaMarker();
-				}
 
 				if (attacker._charaParamInfo.IsPlayerChara) {
 					PVPDataRecord.AddEnemySkillCount();

@@ -180,6 +180,30 @@ public class PvPTests
 	}
 
 	[Fact]
+	public void AMatchPlayedByHandReachesItsResult()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage, "other1");
+			const string Skip = "tap " + Root + "/panel_story/_btnSkip;wait 3;";
+			const string Result = "tap " + Root + "/panel_pvp_result";
+			// on each turn of the player's a tap on an enemy's hit sphere (the front column's three
+			// and the back unit's) chooses it as the target; the rounds outlast the match
+			string taps = string.Concat(Enumerable.Repeat("swipe 182 372 182 372;wait 1;swipe 188 404 188 404;wait 1;swipe 193 435 193 435;wait 1;swipe 117 372 117 372;wait 2;", 360));
+			run.Play(GameRun.MyPage);
+			run.Change(RookieOver);
+			string s = run.Play(GameRun.Login + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;" + Skip
+				+ "tap " + Root + "/panel_pvp_battle_ui/mindInfo/mindButton;wait 3;" + taps + "show;" + Result + "/resultObj_0;" + Result + "/resultObj_1;wait 5;show");
+			// the match by hand ran to a win or a loss without auto play, whose result call saved it
+			Assert.Contains("autoBtn sprite=btn_fullauto_off", s);
+			Assert.DoesNotContain("btn_fullauto_on", s);
+			JsonElement me = JsonDocument.Parse(run.Saved).RootElement.EnumerateObject().Select(p => p.Value).First(p => p.GetProperty("name").GetString() == "Player2");
+			Assert.Equal(1, me.GetProperty("arena_log").GetArrayLength());
+			Assert.Contains("label label=\"PVP_RESULT_PT\"", s);
+		}
+	}
+
+	[Fact]
 	public void ARivalFromTheRivalTabIsFoughtToItsResultWithMedalsAndACrystalFragment()
 	{
 		using (GameRun run = new GameRun())
