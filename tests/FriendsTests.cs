@@ -121,6 +121,25 @@ public class FriendsTests
 		}
 	}
 
+	// The emblems a new player has won and the emblem list has not yet sent: the launcher's friend
+	// mark (CommonMainMenuInfo) and the friend screen's profile badge (FriendList) count them; the
+	// profile tab's list (EmblemList) sends them, and a later start shows neither.
+	[Fact]
+	public void UnseenEmblemsMarkTheFriendButtonAndTheProfileTab()
+	{
+		using (GameRun run = new GameRun())
+		{
+			const string Open = "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;show;tap " + R + "/panel_launcher/m_btnFriend;wait 15;show;";
+			string[] first = run.Play(GameRun.MyPage + Open + "tap " + R + "/panel_friend/tglProfile;wait 5").Split("\n.\n");
+			Assert.Matches("m_friendNotificationInfo\\s+obj\\s+label label=\"!\"", first[0]);
+			Assert.Contains("labelProfileNotificationNum label=\"2\"", first[1]);
+
+			string[] later = run.Play(GameRun.Login + Open).Split("\n.\n");
+			Assert.Matches("m_friendNotificationInfo\\s+label label=\"\"", later[0]);
+			Assert.DoesNotContain("labelProfileNotificationNum", later[1]);
+		}
+	}
+
 	// The chat on my page (chat_view_controll, opened by ChatManager): the rooms, joining one,
 	// posting a line and reading the room's lines, and putting a writer on the blacklist with the
 	// report of the line.

@@ -104,13 +104,14 @@ public static class Friends
 		return others.Select(p => (object)Row(p, viewer)).ToArray();
 	}
 
-	// GameFriendListResponse: the friends, and the player's own friend code.
+	// GameFriendListResponse: the friends, the player's own friend code, and its emblems not yet
+	// listed (the profile tab's badge).
 	private static Dictionary<string, object> FriendList(Player player, Players players)
 	{
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["list"] = Rows(player.friends.Select(players.ByUserId).Where(p => p != null), player);
 		reply["my_code"] = player.friend_code;
-		reply["e_new_cnt"] = 0;
+		reply["e_new_cnt"] = Options.NewEmblems(player);
 		return reply;
 	}
 

@@ -178,21 +178,23 @@ public class GameCalls
 	}
 
 	// GameCommonMainMenuInfoResponse: the launcher's marks, shown on every menu screen: the presents
-	// waiting in the box, the friend requests not yet seen (f_cnt), the pickup offers as my page's
-	// (p_list, the launcher's special gasha button), the premium pack as my page's; no offer or
-	// campaign, and the unit menus' campaign and "new" flags are off. The launcher being shown also
+	// waiting in the box, the friend requests not yet seen (f_cnt), the emblems not yet listed
+	// (e_new_cnt), the pickup offers as my page's (p_list, the launcher's special gasha button), the
+	// premium pack as my page's; no offer or campaign, and the unit menus' campaign and "new" flags
+	// are off. The launcher being shown also
 	// marks when the player was last seen in the game (a friend row's last play time).
 	private Dictionary<string, object> CommonMainMenuInfo(Player player)
 	{
 		player.last_play = Now();
 		players.Save();
 		Dictionary<string, object> menu = Ok();
-		foreach (string flag in new string[] { "tac_fg", "album_fg", "remodel_fg", "sell_fg", "combine_fg", "e_new_cnt", "ts_cnt", "ts_max", "tp_cnt", "rc_fg", "cs_cnt" })
+		foreach (string flag in new string[] { "tac_fg", "album_fg", "remodel_fg", "sell_fg", "combine_fg", "ts_cnt", "ts_max", "tp_cnt", "rc_fg", "cs_cnt" })
 		{
 			menu[flag] = 0;
 		}
 		menu["present"] = player.presents != null ? player.presents.Count : 0;
 		menu["f_cnt"] = player.offers_new.Count;
+		menu["e_new_cnt"] = Options.NewEmblems(player);
 		menu["p_list"] = Gasha.PickupOffers(player);
 		menu["offer"] = MyPage.SpecialOffers(player);
 		MyPage.PremiumPack(player, menu);

@@ -48,16 +48,18 @@ public static class Options
 		}
 		case "game/EmblemList.do":
 		{
-			// GameEmblemListResponse: the emblems the player has won (their emblem rows) and the one
-			// it wears
+			// GameEmblemListResponse: the emblems the player has won (their emblem rows, new_flg 1 for
+			// those not listed before, which are listed from now on) and the one it wears
 			Dictionary<string, object> list = GameCalls.Ok();
 			list["eq_id"] = player.emblem_id;
 			list["e_list"] = BaseData.Table("emblem").Where(row => player.emblems.ContainsKey(BaseData.Int(row, "e_id"))).Select(row => (object)new Dictionary<string, object>
 			{
-				{ "new_flg", 0 }, { "e_id", BaseData.Int(row, "e_id") }, { "e_name", row.GetProperty("e_name").GetString() }, { "rare", BaseData.Int(row, "rare") },
+				{ "new_flg", player.emblems_listed.Contains(BaseData.Int(row, "e_id")) ? 0 : 1 }, { "e_id", BaseData.Int(row, "e_id") }, { "e_name", row.GetProperty("e_name").GetString() }, { "rare", BaseData.Int(row, "rare") },
 				{ "category", BaseData.Int(row, "category") }, { "priority", BaseData.Int(row, "priority") }, { "img", row.GetProperty("img").GetString() },
 				{ "update_ts", player.emblems[BaseData.Int(row, "e_id")] },
 			}).ToArray();
+			player.emblems_listed = player.emblems.Keys.ToList();
+			players.Save();
 			return list;
 		}
 		case "game/EmblemDetail.do":
@@ -232,6 +234,12 @@ public static class Options
 		player.profile_comment = comment;
 		players.Save();
 		return GameCalls.Ok();
+	}
+
+	// How many of the player's won emblems the emblem list has not sent yet (e_new_cnt)
+	public static int NewEmblems(Player player)
+	{
+		return player.emblems.Keys.Count(id => !player.emblems_listed.Contains(id));
 	}
 
 	// The emblems a new player has won: the first two emblem rows, won on registering

@@ -78,6 +78,9 @@ public class Player
 	// the emblems the player has won (emblem id -> when, unix seconds) and the one it wears (0: none)
 	public Dictionary<int, long> emblems { get; set; } = new Dictionary<int, long>();
 	public int emblem_id { get; set; }
+	// the emblems the emblem list (EmblemList) has sent: a won one not among them is new (none for a
+	// player saved before they were kept, whose won emblems are then new until the list is sent)
+	public List<int> emblems_listed { get; set; } = new List<int>();
 	// Friends (Friends.cs): the code other players search by, when the player was last seen (the
 	// chat's entry on my page), the user ids of its friends, of the players it asked, and of the
 	// players who asked it and whose requests it has not yet seen.
