@@ -210,8 +210,7 @@ public class OptionsTests
 		{
 			string friend = "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnFriend;wait 15;tap " + GameRun.Root + "/panel_friend/tglProfile;wait 5;";
 			string row = GameRun.Root + "/panel_emblem/m_scrollPanel/m_Grid/0000/";
-			// the chooser's first opening tells of the new emblems in a dialog, closed first
-			string s = run.Play(GameRun.MyPage + friend + "tap " + GameRun.Root + "/panel_friend/EmblemListener;wait 5;tap " + GameRun.Root + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 2;tap " + row + "m_emblemList_1/1;wait 2;hold " + row + "m_emblemList_0/0 1;wait 3;show;"
+			string s = run.Play(GameRun.MyPage + friend + "tap " + GameRun.Root + "/panel_friend/EmblemListener;wait 5;tap " + row + "m_emblemList_1/1;wait 2;hold " + row + "m_emblemList_0/0 1;wait 3;show;"
 				+ "tap " + GameRun.Root + "/panel_emblem_detail/winBase/m_BtnClose;wait 2;tap " + GameRun.Root + "/panel_emblem/m_winBase/m_BtnClose;wait 5;show");
 			string[] shows = s.Split("\n.\n");
 			// the two emblems a new player has won (EmblemList), the second chosen, the first's detail held open (EmblemDetail)
