@@ -181,8 +181,8 @@ public class GameCalls
 	// waiting in the box, the friend requests not yet seen (f_cnt), the emblems not yet listed
 	// (e_new_cnt), the pickup offers as my page's (p_list, the launcher's special gasha button), the
 	// premium pack as my page's; no offer or campaign, and the unit menus' campaign and "new" flags
-	// are off. The launcher being shown also
-	// marks when the player was last seen in the game (a friend row's last play time).
+	// are off. The launcher being shown also marks when the player was last seen in the game (a
+	// friend row's last play time).
 	private Dictionary<string, object> CommonMainMenuInfo(Player player)
 	{
 		player.last_play = Now();
