@@ -210,6 +210,20 @@ public class QuestsTests
 		}
 	}
 
+	// A closed tab (the new player's event tab, no event quest: TabGrayOut turns its collider off)
+	// takes no tap, and the story tab stays the one shown.
+	[Fact]
+	public void AClosedTabTakesNoTap()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(MyPage + Sortie + "tap " + Root + "/panel_mission_selection/tab/eventTab;wait 8;show");
+			Assert.Contains("tap: nothing at " + Root + "/panel_mission_selection/tab/eventTab", s);
+			Assert.Matches("storyTab\\s+activeSprite color=RGBA\\([^)]*, 1\\.000\\)", s);
+			Assert.Matches("eventTab\\s+activeSprite color=RGBA\\([^)]*, 0\\.000\\)", s);
+		}
+	}
+
 	// The challenge tab's special lineup: its first quest has one (sp 1), so the tab shows the
 	// lineup button, which lists the lineup's units with their abilities (QuestSpecialAbilityList).
 	[Fact]

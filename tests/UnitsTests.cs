@@ -462,6 +462,18 @@ public class UnitsTests
 		}
 	}
 
+	// A pilot chip's detail opens on its pilot panel alone (its other panel is saved off).
+	[Fact]
+	public void PilotChipDetailOpensOnItsPilotPanelAlone()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;tap " + R + "/panel_belongs_list/tabInfoList_4/tabBtn;wait 5;tap " + R + "/panel_belongs_list/pilotChipListView/panel/m_Grid/0000/m_pilotChipContainerViewList_0/select;wait 10;show");
+			Assert.Contains("m_parentPanelPilot", s);
+			Assert.DoesNotContain("m_parentPanelOther", s);
+		}
+	}
+
 	// A pilot chip's detail: its mind button opens the window of the chip's minds
 	// (panel_window_pilot_element_detail_mind, PilotElementWindowMindDetail), each with its name and
 	// text, and the window's close button shuts it.
