@@ -219,7 +219,8 @@ public class QuestsTests
 		{
 			string s = run.Play(MyPage + Sortie + "tap " + Root + "/panel_mission_selection/tab/eventTab;wait 8;show");
 			Assert.Contains("tap: nothing at " + Root + "/panel_mission_selection/tab/eventTab", s);
-			Assert.Matches("storyTab\\s+activeSprite color=RGBA\\([^)]*, 1\\.000\\)", s);
+			// the story tab's active sprite lit (no colour shown: white), the event tab's not
+			Assert.Matches("storyTab\\s+activeSprite\\s+challengeTab", s);
 			Assert.Matches("eventTab\\s+activeSprite color=RGBA\\([^)]*, 0\\.000\\)", s);
 		}
 	}

@@ -55,6 +55,8 @@
 //                                 names the field b of element 0 of the list or array a
 //   solid:                        the object is no placeholder: Find and GetComponent on it make
 //                                 nothing, as a grid whose rows only the code makes
+//   inactive:                     the object is saved inactive (SetActive(false)), as a prefab keeps
+//                                 a part off until its code shows it
 // The root is named after the file and is a placeholder: everything under it comes from
 // placeholders (see Engine: Find creates the children it names, GetComponent adds the component,
 // null [SerializeField]/public fields get placeholder children).
@@ -305,6 +307,9 @@ namespace UnityEngine
 					break;
 				case "solid":
 					go.m_IsPlaceholder = false;
+					break;
+				case "inactive":
+					go.SetActive(false);
 					break;
 				default:
 					Debug.LogWarning(file + ": unknown entry '" + field + "'");
