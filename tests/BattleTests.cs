@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -179,6 +180,29 @@ public class BattleTests
 			Assert.Contains("\"rank\": 13", run.Saved);
 			Assert.Contains("\"st_max\": 21", run.Saved);
 			Assert.Contains("\n        rank label=\"13\"", run.Play(GameRun.Login + "show"));
+		}
+	}
+
+	// The Armor Plate (its parts row: 100 attack) fitted to the Striker, as the party window's parts
+	// plate fits it (the saved part's unit_id and slot), reaches the battle through the party unit's
+	// parts figures (p_atk): on Outskirts the Striker's hits, 78 to 94 without it, are over 100 with
+	// it (shown each half second from the sortie: each figure shows for half a second). Without the
+	// part only a critical hit (one in twenty, one and a half times) goes over 100.
+	[Fact]
+	public void APartFittedToTheStrikerStrengthensItsHitsInTheBattle()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string shows = "";
+			for (int i = 0; i < 120; i++)
+			{
+				shows += "wait 0.5;show;";
+			}
+			run.Play(GameRun.MyPage);
+			run.Change(saved => Regex.Replace(saved, "(\"uniq_id\": 401,\\s*\"id\": 3000001,\\s*\"unit_id\": )0(,\\s*\"is_lock\": 0,\\s*\"slot\": )0", "${1}101${2}1"));
+			string s = run.Play(GameRun.Login + Outskirts.Replace("wait 40;" + Auto, shows));
+			int[] strong = Regex.Matches(s, "_damageTxt label=\"(\\d+)\"").Select(m => int.Parse(m.Groups[1].Value)).Where(damage => damage > 100).Distinct().ToArray();
+			Assert.True(strong.Length >= 2, "hits over 100: " + string.Join(", ", strong));
 		}
 	}
 }

@@ -143,6 +143,7 @@ namespace BattleData
 			hp *= 1f + coreRate;
 			SetStatus(param, (int)hp, (int)atk, 0, 0);
 			shipHp = param.hp;
+			SetShip(param, capBase);
 			return param;
 		}
 
@@ -220,6 +221,7 @@ namespace BattleData
 			param.fieldCompatibility[1] = b.adapt_sea;
 			param.fieldCompatibility[2] = b.adapt_sky;
 			param.fieldCompatibility[3] = b.adapt_spc;
+			SetAttributes(param, b);
 		}
 
 		private static void AddUnitAbilities(BattleParam param, System.Collections.Generic.List<SSvSkillUnitBaseData> skills, bool isPVP)
@@ -281,6 +283,49 @@ namespace BattleData
 			skill.id = data.id;
 			skill.name = data.name;
 			skill.cost = BattleDataUtil.GetManaCost(data.cost, jobType);
+		}
+
+		/// <summary>
+		/// The unit row's attributes (attr1 to attr4, 0: none): their ids, and as the strings the
+		/// attribute conditions compare (CondTypeToValue.GetString, BattleParam.IsHaveAttribute).
+		/// </summary>
+		private static void SetAttributes(BattleParam param, SSvUnitBaseData b)
+		{
+			int[] attrs = { b.attr1, b.attr2, b.attr3, b.attr4 };
+			for (int i = 0; i < attrs.Length; i++)
+			{
+				param.attributeID[i] = attrs[i];
+				param.attribute[i] = attrs[i] != 0 ? attrs[i].ToString() : null;
+			}
+		}
+
+		/// <summary>
+		/// The ship's finisher (the captain row's f_skl_id: its skill_finisher_captain row, or in PvP
+		/// its arena row, as GetBaseData.MakeCapInfo finds them; their ids as SetSkill takes a unit's,
+		/// the arena row's id being what CharacterFactory reads for the ship's turn) and its cut-in
+		/// image (the captain row's one image name, img_c, which the captain's and the ship's cut-in
+		/// textures share).
+		/// </summary>
+		private static void SetShip(BattleParam param, SSvCaptainBaseData capBase)
+		{
+			param.img_ship = capBase.img_c;
+			CapBaseDataInfo info = new GetBaseData().MakeCapInfo(capBase.id);
+			if (info == null)
+			{
+				return;
+			}
+			bool isPVP = BattleDataManager.battle != null && BattleDataManager.battle.rule.isPVP;
+			if (isPVP && info.pvpFinish != null)
+			{
+				param.skill_normal.id = info.pvpFinish.id;
+				param.skill_normal.name = info.pvpFinish.name;
+			}
+			else if (!isPVP && info.finish != null)
+			{
+				param.skill_normal.id = info.finish.type;
+				param.skill_normal.name = info.finish.name;
+			}
+			param.skill_id = param.skill_normal.id;
 		}
 	}
 }

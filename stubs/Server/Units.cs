@@ -1114,14 +1114,45 @@ public static class Units
 		JsonElement unit = Row("unit", "id", card.bid);
 		int maxLv = MaxLevel(BaseData.Int(unit, "rarity"), 0);
 		float rate = maxLv > 1 ? (float)(lv - 1) / (maxLv - 1) : 0f;
+		int[] remodel = Remodel(card);
+		return new string[] { "hp", "atk", "def", "agi" }
+			.Select((name, i) => BaseData.Int(unit, name + "_s") + (int)((BaseData.Int(unit, name + "_e") - BaseData.Int(unit, name + "_s")) * rate) + BaseData.Int(unit, name + "_lb") * card.limit
+				+ remodel[i])
+			.ToArray();
+	}
+
+	// hp, atk, def, agi that the card's remodel adds (SSvUnit m_*): the slots used and the chosen bonus
+	private static int[] Remodel(OwnedCard card)
+	{
+		JsonElement unit = Row("unit", "id", card.bid);
 		int firstSlots = RemodelSlots(BaseData.Int(unit, "rarity"));
 		int[] used = { card.cstm_hp, card.cstm_atk, card.cstm_def, card.cstm_agi };
 		JsonElement bonus = BaseData.Table("remodel_bonus").FirstOrDefault(row => card.bns1 != 0 && BaseData.Int(row, "id") == card.bns1);
 		return new string[] { "hp", "atk", "def", "agi" }
-			.Select((name, i) => BaseData.Int(unit, name + "_s") + (int)((BaseData.Int(unit, name + "_e") - BaseData.Int(unit, name + "_s")) * rate) + BaseData.Int(unit, name + "_lb") * card.limit
-				+ Math.Min(used[i], firstSlots) * BaseData.Int(unit, name + "1") + Math.Max(used[i] - firstSlots, 0) * BaseData.Int(unit, name + "2")
+			.Select((name, i) => Math.Min(used[i], firstSlots) * BaseData.Int(unit, name + "1") + Math.Max(used[i] - firstSlots, 0) * BaseData.Int(unit, name + "2")
 				+ (bonus.ValueKind == JsonValueKind.Object && BaseData.Int(bonus, "type") == i + 1 ? (int)bonus.GetProperty("val").GetDouble() : 0))
 			.ToArray();
+	}
+
+	// hp, atk, def, agi that the parts in the card's slots add (SSvUnit p_*): their parts rows' flat
+	// figures, by the types PowerUpMaker.CreatePowerUp reads (4 hp, 1 atk, 2 def, 3 agi)
+	private static int[] PartsFigures(Player player, OwnedCard card)
+	{
+		int[] types = { 4, 1, 2, 3 };
+		int[] sums = new int[4];
+		foreach (OwnedParts part in player.parts.Where(p => p.unit_id == card.uniq_id && p.slot > 0))
+		{
+			JsonElement row = Row("parts", "id", part.id);
+			for (int n = 1; n <= 5; n++)
+			{
+				int at = Array.IndexOf(types, BaseData.Int(row, "p" + n + "_type"));
+				if (at >= 0 && row.TryGetProperty("p" + n + "_val", out JsonElement val))
+				{
+					sums[at] += (int)val.GetDouble();
+				}
+			}
+		}
+		return sums;
 	}
 
 	// The remodel slots of a rarity before limit breaks (DataContext.GetRemodelLimitNumber)
@@ -1206,6 +1237,8 @@ public static class Units
 		int lv = Level(card);
 		int[] figures = Figures(card, lv);
 		OwnedPilotChip chip = ChipOn(player, card);
+		int[] remodel = Remodel(card);
+		int[] parts = PartsFigures(player, card);
 		return new Dictionary<string, object>
 		{
 			{ "posi", posi },
@@ -1224,6 +1257,8 @@ public static class Units
 			{ "p1_uid", PartsIn(player, card, 1, "uid") }, { "p1_bid", PartsIn(player, card, 1, "bid") },
 			{ "p2_uid", PartsIn(player, card, 2, "uid") }, { "p2_bid", PartsIn(player, card, 2, "bid") },
 			{ "p3_uid", PartsIn(player, card, 3, "uid") }, { "p3_bid", PartsIn(player, card, 3, "bid") },
+			{ "m_hp", remodel[0] }, { "m_atk", remodel[1] }, { "m_def", remodel[2] }, { "m_agi", remodel[3] },
+			{ "p_hp", parts[0] }, { "p_atk", parts[1] }, { "p_def", parts[2] }, { "p_agi", parts[3] },
 		};
 	}
 
