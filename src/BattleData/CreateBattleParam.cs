@@ -66,17 +66,18 @@ namespace BattleData
 			// 必殺技
 			if (isPVP)
 			{
-				SetSkill(param.skill_normal, info.pvpFinish, param.jobType);
-				SetSkill(param.skill_omega, info.pvpFinishOmega, param.jobType);
-				SetSkill(param.skill_combi_base, info.pvpFinishCombi, param.jobType);
+				SetSkill(param.skill_normal, info.pvpFinish, param.jobType, unit.fa1_lv);
+				SetSkill(param.skill_omega, info.pvpFinishOmega, param.jobType, unit.fa1_lv);
+				SetSkill(param.skill_combi_base, info.pvpFinishCombi, param.jobType, unit.fa1_lv);
 			}
 			else
 			{
-				SetSkill(param.skill_normal, info.finish, param.jobType);
-				SetSkill(param.skill_omega, info.finishOmega, param.jobType);
-				SetSkill(param.skill_combi_base, info.finishCombi, param.jobType);
+				SetSkill(param.skill_normal, info.finish, param.jobType, unit.f1_lv);
+				SetSkill(param.skill_omega, info.finishOmega, param.jobType, unit.f1_lv);
+				SetSkill(param.skill_combi_base, info.finishCombi, param.jobType, unit.f1_lv);
 			}
 			param.skill_id = param.skill_normal.id;
+			param.skillAttackRadius = param.skill_normal.atkRange;
 			param.combi_skill_id = param.skill_combi_base.id;
 			param.mind.id = isPVP ? (info.pvpMind != null ? info.pvpMind.id : 0) : (info.mind != null ? info.mind.id : 0);
 			param.mind.name = isPVP ? (info.pvpMind != null ? info.pvpMind.name : string.Empty) : (info.mind != null ? info.mind.name : string.Empty);
@@ -170,13 +171,14 @@ namespace BattleData
 			}
 			if (baseInfo != null)
 			{
-				SetSkill(param.skill_normal, baseInfo.finish, param.jobType);
+				SetSkill(param.skill_normal, baseInfo.finish, param.jobType, 1);
 				if (info.skl_omega > 0)
 				{
-					SetSkill(param.skill_omega, DataContext.GetSkillFinisherOmegaBaseData(info.skl_omega), param.jobType);
+					SetSkill(param.skill_omega, DataContext.GetSkillFinisherOmegaBaseData(info.skl_omega), param.jobType, 1);
 				}
 			}
 			param.skill_id = param.skill_normal.id;
+			param.skillAttackRadius = param.skill_normal.atkRange;
 			if (baseInfo != null)
 			{
 				AddUnitAbilities(param, getArenaData ? baseInfo.pvpUnitSkillList : baseInfo.unitSkillList, getArenaData);
@@ -261,7 +263,9 @@ namespace BattleData
 			param.agi = agi;
 		}
 
-		private static void SetSkill(SkillParam skill, SSvSkillFinisherBaseData data, JOB_TYPE jobType)
+		// A finisher row as the skill of its level: its kind (the SKILL_ID bhSkill and the PvP run),
+		// name, cost, attribute, colour, effect and parameters.
+		private static void SetSkill(SkillParam skill, SSvSkillFinisherBaseData data, JOB_TYPE jobType, int lv)
 		{
 			if (data == null)
 			{
@@ -270,17 +274,63 @@ namespace BattleData
 			skill.id = data.type;
 			skill.name = data.name;
 			skill.cost = BattleDataUtil.GetManaCost(data.cost, jobType);
+			SetSkillRow(skill, data.attr, data.color, data.effect, lv,
+				new int[] { data.p1t, data.p2t, data.p3t, data.p4t, data.p5t, data.p6t, data.p7t, data.p8t, data.p9t },
+				new float[] { data.p1v, data.p2v, data.p3v, data.p4v, data.p5v, data.p6v, data.p7v, data.p8v, data.p9v },
+				new float[] { data.p1u, data.p2u, data.p3u, data.p4u, data.p5u, data.p6u, data.p7u, data.p8u, data.p9u });
 		}
 
-		private static void SetSkill(SkillParam skill, SSvSkillFinisherArenaBaseData data, JOB_TYPE jobType)
+		// An arena finisher row likewise, with its PvP range (ip, the cells' bit mask).
+		private static void SetSkill(SkillParam skill, SSvSkillFinisherArenaBaseData data, JOB_TYPE jobType, int lv)
 		{
 			if (data == null)
 			{
 				return;
 			}
-			skill.id = data.id;
-			skill.name = data.name;
-			skill.cost = BattleDataUtil.GetManaCost(data.cost, jobType);
+			SetSkill(skill, data.SkillConvet(), jobType, lv);
+			skill.pvpSkillRangeBit = data.ip;
+		}
+		// The row's common fields and its parameters (pNt a GameDef SKILL_TYPE_*, as AbilityMaker
+		// reads its types; pNv the value at level 1 and pNu more a level) into the skill's fields.
+		private static void SetSkillRow(SkillParam skill, int attr, int color, byte effect, int lv, int[] types, float[] values, float[] ups)
+		{
+			skill.attr = (eWeaponType)attr;
+			skill.color = color;
+			skill.effect = effect;
+			for (int i = 0; i < types.Length; i++)
+			{
+				float v = values[i] + ups[i] * (Mathf.Max(lv, 1) - 1);
+				switch (types[i])
+				{
+				case GameDef.SKILL_TYPE_STRENGTH_UP_VAL: skill.atkUpVal = v; break;
+				case GameDef.SKILL_TYPE_DEFENCE_UP_VAL: skill.defUpVal = v; break;
+				case GameDef.SKILL_TYPE_MOVE_SPEED_VAL: skill.moveSpeedVal = v; break;
+				case GameDef.SKILL_TYPE_CRITICAL_UP_VAL: skill.criticalUpVal = v; break;
+				case GameDef.SKILL_TYPE_STRENGTH_DOWN_ENEMY_VAL: skill.atkDownEnemyVal = v; break;
+				case GameDef.SKILL_TYPE_DEFENCE_DOWN_ENEMY_VAL: skill.defDownEnemyVal = v; break;
+				case GameDef.SKILL_TYPE_STRENGTH_PER: skill.atkUpPer = v; break;
+				case GameDef.SKILL_TYPE_DEFENCE_PER: skill.defUpPer = v; break;
+				case GameDef.SKILL_TYPE_DEF_DAMAGE_PER: skill.defDamagePer = v; break;
+				case GameDef.SKILL_TYPE_ATK_LENGTH: skill.atkLength = v; break;
+				case GameDef.SKILL_TYPE_ATK_RANGE: skill.atkRange = v; break;
+				case GameDef.SKILL_TYPE_BOX_WIDTH: skill.boxWidth = v; break;
+				case GameDef.SKILL_TYPE_BOX_HEIGHT: skill.boxHeight = v; break;
+				case GameDef.SKILL_TYPE_HEAL_PER: skill.healPer = v; break;
+				case GameDef.SKILL_TYPE_HEAL_VAL: skill.healVal = (int)v; break;
+				case GameDef.SKILL_TYPE_KNOCK: skill.blowPower = v; break;
+				case GameDef.SKILL_TYPE_TIME: skill.activeTime = v; break;
+				case GameDef.SKILL_TYPE_CHARGE_TIME: skill.chargeTime = v; break;
+				case GameDef.SKILL_TYPE_PROBABILITY: skill.probability = v; break;
+				case GameDef.SKILL_TYPE_HIT_UP_VAL: skill.hitUpVal = v; break;
+				case GameDef.SKILL_TYPE_AVOID_UP_VAL: skill.avoidUpVal = v; break;
+				case GameDef.SKILL_TYPE_MALTI_HIT: skill.flag = Constants.AddAttackFlag(skill.flag, ATTACK_FLAG.MULTIHIT); break;
+				case GameDef.SKILL_TYPE_SKILL_DAMAGE_RATE: skill.damageRate = v; break;
+				case GameDef.SKILL_TYPE_SKILL_ATTACK_COUNT: skill.attackCount = (int)v; break;
+				case GameDef.SKILL_TYPE_INTERVAL: skill.attackInterval = v; break;
+				case GameDef.SKILL_TYPE_RANBU_DAMAGE_RATE: skill.ranbuDamageRate = v; break;
+				case GameDef.SKILL_TYPE_ATK_SPEED_VAL: skill.atkSpeedVal = v; break;
+				}
+			}
 		}
 	}
 }
