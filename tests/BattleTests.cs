@@ -163,6 +163,31 @@ public class BattleTests
 		}
 	}
 
+	// The same party by hand, the skill button tapped each second from the second wave's enemies'
+	// coming in (a skill fired before them finds no enemy in its radius): Full Burst, fired by its
+	// button, lands on an enemy, and the win's result call (what the stand-in printed of it) counts
+	// the skill's start (shts) and its hit (shit).
+	[Fact]
+	public void TheSkillButtonsSkillLandsAHitThatTheResultCounts()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string taps = "";
+			for (int i = 0; i < 30; i++)
+			{
+				taps += "tap " + Root + "/panel_battle_main/panel_chara_info/_skillButton;wait 1;";
+			}
+			run.Play(GameRun.MyPage);
+			run.Change(saved => Regex.Replace(saved, "(\"units\": \\[\\s*101,\\s*)102,", "${1}0,"));
+			run.Play(GameRun.Login + Outskirts.Replace("wait 40;" + Auto, "wait 25;" + taps + "wait 100;"));
+			Match result = Regex.Match(run.Log, "QuestResult.do\n  ([^\n]*)");
+			Assert.True(result.Success);
+			Assert.Contains("&rslt=1&", result.Groups[1].Value);
+			Assert.Contains("&shts=1&", result.Groups[1].Value);
+			Assert.Matches("&shit=[1-9]", result.Groups[1].Value);
+		}
+	}
+
 	// Highway Entrance, Overpass and Toll Gate won in a row (40, 50 and 60 exp) take the player from
 	// 1100 exp past rank 13's 1200: the last result shows the rank up, the saved player is at rank 13
 	// with its stamina ceiling (21, filled), and the next login's my page shows the rank.

@@ -62,6 +62,7 @@ public sealed class GameRun : IDisposable
 	readonly string port;
 	Process server;
 	readonly System.Text.StringBuilder errors = new System.Text.StringBuilder();
+	readonly System.Text.StringBuilder log = new System.Text.StringBuilder();
 
 	public GameRun()
 	{
@@ -76,8 +77,15 @@ public sealed class GameRun : IDisposable
 	{
 		Process started = server = Launch("stubs/Server", "Server", "game");
 		started.StandardOutput.ReadLine();
-		// the stand-in's log of calls and errors is read on, or a full pipe would stall its answers
-		System.Threading.Tasks.Task.Run(() => started.StandardOutput.ReadToEnd());
+		// the stand-in's log of calls (kept) and errors is read on, or a full pipe would stall its answers
+		System.Threading.Tasks.Task.Run(() =>
+		{
+			string line;
+			while ((line = started.StandardOutput.ReadLine()) != null)
+			{
+				lock (log) log.AppendLine(line);
+			}
+		});
 		System.Threading.Tasks.Task.Run(() => started.StandardError.ReadToEnd());
 	}
 
@@ -138,6 +146,12 @@ public sealed class GameRun : IDisposable
 	public string Saved
 	{
 		get { return File.ReadAllText(Path.Combine(Dir, "server.json")); }
+	}
+
+	// What the server stand-in printed of the calls it answered (each call's line, its posted fields under it).
+	public string Log
+	{
+		get { lock (log) return log.ToString(); }
 	}
 
 	// What the starts wrote to their standard error (the log and the exceptions the player loop caught).

@@ -6,6 +6,7 @@
 // them. A call it does not know gets the game's own error shape: res -1 (the code the game gives an
 // unreadable reply) and a msg. Requests whose body is the game's obfuscated "param" field are not
 // read: that is answered with the same error shape.
+// It prints each call (its method and path, then its posted fields) on its standard output.
 // Usage: dotnet run --project stubs/Server -- PORT   (default 8080)
 using System;
 using System.Collections.Generic;
@@ -67,6 +68,8 @@ public static class Program
 		{
 			body = reader.ReadToEnd();
 		}
+		// the call's posted fields under its line (what the game sent, e.g. a battle result's figures)
+		Console.WriteLine("  " + body);
 		Dictionary<string, string> form = ParseForm(body);
 		Cookie sid = request.Cookies["sid"];
 		string[] parts = path.Split('/', StringSplitOptions.RemoveEmptyEntries);
