@@ -470,13 +470,15 @@ public static class Multi
 		return reply;
 	}
 
-	// the enemy's situation: the enemy's image is its strength (its level and units)
+	// the enemy's situation: the enemy's image is its strength (its level and units); attacks and
+	// defeats drop cores (core_drop_atk, core_drop_death: 0 would seal them), as in the arena
 	private static Dictionary<string, object> Situation(long[] e)
 	{
 		return new Dictionary<string, object>
 		{
 			{ "enemy_type", 0 }, { "situation_id", e[0] }, { "name", "Enemy fleet " + e[0] }, { "stamina", MpBattle }, { "lv", e[3] },
 			{ "enemy_id", e[0] }, { "wave_max", 1 }, { "stage_id", 3001 }, { "map", 1 }, { "time_limit_base", 6 }, { "time_limit_param", 0 },
+			{ "core_drop_atk", 1 }, { "core_drop_death", 1 },
 		};
 	}
 
