@@ -76,9 +76,10 @@ namespace BattleData
 				SetSkill(param.skill_omega, info.finishOmega, param.jobType, unit.f1_lv);
 				SetSkill(param.skill_combi_base, info.finishCombi, param.jobType, unit.f1_lv);
 			}
-			param.skill_id = param.skill_normal.id;
+			// the finishers' row ids (the arena log's defeats name the skill by them)
+			param.skill_id = isPVP ? (info.pvpFinish != null ? info.pvpFinish.id : 0) : (info.finish != null ? info.finish.id : 0);
 			param.skillAttackRadius = param.skill_normal.atkRange;
-			param.combi_skill_id = param.skill_combi_base.id;
+			param.combi_skill_id = isPVP ? (info.pvpFinishCombi != null ? info.pvpFinishCombi.id : 0) : (info.finishCombi != null ? info.finishCombi.id : 0);
 			param.mind.id = isPVP ? (info.pvpMind != null ? info.pvpMind.id : 0) : (info.mind != null ? info.mind.id : 0);
 			param.mind.name = isPVP ? (info.pvpMind != null ? info.pvpMind.name : string.Empty) : (info.mind != null ? info.mind.name : string.Empty);
 
@@ -177,7 +178,7 @@ namespace BattleData
 					SetSkill(param.skill_omega, DataContext.GetSkillFinisherOmegaBaseData(info.skl_omega), param.jobType, 1);
 				}
 			}
-			param.skill_id = param.skill_normal.id;
+			param.skill_id = (baseInfo != null && baseInfo.finish != null) ? baseInfo.finish.id : 0;
 			param.skillAttackRadius = param.skill_normal.atkRange;
 			if (baseInfo != null)
 			{
