@@ -66,15 +66,17 @@ namespace BattleData
 			// 必殺技
 			if (isPVP)
 			{
-				SetSkill(param.skill_normal, info.pvpFinish, param.jobType, unit.fa1_lv);
-				SetSkill(param.skill_omega, info.pvpFinishOmega, param.jobType, unit.fa1_lv);
-				SetSkill(param.skill_combi_base, info.pvpFinishCombi, param.jobType, unit.fa1_lv);
+				int lv = info.pvpFinish != null ? unit.GetArenaFinishLv(info.unit, info.pvpFinish.id) : 0;
+				SetSkill(param.skill_normal, info.pvpFinish, param.jobType, lv);
+				SetSkill(param.skill_omega, info.pvpFinishOmega, param.jobType, lv);
+				SetSkill(param.skill_combi_base, info.pvpFinishCombi, param.jobType, lv);
 			}
 			else
 			{
-				SetSkill(param.skill_normal, info.finish, param.jobType, unit.f1_lv);
-				SetSkill(param.skill_omega, info.finishOmega, param.jobType, unit.f1_lv);
-				SetSkill(param.skill_combi_base, info.finishCombi, param.jobType, unit.f1_lv);
+				int lv = info.finish != null ? unit.GetFinishLv(info.unit, info.finish.id) : 0;
+				SetSkill(param.skill_normal, info.finish, param.jobType, lv);
+				SetSkill(param.skill_omega, info.finishOmega, param.jobType, lv);
+				SetSkill(param.skill_combi_base, info.finishCombi, param.jobType, lv);
 			}
 			// the finishers' row ids (the arena log's defeats name the skill by them)
 			param.skill_id = isPVP ? (info.pvpFinish != null ? info.pvpFinish.id : 0) : (info.finish != null ? info.finish.id : 0);
@@ -291,8 +293,10 @@ namespace BattleData
 			SetSkill(skill, data.SkillConvet(), jobType, lv);
 			skill.pvpSkillRangeBit = data.ip;
 		}
+
 		// The row's common fields and its parameters (pNt a GameDef SKILL_TYPE_*, as AbilityMaker
-		// reads its types; pNv the value at level 1 and pNu more a level) into the skill's fields.
+		// reads its types; pNv the value at level 1 and pNu more a level, lv 0 read as 1) into the
+		// skill's fields.
 		private static void SetSkillRow(SkillParam skill, int attr, int color, byte effect, int lv, int[] types, float[] values, float[] ups)
 		{
 			skill.attr = (eWeaponType)attr;
