@@ -11,8 +11,9 @@
 //    Init of the server access objects named server_<type>;
 //  - the player loop and the touch screen and display, read from standard input, one command a line:
 //      tap PATH          NGUI click on the active object at that hierarchy path (root/child/...; a
-//                        name[N] is the N-th, from 0, of the active parts of that name), or, for
-//                        gui/N, a click on control N of the OnGUI pass (as `show` lists it)
+//                        name[N] is the N-th, from 0, of the active parts of that name) and the
+//                        gesture library's finger down and up at its screen point, or, for gui/N,
+//                        a click on control N of the OnGUI pass (as `show` lists it)
 //      hold PATH N       a finger down on the active object at PATH (NGUI press and the gesture
 //                        library's finger events), held for N seconds of frames
 //      swipe X Y X2 Y2   one finger down at screen point X,Y, dragged in ten steps (a frame each)
@@ -35,6 +36,11 @@
 //                        release) before the next command other than show runs
 //      pinch X Y X2 Y2 D the gesture library's pinch of two fingers at X,Y and X2,Y2 spread by D
 //                        screen pixels (D below 0 closes them), and a frame
+//      leave N           the app to the background for N seconds and back: OnApplicationPause(true)
+//                        and OnApplicationFocus(false) to every active script, the clocks (the
+//                        engine's real time, the game's server time over the device clock) moved
+//                        on N seconds with no frame between, then OnApplicationFocus(true) and
+//                        OnApplicationPause(false)
 //    End of input or Application.Quit ends the run.
 using System;
 using System.Collections.Generic;
@@ -157,7 +163,17 @@ public static class Program
 				return;
 			}
 			GameObject target = FindPath(line.Substring(4).Trim());
-			Console.WriteLine(target != null && UICamera.Tap(target) ? "tapped" : "tap: nothing at " + line.Substring(4).Trim());
+			// the finger on the screen (the gesture library sees it) is the touch that NGUI delivers
+			Vector2 tapped = target != null ? ScreenPoint(target) : Vector2.zero;
+			if (target == null || !UICamera.Press(target))
+			{
+				Console.WriteLine("tap: nothing at " + line.Substring(4).Trim());
+				return;
+			}
+			FingerGestures.RaiseFingerDown(0, tapped);
+			UICamera.Release(true);
+			FingerGestures.RaiseFingerUp(0, tapped);
+			Console.WriteLine("tapped");
 			return;
 		case "type":
 			if (parts.Length < 2)
@@ -197,23 +213,15 @@ public static class Program
 				return;
 			}
 			// the finger is down on the screen (the gesture library sees it) while NGUI presses the object
-			Camera seen = null;
-			foreach (Camera c in UnityEngine.Object.FindObjectsOfType<Camera>())
-			{
-				if (seen == null && (c.cullingMask & (1 << pressed.layer)) != 0)
-				{
-					seen = c;
-				}
-			}
-			Vector3 point = seen != null ? seen.WorldToScreenPoint(pressed.transform.position) : Vector3.zero;
-			FingerGestures.RaiseFingerDown(0, new Vector2(point.x, point.y));
+			Vector2 point = ScreenPoint(pressed);
+			FingerGestures.RaiseFingerDown(0, point);
 			pressed.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 			Engine.Run(holdFor);
 			if (pressed != null && pressed.activeInHierarchy)
 			{
 				pressed.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 			}
-			FingerGestures.RaiseFingerUp(0, new Vector2(point.x, point.y));
+			FingerGestures.RaiseFingerUp(0, point);
 			Console.WriteLine("held");
 			return;
 		case "swipe":
@@ -289,6 +297,21 @@ public static class Program
 			Engine.Step();
 			Console.WriteLine("back");
 			return;
+		case "leave":
+			float away;
+			if (parts.Length < 2 || !float.TryParse(parts[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out away))
+			{
+				break;
+			}
+			// the device's clock moves on with the engine's real clock: the game's server time
+			// (TimeManager: the server's time when set, plus the device clock's seconds since) too
+			Engine.Background(away, () =>
+			{
+				FieldInfo setDate = typeof(TimeManager).GetField("m_ServerTimeSetDate", BindingFlags.Static | BindingFlags.NonPublic);
+				setDate.SetValue(null, ((DateTime)setDate.GetValue(null)).AddSeconds(-away));
+			});
+			Console.WriteLine("back after " + parts[1]);
+			return;
 		case "longpress":
 		case "pinch":
 			string[] numbers = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
@@ -317,7 +340,21 @@ public static class Program
 			Console.WriteLine("pinched");
 			return;
 		}
-		Console.WriteLine("commands: tap PATH | hold PATH SECONDS | swipe X Y X2 Y2 | drag PATH DX DY | type PATH TEXT | show | wait SECONDS | back | longpress X Y | pinch X Y X2 Y2 D");
+		Console.WriteLine("commands: tap PATH | hold PATH SECONDS | swipe X Y X2 Y2 | drag PATH DX DY | type PATH TEXT | show | wait SECONDS | back | longpress X Y | pinch X Y X2 Y2 D | leave SECONDS");
+	}
+
+	// The screen point of an object, as the first camera that draws its layer sees it.
+	private static Vector2 ScreenPoint(GameObject go)
+	{
+		foreach (Camera c in UnityEngine.Object.FindObjectsOfType<Camera>())
+		{
+			if ((c.cullingMask & (1 << go.layer)) != 0)
+			{
+				Vector3 point = c.WorldToScreenPoint(go.transform.position);
+				return new Vector2(point.x, point.y);
+			}
+		}
+		return Vector2.zero;
 	}
 
 	// A control of the OnGUI pass, named gui/N by its number in the pass (as `show` lists them).

@@ -234,13 +234,16 @@ public class GameCalls
 		return reply;
 	}
 
+	// the seconds in the background after which the game, back, asks to restart (an hour)
+	private const long RebootSeconds = 3600;
+
 	// GameLoginResponse: the tutorial step, and the day's login stamp when this is the first login
-	// of the day, and the push switches of the system options.
+	// of the day, the reboot time and the push switches of the system options.
 	private Dictionary<string, object> Login(Player player)
 	{
 		Dictionary<string, object> reply = LoginStamp(player);
 		reply["tutorial_seq"] = player.tutorial_seq;
-		reply["reboot_tm"] = 0;
+		reply["reboot_tm"] = RebootSeconds;
 		reply["user_id"] = player.user_id;
 		reply["transition_exec_on"] = 0;
 		reply["param_array"] = Options.PushList(player);

@@ -13,6 +13,11 @@
 //                          the network
 //   Engine.GuiControls()   the controls of the last OnGUI pass, one line each ("Button \"OK\"");
 //   Engine.GuiTap(n)       a click on control n of the next pass; Engine.GuiType(n, text) types into it
+//   Engine.Background(seconds, away)  the app leaving for that many seconds and coming back, as
+//                          Unity's player tells the scripts: OnApplicationPause(true) and
+//                          OnApplicationFocus(false) to every running script, the real clock
+//                          moved on and `away` run (the host's own clocks), then
+//                          OnApplicationFocus(true) and OnApplicationPause(false); no frame between
 //   Engine.SceneLoader     optional callback run when a level is loaded (SceneManager.LoadScene,
 //                          Application.LoadLevelAsync); by default a level is the prefab
 //                          `scenes/<name>.prefab` of the resources folder if one exists, else empty.
@@ -254,6 +259,32 @@ namespace UnityEngine
 			Resources.ClearCache();
 			QuitRequested = false;
 			Time.Reset();
+		}
+
+		public static void Background(float seconds, Action away)
+		{
+			SendToAll("OnApplicationPause", true);
+			SendToAll("OnApplicationFocus", false);
+			Time.Away(seconds);
+			if (away != null)
+			{
+				away();
+			}
+			SendToAll("OnApplicationFocus", true);
+			SendToAll("OnApplicationPause", false);
+		}
+
+		// A message with its value to every running script (active, enabled) that has it.
+		private static void SendToAll(string name, object value)
+		{
+			foreach (Component c in s_Scripts.ToArray())
+			{
+				MethodInfo m = c is MonoBehaviour && ScriptRuns(c) ? FindMethod(c.GetType(), name, 1) : null;
+				if (m != null)
+				{
+					Call(c, m, Arguments(m, value));
+				}
+			}
 		}
 
 		// ================= registry =================

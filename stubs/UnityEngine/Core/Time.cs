@@ -61,6 +61,13 @@ namespace UnityEngine
 			inFrame = true;
 		}
 
+		// The app away in the background: the real clock goes on, the frames' clock (time) does not
+		// (Unity caps the first frame back at its maximum delta time).
+		internal static void Away(float seconds)
+		{
+			s_Realtime += seconds;
+		}
+
 		internal static void Reset()
 		{
 			s_Time = 0f;
