@@ -114,6 +114,18 @@ public class BattleTests
 		}
 	}
 
+	[Fact]
+	public void TheAppLeavingDuringABattlePausesTheBattle()
+	{
+		using (GameRun run = new GameRun())
+		{
+			// the app to the background and back (the start's leave): the battle's OnApplicationPause
+			// (InterfaceManager) opens the pause dialog, there on the return
+			string s = run.Play(GameRun.MyPage + Sortie + "wait 10;leave 60;wait 1;show");
+			Assert.Contains("m_caption label=\"BATTLE_PAUSE_TITLE\"", s.Substring(s.LastIndexOf("waited 1\n")));
+		}
+	}
+
 	// Outskirts played by hand (no auto): the mind bar's pilot icon selects the next unit, the Guard
 	// (the unit panel and the mind bar show its skill and mind; its Iron Wall costs 4 mana, more than
 	// the gauge holds, so its skill button stays off), and the mind button fires its mind
