@@ -78,8 +78,7 @@ namespace BattleData
 			}
 			param.skill_id = param.skill_normal.id;
 			param.combi_skill_id = param.skill_combi_base.id;
-			param.mind.id = isPVP ? (info.pvpMind != null ? info.pvpMind.id : 0) : (info.mind != null ? info.mind.id : 0);
-			param.mind.name = isPVP ? (info.pvpMind != null ? info.pvpMind.name : string.Empty) : (info.mind != null ? info.mind.name : string.Empty);
+			SetMind(param.mind, info, isPVP);
 
 			// ユニットアビリティ
 			AddUnitAbilities(param, isPVP ? info.pvpUnitSkillList : info.unitSkillList, isPVP);
@@ -281,6 +280,81 @@ namespace BattleData
 			skill.id = data.id;
 			skill.name = data.name;
 			skill.cost = BattleDataUtil.GetManaCost(data.cost, jobType);
+		}
+
+		// The unit's mind (the arena's in PvP): its kind (the row's type, as bhMind.ExecMind switches
+		// on it), name, detail and parameters (pNt a GameDef SKILL_TYPE_*, as AbilityMaker reads its
+		// types; the time is seconds in a quest, the unit's turns in PvP).
+		private static void SetMind(MindParam mind, BaseDataInfo info, bool isPVP)
+		{
+			SSvSkillMindBaseData row = info.mind;
+			if (isPVP)
+			{
+				SSvSkillMindArenaBaseData a = info.pvpMind;
+				row = a == null ? null : new SSvSkillMindBaseData {
+					type = a.type, name = a.name, detail = a.detail, p1t = a.p1t, p1v = a.p1v, p2t = a.p2t, p2v = a.p2v,
+					p3t = a.p3t, p3v = a.p3v, p4t = a.p4t, p4v = a.p4v, p5t = a.p5t, p5v = a.p5v };
+			}
+			if (row == null)
+			{
+				mind.name = string.Empty;
+				return;
+			}
+			mind.id = row.type;
+			mind.name = row.name;
+			mind.detail = row.detail;
+			int[] types = { row.p1t, row.p2t, row.p3t, row.p4t, row.p5t };
+			float[] values = { row.p1v, row.p2v, row.p3v, row.p4v, row.p5v };
+			for (int i = 0; i < types.Length; i++)
+			{
+				float v = values[i];
+				switch (types[i])
+				{
+				case GameDef.SKILL_TYPE_TIME: mind.activeTime = v; break;
+				case GameDef.SKILL_TYPE_ATK_LENGTH_UP_VAL: mind.atkLengthUpVal = (int)v; break;
+				case GameDef.SKILL_TYPE_MOVE_SPEED_VAL: mind.moveSpeedVal = v; break;
+				case GameDef.SKILL_TYPE_CRITICAL_UP_VAL: mind.criticalUpVal = v; break;
+				case GameDef.SKILL_TYPE_STRENGTH_PER: mind.atkUpPer = v; break;
+				case GameDef.SKILL_TYPE_DEFENCE_PER: mind.defUpPer = v; break;
+				case GameDef.SKILL_TYPE_DEF_DAMAGE_PER: mind.defDamagePer = v; break;
+				case GameDef.SKILL_TYPE_ATK_SPEED_PER: mind.atkSpeedPer = v; break;
+				case GameDef.SKILL_TYPE_ATK_SPEED_VAL: mind.atkSpeedVal = v; break;
+				case GameDef.SKILL_TYPE_ATK_LENGTH: mind.length = v; break;
+				case GameDef.SKILL_TYPE_ATK_RANGE: mind.range = v; break;
+				case GameDef.SKILL_TYPE_HEAL_PER: mind.healPer = v; break;
+				case GameDef.SKILL_TYPE_HEAL_VAL: mind.healVal = (int)v; break;
+				case GameDef.SKILL_TYPE_REGENERATE_PER: mind.regeneratePer = v; break;
+				case GameDef.SKILL_TYPE_REGENERATE_VAL: mind.regenerateVal = (int)v; break;
+				case GameDef.SKILL_TYPE_INTERVAL: mind.regenerateInterval = v; break;
+				case GameDef.SKILL_TYPE_SHIP_HEAL_PER: mind.healShipPer = v; break;
+				case GameDef.SKILL_TYPE_SHIP_HEAL_VAL: mind.healShipVal = (int)v; break;
+				case GameDef.SKILL_TYPE_PARALYZE_RESIST: mind.paralyzeResistRate = v; break;
+				case GameDef.SKILL_TYPE_POISON_RESIST: mind.poisonResistRate = v; break;
+				case GameDef.SKILL_TYPE_SPARK_RESIST: mind.sparkResistRate = v; break;
+				case GameDef.SKILL_TYPE_BLIND_RESIST: mind.blindResistRate = v; break;
+				case GameDef.SKILL_TYPE_SLOW_RESIST: mind.slowResistRate = v; break;
+				case GameDef.SKILL_TYPE_SKILL_BAN_RESIST: mind.skillBanResistRate = v; break;
+				case GameDef.SKILL_TYPE_MIND_BAN_RESIST: mind.mindBanResistRate = v; break;
+				case GameDef.SKILL_TYPE_ALL_RESIST: mind.allResistRate = v; break;
+				case GameDef.SKILL_TYPE_HIT_UP_VAL: mind.hitUpVal = v; break;
+				case GameDef.SKILL_TYPE_AVOID_UP_VAL: mind.avoidUpVal = v; break;
+				case GameDef.SKILL_TYPE_ATTACK_MOTION_SPEED: mind.atkMotionSpeed = v; break;
+				case GameDef.SKILL_TYPE_GET_MANA_OWN: mind.getManaOwn = (int)v; break;
+				case GameDef.SKILL_TYPE_GET_MANA_ALL: mind.getManaAll = (int)v; break;
+				case GameDef.SKILL_TYPE_INVISIBLE: mind.invisible = v == (int)eFlag.Yes; break;
+				case GameDef.SKILL_TYPE_MALTI_HIT: mind.multiHit = v == (int)eFlag.Yes; break;
+				case GameDef.SKILL_TYPE_BARRIER_VOID: mind.barrierVoid = v == (int)eFlag.Yes; break;
+				case GameDef.SKILL_TYPE_PROVOKE: mind.provoke = v == (int)eFlag.Yes; break;
+				case GameDef.SKILL_TYPE_DROP_MANA_ALL: mind.dropManaAll = v == (int)eFlag.Yes; break;
+				case GameDef.SKILL_TYPE_STATUS_RECOVER: mind.statusRecover = v == (int)eFlag.Yes; break;
+				case GameDef.SKILL_TYPE_PARALYZE_RECOVER: mind.paralyzeRecover = v == (int)eFlag.Yes; break;
+				case GameDef.SKILL_TYPE_POISON_RECOVER: mind.poisonRecover = v == (int)eFlag.Yes; break;
+				case GameDef.SKILL_TYPE_BLIND_RECOVER: mind.blindRecover = v == (int)eFlag.Yes; break;
+				case GameDef.SKILL_TYPE_SLOW_RECOVER: mind.slowRecover = v == (int)eFlag.Yes; break;
+				case GameDef.SKILL_TYPE_SKILL_BAN_RECOVER: mind.skillBanRecover = v == (int)eFlag.Yes; break;
+				case GameDef.SKILL_TYPE_MIND_BAN_RECOVER: mind.mindBanRecover = v == (int)eFlag.Yes; break;
+				}
+			}
 		}
 	}
 }
