@@ -135,6 +135,26 @@ public class BattleTests
 		}
 	}
 
+	// Outskirts played by hand: the Guard's mind (Courage: attack up for 20 seconds, the skill_mind
+	// row's parameters) fired from the mind bar shows its cut-in with the pilot's and the mind's names,
+	// and the Guard's status gauge (the second, the tank's) shows the attack-up buff it gives
+	[Fact]
+	public void AMindFiredByHandGivesItsUnitItsBuffWithItsCutIn()
+	{
+		using (GameRun run = new GameRun())
+		{
+			const string Panels = Root + "/panel_battle_main/";
+			string s = run.Play(GameRun.MyPage + Outskirts.Replace("wait 40;" + Auto, "wait 10;tap " + Panels + "panel_mind_btn/_pilotIcon;wait 1;tap " + Panels + "panel_mind_btn/_mindButton;wait 0.5;show;wait 3;show"));
+			string[] shows = s.Substring(s.LastIndexOf("waited 10")).Split("waited ");
+			Assert.Contains("panel_cutin_mind_speechballoon", shows[3]);
+			Assert.Contains("pilotNameLabel label=\"Ben\"", shows[3]);
+			Assert.Contains("mindNameLabel label=\"Courage\"", shows[3]);
+			string guard = shows[4].Substring(shows[4].IndexOf("status_gauge_player0\n"));
+			Assert.Contains("sprite=battle_roleicon_tank", guard.Substring(0, guard.IndexOf("progressHp")));
+			Assert.Contains("buffIcon_0 sprite=icon_attack_up", guard.Substring(0, guard.IndexOf("status_gauge_player00")));
+		}
+	}
+
 	// Outskirts played by hand with the Guard out of the main party (as the party window's removal
 	// leaves it): the game draws each mana's colour from the party's roles, so with the Striker, the
 	// Scout and the Striker Kai (all shooters) the gauge holds Full Burst's 3 shooter mana from the
