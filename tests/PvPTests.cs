@@ -224,20 +224,22 @@ public class PvPTests
 	}
 
 	[Fact]
-	public void AMindFiredByHandWaitsItsCoolTime()
+	public void AMindFiredByHandGivesItsBuffAndWaitsItsCoolTime()
 	{
 		using (GameRun run = new GameRun())
 		{
 			run.Play(GameRun.MyPage, "other1");
 			const string Skip = "tap " + Root + "/panel_story/_btnSkip;wait 3;";
-			// on each turn of the player's the mind button's tap, then an enemy's: a mind fired is
-			// spent for its arena row's cool time (ct 3, the unit's turns), which its button shows on
-			// the unit's next turn
+			// on each turn of the player's the mind button's tap, then an enemy's: a mind fired gives its
+			// buff and is spent for its arena row's cool time (ct 3, the unit's turns), which its button
+			// shows on the unit's next turn
 			string turns = string.Concat(Enumerable.Repeat("tap " + Root + "/panel_pvp_battle_ui/mindInfo/mindButton;wait 1;show;swipe 182 372 182 372;wait 1;swipe 188 404 188 404;wait 1;swipe 193 435 193 435;wait 1;swipe 117 372 117 372;wait 2;", 12));
 			run.Play(GameRun.MyPage);
 			run.Change(RookieOver);
 			string s = run.Play(GameRun.Login + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;" + Skip + turns);
 			Assert.Contains("coolTime label=\"2\"", s);
+			// Focus's critical up on the units it reaches
+			Assert.Contains("sprite=icon_critical_up", s);
 		}
 	}
 
