@@ -69,10 +69,10 @@ public class DebugTests
 		using (GameRun run = new GameRun())
 		{
 			run.Play(GameRun.MyPage);
-			string s = run.Play("wait 10;tap gui/1;wait 1;show;tap gui/10;wait 1;show;tap gui/60;wait 1;tap gui/78;wait 1;tap gui/27;wait 10;show", boot: "debug_chara_select");
+			string s = run.Play("wait 10;tap gui/1;wait 1;show;tap gui/10;wait 1;show;tap gui/61;wait 1;tap gui/79;wait 1;tap gui/27;wait 10;show", boot: "debug_chara_select");
 			Assert.Contains("gui/22 Label \"※ユニットを選択してください\"", s);
-			Assert.Contains("gui/60 Button \"10000001【", s);
-			Assert.Contains("gui/70 Button \"10000006【", s);
+			Assert.Contains("gui/61 Button \"10000001【", s);
+			Assert.Contains("gui/71 Button \"10000006【", s);
 			Assert.Contains("\n  battle_download", s);
 		}
 	}
