@@ -299,8 +299,8 @@ public class EventsTests
 	// A won domination area (the map's intro ended, Outpost's sortie won by the party alone): its result
 	// (QuestSeihaResult) saves the area as cleared with its exp, and the win's taps return to the map,
 	// where Outpost is cleared and Relay Base is the next open area; the first clear's reward window
-	// opens over the map (once its background is loaded), and after its OK Relay Base is played and
-	// won the same way.
+	// opens over the map (once its background is loaded and a second of the clock has passed), and
+	// after its OK Relay Base is played and won the same way.
 	[Fact]
 	public void AWonConquestAreaIsClearedAndOpensTheNext()
 	{
@@ -309,9 +309,9 @@ public class EventsTests
 			string map = R + "/panel_new_challenge_map/transBaseParent/", info = R + "/panel_new_challenge_quest_info/";
 			string play = "tap " + info + "btnPlay;wait 15;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 150;tap " + R + "/panel_result/resultPanelList_0;wait 5;";
 			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnConquest;wait 10;tap " + R + "/panel_story/btnNext;wait 3;tap " + map + "BasePoint_0;wait 5;" + play
-				+ "show;tap " + R + "/panel_result/resultPanelList_3/okBtn;wait 900;show;tap " + R + "/panel_get_reward/anc_center/null_window/null_button_ok;wait 5;tap " + map + "BasePoint_1;wait 5;" + play + "tap " + R + "/panel_result/resultPanelList_3/okBtn;wait 10;show");
+				+ "show;tap " + R + "/panel_result/resultPanelList_3/okBtn;wait 3000;show;tap " + R + "/panel_get_reward/anc_center/null_window/null_button_ok;wait 5;tap " + map + "BasePoint_1;wait 5;" + play + "tap " + R + "/panel_result/resultPanelList_3/okBtn;wait 10;show");
 			Assert.Contains("txtGetExp label=\"30\"", s);
-			string[] backs = s.Substring(s.IndexOf("waited 900")).Split("waited 10");
+			string[] backs = s.Substring(s.IndexOf("waited 3000")).Split("waited 10");
 			Assert.Matches("BasePoint_0\\s+sprLockBase[^\\n]*\\s+objRoot_1", backs[0]);
 			Assert.Matches("BasePoint_1\\s+sprLockBase[^\\n]*\\s+objRoot_2", backs[0]);
 			Assert.Matches("\\n\\s+panel_get_reward\\n", backs[0]);
