@@ -70,6 +70,9 @@ namespace BattleData
 				SetSkill(param.skill_normal, info.pvpFinish, param.jobType, lv);
 				SetSkill(param.skill_omega, info.pvpFinishOmega, param.jobType, lv);
 				SetSkill(param.skill_combi_base, info.pvpFinishCombi, param.jobType, lv);
+				// the finishers' row ids (the arena log's defeats name the skill by them)
+				param.skill_id = info.pvpFinish != null ? info.pvpFinish.id : 0;
+				param.combi_skill_id = info.pvpFinishCombi != null ? info.pvpFinishCombi.id : 0;
 			}
 			else
 			{
@@ -77,11 +80,10 @@ namespace BattleData
 				SetSkill(param.skill_normal, info.finish, param.jobType, lv);
 				SetSkill(param.skill_omega, info.finishOmega, param.jobType, lv);
 				SetSkill(param.skill_combi_base, info.finishCombi, param.jobType, lv);
+				param.skill_id = info.finish != null ? info.finish.id : 0;
+				param.combi_skill_id = info.finishCombi != null ? info.finishCombi.id : 0;
 			}
-			// the finishers' row ids (the arena log's defeats name the skill by them)
-			param.skill_id = isPVP ? (info.pvpFinish != null ? info.pvpFinish.id : 0) : (info.finish != null ? info.finish.id : 0);
 			param.skillAttackRadius = param.skill_normal.atkRange;
-			param.combi_skill_id = isPVP ? (info.pvpFinishCombi != null ? info.pvpFinishCombi.id : 0) : (info.finishCombi != null ? info.finishCombi.id : 0);
 			SetMind(param.mind, info, isPVP);
 
 			// ユニットアビリティ

@@ -1,7 +1,8 @@
 // Stand-in for NGUI's UICamera: the component on the interface camera that turns touches into
 // messages (OnPress, OnSelect, OnClick, OnDoubleClick) sent to the touched object's components.
-// There is no touch screen: the start and the tests deliver a tap to an object through
-// UICamera.Tap(GameObject), and a drag through Press, Drag and Release. Raycast casts against the
+// There is no touch screen: the tests deliver a tap to an object through UICamera.Tap(GameObject),
+// the start through Press and Release (its finger between them), and a drag through Press, Drag
+// and Release. Raycast casts against the
 // colliders of the engine stand-in.
 using System.Collections.Generic;
 using UnityEngine;
