@@ -1,7 +1,7 @@
 using Xunit;
 
 // The gasha jobs, headless: the gasha menu from my page, a single and a multi draw, a draw the player
-// cannot afford, and the pickup gasha from my page's special gasha button.
+// cannot afford, and the pickup gasha from my page's special gasha button with its lineup's tabs.
 public class GashaTests
 {
 	const string Menu = "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_gasha;wait 30;";
@@ -101,16 +101,21 @@ public class GashaTests
 		}
 	}
 
+	// The pickup's lineup opens on its pickup list (a row with its unit's figures, unitTotalPower);
+	// another tab (SR) shows its own list alone, the pickup list hidden.
 	[Fact]
-	public void SpecialGashaButtonOpensThePickup()
+	public void SpecialGashaButtonOpensThePickupWhoseLineupShowsOneListATab()
 	{
 		using (GameRun run = new GameRun())
 		{
 			run.Play(GameRun.MyPage);
-			string s = run.Play(GameRun.Login + "tap " + GameRun.Root + "/panel_my_page/specialGashaBtn;wait 30;show");
+			string s = run.Play(GameRun.Login + "tap " + GameRun.Root + "/panel_my_page/specialGashaBtn;wait 30;show;tap " + Panel + "/m_btnLineUp;wait 10;tap " + GameRun.Root + "/panel_gasha_lineup_window/tabToggle_2;wait 3;show");
 			Assert.Contains("m_txt_step_name label=\"Pickup Single\"", s);
 			Assert.Contains("m_txt_step_name label=\"Pickup x5\"", s);
 			Assert.DoesNotContain("Premium Single", s);
+			string tab = s.Substring(s.LastIndexOf("panel_gasha_lineup_window"));
+			Assert.Contains("unitName label=\"Lancer\"", tab);
+			Assert.DoesNotContain("unitTotalPower", tab);
 		}
 	}
 
