@@ -425,6 +425,7 @@ public class StaticManager : SingletonBase<StaticManager> {
 			
 			SceneManager.ReDownload();
 		};
+		s_DialogObject = CommonDialog.ShowOK(Localization.Get("TITLE_LABEL_CONFIRM_REBOOT_TITLE"), Localization.Get("TITLE_LABEL_CONFIRM_REBOOT"), ButtonColor.Green, Localization.Get("TITLE_LABEL_CONFIRM_YES"), yesDelegate);
 	}
 	IEnumerator SetAdvertisingID() {
 		AdvertisingID = null;

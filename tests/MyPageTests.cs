@@ -159,4 +159,21 @@ public class MyPageTests
 			Assert.Contains("panel_my_page", shows[3]);
 		}
 	}
+
+	// Back after a leave longer than the login's reboot_tm (an hour), my page asks the reboot
+	// question; its one button goes back through the download to the title.
+	[Fact]
+	public void LongLeaveAsksToReboot()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string yes = GameRun.Root + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone)";
+			string s = run.Play(GameRun.MyPage + "leave 3700;wait 3;show;tap " + yes + ";wait 60;show");
+			string[] shows = s.Split("asset_bundle_manager");
+			Assert.Contains("m_caption label=\"TITLE_LABEL_CONFIRM_REBOOT_TITLE\"", shows[1]);
+			Assert.Contains("m_label label=\"TITLE_LABEL_CONFIRM_YES\"", shows[1]);
+			Assert.DoesNotContain("TITLE_LABEL_CONFIRM_REBOOT_TITLE", shows[2]);
+			Assert.Contains("panel_title_frame", shows[2]);
+		}
+	}
 }
