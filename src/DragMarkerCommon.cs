@@ -38,10 +38,11 @@ public class DragMarkerCommon : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The living unit of the type under the finger: a unit or ship hit, or, when isGroundHit,
-	/// the unit standing in the ground cell hit.
+	/// The living unit under the finger: a unit or ship hit, or, for a long press, the unit standing
+	/// in the ground cell hit. A long press takes only a unit of charaType; a tap one of either side,
+	/// which the target selection checks against the hint's units.
 	/// </summary>
-	protected CharaBehavior GetFingerPosChara(Vector2 fingerPos, eCharaType charaType, bool isGroundHit)
+	protected CharaBehavior GetFingerPosChara(Vector2 fingerPos, eCharaType charaType, bool isLongPress)
 	{
 		if (_BattleCamera == null)
 		{
@@ -62,7 +63,7 @@ public class DragMarkerCommon : MonoBehaviour
 		{
 			targetChara = hit.collider.transform.parent.parent.GetComponent<CharaBehavior>();
 		}
-		else if (hit.collider.tag == TAG_GROUND && isGroundHit)
+		else if (hit.collider.tag == TAG_GROUND && isLongPress)
 		{
 			Vector3 gridPos = GroundManager.GetPosFromCharaPos(hit.point);
 			targetChara = CharaManager.Search(TagChara.All, TagMove.All, TagStatus.Alive).FirstOrNull(chara =>
@@ -70,7 +71,7 @@ public class DragMarkerCommon : MonoBehaviour
 				return GroundManager.GetPosFromCharaPos(chara.transform.position) == gridPos;
 			});
 		}
-		if (targetChara != null && targetChara.IsAlive() && targetChara._charaParamInfo.type == charaType)
+		if (targetChara != null && targetChara.IsAlive() && (!isLongPress || targetChara._charaParamInfo.type == charaType))
 		{
 			return targetChara;
 		}

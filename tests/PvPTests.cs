@@ -223,6 +223,31 @@ public class PvPTests
 		}
 	}
 
+	// A match by hand against a defense party of the Guard and the Paladin (tanks, whose hits give the
+	// player's side tank cores): on the Guard's turn the attack button's tap turns it to Iron Wall, a
+	// status-up whose one target the hint offers is the Guard itself, and a tap on the Guard
+	// (574 404) fires it: the defense up on the player's gauges.
+	[Fact]
+	public void ThePlayersStatusUpSkillFiresOnTheTapOfItsOwnUnit()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage, "other1");
+			const string Skip = "tap " + Root + "/panel_story/_btnSkip;wait 3;";
+			string turns = string.Concat(Enumerable.Repeat("tap " + Root + "/panel_pvp_battle_ui/btnInfo/aktButton;wait 1;show;swipe 574 404 574 404;wait 1;swipe 182 372 182 372;wait 1;swipe 188 404 188 404;wait 2;", 40));
+			run.Play(GameRun.MyPage);
+			// the opponent's (Player1's) defense party: its Paladin (105, leading) and Guard (102)
+			run.Change(saved =>
+			{
+				JsonNode players = JsonNode.Parse(RookieOver(saved));
+				players["1000000001"]["arena_parties"] = JsonNode.Parse("[{\"type\": 2, \"pt_no\": 0, \"g1\": 0, \"u\": [105, 102], \"p\": [0, 1], \"l_pos\": 0, \"cap\": 1}]");
+				return players.ToJsonString();
+			});
+			string s = run.Play(GameRun.Login + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;" + Skip + turns);
+			Assert.Matches(@"status_gauge_player0\n(?:(?!.*status_gauge).*\n)*?\s*buffIcon_\d sprite=icon_deffence_up", s);
+		}
+	}
+
 	[Fact]
 	public void AMindFiredByHandGivesItsBuffAndWaitsItsCoolTime()
 	{
