@@ -23,8 +23,10 @@ public class BattleTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + Outskirts.Replace("wait 40;" + Auto, "wait 15;show;wait 25;" + Auto) + "wait 130;show;" + Result + "0;wait 5;show;" + Result + "1;wait 5;show;" + Result + "3/okBtn;wait 5;show;" + Result + "5/okButton;wait 60;show");
-			// during the battle: the units fight, the damage figures over their gauges
+			string s = run.Play(GameRun.MyPage + Outskirts.Replace("wait 40;" + Auto, "wait 11;" + Auto + "wait 2;show;") + "wait 130;show;" + Result + "0;wait 5;show;" + Result + "1;wait 5;show;" + Result + "3/okBtn;wait 5;show;" + Result + "5/okButton;wait 60;show");
+			// during the battle: auto on (its tap once the first wave's fight has begun), the units
+			// fight, the damage figures over their gauges
+			Assert.Contains("autoButtonSprite sprite=btn_auto_on", s);
 			Assert.Contains("_damageTxt label=", s);
 			// the win: the result panel's win logo; the result call gave 3 x 10 exp and 2 x 100 money
 			Assert.Contains("resultPanelList_0", s.Substring(s.LastIndexOf("waited 130")));
@@ -55,7 +57,7 @@ public class BattleTests
 		{
 			// Ambush (City Line's first quest): two enemies of 60000 hp sink the party's ship
 			// then gives up: the continue window's give-up, its two confirmations and the game over
-			string s = run.Play(GameRun.MyPage + Outskirts.Replace("sub_list/grid/0001;", "sub_list/grid/0000;") + "wait 140;show;tap " + Dialog + "panel_continue_select/m_buttonLeftEvent;wait 3;show;tap " + Dialog + "common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 3;show;tap " + Dialog + "common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 5;show;" + Result + "6;wait 60;show");
+			string s = run.Play(GameRun.MyPage + Outskirts.Replace("sub_list/grid/0001;", "sub_list/grid/0000;").Replace("wait 40;", "wait 11;") + "wait 140;show;tap " + Dialog + "panel_continue_select/m_buttonLeftEvent;wait 3;show;tap " + Dialog + "common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 3;show;tap " + Dialog + "common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 5;show;" + Result + "6;wait 60;show");
 			string end = s.Substring(s.LastIndexOf("waited 140"));
 			Assert.Contains("panel_continue_select", end);
 			Assert.Contains("m_labelLeft label=\"BATTLE_DEAD_BUTTON_GIVE_UP\"", end);

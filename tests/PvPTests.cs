@@ -203,9 +203,9 @@ public class PvPTests
 		}
 	}
 
-	// A match by hand, whose taps fire the acting unit's skill while its cores allow: each skill's
-	// start and end in the battle's log (printed at its end); a skill lands when its attack's damage
-	// line comes between them.
+	// A match by hand, whose attack button's tap each round turns it to the skill while the acting
+	// unit's cores allow: the battle's log (printed at its end) has the player's own skills, on the
+	// turns of a tapped target (the AI's turns search theirs), landing their damage.
 	[Fact]
 	public void ASkillInAMatchPlayedByHandLandsItsDamage()
 	{
@@ -213,13 +213,12 @@ public class PvPTests
 		{
 			run.Play(GameRun.MyPage, "other1");
 			const string Skip = "tap " + Root + "/panel_story/_btnSkip;wait 3;";
-			string taps = string.Concat(Enumerable.Repeat("swipe 182 372 182 372;wait 1;swipe 188 404 188 404;wait 1;swipe 193 435 193 435;wait 1;swipe 117 372 117 372;wait 2;", 360));
+			string taps = string.Concat(Enumerable.Repeat("tap " + Root + "/panel_pvp_battle_ui/btnInfo/aktButton;swipe 182 372 182 372;wait 1;swipe 188 404 188 404;wait 1;swipe 193 435 193 435;wait 1;swipe 117 372 117 372;wait 2;", 360));
 			run.Play(GameRun.MyPage);
 			run.Change(RookieOver);
 			run.Play(GameRun.Login + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;" + Skip + taps);
-			string[] skills = run.Errors.Split("必殺技発動").Skip(1).Select(t => t.Split("必殺技終了")[0]).ToArray();
-			Assert.NotEmpty(skills);
-			Assert.Contains(skills, t => t.Contains("ダメージ_"));
+			string[] own = run.Errors.Split("ユニット行動開始").Skip(1).Where(t => t.Contains("必殺技発動") && !t.Contains("ターゲット検索")).ToArray();
+			Assert.Contains(own, t => t.Split("必殺技発動")[1].Split("必殺技終了")[0].Contains("ダメージ_"));
 		}
 	}
 
