@@ -221,6 +221,23 @@ public class BattleTests
 		}
 	}
 
+	// The ship's action (the captain's Salvo, its skill_finisher_captain row) by hand: its button held
+	// once the second wave's enemies have come in fires it, and its hits land: the win's result call
+	// counts skill hits (shit) with no unit's skill started (shts=0).
+	[Fact]
+	public void TheShipsActionButtonFiresTheActionThatLandsItsHits()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage + Outskirts.Replace("wait 40;" + Auto, "wait 27;hold " + Root + "/panel_battle_main/panel_ship_hanger/btn/attackBtnEventListener 1;wait 120;"));
+			Match result = Regex.Match(run.Log, "QuestResult.do\n  ([^\n]*)");
+			Assert.True(result.Success);
+			Assert.Contains("&rslt=1&", result.Groups[1].Value);
+			Assert.Contains("&shts=0&", result.Groups[1].Value);
+			Assert.Matches("&shit=[1-9]", result.Groups[1].Value);
+		}
+	}
+
 	// Highway Entrance, Overpass and Toll Gate won in a row (40, 50 and 60 exp) take the player from
 	// 1100 exp past rank 13's 1200: the last result shows the rank up, the saved player is at rank 13
 	// with its stamina ceiling (21, filled), and the next login's my page shows the rank.

@@ -357,9 +357,10 @@ namespace BattleData
 
 		/// <summary>
 		/// The ship's finisher (the captain row's f_skl_id: its skill_finisher_captain row, or in PvP
-		/// its arena row, as GetBaseData.MakeCapInfo finds them; their ids as SetSkill takes a unit's,
-		/// the arena row's id being what CharacterFactory reads for the ship's turn) and its cut-in
-		/// image (the captain row's one image name, img_c, which the captain's and the ship's cut-in
+		/// its arena row, as GetBaseData.MakeCapInfo finds them) as SetSkill takes a unit's: its kind
+		/// (the row's type, the SKILL_ID bhSkill and the PvP run), name and parameters, and the row's
+		/// id (skill_id, which CharacterFactory reads for the arena ship's turn); and its cut-in image
+		/// (the captain row's one image name, img_c, which the captain's and the ship's cut-in
 		/// textures share).
 		/// </summary>
 		private static void SetShip(BattleParam param, SSvCaptainBaseData capBase)
@@ -373,15 +374,28 @@ namespace BattleData
 			bool isPVP = BattleDataManager.battle != null && BattleDataManager.battle.rule.isPVP;
 			if (isPVP && info.pvpFinish != null)
 			{
-				param.skill_normal.id = info.pvpFinish.id;
-				param.skill_normal.name = info.pvpFinish.name;
+				SSvSkillFinisherCaptainArenaBaseData f = info.pvpFinish;
+				SetShipSkill(param, f.id, f.type, f.name, f.attr, f.color,
+					new int[] { f.p1t, f.p2t, f.p3t, f.p4t, f.p5t, f.p6t, f.p7t, f.p8t, f.p9t },
+					new float[] { f.p1v, f.p2v, f.p3v, f.p4v, f.p5v, f.p6v, f.p7v, f.p8v, f.p9v });
+				param.skill_normal.pvpSkillRangeBit = f.ip;
 			}
 			else if (!isPVP && info.finish != null)
 			{
-				param.skill_normal.id = info.finish.type;
-				param.skill_normal.name = info.finish.name;
+				SSvSkillFinisherCaptainBaseData f = info.finish;
+				SetShipSkill(param, f.id, f.type, f.name, f.attr, f.color,
+					new int[] { f.p1t, f.p2t, f.p3t, f.p4t, f.p5t, f.p6t, f.p7t, f.p8t, f.p9t },
+					new float[] { f.p1v, f.p2v, f.p3v, f.p4v, f.p5v, f.p6v, f.p7v, f.p8v, f.p9v });
 			}
-			param.skill_id = param.skill_normal.id;
+		}
+
+		private static void SetShipSkill(BattleParam param, int id, int type, string name, int attr, int color, int[] types, float[] values)
+		{
+			param.skill_normal.id = type;
+			param.skill_normal.name = name;
+			SetSkillRow(param.skill_normal, attr, color, 0, 1, types, values, new float[types.Length]);
+			param.skill_id = id;
+			param.skillAttackRadius = param.skill_normal.atkRange;
 		}
 
 		// The unit's mind (the arena's in PvP): its kind (the row's type, as bhMind.ExecMind switches
