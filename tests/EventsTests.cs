@@ -81,7 +81,7 @@ public class EventsTests
 			run.Change(saved => System.Text.RegularExpressions.Regex.Replace(saved, "\"exp\": \\d+", "\"exp\": 0"));
 			string map = R + "/panel_new_challenge_map/", info = R + "/panel_new_challenge_quest_info/";
 			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnConquest;wait 10;tap " + R + "/panel_story/btnNext;wait 3;tap " + map + "btnChangeBattleMode;wait 10;show;tap " + R + "/panel_story/btnNext;wait 30;tap " + map + "transBaseParent/BasePoint_0;wait 5;tap " + info + "btnPlay;wait 20;show;tap " + R + "/panel_story/_btnSkip;wait 3;tap " + R + "/panel_story/_btnSkip;wait 3;tap " + R + "/panel_pvp_formation/m_btn_battle_seiha;wait 30;show;"
-				+ "tap " + R + "/panel_story/_btnSkip;wait 3;tap " + R + "/panel_pvp_battle_ui/autoBtn;wait 1500;show");
+				+ "tap " + R + "/panel_story/_btnSkip;wait 3;tap " + R + "/panel_story/_btnSkip;wait 3;tap " + R + "/panel_pvp_battle_ui/autoBtn;wait 1500;show");
 			Assert.Contains("title label=\"DOMINATION_VS_TOP_TITLE\"", s);
 			Assert.Contains("_dialogTxt label=\"　「In the VS domination your team takes each area from the other players' teams.」", s);
 			Assert.Contains("title label=\"DOMINATION_VS_ATACK_SETTING_TITLE\"", s);

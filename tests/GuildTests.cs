@@ -238,7 +238,7 @@ public class GuildTests
 			// result call), back in the battle menu its log tab, the match's formation (GuildArenaDetailLog)
 			// and its detail
 			string s = run.Play(GameRun.Login + Guild + "tap " + Bottom + "hangerBtnRoot/hangerBtn;wait 15;tap " + Menu + "panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + R + "/panel_pvp_formation/m_btn_battle_arena;wait 60;"
-				+ Skip + "tap " + R + "/panel_pvp_battle_ui/autoBtn;wait 900;" + Result + "/resultObj_0;" + Result + "/resultObj_1;wait 5;" + Result + "/resultObj_2;wait 60;"
+				+ Skip + Skip + "tap " + R + "/panel_pvp_battle_ui/autoBtn;wait 900;" + Result + "/resultObj_0;" + Result + "/resultObj_1;wait 5;" + Result + "/resultObj_2;wait 60;"
 				+ "tap " + Menu + "tglLog;wait 5;show;tap " + Menu + "panelLog/m_Grid/0000/clickBtn;wait 20;show;tap " + R + "/panel_pvp_formation/btnLogDetail;wait 5;show");
 			// (a tap that finds nothing names static_manager too: the shows are split at their first line)
 			string[] shows = s.Split("adjust_heaven_app");

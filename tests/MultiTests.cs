@@ -123,7 +123,7 @@ public class MultiTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string battle = run.Play(GameRun.MyPage + Field + Search + "tap " + P + "commandTrans/null_multi_result/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;swipe 544 458 544 458;wait 10;tap " + P + "commandTrans/multi_sortie_command/sortieBtn;wait 30;" + Skip + Skip + "show;tap " + R + "/panel_multi_formation/m_btn_battle_arena;wait 60;show;" + Skip + "tap " + R + "/panel_pvp_battle_ui/autoBtn;wait 900;show;tap " + R + "/panel_pvp_result/resultObj_0;wait 60;show");
+			string battle = run.Play(GameRun.MyPage + Field + Search + "tap " + P + "commandTrans/null_multi_result/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;swipe 544 458 544 458;wait 10;tap " + P + "commandTrans/multi_sortie_command/sortieBtn;wait 30;" + Skip + Skip + "show;tap " + R + "/panel_multi_formation/m_btn_battle_arena;wait 60;show;" + Skip + Skip + "tap " + R + "/panel_pvp_battle_ui/autoBtn;wait 900;show;tap " + R + "/panel_pvp_result/resultObj_0;wait 60;show");
 			Assert.Contains("txtStage label=\"Enemy fleet 1001\"", battle);
 			Assert.Contains("work_battle", battle);
 			Assert.Contains("Enemy #0", battle);

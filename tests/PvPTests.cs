@@ -144,7 +144,7 @@ public class PvPTests
 			const string Result = "tap " + Root + "/panel_pvp_result";
 			run.Play(GameRun.MyPage);
 			run.Change(RookieOver);
-			string s = run.Play(GameRun.Login + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;show;" + Skip + "tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;" + Result + "/resultObj_0;" + Result + "/resultObj_1;wait 5;show;" + Result + "/resultObj_2;wait 60;tap " + Menu + "/tglLog;wait 5;show");
+			string s = run.Play(GameRun.Login + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;show;" + Skip + Skip + "tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;" + Result + "/resultObj_0;" + Result + "/resultObj_1;wait 5;show;" + Result + "/resultObj_2;wait 60;tap " + Menu + "/tglLog;wait 5;show");
 			// the match call spent one point of the arena stamina and the game went on (through the
 			// battle's download, with the arena skill tables) to the PvP battle's level, its interface
 			// naming the player and the opponent, its units with their status gauges, and
@@ -192,7 +192,7 @@ public class PvPTests
 			string taps = string.Concat(Enumerable.Repeat("swipe 182 372 182 372;wait 1;swipe 188 404 188 404;wait 1;swipe 193 435 193 435;wait 1;swipe 117 372 117 372;wait 2;", 360));
 			run.Play(GameRun.MyPage);
 			run.Change(RookieOver);
-			string s = run.Play(GameRun.Login + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;" + Skip
+			string s = run.Play(GameRun.Login + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;" + Skip + Skip
 				+ "tap " + Root + "/panel_pvp_battle_ui/mindInfo/mindButton;wait 3;" + taps + "show;" + Result + "/resultObj_0;" + Result + "/resultObj_1;wait 5;show");
 			// the match by hand ran to a win or a loss without auto play, whose result call saved it
 			Assert.Contains("autoBtn sprite=btn_fullauto_off", s);
@@ -216,7 +216,7 @@ public class PvPTests
 			string taps = string.Concat(Enumerable.Repeat("swipe 182 372 182 372;wait 1;swipe 188 404 188 404;wait 1;swipe 193 435 193 435;wait 1;swipe 117 372 117 372;wait 2;", 360));
 			run.Play(GameRun.MyPage);
 			run.Change(RookieOver);
-			run.Play(GameRun.Login + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;" + Skip + taps);
+			run.Play(GameRun.Login + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;" + Skip + Skip + taps);
 			string[] skills = run.Errors.Split("必殺技発動").Skip(1).Select(t => t.Split("必殺技終了")[0]).ToArray();
 			Assert.NotEmpty(skills);
 			Assert.Contains(skills, t => t.Contains("ダメージ_"));
@@ -236,7 +236,7 @@ public class PvPTests
 			string turns = string.Concat(Enumerable.Repeat("tap " + Root + "/panel_pvp_battle_ui/mindInfo/mindButton;wait 1;show;swipe 182 372 182 372;wait 1;swipe 188 404 188 404;wait 1;swipe 193 435 193 435;wait 1;swipe 117 372 117 372;wait 2;", 12));
 			run.Play(GameRun.MyPage);
 			run.Change(RookieOver);
-			string s = run.Play(GameRun.Login + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;" + Skip + turns);
+			string s = run.Play(GameRun.Login + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;" + Skip + Skip + turns);
 			Assert.Contains("coolTime label=\"2\"", s);
 			// Focus's critical up on the units it reaches
 			Assert.Contains("sprite=icon_critical_up", s);
@@ -256,7 +256,7 @@ public class PvPTests
 			// the rival tab's first rival, its formation (the arena's intros skipped) and battle, whose
 			// intro opens beside the rival battle's own story panel (panel_story0)
 			string s = run.Play(GameRun.MyPage + Arena + Skip + "tap " + Menu + "/tglRival;wait 5;tap " + Menu + "/panelRival/m_Grid/0000/clickBtn;wait 20;show;" + Skip + Skip
-				+ "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;tap " + Root + "/panel_story0/_btnSkip;wait 3;tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;"
+				+ "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;tap " + Root + "/panel_story0/_btnSkip;wait 3;tap " + Root + "/panel_story0/_btnSkip;wait 3;tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;"
 				+ Result + "/resultObj_0;" + Result + "/resultObj_1;wait 5;show");
 			Assert.Contains("title label=\"PVP_FORMATION_ATK_TITLE\"", s);
 			Assert.Contains("m_formation_left_0", s);
@@ -279,7 +279,7 @@ public class PvPTests
 		{
 			const string Skip = "tap " + Root + "/panel_story/_btnSkip;wait 3;";
 			const string Result = "tap " + Root + "/panel_pvp_result";
-			const string Battle = "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;" + Skip + "tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;" + Result + "/resultObj_0;" + Result + "/resultObj_1;wait 5;";
+			const string Battle = "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;" + Skip + Skip + "tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;" + Result + "/resultObj_0;" + Result + "/resultObj_1;wait 5;";
 			run.Play(GameRun.MyPage, "other1");
 			// Player2 attacks Player1; then Player1's log lists the match as one to avenge
 			run.Play(GameRun.MyPage + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + Battle, "game2");
@@ -317,7 +317,7 @@ public class PvPTests
 			const string Window = Root + "/panel_ep_recovery_window";
 			// the five points of the arena stamina spent (the intros skipped in the first), then the battle
 			// button with none left, the EP drink of the recovery window and its confirmation
-			string s = run.Play(GameRun.MyPage + Arena + Skip + Match + Skip + Skip + Battle + "wait 30;" + Skip + GiveUp
+			string s = run.Play(GameRun.MyPage + Arena + Skip + Match + Skip + Skip + Battle + "wait 30;" + Skip + Skip + GiveUp
 				+ Match + Battle + GiveUp + Match + Battle + GiveUp + Match + Battle + GiveUp + Match + Battle + GiveUp
 				+ Match + Battle + "wait 5;show;tap " + Window + "/item/useEvent;wait 5;tap " + Root + "/dialog_panel/panel_use_item_conf/m_buttonRightEvent;wait 5;show");
 			string window = s.Substring(s.IndexOf("panel_ep_recovery_window"));
@@ -356,7 +356,7 @@ public class PvPTests
 			// the rookie menu (its intro skipped), its rewards from the ranking button, a match won to the
 			// result, back to the arena menu and past the end's dialog
 			string[] shows = run.Play(GameRun.Login + Arena + "show;" + Skip + "tap " + Menu + "/rankingBtn;wait 5;show;tap " + Root + "/panel_pvp_ranking/winBase/m_BtnClose;wait 5;"
-				+ "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;" + Skip + "tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;"
+				+ "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;" + Skip + Skip + "tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;"
 				+ Result + "/resultObj_0;" + Result + "/resultObj_1;wait 5;show;" + Result + "/resultObj_2;wait 60;show;tap " + Root + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 5;show").Split("\nadjust_heaven_app");
 			// the first visit began the tournament (the arena_rookie row: one win, seven days): its title,
 			// the wins and the time left, the next rookie reward (50 medals)

@@ -279,7 +279,7 @@ public class QuestsTests
 			string result = Root + "/panel_result/resultPanelList_";
 			string s = run.Play(MyPage + sparring + "tap " + Episodes + "/0000/null_common/null_list/sub_list/grid/0000;wait 20;show;"
 				+ "tap " + Root + "/panel_story/_btnSkip;wait 3;tap " + Root + "/panel_story/_btnSkip;wait 3;tap " + Root + "/panel_pvp_formation/m_btn_battle_seiha;wait 60;show;"
-				+ "tap " + Root + "/panel_story0/_btnSkip;wait 3;tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;tap " + result + "0;wait 5;tap " + result + "1;wait 5;tap " + result + "6/okBtn;wait 60;show");
+				+ "tap " + Root + "/panel_story0/_btnSkip;wait 3;tap " + Root + "/panel_story0/_btnSkip;wait 3;tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;tap " + result + "0;wait 5;tap " + result + "1;wait 5;tap " + result + "6/okBtn;wait 60;show");
 			Assert.Contains("title label=\"PVP_FORMATION_VS_QUEST_TITLE\"", s);
 			Assert.Contains("txtQuestName label=\"Instructors\"", s);
 			Assert.Contains("panel_pvp_battle_ui", s);
