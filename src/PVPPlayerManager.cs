@@ -147,7 +147,8 @@ public partial class PVPPlayerManager : MonoBehaviour
 	{
 		SSvUnitParty party = BattleDataManager.vs_data.MyParty;
 		// the player's ship is hidden in every PvP variant (BattleDataManager.IsPlayerShipRule) but
-		// as the battleship attacker, so it does not count among the living (PlayerAllDead)
+		// as the battleship attacker, which sits outside the units' search (as PVPBattleManager's
+		// ExecSkillStopChara takes it), so it does not count among the living (PlayerAllDead)
 		if (party == null || party.cap == null || party.cap.bid <= 0 || !DataContext.IsExistBattleShipAction(party.cap))
 		{
 			return;
@@ -160,7 +161,8 @@ public partial class PVPPlayerManager : MonoBehaviour
 		Vector2 pos = RotPosUtility.GetShipPos(eCharaType.PLAYER, BattleDataManager.battle.rule.line, daBattleRule.GridScreen.Screen1);
 		PlayerShip = CharacterFactory.CreateCharacterFromPrefab(eCharaType.PLAYER, param, idx, pos, eDirectionType.LEFT, null, false, false, DataContext.IsExistBattleShipAction(party.cap));
 		idx++;
-		PVPBattleManager.Inst.AddCharaBehavior(PlayerShip, true);
+		PlayerShip.transform.parent = PVPBattleManager.Inst.transform;
+		PlayerShip.SetActive(true, true);
 		CutinManager.LoadCaptainTexture(param.img_cap, param.img_ship, party.cap.bid);
 		if (param.cid > 0)
 		{
