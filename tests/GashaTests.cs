@@ -1,7 +1,8 @@
 using Xunit;
 
 // The gasha jobs, headless: the gasha menu from my page, a single and a multi draw, a draw the player
-// cannot afford, and the pickup gasha from my page's special gasha button with its lineup's tabs.
+// cannot afford, and the pickup gasha from my page's special gasha button with its lineup's tabs;
+// the premium draws' bonuses: their windows, the prize after a draw and the draws-left badge.
 public class GashaTests
 {
 	const string Menu = "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_gasha;wait 30;";
@@ -39,7 +40,16 @@ public class GashaTests
 		using (GameRun run = new GameRun())
 		{
 			run.Play(GameRun.MyPage);
-			string s = run.Play(GameRun.Login + Menu + "tap " + Panel + "/m_btnLineUp;wait 10;show;tap " + GameRun.Root + "/panel_gasha_lineup_window/winBase/m_BtnClose;wait 5;tap " + Panel + "/m_ArrowBtnRight;wait 5;tap " + Panel + "/m_btnOmake;wait 10;show");
+			// the premium group's bonus button: its list of bonus draws, the first one's bonus window and
+			// its second tab (the chance bonus), both closed again
+			const string Detail = GameRun.Root + "/panel_gasha_omake_detail_window/";
+			string s = run.Play(GameRun.Login + Menu + "tap " + Panel + "/m_btnLineUp;wait 10;show;tap " + GameRun.Root + "/panel_gasha_lineup_window/winBase/m_BtnClose;wait 5;"
+				+ "tap " + Panel + "/m_btnOmake;wait 10;tap " + GameRun.Root + "/panel_gasha_omake_select_window/panel/m_Grid/0000;wait 10;show;tap " + Detail + "tabToggle_1;wait 3;show;"
+				+ "tap " + Detail + "m_BtnClose;wait 5;tap " + GameRun.Root + "/panel_gasha_omake_select_window/winBase/m_BtnClose;wait 5;"
+				+ "tap " + Panel + "/m_ArrowBtnRight;wait 5;tap " + Panel + "/m_btnOmake;wait 10;show");
+			Assert.Contains("m_txt_Title label=\"Premium x10GASHA_MAIN_BONUS_TXT_BONUS_POSTFIX\"", s);
+			Assert.Contains("m_label label=\"Each card drawn brings 1 Stamina Potion, for the group's first 5 draws.", s);
+			Assert.Contains("m_label label=\"Each card drawn has a 20% chance of 2 Material A or 1 SR Ticket", s);
 			Assert.Contains("unitName label=\"Paladin\"", s);
 			Assert.Contains("m_costLabel label=\"×30\"", s);
 			Assert.Contains("m_costLabel label=\"×90\"", s);
@@ -47,13 +57,20 @@ public class GashaTests
 		}
 	}
 
+	// The premium single draw carries the group's bonus: the menu's badge counts the bonus draws left
+	// (5, then 4), the draw's bonus dialog names the prize, which the present box then holds.
 	[Fact]
-	public void SingleDrawSpendsCpAndAddsTheCard()
+	public void SingleDrawSpendsCpAndAddsTheCardAndItsBonus()
 	{
 		using (GameRun run = new GameRun())
 		{
 			run.Play(GameRun.MyPage);
-			string s = run.Play(GameRun.Login + Menu + Draw("m_btn_pos_l/trans_parent", 2000101) + "wait 30;show;tap static_manager/ui_manager/detail_parent/panel_unit_card_detail_unit/m_btn_back;wait 20;show");
+			string s = run.Play(GameRun.Login + Menu + "show;" + Draw("m_btn_pos_l/trans_parent", 2000101) + "wait 30;show;tap static_manager/ui_manager/detail_parent/panel_unit_card_detail_unit/m_btn_back;wait 20;show");
+			Assert.Matches("count_2\\s+null_nums_1keta\\s+null_nums\\s+5\\n", s);
+			Assert.Matches("count_2\\s+null_nums_1keta\\s+null_nums\\s+4\\n", s);
+			Assert.Contains("m_caption label=\"GASHA_ANIM_DIALOG_TITLE_BONUS_SENT_TO_BOX\"", s);
+			Assert.Contains("GASHA_ANIM_DIALOG_INFO_BONUS_SENT_TO_BOX\nStamina Potion", s);
+			Assert.Matches("\"text\": \"Premium Single bonus\",\\s+\"type\": 6,\\s+\"pid\": 1,\\s+\"num\": 1,", run.Saved);
 			Assert.Contains("panel_unit_card_detail_unit", s);
 			Assert.Contains("m_txt_unit_lv label=\"1\"", s);
 			Assert.Contains("m_txt_free_cp label=\"100\"", s);

@@ -6,6 +6,7 @@
 // consumable list the menu reads its ticket counts from, InventoryConsumeList.do, is answered by Items.cs). The player's
 // step-up progress, draw counts and pickup offer are kept in Player.gasha_*. The tutorial's first draw
 // (GachaDef.TUTORIAL) is the only one shown while the player is at the tutorial's gasha step.
+// The premium group's cp draws carry bonuses (omake), put into the player's present box.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,7 +29,24 @@ public static class Gasha
 		public int id, type, ggid, pri1, pri2, g1_type, g1_id, g1_num, card_num, sgid, sg_cnt;
 		public string name, image;
 		public int[] lineup;
+		// the draw carries the bonuses below
+		public bool omake;
 	}
+
+	// A bonus group (SSvOmakeGroup): its prize (an item of basedata.json's item table and its count)
+	// and its weight among the list's groups (sent as its rate in percent)
+	private class Bonus
+	{
+		public int group, weight, item, num;
+	}
+
+	// The bonuses (SSvGachaList.omake_*): each card drawn brings the confirmed bonus (omake_list_cnt)
+	// and one lottery (omake_list_rate) that wins at BonusRate percent a group picked by its weight;
+	// a group's bonus draws give them for the group's first BonusLimit draws (omake_limit), the
+	// draws left of them being the menu's badge (count_bonus_remain).
+	private const int BonusLimit = 5, BonusRate = 20;
+	private static readonly Bonus[] BonusConfirmed = { new Bonus { group = 1, weight = 100, item = 1, num = 1 } };
+	private static readonly Bonus[] BonusChance = { new Bonus { group = 1, weight = 80, item = 101, num = 2 }, new Bonus { group = 2, weight = 20, item = 20, num = 1 } };
 
 	// pri2 0 is the group's main draw (the menu's right cursor slot), 1 its second (left slot), a
 	// higher one an item draw of the group's ticket window (m_btnTicket); a step-up group (sgid) has
@@ -36,8 +54,8 @@ public static class Gasha
 	// sakaba rows name, drawn in paid cp only.
 	private static readonly Row[] Rows =
 	{
-		new Row { id = 2000101, name = "Premium Single", image = "premium", type = TabLimited, ggid = 100, pri1 = 1, pri2 = 0, g1_type = CostCp, g1_num = 50, card_num = 1, lineup = new[] { 10000001, 10000002, 10000003, 10000004, 10000005 } },
-		new Row { id = 2000102, name = "Premium x10", image = "premium", type = TabLimited, ggid = 100, pri1 = 1, pri2 = 1, g1_type = CostCp, g1_num = 450, card_num = 10, lineup = new[] { 10000001, 10000002, 10000003, 10000004, 10000005 } },
+		new Row { id = 2000101, name = "Premium Single", image = "premium", type = TabLimited, ggid = 100, pri1 = 1, pri2 = 0, g1_type = CostCp, g1_num = 50, card_num = 1, omake = true, lineup = new[] { 10000001, 10000002, 10000003, 10000004, 10000005 } },
+		new Row { id = 2000102, name = "Premium x10", image = "premium", type = TabLimited, ggid = 100, pri1 = 1, pri2 = 1, g1_type = CostCp, g1_num = 450, card_num = 10, omake = true, lineup = new[] { 10000001, 10000002, 10000003, 10000004, 10000005 } },
 		new Row { id = 2000103, name = "Premium Ticket", image = "premium", type = TabLimited, ggid = 100, pri1 = 1, pri2 = 2, g1_type = CostItem, g1_id = BonusTicket, g1_num = 1, card_num = 1, lineup = new[] { 10000001, 10000002, 10000003, 10000004, 10000005 } },
 		new Row { id = 2000111, name = "Step 1", image = "stepup", type = TabLimited, ggid = 110, pri1 = 2, pri2 = 0, g1_type = CostCp, g1_num = 30, card_num = 2, sgid = 1, sg_cnt = 1, lineup = new[] { 10000002, 10000003, 10000004, 10000006 } },
 		new Row { id = 2000112, name = "Step 2", image = "stepup", type = TabLimited, ggid = 110, pri1 = 2, pri2 = 1, g1_type = CostCp, g1_num = 60, card_num = 3, sgid = 1, sg_cnt = 2, lineup = new[] { 10000002, 10000003, 10000004, 10000005, 10000006 } },
@@ -132,7 +150,11 @@ public static class Gasha
 				{ "id", row.id }, { "name", row.name }, { "image", row.image }, { "pri1", row.pri1 }, { "pri2", row.pri2 },
 				{ "g1_type", row.g1_type }, { "g1_id", row.g1_id }, { "g1_num", row.g1_num }, { "card_num", row.card_num },
 				{ "start", now - 3600 }, { "end", row.type == TabPickup ? player.gasha_pickup_end : 0 }, { "ggid", row.ggid },
-				{ "omake_list_cnt", new object[0] }, { "omake_list_rate", new object[0] },
+				{ "omake_cnt", row.omake ? row.card_num : 0 }, { "omake_rate", row.omake ? BonusRate : 0 }, { "omake_rate_cnt", row.omake ? row.card_num : 0 },
+				{ "omake_limit", row.omake ? BonusLimit : 0 },
+				{ "omake_cnt_desc", row.omake ? "Each card drawn brings " + Prizes(BonusConfirmed) + ", for the group's first " + BonusLimit + " draws." : "" },
+				{ "omake_rate_desc", row.omake ? "Each card drawn has a " + BonusRate + "% chance of " + Prizes(BonusChance) + ", for the group's first " + BonusLimit + " draws." : "" },
+				{ "omake_list_cnt", row.omake ? Groups(BonusConfirmed) : new object[0] }, { "omake_list_rate", row.omake ? Groups(BonusChance) : new object[0] },
 				{ "sgid", row.sgid }, { "sg_cnt", row.sg_cnt }, { "sg_now", Count(player.gasha_steps, row.sgid) },
 				{ "type", row.type }, { "r_time", row.type == TabPickup ? player.gasha_pickup_end - now : 0 },
 				// every draw but the tutorial's shows its rates button (GameGachaProbability.do)
@@ -147,7 +169,8 @@ public static class Gasha
 		reply["sakaba"] = Rows.Where(row => row.type == TabPaid && Shown(player, row)).GroupBy(row => row.ggid)
 			.Select(group => (object)new Dictionary<string, object> { { "id", group.Key }, { "name", group.First().image }, { "ids", group.Select(row => row.id).ToArray() } }).ToArray();
 		reply["gacha_c"] = new object[0];
-		reply["count_bonus_remain"] = new object[0];
+		reply["count_bonus_remain"] = Rows.Where(row => row.omake && Shown(player, row)).GroupBy(row => row.ggid)
+			.Select(group => (object)new Dictionary<string, object> { { "gg_id", group.Key }, { "cnt", BonusLeft(player, group.First()) }, { "type", group.First().type } }).ToArray();
 		reply["stepup_info"] = Rows.Where(row => row.sgid > 0).GroupBy(row => row.sgid).Select(steps => (object)new Dictionary<string, object>
 		{
 			{ "sgid", steps.Key }, { "url", "" }, { "is_no_bonus", 0 },
@@ -159,6 +182,45 @@ public static class Gasha
 				}).ToArray() },
 		}).ToArray();
 		return reply;
+	}
+
+	// The bonus draws of this row's group that still carry the bonuses (none for a row without).
+	private static int BonusLeft(Player player, Row row)
+	{
+		return row.omake ? Math.Max(0, BonusLimit - Rows.Where(other => other.ggid == row.ggid && other.omake).Sum(other => Count(player.gasha_draws, other.id))) : 0;
+	}
+
+	private static string ItemName(int id)
+	{
+		return BaseData.Table("item").First(item => item.GetProperty("id").GetInt32() == id).GetProperty("name").GetString();
+	}
+
+	// A bonus prize as SSvOmakeList: an item (the present box's prize type), its count and name.
+	private static Dictionary<string, object> Prize(int item, int num)
+	{
+		return new Dictionary<string, object> { { "type", Items.PrizeItem }, { "pid", item }, { "num", num }, { "name", ItemName(item) } };
+	}
+
+	// A bonus list as SSvOmakeGroup rows: with more than one group, each one's chance.
+	private static object[] Groups(Bonus[] groups)
+	{
+		int all = groups.Sum(group => group.weight);
+		return groups.Select(group => (object)new Dictionary<string, object>
+		{
+			{ "group", group.group }, { "rate", groups.Length > 1 ? (group.weight * 100 / all) + "%" : "" },
+			{ "prize", new object[] { Prize(group.item, group.num) } },
+		}).ToArray();
+	}
+
+	private static string Prizes(Bonus[] groups)
+	{
+		return string.Join(" or ", groups.Select(group => group.num + " " + ItemName(group.item)));
+	}
+
+	private static Bonus Pick(Bonus[] groups)
+	{
+		int pick = Rng.Next(groups.Sum(group => group.weight));
+		return groups.First(group => (pick -= group.weight) < 0);
 	}
 
 	// The chance in percent that a draw of this row gives a unit of the lineup's top rarity.
@@ -238,6 +300,30 @@ public static class Gasha
 			prizes.Add(new Dictionary<string, object> { { "idx", i }, { "p_type", 1 }, { "p_id", bid }, { "p_num", 1 } });
 		}
 
+		// the bonuses of each card drawn, one present a prize item
+		Dictionary<int, int> won = new Dictionary<int, int>();
+		for (int i = 0; BonusLeft(player, row) > 0 && i < row.card_num; i++)
+		{
+			List<Bonus> bonuses = new List<Bonus> { Pick(BonusConfirmed) };
+			if (Rng.Next(100) < BonusRate)
+			{
+				bonuses.Add(Pick(BonusChance));
+			}
+			foreach (Bonus bonus in bonuses)
+			{
+				won[bonus.item] = (won.ContainsKey(bonus.item) ? won[bonus.item] : 0) + bonus.num;
+			}
+		}
+		if (player.presents == null)
+		{
+			player.presents = new List<Present>();
+		}
+		long uid = player.presents.Concat(player.present_history ?? new List<Present>()).Select(present => present.uid).DefaultIfEmpty(0).Max();
+		foreach (KeyValuePair<int, int> prize in won)
+		{
+			player.presents.Add(new Present { uid = ++uid, type = Items.PrizeItem, pid = prize.Key, num = prize.Value, text = row.name + " bonus" });
+		}
+
 		if (player.gasha_draws == null)
 		{
 			player.gasha_draws = new Dictionary<int, int>();
@@ -267,8 +353,8 @@ public static class Gasha
 		reply["get_cards_pb"] = new object[0];
 		reply["is_pb"] = 0;
 		reply["offer"] = new object[0];
-		reply["omake"] = new object[0];
-		reply["count_bonus_remain"] = new Dictionary<string, object> { { "gg_id", row.ggid }, { "cnt", 0 }, { "type", row.type } };
+		reply["omake"] = won.Select(prize => (object)Prize(prize.Key, prize.Value)).ToArray();
+		reply["count_bonus_remain"] = new Dictionary<string, object> { { "gg_id", row.ggid }, { "cnt", BonusLeft(player, row) }, { "type", row.type } };
 		reply["sg_next"] = row.sgid > 0 ? next : -1;
 		return reply;
 	}
