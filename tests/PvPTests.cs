@@ -28,7 +28,13 @@ public class PvPTests
 			run.Play(GameRun.MyPage, "other1");
 			run.Play(GameRun.MyPage, "other2");
 			run.Play(GameRun.MyPage);
-			run.Change(RookieOver);
+			// Player1 wears its First Sortie emblem (as EmblemSet.do saves it)
+			run.Change(saved =>
+			{
+				JsonNode players = JsonNode.Parse(RookieOver(saved));
+				players["1000000001"]["emblem_id"] = 2;
+				return players.ToJsonString();
+			});
 			string s = run.Play(GameRun.Login + Arena + "show;tap " + Menu + "/tglRival;wait 5;show;tap " + Menu + "/rankingBtn;wait 5;show");
 			// the arena top: no points yet, first place, the 300 starting medals, full arena stamina
 			Assert.Contains("medalPoint label=\"300\"", s);
@@ -42,6 +48,9 @@ public class PvPTests
 			// the ranking window with every player
 			Assert.Contains("panel_pvp_ranking", s);
 			Assert.Contains("name label=\"Player3\"", s);
+			// another player's emblem in the opponents' list and in the ranking
+			Assert.Contains("m_text label=\"First Sortie\"", s.Substring(0, s.IndexOf("panelRival")));
+			Assert.Contains("m_text label=\"First Sortie\"", s.Substring(s.IndexOf("panel_pvp_ranking")));
 			Assert.Contains("\"arena_ep\": 5", run.Saved);
 		}
 	}

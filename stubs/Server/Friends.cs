@@ -241,7 +241,7 @@ public static class Friends
 		}
 		reply["friend"] = player.friends.Contains(other.user_id) ? 1 : 0;
 		reply["fcd"] = other.friend_code;
-		reply["emblem"] = new object[0];
+		reply["emblem"] = Options.Worn(other);
 		return reply;
 	}
 

@@ -242,6 +242,18 @@ public static class Options
 		return player.emblems.Keys.Count(id => !player.emblems_listed.Contains(id));
 	}
 
+	// The emblem a player wears as other players' lists show it (SSvEmblemList: its emblem row and
+	// when it was won; none while it wears none)
+	public static object[] Worn(Player player)
+	{
+		return BaseData.Table("emblem").Where(row => player.emblem_id != 0 && BaseData.Int(row, "e_id") == player.emblem_id).Select(row => (object)new Dictionary<string, object>
+		{
+			{ "new_flg", 0 }, { "e_id", player.emblem_id }, { "e_name", row.GetProperty("e_name").GetString() }, { "rare", BaseData.Int(row, "rare") },
+			{ "category", BaseData.Int(row, "category") }, { "priority", BaseData.Int(row, "priority") }, { "img", row.GetProperty("img").GetString() },
+			{ "update_ts", player.emblems.ContainsKey(player.emblem_id) ? player.emblems[player.emblem_id] : 0 },
+		}).ToArray();
+	}
+
 	// The emblems a new player has won: the first two emblem rows, won on registering
 	public static Dictionary<int, long> StartingEmblems()
 	{

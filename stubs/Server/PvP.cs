@@ -184,7 +184,7 @@ public static class PvP
 				{ "rk", Ranking(e.p, players) },
 				{ "pc_bid", e.p.captain_bid },
 				{ "lb", 1 },
-				{ "emblem", new object[0] },
+				{ "emblem", Options.Worn(e.p) },
 			};
 		}).ToArray();
 		return reply;
@@ -339,7 +339,7 @@ public static class PvP
 			{ "rank", Rank(other) },
 			{ "win_pt", other.arena_pt },
 			{ "pt", Rookie(player) ? 0 : WinPoints(player, other) },
-			{ "emblem", new object[0] },
+			{ "emblem", Options.Worn(other) },
 		}).ToArray();
 		return reply;
 	}
@@ -389,7 +389,7 @@ public static class PvP
 				{ "reve", log.attacked == 0 ? -1 : log.revenged },
 				{ "medal", log.medal },
 				{ "ts", DateTimeOffset.FromUnixTimeSeconds(log.tm).UtcDateTime.ToString("yyyy/MM/dd HH:mm:ss") },
-				{ "emblem", new object[0] },
+				{ "emblem", other != null ? Options.Worn(other) : new object[0] },
 			};
 		}).ToArray();
 	}
