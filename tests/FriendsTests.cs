@@ -123,7 +123,8 @@ public class FriendsTests
 
 	// The emblems a new player has won and the emblem list has not yet sent: the launcher's friend
 	// mark (CommonMainMenuInfo) and the friend screen's profile badge (FriendList) count them; the
-	// profile tab's list (EmblemList) sends them, and a later start shows neither.
+	// profile tab's list (EmblemList) sends them, and a later start shows neither; there the profile
+	// tab's Twitter button reaches the sign-in page.
 	[Fact]
 	public void UnseenEmblemsMarkTheFriendButtonAndTheProfileTab()
 	{
@@ -134,9 +135,14 @@ public class FriendsTests
 			Assert.Matches("m_friendNotificationInfo\\s+obj\\s+label label=\"!\"", first[0]);
 			Assert.Contains("labelProfileNotificationNum label=\"2\"", first[1]);
 
-			string[] later = run.Play(GameRun.Login + Open).Split("\n.\n");
+			// the profile tab's Twitter button (the friend code's post, the twitter row of disp_type 2)
+			// asks the link and opens the sign-in page, the sign-in stand-in linking no one
+			string[] later = run.Play(GameRun.Login + Open + "tap " + R + "/panel_friend/tglProfile;wait 5;tap " + R + "/panel_friend/twitterBtn;wait 10;show").Split("\n.\n");
 			Assert.Matches("m_friendNotificationInfo\\s+label label=\"\"", later[0]);
 			Assert.DoesNotContain("labelProfileNotificationNum", later[1]);
+			Assert.Contains("title label=\"TWITTER_TITLE\"", later[2]);
+			Assert.Contains("sns/SNSAuthCheck.do", run.Log);
+			Assert.Contains("sns/SNSAuth.do", run.Log);
 		}
 	}
 
