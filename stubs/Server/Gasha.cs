@@ -41,9 +41,9 @@ public static class Gasha
 	}
 
 	// The bonuses (SSvGachaList.omake_*): each card drawn brings the confirmed bonus (omake_list_cnt)
-	// and one lottery (omake_list_rate) that wins at BonusRate percent a group picked by its weight;
-	// a group's bonus draws give them for the group's first BonusLimit draws (omake_limit), the
-	// draws left of them being the menu's badge (count_bonus_remain).
+	// and one lottery (omake_list_rate) that wins at BonusRate percent a group picked by its weight,
+	// for the first BonusLimit draws of the group's bonus draws (omake_limit); the menu's badge
+	// shows how many of them are left (count_bonus_remain).
 	private const int BonusLimit = 5, BonusRate = 20;
 	private static readonly Bonus[] BonusConfirmed = { new Bonus { group = 1, weight = 100, item = 1, num = 1 } };
 	private static readonly Bonus[] BonusChance = { new Bonus { group = 1, weight = 80, item = 101, num = 2 }, new Bonus { group = 2, weight = 20, item = 20, num = 1 } };
@@ -302,7 +302,8 @@ public static class Gasha
 
 		// the bonuses of each card drawn, one present a prize item
 		Dictionary<int, int> won = new Dictionary<int, int>();
-		for (int i = 0; BonusLeft(player, row) > 0 && i < row.card_num; i++)
+		int bonusCards = BonusLeft(player, row) > 0 ? row.card_num : 0;
+		for (int i = 0; i < bonusCards; i++)
 		{
 			List<Bonus> bonuses = new List<Bonus> { Pick(BonusConfirmed) };
 			if (Rng.Next(100) < BonusRate)
