@@ -55,6 +55,15 @@ public class QuestsTests
 			string after = s.Substring(s.LastIndexOf("waited 30"));
 			Assert.DoesNotContain("team_confirmation", after);
 			Assert.DoesNotContain("battle_download", after);
+			// strangers both; then Player1 a friend (both sides' friends) and Player2 in Player3's
+			// guild: their rows carry the friend's and the guild member's marks (UserHelp's lists)
+			Assert.Contains("m_mark_is_friend sprite=btlform_friend_icon_guest", s);
+			run.Change(saved => Regex.Replace(Regex.Replace(saved, "(\"user_id\": ([13]),[\\s\\S]*?\"friends\": )\\[\\]", m => m.Groups[1].Value + "[" + (m.Groups[2].Value == "1" ? 3 : 1) + "]"),
+				"(\"user_id\": [23],[\\s\\S]*?\"guild_id\": )0", "${1}5"));
+			string marks = run.Play(GameRun.Login + Sortie + "tap " + Episodes + "/0004;wait 3;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/0002;wait 20;show");
+			Assert.Contains("m_mark_is_friend sprite=btlform_friend_icon_friend", marks);
+			Assert.Contains("m_mark_is_friend sprite=btlform_friend_icon_guild", marks);
+			Assert.DoesNotContain("btlform_friend_icon_guest", marks);
 		}
 	}
 

@@ -258,15 +258,27 @@ public static class Quests
 		return row;
 	}
 
-	// GameUserHelpResponse: the supporters of team confirmation, the other players of the stand-in
-	// (none is a guild member or a friend of this player here); a player in the tutorial (tutorial_seq
-	// under 13) also gets the starting data's rivals (Events.Rivals), so a lone new player has helpers.
+	// GameUserHelpResponse: the supporters of team confirmation, the other players of the stand-in:
+	// the members of the player's guild in member_list, its other friends in friend_list, the rest in
+	// helper_list, each row marked (is_g_member, is_friend) from the saved guild and friends; a player
+	// in the tutorial (tutorial_seq under 13) also gets the starting data's rivals (Events.Rivals), so
+	// a lone new player has helpers.
 	private static Dictionary<string, object> UserHelp(Player player, Players players)
 	{
+		Func<Player, bool> member = p => player.guild_id != 0 && p.guild_id == player.guild_id;
+		Func<Player, bool> friend = p => player.friends.Contains(p.user_id);
+		Func<Player, object> row = p =>
+		{
+			Dictionary<string, object> helper = Helper(p);
+			helper["is_g_member"] = member(p) ? 1 : 0;
+			helper["is_friend"] = friend(p) ? 1 : 0;
+			return helper;
+		};
+		List<Player> others = players.Others(player).ToList();
 		Dictionary<string, object> reply = GameCalls.Ok();
-		reply["member_list"] = new object[0];
-		reply["friend_list"] = new object[0];
-		reply["helper_list"] = players.Others(player).Select(p => (object)Helper(p))
+		reply["member_list"] = others.Where(member).Select(row).ToArray();
+		reply["friend_list"] = others.Where(p => !member(p) && friend(p)).Select(row).ToArray();
+		reply["helper_list"] = others.Where(p => !member(p) && !friend(p)).Select(row)
 			.Concat(player.tutorial_seq < 13 ? Events.Rivals.Select((r, i) => (object)RivalHelper(r.uid, r.name, 30 + i, r.bid)) : Enumerable.Empty<object>()).ToArray();
 		return reply;
 	}
