@@ -29,6 +29,15 @@ public class QuestsTests
 			Assert.Contains("title label=\"Highway Entrance\"", s);
 			Assert.Contains("stamina label=\"4\"", s);
 			Assert.Contains("15100005", run.Saved);
+			// Toll Gate cleared (written while the stand-in is stopped): Harbor Siege's quests run the
+			// campaign Stamina half (QuestList's c_list and ap_list), and Harbor Gate's sortie (with its
+			// special guest) takes 3 of its 6 stamina
+			run.Change(saved => saved.Replace("\"cleared_quests\": [", "\"cleared_quests\": [ 15100008,"));
+			string harbor = run.Play(GameRun.Login + Sortie + "tap " + Episodes + "/0003;wait 3;show;tap " + Episodes + "/0003/null_common/null_list/sub_list/grid/0001;wait 20;"
+				+ "tap " + Root + "/panel_friend_selection/script_group_transformer/null_postisions/anc_center/holder_p_center/null_friends/scr_list/UIgrid/0000;wait 10;"
+				+ "tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 30");
+			Assert.Matches("title label=\"Harbor Gate\"[^\\n]*\\n[^\\n]*\\n\\s*stamina label=\"3\"[\\s\\S]*?textCampaignName label=\"Stamina half\"", harbor);
+			Assert.Contains("\"st\": 17", run.Saved);
 		}
 	}
 

@@ -313,7 +313,7 @@ public class GameCalls
 		reply["m_flg"] = MyPage.StatusMissionBadge(player, players);
 		reply["party"] = Units.Parties(player);
 		reply["main"] = player.main_party;
-		reply["c_list"] = new object[0];
+		reply["c_list"] = MyPage.Campaigns();
 		reply["now_event_ids"] = new int[0];
 		reply["p_list"] = Gasha.PickupOffers(player);
 		reply["offer"] = MyPage.SpecialOffers(player);

@@ -39,16 +39,52 @@ public static class MyPage
 		return null;
 	}
 
-	// GameCampaignGetListResponse: the campaigns of the campaign table (its rows also carry the
-	// list's detail, the days a campaign runs from today and the scene its button moves to, tran).
+	// A campaign row's end: it runs from the start of today for its days.
+	private static long CampaignEnd(JsonElement row)
+	{
+		long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		return now - now % 86400 + row.GetProperty("days").GetInt32() * 86400L;
+	}
+
+	// The campaign rows running now.
+	private static IEnumerable<JsonElement> RunningCampaigns()
+	{
+		long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		return BaseData.Table("campaign").Where(row => CampaignEnd(row) > now);
+	}
+
+	// The running campaigns as the quest lists and Home carry them (SSvCampaignList; end_ms is the
+	// end in seconds, as the game reads it): mission selection marks a quest of the row's type
+	// (qtype) and story (sid, 0 every story) with it.
+	public static List<object> Campaigns()
+	{
+		return RunningCampaigns().Select(row => (object)new Dictionary<string, object>
+		{
+			{ "cid", BaseData.Int(row, "id") }, { "qtype", BaseData.Int(row, "qtype") }, { "name", row.GetProperty("name").GetString() },
+			{ "end", DateTimeOffset.FromUnixTimeSeconds(CampaignEnd(row)).ToString("yyyy-MM-dd HH:mm:ss") }, { "end_ms", CampaignEnd(row) },
+			{ "sid", BaseData.Int(row, "sid") }, { "param", row.GetProperty("param").GetDouble() }, { "ctype", BaseData.Int(row, "ctype") },
+		}).ToList();
+	}
+
+	// The factor of the running campaign of the kind ctype (CampaignDef: 3 a quest's stamina, 4 the
+	// player's exp) for a quest row, by its type and story_id; 1 where none runs.
+	public static double CampaignParam(int ctype, JsonElement quest)
+	{
+		JsonElement row = RunningCampaigns().FirstOrDefault(c => BaseData.Int(c, "ctype") == ctype && BaseData.Int(c, "qtype") == BaseData.Int(quest, "type")
+			&& (BaseData.Int(c, "sid") == 0 || BaseData.Int(c, "sid") == BaseData.Int(quest, "story_id")));
+		return row.ValueKind == JsonValueKind.Object ? row.GetProperty("param").GetDouble() : 1;
+	}
+
+	// GameCampaignGetListResponse: the running campaigns of the campaign table (its rows also carry
+	// the list's detail, the days a campaign runs from today and the scene its button moves to, tran).
 	private static Dictionary<string, object> CampaignGetList()
 	{
 		long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		long today = now - now % 86400;
 		List<object> list = new List<object>();
-		foreach (JsonElement row in BaseData.Table("campaign"))
+		foreach (JsonElement row in RunningCampaigns())
 		{
-			long end = today + row.GetProperty("days").GetInt32() * 86400L;
+			long end = CampaignEnd(row);
 			list.Add(new Dictionary<string, object>
 			{
 				{ "g_id", row.GetProperty("id").GetInt32() },

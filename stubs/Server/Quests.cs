@@ -190,6 +190,23 @@ public static class Quests
 		return open;
 	}
 
+	// The campaign kinds (CampaignDef) that act on the stand-in's quests: the stamina a quest takes
+	// and the player's exp it gives.
+	const int CampaignStamina = 3, CampaignExp = 4;
+
+	// The stamina a sortie of the quest takes: its row's, times a running campaign's (rounded up).
+	internal static int Stamina(JsonElement quest)
+	{
+		return (int)Math.Ceiling(BaseData.Int(quest, "stamina") * MyPage.CampaignParam(CampaignStamina, quest));
+	}
+
+	// The player's exp a won battle of the quest gives: ten a stamina point of its row, times a
+	// running campaign's.
+	internal static int Exp(JsonElement quest)
+	{
+		return (int)(BaseData.Int(quest, "stamina") * 10 * MyPage.CampaignParam(CampaignExp, quest));
+	}
+
 	// A quest's status: 1 cleared, 0 started and not cleared, -1 not started (GameDef.QUEST_STATUS_*).
 	private static int Status(Player player, int qid)
 	{
@@ -228,8 +245,9 @@ public static class Quests
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["user"] = GameCalls.User(player);
 		reply["list"] = list;
-		reply["c_list"] = new object[0];
-		reply["ap_list"] = new object[0];
+		reply["c_list"] = MyPage.Campaigns();
+		reply["ap_list"] = list.Select(q => (int)((Dictionary<string, object>)q)["qid"]).Where(qid => MyPage.CampaignParam(CampaignStamina, Quest(qid).Value) != 1)
+			.Select(qid => (object)new Dictionary<string, object> { { "qid", qid }, { "ap", Stamina(Quest(qid).Value) } }).ToArray();
 		reply["s_cnt"] = fresh;
 		reply["s_num"] = list.Count;
 		reply["raid_info"] = Events.RaidInfo(player);
@@ -358,7 +376,7 @@ public static class Quests
 			return GameCalls.Error("quest not open");
 		}
 		JsonElement quest = found.Value;
-		int cost = BaseData.Int(quest, "stamina");
+		int cost = Stamina(quest);
 		if (!TakeSortie(player, qid, cost))
 		{
 			return GameCalls.Error("not enough stamina");
@@ -539,7 +557,7 @@ public static class Quests
 			return GameCalls.Refusal("This quest can't be skipped.");
 		}
 		JsonElement quest = found.Value;
-		int cost = BaseData.Int(quest, "stamina") * count;
+		int cost = Stamina(quest) * count;
 		RecoverStamina(player);
 		if (Items.Count(player, SkipPassport) < count)
 		{
@@ -559,7 +577,7 @@ public static class Quests
 		player.day_sorties += count;
 		player.day_stamina += cost;
 		int beforeExp = player.exp, beforeGold = Items.Count(player, Items.Gold);
-		int exp = BaseData.Int(quest, "stamina") * 10 * count, gold = BaseData.Int(quest, "lv") * 100 * count;
+		int exp = Exp(quest) * count, gold = BaseData.Int(quest, "lv") * 100 * count;
 		Players.AddExp(player, exp);
 		Items.AddItem(player, Items.Gold, gold);
 		List<object> drops = new List<object>();
@@ -616,7 +634,7 @@ public static class Quests
 			{
 				{ "wave_id", n + 1 }, { "wave_cnt", n + 1 }, { "wave_max", rows.Count }, { "win_cond", 0 }, { "leader", 1L + n * 10 }, { "posi", 0 },
 				{ "unit_list", units }, { "captain", new Dictionary<string, object> { { "uid", 0 }, { "bid", BaseData.StartCaptainId }, { "lv", 1 }, { "skl_lv", 1 } } },
-				{ "team_name", Text(quest, "name") }, { "img", 0 }, { "bgm1", "" }, { "bgm2", "" }, { "qid", BaseData.Int(quest, "id") }, { "ap", BaseData.Int(quest, "stamina") },
+				{ "team_name", Text(quest, "name") }, { "img", 0 }, { "bgm1", "" }, { "bgm2", "" }, { "qid", BaseData.Int(quest, "id") }, { "ap", Stamina(quest) },
 			};
 		}).ToList();
 	}
@@ -650,7 +668,7 @@ public static class Quests
 		{
 			return GameCalls.Refusal("This quest is not open.");
 		}
-		int cost = BaseData.Int(quest.Value, "stamina");
+		int cost = Stamina(quest.Value);
 		if (!TakeSortie(player, qid, cost))
 		{
 			return GameCalls.Refusal("Not enough stamina.");
@@ -719,7 +737,7 @@ public static class QuestBattle
 	}
 
 	// GameQuestResultResponse: the end of a sortied quest (rslt 1 won, 0 lost). A win gives the
-	// player the quest's exp (ten a stamina point) and money (a hundred a quest level), the drops
+	// player the quest's exp (Quests.Exp: ten a stamina point, a running campaign's times) and money (a hundred a quest level), the drops
 	// the battle picked up (prize: the drop ids of QuestPlay's drop_list, from the quest_drop row)
 	// and, on the first clear, the quest's prize; the quest counts as cleared.
 	private static Dictionary<string, object> Result(Player player, Dictionary<string, string> form, Players players)
@@ -739,7 +757,7 @@ public static class QuestBattle
 		int exp = 0, gold = 0;
 		if (won)
 		{
-			exp = BaseData.Int(quest, "stamina") * 10;
+			exp = Quests.Exp(quest);
 			gold = BaseData.Int(quest, "lv") * 100;
 			Players.AddExp(player, exp);
 			Items.AddItem(player, Items.Gold, gold);
