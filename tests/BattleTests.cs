@@ -23,7 +23,8 @@ public class BattleTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + Outskirts.Replace("wait 40;" + Auto, "wait 11;" + Auto + "wait 2;show;") + "wait 130;show;" + Result + "0;wait 5;show;" + Result + "1;wait 5;show;" + Result + "3/okBtn;wait 5;show;" + Result + "5/okButton;wait 60;show");
+			string s = run.Play(GameRun.MyPage + Outskirts.Replace("wait 40;" + Auto, "wait 11;" + Auto + "wait 2;show;") + "wait 130;show;" + Result + "0;wait 5;show;" + Result + "1;wait 5;show;" + Result + "3/okBtn;wait 5;show;" + Result + "5/okButton;wait 60;show;"
+				+ "tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_center/holder_p_center/null_scroll_card_slot/scr_main/item_unit_main_04/m_btn;wait 6;show");
 			// during the battle: auto on (its tap once the first wave's fight has begun), the units
 			// fight, the damage figures over their gauges
 			Assert.Contains("autoButtonSprite sprite=btn_auto_on", s);
@@ -47,6 +48,10 @@ public class BattleTests
 			Assert.Contains("team_confirmation", back);
 			Assert.Contains("m_txtStory label=\"Outskirts\"", back);
 			Assert.DoesNotContain("work_battle", back);
+			// the party's units got the quest's card exp (card_exp 30): the Striker's 900 is 930, and
+			// the fourth unit, the tutorial's Striker Kai, is at level 2 from 1
+			Assert.Contains("\"exp\": 930", run.Saved);
+			Assert.Matches("m_txt_unit_name label=\"Striker Kai\"\\s+m_txt_unit_lv label=\"2\"", back);
 		}
 	}
 

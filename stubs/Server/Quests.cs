@@ -207,6 +207,35 @@ public static class Quests
 		return (int)(BaseData.Int(quest, "stamina") * 10 * MyPage.CampaignParam(CampaignExp, quest));
 	}
 
+	// The card exp a won battle of the quest gives each unit of the party that sortied: ten a
+	// stamina point of its row, as the player's exp.
+	internal static int CardExp(JsonElement quest)
+	{
+		return BaseData.Int(quest, "stamina") * 10;
+	}
+
+	// The unit cards of the party that sortied the quest: a VS quest's (battle_type 1) arena attack
+	// party pt_no pt, else the party window's team pt (an index of the player's parties).
+	internal static List<long> PartyUnits(Player player, JsonElement quest, int pt)
+	{
+		if (BaseData.Int(quest, "battle_type") == 1)
+		{
+			ArenaParty arena = PvP.Parties(player, PvP.AttackParty).FirstOrDefault(p => p.pt_no == pt);
+			return arena == null ? new List<long>() : arena.u.Where(u => u != 0).ToList();
+		}
+		return pt < 0 || pt >= player.parties.Count ? new List<long>() : player.parties[pt].units.Where(u => u != 0).ToList();
+	}
+
+	// Gives each of the unit cards exp, held at the exp of its level cap (as synthesis holds it).
+	internal static void GiveCardExp(Player player, IEnumerable<long> uids, int exp)
+	{
+		foreach (OwnedCard card in player.cards.Where(c => c.type == Units.CardTypeUnit && uids.Contains(c.uniq_id)))
+		{
+			JsonElement unit = BaseData.Table("unit").First(u => BaseData.Int(u, "id") == card.bid);
+			card.exp = Math.Min(card.exp + exp, BaseData.CardExp(BaseData.Int(unit, "exp_type"), Units.MaxLevel(BaseData.Int(unit, "rarity"), card.limit)));
+		}
+	}
+
 	// A quest's status: 1 cleared, 0 started and not cleared, -1 not started (GameDef.QUEST_STATUS_*).
 	private static int Status(Player player, int qid)
 	{
@@ -547,7 +576,8 @@ public static class Quests
 
 	// GameQuestSkipResultResponse: `count` battles of a cleared quest that takes skip passports
 	// (p_flg 1) skipped at once: each takes the quest's stamina and one passport from the saved player
-	// and gives what a won battle gives (ten exp a stamina point, a hundred money a quest level) and
+	// and gives what a won battle gives (ten exp a stamina point, a hundred money a quest level, the
+	// main party's units their card exp) and
 	// every drop of the quest's quest_drop row; a player short of passports or stamina is refused.
 	private static Dictionary<string, object> SkipResult(Player player, int qid, int count, Players players)
 	{
@@ -580,6 +610,10 @@ public static class Quests
 		int exp = Exp(quest) * count, gold = BaseData.Int(quest, "lv") * 100 * count;
 		Players.AddExp(player, exp);
 		Items.AddItem(player, Items.Gold, gold);
+		// the card exp goes to the team the skip window shows: the main party (a VS quest's first
+		// attack party)
+		int cardExp = CardExp(quest) * count;
+		GiveCardExp(player, PartyUnits(player, quest, BaseData.Int(quest, "battle_type") == 1 ? PvP.Parties(player, PvP.AttackParty)[0].pt_no : player.main_party), cardExp);
 		List<object> drops = new List<object>();
 		JsonElement dropRow = BaseData.Table("quest_drop").FirstOrDefault(d => d.GetProperty("i")[0].GetInt32() == qid);
 		if (dropRow.ValueKind == JsonValueKind.Object)
@@ -598,6 +632,7 @@ public static class Quests
 		players.Save();
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["exp"] = exp;
+		reply["card_exp"] = cardExp;
 		reply["gold"] = gold;
 		reply["before_exp"] = beforeExp;
 		reply["after_exp"] = player.exp;
@@ -737,7 +772,8 @@ public static class QuestBattle
 	}
 
 	// GameQuestResultResponse: the end of a sortied quest (rslt 1 won, 0 lost). A win gives the
-	// player the quest's exp (Quests.Exp: ten a stamina point, a running campaign's times) and money (a hundred a quest level), the drops
+	// player the quest's exp (Quests.Exp: ten a stamina point, a running campaign's times) and money (a hundred a quest level), the units
+	// of the party that sortied (pt) the card exp (Quests.CardExp, card_exp), the drops
 	// the battle picked up (prize: the drop ids of QuestPlay's drop_list, from the quest_drop row)
 	// and, on the first clear, the quest's prize; the quest counts as cleared.
 	private static Dictionary<string, object> Result(Player player, Dictionary<string, string> form, Players players)
@@ -754,13 +790,15 @@ public static class QuestBattle
 		List<object> drops = new List<object>();
 		List<object> clear = new List<object>();
 		Dictionary<string, object> rank = new Dictionary<string, object> { { "rank", 0 }, { "cl1", 0 }, { "cl2", 0 }, { "cl3", 0 }, { "s_prize", 0 }, { "is_new_u", 0 }, { "is_new_ps", 0 } };
-		int exp = 0, gold = 0;
+		int exp = 0, gold = 0, cardExp = 0;
 		if (won)
 		{
 			exp = Quests.Exp(quest);
 			gold = BaseData.Int(quest, "lv") * 100;
 			Players.AddExp(player, exp);
 			Items.AddItem(player, Items.Gold, gold);
+			cardExp = Quests.CardExp(quest);
+			Quests.GiveCardExp(player, Quests.PartyUnits(player, quest, GameCalls.Number(form, "pt")), cardExp);
 			JsonElement dropRow = BaseData.Table("quest_drop").FirstOrDefault(d => d.GetProperty("i")[0].GetInt32() == qid);
 			foreach (string id in GameCalls.Field(form, "prize").Split(',', StringSplitOptions.RemoveEmptyEntries))
 			{
@@ -807,6 +845,7 @@ public static class QuestBattle
 		}
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["exp"] = exp;
+		reply["card_exp"] = cardExp;
 		reply["gold"] = gold;
 		reply["before_exp"] = beforeExp;
 		reply["after_exp"] = player.exp;
