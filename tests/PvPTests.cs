@@ -24,12 +24,22 @@ public class PvPTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			// two other players of the stand-in, the opponents
-			run.Play(GameRun.MyPage, "other1");
-			run.Play(GameRun.MyPage, "other2");
+			// four other players of the stand-in, the opponents
+			for (int i = 1; i <= 4; i++)
+			{
+				run.Play(GameRun.MyPage, "other" + i);
+			}
 			run.Play(GameRun.MyPage);
 			run.Change(RookieOver);
-			string s = run.Play(GameRun.Login + Arena + "show;tap " + Menu + "/tglRival;wait 5;show;tap " + Menu + "/rankingBtn;wait 5;show");
+			string s = run.Play(GameRun.Login + Arena + "show;tap " + Menu + "/reloadBtn;wait 4;show;tap " + Menu + "/tglRival;wait 5;show;tap " + Menu + "/rankingBtn;wait 5;show");
+			// the list shows three of them (Player1 to Player3); the reload (free: no streak bonus
+			// runs) draws the next three, Player4 first
+			string first = s.Substring(0, s.IndexOf("waited 4")), reloaded = s.Substring(s.IndexOf("waited 4"), s.IndexOf("waited 5") - s.IndexOf("waited 4"));
+			Assert.Contains("name label=\"Player3\"", first);
+			Assert.DoesNotContain("name label=\"Player4\"", first);
+			Assert.Contains("name label=\"Player4\"", reloaded);
+			Assert.DoesNotContain("name label=\"Player3\"", reloaded);
+			Assert.Contains("\"arena_draw\": 3", run.Saved);
 			// the arena top: no points yet, first place, the 300 starting medals, full arena stamina
 			Assert.Contains("medalPoint label=\"300\"", s);
 			Assert.Contains("winPoint label=\"0\"", s);
@@ -41,7 +51,7 @@ public class PvPTests
 			Assert.Contains("panelRival", s);
 			// the ranking window with every player
 			Assert.Contains("panel_pvp_ranking", s);
-			Assert.Contains("name label=\"Player3\"", s);
+			Assert.Contains("name label=\"Player5\"", s);
 			Assert.Contains("\"arena_ep\": 5", run.Saved);
 		}
 	}

@@ -190,6 +190,8 @@ public class Player
 	public List<ArenaParty> arena_parties { get; set; } = new List<ArenaParty>();
 	// the log id of the arena match started (ArenaMatchPlay) and not yet ended, 0 none
 	public long arena_match { get; set; }
+	// where the arena's match list starts among the other players (PvP.MatchList; a reload moves it on)
+	public int arena_draw { get; set; }
 	// when the arena stamina last counted up (unix seconds; as st_at), and the rival (team id) whose
 	// battle was started (ArenaRivalPlay) and not yet ended, 0 none
 	public long arena_ep_at { get; set; }

@@ -52,6 +52,9 @@ public static class PvP
 	// the arena party numbers the game posts (PvpDefine: attack, defense)
 	public const int AttackParty = 1;
 	public const int DefenseParty = 2;
+	// the opponents the match list shows, and the cp of a paid reload (ArenaTop's list_cp)
+	public const int MatchCount = 3;
+	public const int ReloadCp = 5;
 
 	public static Dictionary<string, object> Call(string call, Player player, Dictionary<string, string> form, Players players)
 	{
@@ -60,7 +63,7 @@ public static class PvP
 		case "game/ArenaTop.do":
 			return Top(player, players);
 		case "game/ArenaMatchList.do":
-			return MatchList(player, players);
+			return MatchList(player, GameCalls.Number(form, "re") == 1, GameCalls.Number(form, "re_cp") == 1, players);
 		case "game/ArenaMatchListRival.do":
 			return RivalList(player, players);
 		case "game/ArenaLog.do":
@@ -145,6 +148,7 @@ public static class PvP
 		reply["is_week"] = 1;
 		reply["is_rival"] = 1;
 		reply["cost_limit"] = 999;
+		reply["list_cp"] = ReloadCp;
 		// the week's rewards from the next rank up: medals, more for a higher rank
 		reply["reward"] = Rewards(rank + 1, 3);
 		RookieTop(player, reply, players);
@@ -325,10 +329,29 @@ public static class PvP
 		return Math.Max(5, 20 + (other.arena_pt - player.arena_pt) / 10);
 	}
 
-	private static Dictionary<string, object> MatchList(Player player, Players players)
+	// the opponents: MatchCount of the other players (by user id, from the player's arena_draw on,
+	// round); a reload (re 1) draws the next ones, a paid one (re_cp 1, the streak bonus's reload)
+	// taking ReloadCp, free cp first (refused without it)
+	private static Dictionary<string, object> MatchList(Player player, bool reload, bool paid, Players players)
 	{
+		if (reload && paid)
+		{
+			if (player.cp_free + player.cp_buy < ReloadCp)
+			{
+				return GameCalls.Refusal("not enough cp");
+			}
+			int free = Math.Min(player.cp_free, ReloadCp);
+			player.cp_free -= free;
+			player.cp_buy -= ReloadCp - free;
+		}
+		List<Player> others = players.Others(player).OrderBy(other => other.user_id).ToList();
+		if (reload)
+		{
+			player.arena_draw = others.Count == 0 ? 0 : (player.arena_draw + MatchCount) % others.Count;
+			players.Save();
+		}
 		Dictionary<string, object> reply = GameCalls.Ok();
-		reply["list"] = players.Others(player).Select(other => (object)new Dictionary<string, object>
+		reply["list"] = Enumerable.Range(0, Math.Min(MatchCount, others.Count)).Select(i => others[(player.arena_draw + i) % others.Count]).Select(other => (object)new Dictionary<string, object>
 		{
 			{ "user_id", other.user_id },
 			{ "enemy_type", 0 },
