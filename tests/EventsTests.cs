@@ -90,6 +90,8 @@ public class EventsTests
 			Assert.Contains("resultObj_0", s);
 			Assert.Matches("\"st\": 18,", run.Saved);
 			Assert.Matches("\"cleared_quests\": \\[[^\\]]*15700001", run.Saved);
+			// the attack party's units got the area's card exp (2 x 10): the Striker's 900 is 920
+			Assert.Contains("\"exp\": 920", run.Saved);
 		}
 	}
 
@@ -319,6 +321,8 @@ public class EventsTests
 			Assert.Matches("BasePoint_2\\s+sprLockBase[^\\n]*\\s+objRoot_2", backs[1]);
 			Assert.Matches("\"cleared_quests\": \\[[^\\]]*15600001,\\s*15600002", run.Saved);
 			Assert.Contains("\"exp\": 1170", run.Saved);
+			// the main party's units got the two areas' card exp (3 x 10, 4 x 10): the Striker's 900 is 970
+			Assert.Contains("\"exp\": 970", run.Saved);
 		}
 	}
 

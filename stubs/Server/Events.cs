@@ -121,11 +121,11 @@ public static class Events
 			form["cap"] = GameCalls.Field(form, "c1");
 			return PvP.Call("game/ArenaPartySet.do", player, form, players);
 		case "game/QuestArenaSeihaResult.do":
-			return SeihaVsResult(player, GameCalls.Number(form, "qid"), GameCalls.Number(form, "rslt") == 1, players);
+			return SeihaVsResult(player, GameCalls.Number(form, "qid"), GameCalls.Number(form, "rslt") == 1, GameCalls.Number(form, "pt"), players);
 		case "game/QuestArenaSeihaPlay.do":
 			return SeihaVsPlay(player, GameCalls.Number(form, "qid"), GameCalls.Number(form, "pt"), players);
 		case "game/QuestSeihaResult.do":
-			return SeihaResult(player, GameCalls.Number(form, "qid"), GameCalls.Number(form, "rslt") == 1, players);
+			return SeihaResult(player, GameCalls.Number(form, "qid"), GameCalls.Number(form, "rslt") == 1, GameCalls.Number(form, "pt"), players);
 		case "game/RaidResult.do":
 			return RaidResult(player, Long(GameCalls.Field(form, "bid")), GameCalls.Number(form, "damage"), players);
 		case "game/EventRankingRewardInfo.do":
@@ -565,15 +565,17 @@ public static class Events
 	}
 
 	// GameQuestArenaSeihaResultResponse: the end of a sortied area (rslt 1 won, 0 lost). A win gives the
-	// area's exp (ten a stamina point) and money (a hundred a level); its first clear the area's prize,
-	// the area counts as cleared and the next one opens (next_id)
-	private static Dictionary<string, object> SeihaVsResult(Player player, int qid, bool won, Players players)
+	// area's exp (ten a stamina point) and money (a hundred a level), and the units of the arena attack
+	// party pt its card exp (Quests.CardExp, card_exp); its first clear the area's prize, the area
+	// counts as cleared and the next one opens (next_id)
+	private static Dictionary<string, object> SeihaVsResult(Player player, int qid, bool won, int pt, Players players)
 	{
-		return AreaResult("quest_arena_seiha", player, qid, won, players);
+		return AreaResult("quest_arena_seiha", player, qid, won, Quests.PartyUnits(player, true, pt), players);
 	}
 
-	// The result of a sortied area of the table's rows (quest_arena_seiha, quest_seiha), as above
-	private static Dictionary<string, object> AreaResult(string table, Player player, int qid, bool won, Players players)
+	// The result of a sortied area of the table's rows (quest_arena_seiha, quest_seiha), as above, the
+	// card exp to the units of the party that sortied
+	private static Dictionary<string, object> AreaResult(string table, Player player, int qid, bool won, List<long> party, Players players)
 	{
 		List<int> areas = BaseData.Table(table).Select(r => BaseData.Int(r, "id")).ToList();
 		if (!areas.Contains(qid) || !(player.played_quests.Contains(qid) || player.cleared_quests.Contains(qid)))
@@ -581,7 +583,7 @@ public static class Events
 			return GameCalls.Error("area not sortied");
 		}
 		JsonElement area = BaseData.Table(table).First(r => BaseData.Int(r, "id") == qid);
-		int beforeExp = player.exp, beforeGold = Items.Count(player, Items.Gold), exp = 0, gold = 0, next = 0;
+		int beforeExp = player.exp, beforeGold = Items.Count(player, Items.Gold), exp = 0, gold = 0, next = 0, cardExp = 0;
 		List<object> clear = new List<object>();
 		if (won)
 		{
@@ -589,6 +591,8 @@ public static class Events
 			gold = BaseData.Int(area, "lv") * 100;
 			Players.AddExp(player, exp);
 			Items.AddItem(player, Items.Gold, gold);
+			cardExp = Quests.CardExp(area);
+			Quests.GiveCardExp(player, party, cardExp);
 			if (!player.cleared_quests.Contains(qid))
 			{
 				player.cleared_quests.Add(qid);
@@ -601,6 +605,7 @@ public static class Events
 		}
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["exp"] = exp;
+		reply["card_exp"] = cardExp;
 		reply["gold"] = gold;
 		reply["before_exp"] = beforeExp;
 		reply["after_exp"] = player.exp;
@@ -710,10 +715,10 @@ public static class Events
 	}
 
 	// GameQuestSeihaResultResponse: the end of a sortied domination area, as a VS area's (AreaResult),
-	// with no raid boss found
-	private static Dictionary<string, object> SeihaResult(Player player, int qid, bool won, Players players)
+	// the card exp to the party window's team pt, with no raid boss found
+	private static Dictionary<string, object> SeihaResult(Player player, int qid, bool won, int pt, Players players)
 	{
-		Dictionary<string, object> reply = AreaResult("quest_seiha", player, qid, won, players);
+		Dictionary<string, object> reply = AreaResult("quest_seiha", player, qid, won, Quests.PartyUnits(player, false, pt), players);
 		if ((int)reply["res"] == 0)
 		{
 			reply["raid_unit_id"] = 0;

@@ -214,11 +214,11 @@ public static class Quests
 		return BaseData.Int(quest, "stamina") * 10;
 	}
 
-	// The unit cards of the party that sortied the quest: a VS quest's (battle_type 1) arena attack
-	// party pt_no pt, else the party window's team pt (an index of the player's parties).
-	internal static List<long> PartyUnits(Player player, JsonElement quest, int pt)
+	// The unit cards of the party that sortied: for a VS battle (vs) the arena attack party pt_no pt,
+	// else the party window's team pt (an index of the player's parties).
+	internal static List<long> PartyUnits(Player player, bool vs, int pt)
 	{
-		if (BaseData.Int(quest, "battle_type") == 1)
+		if (vs)
 		{
 			ArenaParty arena = PvP.Parties(player, PvP.AttackParty).FirstOrDefault(p => p.pt_no == pt);
 			return arena == null ? new List<long>() : arena.u.Where(u => u != 0).ToList();
@@ -613,7 +613,8 @@ public static class Quests
 		// the card exp goes to the team the skip window shows: the main party (a VS quest's first
 		// attack party)
 		int cardExp = CardExp(quest) * count;
-		GiveCardExp(player, PartyUnits(player, quest, BaseData.Int(quest, "battle_type") == 1 ? PvP.Parties(player, PvP.AttackParty)[0].pt_no : player.main_party), cardExp);
+		bool vs = BaseData.Int(quest, "battle_type") == 1;
+		GiveCardExp(player, PartyUnits(player, vs, vs ? PvP.Parties(player, PvP.AttackParty)[0].pt_no : player.main_party), cardExp);
 		List<object> drops = new List<object>();
 		JsonElement dropRow = BaseData.Table("quest_drop").FirstOrDefault(d => d.GetProperty("i")[0].GetInt32() == qid);
 		if (dropRow.ValueKind == JsonValueKind.Object)
@@ -798,7 +799,7 @@ public static class QuestBattle
 			Players.AddExp(player, exp);
 			Items.AddItem(player, Items.Gold, gold);
 			cardExp = Quests.CardExp(quest);
-			Quests.GiveCardExp(player, Quests.PartyUnits(player, quest, GameCalls.Number(form, "pt")), cardExp);
+			Quests.GiveCardExp(player, Quests.PartyUnits(player, BaseData.Int(quest, "battle_type") == 1, GameCalls.Number(form, "pt")), cardExp);
 			JsonElement dropRow = BaseData.Table("quest_drop").FirstOrDefault(d => d.GetProperty("i")[0].GetInt32() == qid);
 			foreach (string id in GameCalls.Field(form, "prize").Split(',', StringSplitOptions.RemoveEmptyEntries))
 			{
