@@ -24,9 +24,11 @@ public class PvPTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			// two other players of the stand-in, the opponents
-			run.Play(GameRun.MyPage, "other1");
-			run.Play(GameRun.MyPage, "other2");
+			// four other players of the stand-in, the opponents
+			for (int i = 1; i <= 4; i++)
+			{
+				run.Play(GameRun.MyPage, "other" + i);
+			}
 			run.Play(GameRun.MyPage);
 			// Player1 wears its First Sortie emblem (as EmblemSet.do saves it)
 			run.Change(saved =>
@@ -35,7 +37,15 @@ public class PvPTests
 				players["1000000001"]["emblem_id"] = 2;
 				return players.ToJsonString();
 			});
-			string s = run.Play(GameRun.Login + Arena + "show;tap " + Menu + "/tglRival;wait 5;show;tap " + Menu + "/rankingBtn;wait 5;show");
+			string s = run.Play(GameRun.Login + Arena + "show;tap " + Menu + "/reloadBtn;wait 4;show;tap " + Menu + "/tglRival;wait 5;show;tap " + Menu + "/rankingBtn;wait 5;show");
+			// the list shows three of them (Player1 to Player3); the reload (free: no streak bonus
+			// runs) draws the next three, Player4 first
+			string first = s.Substring(0, s.IndexOf("waited 4")), reloaded = s.Substring(s.IndexOf("waited 4"), s.IndexOf("waited 5") - s.IndexOf("waited 4"));
+			Assert.Contains("name label=\"Player3\"", first);
+			Assert.DoesNotContain("name label=\"Player4\"", first);
+			Assert.Contains("name label=\"Player4\"", reloaded);
+			Assert.DoesNotContain("name label=\"Player3\"", reloaded);
+			Assert.Contains("\"arena_draw\": 3", run.Saved);
 			// the arena top: no points yet, first place, the 300 starting medals, full arena stamina
 			Assert.Contains("medalPoint label=\"300\"", s);
 			Assert.Contains("winPoint label=\"0\"", s);
@@ -47,7 +57,7 @@ public class PvPTests
 			Assert.Contains("panelRival", s);
 			// the ranking window with every player
 			Assert.Contains("panel_pvp_ranking", s);
-			Assert.Contains("name label=\"Player3\"", s);
+			Assert.Contains("name label=\"Player5\"", s);
 			// another player's emblem in the opponents' list and in the ranking
 			Assert.Contains("m_text label=\"First Sortie\"", s.Substring(0, s.IndexOf("panelRival")));
 			Assert.Contains("m_text label=\"First Sortie\"", s.Substring(s.IndexOf("panel_pvp_ranking")));

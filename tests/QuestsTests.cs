@@ -29,6 +29,15 @@ public class QuestsTests
 			Assert.Contains("title label=\"Highway Entrance\"", s);
 			Assert.Contains("stamina label=\"4\"", s);
 			Assert.Contains("15100005", run.Saved);
+			// Toll Gate cleared (written while the stand-in is stopped): Harbor Siege's quests run the
+			// campaign Stamina half (QuestList's c_list and ap_list), and Harbor Gate's sortie (with its
+			// special guest) takes 3 of its 6 stamina
+			run.Change(saved => saved.Replace("\"cleared_quests\": [", "\"cleared_quests\": [ 15100008,"));
+			string harbor = run.Play(GameRun.Login + Sortie + "tap " + Episodes + "/0003;wait 3;show;tap " + Episodes + "/0003/null_common/null_list/sub_list/grid/0001;wait 20;"
+				+ "tap " + Root + "/panel_friend_selection/script_group_transformer/null_postisions/anc_center/holder_p_center/null_friends/scr_list/UIgrid/0000;wait 10;"
+				+ "tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 30");
+			Assert.Matches("title label=\"Harbor Gate\"[^\\n]*\\n[^\\n]*\\n\\s*stamina label=\"3\"[\\s\\S]*?textCampaignName label=\"Stamina half\"", harbor);
+			Assert.Contains("\"st\": 17", run.Saved);
 		}
 	}
 
@@ -55,6 +64,15 @@ public class QuestsTests
 			string after = s.Substring(s.LastIndexOf("waited 30"));
 			Assert.DoesNotContain("team_confirmation", after);
 			Assert.DoesNotContain("battle_download", after);
+			// strangers both; then Player1 a friend (both sides' friends) and Player2 in Player3's
+			// guild: their rows carry the friend's and the guild member's marks (UserHelp's lists)
+			Assert.Contains("m_mark_is_friend sprite=btlform_friend_icon_guest", s);
+			run.Change(saved => Regex.Replace(Regex.Replace(saved, "(\"user_id\": ([13]),[\\s\\S]*?\"friends\": )\\[\\]", m => m.Groups[1].Value + "[" + (m.Groups[2].Value == "1" ? 3 : 1) + "]"),
+				"(\"user_id\": [23],[\\s\\S]*?\"guild_id\": )0", "${1}5"));
+			string marks = run.Play(GameRun.Login + Sortie + "tap " + Episodes + "/0004;wait 3;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/0002;wait 20;show");
+			Assert.Contains("m_mark_is_friend sprite=btlform_friend_icon_friend", marks);
+			Assert.Contains("m_mark_is_friend sprite=btlform_friend_icon_guild", marks);
+			Assert.DoesNotContain("btlform_friend_icon_guest", marks);
 		}
 	}
 

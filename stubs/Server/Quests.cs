@@ -190,6 +190,52 @@ public static class Quests
 		return open;
 	}
 
+	// The campaign kinds (CampaignDef) that act on the stand-in's quests: the stamina a quest takes
+	// and the player's exp it gives.
+	const int CampaignStamina = 3, CampaignExp = 4;
+
+	// The stamina a sortie of the quest takes: its row's, times a running campaign's (rounded up).
+	internal static int Stamina(JsonElement quest)
+	{
+		return (int)Math.Ceiling(BaseData.Int(quest, "stamina") * MyPage.CampaignParam(CampaignStamina, quest));
+	}
+
+	// The player's exp a won battle of the quest gives: ten a stamina point of its row, times a
+	// running campaign's.
+	internal static int Exp(JsonElement quest)
+	{
+		return (int)(BaseData.Int(quest, "stamina") * 10 * MyPage.CampaignParam(CampaignExp, quest));
+	}
+
+	// The card exp a won battle of the quest gives each unit of the party that sortied: ten a
+	// stamina point of its row, as the player's exp.
+	internal static int CardExp(JsonElement quest)
+	{
+		return BaseData.Int(quest, "stamina") * 10;
+	}
+
+	// The unit cards of the party that sortied: for a VS battle (vs) the arena attack party pt_no pt,
+	// else the party window's team pt (an index of the player's parties).
+	internal static List<long> PartyUnits(Player player, bool vs, int pt)
+	{
+		if (vs)
+		{
+			ArenaParty arena = PvP.Parties(player, PvP.AttackParty).FirstOrDefault(p => p.pt_no == pt);
+			return arena == null ? new List<long>() : arena.u.Where(u => u != 0).ToList();
+		}
+		return pt < 0 || pt >= player.parties.Count ? new List<long>() : player.parties[pt].units.Where(u => u != 0).ToList();
+	}
+
+	// Gives each of the unit cards exp, held at the exp of its level cap (as synthesis holds it).
+	internal static void GiveCardExp(Player player, IEnumerable<long> uids, int exp)
+	{
+		foreach (OwnedCard card in player.cards.Where(c => c.type == Units.CardTypeUnit && uids.Contains(c.uniq_id)))
+		{
+			JsonElement unit = BaseData.Table("unit").First(u => BaseData.Int(u, "id") == card.bid);
+			card.exp = Math.Min(card.exp + exp, BaseData.CardExp(BaseData.Int(unit, "exp_type"), Units.MaxLevel(BaseData.Int(unit, "rarity"), card.limit)));
+		}
+	}
+
 	// A quest's status: 1 cleared, 0 started and not cleared, -1 not started (GameDef.QUEST_STATUS_*).
 	private static int Status(Player player, int qid)
 	{
@@ -228,8 +274,9 @@ public static class Quests
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["user"] = GameCalls.User(player);
 		reply["list"] = list;
-		reply["c_list"] = new object[0];
-		reply["ap_list"] = new object[0];
+		reply["c_list"] = MyPage.Campaigns();
+		reply["ap_list"] = list.Select(q => (int)((Dictionary<string, object>)q)["qid"]).Where(qid => MyPage.CampaignParam(CampaignStamina, Quest(qid).Value) != 1)
+			.Select(qid => (object)new Dictionary<string, object> { { "qid", qid }, { "ap", Stamina(Quest(qid).Value) } }).ToArray();
 		reply["s_cnt"] = fresh;
 		reply["s_num"] = list.Count;
 		reply["raid_info"] = Events.RaidInfo(player);
@@ -258,15 +305,27 @@ public static class Quests
 		return row;
 	}
 
-	// GameUserHelpResponse: the supporters of team confirmation, the other players of the stand-in
-	// (none is a guild member or a friend of this player here); a player in the tutorial (tutorial_seq
-	// under 13) also gets the starting data's rivals (Events.Rivals), so a lone new player has helpers.
+	// GameUserHelpResponse: the supporters of team confirmation, the other players of the stand-in:
+	// the members of the player's guild in member_list, its other friends in friend_list, the rest in
+	// helper_list, each row marked (is_g_member, is_friend) from the saved guild and friends; a player
+	// in the tutorial (tutorial_seq under 13) also gets the starting data's rivals (Events.Rivals), so
+	// a lone new player has helpers.
 	private static Dictionary<string, object> UserHelp(Player player, Players players)
 	{
+		Func<Player, bool> member = p => player.guild_id != 0 && p.guild_id == player.guild_id;
+		Func<Player, bool> friend = p => player.friends.Contains(p.user_id);
+		Func<Player, object> row = p =>
+		{
+			Dictionary<string, object> helper = Helper(p);
+			helper["is_g_member"] = member(p) ? 1 : 0;
+			helper["is_friend"] = friend(p) ? 1 : 0;
+			return helper;
+		};
+		List<Player> others = players.Others(player).ToList();
 		Dictionary<string, object> reply = GameCalls.Ok();
-		reply["member_list"] = new object[0];
-		reply["friend_list"] = new object[0];
-		reply["helper_list"] = players.Others(player).Select(p => (object)Helper(p))
+		reply["member_list"] = others.Where(member).Select(row).ToArray();
+		reply["friend_list"] = others.Where(p => !member(p) && friend(p)).Select(row).ToArray();
+		reply["helper_list"] = others.Where(p => !member(p) && !friend(p)).Select(row)
 			.Concat(player.tutorial_seq < 13 ? Events.Rivals.Select((r, i) => (object)RivalHelper(r.uid, r.name, 30 + i, r.bid)) : Enumerable.Empty<object>()).ToArray();
 		return reply;
 	}
@@ -346,7 +405,7 @@ public static class Quests
 			return GameCalls.Error("quest not open");
 		}
 		JsonElement quest = found.Value;
-		int cost = BaseData.Int(quest, "stamina");
+		int cost = Stamina(quest);
 		if (!TakeSortie(player, qid, cost))
 		{
 			return GameCalls.Error("not enough stamina");
@@ -517,7 +576,8 @@ public static class Quests
 
 	// GameQuestSkipResultResponse: `count` battles of a cleared quest that takes skip passports
 	// (p_flg 1) skipped at once: each takes the quest's stamina and one passport from the saved player
-	// and gives what a won battle gives (ten exp a stamina point, a hundred money a quest level) and
+	// and gives what a won battle gives (ten exp a stamina point, a hundred money a quest level, the
+	// main party's units their card exp) and
 	// every drop of the quest's quest_drop row; a player short of passports or stamina is refused.
 	private static Dictionary<string, object> SkipResult(Player player, int qid, int count, Players players)
 	{
@@ -527,7 +587,7 @@ public static class Quests
 			return GameCalls.Refusal("This quest can't be skipped.");
 		}
 		JsonElement quest = found.Value;
-		int cost = BaseData.Int(quest, "stamina") * count;
+		int cost = Stamina(quest) * count;
 		RecoverStamina(player);
 		if (Items.Count(player, SkipPassport) < count)
 		{
@@ -547,9 +607,14 @@ public static class Quests
 		player.day_sorties += count;
 		player.day_stamina += cost;
 		int beforeExp = player.exp, beforeGold = Items.Count(player, Items.Gold);
-		int exp = BaseData.Int(quest, "stamina") * 10 * count, gold = BaseData.Int(quest, "lv") * 100 * count;
+		int exp = Exp(quest) * count, gold = BaseData.Int(quest, "lv") * 100 * count;
 		Players.AddExp(player, exp);
 		Items.AddItem(player, Items.Gold, gold);
+		// the card exp goes to the team the skip window shows: the main party (a VS quest's first
+		// attack party)
+		int cardExp = CardExp(quest) * count;
+		bool vs = BaseData.Int(quest, "battle_type") == 1;
+		GiveCardExp(player, PartyUnits(player, vs, vs ? PvP.Parties(player, PvP.AttackParty)[0].pt_no : player.main_party), cardExp);
 		List<object> drops = new List<object>();
 		JsonElement dropRow = BaseData.Table("quest_drop").FirstOrDefault(d => d.GetProperty("i")[0].GetInt32() == qid);
 		if (dropRow.ValueKind == JsonValueKind.Object)
@@ -568,6 +633,7 @@ public static class Quests
 		players.Save();
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["exp"] = exp;
+		reply["card_exp"] = cardExp;
 		reply["gold"] = gold;
 		reply["before_exp"] = beforeExp;
 		reply["after_exp"] = player.exp;
@@ -604,7 +670,7 @@ public static class Quests
 			{
 				{ "wave_id", n + 1 }, { "wave_cnt", n + 1 }, { "wave_max", rows.Count }, { "win_cond", 0 }, { "leader", 1L + n * 10 }, { "posi", 0 },
 				{ "unit_list", units }, { "captain", new Dictionary<string, object> { { "uid", 0 }, { "bid", BaseData.StartCaptainId }, { "lv", 1 }, { "skl_lv", 1 } } },
-				{ "team_name", Text(quest, "name") }, { "img", 0 }, { "bgm1", "" }, { "bgm2", "" }, { "qid", BaseData.Int(quest, "id") }, { "ap", BaseData.Int(quest, "stamina") },
+				{ "team_name", Text(quest, "name") }, { "img", 0 }, { "bgm1", "" }, { "bgm2", "" }, { "qid", BaseData.Int(quest, "id") }, { "ap", Stamina(quest) },
 			};
 		}).ToList();
 	}
@@ -638,7 +704,7 @@ public static class Quests
 		{
 			return GameCalls.Refusal("This quest is not open.");
 		}
-		int cost = BaseData.Int(quest.Value, "stamina");
+		int cost = Stamina(quest.Value);
 		if (!TakeSortie(player, qid, cost))
 		{
 			return GameCalls.Refusal("Not enough stamina.");
@@ -707,7 +773,8 @@ public static class QuestBattle
 	}
 
 	// GameQuestResultResponse: the end of a sortied quest (rslt 1 won, 0 lost). A win gives the
-	// player the quest's exp (ten a stamina point) and money (a hundred a quest level), the drops
+	// player the quest's exp (Quests.Exp: ten a stamina point, a running campaign's times) and money (a hundred a quest level), the units
+	// of the party that sortied (pt) the card exp (Quests.CardExp, card_exp), the drops
 	// the battle picked up (prize: the drop ids of QuestPlay's drop_list, from the quest_drop row)
 	// and, on the first clear, the quest's prize; the quest counts as cleared.
 	private static Dictionary<string, object> Result(Player player, Dictionary<string, string> form, Players players)
@@ -724,13 +791,15 @@ public static class QuestBattle
 		List<object> drops = new List<object>();
 		List<object> clear = new List<object>();
 		Dictionary<string, object> rank = new Dictionary<string, object> { { "rank", 0 }, { "cl1", 0 }, { "cl2", 0 }, { "cl3", 0 }, { "s_prize", 0 }, { "is_new_u", 0 }, { "is_new_ps", 0 } };
-		int exp = 0, gold = 0;
+		int exp = 0, gold = 0, cardExp = 0;
 		if (won)
 		{
-			exp = BaseData.Int(quest, "stamina") * 10;
+			exp = Quests.Exp(quest);
 			gold = BaseData.Int(quest, "lv") * 100;
 			Players.AddExp(player, exp);
 			Items.AddItem(player, Items.Gold, gold);
+			cardExp = Quests.CardExp(quest);
+			Quests.GiveCardExp(player, Quests.PartyUnits(player, BaseData.Int(quest, "battle_type") == 1, GameCalls.Number(form, "pt")), cardExp);
 			JsonElement dropRow = BaseData.Table("quest_drop").FirstOrDefault(d => d.GetProperty("i")[0].GetInt32() == qid);
 			foreach (string id in GameCalls.Field(form, "prize").Split(',', StringSplitOptions.RemoveEmptyEntries))
 			{
@@ -777,6 +846,7 @@ public static class QuestBattle
 		}
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["exp"] = exp;
+		reply["card_exp"] = cardExp;
 		reply["gold"] = gold;
 		reply["before_exp"] = beforeExp;
 		reply["after_exp"] = player.exp;
