@@ -242,7 +242,9 @@ public class BattleTests
 
 	// Highway Entrance, Overpass and Toll Gate won in a row (40, 50 and 60 exp) take the player from
 	// 1100 exp past rank 13's 1200: the last result shows the rank up, the saved player is at rank 13
-	// with its stamina ceiling (21, filled), and the next login's my page shows the rank.
+	// with its stamina ceiling (21, filled), and the next login's my page shows the rank. Toll Gate's
+	// clear-rank chests (its quest_bonus row: two at its rank A) open after its rank panel, one a tap,
+	// their prizes saved: the cards given are the drops the battles sent, Overpass's prize and two.
 	[Fact]
 	public void WonQuestsPastARanksExpRaiseThePlayersRank()
 	{
@@ -250,7 +252,18 @@ public class BattleTests
 		{
 			string win = "wait 20;tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;" + Auto + "wait 130;" + Result + "0;wait 5;" + Result + "1;wait 5;" + Result + "3/okBtn;wait 5;";
 			string next = Result + "5/okButton;wait 60;tap " + Root + "/panel_user_party_window/trans_controller/info_root/panel_top_bar(Clone)/backBtnObj/backBtn;wait 10;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/";
-			string s = run.Play(GameRun.MyPage + Sortie.Substring(0, Sortie.IndexOf("wait 20;")) + win + next + "0001;" + win + next + "0000;" + win + "show");
+			string chest = "tap " + Root + "/panel_clearrank_present/tapWindow;wait 3;";
+			run.Play(GameRun.MyPage);
+			long before = long.Parse(Regex.Match(run.Saved, "\"next_uid\": (\\d+)").Groups[1].Value);
+			int logged = run.Log.Length;
+			string s = run.Play(GameRun.Login + Sortie.Substring(0, Sortie.IndexOf("wait 20;")) + win + next + "0001;" + win + next + "0000;" + win.Replace(Result + "1;wait 5;", Result + "1;wait 5;show;" + chest + "show;" + chest + "show;") + "show");
+			string[] chests = s.Substring(s.LastIndexOf("waited 130")).Split("waited ");
+			Assert.Contains("panel_clearrank_present", chests[3]);
+			Assert.Contains("panel_clearrank_present", chests[4]);
+			Assert.DoesNotContain("panel_clearrank_present", chests[5]);
+			Assert.Contains("resultPanelList_3", chests[5]);
+			int drops = Regex.Matches(run.Log.Substring(logged), "QuestResult.do\n  [^\n]*").Sum(m => Regex.Matches(m.Value, "&prize=").Count);
+			Assert.Equal(before + drops + 1 + 2, long.Parse(Regex.Match(run.Saved, "\"next_uid\": (\\d+)").Groups[1].Value));
 			Assert.Contains("rankInfo label=\"RESULT_RANK_UP\"", s.Substring(s.LastIndexOf("waited")));
 			Assert.Contains("\"exp\": 1250", run.Saved);
 			Assert.Contains("\"rank\": 13", run.Saved);

@@ -725,6 +725,7 @@ public static class QuestBattle
 		List<object> clear = new List<object>();
 		Dictionary<string, object> rank = new Dictionary<string, object> { { "rank", 0 }, { "cl1", 0 }, { "cl2", 0 }, { "cl3", 0 }, { "s_prize", 0 }, { "is_new_u", 0 }, { "is_new_ps", 0 } };
 		int exp = 0, gold = 0;
+		List<object> bonus = new List<object>();
 		if (won)
 		{
 			exp = BaseData.Int(quest, "stamina") * 10;
@@ -773,6 +774,7 @@ public static class QuestBattle
 				}
 				player.quest_ranks[qid] = Math.Max(best, (int)rank["rank"]);
 			}
+			bonus = Chests(player, qid, (int)rank["rank"]);
 			players.Save();
 		}
 		Dictionary<string, object> reply = GameCalls.Ok();
@@ -787,12 +789,43 @@ public static class QuestBattle
 		reply["drop"] = drops;
 		reply["comp"] = new object[0];
 		reply["clear"] = clear;
-		reply["bonus"] = new object[0];
+		reply["bonus"] = bonus;
 		reply["rank"] = rank;
 		int[] raid = won ? Events.RaidAppear(player, players) : new int[2];
 		reply["raid_unit_id"] = raid[0];
 		reply["raid_lv"] = raid[1];
 		return reply;
+	}
+
+	// The clear-rank chests of a won quest with a quest_bonus row: as many as the row's count for the
+	// rank (rank_c .. rank_s for ranks 1 to 4; rank_none where it is set), each holding one prize of
+	// the row's lineup, drawn by the lineup's rates, given to the saved player.
+	private static List<object> Chests(Player player, int qid, int rank)
+	{
+		List<object> chests = new List<object>();
+		JsonElement row = BaseData.Table("quest_bonus").FirstOrDefault(b => BaseData.Int(b, "qid") == qid);
+		if (row.ValueKind != JsonValueKind.Object)
+		{
+			return chests;
+		}
+		int count = BaseData.Int(row, "rank_none") != 0 ? BaseData.Int(row, "rank_none") : rank < 1 ? 0 : BaseData.Int(row, new string[] { "rank_c", "rank_b", "rank_a", "rank_s" }[rank - 1]);
+		List<JsonElement> lineup = row.GetProperty("lineup").EnumerateArray().ToList();
+		double total = lineup.Sum(l => l.GetProperty("rate").GetDouble());
+		for (int n = 0; n < count && total > 0; n++)
+		{
+			double roll = Random.Shared.NextDouble() * total;
+			int pick = 0;
+			while (pick < lineup.Count - 1 && (roll -= lineup[pick].GetProperty("rate").GetDouble()) >= 0)
+			{
+				pick++;
+			}
+			JsonElement prize = lineup[pick];
+			int type = BaseData.Int(prize, "p_type"), id = BaseData.Int(prize, "p_id"), num = BaseData.Int(prize, "p_num");
+			int isNew = IsNewUnit(player, type, id);
+			Give(player, type, id, num);
+			chests.Add(new Dictionary<string, object> { { "type", type }, { "id", id }, { "num", num }, { "box_type", BaseData.Int(prize, "box_type") }, { "is_new_u", isNew }, { "is_new_ps", 0 } });
+		}
+		return chests;
 	}
 
 	// Whether the battle met the goal n of a quest_rank row by what it sent: qrtype 2 a time (ms)
