@@ -243,7 +243,8 @@ public class QuestsTests
 
 	// The challenge tab's Target Drill takes skip passports: locked until cleared, its first clear
 	// gives three; then its skip button's window skips one battle (QuestSkipResult: the stamina and a
-	// passport taken, the quest's drops shown).
+	// passport taken, the quest's drops shown). The skip takes all four of its drops: the prize for
+	// the four (an SR ticket, item 20) is saved, once, and the quest's row shows the four drop marks.
 	[Fact]
 	public void AClearedQuestIsSkippedWithASkipPassport()
 	{
@@ -263,6 +264,9 @@ public class QuestsTests
 			Assert.Contains("name label=\"ITEM_TYPE_MATERIAL_A\"", result);
 			Assert.Contains("num label=\"2\"", result);
 			Assert.Contains("\"42\": 2", run.Saved);
+			Assert.Matches("\"20\": 1\\b", run.Saved);
+			s = run.Play(GameRun.Login + drill + "show");
+			Assert.Equal(4, Regex.Matches(s, "dropList_\\d\n\\s+tex texture=").Count);
 		}
 	}
 

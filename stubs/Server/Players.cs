@@ -202,6 +202,8 @@ public class Player
 
 	// BATTLE (stubs/Server/Quests.cs, QuestBattle): the best rank won in each quest (quest id -> 1 C ... 4 S)
 	public Dictionary<int, int> quest_ranks { get; set; } = new Dictionary<int, int>();
+	// the drops (quest_drop slots 1-4) taken in each quest (quest id -> slots), the quest list's marks
+	public Dictionary<int, List<int>> quest_drops { get; set; } = new Dictionary<int, List<int>>();
 }
 
 public class Players

@@ -221,7 +221,7 @@ public static class Quests
 				list.Add(new Dictionary<string, object>
 				{
 					{ "qid", qid }, { "type", tab }, { "rank", player.quest_ranks.TryGetValue(qid, out int best) ? best : 0 }, { "status", status },
-					{ "t1", 0 }, { "t2", 0 }, { "t3", 0 }, { "t4", 0 }, { "r_cnt", 0 }, { "skip", skip }, { "sp", SpecialLineup(qid).Any() ? 1 : 0 },
+					{ "t1", Taken(player, qid, 1) }, { "t2", Taken(player, qid, 2) }, { "t3", Taken(player, qid, 3) }, { "t4", Taken(player, qid, 4) }, { "r_cnt", 0 }, { "skip", skip }, { "sp", SpecialLineup(qid).Any() ? 1 : 0 },
 				});
 			}
 		}
@@ -236,6 +236,13 @@ public static class Quests
 		reply["raid_list"] = Events.RaidList(player);
 		reply["close_list"] = new int[0];
 		return reply;
+	}
+
+	// 1 where the player has taken the quest's drop slot (1-4), else 0 (the quest list's drop marks).
+	private static int Taken(Player player, int qid, int slot)
+	{
+		List<int> taken;
+		return player.quest_drops.TryGetValue(qid, out taken) && taken.Contains(slot) ? 1 : 0;
 	}
 
 	// SSvFriendList: a player offered as a supporter, with the leader of its main party (the unit
@@ -551,19 +558,22 @@ public static class Quests
 		Players.AddExp(player, exp);
 		Items.AddItem(player, Items.Gold, gold);
 		List<object> drops = new List<object>();
+		List<object> comp = new List<object>();
 		JsonElement dropRow = BaseData.Table("quest_drop").FirstOrDefault(d => d.GetProperty("i")[0].GetInt32() == qid);
 		if (dropRow.ValueKind == JsonValueKind.Object)
 		{
 			int[] i = dropRow.GetProperty("i").EnumerateArray().Select(v => v.GetInt32()).ToArray();
+			bool complete = QuestBattle.Complete(player, qid);
 			for (int slot = 0; slot < 4; slot++)
 			{
 				int box = i[1 + slot * 4], type = i[2 + slot * 4], id = i[3 + slot * 4], num = i[4 + slot * 4];
 				if (type != 0)
 				{
 					QuestBattle.Give(player, type, id, num * count);
-					drops.Add(new Dictionary<string, object> { { "drop_id", slot + 1 }, { "type", type }, { "id", id }, { "num", num * count }, { "box_type", box } });
+					drops.Add(new Dictionary<string, object> { { "drop_id", slot + 1 }, { "type", type }, { "id", id }, { "num", num * count }, { "box_type", box }, { "is_new", QuestBattle.TakeDrop(player, qid, slot + 1) } });
 				}
 			}
+			comp = QuestBattle.Comp(player, qid, i, complete);
 		}
 		players.Save();
 		Dictionary<string, object> reply = GameCalls.Ok();
@@ -576,7 +586,7 @@ public static class Quests
 		reply["next_id_list"] = new int[0];
 		reply["card"] = new object[0];
 		reply["drop"] = drops;
-		reply["comp"] = new object[0];
+		reply["comp"] = comp;
 		reply["quest_unit"] = new object[0];
 		return reply;
 	}
@@ -726,6 +736,7 @@ public static class QuestBattle
 		Dictionary<string, object> rank = new Dictionary<string, object> { { "rank", 0 }, { "cl1", 0 }, { "cl2", 0 }, { "cl3", 0 }, { "s_prize", 0 }, { "is_new_u", 0 }, { "is_new_ps", 0 } };
 		int exp = 0, gold = 0;
 		List<object> bonus = new List<object>();
+		List<object> comp = new List<object>();
 		if (won)
 		{
 			exp = BaseData.Int(quest, "stamina") * 10;
@@ -733,6 +744,7 @@ public static class QuestBattle
 			Players.AddExp(player, exp);
 			Items.AddItem(player, Items.Gold, gold);
 			JsonElement dropRow = BaseData.Table("quest_drop").FirstOrDefault(d => d.GetProperty("i")[0].GetInt32() == qid);
+			bool complete = Complete(player, qid);
 			foreach (string id in GameCalls.Field(form, "prize").Split(',', StringSplitOptions.RemoveEmptyEntries))
 			{
 				int slot = int.Parse(id) - 1;
@@ -744,7 +756,11 @@ public static class QuestBattle
 				int box = i[1 + slot * 4], type = i[2 + slot * 4], pid = i[3 + slot * 4], num = i[4 + slot * 4];
 				int isNew = IsNewUnit(player, type, pid);
 				Give(player, type, pid, num);
-				drops.Add(new Dictionary<string, object> { { "drop_id", slot + 1 }, { "type", type }, { "id", pid }, { "num", num }, { "box_type", box }, { "is_new_u", isNew }, { "is_new_ps", 0 } });
+				drops.Add(new Dictionary<string, object> { { "drop_id", slot + 1 }, { "type", type }, { "id", pid }, { "num", num }, { "box_type", box }, { "is_new_u", isNew }, { "is_new_ps", 0 }, { "is_new", TakeDrop(player, qid, slot + 1) } });
+			}
+			if (dropRow.ValueKind == JsonValueKind.Object)
+			{
+				comp = Comp(player, qid, dropRow.GetProperty("i").EnumerateArray().Select(v => v.GetInt32()).ToArray(), complete);
 			}
 			if (!player.cleared_quests.Contains(qid))
 			{
@@ -787,7 +803,7 @@ public static class QuestBattle
 		reply["next_id_list"] = new int[0];
 		reply["card"] = new object[0];
 		reply["drop"] = drops;
-		reply["comp"] = new object[0];
+		reply["comp"] = comp;
 		reply["clear"] = clear;
 		reply["bonus"] = bonus;
 		reply["rank"] = rank;
@@ -795,6 +811,46 @@ public static class QuestBattle
 		reply["raid_unit_id"] = raid[0];
 		reply["raid_lv"] = raid[1];
 		return reply;
+	}
+
+	// A drop slot (1-4) of a quest taken into the saved player (the quest list's marks): 1 where it is
+	// the first of that slot (is_new: mission selection opens its mark), else 0.
+	internal static int TakeDrop(Player player, int qid, int slot)
+	{
+		List<int> taken;
+		if (!player.quest_drops.TryGetValue(qid, out taken))
+		{
+			taken = player.quest_drops[qid] = new List<int>();
+		}
+		if (taken.Contains(slot))
+		{
+			return 0;
+		}
+		taken.Add(slot);
+		return 1;
+	}
+
+	// Whether the player has taken all four drops of a quest (a quest with an empty slot never has).
+	internal static bool Complete(Player player, int qid)
+	{
+		List<int> taken;
+		return player.quest_drops.TryGetValue(qid, out taken) && taken.Count == 4;
+	}
+
+	// The prize for all four drops (the quest_drop row i's last three: type, id, num), given to the
+	// saved player on the call that takes the last of them (complete: whether all were taken before);
+	// drop_id 0 marks it as the complete drops' prize.
+	internal static List<object> Comp(Player player, int qid, int[] i, bool complete)
+	{
+		List<object> comp = new List<object>();
+		int type = i[17], id = i[18], num = i[19];
+		if (!complete && Complete(player, qid) && type != 0)
+		{
+			int isNew = IsNewUnit(player, type, id);
+			Give(player, type, id, num);
+			comp.Add(new Dictionary<string, object> { { "drop_id", 0 }, { "type", type }, { "id", id }, { "num", num }, { "is_new_u", isNew }, { "is_new_ps", 0 } });
+		}
+		return comp;
 	}
 
 	// The clear-rank chests of a won quest with a quest_bonus row: as many as the row's count for the
