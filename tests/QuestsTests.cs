@@ -321,7 +321,8 @@ public class QuestsTests
 
 	// A won quest's drop of a unit the player has no card of (Outskirts' Guard, its card and party
 	// slot taken out of the saved player as after its sale) is marked new (is_new_u): the items
-	// panel plays its reveal (panel_card_obtain), whose tap ends it and the result goes on.
+	// panel plays its reveal (panel_card_obtain), whose tap ends it and the result goes on. The new
+	// card opens the Guard's unit quest (its quest_unit row, Guard Duty), kept in the saved player.
 	[Fact]
 	public void AQuestsDropOfAUnitThePlayerLacksShowsItsReveal()
 	{
@@ -330,6 +331,7 @@ public class QuestsTests
 			string result = "tap " + Root + "/panel_result/resultPanelList_";
 			run.Play(MyPage);
 			run.Change(saved => Regex.Replace(Regex.Replace(saved, "\\{\\s*\"uniq_id\": 102,[^}]*\\},\\s*", ""), "(\"units\": \\[\\s*101,\\s*)102,", "${1}0,"));
+			Assert.Contains("\"unit_quests\": []", run.Saved);
 			string s = run.Play(GameRun.Login + Sortie + "tap " + Episodes + "/0005;wait 3;tap " + Episodes + "/0005/null_common/null_list/sub_list/grid/0001;wait 20;tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;"
 				+ "tap " + Root + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 130;" + result + "0;wait 5;" + result + "1;wait 5;" + result + "3/okBtn;wait 5;show;tap " + Root + "/panel_card_obtain/m_coli_finish;wait 5;" + result + "5/okButton;wait 60;show");
 			string items = s.Substring(0, s.LastIndexOf("waited 60")), after = s.Substring(items.Length);
@@ -337,6 +339,7 @@ public class QuestsTests
 			Assert.Contains("robotName label=\"Guard\"", items);
 			Assert.DoesNotContain("panel_card_obtain", after);
 			Assert.Contains("m_txtStory label=\"Outskirts\"", after);
+			Assert.Matches("\"unit_quests\": \\[[^\\]]*15300003", run.Saved);
 		}
 	}
 }

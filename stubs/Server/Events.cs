@@ -583,6 +583,8 @@ public static class Events
 		JsonElement area = BaseData.Table(table).First(r => BaseData.Int(r, "id") == qid);
 		int beforeExp = player.exp, beforeGold = Items.Count(player, Items.Gold), exp = 0, gold = 0, next = 0;
 		List<object> clear = new List<object>();
+		List<int> open = QuestBattle.UnitQuests(player);
+		List<object> unitQuests = new List<object>();
 		if (won)
 		{
 			exp = BaseData.Int(area, "stamina") * 10;
@@ -597,6 +599,7 @@ public static class Events
 				clear.Add(new Dictionary<string, object> { { "type", BaseData.Int(area, "prize_type") }, { "id", BaseData.Int(area, "prize_id") }, { "num", BaseData.Int(area, "prize_num") } });
 				next = areas.IndexOf(qid) + 1 < areas.Count ? areas[areas.IndexOf(qid) + 1] : 0;
 			}
+			unitQuests = QuestBattle.OpenUnitQuests(player, open);
 			players.Save();
 		}
 		Dictionary<string, object> reply = GameCalls.Ok();
@@ -611,7 +614,7 @@ public static class Events
 		reply["card"] = new object[0];
 		reply["clear"] = clear;
 		reply["offer"] = new object[0];
-		reply["quest_unit"] = new object[0];
+		reply["quest_unit"] = unitQuests;
 		return reply;
 	}
 

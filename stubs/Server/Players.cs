@@ -204,6 +204,8 @@ public class Player
 	public Dictionary<int, int> quest_ranks { get; set; } = new Dictionary<int, int>();
 	// the drops (quest_drop slots 1-4) taken in each quest (quest id -> slots), the quest list's marks
 	public Dictionary<int, List<int>> quest_drops { get; set; } = new Dictionary<int, List<int>>();
+	// the unit quests open to the player (the story_id of their quest_unit rows), as of its last result
+	public List<int> unit_quests { get; set; } = new List<int>();
 }
 
 public class Players

@@ -554,6 +554,7 @@ public static class Quests
 		player.day_sorties += count;
 		player.day_stamina += cost;
 		int beforeExp = player.exp, beforeGold = Items.Count(player, Items.Gold);
+		List<int> open = QuestBattle.UnitQuests(player);
 		int exp = BaseData.Int(quest, "stamina") * 10 * count, gold = BaseData.Int(quest, "lv") * 100 * count;
 		Players.AddExp(player, exp);
 		Items.AddItem(player, Items.Gold, gold);
@@ -575,6 +576,7 @@ public static class Quests
 			}
 			comp = QuestBattle.Comp(player, qid, i, complete);
 		}
+		List<object> unitQuests = QuestBattle.OpenUnitQuests(player, open);
 		players.Save();
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["exp"] = exp;
@@ -587,7 +589,7 @@ public static class Quests
 		reply["card"] = new object[0];
 		reply["drop"] = drops;
 		reply["comp"] = comp;
-		reply["quest_unit"] = new object[0];
+		reply["quest_unit"] = unitQuests;
 		return reply;
 	}
 
@@ -737,6 +739,8 @@ public static class QuestBattle
 		int exp = 0, gold = 0;
 		List<object> bonus = new List<object>();
 		List<object> comp = new List<object>();
+		List<int> open = UnitQuests(player);
+		List<object> unitQuests = new List<object>();
 		if (won)
 		{
 			exp = BaseData.Int(quest, "stamina") * 10;
@@ -791,6 +795,7 @@ public static class QuestBattle
 				player.quest_ranks[qid] = Math.Max(best, (int)rank["rank"]);
 			}
 			bonus = Chests(player, qid, (int)rank["rank"]);
+			unitQuests = OpenUnitQuests(player, open);
 			players.Save();
 		}
 		Dictionary<string, object> reply = GameCalls.Ok();
@@ -808,6 +813,7 @@ public static class QuestBattle
 		reply["bonus"] = bonus;
 		reply["rank"] = rank;
 		int[] raid = won ? Events.RaidAppear(player, players) : new int[2];
+		reply["quest_unit"] = unitQuests;
 		reply["raid_unit_id"] = raid[0];
 		reply["raid_lv"] = raid[1];
 		return reply;
@@ -851,6 +857,24 @@ public static class QuestBattle
 			comp.Add(new Dictionary<string, object> { { "drop_id", 0 }, { "type", type }, { "id", id }, { "num", num }, { "is_new_u", isNew }, { "is_new_ps", 0 } });
 		}
 		return comp;
+	}
+
+	// The unit quests open to the player (the story_id of their quest_unit rows): those it opened
+	// before (unit_quests) and each whose unit the player has a card of at the row's open_lv or above.
+	internal static List<int> UnitQuests(Player player)
+	{
+		return BaseData.Table("quest_unit").Where(row => player.cards.Any(c => c.type == Units.CardTypeUnit && c.bid == BaseData.Int(row, "unit_id") && Units.Level(c) >= BaseData.Int(row, "open_lv")))
+			.Select(row => BaseData.Int(row, "story_id")).Union(player.unit_quests).ToList();
+	}
+
+	// The unit quests a call opened (open after it, not before: open), kept in the saved player and
+	// named as SSvQuestUnitOpen rows (uid the unit, did the row's drama) for the "unit quest unlocked"
+	// notice.
+	internal static List<object> OpenUnitQuests(Player player, List<int> open)
+	{
+		player.unit_quests = UnitQuests(player);
+		return BaseData.Table("quest_unit").Where(row => player.unit_quests.Contains(BaseData.Int(row, "story_id")) && !open.Contains(BaseData.Int(row, "story_id")))
+			.Select(row => (object)new Dictionary<string, object> { { "uid", BaseData.Int(row, "unit_id") }, { "did", BaseData.Int(row, "drama_id") } }).ToList();
 	}
 
 	// The clear-rank chests of a won quest with a quest_bonus row: as many as the row's count for the
