@@ -240,6 +240,31 @@ public class BattleTests
 		}
 	}
 
+	// Harbor Gate (open once Toll Gate is cleared, here written into the saved player; its special
+	// guest, the supporters' first row, taken) has its story (dramas/15100009.txt, QuestPlay's drama):
+	// the battle plays it before the first wave, the battle's panels hidden; its next button goes on
+	// to the next line, its skip starts the battle, which is won.
+	[Fact]
+	public void AStoryQuestsBattlePlaysItsStoryFirstAndItsSkipStartsTheBattle()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			run.Change(saved => saved.Replace("\"cleared_quests\": [", "\"cleared_quests\": [ 15100008,"));
+			string story = "tap " + Root + "/panel_story/";
+			string[] shows = run.Play(GameRun.Login + Sortie.Replace("/0004", "/0003").Replace("grid/0002;wait 20;", "grid/0001;wait 20;tap " + Root + "/panel_friend_selection/script_group_transformer/null_postisions/anc_center/holder_p_center/null_friends/scr_list/UIgrid/0000;wait 10;")
+				+ "show;" + story + "btnNext;wait 2;show;" + story + "_btnSkip;wait 20;show;" + Auto + "wait 130;show").Split("\n.\n");
+			Assert.Contains("_charaName label=\"Cleo\"", shows[0]);
+			Assert.Contains("_dialogTxt label=\"　「The harbor gate is shut. Their guns cover the pier.」", shows[0]);
+			Assert.DoesNotContain("panel_battle_gui", shows[0]);
+			Assert.Contains("_charaName label=\"Ben\"", shows[1]);
+			Assert.DoesNotContain("panel_story", shows[2]);
+			Assert.Contains("panel_battle_gui", shows[2]);
+			Assert.Contains("resultPanelList_0", shows[3]);
+			Assert.Matches("\"cleared_quests\": \\[[^\\]]*15100009", run.Saved);
+		}
+	}
+
 	// Highway Entrance, Overpass and Toll Gate won in a row (40, 50 and 60 exp) take the player from
 	// 1100 exp past rank 13's 1200: the last result shows the rank up, the saved player is at rank 13
 	// with its stamina ceiling (21, filled), and the next login's my page shows the rank. Toll Gate's

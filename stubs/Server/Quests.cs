@@ -4,6 +4,7 @@
 // parses, computed from the quest rows of basedata.json and the saved player.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.Json;
 
@@ -400,11 +401,20 @@ public static class Quests
 		reply["enemy_wave"] = waves;
 		reply["drop_list"] = drops;
 		reply["rank_list"] = new object[0];
-		reply["drama"] = new object[0];
+		reply["drama"] = BattleDrama(qid);
 		reply["fe_result"] = 0;
 		reply["event_id"] = 0;
 		reply["bgm_change"] = 0;
 		return reply;
+	}
+
+	// The battle's story of a quest (SSvDramaBaseData rows): its script under dramas/ (<quest id>.txt,
+	// as the quest without a battle's, Story.cs), played before the battle (timing 0); none where it
+	// has none.
+	internal static object[] BattleDrama(int qid)
+	{
+		string file = Path.Combine(AppContext.BaseDirectory, "dramas", qid + ".txt");
+		return File.Exists(file) ? new object[] { new Dictionary<string, object> { { "id", qid }, { "timing", 0 }, { "story", File.ReadAllText(file) } } } : new object[0];
 	}
 
 	// Starts the daily counts over on a new day.
@@ -665,7 +675,7 @@ public static class Quests
 		reply["help_unit"] = helperLeader != null ? Units.PartyUnit(helper, helperLeader, 6) : new Dictionary<string, object> { { "uid", 0L } };
 		reply["enemy_wave"] = VsWaves(quest.Value);
 		reply["rank_list"] = new object[0];
-		reply["drama"] = new object[0];
+		reply["drama"] = BattleDrama(qid);
 		reply["event_id"] = 0;
 		return reply;
 	}
