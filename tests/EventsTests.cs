@@ -322,6 +322,26 @@ public class EventsTests
 		}
 	}
 
+	// A domination area with a story (Fortress, dramas/15600003.txt; open with Outpost and Relay Base
+	// cleared, here written into the saved player): QuestSeihaPlay's drama plays before its battle,
+	// the battle's panels hidden, and its skip starts the battle.
+	[Fact]
+	public void AConquestAreasStoryPlaysBeforeItsBattle()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			run.Change(saved => saved.Replace("\"cleared_quests\": [", "\"cleared_quests\": [ 15600001, 15600002,"));
+			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnConquest;wait 10;tap " + R + "/panel_story/btnNext;wait 3;tap " + R + "/panel_new_challenge_map/transBaseParent/BasePoint_2;wait 5;tap " + R + "/panel_new_challenge_quest_info/btnPlay;wait 15;"
+				+ "tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 20;show;tap " + R + "/panel_story/_btnSkip;wait 20;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("_dialogTxt label=\"　「The fortress holds the last road of this front.」", shows[0]);
+			Assert.DoesNotContain("panel_battle_gui", shows[0]);
+			Assert.DoesNotContain("panel_story", shows[1]);
+			Assert.Contains("panel_battle_gui", shows[1]);
+		}
+	}
+
 	// A lost raid battle on the boss a rival found asks no help: the continue window's give-up, its
 	// two confirmations and the game over send the result (RaidResult), which saves the battle's damage
 	// on the boss, and the raid list shows its hp less than the 6500 before.

@@ -443,6 +443,7 @@ public static class Events
 
 	// GameQuestSeihaPlayResponse: an open area's battle starts: its stamina is taken from the saved player,
 	// the area counts as played, and the reply carries the enemy waves of its enemy set (quest_wave rows)
+	// and its story before the battle where it has a script (Quests.BattleDrama)
 	private static Dictionary<string, object> SeihaPlay(Player player, int qid, Players players)
 	{
 		var open = (List<Dictionary<string, object>>)SeihaList(player)["list"];
@@ -459,7 +460,7 @@ public static class Events
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["enemy_wave"] = BaseData.Table("quest_wave").Where(w => BaseData.Int(w, "enemy_set") == BaseData.Int(area, "enemy_id"))
 			.Select(w => w.EnumerateObject().Where(f => f.Name != "enemy_set").ToDictionary(f => f.Name, f => (object)f.Value)).ToList();
-		reply["drama"] = new object[0];
+		reply["drama"] = Quests.BattleDrama(qid);
 		return reply;
 	}
 
