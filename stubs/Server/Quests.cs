@@ -535,7 +535,8 @@ public static class Quests
 	// GameQuestSkipResultResponse: `count` battles of a cleared quest that takes skip passports
 	// (p_flg 1) skipped at once: each takes the quest's stamina and one passport from the saved player
 	// and gives what a won battle gives (ten exp a stamina point, a hundred money a quest level) and
-	// every drop of the quest's quest_drop row; a player short of passports or stamina is refused.
+	// every drop of the quest's quest_drop row (taken, with the prize for all four and the unit
+	// quests opened, as a battle's); a player short of passports or stamina is refused.
 	private static Dictionary<string, object> SkipResult(Player player, int qid, int count, Players players)
 	{
 		JsonElement? found = Quest(qid);
@@ -731,7 +732,9 @@ public static class QuestBattle
 	// GameQuestResultResponse: the end of a sortied quest (rslt 1 won, 0 lost). A win gives the
 	// player the quest's exp (ten a stamina point) and money (a hundred a quest level), the drops
 	// the battle picked up (prize: the drop ids of QuestPlay's drop_list, from the quest_drop row)
-	// and, on the first clear, the quest's prize; the quest counts as cleared.
+	// and, on the first clear, the quest's prize; the quest counts as cleared. The drops taken are
+	// kept (TakeDrop, the prize for all four in comp), a quest_bonus row's chests go with the rank
+	// (bonus), and the unit quests the win opens are named (quest_unit).
 	private static Dictionary<string, object> Result(Player player, Dictionary<string, string> form, Players players)
 	{
 		int qid = GameCalls.Number(form, "qid");
