@@ -245,9 +245,36 @@ public class BattleTests
 		}
 	}
 
+	// Harbor Gate (open once Toll Gate is cleared, here written into the saved player; its special
+	// guest, the supporters' first row, taken) has its story (dramas/15100009.txt, QuestPlay's drama):
+	// the battle plays it before the first wave, the battle's panels hidden; its next button goes on
+	// to the next line, its skip starts the battle, which is won.
+	[Fact]
+	public void AStoryQuestsBattlePlaysItsStoryFirstAndItsSkipStartsTheBattle()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			run.Change(saved => saved.Replace("\"cleared_quests\": [", "\"cleared_quests\": [ 15100008,"));
+			string story = "tap " + Root + "/panel_story/";
+			string[] shows = run.Play(GameRun.Login + Sortie.Replace("/0004", "/0003").Replace("grid/0002;wait 20;", "grid/0001;wait 20;tap " + Root + "/panel_friend_selection/script_group_transformer/null_postisions/anc_center/holder_p_center/null_friends/scr_list/UIgrid/0000;wait 10;")
+				+ "show;" + story + "btnNext;wait 2;show;" + story + "_btnSkip;wait 20;show;" + Auto + "wait 130;show").Split("\n.\n");
+			Assert.Contains("_charaName label=\"Cleo\"", shows[0]);
+			Assert.Contains("_dialogTxt label=\"　「The harbor gate is shut. Their guns cover the pier.」", shows[0]);
+			Assert.DoesNotContain("panel_battle_gui", shows[0]);
+			Assert.Contains("_charaName label=\"Ben\"", shows[1]);
+			Assert.DoesNotContain("panel_story", shows[2]);
+			Assert.Contains("panel_battle_gui", shows[2]);
+			Assert.Contains("resultPanelList_0", shows[3]);
+			Assert.Matches("\"cleared_quests\": \\[[^\\]]*15100009", run.Saved);
+		}
+	}
+
 	// Highway Entrance, Overpass and Toll Gate won in a row (40, 50 and 60 exp) take the player from
 	// 1100 exp past rank 13's 1200: the last result shows the rank up, the saved player is at rank 13
-	// with its stamina ceiling (21, filled), and the next login's my page shows the rank.
+	// with its stamina ceiling (21, filled), and the next login's my page shows the rank. Toll Gate's
+	// clear-rank chests (its quest_bonus row: two at its rank A) open after its rank panel, one a tap,
+	// their prizes saved: the cards given are the drops the battles sent, Overpass's prize and two.
 	[Fact]
 	public void WonQuestsPastARanksExpRaiseThePlayersRank()
 	{
@@ -255,7 +282,18 @@ public class BattleTests
 		{
 			string win = "wait 20;tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;" + Auto + "wait 130;" + Result + "0;wait 5;" + Result + "1;wait 5;" + Result + "3/okBtn;wait 5;";
 			string next = Result + "5/okButton;wait 60;tap " + Root + "/panel_user_party_window/trans_controller/info_root/panel_top_bar(Clone)/backBtnObj/backBtn;wait 10;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/";
-			string s = run.Play(GameRun.MyPage + Sortie.Substring(0, Sortie.IndexOf("wait 20;")) + win + next + "0001;" + win + next + "0000;" + win + "show");
+			string chest = "tap " + Root + "/panel_clearrank_present/tapWindow;wait 3;";
+			run.Play(GameRun.MyPage);
+			long before = long.Parse(Regex.Match(run.Saved, "\"next_uid\": (\\d+)").Groups[1].Value);
+			int logged = run.Log.Length;
+			string s = run.Play(GameRun.Login + Sortie.Substring(0, Sortie.IndexOf("wait 20;")) + win + next + "0001;" + win + next + "0000;" + win.Replace(Result + "1;wait 5;", Result + "1;wait 5;show;" + chest + "show;" + chest + "show;") + "show");
+			string[] chests = s.Substring(s.LastIndexOf("waited 130")).Split("waited ");
+			Assert.Contains("panel_clearrank_present", chests[3]);
+			Assert.Contains("panel_clearrank_present", chests[4]);
+			Assert.DoesNotContain("panel_clearrank_present", chests[5]);
+			Assert.Contains("resultPanelList_3", chests[5]);
+			int drops = Regex.Matches(run.Log.Substring(logged), "QuestResult.do\n  [^\n]*").Sum(m => Regex.Matches(m.Value, "&prize=").Count);
+			Assert.Equal(before + drops + 1 + 2, long.Parse(Regex.Match(run.Saved, "\"next_uid\": (\\d+)").Groups[1].Value));
 			Assert.Contains("rankInfo label=\"RESULT_RANK_UP\"", s.Substring(s.LastIndexOf("waited")));
 			Assert.Contains("\"exp\": 1250", run.Saved);
 			Assert.Contains("\"rank\": 13", run.Saved);

@@ -443,6 +443,7 @@ public static class Events
 
 	// GameQuestSeihaPlayResponse: an open area's battle starts: its stamina is taken from the saved player,
 	// the area counts as played, and the reply carries the enemy waves of its enemy set (quest_wave rows)
+	// and its story before the battle where it has a script (Quests.BattleDrama)
 	private static Dictionary<string, object> SeihaPlay(Player player, int qid, Players players)
 	{
 		var open = (List<Dictionary<string, object>>)SeihaList(player)["list"];
@@ -459,7 +460,7 @@ public static class Events
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["enemy_wave"] = BaseData.Table("quest_wave").Where(w => BaseData.Int(w, "enemy_set") == BaseData.Int(area, "enemy_id"))
 			.Select(w => w.EnumerateObject().Where(f => f.Name != "enemy_set").ToDictionary(f => f.Name, f => (object)f.Value)).ToList();
-		reply["drama"] = new object[0];
+		reply["drama"] = Quests.BattleDrama(qid);
 		return reply;
 	}
 
@@ -585,6 +586,8 @@ public static class Events
 		JsonElement area = BaseData.Table(table).First(r => BaseData.Int(r, "id") == qid);
 		int beforeExp = player.exp, beforeGold = Items.Count(player, Items.Gold), exp = 0, gold = 0, next = 0, cardExp = 0;
 		List<object> clear = new List<object>();
+		List<int> open = QuestBattle.UnitQuests(player);
+		List<object> unitQuests = new List<object>();
 		if (won)
 		{
 			exp = BaseData.Int(area, "stamina") * 10;
@@ -601,6 +604,7 @@ public static class Events
 				clear.Add(new Dictionary<string, object> { { "type", BaseData.Int(area, "prize_type") }, { "id", BaseData.Int(area, "prize_id") }, { "num", BaseData.Int(area, "prize_num") } });
 				next = areas.IndexOf(qid) + 1 < areas.Count ? areas[areas.IndexOf(qid) + 1] : 0;
 			}
+			unitQuests = QuestBattle.OpenUnitQuests(player, open);
 			players.Save();
 		}
 		Dictionary<string, object> reply = GameCalls.Ok();
@@ -616,7 +620,7 @@ public static class Events
 		reply["card"] = new object[0];
 		reply["clear"] = clear;
 		reply["offer"] = new object[0];
-		reply["quest_unit"] = new object[0];
+		reply["quest_unit"] = unitQuests;
 		return reply;
 	}
 

@@ -4,6 +4,7 @@
 // parses, computed from the quest rows of basedata.json and the saved player.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.Json;
 
@@ -267,7 +268,7 @@ public static class Quests
 				list.Add(new Dictionary<string, object>
 				{
 					{ "qid", qid }, { "type", tab }, { "rank", player.quest_ranks.TryGetValue(qid, out int best) ? best : 0 }, { "status", status },
-					{ "t1", 0 }, { "t2", 0 }, { "t3", 0 }, { "t4", 0 }, { "r_cnt", 0 }, { "skip", skip }, { "sp", SpecialLineup(qid).Any() ? 1 : 0 },
+					{ "t1", Taken(player, qid, 1) }, { "t2", Taken(player, qid, 2) }, { "t3", Taken(player, qid, 3) }, { "t4", Taken(player, qid, 4) }, { "r_cnt", 0 }, { "skip", skip }, { "sp", SpecialLineup(qid).Any() ? 1 : 0 },
 				});
 			}
 		}
@@ -283,6 +284,13 @@ public static class Quests
 		reply["raid_list"] = Events.RaidList(player);
 		reply["close_list"] = new int[0];
 		return reply;
+	}
+
+	// 1 where the player has taken the quest's drop slot (1-4), else 0 (the quest list's drop marks).
+	private static int Taken(Player player, int qid, int slot)
+	{
+		List<int> taken;
+		return player.quest_drops.TryGetValue(qid, out taken) && taken.Contains(slot) ? 1 : 0;
 	}
 
 	// SSvFriendList: a player offered as a supporter, with the leader of its main party (the unit
@@ -452,11 +460,20 @@ public static class Quests
 		reply["enemy_wave"] = waves;
 		reply["drop_list"] = drops;
 		reply["rank_list"] = new object[0];
-		reply["drama"] = new object[0];
+		reply["drama"] = BattleDrama(qid);
 		reply["fe_result"] = 0;
 		reply["event_id"] = 0;
 		reply["bgm_change"] = 0;
 		return reply;
+	}
+
+	// The battle's story of a quest (SSvDramaBaseData rows): its script under dramas/ (<quest id>.txt,
+	// as the quest without a battle's, Story.cs), played before the battle (timing 0); none where it
+	// has none.
+	internal static object[] BattleDrama(int qid)
+	{
+		string file = Path.Combine(AppContext.BaseDirectory, "dramas", qid + ".txt");
+		return File.Exists(file) ? new object[] { new Dictionary<string, object> { { "id", qid }, { "timing", 0 }, { "story", File.ReadAllText(file) } } } : new object[0];
 	}
 
 	// Starts the daily counts over on a new day.
@@ -578,7 +595,8 @@ public static class Quests
 	// (p_flg 1) skipped at once: each takes the quest's stamina and one passport from the saved player
 	// and gives what a won battle gives (ten exp a stamina point, a hundred money a quest level, the
 	// main party's units their card exp) and
-	// every drop of the quest's quest_drop row; a player short of passports or stamina is refused.
+	// every drop of the quest's quest_drop row (taken, with the prize for all four and the unit
+	// quests opened, as a battle's); a player short of passports or stamina is refused.
 	private static Dictionary<string, object> SkipResult(Player player, int qid, int count, Players players)
 	{
 		JsonElement? found = Quest(qid);
@@ -607,6 +625,7 @@ public static class Quests
 		player.day_sorties += count;
 		player.day_stamina += cost;
 		int beforeExp = player.exp, beforeGold = Items.Count(player, Items.Gold);
+		List<int> open = QuestBattle.UnitQuests(player);
 		int exp = Exp(quest) * count, gold = BaseData.Int(quest, "lv") * 100 * count;
 		Players.AddExp(player, exp);
 		Items.AddItem(player, Items.Gold, gold);
@@ -616,20 +635,24 @@ public static class Quests
 		bool vs = BaseData.Int(quest, "battle_type") == 1;
 		GiveCardExp(player, PartyUnits(player, vs, vs ? PvP.Parties(player, PvP.AttackParty)[0].pt_no : player.main_party), cardExp);
 		List<object> drops = new List<object>();
+		List<object> comp = new List<object>();
 		JsonElement dropRow = BaseData.Table("quest_drop").FirstOrDefault(d => d.GetProperty("i")[0].GetInt32() == qid);
 		if (dropRow.ValueKind == JsonValueKind.Object)
 		{
 			int[] i = dropRow.GetProperty("i").EnumerateArray().Select(v => v.GetInt32()).ToArray();
+			bool complete = QuestBattle.Complete(player, qid);
 			for (int slot = 0; slot < 4; slot++)
 			{
 				int box = i[1 + slot * 4], type = i[2 + slot * 4], id = i[3 + slot * 4], num = i[4 + slot * 4];
 				if (type != 0)
 				{
 					QuestBattle.Give(player, type, id, num * count);
-					drops.Add(new Dictionary<string, object> { { "drop_id", slot + 1 }, { "type", type }, { "id", id }, { "num", num * count }, { "box_type", box } });
+					drops.Add(new Dictionary<string, object> { { "drop_id", slot + 1 }, { "type", type }, { "id", id }, { "num", num * count }, { "box_type", box }, { "is_new", QuestBattle.TakeDrop(player, qid, slot + 1) } });
 				}
 			}
+			comp = QuestBattle.Comp(player, qid, i, complete);
 		}
+		List<object> unitQuests = QuestBattle.OpenUnitQuests(player, open);
 		players.Save();
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["exp"] = exp;
@@ -642,8 +665,8 @@ public static class Quests
 		reply["next_id_list"] = new int[0];
 		reply["card"] = new object[0];
 		reply["drop"] = drops;
-		reply["comp"] = new object[0];
-		reply["quest_unit"] = new object[0];
+		reply["comp"] = comp;
+		reply["quest_unit"] = unitQuests;
 		return reply;
 	}
 
@@ -719,7 +742,7 @@ public static class Quests
 		reply["help_unit"] = helperLeader != null ? Units.PartyUnit(helper, helperLeader, 6) : new Dictionary<string, object> { { "uid", 0L } };
 		reply["enemy_wave"] = VsWaves(quest.Value);
 		reply["rank_list"] = new object[0];
-		reply["drama"] = new object[0];
+		reply["drama"] = BattleDrama(qid);
 		reply["event_id"] = 0;
 		return reply;
 	}
@@ -776,7 +799,9 @@ public static class QuestBattle
 	// player the quest's exp (Quests.Exp: ten a stamina point, a running campaign's times) and money (a hundred a quest level), the units
 	// of the party that sortied (pt) the card exp (Quests.CardExp, card_exp), the drops
 	// the battle picked up (prize: the drop ids of QuestPlay's drop_list, from the quest_drop row)
-	// and, on the first clear, the quest's prize; the quest counts as cleared.
+	// and, on the first clear, the quest's prize; the quest counts as cleared. The drops taken are
+	// kept (TakeDrop, the prize for all four in comp), a quest_bonus row's chests go with the rank
+	// (bonus), and the unit quests the win opens are named (quest_unit).
 	private static Dictionary<string, object> Result(Player player, Dictionary<string, string> form, Players players)
 	{
 		int qid = GameCalls.Number(form, "qid");
@@ -792,6 +817,10 @@ public static class QuestBattle
 		List<object> clear = new List<object>();
 		Dictionary<string, object> rank = new Dictionary<string, object> { { "rank", 0 }, { "cl1", 0 }, { "cl2", 0 }, { "cl3", 0 }, { "s_prize", 0 }, { "is_new_u", 0 }, { "is_new_ps", 0 } };
 		int exp = 0, gold = 0, cardExp = 0;
+		List<object> bonus = new List<object>();
+		List<object> comp = new List<object>();
+		List<int> open = UnitQuests(player);
+		List<object> unitQuests = new List<object>();
 		if (won)
 		{
 			exp = Quests.Exp(quest);
@@ -801,6 +830,7 @@ public static class QuestBattle
 			cardExp = Quests.CardExp(quest);
 			Quests.GiveCardExp(player, Quests.PartyUnits(player, BaseData.Int(quest, "battle_type") == 1, GameCalls.Number(form, "pt")), cardExp);
 			JsonElement dropRow = BaseData.Table("quest_drop").FirstOrDefault(d => d.GetProperty("i")[0].GetInt32() == qid);
+			bool complete = Complete(player, qid);
 			foreach (string id in GameCalls.Field(form, "prize").Split(',', StringSplitOptions.RemoveEmptyEntries))
 			{
 				int slot = int.Parse(id) - 1;
@@ -812,7 +842,11 @@ public static class QuestBattle
 				int box = i[1 + slot * 4], type = i[2 + slot * 4], pid = i[3 + slot * 4], num = i[4 + slot * 4];
 				int isNew = IsNewUnit(player, type, pid);
 				Give(player, type, pid, num);
-				drops.Add(new Dictionary<string, object> { { "drop_id", slot + 1 }, { "type", type }, { "id", pid }, { "num", num }, { "box_type", box }, { "is_new_u", isNew }, { "is_new_ps", 0 } });
+				drops.Add(new Dictionary<string, object> { { "drop_id", slot + 1 }, { "type", type }, { "id", pid }, { "num", num }, { "box_type", box }, { "is_new_u", isNew }, { "is_new_ps", 0 }, { "is_new", TakeDrop(player, qid, slot + 1) } });
+			}
+			if (dropRow.ValueKind == JsonValueKind.Object)
+			{
+				comp = Comp(player, qid, dropRow.GetProperty("i").EnumerateArray().Select(v => v.GetInt32()).ToArray(), complete);
 			}
 			if (!player.cleared_quests.Contains(qid))
 			{
@@ -842,6 +876,8 @@ public static class QuestBattle
 				}
 				player.quest_ranks[qid] = Math.Max(best, (int)rank["rank"]);
 			}
+			bonus = Chests(player, qid, (int)rank["rank"]);
+			unitQuests = OpenUnitQuests(player, open);
 			players.Save();
 		}
 		Dictionary<string, object> reply = GameCalls.Ok();
@@ -855,14 +891,104 @@ public static class QuestBattle
 		reply["next_id_list"] = new int[0];
 		reply["card"] = new object[0];
 		reply["drop"] = drops;
-		reply["comp"] = new object[0];
+		reply["comp"] = comp;
 		reply["clear"] = clear;
-		reply["bonus"] = new object[0];
+		reply["bonus"] = bonus;
 		reply["rank"] = rank;
 		int[] raid = won ? Events.RaidAppear(player, players) : new int[2];
+		reply["quest_unit"] = unitQuests;
 		reply["raid_unit_id"] = raid[0];
 		reply["raid_lv"] = raid[1];
 		return reply;
+	}
+
+	// A drop slot (1-4) of a quest taken into the saved player (the quest list's marks): 1 where it is
+	// the first of that slot (is_new: mission selection opens its mark), else 0.
+	internal static int TakeDrop(Player player, int qid, int slot)
+	{
+		List<int> taken;
+		if (!player.quest_drops.TryGetValue(qid, out taken))
+		{
+			taken = player.quest_drops[qid] = new List<int>();
+		}
+		if (taken.Contains(slot))
+		{
+			return 0;
+		}
+		taken.Add(slot);
+		return 1;
+	}
+
+	// Whether the player has taken all four drops of a quest (a quest with an empty slot never has).
+	internal static bool Complete(Player player, int qid)
+	{
+		List<int> taken;
+		return player.quest_drops.TryGetValue(qid, out taken) && taken.Count == 4;
+	}
+
+	// The prize for all four drops (the quest_drop row i's last three: type, id, num), given to the
+	// saved player on the call that takes the last of them (complete: whether all were taken before);
+	// drop_id 0 marks it as the complete drops' prize.
+	internal static List<object> Comp(Player player, int qid, int[] i, bool complete)
+	{
+		List<object> comp = new List<object>();
+		int type = i[17], id = i[18], num = i[19];
+		if (!complete && Complete(player, qid) && type != 0)
+		{
+			int isNew = IsNewUnit(player, type, id);
+			Give(player, type, id, num);
+			comp.Add(new Dictionary<string, object> { { "drop_id", 0 }, { "type", type }, { "id", id }, { "num", num }, { "is_new_u", isNew }, { "is_new_ps", 0 } });
+		}
+		return comp;
+	}
+
+	// The unit quests open to the player (the story_id of their quest_unit rows): those it opened
+	// before (unit_quests) and each whose unit the player has a card of at the row's open_lv or above.
+	internal static List<int> UnitQuests(Player player)
+	{
+		return BaseData.Table("quest_unit").Where(row => player.cards.Any(c => c.type == Units.CardTypeUnit && c.bid == BaseData.Int(row, "unit_id") && Units.Level(c) >= BaseData.Int(row, "open_lv")))
+			.Select(row => BaseData.Int(row, "story_id")).Union(player.unit_quests).ToList();
+	}
+
+	// The unit quests a call opened (open after it, not before: open), kept in the saved player and
+	// named as SSvQuestUnitOpen rows (uid the unit, did the row's drama) for the "unit quest unlocked"
+	// notice.
+	internal static List<object> OpenUnitQuests(Player player, List<int> open)
+	{
+		player.unit_quests = UnitQuests(player);
+		return BaseData.Table("quest_unit").Where(row => player.unit_quests.Contains(BaseData.Int(row, "story_id")) && !open.Contains(BaseData.Int(row, "story_id")))
+			.Select(row => (object)new Dictionary<string, object> { { "uid", BaseData.Int(row, "unit_id") }, { "did", BaseData.Int(row, "drama_id") } }).ToList();
+	}
+
+	// The clear-rank chests of a won quest with a quest_bonus row: as many as the row's count for the
+	// rank (rank_c .. rank_s for ranks 1 to 4; rank_none where it is set), each holding one prize of
+	// the row's lineup, drawn by the lineup's rates, given to the saved player.
+	private static List<object> Chests(Player player, int qid, int rank)
+	{
+		List<object> chests = new List<object>();
+		JsonElement row = BaseData.Table("quest_bonus").FirstOrDefault(b => BaseData.Int(b, "qid") == qid);
+		if (row.ValueKind != JsonValueKind.Object)
+		{
+			return chests;
+		}
+		int count = BaseData.Int(row, "rank_none") != 0 ? BaseData.Int(row, "rank_none") : rank < 1 ? 0 : BaseData.Int(row, new string[] { "rank_c", "rank_b", "rank_a", "rank_s" }[rank - 1]);
+		List<JsonElement> lineup = row.GetProperty("lineup").EnumerateArray().ToList();
+		double total = lineup.Sum(l => l.GetProperty("rate").GetDouble());
+		for (int n = 0; n < count && total > 0; n++)
+		{
+			double roll = Random.Shared.NextDouble() * total;
+			int pick = 0;
+			while (pick < lineup.Count - 1 && (roll -= lineup[pick].GetProperty("rate").GetDouble()) >= 0)
+			{
+				pick++;
+			}
+			JsonElement prize = lineup[pick];
+			int type = BaseData.Int(prize, "p_type"), id = BaseData.Int(prize, "p_id"), num = BaseData.Int(prize, "p_num");
+			int isNew = IsNewUnit(player, type, id);
+			Give(player, type, id, num);
+			chests.Add(new Dictionary<string, object> { { "type", type }, { "id", id }, { "num", num }, { "box_type", BaseData.Int(prize, "box_type") }, { "is_new_u", isNew }, { "is_new_ps", 0 } });
+		}
+		return chests;
 	}
 
 	// Whether the battle met the goal n of a quest_rank row by what it sent: qrtype 2 a time (ms)
