@@ -42,6 +42,27 @@ public class PVPBattleShipAttackManager
 	}
 
 	/// <summary>
+	/// The special attack starts; it runs until End.
+	/// </summary>
+	public void Exec()
+	{
+		attack_exec_flag = true;
+	}
+
+	/// <summary>
+	/// The special attack has finished: the battleship's request is spent (BattleShipData.Clear, as
+	/// the quest's skill end does) and the end is told.
+	/// </summary>
+	public void End()
+	{
+		if (chara != null && chara._battleShipData != null)
+		{
+			chara._battleShipData.Clear();
+		}
+		Clear(true);
+	}
+
+	/// <summary>
 	/// The special attack has ended.
 	/// </summary>
 	protected virtual void Clear(bool effect)

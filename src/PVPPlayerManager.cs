@@ -260,8 +260,12 @@ public partial class PVPPlayerManager : MonoBehaviour
 			}
 			return;
 		}
+		// The action runs once: the manager is busy until its end, which spends the held button's
+		// request, so that the next frames do not start it again.
+		manager.Exec();
 		manager.Chara.pvpCharaAction.Start(PvPCharaAction.AttackType.SKILL, null, null, (isFinished) =>
 		{
+			manager.End();
 			if (endAction != null)
 			{
 				endAction(activeChara);

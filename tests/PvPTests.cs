@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 using Xunit;
 
 // The PvP group's way: my page's battle button, the sortie dialog's arena button, the arena menu
@@ -188,8 +189,9 @@ public class PvPTests
 			const string Skip = "tap " + Root + "/panel_story/_btnSkip;wait 3;";
 			const string Result = "tap " + Root + "/panel_pvp_result";
 			// on each turn of the player's a tap on an enemy's hit sphere (the front column's three
-			// and the back unit's) chooses it as the target; the rounds outlast the match
-			string taps = string.Concat(Enumerable.Repeat("swipe 182 372 182 372;wait 1;swipe 188 404 188 404;wait 1;swipe 193 435 193 435;wait 1;swipe 117 372 117 372;wait 2;", 360));
+			// and the back unit's) chooses it as the target; the rounds outlast the match; each round
+			// first holds the ship's button, which fires its action once it is lit
+			string taps = string.Concat(Enumerable.Repeat("hold " + Root + "/panel_pvp_battle_ui/btn/attackBtnEventListener 1;swipe 182 372 182 372;wait 1;swipe 188 404 188 404;wait 1;swipe 193 435 193 435;wait 1;swipe 117 372 117 372;wait 2;", 360));
 			run.Play(GameRun.MyPage);
 			run.Change(RookieOver);
 			string s = run.Play(GameRun.Login + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;" + Skip + Skip
@@ -200,6 +202,10 @@ public class PvPTests
 			JsonElement me = JsonDocument.Parse(run.Saved).RootElement.EnumerateObject().Select(p => p.Value).First(p => p.GetProperty("name").GetString() == "Player2");
 			Assert.Equal(1, me.GetProperty("arena_log").GetArrayLength());
 			Assert.Contains("label label=\"PVP_RESULT_PT\"", s);
+			// the held button fired the player's ship's action once (its critical rate 0.1), followed by
+			// the acting unit's own move at its tapped target (no search); no unit's turn has two
+			Assert.Single(Regex.Matches(run.Errors, @"\(バフ\)_0\.1\n(?:(?! : ユニット行動開始| : ターゲット検索).*\n)*? : 移動開始"));
+			Assert.DoesNotMatch(@"\(バフ\)_0\.1\n(?:(?! : ユニット行動開始).*\n)*? : クリティカル発動率\(バフ\)_0\.1\n", run.Errors);
 		}
 	}
 
