@@ -339,7 +339,8 @@ public class ReturnMenuMain : SingletonBase<ReturnMenuMain>
 					        { "raid_level", raidLevel },
 				        });
                     }
-                    else if (DataContext.GetQuestBaseData(BattleDataManager.quest_id).type == GameDef.QUEST_TYPE_RAID)
+                    // a raid boss's battle (its quest of type QUEST_TYPE_RAID_BOSS) also got its result as GameRaidResultResponse
+                    else if (DataContext.GetQuestBaseData(BattleDataManager.quest_id).type == GameDef.QUEST_TYPE_RAID || BattleDataManager.is_raid_boss)
                     {
                         MissionSelectionDataInfo.UnlockQuest unlockInfo = new MissionSelectionDataInfo.UnlockQuest();
                         if (BattleManager.Get().ResultConnecter.Response != null)

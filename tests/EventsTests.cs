@@ -164,18 +164,24 @@ public class EventsTests
 	}
 
 	// The sortie confirm's full attack (2 BP) with the player's one BP: the BP recovery dialog with its two
-	// items; the BP drink's use (UserRecoverBp) fills the BP and goes on to the team confirmation.
+	// items; the BP drink's use (UserRecoverBp) fills the BP and goes on to the team confirmation. Its
+	// sortie beats the boss (the full attack's threefold attack) and the result's item panel shows the
+	// boss's drops (the raid quest's quest_drop row, RaidPlay's drop_list), given by RaidResult.
 	[Fact]
 	public void ARaidAttackShortOfBpRecoversItWithAnItem()
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/btnRaid;wait 15;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0001;wait 10;tap " + R + "/panel_event_friend_window/btnR;wait 10;show;tap " + R + "/panel_event_item_window/itemList_1/useEvent;wait 10;tap " + R + "/dialog_panel/panel_use_item_conf/m_buttonRightEvent;wait 20;show");
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/btnRaid;wait 15;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0001;wait 10;tap " + R + "/panel_event_friend_window/btnR;wait 10;show;tap " + R + "/panel_event_item_window/itemList_1/useEvent;wait 10;tap " + R + "/dialog_panel/panel_use_item_conf/m_buttonRightEvent;wait 20;show;"
+				+ "tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;tap " + R + "/panel_result/resultPanelList_0;wait 5;show");
 			string[] shows = s.Split("\nadjust_heaven_app");
 			Assert.Contains("name label=\"ITEM_TYPE_POT_POWER\"", shows[1].Substring(shows[1].IndexOf("panel_event_item_window")));
 			Assert.Contains("panel_user_party_window", shows[2]);
-			Assert.Matches("\"bp\": 3,", run.Saved);
+			Assert.Matches("TabList_0\\s+txt_num_number label=\"2\"\\s+txt_num_name label=\"ITEM_TYPE_MAT_MATERIAL\"", shows[3]);
+			Assert.Matches("TabList_1\\s+txt_num_number label=\"1\"\\s+txt_num_name label=\"ITEM_TYPE_GACHA_TICKET_SR\"", shows[3]);
+			Assert.Matches("\"bp\": 1,", run.Saved);
 			Assert.Matches("\"2\": 2,", run.Saved);
+			Assert.Matches("\"20\": 1\\b", run.Saved);
 		}
 	}
 

@@ -127,7 +127,7 @@ public static class Events
 		case "game/QuestSeihaResult.do":
 			return SeihaResult(player, GameCalls.Number(form, "qid"), GameCalls.Number(form, "rslt") == 1, players);
 		case "game/RaidResult.do":
-			return RaidResult(player, Long(GameCalls.Field(form, "bid")), GameCalls.Number(form, "damage"), players);
+			return RaidResult(player, Long(GameCalls.Field(form, "bid")), GameCalls.Number(form, "damage"), GameCalls.Number(form, "rslt") == 1, GameCalls.Field(form, "prize"), players);
 		case "game/EventRankingRewardInfo.do":
 			return RankingRewards(GameCalls.Number(form, "event_type"));
 		}
@@ -195,7 +195,15 @@ public static class Events
 	// the raid boss's quest (a quest row of type 9, QUEST_TYPE_RAID_BOSS): its stage; its enemy is the boss
 	public const int RaidQuest = 15900001;
 	// the raid battle's time (seconds) and the boss's strength
-	private const int RaidTime = 120, RaidBossAtk = 3000, RaidBossDef = 200;
+	private const int RaidTime = 120, RaidBossAtk = 100, RaidBossDef = 200;
+
+	// the drops of the raid quest's quest_drop row (drop id, box, prize type, id, number), all carried by the boss
+	private static IEnumerable<(int id, int box, int type, int pid, int num)> RaidDrops()
+	{
+		JsonElement row = BaseData.Table("quest_drop").FirstOrDefault(d => d.GetProperty("i")[0].GetInt32() == RaidQuest);
+		int[] i = row.ValueKind == JsonValueKind.Object ? row.GetProperty("i").EnumerateArray().Select(v => v.GetInt32()).ToArray() : new int[17];
+		return Enumerable.Range(0, 4).Select(slot => (slot + 1, i[1 + slot * 4], i[2 + slot * 4], i[3 + slot * 4], i[4 + slot * 4])).Where(d => d.Item3 != 0);
+	}
 
 	// GameRaidPlayResponse: a raid attack (use: its BP) on a living boss of the list: the BP taken, the
 	// battle's one wave with the boss (enemy_type 4, RaidBoss, its hp left in raid_hp), the attack's
@@ -231,7 +239,10 @@ public static class Events
 		reply["event_id"] = 1;
 		reply["core_rate"] = 1f;
 		reply["enemy_wave"] = new[] { new Dictionary<string, object> { { "wave_id", 1 }, { "wave_cnt", 1 }, { "win_cond", 0 }, { "time", 0 }, { "stage_id", 3001 }, { "mapset_id", 4001 }, { "bgm", string.Empty }, { "bgm_title", string.Empty }, { "enemy", new[] { enemy } } } };
-		reply["drop_list"] = new object[0];
+		reply["drop_list"] = RaidDrops().Select(d => new Dictionary<string, object>
+		{
+			{ "id", d.id }, { "rate", 1.0 }, { "enemy", boss.unit }, { "box_type", d.box }, { "prize_type", d.type }, { "prize_id", d.pid }, { "prize_num", d.num },
+		}).ToList();
 		reply["drama"] = new object[0];
 		reply["enemy_rate"] = new Dictionary<string, object> { { "atk", 1f }, { "hp", 1f }, { "def", 1f }, { "agi", 1f } };
 		reply["player_rate"] = new Dictionary<string, object> { { "atk", attack["atk"] }, { "hp", attack["hp"] }, { "def", 1f }, { "agi", 1f } };
@@ -722,10 +733,11 @@ public static class Events
 		return reply;
 	}
 
-	// GameRaidResultResponse: the end of a raid battle that asks no help (a boss another found, or a
-	// battle given up): its damage saved as the player's on the boss (up to the hp it had left), and
-	// the boss as the list now shows it; the raid battle drops nothing
-	private static Dictionary<string, object> RaidResult(Player player, long bid, int damage, Players players)
+	// GameRaidResultResponse: the end of a raid battle that asks no help (a boss another found, won or
+	// given up): its damage saved as the player's on the boss (up to the hp it had left), and
+	// the boss as the list now shows it; a won battle (rslt 1) gives the drops it picked up (prize: the
+	// drop ids of RaidPlay's drop_list)
+	private static Dictionary<string, object> RaidResult(Player player, long bid, int damage, bool won, string prize, Players players)
 	{
 		var boss = Bosses(player).FirstOrDefault(b => b.id == bid);
 		if (bid == 0 || player.raid_playing != bid || damage < 0 || boss.id == 0)
@@ -734,10 +746,17 @@ public static class Events
 		}
 		int left = boss.hp - boss.mine - boss.rivals.Sum();
 		player.raid_damage[bid] = (player.raid_damage.TryGetValue(bid, out int dealt) ? dealt : 0) + Math.Min(damage, Math.Max(0, left));
+		List<object> drops = new List<object>();
+		string[] picked = won ? prize.Split(',', StringSplitOptions.RemoveEmptyEntries) : new string[0];
+		foreach (var d in RaidDrops().Where(d => picked.Contains(d.id.ToString())))
+		{
+			QuestBattle.Give(player, d.type, d.pid, d.num);
+			drops.Add(new Dictionary<string, object> { { "drop_id", d.id }, { "type", d.type }, { "id", d.pid }, { "num", d.num }, { "box_type", d.box }, { "is_new_u", 0 }, { "is_new_ps", 0 } });
+		}
 		players.Save();
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["next_id_list"] = new int[0];
-		reply["drop"] = new object[0];
+		reply["drop"] = drops;
 		reply["raid_list"] = RaidList(player).Where(b => (long)b["boss_id"] == bid).ToList();
 		reply["offer"] = new object[0];
 		reply["gg_id"] = 0;
