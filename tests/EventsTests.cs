@@ -285,6 +285,23 @@ public class EventsTests
 		}
 	}
 
+	// With another player registered, its main party's leader helps in the defeat battle: the battle's
+	// helper slot shows it, its blow is added to the damage (GekitaiPlay's help_unit_list and its info
+	// type 2 row), and the result's detail lists its help with its damage and unit.
+	[Fact]
+	public void DefeatBattleBringsTheOtherPlayersHelp()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage, "helper");
+			string s = run.Play(GameRun.MyPage + Formation + "tap " + R + "/panel_re_window_team_formation/recomendBtn;wait 5;tap " + R + "/panel_re_window_team_formation/decisionBtn;wait 10;show;wait 60;tap " + R + "/panel_premium_present/tapWindow;wait 5;tap " + R + "/panel_re_window_result/btn_detail;wait 5;show");
+			Assert.Matches("icons_21\\s+cardIcon texture=\\s+limitIcon[^\\n]*\\s+specificIcon\\s+levelText label=\"Lv.10\"", s);
+			Assert.Contains("finish_txt label=\"5359\"", s);
+			Assert.Matches("txtIcon1 label=\"Player1 helps\"\\s+txtIcon2 label=\"379 damage\"[\\s\\S]*?levelText label=\"Lv.10\"", s);
+			Assert.Matches("\"gekitai_pt\": \\{\\s*\"8100001\": 535\\s*\\}", run.Saved);
+		}
+	}
+
 	// The detail's ranking button opens the event ranking with the players and the rivals by their
 	// points on the enemy (the player, with none yet, after them).
 	[Fact]

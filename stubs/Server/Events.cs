@@ -1061,7 +1061,7 @@ public static class Gekitai
 
 	// info rows of the battle's course (SSvGekitaiResultInfo): the text ids the game reads (10003 a turn
 	// begins, 10004 the enemy's attack, 10005 the end, 20006 the team's damage, 20007 the enemy's; info
-	// type 3 an ability of skill_gekitai)
+	// type 2 a helper's blow, 20001 with 50003 its damage; info type 3 an ability of skill_gekitai)
 	private static Dictionary<string, object> Info(int type, int text1, int text2, int baseId, string p1, string p2)
 	{
 		return new Dictionary<string, object> { { "info_type", type }, { "text1_id", text1 }, { "text2_id", text2 }, { "base_id", baseId }, { "uniq_id", 0L }, { "param1_str", p1 }, { "param2_str", p2 } };
@@ -1102,6 +1102,24 @@ public static class Gekitai
 			info.Add(Info(3, 30001, 0, BaseData.Int(a.Value.skill, "id"), string.Empty, "×" + a.Value.count));
 		}
 		long damage = 0;
+		// the helpers: up to three other players (friends first, as the helper list of quests), each the
+		// leader of its main party, whose one blow (its atk, one and a half for the enemy's bonus titles)
+		// comes before the first turn (info type 2, its user id in uniq_id)
+		var helpers = players.Others(player).OrderBy(o => player.friends.Contains(o.user_id) ? 0 : 1)
+			.Select(o => (other: o, party: o.parties == null ? null : o.parties.FirstOrDefault(p => p.id == o.main_party)))
+			.Select(h => (h.other, leader: h.party == null || h.party.units.Length == 0 ? null : h.other.cards.FirstOrDefault(c => c.uniq_id == h.party.units[0])))
+			.Where(h => h.leader != null).Take(3).ToList();
+		var helpUnits = new List<Dictionary<string, object>>();
+		foreach (var h in helpers)
+		{
+			bool bonus = titles.Contains(BaseData.Int(Unit(h.leader.bid), "title"));
+			long hit = Math.Min(gauge - damage, (long)(Convert.ToInt64(Units.Card(h.other, h.leader)["atk"]) * (bonus ? 1.5 : 1)));
+			damage += hit;
+			helpUnits.Add(new Dictionary<string, object> { { "user_id", h.other.user_id }, { "bid", h.leader.bid }, { "lv", Units.Level(h.leader) }, { "limit", h.leader.limit }, { "bonus", bonus ? 1 : 0 }, { "p_chip_bid", 0 }, { "sup_bid", 0 } });
+			Dictionary<string, object> row = Info(2, 20001, 50003, h.leader.bid, h.other.name, hit.ToString());
+			row["uniq_id"] = (long)h.other.user_id;
+			info.Add(row);
+		}
 		bool released = false;
 		for (int turn = 1; turn <= 3 && damage < gauge; turn++)
 		{
@@ -1171,7 +1189,7 @@ public static class Gekitai
 			{ "detail_list", new[] { new Dictionary<string, object> { { "pos_id", 0 }, { "type_id", 1 }, { "base_id", boss } } }
 				.Concat(escorts.Select((e, i) => new Dictionary<string, object> { { "pos_id", i + 1 }, { "type_id", 0 }, { "base_id", e } })).ToList() },
 		};
-		reply["help_unit_list"] = new object[0];
+		reply["help_unit_list"] = helpUnits;
 		return reply;
 	}
 }
