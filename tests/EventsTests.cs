@@ -366,6 +366,30 @@ public class EventsTests
 		}
 	}
 
+	// The point event's quests (type 6) open to a player who has cleared Highway Entrance: the event tab
+	// lists Point Rush and the event top its points, place and next reward (QuestList's touha fields); a
+	// won Point Rush adds its points (QuestResult), passing the 3000 points' reward into the present box,
+	// and the event top shows the new points and the next reward.
+	[Fact]
+	public void APointEventQuestAddsItsPoints()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string m = R + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid/0000", p = "tap " + R + "/panel_result/resultPanelList_";
+			run.Play(GameRun.MyPage);
+			run.Change(saved => System.Text.RegularExpressions.Regex.Replace(saved, "\"cleared_quests\": \\[", "\"cleared_quests\": [ 15100006,"));
+			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + R + "/panel_mission_selection/tab/eventTab;wait 8;tap " + m + ";wait 3;show;tap " + m + "/null_common/null_list/sub_list/grid/0000;wait 20;"
+				+ "tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 60;tap " + R + "/panel_user_party_window/trans_controller/info_root/panel_top_bar(Clone)/backBtnObj/backBtn;wait 10;show");
+			string[] shows = s.Split("\nadjust_heaven_app");
+			Assert.Contains("title label=\"Point Rush\"", shows[1]);
+			Assert.Matches("textCount label=\"1200\"[\\s\\S]*textNextCount label=\"3000\"", shows[1]);
+			Assert.Matches("textCount label=\"3200\"[\\s\\S]*textNextCount label=\"10000\"", shows[2]);
+			Assert.Contains("title label=\"Point Siege\"", shows[2]);
+			Assert.Matches("\"touha_pt\": 3200,", run.Saved);
+			Assert.Contains("\"text\": \"Point Rally: 3000 points\"", run.Saved);
+		}
+	}
+
 	// The event ranking's reward tab: the ranking rewards of the touha event by places, the first
 	// place's alone, the others' ranges.
 	[Fact]

@@ -30,6 +30,74 @@ public static class Events
 		new[] { 3000, 6, 7, 1 },
 		new[] { 10000, 1, 10000003, 1 },
 	};
+
+	// The touha (point) event's quests: the quest rows of type TouhaType, open in turn (as the story's)
+	// to a player who has cleared TouhaOpenQuest (Highway Entrance, the first story quest past the
+	// tutorial's), so a new player's event tab stays closed. A won one adds a hundred points a quest
+	// level to the saved touha_pt; each point reward (TouhaRewards) the points pass goes to the present box.
+	public const int TouhaType = 6, TouhaOpenQuest = 15100006;
+
+	public static bool TouhaOpen(Player player)
+	{
+		return player.cleared_quests.Contains(TouhaOpenQuest);
+	}
+
+	// the event's fields of GameQuestListResponse (every tab: the event's period, the player's points,
+	// place and next reward, the open event quests' counts); the event tab (4) lists its quests
+	public static void TouhaList(Player player, int tab, Dictionary<string, object> reply)
+	{
+		long now = GameCalls.Now();
+		List<int> open = Quests.OpenQuests(player, TouhaType);
+		int[] next = TouhaRewards.FirstOrDefault(r => r[0] > player.touha_pt);
+		reply["touha_st"] = now - 86400;
+		reply["touha_en"] = now + 86400 * 6;
+		reply["touha_pt"] = player.touha_pt;
+		reply["touha_pt_next"] = next == null ? 0 : next[0];
+		reply["touha_reward_type"] = next == null ? 0 : next[1];
+		reply["touha_reward_id"] = next == null ? 0 : next[2];
+		reply["touha_rank"] = Rivals.Count(r => r.pt > player.touha_pt) + 1;
+		reply["touha_g_cnt"] = Reached(TouhaRewards, player.touha_pt);
+		reply["touha_chip_cnt"] = player.touha_chip;
+		reply["touha_chip_open"] = 1;
+		reply["touha_name"] = "Point Rally";
+		reply["e_num"] = open.Count;
+		reply["e_cnt"] = open.Count(q => !player.cleared_quests.Contains(q) && !player.played_quests.Contains(q));
+		if (tab == 4)
+		{
+			reply["list"] = open.Select(q => new Dictionary<string, object>
+			{
+				{ "qid", q }, { "type", TouhaType }, { "rank", 0 }, { "status", player.cleared_quests.Contains(q) ? 1 : player.played_quests.Contains(q) ? 0 : -1 },
+				{ "t1", 0 }, { "t2", 0 }, { "t3", 0 }, { "t4", 0 }, { "r_cnt", 0 }, { "skip", 0 }, { "sp", 0 },
+			}).ToList();
+		}
+	}
+
+	// the event's fields of GameQuestResultResponse: a won event quest's points added to the saved
+	// touha_pt, the point rewards they passed (touha_pt_reward) put in the present box; no fever
+	public static void TouhaResult(Player player, JsonElement quest, bool won, Dictionary<string, object> reply, Players players)
+	{
+		List<object> rewards = new List<object>();
+		if (won && BaseData.Int(quest, "type") == TouhaType)
+		{
+			int before = player.touha_pt;
+			player.touha_pt += BaseData.Int(quest, "lv") * 100;
+			if (player.presents == null)
+			{
+				player.presents = new List<Present>();
+			}
+			foreach (int[] r in TouhaRewards.Where(r => r[0] > before && r[0] <= player.touha_pt))
+			{
+				player.presents.Add(new Present { uid = player.presents.Select(p => p.uid).DefaultIfEmpty(0).Max() + 1, type = r[1], pid = r[2], num = r[3], text = "Point Rally: " + r[0] + " points", time = GameCalls.Now() });
+				rewards.Add(new Dictionary<string, object> { { "pt", r[0] }, { "prize_type", r[1] }, { "prize_id", r[2] }, { "prize_num", r[3] }, { "vparts_name", string.Empty }, { "vparts_rarity", 0 }, { "vparts_equip", 0 } });
+			}
+			players.Save();
+		}
+		reply["touha_pt_reward"] = rewards;
+		reply["touha_fever_now"] = 0;
+		reply["touha_fever"] = 0;
+		reply["touha_fever_rate"] = 0f;
+	}
+
 	private static readonly int[][] RaidRewards =
 	{
 		new[] { 800, 6, 1, 2 },

@@ -174,10 +174,14 @@ public static class Quests
 		return new Dictionary<string, object> { { "label_id", new int[0] }, { "free_text", string.Empty }, { "is_close", closed ? 1 : 0 } };
 	}
 
-	// The quests of one type (1 story, 2 challenge) in id order, without the tutorial's; each is open
+	// The quests of one type (1 story, 2 challenge, 6 the touha event's while Events.TouhaOpen) in id order, without the tutorial's; each is open
 	// when it is the first or the one before it is cleared (each challenge is open by itself).
-	private static List<int> OpenQuests(Player player, int type)
+	internal static List<int> OpenQuests(Player player, int type)
 	{
+		if (type == Events.TouhaType && !Events.TouhaOpen(player))
+		{
+			return new List<int>();
+		}
 		List<int> ids = BaseData.Table("quest").Where(q => BaseData.Int(q, "type") == type).Select(q => BaseData.Int(q, "id")).Where(id => !TutorialQuests.Contains(id)).OrderBy(id => id).ToList();
 		List<int> open = new List<int>();
 		for (int i = 0; i < ids.Count; i++)
@@ -235,6 +239,7 @@ public static class Quests
 		reply["raid_info"] = Events.RaidInfo(player);
 		reply["raid_list"] = Events.RaidList(player);
 		reply["close_list"] = new int[0];
+		Events.TouhaList(player, tab, reply);
 		return reply;
 	}
 
@@ -792,6 +797,7 @@ public static class QuestBattle
 		int[] raid = won ? Events.RaidAppear(player, players) : new int[2];
 		reply["raid_unit_id"] = raid[0];
 		reply["raid_lv"] = raid[1];
+		Events.TouhaResult(player, quest, won, reply, players);
 		return reply;
 	}
 
