@@ -405,4 +405,26 @@ public class PvPTests
 			Assert.Equal(300 + 21 + 50, me.GetProperty("items").GetProperty("5").GetInt32());
 		}
 	}
+
+	// The arena top after the end of the week its points count for (arena_week past): the last week's
+	// rank, place and points (the before panel and the week's reward window), the rank's medals given
+	// once, and the new week's points from 0; the next top gives nothing more.
+	[Fact]
+	public void TheFirstArenaTopAfterTheWeeksEndGivesItsRewardOnce()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			run.Change(saved => RookieOver(saved).Replace("\"arena_pt\": 0,", "\"arena_pt\": 250,").Replace("\"arena_week\": 0,", "\"arena_week\": 1,"));
+			string s = run.Play(GameRun.Login + Arena + "show");
+			Assert.Contains("panel_pvp_get_reward", s);
+			Assert.Matches("beforeInfo\\s+rankIcon texture=\\s+ranking label=\"1\"\\s+rate label=\"250\"", s);
+			Assert.Contains("winPoint label=\"0\"", s);
+			Assert.Contains("medalPoint label=\"450\"", s);
+			Assert.Matches("\"arena_last_rank\": 3,", run.Saved);
+			string again = run.Play(GameRun.Login + Arena + "show");
+			Assert.DoesNotContain("panel_pvp_get_reward", again);
+			Assert.Contains("medalPoint label=\"450\"", again);
+		}
+	}
 }

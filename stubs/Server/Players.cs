@@ -199,6 +199,12 @@ public class Player
 	public long arena_rookie_at { get; set; }
 	public int arena_rookie_wins { get; set; }
 	public int arena_rookie_told { get; set; }
+	// the arena's week: the end (unix seconds, PvP.WeekEnd) of the week the points count for (0 not
+	// yet), and the rank, place and points the last ended week closed with
+	public long arena_week { get; set; }
+	public int arena_last_rank { get; set; }
+	public int arena_last_ranking { get; set; }
+	public int arena_last_pt { get; set; }
 
 	// BATTLE (stubs/Server/Quests.cs, QuestBattle): the best rank won in each quest (quest id -> 1 C ... 4 S)
 	public Dictionary<int, int> quest_ranks { get; set; } = new Dictionary<int, int>();

@@ -125,6 +125,10 @@ public static class PvP
 	private static Dictionary<string, object> Top(Player player, Players players)
 	{
 		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["is_last_reward"] = WeekOver(player, players) ? 1 : 0;
+		reply["last_rank"] = player.arena_last_rank;
+		reply["last_ranking"] = player.arena_last_ranking;
+		reply["last_win_pt"] = player.arena_last_pt;
 		int rank = Rank(player);
 		reply["log"] = player.arena_log.Count(log => log.attacked == 0);
 		reply["ep"] = EpNow(player);
@@ -149,6 +153,29 @@ public static class PvP
 		reply["reward"] = Rewards(rank + 1, 3);
 		RookieTop(player, reply, players);
 		return reply;
+	}
+
+	// The week's end: at the first arena top after the end of the week the saved points count for, that
+	// week's rank, place and points are kept as the last week's, its rank's medals (RankMedals) given
+	// and the new week's points start from 0. True when it ended now.
+	private static bool WeekOver(Player player, Players players)
+	{
+		if (player.arena_week != 0 && player.arena_week > GameCalls.Now())
+		{
+			return false;
+		}
+		bool over = player.arena_week != 0;
+		if (over)
+		{
+			player.arena_last_rank = Rank(player);
+			player.arena_last_ranking = Ranking(player, players);
+			player.arena_last_pt = player.arena_pt;
+			Items.AddItem(player, Items.ArenaMedal, RankMedals(player.arena_last_rank));
+			player.arena_pt = 0;
+		}
+		player.arena_week = WeekEnd();
+		players.Save();
+		return over;
 	}
 
 	// SSvArenaRewardList: the rewards of `count` arena ranks from `first` on
