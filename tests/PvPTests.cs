@@ -408,15 +408,20 @@ public class PvPTests
 
 	// The arena top after the end of the week its points count for (arena_week past): the last week's
 	// rank, place and points (the before panel and the week's reward window), the rank's medals given
-	// once, and the new week's points from 0; the next top gives nothing more.
+	// once, and the new week's points from 0; the next top gives nothing more. A streak of three wins,
+	// the last ten minutes ago, shows the streak panel with its bonus and the bonus's time left.
 	[Fact]
 	public void TheFirstArenaTopAfterTheWeeksEndGivesItsRewardOnce()
 	{
 		using (GameRun run = new GameRun())
 		{
 			run.Play(GameRun.MyPage);
-			run.Change(saved => RookieOver(saved).Replace("\"arena_pt\": 0,", "\"arena_pt\": 250,").Replace("\"arena_week\": 0,", "\"arena_week\": 1,"));
+			long won = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 600;
+			run.Change(saved => RookieOver(saved).Replace("\"arena_pt\": 0,", "\"arena_pt\": 250,").Replace("\"arena_week\": 0,", "\"arena_week\": 1,")
+				.Replace("\"arena_wins\": 0,", "\"arena_wins\": 3,").Replace("\"arena_win_at\": 0,", "\"arena_win_at\": " + won + ","));
 			string s = run.Play(GameRun.Login + Arena + "show");
+			Assert.Matches("winStreakNum label=\"3\"\\s+winStreak label=\"PVP_MAIN_STREAKWIN_STREAKNUM\"\\s+winStreakBonus label=\"PVP_MAIN_STREAKWIN_BONUSINFO_HP", s);
+			Assert.Contains("bonusLimit label=\"PVP_MAIN_STREAKWIN_FORMAT_LESS_THAN_AN_HOUR\"", s);
 			Assert.Contains("panel_pvp_get_reward", s);
 			Assert.Matches("beforeInfo\\s+rankIcon texture=\\s+ranking label=\"1\"\\s+rate label=\"250\"", s);
 			Assert.Contains("winPoint label=\"0\"", s);

@@ -184,6 +184,8 @@ public class Player
 	public int arena_ep { get; set; }
 	public int arena_wins { get; set; }
 	public int arena_wins_max { get; set; }
+	// when the last match was won (unix seconds), the start of its streak bonus's time
+	public long arena_win_at { get; set; }
 	public int arena_best_rank { get; set; }
 	public int arena_best_pt { get; set; }
 	public List<ArenaLog> arena_log { get; set; } = new List<ArenaLog>();

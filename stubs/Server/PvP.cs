@@ -140,6 +140,10 @@ public static class PvP
 		reply["win_pt"] = player.arena_pt;
 		reply["wins"] = player.arena_wins;
 		reply["wins_max"] = player.arena_wins_max;
+		// the win streak's bonus time (seconds left): StreakSeconds from the last win while the streak
+		// reaches the first arena_bonus row
+		int streakFrom = BaseData.Table("arena_bonus").Select(row => BaseData.Int(row, "st")).DefaultIfEmpty(int.MaxValue).Min();
+		reply["bonus"] = player.arena_wins >= streakFrom ? Math.Max(0, player.arena_win_at + StreakSeconds - GameCalls.Now()) : 0;
 		reply["medal"] = Items.Count(player, Items.ArenaMedal);
 		reply["next_rank"] = rank + 1;
 		reply["next_win_pt"] = rank * RankPoints;
@@ -216,6 +220,9 @@ public static class PvP
 		}).ToArray();
 		return reply;
 	}
+
+	// how long a win streak's bonus lasts after the last win (seconds)
+	private const int StreakSeconds = 3600;
 
 	// the medals a week's end at arena rank r brings
 	public static int RankMedals(int r)
@@ -444,6 +451,7 @@ public static class PvP
 		int medals = (win ? WinMedals : LoseMedals) + bonus;
 		player.arena_pt += pt;
 		player.arena_wins = win ? player.arena_wins + 1 : 0;
+		player.arena_win_at = win ? GameCalls.Now() : player.arena_win_at;
 		player.arena_wins_max = Math.Max(player.arena_wins_max, player.arena_wins);
 		player.arena_best_pt = Math.Max(player.arena_best_pt, player.arena_pt);
 		player.arena_best_rank = Math.Max(player.arena_best_rank, Rank(player));
