@@ -207,6 +207,8 @@ public class Player
 	public int arena_last_rank { get; set; }
 	public int arena_last_ranking { get; set; }
 	public int arena_last_pt { get; set; }
+	// the arena rank the player's last arena top showed (0 none yet)
+	public int arena_seen_rank { get; set; }
 
 	// BATTLE (stubs/Server/Quests.cs, QuestBattle): the best rank won in each quest (quest id -> 1 C ... 4 S)
 	public Dictionary<int, int> quest_ranks { get; set; } = new Dictionary<int, int>();

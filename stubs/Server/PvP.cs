@@ -130,6 +130,13 @@ public static class PvP
 		reply["last_ranking"] = player.arena_last_ranking;
 		reply["last_win_pt"] = player.arena_last_pt;
 		int rank = Rank(player);
+		// the rank-up effect when the rank has risen since the last top the player saw
+		reply["is_rankup"] = player.arena_seen_rank != 0 && rank > player.arena_seen_rank ? 1 : 0;
+		if (player.arena_seen_rank != rank)
+		{
+			player.arena_seen_rank = rank;
+			players.Save();
+		}
 		reply["log"] = player.arena_log.Count(log => log.attacked == 0);
 		reply["ep"] = EpNow(player);
 		reply["ep_max"] = EpMax;
