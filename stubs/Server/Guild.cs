@@ -24,6 +24,8 @@ public class Guild
 	public Dictionary<int, long> join_ts { get; set; } = new Dictionary<int, long>();
 	public Dictionary<int, long> requests { get; set; } = new Dictionary<int, long>();
 	public List<int> followers { get; set; } = new List<int>();
+	// the grade each member last saw on its guild's top (Guild.do)
+	public Dictionary<int, int> seen_grade { get; set; } = new Dictionary<int, int>();
 }
 
 public static class Guilds
@@ -267,6 +269,14 @@ public static class Guilds
 		reply["mem_num"] = guild.members.Count;
 		reply["max_mem_num"] = MaxMembers(guild);
 		reply["grade"] = Grade(guild);
+		// the grade-up window when the guild's grade has risen since the member last saw it
+		int seen;
+		reply["is_grade_lvup"] = member && guild.seen_grade.TryGetValue(player.user_id, out seen) && Grade(guild) > seen ? 1 : 0;
+		if (member && (!guild.seen_grade.TryGetValue(player.user_id, out seen) || seen != Grade(guild)))
+		{
+			guild.seen_grade[player.user_id] = Grade(guild);
+			players.Save();
+		}
 		reply["title"] = guild.title;
 		reply["condition"] = guild.condition;
 		reply["policy"] = guild.policy;
