@@ -211,7 +211,8 @@ public class QuestsTests
 	}
 
 	// A closed tab (the new player's event tab, no event quest: TabGrayOut turns its collider off)
-	// takes no tap, and the story tab stays the one shown.
+	// takes no tap, and the story tab stays the one shown. The story and challenge tabs' badges count
+	// their own quests not started yet (QuestList's s_cnt and clg_cnt).
 	[Fact]
 	public void AClosedTabTakesNoTap()
 	{
@@ -219,6 +220,8 @@ public class QuestsTests
 		{
 			string s = run.Play(MyPage + Sortie + "tap " + Root + "/panel_mission_selection/tab/eventTab;wait 8;show");
 			Assert.Contains("tap: nothing at " + Root + "/panel_mission_selection/tab/eventTab", s);
+			Assert.Matches("storyNotificationInfo\\s+obj\\s+label label=\"2\"", s);
+			Assert.Matches("challengeNotificationInfo\\s+obj\\s+label label=\"2\"", s);
 			// the story tab's active sprite lit (no colour shown: white), the event tab's not
 			Assert.Matches("storyTab\\s+activeSprite\\s+challengeTab", s);
 			Assert.Matches("eventTab\\s+activeSprite color=RGBA\\([^)]*, 0\\.000\\)", s);

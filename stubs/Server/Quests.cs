@@ -205,22 +205,18 @@ public static class Quests
 	}
 
 	// GameQuestListResponse: the open quests of the tab (1 story, 2 challenge; the stand-in has no
-	// quests of the other tabs) with the player's status of each, and how many are not started yet.
+	// quests of the other tabs but the event's, Events.TouhaList) with the player's status of each,
+	// and how many of the story's and of the challenge's are not started yet.
 	// A quest that takes skip passports (p_flg 1) can be skipped once cleared (skip 1; -1 until then);
 	// sp 1 marks a quest with a special lineup (quest_special_ability rows).
 	private static Dictionary<string, object> QuestList(Player player, int tab)
 	{
 		List<object> list = new List<object>();
-		int fresh = 0;
 		if (tab == 1 || tab == ChallengeType)
 		{
 			foreach (int qid in OpenQuests(player, tab))
 			{
 				int status = Status(player, qid);
-				if (status == -1)
-				{
-					fresh++;
-				}
 				int skip = BaseData.Int(Quest(qid).Value, "p_flg") != 1 ? 0 : status == 1 ? 1 : -1;
 				list.Add(new Dictionary<string, object>
 				{
@@ -234,7 +230,9 @@ public static class Quests
 		reply["list"] = list;
 		reply["c_list"] = new object[0];
 		reply["ap_list"] = new object[0];
-		reply["s_cnt"] = fresh;
+		// the badges: each tab's open quests not started yet, whichever tab was asked for
+		reply["s_cnt"] = OpenQuests(player, 1).Count(qid => Status(player, qid) == -1);
+		reply["clg_cnt"] = OpenQuests(player, ChallengeType).Count(qid => Status(player, qid) == -1);
 		reply["s_num"] = list.Count;
 		reply["raid_info"] = Events.RaidInfo(player);
 		reply["raid_list"] = Events.RaidList(player);
