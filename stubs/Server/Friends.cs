@@ -72,8 +72,8 @@ public static class Friends
 		return players.All.Where(p => p.offers_sent.Contains(player.user_id));
 	}
 
-	// SSvFriendList: a player as another sees it, with the leader unit of its main party (the
-	// card at its first position, as the units' card list gives it).
+	// SSvFriendList: a player as another sees it (a guild member when both are in the same guild), with
+	// the leader unit of its main party (the card at its first position, as the units' card list gives it).
 	public static Dictionary<string, object> Row(Player other, Player viewer)
 	{
 		Dictionary<string, object> row = new Dictionary<string, object>
@@ -83,7 +83,7 @@ public static class Friends
 			{ "rank", other.rank },
 			{ "lasttime", other.last_play },
 			{ "comment", string.Empty },
-			{ "is_g_member", 0 },
+			{ "is_g_member", viewer.guild_id != 0 && other.guild_id == viewer.guild_id ? 1 : 0 },
 			{ "is_friend", viewer.friends.Contains(other.user_id) ? 1 : 0 },
 		};
 		OwnedParty party = other.parties == null ? null : other.parties.FirstOrDefault(p => p.id == other.main_party);
