@@ -285,7 +285,8 @@ public class GameCalls
 			{ "day_total_bonus", new int[0] },
 			{ "awake_stamp_detail", new object[0] },
 			{ "special_stamp", new object[0] },
-			{ "is_comeback", 0 },
+			// a comeback: the day's login started a new row after a day or more without one
+			{ "is_comeback", player.day_continue == 1 && player.day_total > 1 ? 1 : 0 },
 		};
 		MyPage.StampCard(player, stamp);
 		return stamp;
@@ -321,7 +322,8 @@ public class GameCalls
 		reply["rp_list"] = new object[0];
 		reply["pilot_list"] = Units.PilotChips(player);
 		reply["mission_list"] = new object[0];
-		reply["is_sp_login_bonus"] = 0;
+		// a player back on my page on a day it has not logged in yet gets the day's login (and its stamp card)
+		reply["is_sp_login_bonus"] = player.last_login_day != int.Parse(DateTime.Now.Date.ToString("yyyyMMdd")) ? 1 : 0;
 		reply["arena"] = 0;
 		reply["raid_cnt"] = Events.RaidList(player).Count;
 		reply["gekitai_event_flg"] = Gekitai.EventFlag();
