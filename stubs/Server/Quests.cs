@@ -174,8 +174,9 @@ public static class Quests
 		return new Dictionary<string, object> { { "label_id", new int[0] }, { "free_text", string.Empty }, { "is_close", closed ? 1 : 0 } };
 	}
 
-	// The quests of one type (1 story, 2 challenge, 6 the touha event's while Events.TouhaOpen) in id order, without the tutorial's; each is open
-	// when it is the first or the one before it is cleared (each challenge is open by itself).
+	// The quests of one type (1 story, 2 challenge, 6 the touha event's while Events.TouhaOpen) in id
+	// order, without the tutorial's; each is open when it is the first or the one before it is cleared
+	// (each challenge is open by itself).
 	internal static List<int> OpenQuests(Player player, int type)
 	{
 		if (type == Events.TouhaType && !Events.TouhaOpen(player))
