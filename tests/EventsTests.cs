@@ -166,18 +166,24 @@ public class EventsTests
 	}
 
 	// The sortie confirm's full attack (2 BP) with the player's one BP: the BP recovery dialog with its two
-	// items; the BP drink's use (UserRecoverBp) fills the BP and goes on to the team confirmation.
+	// items; the BP drink's use (UserRecoverBp) fills the BP and goes on to the team confirmation. Its
+	// sortie beats the boss (the full attack's threefold attack) and the result's item panel shows the
+	// boss's drops (the raid quest's quest_drop row, RaidPlay's drop_list), given by RaidResult.
 	[Fact]
 	public void ARaidAttackShortOfBpRecoversItWithAnItem()
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/btnRaid;wait 15;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0001;wait 10;tap " + R + "/panel_event_friend_window/btnR;wait 10;show;tap " + R + "/panel_event_item_window/itemList_1/useEvent;wait 10;tap " + R + "/dialog_panel/panel_use_item_conf/m_buttonRightEvent;wait 20;show");
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/btnRaid;wait 15;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0001;wait 10;tap " + R + "/panel_event_friend_window/btnR;wait 10;show;tap " + R + "/panel_event_item_window/itemList_1/useEvent;wait 10;tap " + R + "/dialog_panel/panel_use_item_conf/m_buttonRightEvent;wait 20;show;"
+				+ "tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;tap " + R + "/panel_result/resultPanelList_0;wait 5;show");
 			string[] shows = s.Split("\nadjust_heaven_app");
 			Assert.Contains("name label=\"ITEM_TYPE_POT_POWER\"", shows[1].Substring(shows[1].IndexOf("panel_event_item_window")));
 			Assert.Contains("panel_user_party_window", shows[2]);
-			Assert.Matches("\"bp\": 3,", run.Saved);
+			Assert.Matches("TabList_0\\s+txt_num_number label=\"2\"\\s+txt_num_name label=\"ITEM_TYPE_MAT_MATERIAL\"", shows[3]);
+			Assert.Matches("TabList_1\\s+txt_num_number label=\"1\"\\s+txt_num_name label=\"ITEM_TYPE_GACHA_TICKET_SR\"", shows[3]);
+			Assert.Matches("\"bp\": 1,", run.Saved);
 			Assert.Matches("\"2\": 2,", run.Saved);
+			Assert.Matches("\"20\": 1\\b", run.Saved);
 		}
 	}
 
@@ -281,6 +287,23 @@ public class EventsTests
 		}
 	}
 
+	// With another player registered, its main party's leader helps in the defeat battle: the battle's
+	// helper slot shows it, its blow is added to the damage (GekitaiPlay's help_unit_list and its info
+	// type 2 row), and the result's detail lists its help with its damage and unit.
+	[Fact]
+	public void DefeatBattleBringsTheOtherPlayersHelp()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage, "helper");
+			string s = run.Play(GameRun.MyPage + Formation + "tap " + R + "/panel_re_window_team_formation/recomendBtn;wait 5;tap " + R + "/panel_re_window_team_formation/decisionBtn;wait 10;show;wait 60;tap " + R + "/panel_premium_present/tapWindow;wait 5;tap " + R + "/panel_re_window_result/btn_detail;wait 5;show");
+			Assert.Matches("icons_21\\s+cardIcon texture=\\s+limitIcon[^\\n]*\\s+specificIcon\\s+levelText label=\"Lv.10\"", s);
+			Assert.Contains("finish_txt label=\"5359\"", s);
+			Assert.Matches("txtIcon1 label=\"Player1 helps\"\\s+txtIcon2 label=\"379 damage\"[\\s\\S]*?levelText label=\"Lv.10\"", s);
+			Assert.Matches("\"gekitai_pt\": \\{\\s*\"8100001\": 535\\s*\\}", run.Saved);
+		}
+	}
+
 	// The detail's ranking button opens the event ranking with the players and the rivals by their
 	// points on the enemy (the player, with none yet, after them).
 	[Fact]
@@ -364,6 +387,30 @@ public class EventsTests
 			string back = s.Substring(s.LastIndexOf("waited 60"));
 			Assert.Contains("panel_mission_selection", back);
 			Assert.Contains("textBossHP label=\"" + left + "\"", back);
+		}
+	}
+
+	// The point event's quests (type 6) open to a player who has cleared Highway Entrance: the event tab
+	// lists Point Rush and the event top its points, place and next reward (QuestList's touha fields); a
+	// won Point Rush adds its points (QuestResult), passing the 3000 points' reward into the present box,
+	// and the event top shows the new points and the next reward.
+	[Fact]
+	public void APointEventQuestAddsItsPoints()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string m = R + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid/0000", p = "tap " + R + "/panel_result/resultPanelList_";
+			run.Play(GameRun.MyPage);
+			run.Change(saved => System.Text.RegularExpressions.Regex.Replace(saved, "\"cleared_quests\": \\[", "\"cleared_quests\": [ 15100006,"));
+			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + R + "/panel_mission_selection/tab/eventTab;wait 8;tap " + m + ";wait 3;show;tap " + m + "/null_common/null_list/sub_list/grid/0000;wait 20;"
+				+ "tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 60;tap " + R + "/panel_user_party_window/trans_controller/info_root/panel_top_bar(Clone)/backBtnObj/backBtn;wait 10;show");
+			string[] shows = s.Split("\nadjust_heaven_app");
+			Assert.Contains("title label=\"Point Rush\"", shows[1]);
+			Assert.Matches("textCount label=\"1200\"[\\s\\S]*textNextCount label=\"3000\"", shows[1]);
+			Assert.Matches("textCount label=\"3200\"[\\s\\S]*textNextCount label=\"10000\"", shows[2]);
+			Assert.Contains("title label=\"Point Siege\"", shows[2]);
+			Assert.Matches("\"touha_pt\": 3200,", run.Saved);
+			Assert.Contains("\"text\": \"Point Rally: 3000 points\"", run.Saved);
 		}
 	}
 

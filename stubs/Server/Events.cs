@@ -30,6 +30,74 @@ public static class Events
 		new[] { 3000, 6, 7, 1 },
 		new[] { 10000, 1, 10000003, 1 },
 	};
+
+	// The touha (point) event's quests: the quest rows of type TouhaType, open in turn (as the story's)
+	// to a player who has cleared TouhaOpenQuest (Highway Entrance, the first story quest past the
+	// tutorial's), so a new player's event tab stays closed. A won one adds a hundred points a quest
+	// level to the saved touha_pt; each point reward (TouhaRewards) the points pass goes to the present box.
+	public const int TouhaType = 6, TouhaOpenQuest = 15100006;
+
+	public static bool TouhaOpen(Player player)
+	{
+		return player.cleared_quests.Contains(TouhaOpenQuest);
+	}
+
+	// the event's fields of GameQuestListResponse (every tab: the event's period, the player's points,
+	// place and next reward, the open event quests' counts); the event tab (4) lists its quests
+	public static void TouhaList(Player player, int tab, Dictionary<string, object> reply)
+	{
+		long now = GameCalls.Now();
+		List<int> open = Quests.OpenQuests(player, TouhaType);
+		int[] next = TouhaRewards.FirstOrDefault(r => r[0] > player.touha_pt);
+		reply["touha_st"] = now - 86400;
+		reply["touha_en"] = now + 86400 * 6;
+		reply["touha_pt"] = player.touha_pt;
+		reply["touha_pt_next"] = next == null ? 0 : next[0];
+		reply["touha_reward_type"] = next == null ? 0 : next[1];
+		reply["touha_reward_id"] = next == null ? 0 : next[2];
+		reply["touha_rank"] = Rivals.Count(r => r.pt > player.touha_pt) + 1;
+		reply["touha_g_cnt"] = Reached(TouhaRewards, player.touha_pt);
+		reply["touha_chip_cnt"] = player.touha_chip;
+		reply["touha_chip_open"] = 1;
+		reply["touha_name"] = "Point Rally";
+		reply["e_num"] = open.Count;
+		reply["e_cnt"] = open.Count(q => !player.cleared_quests.Contains(q) && !player.played_quests.Contains(q));
+		if (tab == 4)
+		{
+			reply["list"] = open.Select(q => new Dictionary<string, object>
+			{
+				{ "qid", q }, { "type", TouhaType }, { "rank", 0 }, { "status", player.cleared_quests.Contains(q) ? 1 : player.played_quests.Contains(q) ? 0 : -1 },
+				{ "t1", 0 }, { "t2", 0 }, { "t3", 0 }, { "t4", 0 }, { "r_cnt", 0 }, { "skip", 0 }, { "sp", 0 },
+			}).ToList();
+		}
+	}
+
+	// the event's fields of GameQuestResultResponse: a won event quest's points added to the saved
+	// touha_pt, the point rewards they passed (touha_pt_reward) put in the present box; no fever
+	public static void TouhaResult(Player player, JsonElement quest, bool won, Dictionary<string, object> reply, Players players)
+	{
+		List<object> rewards = new List<object>();
+		if (won && BaseData.Int(quest, "type") == TouhaType)
+		{
+			int before = player.touha_pt;
+			player.touha_pt += BaseData.Int(quest, "lv") * 100;
+			if (player.presents == null)
+			{
+				player.presents = new List<Present>();
+			}
+			foreach (int[] r in TouhaRewards.Where(r => r[0] > before && r[0] <= player.touha_pt))
+			{
+				player.presents.Add(new Present { uid = player.presents.Select(p => p.uid).DefaultIfEmpty(0).Max() + 1, type = r[1], pid = r[2], num = r[3], text = "Point Rally: " + r[0] + " points", time = GameCalls.Now() });
+				rewards.Add(new Dictionary<string, object> { { "pt", r[0] }, { "prize_type", r[1] }, { "prize_id", r[2] }, { "prize_num", r[3] }, { "vparts_name", string.Empty }, { "vparts_rarity", 0 }, { "vparts_equip", 0 } });
+			}
+			players.Save();
+		}
+		reply["touha_pt_reward"] = rewards;
+		reply["touha_fever_now"] = 0;
+		reply["touha_fever"] = 0;
+		reply["touha_fever_rate"] = 0f;
+	}
+
 	private static readonly int[][] RaidRewards =
 	{
 		new[] { 800, 6, 1, 2 },
@@ -127,7 +195,7 @@ public static class Events
 		case "game/QuestSeihaResult.do":
 			return SeihaResult(player, GameCalls.Number(form, "qid"), GameCalls.Number(form, "rslt") == 1, GameCalls.Number(form, "pt"), players);
 		case "game/RaidResult.do":
-			return RaidResult(player, Long(GameCalls.Field(form, "bid")), GameCalls.Number(form, "damage"), players);
+			return RaidResult(player, Long(GameCalls.Field(form, "bid")), GameCalls.Number(form, "damage"), GameCalls.Number(form, "rslt") == 1, GameCalls.Field(form, "prize"), players);
 		case "game/EventRankingRewardInfo.do":
 			return RankingRewards(GameCalls.Number(form, "event_type"));
 		}
@@ -195,7 +263,15 @@ public static class Events
 	// the raid boss's quest (a quest row of type 9, QUEST_TYPE_RAID_BOSS): its stage; its enemy is the boss
 	public const int RaidQuest = 15900001;
 	// the raid battle's time (seconds) and the boss's strength
-	private const int RaidTime = 120, RaidBossAtk = 3000, RaidBossDef = 200;
+	private const int RaidTime = 120, RaidBossAtk = 100, RaidBossDef = 200;
+
+	// the drops of the raid quest's quest_drop row (drop id, box, prize type, id, number), all carried by the boss
+	private static IEnumerable<(int id, int box, int type, int pid, int num)> RaidDrops()
+	{
+		JsonElement row = BaseData.Table("quest_drop").FirstOrDefault(d => d.GetProperty("i")[0].GetInt32() == RaidQuest);
+		int[] i = row.ValueKind == JsonValueKind.Object ? row.GetProperty("i").EnumerateArray().Select(v => v.GetInt32()).ToArray() : new int[17];
+		return Enumerable.Range(0, 4).Select(slot => (slot + 1, i[1 + slot * 4], i[2 + slot * 4], i[3 + slot * 4], i[4 + slot * 4])).Where(d => d.Item3 != 0);
+	}
 
 	// GameRaidPlayResponse: a raid attack (use: its BP) on a living boss of the list: the BP taken, the
 	// battle's one wave with the boss (enemy_type 4, RaidBoss, its hp left in raid_hp), the attack's
@@ -231,7 +307,10 @@ public static class Events
 		reply["event_id"] = 1;
 		reply["core_rate"] = 1f;
 		reply["enemy_wave"] = new[] { new Dictionary<string, object> { { "wave_id", 1 }, { "wave_cnt", 1 }, { "win_cond", 0 }, { "time", 0 }, { "stage_id", 3001 }, { "mapset_id", 4001 }, { "bgm", string.Empty }, { "bgm_title", string.Empty }, { "enemy", new[] { enemy } } } };
-		reply["drop_list"] = new object[0];
+		reply["drop_list"] = RaidDrops().Select(d => new Dictionary<string, object>
+		{
+			{ "id", d.id }, { "rate", 1.0 }, { "enemy", boss.unit }, { "box_type", d.box }, { "prize_type", d.type }, { "prize_id", d.pid }, { "prize_num", d.num },
+		}).ToList();
 		reply["drama"] = new object[0];
 		reply["enemy_rate"] = new Dictionary<string, object> { { "atk", 1f }, { "hp", 1f }, { "def", 1f }, { "agi", 1f } };
 		reply["player_rate"] = new Dictionary<string, object> { { "atk", attack["atk"] }, { "hp", attack["hp"] }, { "def", 1f }, { "agi", 1f } };
@@ -731,10 +810,11 @@ public static class Events
 		return reply;
 	}
 
-	// GameRaidResultResponse: the end of a raid battle that asks no help (a boss another found, or a
-	// battle given up): its damage saved as the player's on the boss (up to the hp it had left), and
-	// the boss as the list now shows it; the raid battle drops nothing
-	private static Dictionary<string, object> RaidResult(Player player, long bid, int damage, Players players)
+	// GameRaidResultResponse: the end of a raid battle that asks no help (a boss another found, won or
+	// given up): its damage saved as the player's on the boss (up to the hp it had left), and
+	// the boss as the list now shows it; a won battle (rslt 1) gives the drops it picked up (prize: the
+	// drop ids of RaidPlay's drop_list)
+	private static Dictionary<string, object> RaidResult(Player player, long bid, int damage, bool won, string prize, Players players)
 	{
 		var boss = Bosses(player).FirstOrDefault(b => b.id == bid);
 		if (bid == 0 || player.raid_playing != bid || damage < 0 || boss.id == 0)
@@ -743,10 +823,17 @@ public static class Events
 		}
 		int left = boss.hp - boss.mine - boss.rivals.Sum();
 		player.raid_damage[bid] = (player.raid_damage.TryGetValue(bid, out int dealt) ? dealt : 0) + Math.Min(damage, Math.Max(0, left));
+		List<object> drops = new List<object>();
+		string[] picked = won ? prize.Split(',', StringSplitOptions.RemoveEmptyEntries) : new string[0];
+		foreach (var d in RaidDrops().Where(d => picked.Contains(d.id.ToString())))
+		{
+			QuestBattle.Give(player, d.type, d.pid, d.num);
+			drops.Add(new Dictionary<string, object> { { "drop_id", d.id }, { "type", d.type }, { "id", d.pid }, { "num", d.num }, { "box_type", d.box }, { "is_new_u", 0 }, { "is_new_ps", 0 } });
+		}
 		players.Save();
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["next_id_list"] = new int[0];
-		reply["drop"] = new object[0];
+		reply["drop"] = drops;
 		reply["raid_list"] = RaidList(player).Where(b => (long)b["boss_id"] == bid).ToList();
 		reply["offer"] = new object[0];
 		reply["gg_id"] = 0;
@@ -1051,7 +1138,7 @@ public static class Gekitai
 
 	// info rows of the battle's course (SSvGekitaiResultInfo): the text ids the game reads (10003 a turn
 	// begins, 10004 the enemy's attack, 10005 the end, 20006 the team's damage, 20007 the enemy's; info
-	// type 3 an ability of skill_gekitai)
+	// type 2 a helper's blow, 20001 with 50003 its damage; info type 3 an ability of skill_gekitai)
 	private static Dictionary<string, object> Info(int type, int text1, int text2, int baseId, string p1, string p2)
 	{
 		return new Dictionary<string, object> { { "info_type", type }, { "text1_id", text1 }, { "text2_id", text2 }, { "base_id", baseId }, { "uniq_id", 0L }, { "param1_str", p1 }, { "param2_str", p2 } };
@@ -1092,6 +1179,24 @@ public static class Gekitai
 			info.Add(Info(3, 30001, 0, BaseData.Int(a.Value.skill, "id"), string.Empty, "×" + a.Value.count));
 		}
 		long damage = 0;
+		// the helpers: up to three other players (friends first, as the helper list of quests), each the
+		// leader of its main party, whose one blow (its atk, one and a half for the enemy's bonus titles)
+		// comes before the first turn (info type 2, its user id in uniq_id)
+		var helpers = players.Others(player).OrderBy(o => player.friends.Contains(o.user_id) ? 0 : 1)
+			.Select(o => (other: o, party: o.parties == null ? null : o.parties.FirstOrDefault(p => p.id == o.main_party)))
+			.Select(h => (h.other, leader: h.party == null || h.party.units.Length == 0 ? null : h.other.cards.FirstOrDefault(c => c.uniq_id == h.party.units[0])))
+			.Where(h => h.leader != null).Take(3).ToList();
+		var helpUnits = new List<Dictionary<string, object>>();
+		foreach (var h in helpers)
+		{
+			bool bonus = titles.Contains(BaseData.Int(Unit(h.leader.bid), "title"));
+			long hit = Math.Min(gauge - damage, (long)(Convert.ToInt64(Units.Card(h.other, h.leader)["atk"]) * (bonus ? 1.5 : 1)));
+			damage += hit;
+			helpUnits.Add(new Dictionary<string, object> { { "user_id", h.other.user_id }, { "bid", h.leader.bid }, { "lv", Units.Level(h.leader) }, { "limit", h.leader.limit }, { "bonus", bonus ? 1 : 0 }, { "p_chip_bid", 0 }, { "sup_bid", 0 } });
+			Dictionary<string, object> row = Info(2, 20001, 50003, h.leader.bid, h.other.name, hit.ToString());
+			row["uniq_id"] = (long)h.other.user_id;
+			info.Add(row);
+		}
 		bool released = false;
 		for (int turn = 1; turn <= 3 && damage < gauge; turn++)
 		{
@@ -1161,7 +1266,7 @@ public static class Gekitai
 			{ "detail_list", new[] { new Dictionary<string, object> { { "pos_id", 0 }, { "type_id", 1 }, { "base_id", boss } } }
 				.Concat(escorts.Select((e, i) => new Dictionary<string, object> { { "pos_id", i + 1 }, { "type_id", 0 }, { "base_id", e } })).ToList() },
 		};
-		reply["help_unit_list"] = new object[0];
+		reply["help_unit_list"] = helpUnits;
 		return reply;
 	}
 }

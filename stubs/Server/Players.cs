@@ -184,6 +184,8 @@ public class Player
 	public int arena_ep { get; set; }
 	public int arena_wins { get; set; }
 	public int arena_wins_max { get; set; }
+	// when the last match was won (unix seconds), the start of its streak bonus's time
+	public long arena_win_at { get; set; }
 	public int arena_best_rank { get; set; }
 	public int arena_best_pt { get; set; }
 	public List<ArenaLog> arena_log { get; set; } = new List<ArenaLog>();
@@ -201,6 +203,14 @@ public class Player
 	public long arena_rookie_at { get; set; }
 	public int arena_rookie_wins { get; set; }
 	public int arena_rookie_told { get; set; }
+	// the arena's week: the end (unix seconds, PvP.WeekEnd) of the week the points count for (0 not
+	// yet), and the rank, place and points the last ended week closed with
+	public long arena_week { get; set; }
+	public int arena_last_rank { get; set; }
+	public int arena_last_ranking { get; set; }
+	public int arena_last_pt { get; set; }
+	// the arena rank the player's last arena top showed (0 none yet)
+	public int arena_seen_rank { get; set; }
 
 	// BATTLE (stubs/Server/Quests.cs, QuestBattle): the best rank won in each quest (quest id -> 1 C ... 4 S)
 	public Dictionary<int, int> quest_ranks { get; set; } = new Dictionary<int, int>();

@@ -128,7 +128,18 @@ public static class PvP
 	private static Dictionary<string, object> Top(Player player, Players players)
 	{
 		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["is_last_reward"] = WeekOver(player, players) ? 1 : 0;
+		reply["last_rank"] = player.arena_last_rank;
+		reply["last_ranking"] = player.arena_last_ranking;
+		reply["last_win_pt"] = player.arena_last_pt;
 		int rank = Rank(player);
+		// the rank-up effect when the rank has risen since the last top the player saw
+		reply["is_rankup"] = player.arena_seen_rank != 0 && rank > player.arena_seen_rank ? 1 : 0;
+		if (player.arena_seen_rank != rank)
+		{
+			player.arena_seen_rank = rank;
+			players.Save();
+		}
 		reply["log"] = player.arena_log.Count(log => log.attacked == 0);
 		reply["ep"] = EpNow(player);
 		reply["ep_max"] = EpMax;
@@ -139,6 +150,10 @@ public static class PvP
 		reply["win_pt"] = player.arena_pt;
 		reply["wins"] = player.arena_wins;
 		reply["wins_max"] = player.arena_wins_max;
+		// the win streak's bonus time (seconds left): StreakSeconds from the last win while the streak
+		// reaches the first arena_bonus row
+		int streakFrom = BaseData.Table("arena_bonus").Select(row => BaseData.Int(row, "st")).DefaultIfEmpty(int.MaxValue).Min();
+		reply["bonus"] = player.arena_wins >= streakFrom ? Math.Max(0, player.arena_win_at + StreakSeconds - GameCalls.Now()) : 0;
 		reply["medal"] = Items.Count(player, Items.ArenaMedal);
 		reply["next_rank"] = rank + 1;
 		reply["next_win_pt"] = rank * RankPoints;
@@ -153,6 +168,29 @@ public static class PvP
 		reply["reward"] = Rewards(rank + 1, 3);
 		RookieTop(player, reply, players);
 		return reply;
+	}
+
+	// The week's end: at the first arena top after the end of the week the saved points count for, that
+	// week's rank, place and points are kept as the last week's, its rank's medals (RankMedals) given
+	// and the new week's points start from 0. True when it ended now.
+	private static bool WeekOver(Player player, Players players)
+	{
+		if (player.arena_week != 0 && player.arena_week > GameCalls.Now())
+		{
+			return false;
+		}
+		bool over = player.arena_week != 0;
+		if (over)
+		{
+			player.arena_last_rank = Rank(player);
+			player.arena_last_ranking = Ranking(player, players);
+			player.arena_last_pt = player.arena_pt;
+			Items.AddItem(player, Items.ArenaMedal, RankMedals(player.arena_last_rank));
+			player.arena_pt = 0;
+		}
+		player.arena_week = WeekEnd();
+		players.Save();
+		return over;
 	}
 
 	// SSvArenaRewardList: the rewards of `count` arena ranks from `first` on
@@ -193,6 +231,9 @@ public static class PvP
 		}).ToArray();
 		return reply;
 	}
+
+	// how long a win streak's bonus lasts after the last win (seconds)
+	private const int StreakSeconds = 3600;
 
 	// the medals a week's end at arena rank r brings
 	public static int RankMedals(int r)
@@ -440,6 +481,7 @@ public static class PvP
 		int medals = (win ? WinMedals : LoseMedals) + bonus;
 		player.arena_pt += pt;
 		player.arena_wins = win ? player.arena_wins + 1 : 0;
+		player.arena_win_at = win ? GameCalls.Now() : player.arena_win_at;
 		player.arena_wins_max = Math.Max(player.arena_wins_max, player.arena_wins);
 		player.arena_best_pt = Math.Max(player.arena_best_pt, player.arena_pt);
 		player.arena_best_rank = Math.Max(player.arena_best_rank, Rank(player));

@@ -175,10 +175,15 @@ public static class Quests
 		return new Dictionary<string, object> { { "label_id", new int[0] }, { "free_text", string.Empty }, { "is_close", closed ? 1 : 0 } };
 	}
 
-	// The quests of one type (1 story, 2 challenge) in id order, without the tutorial's; each is open
-	// when it is the first or the one before it is cleared (each challenge is open by itself).
-	private static List<int> OpenQuests(Player player, int type)
+	// The quests of one type (1 story, 2 challenge, 6 the touha event's while Events.TouhaOpen) in id
+	// order, without the tutorial's; each is open when it is the first or the one before it is cleared
+	// (each challenge is open by itself).
+	internal static List<int> OpenQuests(Player player, int type)
 	{
+		if (type == Events.TouhaType && !Events.TouhaOpen(player))
+		{
+			return new List<int>();
+		}
 		List<int> ids = BaseData.Table("quest").Where(q => BaseData.Int(q, "type") == type).Select(q => BaseData.Int(q, "id")).Where(id => !TutorialQuests.Contains(id)).OrderBy(id => id).ToList();
 		List<int> open = new List<int>();
 		for (int i = 0; i < ids.Count; i++)
@@ -248,22 +253,18 @@ public static class Quests
 	}
 
 	// GameQuestListResponse: the open quests of the tab (1 story, 2 challenge; the stand-in has no
-	// quests of the other tabs) with the player's status of each, and how many are not started yet.
+	// quests of the other tabs but the event's, Events.TouhaList) with the player's status of each,
+	// and how many of the story's and of the challenge's are not started yet.
 	// A quest that takes skip passports (p_flg 1) can be skipped once cleared (skip 1; -1 until then);
 	// sp 1 marks a quest with a special lineup (quest_special_ability rows).
 	private static Dictionary<string, object> QuestList(Player player, int tab)
 	{
 		List<object> list = new List<object>();
-		int fresh = 0;
 		if (tab == 1 || tab == ChallengeType)
 		{
 			foreach (int qid in OpenQuests(player, tab))
 			{
 				int status = Status(player, qid);
-				if (status == -1)
-				{
-					fresh++;
-				}
 				int skip = BaseData.Int(Quest(qid).Value, "p_flg") != 1 ? 0 : status == 1 ? 1 : -1;
 				list.Add(new Dictionary<string, object>
 				{
@@ -278,11 +279,14 @@ public static class Quests
 		reply["c_list"] = MyPage.Campaigns();
 		reply["ap_list"] = list.Select(q => (int)((Dictionary<string, object>)q)["qid"]).Where(qid => MyPage.CampaignParam(CampaignStamina, Quest(qid).Value) != 1)
 			.Select(qid => (object)new Dictionary<string, object> { { "qid", qid }, { "ap", Stamina(Quest(qid).Value) } }).ToArray();
-		reply["s_cnt"] = fresh;
+		// the badges: each tab's open quests not started yet, whichever tab was asked for
+		reply["s_cnt"] = OpenQuests(player, 1).Count(qid => Status(player, qid) == -1);
+		reply["clg_cnt"] = OpenQuests(player, ChallengeType).Count(qid => Status(player, qid) == -1);
 		reply["s_num"] = list.Count;
 		reply["raid_info"] = Events.RaidInfo(player);
 		reply["raid_list"] = Events.RaidList(player);
 		reply["close_list"] = new int[0];
+		Events.TouhaList(player, tab, reply);
 		return reply;
 	}
 
@@ -899,6 +903,7 @@ public static class QuestBattle
 		reply["quest_unit"] = unitQuests;
 		reply["raid_unit_id"] = raid[0];
 		reply["raid_lv"] = raid[1];
+		Events.TouhaResult(player, quest, won, reply, players);
 		return reply;
 	}
 
