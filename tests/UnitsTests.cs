@@ -55,6 +55,12 @@ public class UnitsTests
 			Assert.DoesNotContain("unitName label=\"Paladin\"", first);
 			Assert.Contains("unitName label=\"Paladin\"", second);
 			Assert.DoesNotContain("unitName label=\"Striker\"", second);
+			// the Scout Ace (the limited Ace Single's draw) completes the first title: its album reward
+			run.Change(saved => Regex.Replace(saved, "(\"uniq_id\": 106,\\s*\"type\": 0,\\s*\"bid\": )10000001", "${1}10000007"));
+			string reward = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnCollection;wait 10;tap " + R + "/panel_story/btnNext;wait 5;show");
+			Assert.Contains("rewardNum label=\"50\"\n        titleLabel label=\"CARD_COLLECTION_REWARD_TITLE\"\n        messageLabel label=\"CARD_COLLECTION_RWARD_MESSAGE\"\n        messageLabel2 label=\"First Front\"", reward);
+			Assert.Contains("\"cp_free\": 200,", run.Saved);
+			Assert.Contains("\"album_rewards\": [\n      1\n    ]", run.Saved);
 		}
 	}
 

@@ -31,6 +31,8 @@ public class Player
 	public List<OwnedParts> parts { get; set; }
 	public long next_uid { get; set; }
 	public List<int> album { get; set; }
+	// the album titles whose reward was given (Units.AlbumRewards)
+	public List<int> album_rewards { get; set; } = new List<int>();
 	public List<OwnedVParts> vparts { get; set; }
 	// the player's helper units, main and sub, that other players borrow (0: none chosen; the main
 	// then is the main party's leader)

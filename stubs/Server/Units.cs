@@ -318,7 +318,8 @@ public static class Units
 			// GameUserCardAlbumResponse: the units the player has owned (album) and those it owns
 			Dictionary<string, object> album = GameCalls.Ok();
 			album["card_ids"] = Album(player);
-			album["rewards"] = new object[0];
+			album["rewards"] = AlbumRewards(player);
+			players.Save();
 			return album;
 		case "game/UserPartyList.do":
 		{
@@ -1029,6 +1030,29 @@ public static class Units
 	{
 		return player.cards.Where(card => card.type == CardTypeUnit).Select(card => card.bid)
 			.Concat(player.album ?? new List<int>()).Distinct().OrderBy(id => id).ToArray();
+	}
+
+	// The album's rewards (SSvAlbumReward) of the titles whose album cards (as CollectionDatamodel
+	// counts them) the player has all owned and whose album_reward row it has not been given yet:
+	// each given now, its title saved in album_rewards.
+	private static object[] AlbumRewards(Player player)
+	{
+		int[] owned = Album(player);
+		List<object> rewards = new List<object>();
+		foreach (JsonElement reward in BaseData.Table("album_reward"))
+		{
+			int title = BaseData.Int(reward, "title");
+			IEnumerable<int> cards = BaseData.Table("unit").Where(u => BaseData.Int(u, "title") == title && BaseData.Int(u, "album_hidden") == 0 && BaseData.Int(u, "id") < 20000000).Select(u => BaseData.Int(u, "id"));
+			if (player.album_rewards.Contains(title) || !cards.All(owned.Contains))
+			{
+				continue;
+			}
+			QuestBattle.Give(player, BaseData.Int(reward, "p_type"), BaseData.Int(reward, "p_id"), BaseData.Int(reward, "p_num"));
+			player.album_rewards.Add(title);
+			Dictionary<string, object> prize = new Dictionary<string, object> { { "p_type", BaseData.Int(reward, "p_type") }, { "p_id", BaseData.Int(reward, "p_id") }, { "p_num", BaseData.Int(reward, "p_num") } };
+			rewards.Add(new Dictionary<string, object> { { "title", Row("msg_title_base", "id", title).GetProperty("title").GetString() }, { "prize", new object[] { prize } } });
+		}
+		return rewards.ToArray();
 	}
 
 	// The party cost ceiling of the player's rank (the "cost" of BaseData.UserRanks: 50 + rank)
