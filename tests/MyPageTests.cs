@@ -22,6 +22,22 @@ public class MyPageTests
 		}
 	}
 
+	// The beginner missions' banner (Home's mission_list: the mtype 4 missions not received): the
+	// reached one's tap receives its reward, and the banner moves on to the next.
+	[Fact]
+	public void BeginnerMissionBannerReceivesItsReward()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + "show;tap " + Page + "m_beginnerMissionCtrl/m_missionBtnListener;wait 5;show;tap " + GameRun.Root + "/panel_get_reward/anc_center/null_window/null_button_ok;wait 5;show");
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("m_beginnerMissionCtrl\n          m_missionTxtLabel label=\"Beginner: clear 5 story quests\"\n          m_rewardValueLabel label=\"x25\"", shows[0]);
+			Assert.Contains("rewardNum label=\"25\"\n        titleLabel label=\"MISSION_STATUS_GET_REWARD_TITLE\"", shows[1]);
+			Assert.Contains("m_missionTxtLabel label=\"Beginner: clear 8 story quests\"", shows[2]);
+			Assert.Matches("\"missions_received\": \\[[^\\]]*4001", run.Saved);
+		}
+	}
+
 	// The campaign list: the stand-in's campaign rows, soonest end first; its close button shuts it.
 	[Fact]
 	public void CampaignListShowsTheCampaignRows()

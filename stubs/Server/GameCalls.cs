@@ -320,7 +320,7 @@ public class GameCalls
 		reply["term"] = Items.Terms(player);
 		reply["rp_list"] = new object[0];
 		reply["pilot_list"] = Units.PilotChips(player);
-		reply["mission_list"] = new object[0];
+		reply["mission_list"] = Quests.BeginnerMissions(player);
 		reply["is_sp_login_bonus"] = 0;
 		reply["arena"] = 0;
 		reply["raid_cnt"] = Events.RaidList(player).Count;

@@ -115,7 +115,8 @@ public static class MyPage
 		int reached = 0;
 		foreach (Dictionary<string, object> mission in (IEnumerable<Dictionary<string, object>>)missions["list"])
 		{
-			reached += (int)mission["status"] == 1 ? 1 : 0;
+			// the beginner missions (mtype 4) count not, as StatusMissionWindow counts none
+			reached += (int)mission["status"] == 1 && (int)mission["mtype"] != 4 ? 1 : 0;
 		}
 		return reached;
 	}

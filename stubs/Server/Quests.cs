@@ -433,11 +433,12 @@ public static class Quests
 	}
 
 	// GameUserMissionListResponse: the status missions of the mission rows with the player's
-	// progress; the daily ones reset at the end of the day (rtime).
+	// progress (the beginner ones, mtype 4, until received); the daily ones reset at the end of the
+	// day (rtime).
 	private static Dictionary<string, object> MissionList(Player player)
 	{
 		Today(player);
-		List<Dictionary<string, object>> list = BaseData.Table("mission").Select(row => Mission(player, row)).ToList();
+		List<Dictionary<string, object>> list = BaseData.Table("mission").Select(row => Mission(player, row)).Where(m => (int)m["mtype"] != 4 || (int)m["status"] != 2).ToList();
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["list"] = list;
 		reply["rtime"] = new DateTimeOffset(DateTime.Now.Date.AddDays(1)).ToUnixTimeSeconds();
@@ -450,6 +451,13 @@ public static class Quests
 		// how many reached missions one "receive all" takes: all of them
 		reply["limit"] = list.Count;
 		return reply;
+	}
+
+	// Home's mission_list: the beginner missions (mtype 4) not yet received, for my page's banner.
+	internal static object[] BeginnerMissions(Player player)
+	{
+		Today(player);
+		return BaseData.Table("mission").Where(row => BaseData.Int(row, "mtype") == 4).Select(row => Mission(player, row)).Where(m => (int)m["status"] != 2).ToArray();
 	}
 
 	// GameUserMissionGetPrizeResponse: receives the reward of a reached mission (its cp goes to the
