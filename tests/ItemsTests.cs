@@ -7,6 +7,25 @@ public class ItemsTests
 	const string Box = GameRun.Root + "/panel_present_box";
 	const string Ok = GameRun.Root + "/dialog_panel/common_dialog_normal/buttonCenterLocator/common_button_green(Clone)";
 
+	// The item conversion: two Attacker Fragments traded for event chips bring the player's three to
+	// their item_convert count of five; back on my page, Home converts them (taken, an SR Ticket given)
+	// and my page shows the conversion's reward window.
+	[Fact]
+	public void FragmentsReachingTheirCountAreConvertedAtMyPage()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string trader = GameRun.Root + "/panel_common_trader2";
+			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnChipTrade;wait 2;"
+				+ "tap " + GameRun.Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_exchange/m_btnOtherExchange;wait 15;tap " + trader + "/touhaChipToggle;wait 5;"
+				+ "tap " + trader + "/gridRoot/common_trader_item(Clone)[2]/listener;wait 3;tap " + GameRun.Root + "/panel_num_select/okBtn;wait 3;tap " + GameRun.Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 8;"
+				+ "tap " + trader + "/topBarParent/panel_top_bar(Clone)/btn_mypage;wait 40;show");
+			Assert.Contains("rewardName label=\"ITEM_TYPE_GACHA_TICKET_SR\"\n        rewardNum label=\"1\"\n        titleLabel label=\"ITEM_CONV_REWARD_ADD_TITLE\"", s);
+			Assert.Contains("\"601\": 0,", run.Saved);
+			Assert.Contains("\"20\": 1", run.Saved);
+		}
+	}
+
 	// The present box lists the new player's presents; receiving the chosen one puts it in the
 	// saved player and the box's history shows it.
 	[Fact]

@@ -318,7 +318,7 @@ public class GameCalls
 		reply["p_list"] = Gasha.PickupOffers(player);
 		reply["offer"] = MyPage.SpecialOffers(player);
 		reply["term"] = Items.Terms(player);
-		reply["rp_list"] = new object[0];
+		reply["rp_list"] = Items.ConvertFragments(player, players);
 		reply["pilot_list"] = Units.PilotChips(player);
 		reply["mission_list"] = Quests.BeginnerMissions(player);
 		reply["is_sp_login_bonus"] = 0;

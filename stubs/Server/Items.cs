@@ -653,6 +653,34 @@ public static class Items
 		return player.items != null && player.items.TryGetValue(id, out have) ? have : 0;
 	}
 
+	// Home's rp_list (SSvRewardPrize): each fragment that reaches the count of its item_convert row
+	// is converted, that count taken and the row's prize (p_type, p_id, p_num) given, one reward a
+	// conversion; the player is saved where one was made.
+	public static object[] ConvertFragments(Player player, Players players)
+	{
+		List<object> rewards = new List<object>();
+		foreach (JsonElement row in BaseData.Table("item_convert"))
+		{
+			int id = BaseData.Int(row, "id");
+			int need = BaseData.Int(row, "num");
+			while (need > 0 && Count(player, id) >= need)
+			{
+				player.items[id] = Count(player, id) - need;
+				QuestBattle.Give(player, BaseData.Int(row, "p_type"), BaseData.Int(row, "p_id"), BaseData.Int(row, "p_num"));
+				rewards.Add(new Dictionary<string, object>
+				{
+					{ "msg_title", string.Empty }, { "msg_sub", string.Empty }, { "prize_type", BaseData.Int(row, "p_type") }, { "prize_id", BaseData.Int(row, "p_id") },
+					{ "prize_num", BaseData.Int(row, "p_num") }, { "vparts_name", string.Empty }, { "vparts_rarity", 0 }, { "vparts_equip", 0 },
+				});
+			}
+		}
+		if (rewards.Count > 0)
+		{
+			players.Save();
+		}
+		return rewards.ToArray();
+	}
+
 	public static void AddItem(Player player, int id, int num)
 	{
 		if (player.items == null)

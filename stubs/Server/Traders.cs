@@ -58,7 +58,8 @@ public static class Traders
 		O(402, PrizeUnit, 10000004, "Lancer", 1, 20, 1));
 	static readonly Offer[] TouhaOffers = Typed(TypeTouha,
 		O(501, PrizeItem, 102, "Material B", 2, 5, -1),
-		O(502, PrizeReinforce, 60000002, "Chip L", 1, 30, -1));
+		O(502, PrizeReinforce, 60000002, "Chip L", 1, 30, -1),
+		O(503, PrizeItem, 601, "Attacker Fragment", 2, 5, -1));
 
 	// The unit cards offered for SS chips (item 35), the pilot chips for pilot chip tickets (item 34)
 	// and the cross omega units for money.
