@@ -542,12 +542,21 @@ public class UnitsTests
 		using (GameRun run = new GameRun())
 		{
 			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;tap " + R + "/panel_belongs_list/tabInfoList_4/tabBtn;wait 5;tap " + R + "/panel_belongs_list/pilotChipListView/panel/m_Grid/0000/m_pilotChipContainerViewList_0/select;wait 10;tap " + R + "/panel_detial_parent_pilotchip/panel_unit_card_detail_pilot_element/m_btnTACTree;wait 10;"
-				+ "tap " + R + "/panel_story/btnNext;wait 3;show;tap " + R + "/panel_TACtree/m_btnDesignated;wait 5;tap " + R + "/panel_pp_Pability_detail/m_dispCommon/btnLvUpByCP;wait 3;tap " + R + "/panel_pp_confirmation/m_btnOK;wait 20;show");
+				+ "tap " + R + "/panel_story/btnNext;wait 3;show;tap " + R + "/panel_TACtree/m_customSkinBtns_1;wait 5;show;tap " + R + "/dialog_panel/panel_pponly_dialog_pcustom/winBase/m_BtnClose;wait 3;"
+				+ "tap " + R + "/panel_TACtree/m_btnDesignated;wait 5;show;tap " + R + "/panel_pp_Pability_detail/m_dispCommon/btnLvUpByCP;wait 3;tap " + R + "/panel_pp_confirmation/m_btnOK;wait 1;show;wait 20;show");
 			string[] shows = s.Split("\n.\n");
 			// the Ace Pilot at rank 1, raised to 2 for the 10 cp of its rank growth row (PilotChipRankUp)
 			Assert.Contains("m_nowPPRank label=\"1\"", shows[0]);
-			Assert.Contains("m_nowPPRank label=\"2\"", shows[1]);
-			Assert.Contains("m_nextPPRank label=\"3\"", shows[1]);
+			Assert.Contains("m_nowPPRank label=\"2\"", shows[4]);
+			Assert.Contains("m_nextPPRank label=\"3\"", shows[4]);
+			// the costumes of ranks 2 to 5 (PilotChipSkillList's disp): their buttons, a button's window,
+			// the rank detail's costume line and the costume's cut-in at rank 2
+			Assert.Contains("m_customSkinBtns_1\n        m_customSkinBtns_2\n        m_customSkinBtns_3\n        m_customSkinBtns_4", shows[0]);
+			Assert.DoesNotContain("m_customSkinBtns_0", shows[0]);
+			Assert.Contains("m_caption label=\"PILOT_SKILL_TREE_POP_WINDOW_PILOT_SKIN_TITLE\"", shows[1]);
+			Assert.Contains("m_dispCustomSkin\n          parentNode\n          textLabel label=\"PILOT_CHANGE_DIALOG_RANKUP_PCUSTOM_SKIN_OPEN\"", shows[2]);
+			Assert.Contains("panel_pilot_change_cutin", shows[3]);
+			Assert.DoesNotContain("panel_pilot_change_cutin", shows[4]);
 			Assert.Contains("\"cp_free\": 140,", run.Saved);
 			Assert.Matches("\"u_id\": 301,\\s+\"b_id\": 70000001,\\s+\"unit_uid\": 101,\\s+\"rank\": 2,", run.Saved);
 		}

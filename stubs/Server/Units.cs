@@ -512,7 +512,8 @@ public static class Units
 				players.Save();
 				return GameCalls.Ok();
 			}
-			// GamePilotChipSkillListResponse: the chip, its tree and no rank costumes
+			// GamePilotChipSkillListResponse: the chip, its tree and the costumes its ranks bring
+			// (the chip's pilot_chip_costume rows: the rank as the costume's param)
 			Dictionary<string, object> tree = GameCalls.Ok();
 			tree["chip"] = PilotChip(player, chip);
 			tree["skill"] = BaseData.Table("pilot_chip_skill").Where(row => BaseData.Int(row, "pilot_chip_id") == chip.b_id).OrderBy(row => BaseData.Int(row, "skill_pos")).Select(row =>
@@ -520,7 +521,8 @@ public static class Units
 				OwnedPilotSkill learned = chip.skills.FirstOrDefault(skill => skill.id == BaseData.Int(row, "skill_id"));
 				return (object)new Dictionary<string, object> { { "id", BaseData.Int(row, "skill_id") }, { "rank", learned != null ? learned.rank : 0 }, { "release_flg", 0 } };
 			}).ToArray();
-			tree["disp"] = new object[0];
+			tree["disp"] = BaseData.Table("pilot_chip_costume").Where(row => BaseData.Int(row, "pilot_chip_id") == chip.b_id)
+				.Select(row => (object)new Dictionary<string, object> { { "image", row.GetProperty("image").GetString() }, { "param", BaseData.Int(row, "rank") } }).ToArray();
 			return tree;
 		}
 		case "game/PilotChipGetPriceFlg.do":
