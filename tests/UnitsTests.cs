@@ -58,9 +58,25 @@ public class UnitsTests
 			// the Scout Ace (the limited Ace Single's draw) completes the first title: its album reward
 			run.Change(saved => Regex.Replace(saved, "(\"uniq_id\": 106,\\s*\"type\": 0,\\s*\"bid\": )10000001", "${1}10000007"));
 			string reward = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnCollection;wait 10;tap " + R + "/panel_story/btnNext;wait 5;show");
-			Assert.Contains("rewardNum label=\"50\"\n        titleLabel label=\"CARD_COLLECTION_REWARD_TITLE\"\n        messageLabel label=\"CARD_COLLECTION_RWARD_MESSAGE\"\n        messageLabel2 label=\"First Front\"", reward);
-			Assert.Contains("\"cp_free\": 200,", run.Saved);
+			Assert.Contains("rewardName label=\"Carrier\"\n        rewardNum label=\"1\"\n        titleLabel label=\"CARD_COLLECTION_REWARD_TITLE\"\n        messageLabel label=\"CARD_COLLECTION_RWARD_MESSAGE\"\n        messageLabel2 label=\"First Front\"", reward);
+			Assert.Matches("\"uniq_id\": (\\d+),\\s*\"type\": 2,\\s*\"bid\": 50000002,", run.Saved);
 			Assert.Contains("\"album_rewards\": [\n      1\n    ]", run.Saved);
+			// the Carrier (a support card) in the Striker's support slot of the main party (UnitPartySet's
+			// s1), its detail held in the support list, and its Field Repair (defence up, for the Striker
+			// and the Guard) on the Striker's status gauge in a battle
+			string carrier = Regex.Match(run.Saved, "\"uniq_id\": (\\d+),\\s*\"type\": 2,").Groups[1].Value;
+			string column = R + "/panel_user_party_window/script_group_transformer/null_postisions/";
+			string quests = R + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid/0005";
+			string battle = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_main_button/btn_prepare;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare/btn_unit_normal_battle;wait 10;"
+				+ "tap " + column + "anc_center/holder_p_center/null_scroll_card_slot/scr_main/item_unit_main_01/m_btnSubCard;wait 10;hold " + Grid + "0000/card_pool_0/cardPrefab(Clone)/tex_icon 1;wait 5;show;tap static_manager/ui_manager/detail_parent/panel_unit_card_bg_support/backBtn;wait 5;"
+				+ "tap " + Grid + "0000/card_pool_0/cardPrefab(Clone)/tex_icon;wait 5;tap " + column + "anc_right/holder_p_right/null_battle_formation_parts/btn_decide;wait 10;"
+				+ "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + quests + ";wait 3;tap " + quests + "/null_common/null_list/sub_list/grid/0001;wait 20;tap " + column + "anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 12;show");
+			string[] shows = battle.Split("\n.\n");
+			Assert.Contains("subMessage label=\"TOP_BAR_SUB_MESSAGE_PARTY_SELECT_SUPPORT\"", shows[0]);
+			Assert.Contains("m_txt_support_name label=\"Carrier\"", shows[0]);
+			Assert.Contains("m_txt_support_skill_name label=\"Field Repair\"", shows[0]);
+			Assert.Matches("\"units\": \\[\\s*101,\\s*102,\\s*103,\\s*1000,\\s*0,\\s*0\\s*\\],\\s*\"supports\": \\[\\s*" + carrier + ",", run.Saved);
+			Assert.Contains("status_gauge_player\n          sprJobTypeIcon sprite=battle_roleicon_shooter\n          sprFriendMark sprite=battle_friendmark_leader\n          sprMindIcon sprite=\n          skillNoticeTimeNormal label=\"\"\n          progressHp\n          progressHpMax\n          leaderIcon\n          buffIcon_0 sprite=icon_attack_up\n          buffIcon_1 sprite=icon_deffence_up", shows[1]);
 		}
 	}
 

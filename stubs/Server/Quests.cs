@@ -818,14 +818,14 @@ public static class QuestBattle
 		return type == Items.PrizeUnit && !player.cards.Any(c => c.type == Units.CardTypeUnit && c.bid == id) ? 1 : 0;
 	}
 
-	// A prize (1 unit card, 6 item, 7 cp) into the saved player.
+	// A prize (1 unit card, 3 support card, 6 item, 7 cp) into the saved player.
 	internal static void Give(Player player, int type, int id, int num)
 	{
-		if (type == Items.PrizeUnit)
+		if (type == Items.PrizeUnit || type == Units.PrizeSupport)
 		{
 			for (int n = 0; n < num; n++)
 			{
-				player.cards.Add(new OwnedCard { uniq_id = player.next_uid++, type = Units.CardTypeUnit, bid = id });
+				player.cards.Add(new OwnedCard { uniq_id = player.next_uid++, type = type == Items.PrizeUnit ? Units.CardTypeUnit : Units.CardTypeSupport, bid = id });
 			}
 		}
 		else if (type == Items.PrizeItem)

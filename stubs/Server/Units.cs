@@ -33,6 +33,9 @@ public class OwnedParty
 {
 	public int id { get; set; }
 	public long[] units { get; set; }
+	// the support cards in the support slots of positions 1 to 6 (0: none; none on a party saved
+	// before the supports)
+	public long[] supports { get; set; }
 }
 
 // A pilot chip the player owns, on the unit card unit_uid (0: on none).
@@ -84,6 +87,9 @@ public static class Units
 {
 	public const int CardTypeUnit = 0;
 	public const int CardTypeCaptain = 1;
+	public const int CardTypeSupport = 2;
+	// a support card's prize type (GameDef.PRIZE_TYPE_CARD_SUPPORT)
+	public const int PrizeSupport = 3;
 	public const int CardTypeReinforce = 3;
 	public const int PartyCount = 10;
 	public const int PartyUnits = 6;
@@ -340,8 +346,9 @@ public static class Units
 		}
 		case "game/UnitPartySet.do":
 		{
-			// GameUnitPartySetResponse: the party pt_no takes the unit cards u1 to u6 (0: none) and,
-			// with main 1, becomes the main party; their cost stays within the rank's ceiling
+			// GameUnitPartySetResponse: the party pt_no takes the unit cards u1 to u6 and the support
+			// cards s1 to s6 in their slots (0: none) and, with main 1, becomes the main party; their
+			// cost stays within the rank's ceiling
 			int partyNo;
 			if (!int.TryParse(GameCalls.Field(form, "pt_no"), out partyNo) || partyNo < 0 || partyNo >= player.parties.Count)
 			{
@@ -356,17 +363,28 @@ public static class Units
 					return GameCalls.Error("no such card");
 				}
 			}
-			if (units.Where(uid => uid != 0).Distinct().Count() != units.Count(uid => uid != 0))
+			long[] supports = new long[PartyUnits];
+			for (int i = 0; i < PartyUnits; i++)
+			{
+				long.TryParse(GameCalls.Field(form, "s" + (i + 1)), out supports[i]);
+				if (supports[i] != 0 && !player.cards.Any(card => card.uniq_id == supports[i] && card.type == CardTypeSupport))
+				{
+					return GameCalls.Error("no such card");
+				}
+			}
+			if (units.Concat(supports).Where(uid => uid != 0).Distinct().Count() != units.Concat(supports).Count(uid => uid != 0))
 			{
 				return GameCalls.Error("a card twice in the party");
 			}
 			int cost = units.Where(uid => uid != 0).Sum(uid => BaseData.Int(Row("unit", "id", player.cards.First(card => card.uniq_id == uid).bid), "cost"))
+				+ supports.Where(uid => uid != 0).Sum(uid => BaseData.Int(Row("support", "id", player.cards.First(card => card.uniq_id == uid).bid), "cost"))
 				+ BaseData.Int(Row("captain", "id", player.captain_bid), "cost");
 			if (cost > CostMax(player))
 			{
 				return GameCalls.Error("over the cost");
 			}
 			player.parties[partyNo].units = units;
+			player.parties[partyNo].supports = supports;
 			if (GameCalls.Field(form, "main") == "1")
 			{
 				player.main_party = partyNo;
@@ -397,6 +415,11 @@ public static class Units
 				{
 					detail["chip"] = PilotChip(player, chip);
 				}
+			}
+			else if (card != null && card.type == CardTypeSupport)
+			{
+				detail["type"] = CardTypeSupport;
+				detail["sup"] = Support(card, 0);
 			}
 			else if (card != null)
 			{
@@ -817,7 +840,7 @@ public static class Units
 			// GameUnitPartyRemoveResponse: the unit card uniq_id leaves every team of the kind
 			// party_type (CardDetailManager.OrganizeType: 0 parties, 2 arena attack, 3 arena defense),
 			// a party's but where it leads (its first place, which the game's party window keeps too);
-			// no support cards are kept, so none are removed with it
+			// the support cards in its support slots leave with it (remove_sup_list)
 			long uid;
 			long.TryParse(GameCalls.Field(form, "uniq_id"), out uid);
 			int kind = GameCalls.Number(form, "party_type");
@@ -825,8 +848,20 @@ public static class Units
 			{
 				return GameCalls.Error("no such card");
 			}
+			List<long> supportsRemoved = new List<long>();
 			if (kind == 0)
 			{
+				foreach (OwnedParty party in player.parties)
+				{
+					for (int i = 1; i < party.units.Length; i++)
+					{
+						if (party.units[i] == uid && party.supports != null && party.supports[i] != 0)
+						{
+							supportsRemoved.Add(party.supports[i]);
+							party.supports[i] = 0;
+						}
+					}
+				}
 				player.parties.ForEach(party => party.units = party.units.Select((unit, i) => i > 0 && unit == uid ? 0 : unit).ToArray());
 			}
 			else if (kind == 2 || kind == 3)
@@ -835,7 +870,7 @@ public static class Units
 			}
 			players.Save();
 			Dictionary<string, object> removed = GameCalls.Ok();
-			removed["remove_sup_list"] = new long[0];
+			removed["remove_sup_list"] = supportsRemoved.ToArray();
 			return removed;
 		}
 		case "game/UnitMain.do":
@@ -1299,8 +1334,22 @@ public static class Units
 				.Where(entry => entry.card != null)
 				.Select(entry => (object)PartyUnit(player, entry.card, entry.posi)).ToArray() },
 			{ "cap", Captain(player) },
-			{ "sup", new object[0] },
+			{ "sup", (party.supports ?? new long[0])
+				.Select((uid, i) => new { card = player.cards.FirstOrDefault(card => card.uniq_id == uid && card.type == CardTypeSupport), posi = i + 1 })
+				.Where(entry => entry.card != null)
+				.Select(entry => (object)Support(entry.card, entry.posi)).ToArray() },
 		}).ToArray();
+	}
+
+	// SSvSupport: a support card in a party's support slot at its position (1 to 6; 0 its detail),
+	// its skill at level 1 and no figures overriding its base data's
+	public static Dictionary<string, object> Support(OwnedCard card, int posi)
+	{
+		return new Dictionary<string, object>
+		{
+			{ "posi", posi }, { "uid", card.uniq_id }, { "bid", card.bid }, { "is_lock", card.is_lock }, { "skl_lv", 1 },
+			{ "hp", 0 }, { "atk", 0 }, { "def", 0 }, { "agi", 0 },
+		};
 	}
 
 	// SSvCaptain: the player's captain
