@@ -332,7 +332,8 @@ public class UnitsTests
 		{
 			string filter = "tap " + R + "/panel_belongs_list/filterTrans/filterBtn;wait 5;";
 			string win = R + "/panel_unitmenu_filter";
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;show;" + filter + "tap " + win + "/filterRole/itemList_0/btn;tap " + win + "/btnOk;wait 5;show;" + filter + "show");
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;show;" + filter + "tap " + win + "/filterRole/itemList_0/btn;tap " + win + "/btnOk;wait 5;show;" + filter + "show;"
+				+ "tap " + win + "/btnOk;wait 5;tap " + R + "/panel_belongs_list/sceneChangeButtons/btnSynthesization;wait 15;show");
 			string[] shows = s.Split("\nadjust_heaven_app");
 			// seven cards, then the four of role 1 (the Guard, Lancer and Paladin gone)
 			Assert.Equal(7, Regex.Matches(shows[1], "sortText label=\"Lv\\.").Count);
@@ -340,6 +341,9 @@ public class UnitsTests
 			Assert.Contains("filterName label=\"UNIT_FILTER_ENABLE\"", shows[2]);
 			// opened again, the window keeps the role chosen
 			Assert.Matches("itemList_0\\n *btn\\n *on\\n", shows[3]);
+			// the unit tab's scene buttons (sell, reinforce, synthesize); the synthesis one opens the synthesis
+			Assert.Contains("sceneChangeButtons\n          btnSell\n          btnReinforce\n          btnSynthesization\n", shows[1]);
+			Assert.Contains("subMessage label=\"TOP_BAR_SUB_MESSAGE_SYNTHESIZATION\"", shows[4]);
 		}
 	}
 
