@@ -394,8 +394,8 @@ public static class Units
 		}
 		case "game/UserCardDetail.do":
 		{
-			// GameUserCardDetailResponse: one of the player's cards (a unit with its chip, a
-			// reinforce card, or its captain); another player's is Quests.CardDetail's
+			// GameUserCardDetailResponse: one of the player's cards (a unit with its chip, a support
+			// card, a reinforce card, or its captain); another player's is Quests.CardDetail's
 			int owner = GameCalls.Number(form, "user_id");
 			if (owner > 0 && owner != player.user_id)
 			{
@@ -755,7 +755,7 @@ public static class Units
 			return reply;
 		}
 		case "game/UserCardList.do":
-			// GameUserCardListResponse: the player's unit and reinforce cards, and its ships
+			// GameUserCardListResponse: the player's unit, support and reinforce cards, and its ships
 			Dictionary<string, object> cards = GameCalls.Ok();
 			cards["list"] = player.cards.Select(card => (object)Card(player, card)).Concat(Ships(player)).ToArray();
 			return cards;
