@@ -38,11 +38,11 @@ public static class Options
 		case "game/FavoriteIconList.do":
 		{
 			// GameFavoriteIconListResponse: the icons the profile may show: the units the player has
-			// owned, its ship (captain) and its pilots (no supports are kept)
+			// owned, its ship (captain), its support cards and its pilots
 			Dictionary<string, object> icons = GameCalls.Ok();
 			icons["unit_ids"] = Units.Album(player);
 			icons["ship_ids"] = new int[] { player.captain_bid };
-			icons["support_ids"] = new int[0];
+			icons["support_ids"] = player.cards.Where(card => card.type == Units.CardTypeSupport).Select(card => card.bid).Distinct().OrderBy(id => id).ToArray();
 			icons["pilot_ids"] = player.pilot_chips.Select(chip => chip.b_id).Distinct().OrderBy(id => id).ToArray();
 			return icons;
 		}
@@ -224,6 +224,7 @@ public static class Options
 		int type = GameCalls.Number(form, "i_type");
 		string comment = GameCalls.Field(form, "comment");
 		bool offered = type == 0 && Units.Album(player).Contains(bid) || type == 1 && bid == player.captain_bid
+			|| type == 2 && player.cards.Any(card => card.type == Units.CardTypeSupport && card.bid == bid)
 			|| type == 4 && player.pilot_chips.Any(chip => chip.b_id == bid) || bid == 0 || bid == player.profile_bid;
 		if (!offered || comment.Length > 42)
 		{
