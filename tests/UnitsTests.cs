@@ -55,6 +55,28 @@ public class UnitsTests
 			Assert.DoesNotContain("unitName label=\"Paladin\"", first);
 			Assert.Contains("unitName label=\"Paladin\"", second);
 			Assert.DoesNotContain("unitName label=\"Striker\"", second);
+			// the Scout Ace (the limited Ace Single's draw) completes the first title: its album reward
+			run.Change(saved => Regex.Replace(saved, "(\"uniq_id\": 106,\\s*\"type\": 0,\\s*\"bid\": )10000001", "${1}10000007"));
+			string reward = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnCollection;wait 10;tap " + R + "/panel_story/btnNext;wait 5;show");
+			Assert.Contains("rewardName label=\"Carrier\"\n        rewardNum label=\"1\"\n        titleLabel label=\"CARD_COLLECTION_REWARD_TITLE\"\n        messageLabel label=\"CARD_COLLECTION_RWARD_MESSAGE\"\n        messageLabel2 label=\"First Front\"", reward);
+			Assert.Matches("\"uniq_id\": (\\d+),\\s*\"type\": 2,\\s*\"bid\": 50000002,", run.Saved);
+			Assert.Contains("\"album_rewards\": [\n      1\n    ]", run.Saved);
+			// the Carrier (a support card) in the Striker's support slot of the main party (UnitPartySet's
+			// s1), its detail held in the support list, and its Field Repair (defence up, for the Striker
+			// and the Guard) on the Striker's status gauge in a battle
+			string carrier = Regex.Match(run.Saved, "\"uniq_id\": (\\d+),\\s*\"type\": 2,").Groups[1].Value;
+			string column = R + "/panel_user_party_window/script_group_transformer/null_postisions/";
+			string quests = R + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid/0005";
+			string battle = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_main_button/btn_prepare;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare/btn_unit_normal_battle;wait 10;"
+				+ "tap " + column + "anc_center/holder_p_center/null_scroll_card_slot/scr_main/item_unit_main_01/m_btnSubCard;wait 10;hold " + Grid + "0000/card_pool_0/cardPrefab(Clone)/tex_icon 1;wait 5;show;tap static_manager/ui_manager/detail_parent/panel_unit_card_bg_support/backBtn;wait 5;"
+				+ "tap " + Grid + "0000/card_pool_0/cardPrefab(Clone)/tex_icon;wait 5;tap " + column + "anc_right/holder_p_right/null_battle_formation_parts/btn_decide;wait 10;"
+				+ "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + quests + ";wait 3;tap " + quests + "/null_common/null_list/sub_list/grid/0001;wait 20;tap " + column + "anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 12;show");
+			string[] shows = battle.Split("\n.\n");
+			Assert.Contains("subMessage label=\"TOP_BAR_SUB_MESSAGE_PARTY_SELECT_SUPPORT\"", shows[0]);
+			Assert.Contains("m_txt_support_name label=\"Carrier\"", shows[0]);
+			Assert.Contains("m_txt_support_skill_name label=\"Field Repair\"", shows[0]);
+			Assert.Matches("\"units\": \\[\\s*101,\\s*102,\\s*103,\\s*1000,\\s*0,\\s*0\\s*\\],\\s*\"supports\": \\[\\s*" + carrier + ",", run.Saved);
+			Assert.Contains("status_gauge_player\n          sprJobTypeIcon sprite=battle_roleicon_shooter\n          sprFriendMark sprite=battle_friendmark_leader\n          sprMindIcon sprite=\n          skillNoticeTimeNormal label=\"\"\n          progressHp\n          progressHpMax\n          leaderIcon\n          buffIcon_0 sprite=icon_attack_up\n          buffIcon_1 sprite=icon_deffence_up", shows[1]);
 		}
 	}
 
@@ -310,7 +332,8 @@ public class UnitsTests
 		{
 			string filter = "tap " + R + "/panel_belongs_list/filterTrans/filterBtn;wait 5;";
 			string win = R + "/panel_unitmenu_filter";
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;show;" + filter + "tap " + win + "/filterRole/itemList_0/btn;tap " + win + "/btnOk;wait 5;show;" + filter + "show");
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;show;" + filter + "tap " + win + "/filterRole/itemList_0/btn;tap " + win + "/btnOk;wait 5;show;" + filter + "show;"
+				+ "tap " + win + "/btnOk;wait 5;tap " + R + "/panel_belongs_list/sceneChangeButtons/btnSynthesization;wait 15;show");
 			string[] shows = s.Split("\nadjust_heaven_app");
 			// seven cards, then the four of role 1 (the Guard, Lancer and Paladin gone)
 			Assert.Equal(7, Regex.Matches(shows[1], "sortText label=\"Lv\\.").Count);
@@ -318,6 +341,9 @@ public class UnitsTests
 			Assert.Contains("filterName label=\"UNIT_FILTER_ENABLE\"", shows[2]);
 			// opened again, the window keeps the role chosen
 			Assert.Matches("itemList_0\\n *btn\\n *on\\n", shows[3]);
+			// the unit tab's scene buttons (sell, reinforce, synthesize); the synthesis one opens the synthesis
+			Assert.Contains("sceneChangeButtons\n          btnSell\n          btnReinforce\n          btnSynthesization\n", shows[1]);
+			Assert.Contains("subMessage label=\"TOP_BAR_SUB_MESSAGE_SYNTHESIZATION\"", shows[4]);
 		}
 	}
 
@@ -536,12 +562,21 @@ public class UnitsTests
 		using (GameRun run = new GameRun())
 		{
 			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;tap " + R + "/panel_belongs_list/tabInfoList_4/tabBtn;wait 5;tap " + R + "/panel_belongs_list/pilotChipListView/panel/m_Grid/0000/m_pilotChipContainerViewList_0/select;wait 10;tap " + R + "/panel_detial_parent_pilotchip/panel_unit_card_detail_pilot_element/m_btnTACTree;wait 10;"
-				+ "tap " + R + "/panel_story/btnNext;wait 3;show;tap " + R + "/panel_TACtree/m_btnDesignated;wait 5;tap " + R + "/panel_pp_Pability_detail/m_dispCommon/btnLvUpByCP;wait 3;tap " + R + "/panel_pp_confirmation/m_btnOK;wait 20;show");
+				+ "tap " + R + "/panel_story/btnNext;wait 3;show;tap " + R + "/panel_TACtree/m_customSkinBtns_1;wait 5;show;tap " + R + "/dialog_panel/panel_pponly_dialog_pcustom/winBase/m_BtnClose;wait 3;"
+				+ "tap " + R + "/panel_TACtree/m_btnDesignated;wait 5;show;tap " + R + "/panel_pp_Pability_detail/m_dispCommon/btnLvUpByCP;wait 3;tap " + R + "/panel_pp_confirmation/m_btnOK;wait 1;show;wait 20;show");
 			string[] shows = s.Split("\n.\n");
 			// the Ace Pilot at rank 1, raised to 2 for the 10 cp of its rank growth row (PilotChipRankUp)
 			Assert.Contains("m_nowPPRank label=\"1\"", shows[0]);
-			Assert.Contains("m_nowPPRank label=\"2\"", shows[1]);
-			Assert.Contains("m_nextPPRank label=\"3\"", shows[1]);
+			Assert.Contains("m_nowPPRank label=\"2\"", shows[4]);
+			Assert.Contains("m_nextPPRank label=\"3\"", shows[4]);
+			// the costumes of ranks 2 to 5 (PilotChipSkillList's disp): their buttons, a button's window,
+			// the rank detail's costume line and the costume's cut-in at rank 2
+			Assert.Contains("m_customSkinBtns_1\n        m_customSkinBtns_2\n        m_customSkinBtns_3\n        m_customSkinBtns_4", shows[0]);
+			Assert.DoesNotContain("m_customSkinBtns_0", shows[0]);
+			Assert.Contains("m_caption label=\"PILOT_SKILL_TREE_POP_WINDOW_PILOT_SKIN_TITLE\"", shows[1]);
+			Assert.Contains("m_dispCustomSkin\n          parentNode\n          textLabel label=\"PILOT_CHANGE_DIALOG_RANKUP_PCUSTOM_SKIN_OPEN\"", shows[2]);
+			Assert.Contains("panel_pilot_change_cutin", shows[3]);
+			Assert.DoesNotContain("panel_pilot_change_cutin", shows[4]);
 			Assert.Contains("\"cp_free\": 140,", run.Saved);
 			Assert.Matches("\"u_id\": 301,\\s+\"b_id\": 70000001,\\s+\"unit_uid\": 101,\\s+\"rank\": 2,", run.Saved);
 		}

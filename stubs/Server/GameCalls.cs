@@ -319,9 +319,9 @@ public class GameCalls
 		reply["p_list"] = Gasha.PickupOffers(player);
 		reply["offer"] = MyPage.SpecialOffers(player);
 		reply["term"] = Items.Terms(player);
-		reply["rp_list"] = new object[0];
+		reply["rp_list"] = Items.ConvertFragments(player, players);
 		reply["pilot_list"] = Units.PilotChips(player);
-		reply["mission_list"] = new object[0];
+		reply["mission_list"] = Quests.BeginnerMissions(player);
 		// a player back on my page on a day it has not logged in yet gets the day's login (and its stamp card)
 		reply["is_sp_login_bonus"] = player.last_login_day != int.Parse(DateTime.Now.Date.ToString("yyyyMMdd")) ? 1 : 0;
 		reply["arena"] = 0;

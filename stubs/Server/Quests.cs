@@ -513,11 +513,12 @@ public static class Quests
 	}
 
 	// GameUserMissionListResponse: the status missions of the mission rows with the player's
-	// progress; the daily ones reset at the end of the day (rtime).
+	// progress (the beginner ones, mtype 4, until received); the daily ones reset at the end of the
+	// day (rtime).
 	private static Dictionary<string, object> MissionList(Player player)
 	{
 		Today(player);
-		List<Dictionary<string, object>> list = BaseData.Table("mission").Select(row => Mission(player, row)).ToList();
+		List<Dictionary<string, object>> list = BaseData.Table("mission").Select(row => Mission(player, row)).Where(m => (int)m["mtype"] != 4 || (int)m["status"] != 2).ToList();
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["list"] = list;
 		reply["rtime"] = new DateTimeOffset(DateTime.Now.Date.AddDays(1)).ToUnixTimeSeconds();
@@ -530,6 +531,13 @@ public static class Quests
 		// how many reached missions one "receive all" takes: all of them
 		reply["limit"] = list.Count;
 		return reply;
+	}
+
+	// Home's mission_list: the beginner missions (mtype 4) not yet received, for my page's banner.
+	internal static object[] BeginnerMissions(Player player)
+	{
+		Today(player);
+		return BaseData.Table("mission").Where(row => BaseData.Int(row, "mtype") == 4).Select(row => Mission(player, row)).Where(m => (int)m["status"] != 2).ToArray();
 	}
 
 	// GameUserMissionGetPrizeResponse: receives the reward of a reached mission (its cp goes to the
@@ -1011,14 +1019,14 @@ public static class QuestBattle
 		return type == Items.PrizeUnit && !player.cards.Any(c => c.type == Units.CardTypeUnit && c.bid == id) ? 1 : 0;
 	}
 
-	// A prize (1 unit card, 6 item, 7 cp) into the saved player.
+	// A prize (1 unit card, 3 support card, 6 item, 7 cp) into the saved player.
 	internal static void Give(Player player, int type, int id, int num)
 	{
-		if (type == Items.PrizeUnit)
+		if (type == Items.PrizeUnit || type == Units.PrizeSupport)
 		{
 			for (int n = 0; n < num; n++)
 			{
-				player.cards.Add(new OwnedCard { uniq_id = player.next_uid++, type = Units.CardTypeUnit, bid = id });
+				player.cards.Add(new OwnedCard { uniq_id = player.next_uid++, type = type == Items.PrizeUnit ? Units.CardTypeUnit : Units.CardTypeSupport, bid = id });
 			}
 		}
 		else if (type == Items.PrizeItem)
