@@ -8,22 +8,25 @@ public class BattleTests
 {
 	const string Root = GameRun.Root;
 	const string Episodes = Root + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid";
+	// the skip of the battleship action's intro, which a device's first quest battle shows after the
+	// captain's cut-in at the first wave (about 12 s after the sortie; the battle waits for it)
+	const string Skip = "tap " + Root + "/panel_story0/_btnSkip;";
 	// the sortie of `Highway Entrance` (the party window opens at once with no supporters)
-	const string Sortie = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0004;wait 3;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/0002;wait 20;tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 20;";
+	const string Sortie = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0004;wait 3;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/0002;wait 20;tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 15;" + Skip + "wait 4.5;";
 
 	// the sortie of `Outskirts` (City Line's second quest, cleared before, stamina 3, level 2) with
 	// the battle's auto button on
 	const string Auto = "tap " + Root + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;";
 	const string Result = "tap " + Root + "/panel_result/resultPanelList_";
 	const string Dialog = Root + "/dialog_panel/";
-	const string Outskirts = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0005;wait 3;tap " + Episodes + "/0005/null_common/null_list/sub_list/grid/0001;wait 20;tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;" + Auto;
+	const string Outskirts = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0005;wait 3;tap " + Episodes + "/0005/null_common/null_list/sub_list/grid/0001;wait 20;tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 15;" + Skip + "wait 40;" + Auto;
 
 	[Fact]
 	public void TheAutoBattleIsWonAndTheResultAddsTheQuestsExpAndMoney()
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + Outskirts.Replace("wait 40;" + Auto, "wait 11;" + Auto + "wait 2;show;") + "wait 130;show;" + Result + "0;wait 5;show;" + Result + "1;wait 5;show;" + Result + "3/okBtn;wait 5;show;" + Result + "5/okButton;wait 60;show");
+			string s = run.Play(GameRun.MyPage + Outskirts.Replace("wait 40;" + Auto, "wait 3;" + Auto + "wait 2;show;") + "wait 130;show;" + Result + "0;wait 5;show;" + Result + "1;wait 5;show;" + Result + "3/okBtn;wait 5;show;" + Result + "5/okButton;wait 60;show");
 			// during the battle: auto on (its tap once the first wave's fight has begun), the units
 			// fight, the damage figures over their gauges
 			Assert.Contains("autoButtonSprite sprite=btn_auto_on", s);
@@ -89,8 +92,10 @@ public class BattleTests
 			Assert.Contains("CharaShip #0", s);
 			Assert.Contains("Chara #1", s);
 			Assert.Contains("Chara #3", s);
-			// and the quest's first wave: its two enemies
+			// and the quest's first wave: its two enemies, whose first hit on the ship plays the ship's
+			// damage cut-in with the captain's line for it (the captain row's serif_u99)
 			Assert.Contains("Enemy #1", s);
+			Assert.Contains("txt_damage label=\"We're hit! Keep firing!\"", s);
 			// the battle's stamina call (UserConsumeAp) answered: no error dialog
 			Assert.DoesNotContain("UserConsumeAp", s);
 			Assert.Contains("\"st\": 16", run.Saved);
@@ -138,8 +143,8 @@ public class BattleTests
 		using (GameRun run = new GameRun())
 		{
 			const string Panels = Root + "/panel_battle_main/";
-			string s = run.Play(GameRun.MyPage + Outskirts.Replace("wait 40;" + Auto, "wait 10;tap " + Panels + "panel_mind_btn/_pilotIcon;wait 1;show;tap " + Panels + "panel_mind_btn/_mindButton;wait 1;show"));
-			string[] shows = s.Substring(s.LastIndexOf("waited 10")).Split("waited 1\n");
+			string s = run.Play(GameRun.MyPage + Outskirts.Replace("wait 40;" + Auto, "wait 2;tap " + Panels + "panel_mind_btn/_pilotIcon;wait 1;show;tap " + Panels + "panel_mind_btn/_mindButton;wait 1;show"));
+			string[] shows = s.Substring(s.LastIndexOf("waited 2\n")).Split("waited 1\n");
 			Assert.Contains("_skillName label=\"Iron Wall\"", shows[1]);
 			Assert.Contains("_mindName label=\"Courage\"", shows[1]);
 			Assert.Contains("\n          _mindButton\n", shows[1]);
@@ -159,8 +164,8 @@ public class BattleTests
 		using (GameRun run = new GameRun())
 		{
 			const string Panels = Root + "/panel_battle_main/";
-			string s = run.Play(GameRun.MyPage + Outskirts.Replace("wait 40;" + Auto, "wait 10;tap " + Panels + "panel_mind_btn/_pilotIcon;wait 1;tap " + Panels + "panel_mind_btn/_mindButton;wait 0.5;show;wait 3;show"));
-			string[] shows = s.Substring(s.LastIndexOf("waited 10")).Split("waited ");
+			string s = run.Play(GameRun.MyPage + Outskirts.Replace("wait 40;" + Auto, "wait 2;tap " + Panels + "panel_mind_btn/_pilotIcon;wait 1;tap " + Panels + "panel_mind_btn/_mindButton;wait 0.5;show;wait 3;show"));
+			string[] shows = s.Substring(s.LastIndexOf("waited 2\n")).Split("waited ");
 			Assert.Contains("panel_cutin_mind_speechballoon", shows[3]);
 			Assert.Contains("pilotNameLabel label=\"Ben\"", shows[3]);
 			Assert.Contains("mindNameLabel label=\"Courage\"", shows[3]);
@@ -188,8 +193,8 @@ public class BattleTests
 			}
 			run.Play(GameRun.MyPage);
 			run.Change(saved => Regex.Replace(saved, "(\"units\": \\[\\s*101,\\s*)102,", "${1}0,"));
-			string s = run.Play(GameRun.Login + Outskirts.Replace("wait 40;" + Auto, "wait 10;" + taps));
-			string[] fired = s.Substring(s.LastIndexOf("waited 10\n")).Split("\ntapped\n", 2);
+			string s = run.Play(GameRun.Login + Outskirts.Replace("wait 40;" + Auto, "wait 2;" + taps));
+			string[] fired = s.Substring(s.LastIndexOf("waited 2\n")).Split("\ntapped\n", 2);
 			Assert.Equal(2, fired.Length);
 			string cutin = fired[1].Split("waited 0.5\n")[1];
 			Assert.Contains("panel_cutin_skill", cutin);
@@ -214,7 +219,7 @@ public class BattleTests
 			}
 			run.Play(GameRun.MyPage);
 			run.Change(saved => Regex.Replace(saved, "(\"units\": \\[\\s*101,\\s*)102,", "${1}0,"));
-			run.Play(GameRun.Login + Outskirts.Replace("wait 40;" + Auto, "wait 25;" + taps + "wait 100;"));
+			run.Play(GameRun.Login + Outskirts.Replace("wait 40;" + Auto, "wait 17;" + taps + "wait 100;"));
 			Match result = Regex.Match(run.Log, "QuestResult.do\n  ([^\n]*)");
 			Assert.True(result.Success);
 			Assert.Contains("&rslt=1&", result.Groups[1].Value);
@@ -231,7 +236,7 @@ public class BattleTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play(GameRun.MyPage + Outskirts.Replace("wait 40;" + Auto, "wait 27;hold " + Root + "/panel_battle_main/panel_ship_hanger/btn/attackBtnEventListener 1;wait 120;"));
+			run.Play(GameRun.MyPage + Outskirts.Replace("wait 40;" + Auto, "wait 19;hold " + Root + "/panel_battle_main/panel_ship_hanger/btn/attackBtnEventListener 1;wait 120;"));
 			Match result = Regex.Match(run.Log, "QuestResult.do\n  ([^\n]*)");
 			Assert.True(result.Success);
 			Assert.Contains("&rslt=1&", result.Groups[1].Value);
@@ -248,7 +253,7 @@ public class BattleTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string win = "wait 20;tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;" + Auto + "wait 130;" + Result + "0;wait 5;" + Result + "1;wait 5;" + Result + "3/okBtn;wait 5;";
+			string win = "wait 20;tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 15;" + Skip + "wait 25;" + Auto + "wait 130;" + Result + "0;wait 5;" + Result + "1;wait 5;" + Result + "3/okBtn;wait 5;";
 			string next = Result + "5/okButton;wait 60;tap " + Root + "/panel_user_party_window/trans_controller/info_root/panel_top_bar(Clone)/backBtnObj/backBtn;wait 10;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/";
 			string s = run.Play(GameRun.MyPage + Sortie.Substring(0, Sortie.IndexOf("wait 20;")) + win + next + "0001;" + win + next + "0000;" + win + "show");
 			Assert.Contains("rankInfo label=\"RESULT_RANK_UP\"", s.Substring(s.LastIndexOf("waited")));
@@ -264,21 +269,34 @@ public class BattleTests
 	// parts figures (p_atk): on Outskirts the Striker's hits, 78 to 94 without it, are over 100 with
 	// it (shown each half second from the sortie: each figure shows for half a second). Without the
 	// part only a critical hit (one in twenty, one and a half times) goes over 100.
+	// The same battle's first wave opens with the captain's cut-in (its name, its skill's and its
+	// line, shown each half second until the intro's skip), and its skill (the skill_captain row of
+	// the captain's skl_id: defence up 10 from the battle's start) shows on every unit's status
+	// gauge: the Striker's, which without it has the leader's attack-up and its own speed-up alone.
 	[Fact]
 	public void APartFittedToTheStrikerStrengthensItsHitsInTheBattle()
 	{
 		using (GameRun run = new GameRun())
 		{
-			string shows = "";
+			string shows = "", cutin = "";
 			for (int i = 0; i < 120; i++)
 			{
 				shows += "wait 0.5;show;";
 			}
+			for (int i = 0; i < 10; i++)
+			{
+				cutin += "wait 0.5;show;";
+			}
 			run.Play(GameRun.MyPage);
 			run.Change(saved => Regex.Replace(saved, "(\"uniq_id\": 401,\\s*\"id\": 3000001,\\s*\"unit_id\": )0(,\\s*\"is_lock\": 0,\\s*\"slot\": )0", "${1}101${2}1"));
-			string s = run.Play(GameRun.Login + Outskirts.Replace("wait 40;" + Auto, shows));
+			string s = run.Play(GameRun.Login + Outskirts.Replace("wait 15;" + Skip + "wait 40;" + Auto, "wait 8;" + cutin + "wait 2;" + Skip + shows));
 			int[] strong = Regex.Matches(s, "_damageTxt label=\"(\\d+)\"").Select(m => int.Parse(m.Groups[1].Value)).Where(damage => damage > 100).Distinct().ToArray();
 			Assert.True(strong.Length >= 2, "hits over 100: " + string.Join(", ", strong));
+			Assert.Contains("captainNameLabel label=\"Capt. Rowe\"", s);
+			Assert.Contains("captainSkillNameLabel label=\"【Skill】\"", s);
+			Assert.Contains("captainCommentLabel label=\"『Shields up. Hold the line!』\"", s);
+			string striker = s.Substring(s.IndexOf("status_gauge_player\n", s.LastIndexOf("tapped")));
+			Assert.Contains("sprite=icon_deffence_up", striker.Substring(0, striker.IndexOf("status_gauge_player0")));
 		}
 	}
 }

@@ -6,6 +6,9 @@ using Xunit;
 public class EventsTests
 {
 	const string R = GameRun.Root;
+	// the skip of the battleship action's intro that a device's first quest battle shows after the
+	// captain's cut-in at the first wave (about 12 s after the sortie)
+	const string Skip = "tap " + R + "/panel_story0/_btnSkip;";
 
 	[Fact]
 	public void BannerOpensEventDetailWithItsRewards()
@@ -122,7 +125,7 @@ public class EventsTests
 		using (GameRun run = new GameRun())
 		{
 			string m = R + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid/", p = "tap " + R + "/panel_result/resultPanelList_";
-			run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + m + "0005;wait 3;tap " + m + "0005/null_common/null_list/sub_list/grid/0001;wait 20;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 5;" + p + "5/okButton;wait 60");
+			run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + m + "0005;wait 3;tap " + m + "0005/null_common/null_list/sub_list/grid/0001;wait 20;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 15;" + Skip + "wait 25;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 5;" + p + "5/okButton;wait 60");
 			Assert.Matches("\"raid_found\": \\[\\s*7100001\\s*\\]", run.Saved);
 			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/btnRaid;wait 15;show");
 			Assert.Contains("textBossHP label=\"8000\"", s);
@@ -137,7 +140,7 @@ public class EventsTests
 		using (GameRun run = new GameRun())
 		{
 			string m = R + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid/", p = "tap " + R + "/panel_result/resultPanelList_";
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + m + "0005;wait 3;tap " + m + "0005/null_common/null_list/sub_list/grid/0001;wait 20;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 5;" + p + "5/okButton;wait 60;tap " + R + "/panel_user_party_window/trans_controller/info_root/panel_top_bar(Clone)/backBtnObj/backBtn;wait 10;"
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + m + "0005;wait 3;tap " + m + "0005/null_common/null_list/sub_list/grid/0001;wait 20;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 15;" + Skip + "wait 25;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 5;" + p + "5/okButton;wait 60;tap " + R + "/panel_user_party_window/trans_controller/info_root/panel_top_bar(Clone)/backBtnObj/backBtn;wait 10;"
 				+ "tap " + R + "/panel_mission_selection/tab/raidTab;wait 10;show;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0000;wait 10;tap " + R + "/panel_event_result/btnOK;wait 5;tap " + R + "/panel_event_helpfriend_window/m_BtnClose;wait 5;tap " + R + "/panel_event_result_pt/btnOK;wait 5;tap " + R + "/panel_get_reward/anc_center/null_window/null_button_ok;wait 10;show;tap " + R + "/panel_event_raid_direction/tapScreen;wait 10;show");
 			string[] shows = s.Split("\nadjust_heaven_app");
 			Assert.DoesNotContain("textBossHP label=\"8000\"", shows[1]);
@@ -188,7 +191,7 @@ public class EventsTests
 		using (GameRun run = new GameRun())
 		{
 			string m = R + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid/", p = "tap " + R + "/panel_result/resultPanelList_";
-			run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + m + "0005;wait 3;tap " + m + "0005/null_common/null_list/sub_list/grid/0001;wait 20;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 5;" + p + "5/okButton;wait 60");
+			run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + m + "0005;wait 3;tap " + m + "0005/null_common/null_list/sub_list/grid/0001;wait 20;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 15;" + Skip + "wait 25;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 5;" + p + "5/okButton;wait 60");
 			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/btnRaid;wait 15;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0000;wait 10;tap " + R + "/panel_event_friend_window/btnL;wait 20;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;show;tap " + R + "/panel_event_help_friend_window/btnLeft;wait 5;show;tap " + R + "/panel_event_help_window/btnRequst;wait 5;show");
 			string[] shows = s.Split("\nadjust_heaven_app");
 			Assert.Contains("txtStatusTitle label=\"EVENT_RAID_REQUEST_HELP_CONFIRM_STATUS_FAIL\"", shows[1]);
@@ -307,7 +310,7 @@ public class EventsTests
 		using (GameRun run = new GameRun())
 		{
 			string map = R + "/panel_new_challenge_map/transBaseParent/", info = R + "/panel_new_challenge_quest_info/";
-			string play = "tap " + info + "btnPlay;wait 15;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 150;tap " + R + "/panel_result/resultPanelList_0;wait 5;";
+			string play = "tap " + info + "btnPlay;wait 15;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 15;" + Skip + "wait 135;tap " + R + "/panel_result/resultPanelList_0;wait 5;";
 			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnConquest;wait 10;tap " + R + "/panel_story/btnNext;wait 3;tap " + map + "BasePoint_0;wait 5;" + play
 				+ "show;tap " + R + "/panel_result/resultPanelList_3/okBtn;wait 3000;show;tap " + R + "/panel_get_reward/anc_center/null_window/null_button_ok;wait 5;tap " + map + "BasePoint_1;wait 5;" + play + "tap " + R + "/panel_result/resultPanelList_3/okBtn;wait 10;show");
 			Assert.Contains("txtGetExp label=\"30\"", s);
@@ -331,7 +334,7 @@ public class EventsTests
 		using (GameRun run = new GameRun())
 		{
 			string dialog = R + "/dialog_panel/";
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/btnRaid;wait 15;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0001;wait 10;tap " + R + "/panel_event_friend_window/btnL;wait 20;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 190;"
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/btnRaid;wait 15;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0001;wait 10;tap " + R + "/panel_event_friend_window/btnL;wait 20;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 15;" + Skip + "wait 175;"
 				+ "tap " + dialog + "panel_continue_select/m_buttonLeftEvent;wait 5;tap " + dialog + "common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 5;tap " + dialog + "common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 5;tap " + R + "/panel_result/resultPanelList_6;wait 60;show");
 			System.Text.RegularExpressions.Match damage = System.Text.RegularExpressions.Regex.Match(run.Saved, "\"raid_damage\": \\{\\s*\"7000002\": (\\d+)");
 			Assert.True(damage.Success);

@@ -191,7 +191,9 @@ public class ItemsTests
 	}
 
 	const string Episodes = GameRun.Root + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid";
-	const string Sortie = "tap " + GameRun.Root + "/panel_my_page/battleBtn;wait 3;tap " + GameRun.Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0004;wait 3;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/0002;wait 20;tap " + GameRun.Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 30;";
+	// a quest's sortie, with the skip of the battleship action's intro that a device's first quest
+	// battle shows after the captain's cut-in (about 12 s after the sortie)
+	const string Sortie = "tap " + GameRun.Root + "/panel_my_page/battleBtn;wait 3;tap " + GameRun.Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0004;wait 3;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/0002;wait 20;tap " + GameRun.Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 15;tap " + GameRun.Root + "/panel_story0/_btnSkip;wait 15;";
 	const string Potion = "m_btnList;wait 10;tap " + List + "/tabInfoList_6/tabBtn;wait 5;tap " + List + "/itemListView/panel/m_Grid/0000;wait 3;show;";
 
 	// A stamina potion tapped in belongings at full stamina only shows its detail; after a sortie

@@ -10,6 +10,9 @@ public class QuestsTests
 	static readonly string MyPage = GameRun.MyPage.Replace("wait 15;", "wait 40;");
 	const string Sortie = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;";
 	const string Episodes = Root + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid";
+	// the sortie's button, and the skip of the battleship action's intro that a device's first quest
+	// battle shows after the captain's cut-in at the first wave (about 12 s after the sortie)
+	const string SetOff = "tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 15;tap " + Root + "/panel_story0/_btnSkip;";
 
 	[Fact]
 	public void MissionSelectionListsTheEpisodesAndQuestsOfTheStoryWithTheirStaminaAndClearMarks()
@@ -41,7 +44,7 @@ public class QuestsTests
 			run.Play(MyPage, "other1");
 			run.Play(MyPage, "other2");
 			string s = run.Play(MyPage + Sortie + "tap " + Episodes + "/0004;wait 3;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/0002;wait 20;show;"
-				+ "tap " + Root + "/panel_friend_selection/script_group_transformer/null_postisions/anc_center/holder_p_center/null_friends/scr_list/UIgrid/0001;wait 10;show;tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 30;show");
+				+ "tap " + Root + "/panel_friend_selection/script_group_transformer/null_postisions/anc_center/holder_p_center/null_friends/scr_list/UIgrid/0001;wait 10;show;" + SetOff + "wait 15;show");
 			Assert.Contains("m_txt_helper_name label=\"Player1\"", s);
 			Assert.Contains("m_txt_helper_name label=\"Player2\"", s);
 			// the party window for the chosen quest, with the player's stamina before the sortie
@@ -52,7 +55,7 @@ public class QuestsTests
 			// left team confirmation and the battle download for the battle
 			Assert.Contains("\"st\": 16", run.Saved);
 			Assert.Matches("\"played_quests\": \\[\\s*15100006", run.Saved);
-			string after = s.Substring(s.LastIndexOf("waited 30"));
+			string after = s.Substring(s.LastIndexOf("waited 15"));
 			Assert.DoesNotContain("team_confirmation", after);
 			Assert.DoesNotContain("battle_download", after);
 		}
@@ -122,7 +125,7 @@ public class QuestsTests
 		using (GameRun run = new GameRun())
 		{
 			string ambush = Sortie + "tap " + Episodes + "/0005;wait 3;tap " + Episodes + "/0005/null_common/null_list/sub_list/grid/0000;wait 20;";
-			string setOff = "tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 30";
+			string setOff = SetOff + "wait 15";
 			run.Play(MyPage + ambush + setOff);
 			for (int i = 0; i < 3; i++)
 			{
@@ -144,7 +147,7 @@ public class QuestsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(MyPage + Sortie + "tap " + Episodes + "/0005;wait 3;tap " + Episodes + "/0005/null_common/null_list/sub_list/grid/0000;wait 20;tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;"
+			string s = run.Play(MyPage + Sortie + "tap " + Episodes + "/0005;wait 3;tap " + Episodes + "/0005/null_common/null_list/sub_list/grid/0000;wait 20;" + SetOff + "wait 25;"
 				+ "tap " + Root + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 140;show;tap " + Root + "/dialog_panel/panel_continue_select/m_buttonRightEvent;wait 5;show");
 			string lost = s.Substring(s.LastIndexOf("waited 140"));
 			Assert.Contains("m_labelRight label=\"BATTLE_DEAD_BUTTON_CONTINUE\"", lost);
@@ -251,7 +254,7 @@ public class QuestsTests
 		{
 			string drill = Sortie + "tap " + Root + "/panel_mission_selection/tab/challengeTab;wait 8;tap " + Episodes + "/0001;wait 3;";
 			string s = run.Play(MyPage + drill + "show;tap " + Episodes + "/0001/null_common/null_list/sub_list/grid/0000;wait 20;"
-				+ "tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;"
+				+ SetOff + "wait 25;"
 				+ "tap " + Root + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 130;show");
 			Assert.Contains("title label=\"Target Drill\"", s);
 			Assert.Contains("passPortLock", s);
@@ -326,7 +329,7 @@ public class QuestsTests
 			string result = "tap " + Root + "/panel_result/resultPanelList_";
 			run.Play(MyPage);
 			run.Change(saved => Regex.Replace(Regex.Replace(saved, "\\{\\s*\"uniq_id\": 102,[^}]*\\},\\s*", ""), "(\"units\": \\[\\s*101,\\s*)102,", "${1}0,"));
-			string s = run.Play(GameRun.Login + Sortie + "tap " + Episodes + "/0005;wait 3;tap " + Episodes + "/0005/null_common/null_list/sub_list/grid/0001;wait 20;tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;"
+			string s = run.Play(GameRun.Login + Sortie + "tap " + Episodes + "/0005;wait 3;tap " + Episodes + "/0005/null_common/null_list/sub_list/grid/0001;wait 20;" + SetOff + "wait 25;"
 				+ "tap " + Root + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 130;" + result + "0;wait 5;" + result + "1;wait 5;" + result + "3/okBtn;wait 5;show;tap " + Root + "/panel_card_obtain/m_coli_finish;wait 5;" + result + "5/okButton;wait 60;show");
 			string items = s.Substring(0, s.LastIndexOf("waited 60")), after = s.Substring(items.Length);
 			Assert.Contains("panel_card_obtain", items);

@@ -361,11 +361,17 @@ namespace BattleData
 		/// (the row's type, the SKILL_ID bhSkill and the PvP run), name and parameters, and the row's
 		/// id (skill_id, which CharacterFactory reads for the arena ship's turn); and its cut-in image
 		/// (the captain row's one image name, img_c, which the captain's and the ship's cut-in
-		/// textures share).
+		/// textures share); and the captain's lines of the ship's mana and damage cut-ins (the captain
+		/// row's serif_core, serif_u99, serif_u50 and serif_u25: msg_serif_base rows, as the captain's
+		/// cut-in takes skl_serif).
 		/// </summary>
 		private static void SetShip(BattleParam param, SSvCaptainBaseData capBase)
 		{
 			param.img_ship = capBase.img_c;
+			param.serifCore = GetSerif(capBase.serif_core);
+			param.serifFirstDamage = GetSerif(capBase.serif_u99);
+			param.serifHalfDamage = GetSerif(capBase.serif_u50);
+			param.serifQuarterDamage = GetSerif(capBase.serif_u25);
 			CapBaseDataInfo info = new GetBaseData().MakeCapInfo(capBase.id);
 			if (info == null)
 			{
@@ -387,6 +393,12 @@ namespace BattleData
 					new int[] { f.p1t, f.p2t, f.p3t, f.p4t, f.p5t, f.p6t, f.p7t, f.p8t, f.p9t },
 					new float[] { f.p1v, f.p2v, f.p3v, f.p4v, f.p5v, f.p6v, f.p7v, f.p8v, f.p9v });
 			}
+		}
+
+		private static string GetSerif(int id)
+		{
+			SSvMessageSerifBaseData serif = DataContext.GetSayingBaseData(id);
+			return serif != null ? serif.say : string.Empty;
 		}
 
 		private static void SetShipSkill(BattleParam param, int id, int type, string name, int attr, int color, int[] types, float[] values)
