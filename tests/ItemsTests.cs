@@ -121,7 +121,8 @@ public class ItemsTests
 	}
 
 	// Selling from the launcher's unit menu: a unit card not in a party is chosen, the confirmation
-	// shows the money it brings, and the sale removes the card and adds the money.
+	// shows the money and the rings it brings (the Scout row's ring, 10), and the sale removes the
+	// card and adds the money and the rings (20 to 30).
 	[Fact]
 	public void SellItemsSellsTheChosenUnit()
 	{
@@ -132,10 +133,12 @@ public class ItemsTests
 				+ "tap " + GameRun.Root + "/panel_sell_pop/m_BtnOK;wait 8;show");
 			string[] shows = s.Split("\n.\n");
 			Assert.Contains("sellValue label=\"[00ff00]+3000[-]\"", shows[0]);
+			Assert.Contains("chipValue label=\"[00ff00]+10[-]\"", shows[0]);
 			Assert.DoesNotContain("panel_sell_pop", shows[1]);
 			Assert.Matches("possessionInfo\\s+max label=\"100\"\\s+obj\\s+num label=\"10\"", shows[1]);
 			Assert.Contains("num label=\"53000\"", shows[1]);
 			Assert.Contains("\"10\": 53000", run.Saved);
+			Assert.Contains("\"13\": 30,", run.Saved);
 		}
 	}
 

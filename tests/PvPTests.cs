@@ -118,6 +118,9 @@ public class PvPTests
 			Assert.Contains("m_txt_unit_param_lv label=\"10\"", open);
 			Assert.Contains("name label=\"Quick Move\"", open);
 			Assert.Contains("detail label=\"Sharp Aim up\"", open);
+			// the first ability unlocked from the start (the unit row's skl_u1f), the second locked (grey)
+			Assert.Contains("name label=\"Quick Move\"\n", open);
+			Assert.Contains("name label=\"Sharp Aim\" color=RGBA(0.500, 0.500, 0.500, 1.000)", open);
 			Assert.DoesNotContain("_pvp_status", s.Substring(s.LastIndexOf("tapped")));
 			Assert.DoesNotContain("panel_window_card_detail_ability", s.Substring(s.LastIndexOf("tapped")));
 			Assert.DoesNotContain("Exception", run.Errors);

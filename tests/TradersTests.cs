@@ -237,14 +237,19 @@ public class TradersTests
 			string detail = GameRun.Root + "/panel_unit_card_detail_ship";
 			string s = run.Play(GameRun.MyPage + "tap " + GameRun.Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + GameRun.Root + "/panel_launcher/m_btnChipTrade;wait 2;"
 				+ "tap " + Exchange + "/m_btnMTrader;wait 15;tap " + GameRun.Root + "/panel_trade_list/m_panel_bigbtn_view/m_BigBtnShip;wait 10;show;"
-				+ "tap " + t + "/m_btnTabEnforce;wait 5;tap " + t + "/m_scroll_ship_trade/m_Grid/0000/m_btnTrade;wait 5;tap " + detail + "/m_btn_yes_normal;wait 12;tap " + detail + "/m_btn_no_normal;wait 5;show;"
+				+ "tap " + t + "/m_btnTabEnforce;wait 5;tap " + t + "/m_scroll_ship_trade/m_Grid/0000/m_btnTrade;wait 5;show;tap " + detail + "/m_btn_yes_normal;wait 12;tap " + detail + "/m_btn_no_normal;wait 5;show;"
 				+ "tap " + t + "/m_btnTabObtain;wait 5;tap " + t + "/m_scroll_ship_trade/m_Grid/0000/m_btnTrade;wait 5;show");
 			string[] shows = s.Split("\n.\n");
 			Assert.Contains("m_txt_Ship label=\"Cruiser\"", shows[0]);
 			Assert.Contains("m_txt_RequireMat4 label=\"[FF0000]1[-]\"", shows[0]);
-			Assert.Matches("m_txt_Lv label=\"Lv.2\"\\s+m_txt_Ship label=\"Ship\"", shows[1]);
-			Assert.Contains("m_txt_RequireMat1 label=\"4\"", shows[1]);
-			Assert.Contains("m_trade_txt_HelpText label=\"TRADER_PANEL_PARTS_CONFIRM_TXT_HELP_INSUFFICIENT_MATERIAL\"", shows[2]);
+			// the upgrade's preview: the ship's hp and recovery at its level and the next (the captain
+			// row's hp and rec, hp_a and rec_a more a level above 1)
+			Assert.Contains("m_trade_txt_ship_param_hp_before label=\"1000\"", shows[1]);
+			Assert.Contains("m_trade_txt_ship_param_hp_after label=\"1100\"", shows[1]);
+			Assert.Contains("m_trade_txt_ship_param_recover_after label=\"110\"", shows[1]);
+			Assert.Matches("m_txt_Lv label=\"Lv.2\"\\s+m_txt_Ship label=\"Ship\"", shows[2]);
+			Assert.Contains("m_txt_RequireMat1 label=\"4\"", shows[2]);
+			Assert.Contains("m_trade_txt_HelpText label=\"TRADER_PANEL_PARTS_CONFIRM_TXT_HELP_INSUFFICIENT_MATERIAL\"", shows[3]);
 			Assert.Matches("\"101\": 8,\\s*\"102\": 4,\\s*\"103\": 2,", run.Saved);
 			Assert.Matches("\"ship_levels\": \\{\\s*\"40000001\": 2", run.Saved);
 		}
