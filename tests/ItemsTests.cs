@@ -140,7 +140,8 @@ public class ItemsTests
 	}
 
 	// Selling from the launcher's unit menu: a unit card not in a party is chosen, the confirmation
-	// shows the money it brings, and the sale removes the card and adds the money.
+	// shows the money and the rings it brings (the Scout row's ring, 10), and the sale removes the
+	// card and adds the money and the rings (20 to 30).
 	[Fact]
 	public void SellItemsSellsTheChosenUnit()
 	{
@@ -151,10 +152,12 @@ public class ItemsTests
 				+ "tap " + GameRun.Root + "/panel_sell_pop/m_BtnOK;wait 8;show");
 			string[] shows = s.Split("\n.\n");
 			Assert.Contains("sellValue label=\"[00ff00]+3000[-]\"", shows[0]);
+			Assert.Contains("chipValue label=\"[00ff00]+10[-]\"", shows[0]);
 			Assert.DoesNotContain("panel_sell_pop", shows[1]);
 			Assert.Matches("possessionInfo\\s+max label=\"100\"\\s+obj\\s+num label=\"10\"", shows[1]);
 			Assert.Contains("num label=\"53000\"", shows[1]);
 			Assert.Contains("\"10\": 53000", run.Saved);
+			Assert.Contains("\"13\": 30,", run.Saved);
 		}
 	}
 
@@ -210,7 +213,9 @@ public class ItemsTests
 	}
 
 	const string Episodes = GameRun.Root + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid";
-	const string Sortie = "tap " + GameRun.Root + "/panel_my_page/battleBtn;wait 3;tap " + GameRun.Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0004;wait 3;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/0002;wait 20;tap " + GameRun.Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 30;";
+	// a quest's sortie, with the skip of the battleship action's intro that a device's first quest
+	// battle shows after the captain's cut-in (about 12 s after the sortie)
+	const string Sortie = "tap " + GameRun.Root + "/panel_my_page/battleBtn;wait 3;tap " + GameRun.Root + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + Episodes + "/0004;wait 3;tap " + Episodes + "/0004/null_common/null_list/sub_list/grid/0002;wait 20;tap " + GameRun.Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 15;tap " + GameRun.Root + "/panel_story0/_btnSkip;wait 15;";
 	const string Potion = "m_btnList;wait 10;tap " + List + "/tabInfoList_6/tabBtn;wait 5;tap " + List + "/itemListView/panel/m_Grid/0000;wait 3;show;";
 
 	// A stamina potion tapped in belongings at full stamina only shows its detail; after a sortie
