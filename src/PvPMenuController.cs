@@ -1136,7 +1136,7 @@ public class PvPMenuController : MonoBehaviour
 			// reload is free, because there is no streak to keep.
 			if (this.datamodel.ResponseTop.wins >= this.MinStreakWinCombo && TimeManager.CurrentTime < this.datamodel.BonusEndTime)
 			{
-				CommonDialogSE commonDialogSE = default(CommonDialogSE);
+				CommonDialogSE commonDialogSE = new CommonDialogSE();
 				commonDialogSE.left = SECommonDef.WINDOW_CLOSE;
 				commonDialogSE.right = SECommonDef.BUTTON_OK;
 				commonDialogSE.close = SECommonDef.WINDOW_CLOSE;

@@ -31,22 +31,32 @@ public class PvPTests
 				run.Play(GameRun.MyPage, "other" + i);
 			}
 			run.Play(GameRun.MyPage);
-			// Player1 wears its First Sortie emblem (as EmblemSet.do saves it)
+			// Player1 wears its First Sortie emblem (as EmblemSet.do saves it); the player's streak of
+			// three wins has its bonus running
 			run.Change(saved =>
 			{
 				JsonNode players = JsonNode.Parse(RookieOver(saved));
 				players["1000000001"]["emblem_id"] = 2;
+				players["1000000005"]["arena_wins"] = 3;
+				players["1000000005"]["arena_win_at"] = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 				return players.ToJsonString();
 			});
-			string s = run.Play(GameRun.Login + Arena + "show;tap " + Menu + "/reloadBtn;wait 4;show;tap " + Menu + "/tglRival;wait 5;show;tap " + Menu + "/rankingBtn;wait 5;show");
-			// the list shows three of them (Player1 to Player3); the reload (free: no streak bonus
-			// runs) draws the next three, Player4 first
-			string first = s.Substring(0, s.IndexOf("waited 4")), reloaded = s.Substring(s.IndexOf("waited 4"), s.IndexOf("waited 5") - s.IndexOf("waited 4"));
+			string confirm = Root + "/dialog_panel/panel_continue_select/";
+			string s = run.Play(GameRun.Login + Arena + "show;tap " + Menu + "/reloadBtn;wait 4;show;tap " + confirm + "m_buttonRightEvent;wait 6;show;tap " + Menu + "/reloadBtn;wait 4;tap " + confirm + "m_buttonLeftEvent;wait 7;show;tap " + Menu + "/tglRival;wait 5;show;tap " + Menu + "/rankingBtn;wait 5;show");
+			// the list shows three of them (Player1 to Player3); the reload asks first whether to pay
+			// its 5 cp (the streak bonus runs): the paid one draws the next three, Player4 first, and
+			// the second reload's cancel draws the next three free, Player3 first
+			string[] shown = s.Split("waited ");
+			string first = shown[^7], asked = shown[^6], paid = shown[^5], free = shown[^3];
 			Assert.Contains("name label=\"Player3\"", first);
 			Assert.DoesNotContain("name label=\"Player4\"", first);
-			Assert.Contains("name label=\"Player4\"", reloaded);
-			Assert.DoesNotContain("name label=\"Player3\"", reloaded);
-			Assert.Contains("\"arena_draw\": 3", run.Saved);
+			Assert.Matches("m_caption label=\"PVP_MAIN_RELOAD_TITLE\"(.|\n)*m_haveNum label=\"150\"\\s+m_afterNum label=\"145\"", asked);
+			Assert.Contains("name label=\"Player4\"", paid);
+			Assert.DoesNotContain("name label=\"Player3\"", paid);
+			Assert.Contains("name label=\"Player3\"", free);
+			Assert.DoesNotContain("name label=\"Player2\"", free);
+			Assert.Contains("\"arena_draw\": 2", run.Saved);
+			Assert.Contains("\"cp_free\": 145", run.Saved);
 			// the arena top: no points yet, first place, the 300 starting medals, full arena stamina
 			Assert.Contains("medalPoint label=\"300\"", s);
 			Assert.Contains("winPoint label=\"0\"", s);
