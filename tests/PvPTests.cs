@@ -45,7 +45,7 @@ public class PvPTests
 			string s = run.Play(GameRun.Login + Arena + "show;tap " + Menu + "/reloadBtn;wait 4;show;tap " + confirm + "m_buttonRightEvent;wait 6;show;tap " + Menu + "/reloadBtn;wait 4;tap " + confirm + "m_buttonLeftEvent;wait 7;show;tap " + Menu + "/tglRival;wait 5;show;tap " + Menu + "/rankingBtn;wait 5;show");
 			// the list shows three of them (Player1 to Player3); the reload asks first whether to pay
 			// its 5 cp (the streak bonus runs): the paid one draws the next three, Player4 first, and
-			// the second reload's cancel draws the next three free, Player3 first
+			// the second reload's cancel draws the next three free, Player3 first, and ends the streak
 			string[] shown = s.Split("waited ");
 			string first = shown[^7], asked = shown[^6], paid = shown[^5], free = shown[^3];
 			Assert.Contains("name label=\"Player3\"", first);
@@ -57,6 +57,7 @@ public class PvPTests
 			Assert.DoesNotContain("name label=\"Player2\"", free);
 			Assert.Contains("\"arena_draw\": 2", run.Saved);
 			Assert.Contains("\"cp_free\": 145", run.Saved);
+			Assert.Equal(0, (int)JsonNode.Parse(run.Saved)["1000000005"]["arena_wins"]);
 			// the arena top: no points yet, first place, the 300 starting medals, full arena stamina
 			Assert.Contains("medalPoint label=\"300\"", s);
 			Assert.Contains("winPoint label=\"0\"", s);

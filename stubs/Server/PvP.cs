@@ -371,8 +371,8 @@ public static class PvP
 	}
 
 	// the opponents: MatchCount of the other players (by user id, from the player's arena_draw on,
-	// round); a reload (re 1) draws the next ones, a paid one (re_cp 1, the streak bonus's reload)
-	// taking ReloadCp, free cp first (refused without it)
+	// round); a reload (re 1) draws the next ones and ends the win streak, a paid one (re_cp 1, the
+	// streak bonus's reload) keeping it and taking ReloadCp, free cp first (refused without it)
 	private static Dictionary<string, object> MatchList(Player player, bool reload, bool paid, Players players)
 	{
 		if (reload && paid)
@@ -389,6 +389,7 @@ public static class PvP
 		if (reload)
 		{
 			player.arena_draw = others.Count == 0 ? 0 : (player.arena_draw + MatchCount) % others.Count;
+			player.arena_wins = paid ? player.arena_wins : 0;
 			players.Save();
 		}
 		Dictionary<string, object> reply = GameCalls.Ok();
