@@ -237,6 +237,8 @@ public class PVPResultConnector : ConnectBase
 		if (success)
 		{
 			res = response;
+			// ReturnMenuMain hands the reply on to the screen the battle returns to.
+			BattleDataManager.vs_data.resultResponse = response;
 			int beforeExp = 0;
 			int afterExp = 0;
 			GameQuestVsResultResponse vsRes = response as GameQuestVsResultResponse;

@@ -117,7 +117,8 @@ public class MultiTests
 	// button saves the party (MultiBattlePartySet) and sorties (MultiBattlePlay) into the battle, whose
 	// start spends 3 move points (UserConsumeMp). After the battle's intro, auto play wins it
 	// (MultiBattleResult: the enemy defeated, 200 points); the win's tap returns to the field, the
-	// enemy gone and the points shown.
+	// enemy gone and the points shown under the battle's result dialog (null_multi_result, from the
+	// result's reply that ReturnMenuMain hands to the field).
 	[Fact]
 	public void AnEnemyLeadsThroughTheFormationIntoTheBattleAndItsWinBackToTheField()
 	{
@@ -130,6 +131,8 @@ public class MultiTests
 			Assert.Contains("resultObj_0", battle);
 			string field = battle.Substring(battle.LastIndexOf("scene_manager"));
 			Assert.Contains("userPoint label=\"310\"", field);
+			Assert.Contains("null_multi_result", field);
+			Assert.Contains("addPoint label=\"+200\"", field);
 			Assert.Contains("movePoint label=\"5/10\"", field);
 			Assert.DoesNotContain("enemy_1", field);
 			JsonElement player = Player(run, "Player1");
