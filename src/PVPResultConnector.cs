@@ -96,7 +96,8 @@ public class PVPResultConnector : ConnectBase
 	}
 
 	/// <summary>
-	/// Multi battle: the enemy fought (MultiBattleData), the party's counts, and the helper.
+	/// Multi battle: the enemy fought (MultiBattleData), the party's counts, the damage dealt to a
+	/// boss, and the helper.
 	/// </summary>
 	public bool RequestMultiResult(int rslt)
 	{
@@ -112,7 +113,7 @@ public class PVPResultConnector : ConnectBase
 			data != null ? data.enemyType : 0, data != null ? data.uniqId : 0L,
 			data != null ? data.posX : 0, data != null ? data.posY : 0, data != null ? data.partyId : 0,
 			rslt, m.UsedAutoPlay, PVPWaveManager.Inst.CurrentWave, m.KilledEnemyCount, m.DeadCount,
-			m.CriticalCount, m.GuardCounter, m.AvoidCounter, m.MaximumDamage,
+			m.CriticalCount, m.GuardCounter, m.AvoidCounter, PVPDataRecord.BossDamage,
 			m.MaximumDamage, m.SkillCountAttacker, m.SkillCountShooter, m.MindCount, 0,
 			0, 0, 0, 0, 0,
 			assistUid, 0),

@@ -144,6 +144,40 @@ public class MultiTests
 		}
 	}
 
+	// Room 2's boss (the stand-in's multi_boss_appear row) on its field: after its appearance (which
+	// waits a second or two of the clock: wait 10000) and its intro, its icon's tap shows its sortie
+	// command with its hp; each won battle with it lowers its saved hp by the battle's damage
+	// (MultiBattleResult's boss_dmg) and shows the boss battle's result, and the second spends it: the
+	// next field (MultiField's status 4) shows the boss's end result and the boss is gone.
+	[Fact]
+	public void TheRoomsBossIsFoughtTwiceAndItsDefeatShowsItsResult()
+	{
+		using (GameRun run = new GameRun())
+		{
+			const string Sortie = "tap " + P + "bossIcon_0/icon_tap;wait 10;show;tap " + P + "commandTrans/multi_sortie_command/sortieBtn;wait 30;";
+			const string Won = "tap " + R + "/panel_pvp_result/resultObj_0;wait 60;";
+			string s = run.Play(GameRun.MyPage + Lobby + Skip + Skip + Enter("0001") + "tap " + R + "/dialog_panel/panel_confirm/okBtn;wait 30;" + Skip + "wait 10000;show;" + Skip + "wait 10;"
+				+ Sortie + Skip + Skip + "tap " + R + "/panel_multi_formation/m_btn_battle_arena;wait 60;" + Skip + Skip + "tap " + R + "/panel_pvp_battle_ui/autoBtn;wait 900;" + Won + "show;"
+				+ "tap " + P + "commandTrans/null_resoult_battle/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;"
+				+ Sortie + "tap " + R + "/panel_multi_formation/m_btn_battle_arena;wait 960;" + Won + "tap " + P + "commandTrans/null_resoult_battle/okBtn;wait 10;show");
+			JsonElement player = Player(run, "Player1");
+			long[] attacks = player.GetProperty("multi_boss_attacks").EnumerateArray().Select(a => a.GetInt64()).ToArray();
+			Assert.Contains("name label=\"Titan Fortress\"", s);
+			Assert.Contains("multi_boss_10000005(Clone)", s);
+			Assert.Contains("hpInfo label=\"HP: 2000/2000\"", s);
+			Assert.Contains("damegePoint label=\"" + attacks[0] + "\"", s);
+			Assert.Contains("hpInfo label=\"HP: " + (2000 - attacks[0]) + "/2000\"", s);
+			string end = s.Substring(s.LastIndexOf("scene_manager"));
+			Assert.Contains("null_resoult_boss", end);
+			Assert.Contains("damagePoint label=\"2000\"", end);
+			Assert.Contains("totalBattleNum label=\"2\"", end);
+			Assert.DoesNotContain("multi_boss_10000005", end);
+			Assert.Equal(2, attacks.Length);
+			Assert.Equal(2000, attacks.Sum());
+			Assert.Equal(9001, player.GetProperty("multi_boss_done")[0].GetInt64());
+		}
+	}
+
 	// The field's buttons for its room: the member list (MultiMember) and the room's window
 	// (MultiSenikiInfo), whose ok asks before leaving; leaving (MultiSenikiEscape) takes the player
 	// out of the room, back to the lobby, and uses one of the day's escapes.

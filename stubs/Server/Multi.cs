@@ -3,6 +3,8 @@
 // A room's members are the players whose saved multi_seniki is that room.
 // The room's field (MultiField): the player's ship, the other members', the base, the enemies found; a search (MultiSearch)
 // moves the ship, spends move points, finds treasure (gold and points) and enemies; points reaching a point reward add its item.
+// The boss out in room 2 is on its field (a multi_boss_appear row of basedata.json): the damage of the members' battles with it
+// lowers its hp, and its defeat ends it.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
@@ -101,6 +103,9 @@ public static class Multi
 				player.multi_pt = 0;
 				player.multi_treasure.Clear();
 				player.multi_enemies.Clear();
+				player.multi_boss_attacks.Clear();
+				player.multi_boss_seen.Clear();
+				player.multi_boss_done.Clear();
 				players.Save();
 				return GameCalls.Ok();
 			}
@@ -131,7 +136,22 @@ public static class Multi
 				reply["event_point"] = new object[0];
 				reply["enemy"] = Enemies.Where(e => player.multi_enemies.Contains(e[0])).Select(Enemy).ToList();
 				reply["boss_point"] = new object[0];
-				reply["boss"] = new object[0];
+				// the room's boss: appearing (2) in the player's first field with it, then on the field (3);
+				// defeated (4) once, with the player's part in it (boss_result) and its gold given, then gone
+				Dictionary<string, object> boss = Boss(player, players);
+				reply["boss"] = boss != null ? new object[] { boss } : new object[0];
+				if (boss != null && (int)boss["status"] == 4)
+				{
+					reply["boss_result"] = new object[] { BossResult(player) };
+					Items.AddItem(player, Items.Gold, BossGold);
+					player.multi_boss_done.Add(BossId);
+					players.Save();
+				}
+				else if (boss != null && (int)boss["status"] == 2)
+				{
+					player.multi_boss_seen.Add(BossId);
+					players.Save();
+				}
 				AddMp(reply, player);
 				reply["mp_search"] = MpSearch;
 				// too few move points open the recovery window (cp or mp potions, UserRecoverMp)
@@ -208,18 +228,20 @@ public static class Multi
 					own["party_own"] = PvP.Parties(player, MultiParty).Select(party => (object)Party(player, party)).ToArray();
 					return own;
 				}
+				// the room's boss (enemy_type 6, its id) is fought while it is out
 				long[] e = Enemies.FirstOrDefault(r => r[0] == GameCalls.Number(form, "uniq_id") && player.multi_enemies.Contains(r[0]));
-				if (e == null)
+				Dictionary<string, object> boss = IsBoss(form) ? Boss(player, players) : null;
+				if (e == null && (boss == null || (int)boss["status"] == 4))
 				{
 					return GameCalls.Refusal("no such enemy");
 				}
 				Dictionary<string, object> reply = GameCalls.Ok();
-				reply["situation"] = Situation(e);
+				reply["situation"] = e != null ? Situation(e) : BossSituation(boss);
 				if (call == "game/MultiBattleInfo.do")
 				{
 					return reply;
 				}
-				reply["enemy_wave"] = new object[] { EnemyTeam(e) };
+				reply["enemy_wave"] = new object[] { e != null ? EnemyTeam(e) : BossTeam() };
 				List<ArenaParty> parties = PvP.Parties(player, MultiParty);
 				if (call == "game/MultiBattlePartyList.do")
 				{
@@ -240,7 +262,8 @@ public static class Multi
 			{
 				// the battle's start spends the move points of a battle with an enemy the player has found
 				int mp = Mp(player);
-				if (!Enemies.Any(r => r[0] == GameCalls.Number(form, "uniq_id") && player.multi_enemies.Contains(r[0])) || mp < MpBattle)
+				Dictionary<string, object> boss = IsBoss(form) ? Boss(player, players) : null;
+				if (!(Enemies.Any(r => r[0] == GameCalls.Number(form, "uniq_id") && player.multi_enemies.Contains(r[0])) || (boss != null && (int)boss["status"] != 4)) || mp < MpBattle)
 				{
 					return GameCalls.Refusal("no battle to spend move points on");
 				}
@@ -254,6 +277,10 @@ public static class Multi
 				// the end of a battle with a found enemy (rslt 1 won): a win defeats it (gone from the
 				// field), brings points (BattlePoints a step of its image) and its prize (gold), added
 				// to the player's with the point rewards they reach; a loss leaves it on the field
+				if (IsBoss(form))
+				{
+					return BossBattleResult(player, form, players);
+				}
 				long[] e = Enemies.FirstOrDefault(r => r[0] == GameCalls.Number(form, "uniq_id") && player.multi_enemies.Contains(r[0]));
 				if (e == null)
 				{
@@ -361,6 +388,7 @@ public static class Multi
 				player.multi_pt = 0;
 				player.multi_treasure.Clear();
 				player.multi_enemies.Clear();
+				player.multi_boss_attacks.Clear();
 				players.Save();
 				return GameCalls.Ok();
 			}
@@ -536,6 +564,108 @@ public static class Multi
 		reply["mp_time_max"] = System.Math.Max(0, MpMax - mp) * MpTime;
 	}
 
+	// the room's boss (in the rooms of BossOut): its event id, its multi_boss_appear row (1: a big boss),
+	// its chip, its hp, the unit it is (its icon, its field model and the battle's enemy) and level,
+	// the damage a point of its battles takes, and the gold of its defeat
+	private const long BossId = 9001;
+	private const int BossRow = 1;
+	private static readonly int[] BossChip = { 7, 4 };
+	private const long BossHpMax = 2000;
+	private const int BossUnit = 10000005;
+	private const int BossLv = 5;
+	private const long BossPointsPer = 10;
+	private const int BossGold = 5000;
+
+	private static bool IsBoss(Dictionary<string, string> form)
+	{
+		int type = GameCalls.Number(form, "enemy_type");
+		return (type == 5 || type == 6) && GameCalls.Number(form, "uniq_id") == BossId;
+	}
+
+	// the boss's hp left: its most less the damage of the room's members' battles with it
+	private static long BossHp(long room, Players players)
+	{
+		return System.Math.Max(0, BossHpMax - Members(room, players).Sum(p => p.multi_boss_attacks.Sum()));
+	}
+
+	// SSvMultiBoss of the player's room: null where no boss is out or the player was sent its end
+	private static Dictionary<string, object> Boss(Player player, Players players)
+	{
+		if (!BossOut.Contains(player.multi_seniki) || player.multi_boss_done.Contains(BossId))
+		{
+			return null;
+		}
+		long hp = BossHp(player.multi_seniki, players);
+		JsonElement row = BaseData.Table("multi_boss_appear").First(r => BaseData.Int(r, "id") == BossRow);
+		return new Dictionary<string, object>
+		{
+			{ "id", BossId }, { "boss_id", BossRow }, { "img", BossUnit }, { "model", BossUnit }, { "name", row.GetProperty("name").GetString() },
+			{ "status", hp <= 0 ? 4 : player.multi_boss_seen.Contains(BossId) ? 3 : 2 },
+			{ "term", new System.DateTimeOffset(System.DateTime.UtcNow.Date.AddDays(1)).ToUnixTimeSeconds() },
+			{ "pt", MpBattle }, { "x", BossChip[0] }, { "y", BossChip[1] }, { "hp", hp }, { "hp_max", BossHpMax }, { "lv", BossLv },
+			{ "unknown", 0 }, { "combo_cnt", 0 }, { "damage_bns", 0f }, { "combo_end_tm", 0 },
+		};
+	}
+
+	// SSvMultiBossResult: the player's part in the defeated boss and its reward (gold)
+	private static Dictionary<string, object> BossResult(Player player)
+	{
+		return new Dictionary<string, object>
+		{
+			{ "id", BossId }, { "attack_count", player.multi_boss_attacks.Count }, { "damage_total", player.multi_boss_attacks.Sum() },
+			{ "damage_one_max", player.multi_boss_attacks.DefaultIfEmpty(0).Max() }, { "last_attack", 0 }, { "assist_count", 0 }, { "assist_damage", 0 },
+			{ "reward_list", new object[] { new Dictionary<string, object> { { "box_type", 1 }, { "plate_type", Items.PrizeItem }, { "prize", Prize(Items.Gold, BossGold) } } } },
+		};
+	}
+
+	// the boss's situation: enemy_type 6, its hp
+	private static Dictionary<string, object> BossSituation(Dictionary<string, object> boss)
+	{
+		return new Dictionary<string, object>
+		{
+			{ "enemy_type", 6 }, { "situation_id", BossId }, { "name", boss["name"] }, { "stamina", MpBattle }, { "lv", BossLv }, { "leader_icon_id", BossUnit },
+			{ "enemy_id", BossId }, { "wave_max", 1 }, { "stage_id", 3001 }, { "map", 1 }, { "time_limit_base", 6 }, { "time_limit_param", 0 },
+			{ "core_drop_atk", 1 }, { "core_drop_death", 1 }, { "boss_lv", BossLv }, { "boss_hp", boss["hp"] }, { "boss_hp_max", BossHpMax },
+		};
+	}
+
+	// the boss's wave: its unit, named in raid_boss_list as the wave's big boss
+	private static Dictionary<string, object> BossTeam()
+	{
+		return new Dictionary<string, object>
+		{
+			{ "wave_id", 1 }, { "wave_cnt", 1 }, { "wave_max", 1 }, { "win_cond", 0 }, { "leader", 0 }, { "posi", 0 }, { "img", BossUnit },
+			{ "team_name", BaseData.Table("multi_boss_appear").First(r => BaseData.Int(r, "id") == BossRow).GetProperty("name").GetString() },
+			{ "unit_list", new object[] { new Dictionary<string, object> { { "posi", 1 }, { "uid", 0 }, { "bid", BossUnit }, { "lv", BossLv }, { "limit", 0 }, { "f1_lv", 1 }, { "m1_lv", 1 } } } },
+			{ "raid_boss_list", new object[] { new Dictionary<string, object> { { "raid_boss_id", BossUnit }, { "atk_skill_id", 0 }, { "atk_skill_lv", 0 } } } },
+		};
+	}
+
+	// the end of a battle with the boss: its damage (boss_dmg, up to the hp left) is the player's attack
+	// on it, bringing a point for each BossPointsPer of it; the boss is destroyed when its hp is spent
+	private static Dictionary<string, object> BossBattleResult(Player player, Dictionary<string, string> form, Players players)
+	{
+		Dictionary<string, object> boss = Boss(player, players);
+		if (boss == null || (int)boss["status"] == 4)
+		{
+			return GameCalls.Refusal("no such enemy");
+		}
+		long damage = System.Math.Min(System.Math.Max(0, GameCalls.Number(form, "boss_dmg")), (long)boss["hp"]);
+		player.multi_boss_attacks.Add(damage);
+		Dictionary<string, object> reply = GameCalls.Ok();
+		reply["enemy_type"] = GameCalls.Number(form, "enemy_type");
+		reply["uniq_id"] = BossId;
+		reply["is_destroy"] = BossHp(player.multi_seniki, players) <= 0 ? 1 : 0;
+		reply["is_show_result"] = 1;
+		reply["boss_damage"] = damage;
+		reply["combo_cnt"] = 0;
+		reply["damage_bns"] = 0f;
+		reply["reward_list"] = new object[0];
+		reply["point_result"] = AddPoints(player, damage / BossPointsPer, players);
+		players.Save();
+		return reply;
+	}
+
 	// SSvMultiPointResult: the points added to the player's, and the point rewards they reach, added to its items
 	private static Dictionary<string, object> AddPoints(Player player, long pt, Players players)
 	{
@@ -583,7 +713,7 @@ public static class Multi
 			{ "g_num", members.Count(p => player.guild_id != 0 && p.guild_id == player.guild_id) },
 			{ "f_num", 0 },
 			{ "pt", members.Count * 100 },
-			{ "boss", BossOut.Contains(id) ? 1 : 0 },
+			{ "boss", BossOut.Contains(id) && BossHp(id, players) > 0 ? 1 : 0 },
 			{ "is_warn", BossOut.Contains(id) ? 1 : 0 },
 			{ "g_name", string.Empty },
 			{ "g_time", 0 },

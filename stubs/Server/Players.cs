@@ -174,6 +174,11 @@ public class Player
 	public List<long> multi_enemies { get; set; } = new List<long>();
 	// the enemies the player has defeated (MultiBattleResult): gone from the field, not found again
 	public List<long> multi_defeated { get; set; } = new List<long>();
+	// the damage of each of the player's battles with its room's boss (MultiBattleResult's boss_dmg), and
+	// the bosses whose appearance (MultiField's status 2) and whose end (status 4, its boss_result) it was sent
+	public List<long> multi_boss_attacks { get; set; } = new List<long>();
+	public List<long> multi_boss_seen { get; set; } = new List<long>();
+	public List<long> multi_boss_done { get; set; } = new List<long>();
 	// the day (yyyymmdd) of the player's escapes from a room (MultiSenikiEscape) and how many that day
 	public int multi_escape_day { get; set; }
 	public int multi_escapes { get; set; }
