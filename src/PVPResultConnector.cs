@@ -116,7 +116,7 @@ public class PVPResultConnector : ConnectBase
 			m.CriticalCount, m.GuardCounter, m.AvoidCounter, PVPDataRecord.BossDamage,
 			m.MaximumDamage, m.SkillCountAttacker, m.SkillCountShooter, m.MindCount, 0,
 			0, 0, 0, 0, 0,
-			assistUid, 0),
+			assistUid, PVPDataRecord.AssistDamage),
 			callbackQuest, true, errmsgHandler, errmsgHandlerFatal, true, isRetryFunc);
 	}
 

@@ -3,8 +3,9 @@ using System.Text.Json;
 using Xunit;
 
 // The multi lobby (multi_lobby) from the sortie dialog's multi button: the rooms the stand-in holds,
-// a room's ships, entering a room with a boss out (its warning window), and a second device's player
-// who sees the first in that room's members and enters it too.
+// a room's ships, entering a room with a boss out (its warning window), a second device's player
+// who sees the first in that room's members and enters it too, and the room's boss fought with the
+// other member's help; the room's field, its search, its enemy's battle and its room buttons.
 public class MultiTests
 {
 	const string R = GameRun.Root;
@@ -22,8 +23,16 @@ public class MultiTests
 		return JsonDocument.Parse(run.Saved).RootElement.EnumerateObject().Select(p => p.Value).First(p => p.GetProperty("name").GetString() == name);
 	}
 
+	// Two devices' players enter room 2 (its lobby row, ships and warning; the second sees the first
+	// among the room's members). The second then fights the room's boss (the stand-in's multi_boss_appear row): after its
+	// appearance (which waits a second or two of the clock: wait 10000) and its intro, its icon's tap
+	// shows its sortie command with its hp; each won battle with it, the first player's unit helping
+	// (MultiBattlePlay's assist), lowers its saved hp by the battle's damage (MultiBattleResult's
+	// boss_dmg) and shows the boss battle's result, and the second spends it: the next field (MultiField's
+	// status 4) shows the boss's end result and the boss is gone. The first player's next field shows
+	// the boss's end and then whose battles its unit helped (assist_result).
 	[Fact]
-	public void PlayersEnterARoomOfTheLobbyAndSeeItsMembers()
+	public void PlayersEnterARoomOfTheLobbySeeItsMembersAndFightItsBossTogether()
 	{
 		using (GameRun run = new GameRun())
 		{
@@ -35,10 +44,38 @@ public class MultiTests
 			Assert.Equal(2, Player(run, "Player1").GetProperty("multi_seniki").GetInt64());
 			Assert.Equal(40000002, Player(run, "Player1").GetProperty("multi_captain").GetInt32());
 
-			string second = run.Play(GameRun.MyPage + Lobby + "tap " + Room2 + "playerListListener;wait 5;show;tap " + R + "/dialog_panel/panel_multi_chara_order/winBase/m_BtnClose;wait 5;" + Enter("0000") + "tap " + R + "/dialog_panel/panel_confirm/okBtn;wait 10", "game2");
+			const string Sortie = "tap " + P + "bossIcon_0/icon_tap;wait 10;show;tap " + P + "commandTrans/multi_sortie_command/sortieBtn;wait 30;";
+			const string Won = "tap " + R + "/panel_pvp_result/resultObj_0;wait 60;";
+			string second = run.Play(GameRun.MyPage + Lobby + Skip + Skip + "tap " + Room2 + "playerListListener;wait 5;show;tap " + R + "/dialog_panel/panel_multi_chara_order/winBase/m_BtnClose;wait 5;" + Enter("0000") + "tap " + R + "/dialog_panel/panel_confirm/okBtn;wait 30;"
+				+ Skip + "wait 10000;show;" + Skip + "wait 10;"
+				+ Sortie + Skip + Skip + "tap " + R + "/panel_multi_formation/m_btn_battle_arena;wait 60;" + Skip + Skip + "tap " + R + "/panel_pvp_battle_ui/autoBtn;wait 900;" + Won + "show;"
+				+ "tap " + P + "commandTrans/null_resoult_battle/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;"
+				+ Sortie + "tap " + R + "/panel_multi_formation/m_btn_battle_arena;wait 960;" + Won + "tap " + P + "commandTrans/null_resoult_battle/okBtn;wait 10;show", "game2");
 			Assert.Contains("name label=\"Player1\"", second);
-			Assert.Equal(2, Player(run, "Player2").GetProperty("multi_seniki").GetInt64());
-			Assert.Equal(40000001, Player(run, "Player2").GetProperty("multi_captain").GetInt32());
+			JsonElement fighter = Player(run, "Player2");
+			Assert.Equal(2, fighter.GetProperty("multi_seniki").GetInt64());
+			Assert.Equal(40000001, fighter.GetProperty("multi_captain").GetInt32());
+			long[] attacks = fighter.GetProperty("multi_boss_attacks").EnumerateArray().Select(a => a.GetInt64()).ToArray();
+			Assert.Contains("name label=\"Titan Fortress\"", second);
+			Assert.Contains("multi_boss_10000005(Clone)", second);
+			Assert.Contains("hpInfo label=\"HP: 2000/2000\"", second);
+			Assert.Contains("damegePoint label=\"" + attacks[0] + "\"", second);
+			Assert.Contains("hpInfo label=\"HP: " + (2000 - attacks[0]) + "/2000\"", second);
+			Assert.Contains("&assist_uid=1&", run.Log);
+			string end = second.Substring(second.LastIndexOf("scene_manager"));
+			Assert.Contains("null_resoult_boss", end);
+			Assert.Contains("damagePoint label=\"2000\"", end);
+			Assert.Contains("totalBattleNum label=\"2\"", end);
+			Assert.DoesNotContain("multi_boss_10000005", end);
+			Assert.Equal(2, attacks.Length);
+			Assert.Equal(2000, attacks.Sum());
+			Assert.Equal(9001, fighter.GetProperty("multi_boss_done")[0].GetInt64());
+
+			string helped = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/battleBtn;wait 5;tap " + R + "/dialog_panel/panel_sally_type/m_btnMulti;wait 30;" + Skip + "wait 10;show;tap " + P + "commandTrans/null_resoult_boss/okBtn;wait 10;" + Skip + "wait 10;show", "game");
+			Assert.Contains("totalRecoverNum label=\"2\"", helped);
+			Assert.Contains("recoverNumLabel label=\"2\"", helped);
+			Assert.Contains("playerNameLabel_0 label=\"Player2\"", helped);
+			Assert.Equal(40, Player(run, "Player1").GetProperty("multi_pt").GetInt64());
 		}
 	}
 
@@ -141,40 +178,6 @@ public class MultiTests
 			Assert.Equal(5, player.GetProperty("multi_mp").GetInt32());
 			Assert.Equal(310, player.GetProperty("multi_pt").GetInt64());
 			Assert.Equal(1001, player.GetProperty("multi_defeated")[0].GetInt64());
-		}
-	}
-
-	// Room 2's boss (the stand-in's multi_boss_appear row) on its field: after its appearance (which
-	// waits a second or two of the clock: wait 10000) and its intro, its icon's tap shows its sortie
-	// command with its hp; each won battle with it lowers its saved hp by the battle's damage
-	// (MultiBattleResult's boss_dmg) and shows the boss battle's result, and the second spends it: the
-	// next field (MultiField's status 4) shows the boss's end result and the boss is gone.
-	[Fact]
-	public void TheRoomsBossIsFoughtTwiceAndItsDefeatShowsItsResult()
-	{
-		using (GameRun run = new GameRun())
-		{
-			const string Sortie = "tap " + P + "bossIcon_0/icon_tap;wait 10;show;tap " + P + "commandTrans/multi_sortie_command/sortieBtn;wait 30;";
-			const string Won = "tap " + R + "/panel_pvp_result/resultObj_0;wait 60;";
-			string s = run.Play(GameRun.MyPage + Lobby + Skip + Skip + Enter("0001") + "tap " + R + "/dialog_panel/panel_confirm/okBtn;wait 30;" + Skip + "wait 10000;show;" + Skip + "wait 10;"
-				+ Sortie + Skip + Skip + "tap " + R + "/panel_multi_formation/m_btn_battle_arena;wait 60;" + Skip + Skip + "tap " + R + "/panel_pvp_battle_ui/autoBtn;wait 900;" + Won + "show;"
-				+ "tap " + P + "commandTrans/null_resoult_battle/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;"
-				+ Sortie + "tap " + R + "/panel_multi_formation/m_btn_battle_arena;wait 960;" + Won + "tap " + P + "commandTrans/null_resoult_battle/okBtn;wait 10;show");
-			JsonElement player = Player(run, "Player1");
-			long[] attacks = player.GetProperty("multi_boss_attacks").EnumerateArray().Select(a => a.GetInt64()).ToArray();
-			Assert.Contains("name label=\"Titan Fortress\"", s);
-			Assert.Contains("multi_boss_10000005(Clone)", s);
-			Assert.Contains("hpInfo label=\"HP: 2000/2000\"", s);
-			Assert.Contains("damegePoint label=\"" + attacks[0] + "\"", s);
-			Assert.Contains("hpInfo label=\"HP: " + (2000 - attacks[0]) + "/2000\"", s);
-			string end = s.Substring(s.LastIndexOf("scene_manager"));
-			Assert.Contains("null_resoult_boss", end);
-			Assert.Contains("damagePoint label=\"2000\"", end);
-			Assert.Contains("totalBattleNum label=\"2\"", end);
-			Assert.DoesNotContain("multi_boss_10000005", end);
-			Assert.Equal(2, attacks.Length);
-			Assert.Equal(2000, attacks.Sum());
-			Assert.Equal(9001, player.GetProperty("multi_boss_done")[0].GetInt64());
 		}
 	}
 

@@ -104,6 +104,7 @@ public static class Multi
 				player.multi_treasure.Clear();
 				player.multi_enemies.Clear();
 				player.multi_boss_attacks.Clear();
+				player.multi_boss_assists.Clear();
 				player.multi_boss_seen.Clear();
 				player.multi_boss_done.Clear();
 				players.Save();
@@ -136,6 +137,17 @@ public static class Multi
 				reply["event_point"] = new object[0];
 				reply["enemy"] = Enemies.Where(e => player.multi_enemies.Contains(e[0])).Select(Enemy).ToList();
 				reply["boss_point"] = new object[0];
+				// the battles of the room's members that the player's unit helped, once
+				if (player.multi_assisted_by.Count > 0)
+				{
+					reply["assist_result"] = new Dictionary<string, object>
+					{
+						{ "assist_user_list", player.multi_assisted_by.ToArray() }, { "assist_num", player.multi_assisted_by.Count },
+						{ "assist_point", AssistPoints * player.multi_assisted_by.Count },
+					};
+					player.multi_assisted_by.Clear();
+					players.Save();
+				}
 				// the room's boss: appearing (2) in the player's first field with it, then on the field (3);
 				// defeated (4) once, with the player's part in it (boss_result) and its gold given, then gone
 				Dictionary<string, object> boss = Boss(player, players);
@@ -254,7 +266,7 @@ public static class Multi
 				}
 				ArenaParty chosen = parties.FirstOrDefault(party => party.pt_no == GameCalls.Number(form, "party_id")) ?? parties[0];
 				reply["party_own"] = new object[] { Party(player, chosen) };
-				reply["assist"] = new object[0];
+				reply["assist"] = Assist(player, players);
 				reply["drama"] = new object[0];
 				return reply;
 			}
@@ -277,6 +289,7 @@ public static class Multi
 				// the end of a battle with a found enemy (rslt 1 won): a win defeats it (gone from the
 				// field), brings points (BattlePoints a step of its image) and its prize (gold), added
 				// to the player's with the point rewards they reach; a loss leaves it on the field
+				Assisted(player, form, players);
 				if (IsBoss(form))
 				{
 					return BossBattleResult(player, form, players);
@@ -564,6 +577,45 @@ public static class Multi
 		reply["mp_time_max"] = System.Math.Max(0, MpMax - mp) * MpTime;
 	}
 
+	// SSvMultiBattleAssist: the help of a battle, the first unit of the multi party of the room's other
+	// member who entered first (none when the player is alone in the room)
+	private static object[] Assist(Player player, Players players)
+	{
+		foreach (Player p in Members(player.multi_seniki, players).Where(p => p != player).OrderBy(p => p.user_id))
+		{
+			ArenaParty party = PvP.Parties(p, MultiParty)[0];
+			int i = System.Array.FindIndex(party.u, uid => p.cards.Any(c => c.uniq_id == uid));
+			if (i >= 0)
+			{
+				return new object[] { new Dictionary<string, object>
+				{
+					{ "assist_user", Friends.Row(p, player) },
+					{ "assist_unit", Units.PartyUnit(p, p.cards.First(c => c.uniq_id == party.u[i]), party.p[i]) },
+					{ "assist_rate", 1f },
+				} };
+			}
+		}
+		return new object[0];
+	}
+
+	// the member whose unit helped the battle (assist_uid) gets AssistPoints, and the helped player's
+	// name for its next field (assist_result); its help's damage to the boss (assist_dmg) is kept for the boss's result
+	private const long AssistPoints = 20;
+
+	private static void Assisted(Player player, Dictionary<string, string> form, Players players)
+	{
+		Player helper = Members(player.multi_seniki, players).FirstOrDefault(p => p != player && p.user_id == GameCalls.Number(form, "assist_uid"));
+		if (helper != null)
+		{
+			helper.multi_assisted_by.Add(player.name);
+			AddPoints(helper, AssistPoints, players);
+			if (IsBoss(form))
+			{
+				helper.multi_boss_assists.Add(GameCalls.Number(form, "assist_dmg"));
+			}
+		}
+	}
+
 	// the room's boss (in the rooms of BossOut): its event id, its multi_boss_appear row (1: a big boss),
 	// its chip, its hp, the unit it is (its icon, its field model and the battle's enemy) and level,
 	// the damage a point of its battles takes, and the gold of its defeat
@@ -613,7 +665,8 @@ public static class Multi
 		return new Dictionary<string, object>
 		{
 			{ "id", BossId }, { "attack_count", player.multi_boss_attacks.Count }, { "damage_total", player.multi_boss_attacks.Sum() },
-			{ "damage_one_max", player.multi_boss_attacks.DefaultIfEmpty(0).Max() }, { "last_attack", 0 }, { "assist_count", 0 }, { "assist_damage", 0 },
+			{ "damage_one_max", player.multi_boss_attacks.DefaultIfEmpty(0).Max() }, { "last_attack", 0 },
+			{ "assist_count", player.multi_boss_assists.Count }, { "assist_damage", player.multi_boss_assists.Sum() },
 			{ "reward_list", new object[] { new Dictionary<string, object> { { "box_type", 1 }, { "plate_type", Items.PrizeItem }, { "prize", Prize(Items.Gold, BossGold) } } } },
 		};
 	}

@@ -177,8 +177,12 @@ public class Player
 	// the damage of each of the player's battles with its room's boss (MultiBattleResult's boss_dmg), and
 	// the bosses whose appearance (MultiField's status 2) and whose end (status 4, its boss_result) it was sent
 	public List<long> multi_boss_attacks { get; set; } = new List<long>();
+	// the damage of the player's unit's help in the room's members' battles with the boss (assist_dmg)
+	public List<long> multi_boss_assists { get; set; } = new List<long>();
 	public List<long> multi_boss_seen { get; set; } = new List<long>();
 	public List<long> multi_boss_done { get; set; } = new List<long>();
+	// the names of the room's members whose battles the player's unit helped, until its next field (MultiField's assist_result)
+	public List<string> multi_assisted_by { get; set; } = new List<string>();
 	// the day (yyyymmdd) of the player's escapes from a room (MultiSenikiEscape) and how many that day
 	public int multi_escape_day { get; set; }
 	public int multi_escapes { get; set; }
