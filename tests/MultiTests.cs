@@ -119,7 +119,7 @@ public class MultiTests
 
 	// The field after the intros (each ended by its skip): a tap on the ship (1,1) and on the chip
 	// (2,1), then the move button, searches there (MultiSearch): the ship moves, spends 2 move points,
-	// finds the treasure at (3,2) and the enemy at (4,3); the points show after the result windows,
+	// finds the treasure at (3,2) and the enemy at (4,3), whose event points go; the points show after the result windows,
 	// and the reward check button lists the point rewards.
 	const string P = "scene_manager/multi/panel_multi/";
 	const string Skip = "tap " + R + "/panel_story/_btnSkip;wait 5;";
@@ -140,6 +140,11 @@ public class MultiTests
 			Assert.Contains("point label=\"300pt\"", rewards);
 			Assert.Matches("point label=\"100pt\"[^\\n]*\\n[^\\n]*\\n[^\\n]*\\n[^\\n]*\\n\\s*stamp", rewards);
 			Assert.Contains("enemy_1", field);
+			// the event points left (MultiField's event_point): the glitters of the treasure and the
+			// enemies not found yet, the search's finds taking theirs away
+			string last = field.Substring(field.LastIndexOf("scene_manager"));
+			Assert.Equal(3, System.Text.RegularExpressions.Regex.Matches(last, "field_eff_search_001\\(Clone\\)").Count);
+			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(last, "field_eff_search_002\\(Clone\\)").Count);
 			Assert.Contains("movePoint label=\"8/10\"", field);
 			Assert.Contains("userPoint label=\"110\"", field);
 			JsonElement player = Player(run, "Player1");

@@ -134,7 +134,12 @@ public static class Multi
 					{ "uid", p.user_id }, { "cap", p.multi_captain }, { "x", p.multi_x }, { "y", p.multi_y }, { "uname", p.name },
 				}).ToList();
 				reply["facility"] = new object[] { new Dictionary<string, object> { { "id", 1 }, { "x", Facility[0] }, { "y", Facility[1] }, { "img", 1 } } };
-				reply["event_point"] = new object[0];
+				// the field's event points: a glitter on each chip whose search finds something the player
+				// has not found yet (type 1 treasure, 2 an enemy), which the find there takes away
+				reply["event_point"] = Enumerable.Range(0, Treasure.Length).Where(i => !player.multi_treasure.Contains(i))
+					.Select(i => (object)new Dictionary<string, object> { { "x", Treasure[i][0] }, { "y", Treasure[i][1] }, { "type", 1 } })
+					.Concat(Enemies.Where(e => !player.multi_enemies.Contains(e[0]) && !player.multi_defeated.Contains(e[0]))
+						.Select(e => (object)new Dictionary<string, object> { { "x", e[1] }, { "y", e[2] }, { "type", 2 } })).ToList();
 				reply["enemy"] = Enemies.Where(e => player.multi_enemies.Contains(e[0])).Select(Enemy).ToList();
 				reply["boss_point"] = new object[0];
 				// the battles of the room's members that the player's unit helped, once
