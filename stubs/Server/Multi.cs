@@ -15,7 +15,7 @@ public static class Multi
 	public const int RoomLimit = 20;
 	// the rooms the stand-in holds (rooms players have entered are added from the saved players)
 	private static readonly SortedSet<long> Rooms = new SortedSet<long> { 1, 2 };
-	// the rooms with a boss out (room 2): the lobby warns before entering one
+	// the rooms with a boss out (room 2): the lobby marks them and warns before entering one until the boss is defeated
 	private static readonly HashSet<long> BossOut = new HashSet<long> { 2 };
 
 	public static Dictionary<string, object> Call(string call, Player player, Dictionary<string, string> form, Players players)
@@ -107,6 +107,11 @@ public static class Multi
 				player.multi_boss_assists.Clear();
 				player.multi_boss_seen.Clear();
 				player.multi_boss_done.Clear();
+				// a boss the room has already defeated is not shown to a player entering after
+				if (BossOut.Contains(room) && BossHp(room, players) <= 0)
+				{
+					player.multi_boss_done.Add(BossId);
+				}
 				players.Save();
 				return GameCalls.Ok();
 			}
@@ -772,7 +777,7 @@ public static class Multi
 			{ "f_num", 0 },
 			{ "pt", members.Count * 100 },
 			{ "boss", BossOut.Contains(id) && BossHp(id, players) > 0 ? 1 : 0 },
-			{ "is_warn", BossOut.Contains(id) ? 1 : 0 },
+			{ "is_warn", BossOut.Contains(id) && BossHp(id, players) > 0 ? 1 : 0 },
 			{ "g_name", string.Empty },
 			{ "g_time", 0 },
 			{ "r_cnt", members.Count },
