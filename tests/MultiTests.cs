@@ -24,7 +24,8 @@ public class MultiTests
 	}
 
 	// Two devices' players enter room 2 (its lobby row, ships and warning; the second sees the first
-	// among the room's members). The second then fights the room's boss (the stand-in's multi_boss_appear row): after its
+	// among the room's members). The second then fights the room's big boss (the stand-in's multi_boss_appear
+	// rows: a big and a middle boss, both on the field and in the view's icons): after its
 	// appearance (which waits a second or two of the clock: wait 10000) and its intro, its icon's tap
 	// shows its sortie command with its hp; each won battle with it, the first player's unit helping
 	// (MultiBattlePlay's assist), lowers its saved hp by the battle's damage (MultiBattleResult's
@@ -55,9 +56,11 @@ public class MultiTests
 			JsonElement fighter = Player(run, "Player2");
 			Assert.Equal(2, fighter.GetProperty("multi_seniki").GetInt64());
 			Assert.Equal(40000001, fighter.GetProperty("multi_captain").GetInt32());
-			long[] attacks = fighter.GetProperty("multi_boss_attacks").EnumerateArray().Select(a => a.GetInt64()).ToArray();
+			long[] attacks = fighter.GetProperty("multi_boss_attacks").GetProperty("9001").EnumerateArray().Select(a => a.GetInt64()).ToArray();
 			Assert.Contains("name label=\"Titan Fortress\"", second);
 			Assert.Contains("multi_boss_10000005(Clone)", second);
+			Assert.Contains("middleBossIcon_0", second);
+			Assert.Contains("multi_boss_10000002(Clone)", second);
 			Assert.Contains("hpInfo label=\"HP: 2000/2000\"", second);
 			Assert.Contains("damegePoint label=\"" + attacks[0] + "\"", second);
 			Assert.Contains("hpInfo label=\"HP: " + (2000 - attacks[0]) + "/2000\"", second);

@@ -3,8 +3,8 @@
 // A room's members are the players whose saved multi_seniki is that room.
 // The room's field (MultiField): the player's ship, the other members', the base, the enemies found; a search (MultiSearch)
 // moves the ship, spends move points, finds treasure (gold and points) and enemies; points reaching a point reward add its item.
-// The boss out in room 2 is on its field (a multi_boss_appear row of basedata.json): the damage of the members' battles with it
-// lowers its hp, and its defeat ends it.
+// The bosses out in room 2 are on its field (multi_boss_appear rows of basedata.json: a big one and a middle one): the damage
+// of the members' battles with one lowers its hp, and its defeat ends it.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
@@ -108,10 +108,7 @@ public static class Multi
 				player.multi_boss_seen.Clear();
 				player.multi_boss_done.Clear();
 				// a boss the room has already defeated is not shown to a player entering after
-				if (BossOut.Contains(room) && BossHp(room, players) <= 0)
-				{
-					player.multi_boss_done.Add(BossId);
-				}
+				player.multi_boss_done.AddRange(Bosses.Where(b => BossOut.Contains(room) && BossHp(room, b, players) <= 0).Select(b => b[0]));
 				players.Save();
 				return GameCalls.Ok();
 			}
@@ -158,20 +155,34 @@ public static class Multi
 					player.multi_assisted_by.Clear();
 					players.Save();
 				}
-				// the room's boss: appearing (2) in the player's first field with it, then on the field (3);
-				// defeated (4) once, with the player's part in it (boss_result) and its gold given, then gone
-				Dictionary<string, object> boss = Boss(player, players);
-				reply["boss"] = boss != null ? new object[] { boss } : new object[0];
-				if (boss != null && (int)boss["status"] == 4)
+				// the room's bosses: each appearing (2) in the player's first field with it, then on the
+				// field (3); defeated (4) once, with the player's part in it (boss_result) and its gold
+				// given, then gone
+				List<object> bosses = new List<object>();
+				List<object> ends = new List<object>();
+				foreach (long[] b in Bosses)
 				{
-					reply["boss_result"] = new object[] { BossResult(player) };
-					Items.AddItem(player, Items.Gold, BossGold);
-					player.multi_boss_done.Add(BossId);
-					players.Save();
+					Dictionary<string, object> boss = Boss(player, b, players);
+					if (boss == null)
+					{
+						continue;
+					}
+					bosses.Add(boss);
+					if ((int)boss["status"] == 4)
+					{
+						ends.Add(BossResult(player, b));
+						Items.AddItem(player, Items.Gold, (int)b[7]);
+						player.multi_boss_done.Add(b[0]);
+					}
+					else if ((int)boss["status"] == 2)
+					{
+						player.multi_boss_seen.Add(b[0]);
+					}
 				}
-				else if (boss != null && (int)boss["status"] == 2)
+				reply["boss"] = bosses;
+				reply["boss_result"] = ends;
+				if (bosses.Any(boss => (int)((Dictionary<string, object>)boss)["status"] != 3))
 				{
-					player.multi_boss_seen.Add(BossId);
 					players.Save();
 				}
 				AddMp(reply, player);
@@ -250,20 +261,21 @@ public static class Multi
 					own["party_own"] = PvP.Parties(player, MultiParty).Select(party => (object)Party(player, party)).ToArray();
 					return own;
 				}
-				// the room's boss (enemy_type 6, its id) is fought while it is out
+				// a boss of the room (enemy_type 6 big, 5 middle, its id) is fought while it is out
 				long[] e = Enemies.FirstOrDefault(r => r[0] == GameCalls.Number(form, "uniq_id") && player.multi_enemies.Contains(r[0]));
-				Dictionary<string, object> boss = IsBoss(form) ? Boss(player, players) : null;
+				long[] b = BossOf(form);
+				Dictionary<string, object> boss = b != null ? Boss(player, b, players) : null;
 				if (e == null && (boss == null || (int)boss["status"] == 4))
 				{
 					return GameCalls.Refusal("no such enemy");
 				}
 				Dictionary<string, object> reply = GameCalls.Ok();
-				reply["situation"] = e != null ? Situation(e) : BossSituation(boss);
+				reply["situation"] = e != null ? Situation(e) : BossSituation(b, boss);
 				if (call == "game/MultiBattleInfo.do")
 				{
 					return reply;
 				}
-				reply["enemy_wave"] = new object[] { e != null ? EnemyTeam(e) : BossTeam() };
+				reply["enemy_wave"] = new object[] { e != null ? EnemyTeam(e) : BossTeam(b) };
 				List<ArenaParty> parties = PvP.Parties(player, MultiParty);
 				if (call == "game/MultiBattlePartyList.do")
 				{
@@ -284,7 +296,8 @@ public static class Multi
 			{
 				// the battle's start spends the move points of a battle with an enemy the player has found
 				int mp = Mp(player);
-				Dictionary<string, object> boss = IsBoss(form) ? Boss(player, players) : null;
+				long[] b = BossOf(form);
+				Dictionary<string, object> boss = b != null ? Boss(player, b, players) : null;
 				if (!(Enemies.Any(r => r[0] == GameCalls.Number(form, "uniq_id") && player.multi_enemies.Contains(r[0])) || (boss != null && (int)boss["status"] != 4)) || mp < MpBattle)
 				{
 					return GameCalls.Refusal("no battle to spend move points on");
@@ -299,16 +312,16 @@ public static class Multi
 				// the end of a battle with a found enemy (rslt 1 won): a win defeats it (gone from the
 				// field), brings points (BattlePoints a step of its image) and its prize (gold), added
 				// to the player's with the point rewards they reach; a loss leaves it on the field
-				Assisted(player, form, players);
-				if (IsBoss(form))
+				if (BossOf(form) != null)
 				{
-					return BossBattleResult(player, form, players);
+					return BossBattleResult(player, BossOf(form), form, players);
 				}
 				long[] e = Enemies.FirstOrDefault(r => r[0] == GameCalls.Number(form, "uniq_id") && player.multi_enemies.Contains(r[0]));
 				if (e == null)
 				{
 					return GameCalls.Refusal("no such enemy");
 				}
+				Assisted(player, form, players);
 				bool won = GameCalls.Number(form, "rslt") == 1;
 				Dictionary<string, object> reply = GameCalls.Ok();
 				reply["enemy_type"] = GameCalls.Number(form, "enemy_type");
@@ -619,106 +632,123 @@ public static class Multi
 		{
 			helper.multi_assisted_by.Add(player.name);
 			AddPoints(helper, AssistPoints, players);
-			if (IsBoss(form))
+			if (BossOf(form) != null)
 			{
-				helper.multi_boss_assists.Add(GameCalls.Number(form, "assist_dmg"));
+				Hits(helper.multi_boss_assists, BossOf(form)[0], true).Add(GameCalls.Number(form, "assist_dmg"));
 			}
 		}
 	}
 
-	// the room's boss (in the rooms of BossOut): its event id, its multi_boss_appear row (1: a big boss),
-	// its chip, its hp, the unit it is (its icon, its field model and the battle's enemy) and level,
-	// the damage a point of its battles takes, and the gold of its defeat
-	private const long BossId = 9001;
-	private const int BossRow = 1;
-	private static readonly int[] BossChip = { 7, 4 };
-	private const long BossHpMax = 2000;
-	private const int BossUnit = 10000005;
-	private const int BossLv = 5;
+	// the rooms' bosses (out in the rooms of BossOut): the event id, the multi_boss_appear row (its
+	// type: 1 big, 0 middle), the chip (x, y), the hp, the unit it is (its icon, its field model and the
+	// battle's enemy), its level and the gold of its defeat; the damage a point of its battles takes
+	private static readonly long[][] Bosses = { new long[] { 9001, 1, 7, 4, 2000, 10000005, 5, 5000 }, new long[] { 9002, 2, 5, 4, 800, 10000002, 3, 1000 } };
 	private const long BossPointsPer = 10;
-	private const int BossGold = 5000;
 
-	private static bool IsBoss(Dictionary<string, string> form)
+	// the boss of the posted enemy_type (5 or 6) and uniq_id
+	private static long[] BossOf(Dictionary<string, string> form)
 	{
 		int type = GameCalls.Number(form, "enemy_type");
-		return (type == 5 || type == 6) && GameCalls.Number(form, "uniq_id") == BossId;
+		return type == 5 || type == 6 ? Bosses.FirstOrDefault(b => b[0] == GameCalls.Number(form, "uniq_id")) : null;
+	}
+
+	private static JsonElement BossRow(long[] b)
+	{
+		return BaseData.Table("multi_boss_appear").First(r => BaseData.Int(r, "id") == b[1]);
+	}
+
+	// a player's damages to a boss, by its id (kept in hits when they are to be added to)
+	private static List<long> Hits(Dictionary<long, List<long>> hits, long id, bool keep = false)
+	{
+		List<long> list;
+		if (!hits.TryGetValue(id, out list))
+		{
+			list = new List<long>();
+			if (keep)
+			{
+				hits[id] = list;
+			}
+		}
+		return list;
 	}
 
 	// the boss's hp left: its most less the damage of the room's members' battles with it
-	private static long BossHp(long room, Players players)
+	private static long BossHp(long room, long[] b, Players players)
 	{
-		return System.Math.Max(0, BossHpMax - Members(room, players).Sum(p => p.multi_boss_attacks.Sum()));
+		return System.Math.Max(0, b[4] - Members(room, players).Sum(p => Hits(p.multi_boss_attacks, b[0]).Sum()));
 	}
 
-	// SSvMultiBoss of the player's room: null where no boss is out or the player was sent its end
-	private static Dictionary<string, object> Boss(Player player, Players players)
+	// SSvMultiBoss of the player's room: null where the boss is not out there or the player was sent its end
+	private static Dictionary<string, object> Boss(Player player, long[] b, Players players)
 	{
-		if (!BossOut.Contains(player.multi_seniki) || player.multi_boss_done.Contains(BossId))
+		if (!BossOut.Contains(player.multi_seniki) || player.multi_boss_done.Contains(b[0]))
 		{
 			return null;
 		}
-		long hp = BossHp(player.multi_seniki, players);
-		JsonElement row = BaseData.Table("multi_boss_appear").First(r => BaseData.Int(r, "id") == BossRow);
+		long hp = BossHp(player.multi_seniki, b, players);
 		return new Dictionary<string, object>
 		{
-			{ "id", BossId }, { "boss_id", BossRow }, { "img", BossUnit }, { "model", BossUnit }, { "name", row.GetProperty("name").GetString() },
-			{ "status", hp <= 0 ? 4 : player.multi_boss_seen.Contains(BossId) ? 3 : 2 },
+			{ "id", b[0] }, { "boss_id", b[1] }, { "img", b[5] }, { "model", b[5] }, { "name", BossRow(b).GetProperty("name").GetString() },
+			{ "status", hp <= 0 ? 4 : player.multi_boss_seen.Contains(b[0]) ? 3 : 2 },
 			{ "term", new System.DateTimeOffset(System.DateTime.UtcNow.Date.AddDays(1)).ToUnixTimeSeconds() },
-			{ "pt", MpBattle }, { "x", BossChip[0] }, { "y", BossChip[1] }, { "hp", hp }, { "hp_max", BossHpMax }, { "lv", BossLv },
+			{ "pt", MpBattle }, { "x", b[2] }, { "y", b[3] }, { "hp", hp }, { "hp_max", b[4] }, { "lv", b[6] },
 			{ "unknown", 0 }, { "combo_cnt", 0 }, { "damage_bns", 0f }, { "combo_end_tm", 0 },
 		};
 	}
 
-	// SSvMultiBossResult: the player's part in the defeated boss and its reward (gold)
-	private static Dictionary<string, object> BossResult(Player player)
+	// SSvMultiBossResult: the player's part in the defeated boss (its battles and its unit's help) and its reward (gold)
+	private static Dictionary<string, object> BossResult(Player player, long[] b)
 	{
+		List<long> attacks = Hits(player.multi_boss_attacks, b[0]);
+		List<long> assists = Hits(player.multi_boss_assists, b[0]);
 		return new Dictionary<string, object>
 		{
-			{ "id", BossId }, { "attack_count", player.multi_boss_attacks.Count }, { "damage_total", player.multi_boss_attacks.Sum() },
-			{ "damage_one_max", player.multi_boss_attacks.DefaultIfEmpty(0).Max() }, { "last_attack", 0 },
-			{ "assist_count", player.multi_boss_assists.Count }, { "assist_damage", player.multi_boss_assists.Sum() },
-			{ "reward_list", new object[] { new Dictionary<string, object> { { "box_type", 1 }, { "plate_type", Items.PrizeItem }, { "prize", Prize(Items.Gold, BossGold) } } } },
+			{ "id", b[0] }, { "attack_count", attacks.Count }, { "damage_total", attacks.Sum() },
+			{ "damage_one_max", attacks.DefaultIfEmpty(0).Max() }, { "last_attack", 0 },
+			{ "assist_count", assists.Count }, { "assist_damage", assists.Sum() },
+			{ "reward_list", new object[] { new Dictionary<string, object> { { "box_type", 1 }, { "plate_type", Items.PrizeItem }, { "prize", Prize(Items.Gold, (int)b[7]) } } } },
 		};
 	}
 
-	// the boss's situation: enemy_type 6, its hp
-	private static Dictionary<string, object> BossSituation(Dictionary<string, object> boss)
+	// the boss's situation: enemy_type 6 a big boss, 5 a middle one, its hp
+	private static Dictionary<string, object> BossSituation(long[] b, Dictionary<string, object> boss)
 	{
 		return new Dictionary<string, object>
 		{
-			{ "enemy_type", 6 }, { "situation_id", BossId }, { "name", boss["name"] }, { "stamina", MpBattle }, { "lv", BossLv }, { "leader_icon_id", BossUnit },
-			{ "enemy_id", BossId }, { "wave_max", 1 }, { "stage_id", 3001 }, { "map", 1 }, { "time_limit_base", 6 }, { "time_limit_param", 0 },
-			{ "core_drop_atk", 1 }, { "core_drop_death", 1 }, { "boss_lv", BossLv }, { "boss_hp", boss["hp"] }, { "boss_hp_max", BossHpMax },
+			{ "enemy_type", BaseData.Int(BossRow(b), "type") == 1 ? 6 : 5 }, { "situation_id", b[0] }, { "name", boss["name"] }, { "stamina", MpBattle }, { "lv", b[6] }, { "leader_icon_id", b[5] },
+			{ "enemy_id", b[0] }, { "wave_max", 1 }, { "stage_id", 3001 }, { "map", 1 }, { "time_limit_base", 6 }, { "time_limit_param", 0 },
+			{ "core_drop_atk", 1 }, { "core_drop_death", 1 }, { "boss_lv", b[6] }, { "boss_hp", boss["hp"] }, { "boss_hp_max", b[4] },
 		};
 	}
 
 	// the boss's wave: its unit, named in raid_boss_list as the wave's big boss
-	private static Dictionary<string, object> BossTeam()
+	private static Dictionary<string, object> BossTeam(long[] b)
 	{
 		return new Dictionary<string, object>
 		{
-			{ "wave_id", 1 }, { "wave_cnt", 1 }, { "wave_max", 1 }, { "win_cond", 0 }, { "leader", 0 }, { "posi", 0 }, { "img", BossUnit },
-			{ "team_name", BaseData.Table("multi_boss_appear").First(r => BaseData.Int(r, "id") == BossRow).GetProperty("name").GetString() },
-			{ "unit_list", new object[] { new Dictionary<string, object> { { "posi", 1 }, { "uid", 0 }, { "bid", BossUnit }, { "lv", BossLv }, { "limit", 0 }, { "f1_lv", 1 }, { "m1_lv", 1 } } } },
-			{ "raid_boss_list", new object[] { new Dictionary<string, object> { { "raid_boss_id", BossUnit }, { "atk_skill_id", 0 }, { "atk_skill_lv", 0 } } } },
+			{ "wave_id", 1 }, { "wave_cnt", 1 }, { "wave_max", 1 }, { "win_cond", 0 }, { "leader", 0 }, { "posi", 0 }, { "img", b[5] },
+			{ "team_name", BossRow(b).GetProperty("name").GetString() },
+			{ "unit_list", new object[] { new Dictionary<string, object> { { "posi", 1 }, { "uid", 0 }, { "bid", b[5] }, { "lv", b[6] }, { "limit", 0 }, { "f1_lv", 1 }, { "m1_lv", 1 } } } },
+			{ "raid_boss_list", new object[] { new Dictionary<string, object> { { "raid_boss_id", b[5] }, { "atk_skill_id", 0 }, { "atk_skill_lv", 0 } } } },
 		};
 	}
 
 	// the end of a battle with the boss: its damage (boss_dmg, up to the hp left) is the player's attack
 	// on it, bringing a point for each BossPointsPer of it; the boss is destroyed when its hp is spent
-	private static Dictionary<string, object> BossBattleResult(Player player, Dictionary<string, string> form, Players players)
+	private static Dictionary<string, object> BossBattleResult(Player player, long[] b, Dictionary<string, string> form, Players players)
 	{
-		Dictionary<string, object> boss = Boss(player, players);
+		Dictionary<string, object> boss = Boss(player, b, players);
 		if (boss == null || (int)boss["status"] == 4)
 		{
 			return GameCalls.Refusal("no such enemy");
 		}
+		Assisted(player, form, players);
 		long damage = System.Math.Min(System.Math.Max(0, GameCalls.Number(form, "boss_dmg")), (long)boss["hp"]);
-		player.multi_boss_attacks.Add(damage);
+		Hits(player.multi_boss_attacks, b[0], true).Add(damage);
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["enemy_type"] = GameCalls.Number(form, "enemy_type");
-		reply["uniq_id"] = BossId;
-		reply["is_destroy"] = BossHp(player.multi_seniki, players) <= 0 ? 1 : 0;
+		reply["uniq_id"] = b[0];
+		reply["is_destroy"] = BossHp(player.multi_seniki, b, players) <= 0 ? 1 : 0;
 		reply["is_show_result"] = 1;
 		reply["boss_damage"] = damage;
 		reply["combo_cnt"] = 0;
@@ -776,8 +806,8 @@ public static class Multi
 			{ "g_num", members.Count(p => player.guild_id != 0 && p.guild_id == player.guild_id) },
 			{ "f_num", 0 },
 			{ "pt", members.Count * 100 },
-			{ "boss", BossOut.Contains(id) && BossHp(id, players) > 0 ? 1 : 0 },
-			{ "is_warn", BossOut.Contains(id) && BossHp(id, players) > 0 ? 1 : 0 },
+			{ "boss", BossOut.Contains(id) && Bosses.Any(b => BossHp(id, b, players) > 0) ? 1 : 0 },
+			{ "is_warn", BossOut.Contains(id) && Bosses.Any(b => BossHp(id, b, players) > 0) ? 1 : 0 },
 			{ "g_name", string.Empty },
 			{ "g_time", 0 },
 			{ "r_cnt", members.Count },

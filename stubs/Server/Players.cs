@@ -174,11 +174,11 @@ public class Player
 	public List<long> multi_enemies { get; set; } = new List<long>();
 	// the enemies the player has defeated (MultiBattleResult): gone from the field, not found again
 	public List<long> multi_defeated { get; set; } = new List<long>();
-	// the damage of each of the player's battles with its room's boss (MultiBattleResult's boss_dmg), and
-	// the bosses whose appearance (MultiField's status 2) and whose end (status 4, its boss_result) it was sent
-	public List<long> multi_boss_attacks { get; set; } = new List<long>();
-	// the damage of the player's unit's help in the room's members' battles with the boss (assist_dmg)
-	public List<long> multi_boss_assists { get; set; } = new List<long>();
+	// the damage of each of the player's battles with its room's bosses, by boss (MultiBattleResult's boss_dmg),
+	// and the bosses whose appearance (MultiField's status 2) and whose end (status 4, its boss_result) it was sent
+	public Dictionary<long, List<long>> multi_boss_attacks { get; set; } = new Dictionary<long, List<long>>();
+	// the damage of the player's unit's help in the room's members' battles with the bosses, by boss (assist_dmg)
+	public Dictionary<long, List<long>> multi_boss_assists { get; set; } = new Dictionary<long, List<long>>();
 	public List<long> multi_boss_seen { get; set; } = new List<long>();
 	public List<long> multi_boss_done { get; set; } = new List<long>();
 	// the names of the room's members whose battles the player's unit helped, until its next field (MultiField's assist_result)
