@@ -96,7 +96,8 @@ public class PVPResultConnector : ConnectBase
 	}
 
 	/// <summary>
-	/// Multi battle: the enemy fought (MultiBattleData), the party's counts, and the helper.
+	/// Multi battle: the enemy fought (MultiBattleData), the party's counts, the damage dealt to a
+	/// boss, and the helper.
 	/// </summary>
 	public bool RequestMultiResult(int rslt)
 	{
@@ -112,10 +113,10 @@ public class PVPResultConnector : ConnectBase
 			data != null ? data.enemyType : 0, data != null ? data.uniqId : 0L,
 			data != null ? data.posX : 0, data != null ? data.posY : 0, data != null ? data.partyId : 0,
 			rslt, m.UsedAutoPlay, PVPWaveManager.Inst.CurrentWave, m.KilledEnemyCount, m.DeadCount,
-			m.CriticalCount, m.GuardCounter, m.AvoidCounter, m.MaximumDamage,
+			m.CriticalCount, m.GuardCounter, m.AvoidCounter, PVPDataRecord.BossDamage,
 			m.MaximumDamage, m.SkillCountAttacker, m.SkillCountShooter, m.MindCount, 0,
 			0, 0, 0, 0, 0,
-			assistUid, 0),
+			assistUid, PVPDataRecord.AssistDamage),
 			callbackQuest, true, errmsgHandler, errmsgHandlerFatal, true, isRetryFunc);
 	}
 
@@ -237,6 +238,8 @@ public class PVPResultConnector : ConnectBase
 		if (success)
 		{
 			res = response;
+			// ReturnMenuMain hands the reply on to the screen the battle returns to.
+			BattleDataManager.vs_data.resultResponse = response;
 			int beforeExp = 0;
 			int afterExp = 0;
 			GameQuestVsResultResponse vsRes = response as GameQuestVsResultResponse;

@@ -3,8 +3,9 @@ using System.Text.Json;
 using Xunit;
 
 // The multi lobby (multi_lobby) from the sortie dialog's multi button: the rooms the stand-in holds,
-// a room's ships, entering a room with a boss out (its warning window), and a second device's player
-// who sees the first in that room's members and enters it too.
+// a room's ships, entering a room with a boss out (its warning window), a second device's player
+// who sees the first in that room's members and enters it too, and the room's boss fought with the
+// other member's help; the room's field, its search, its enemy's battle and its room buttons.
 public class MultiTests
 {
 	const string R = GameRun.Root;
@@ -22,8 +23,17 @@ public class MultiTests
 		return JsonDocument.Parse(run.Saved).RootElement.EnumerateObject().Select(p => p.Value).First(p => p.GetProperty("name").GetString() == name);
 	}
 
+	// Two devices' players enter room 2 (its lobby row, ships and warning; the second sees the first
+	// among the room's members). The second then fights the room's big boss (the stand-in's multi_boss_appear
+	// rows: a big and a middle boss, both on the field and in the view's icons): after its
+	// appearance (which waits a second or two of the clock: wait 10000) and its intro, its icon's tap
+	// shows its sortie command with its hp; each won battle with it, the first player's unit helping
+	// (MultiBattlePlay's assist), lowers its saved hp by the battle's damage (MultiBattleResult's
+	// boss_dmg) and shows the boss battle's result, and the second spends it: the next field (MultiField's
+	// status 4) shows the boss's end result and the boss is gone. The first player's next field shows
+	// the boss's end and then whose battles its unit helped (assist_result).
 	[Fact]
-	public void PlayersEnterARoomOfTheLobbyAndSeeItsMembers()
+	public void PlayersEnterARoomOfTheLobbySeeItsMembersAndFightItsBossTogether()
 	{
 		using (GameRun run = new GameRun())
 		{
@@ -35,10 +45,40 @@ public class MultiTests
 			Assert.Equal(2, Player(run, "Player1").GetProperty("multi_seniki").GetInt64());
 			Assert.Equal(40000002, Player(run, "Player1").GetProperty("multi_captain").GetInt32());
 
-			string second = run.Play(GameRun.MyPage + Lobby + "tap " + Room2 + "playerListListener;wait 5;show;tap " + R + "/dialog_panel/panel_multi_chara_order/winBase/m_BtnClose;wait 5;" + Enter("0000") + "tap " + R + "/dialog_panel/panel_confirm/okBtn;wait 10", "game2");
+			const string Sortie = "tap " + P + "bossIcon_0/icon_tap;wait 10;show;tap " + P + "commandTrans/multi_sortie_command/sortieBtn;wait 30;";
+			const string Won = "tap " + R + "/panel_pvp_result/resultObj_0;wait 60;";
+			string second = run.Play(GameRun.MyPage + Lobby + Skip + Skip + "tap " + Room2 + "playerListListener;wait 5;show;tap " + R + "/dialog_panel/panel_multi_chara_order/winBase/m_BtnClose;wait 5;" + Enter("0000") + "tap " + R + "/dialog_panel/panel_confirm/okBtn;wait 30;"
+				+ Skip + "wait 10000;show;" + Skip + "wait 10;"
+				+ Sortie + Skip + Skip + "tap " + R + "/panel_multi_formation/m_btn_battle_arena;wait 60;" + Skip + Skip + "tap " + R + "/panel_pvp_battle_ui/autoBtn;wait 900;" + Won + "show;"
+				+ "tap " + P + "commandTrans/null_resoult_battle/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;"
+				+ Sortie + "tap " + R + "/panel_multi_formation/m_btn_battle_arena;wait 960;" + Won + "tap " + P + "commandTrans/null_resoult_battle/okBtn;wait 10;show", "game2");
 			Assert.Contains("name label=\"Player1\"", second);
-			Assert.Equal(2, Player(run, "Player2").GetProperty("multi_seniki").GetInt64());
-			Assert.Equal(40000001, Player(run, "Player2").GetProperty("multi_captain").GetInt32());
+			JsonElement fighter = Player(run, "Player2");
+			Assert.Equal(2, fighter.GetProperty("multi_seniki").GetInt64());
+			Assert.Equal(40000001, fighter.GetProperty("multi_captain").GetInt32());
+			long[] attacks = fighter.GetProperty("multi_boss_attacks").GetProperty("9001").EnumerateArray().Select(a => a.GetInt64()).ToArray();
+			Assert.Contains("name label=\"Titan Fortress\"", second);
+			Assert.Contains("multi_boss_10000005(Clone)", second);
+			Assert.Contains("middleBossIcon_0", second);
+			Assert.Contains("multi_boss_10000002(Clone)", second);
+			Assert.Contains("hpInfo label=\"HP: 2000/2000\"", second);
+			Assert.Contains("damegePoint label=\"" + attacks[0] + "\"", second);
+			Assert.Contains("hpInfo label=\"HP: " + (2000 - attacks[0]) + "/2000\"", second);
+			Assert.Contains("&assist_uid=1&", run.Log);
+			string end = second.Substring(second.LastIndexOf("scene_manager"));
+			Assert.Contains("null_resoult_boss", end);
+			Assert.Contains("damagePoint label=\"2000\"", end);
+			Assert.Contains("totalBattleNum label=\"2\"", end);
+			Assert.DoesNotContain("multi_boss_10000005", end);
+			Assert.Equal(2, attacks.Length);
+			Assert.Equal(2000, attacks.Sum());
+			Assert.Equal(9001, fighter.GetProperty("multi_boss_done")[0].GetInt64());
+
+			string helped = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/battleBtn;wait 5;tap " + R + "/dialog_panel/panel_sally_type/m_btnMulti;wait 30;" + Skip + "wait 10;show;tap " + P + "commandTrans/null_resoult_boss/okBtn;wait 10;" + Skip + "wait 10;show", "game");
+			Assert.Contains("totalRecoverNum label=\"2\"", helped);
+			Assert.Contains("recoverNumLabel label=\"2\"", helped);
+			Assert.Contains("playerNameLabel_0 label=\"Player2\"", helped);
+			Assert.Equal(40, Player(run, "Player1").GetProperty("multi_pt").GetInt64());
 		}
 	}
 
@@ -82,7 +122,7 @@ public class MultiTests
 
 	// The field after the intros (each ended by its skip): a tap on the ship (1,1) and on the chip
 	// (2,1), then the move button, searches there (MultiSearch): the ship moves, spends 2 move points,
-	// finds the treasure at (3,2) and the enemy at (4,3); the points show after the result windows,
+	// finds the treasure at (3,2) and the enemy at (4,3), whose event points go; the points show after the result windows,
 	// and the reward check button lists the point rewards.
 	const string P = "scene_manager/multi/panel_multi/";
 	const string Skip = "tap " + R + "/panel_story/_btnSkip;wait 5;";
@@ -103,6 +143,11 @@ public class MultiTests
 			Assert.Contains("point label=\"300pt\"", rewards);
 			Assert.Matches("point label=\"100pt\"[^\\n]*\\n[^\\n]*\\n[^\\n]*\\n[^\\n]*\\n\\s*stamp", rewards);
 			Assert.Contains("enemy_1", field);
+			// the event points left (MultiField's event_point): the glitters of the treasure and the
+			// enemies not found yet, the search's finds taking theirs away
+			string last = field.Substring(field.LastIndexOf("scene_manager"));
+			Assert.Equal(3, System.Text.RegularExpressions.Regex.Matches(last, "field_eff_search_001\\(Clone\\)").Count);
+			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(last, "field_eff_search_002\\(Clone\\)").Count);
 			Assert.Contains("movePoint label=\"8/10\"", field);
 			Assert.Contains("userPoint label=\"110\"", field);
 			JsonElement player = Player(run, "Player1");
@@ -117,7 +162,8 @@ public class MultiTests
 	// button saves the party (MultiBattlePartySet) and sorties (MultiBattlePlay) into the battle, whose
 	// start spends 3 move points (UserConsumeMp). After the battle's intro, auto play wins it
 	// (MultiBattleResult: the enemy defeated, 200 points); the win's tap returns to the field, the
-	// enemy gone and the points shown.
+	// enemy gone and the points shown under the battle's result dialog (null_multi_result, from the
+	// result's reply that ReturnMenuMain hands to the field).
 	[Fact]
 	public void AnEnemyLeadsThroughTheFormationIntoTheBattleAndItsWinBackToTheField()
 	{
@@ -130,6 +176,8 @@ public class MultiTests
 			Assert.Contains("resultObj_0", battle);
 			string field = battle.Substring(battle.LastIndexOf("scene_manager"));
 			Assert.Contains("userPoint label=\"310\"", field);
+			Assert.Contains("null_multi_result", field);
+			Assert.Contains("addPoint label=\"+200\"", field);
 			Assert.Contains("movePoint label=\"5/10\"", field);
 			Assert.DoesNotContain("enemy_1", field);
 			JsonElement player = Player(run, "Player1");
