@@ -17,6 +17,17 @@ public class TeamConfirmationMain : MonoBehaviour
 
 	void Start()
 	{
+		// A won quest battle comes back here with its result (ReturnMenuMain's QuestClear: the
+		// quest's MissionEpisodeView stacks this scene), and every back of this scene returns to the
+		// stacked mission selection with that scene's own arguments, so the result goes on to them.
+		SceneManager.Scene below = SceneManager.PeekScene;
+		if (SceneManager.CurrentScene.args != null && SceneManager.CurrentScene.args.ContainsKey("pass_result") && below != null && below.args != null)
+		{
+			foreach (var arg in SceneManager.CurrentScene.args)
+			{
+				below.args[arg.Key] = arg.Value;
+			}
+		}
 		StartCoroutine(OpenPanel());
 	}
 
