@@ -393,7 +393,9 @@ public class EventsTests
 	// The point event's quests (type 6) open to a player who has cleared Highway Entrance: the event tab
 	// lists Point Rush and the event top its points, place and next reward (QuestList's touha fields); a
 	// won Point Rush adds its points (QuestResult), passing the 3000 points' reward into the present box,
-	// and the event top shows the new points and the next reward.
+	// and the event top shows the new points and the next reward. The party window's back brings the
+	// result to mission selection: the first-clear window, then the point reward's (a found raid boss
+	// is put in the saved player first, or the newly found one's entrance would come in its place).
 	[Fact]
 	public void APointEventQuestAddsItsPoints()
 	{
@@ -401,11 +403,14 @@ public class EventsTests
 		{
 			string m = R + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid/0000", p = "tap " + R + "/panel_result/resultPanelList_";
 			run.Play(GameRun.MyPage);
-			run.Change(saved => System.Text.RegularExpressions.Regex.Replace(saved, "\"cleared_quests\": \\[", "\"cleared_quests\": [ 15100006,"));
+			run.Change(saved => System.Text.RegularExpressions.Regex.Replace(saved, "\"cleared_quests\": \\[", "\"cleared_quests\": [ 15100006,").Replace("\"raid_found\": []", "\"raid_found\": [ 7100001 ]"));
 			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + R + "/panel_mission_selection/tab/eventTab;wait 8;tap " + m + ";wait 3;show;tap " + m + "/null_common/null_list/sub_list/grid/0000;wait 20;"
-				+ "tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 60;tap " + R + "/panel_user_party_window/trans_controller/info_root/panel_top_bar(Clone)/backBtnObj/backBtn;wait 10;show");
+				+ "tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 60;tap " + R + "/panel_user_party_window/trans_controller/info_root/panel_top_bar(Clone)/backBtnObj/backBtn;wait 10;show;wait 10;show;"
+				+ "tap " + R + "/panel_get_reward/anc_center/null_window/null_button_ok;wait 10;show");
 			string[] shows = s.Split("\nadjust_heaven_app");
 			Assert.Contains("title label=\"Point Rush\"", shows[1]);
+			Assert.Contains("titleLabel label=\"QUEST_SELECT_GET_FIRST_CLEAR\"", shows[3]);
+			Assert.Contains("titleLabel label=\"EVENT_TOUHA_POINT_REWARD_MESSAGE\"", shows[4]);
 			Assert.Matches("textCount label=\"1200\"[\\s\\S]*textNextCount label=\"3000\"", shows[1]);
 			Assert.Matches("textCount label=\"3200\"[\\s\\S]*textNextCount label=\"10000\"", shows[2]);
 			Assert.Contains("title label=\"Point Siege\"", shows[2]);

@@ -264,17 +264,23 @@ public class QuestsTests
 
 	// The challenge tab's Target Drill takes skip passports: locked until cleared, its first clear
 	// gives three; then its skip button's window skips one battle (QuestSkipResult: the stamina and a
-	// passport taken, the quest's drops shown). The skip takes all four of its drops: the prize for
-	// the four (an SR ticket, item 20) is saved, once, and the quest's row shows the four drop marks.
+	// passport taken, the quest's drops shown). The won battle takes all four of its drops: the party
+	// window's back brings the result to mission selection, which shows the first clear's window and
+	// then the prize for the four (an SR ticket, item 20), saved once; the quest's row shows the four
+	// drop marks.
 	[Fact]
 	public void AClearedQuestIsSkippedWithASkipPassport()
 	{
 		using (GameRun run = new GameRun())
 		{
-			string drill = Sortie + "tap " + Root + "/panel_mission_selection/tab/challengeTab;wait 8;tap " + Episodes + "/0001;wait 3;";
+			string drill = Sortie + "tap " + Root + "/panel_mission_selection/tab/challengeTab;wait 8;tap " + Episodes + "/0001;wait 3;", tapResult = "tap " + Root + "/panel_result/resultPanelList_";
 			string s = run.Play(MyPage + drill + "show;tap " + Episodes + "/0001/null_common/null_list/sub_list/grid/0000;wait 20;"
 				+ "tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;"
-				+ "tap " + Root + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 130;show");
+				+ "tap " + Root + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 130;show;" + tapResult + "0;wait 5;" + tapResult + "1;wait 5;" + tapResult + "3/okBtn;wait 5;" + tapResult + "5/okButton;wait 60;"
+				+ "tap " + Root + "/panel_user_party_window/trans_controller/info_root/panel_top_bar(Clone)/backBtnObj/backBtn;wait 20;show;tap " + Root + "/panel_get_reward/anc_center/null_window/null_button_ok;wait 10;show");
+			string[] windows = s.Split("waited 20")[^1].Split("waited 10");
+			Assert.Contains("titleLabel label=\"QUEST_SELECT_GET_FIRST_CLEAR\"", windows[0]);
+			Assert.Contains("titleLabel label=\"QUEST_SELECT_GET_DROP_COMP\"", windows[1]);
 			Assert.Contains("title label=\"Target Drill\"", s);
 			Assert.Contains("passPortLock", s);
 			Assert.Contains("resultPanelList_0", s);
@@ -343,7 +349,8 @@ public class QuestsTests
 	// A won quest's drop of a unit the player has no card of (Outskirts' Guard, its card and party
 	// slot taken out of the saved player as after its sale) is marked new (is_new_u): the items
 	// panel plays its reveal (panel_card_obtain), whose tap ends it and the result goes on. The new
-	// card opens the Guard's unit quest (its quest_unit row, Guard Duty), kept in the saved player.
+	// card opens the Guard's unit quest (its quest_unit row, Guard Duty), kept in the saved player;
+	// the party window's back brings the result to mission selection, which shows its notice.
 	[Fact]
 	public void AQuestsDropOfAUnitThePlayerLacksShowsItsReveal()
 	{
@@ -354,13 +361,15 @@ public class QuestsTests
 			run.Change(saved => Regex.Replace(Regex.Replace(saved, "\\{\\s*\"uniq_id\": 102,[^}]*\\},\\s*", ""), "(\"units\": \\[\\s*101,\\s*)102,", "${1}0,"));
 			Assert.Contains("\"unit_quests\": []", run.Saved);
 			string s = run.Play(GameRun.Login + Sortie + "tap " + Episodes + "/0005;wait 3;tap " + Episodes + "/0005/null_common/null_list/sub_list/grid/0001;wait 20;tap " + Root + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;"
-				+ "tap " + Root + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 130;" + result + "0;wait 5;" + result + "1;wait 5;" + result + "3/okBtn;wait 5;show;tap " + Root + "/panel_card_obtain/m_coli_finish;wait 5;" + result + "5/okButton;wait 60;show");
+				+ "tap " + Root + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 130;" + result + "0;wait 5;" + result + "1;wait 5;" + result + "3/okBtn;wait 5;show;tap " + Root + "/panel_card_obtain/m_coli_finish;wait 5;" + result + "5/okButton;wait 60;show;"
+				+ "tap " + Root + "/panel_user_party_window/trans_controller/info_root/panel_top_bar(Clone)/backBtnObj/backBtn;wait 20;show");
 			string items = s.Substring(0, s.LastIndexOf("waited 60")), after = s.Substring(items.Length);
 			Assert.Contains("panel_card_obtain", items);
 			Assert.Contains("robotName label=\"Guard\"", items);
 			Assert.DoesNotContain("panel_card_obtain", after);
 			Assert.Contains("m_txtStory label=\"Outskirts\"", after);
 			Assert.Matches("\"unit_quests\": \\[[^\\]]*15300003", run.Saved);
+			Assert.Contains("titleLabel label=\"NOTICE_UNLOCK_UNIT_QUEST_TITLE\"", s.Substring(s.LastIndexOf("waited 20")));
 		}
 	}
 }
