@@ -19,13 +19,21 @@ public class TeamConfirmationMain : MonoBehaviour
 	{
 		// A won quest battle comes back here with its result (ReturnMenuMain's QuestClear: the
 		// quest's MissionEpisodeView stacks this scene), and every back of this scene returns to the
-		// stacked mission selection with that scene's own arguments, so the result goes on to them.
+		// stacked mission selection with that scene's own arguments, so the result goes on to them;
+		// any other battle's return (arguments without the result) drops an earlier one there.
 		SceneManager.Scene below = SceneManager.PeekScene;
-		if (SceneManager.CurrentScene.args != null && SceneManager.CurrentScene.args.ContainsKey("pass_result") && below != null && below.args != null)
+		if (SceneManager.CurrentScene.args != null && below != null && below.args != null)
 		{
-			foreach (var arg in SceneManager.CurrentScene.args)
+			foreach (string key in new[] { "pass_result", "first_clear", "unlock_quest_id", "drop_list" })
 			{
-				below.args[arg.Key] = arg.Value;
+				below.args.Remove(key);
+			}
+			if (SceneManager.CurrentScene.args.ContainsKey("pass_result"))
+			{
+				foreach (var arg in SceneManager.CurrentScene.args)
+				{
+					below.args[arg.Key] = arg.Value;
+				}
 			}
 		}
 		StartCoroutine(OpenPanel());
