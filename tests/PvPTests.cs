@@ -322,10 +322,15 @@ public class PvPTests
 			// the medals of a rival won (a loss: 5)
 			const int Win = 30;
 			// the rival tab's first rival, its formation (the arena's intros skipped) and battle, whose
-			// intro opens beside the rival battle's own story panel (panel_story0)
+			// intro opens beside the rival battle's own story panel (panel_story0); after it the rival's
+			// lines (ArenaRivalPlay's drama, dramas/rival.txt) hold the battle until their skip, then the
+			// battleship action's intro
 			string s = run.Play(GameRun.MyPage + Arena + Skip + "tap " + Menu + "/tglRival;wait 5;tap " + Menu + "/panelRival/m_Grid/0000/clickBtn;wait 20;show;" + Skip + Skip
-				+ "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;tap " + Root + "/panel_story0/_btnSkip;wait 3;tap " + Root + "/panel_story0/_btnSkip;wait 3;tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;"
+				+ "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;tap " + Root + "/panel_story0/_btnSkip;wait 3;show;" + Skip + "tap " + Root + "/panel_story0/_btnSkip;wait 3;tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;"
 				+ Result + "/resultObj_0;" + Result + "/resultObj_1;wait 5;show");
+			string lines = s.Split("\n.\n")[1];
+			Assert.Contains("_charaName label=\"Ben\"", lines);
+			Assert.Contains("_dialogTxt label=\"　「A rival's party.", lines);
 			Assert.Contains("title label=\"PVP_FORMATION_ATK_TITLE\"", s);
 			Assert.Contains("m_formation_left_0", s);
 			// the result call (ArenaRivalResult) gave medals and, for a win, a crystal fragment

@@ -6,6 +6,7 @@
 // avenged once from its log (a revenge). The arena stamina (ep) comes back with time (EpSeconds a point).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 
 // One match of the arena log: when (unix seconds), the other player, who attacked, the result for
@@ -676,7 +677,7 @@ public static class PvP
 	}
 
 	// a rival's battle starts: one point of arena stamina spent, the player's attack party `pt` and the
-	// rival's party; no drama of the rival's is played
+	// rival's party, and the rival's lines
 	private static Dictionary<string, object> RivalPlay(Player player, int pt, Player rival, Players players)
 	{
 		if (!IsRival(player, rival))
@@ -693,8 +694,16 @@ public static class PvP
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["party_own"] = new object[] { PartyReply(player, Parties(player, AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? Party(player, AttackParty)) };
 		reply["party_rival"] = new object[] { RivalParty(rival) };
-		reply["drama"] = new object[0];
+		reply["drama"] = RivalDrama(rival);
 		return reply;
+	}
+
+	// the rival's lines (SSvArenaDramaBaseData rows, by the rival's id): the script dramas/rival.txt,
+	// which PVPStoryManager plays before the battle (timing 0) until the player has beaten that rival
+	private static object[] RivalDrama(Player rival)
+	{
+		string story = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "dramas", "rival.txt"));
+		return new object[] { new Dictionary<string, object> { { "id", rival.user_id }, { "timing", 0 }, { "story", story } } };
 	}
 
 	// the medals and crystal fragments a rival's battle brings: a win more, a loss the loss's medals
