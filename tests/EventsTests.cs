@@ -170,20 +170,25 @@ public class EventsTests
 
 	// The sortie confirm's full attack (2 BP) with the player's one BP: the BP recovery dialog with its two
 	// items; the BP drink's use (UserRecoverBp) fills the BP and goes on to the team confirmation. Its
-	// sortie beats the boss (the full attack's threefold attack) and the result's item panel shows the
-	// boss's drops (the raid quest's quest_drop row, RaidPlay's drop_list), given by RaidResult.
+	// sortie plays the raid quest's story, whose skip starts the battle (the battleship's intro
+	// skipped); it beats the boss (the full attack's threefold attack) and the result's item panel
+	// shows the boss's drops (the raid quest's quest_drop row, RaidPlay's drop_list), given by RaidResult.
 	[Fact]
 	public void ARaidAttackShortOfBpRecoversItWithAnItem()
 	{
 		using (GameRun run = new GameRun())
 		{
 			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/btnRaid;wait 15;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0001;wait 10;tap " + R + "/panel_event_friend_window/btnR;wait 10;show;tap " + R + "/panel_event_item_window/itemList_1/useEvent;wait 10;tap " + R + "/dialog_panel/panel_use_item_conf/m_buttonRightEvent;wait 20;show;"
-				+ "tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;tap " + R + "/panel_result/resultPanelList_0;wait 5;show");
+				+ "tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 10;show;tap " + R + "/panel_story/_btnSkip;wait 10;" + Skip + "wait 3;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;tap " + R + "/panel_result/resultPanelList_0;wait 5;show");
 			string[] shows = s.Split("\nadjust_heaven_app");
 			Assert.Contains("name label=\"ITEM_TYPE_POT_POWER\"", shows[1].Substring(shows[1].IndexOf("panel_event_item_window")));
 			Assert.Contains("panel_user_party_window", shows[2]);
-			Assert.Matches("TabList_0\\s+txt_num_number label=\"2\"\\s+txt_num_name label=\"ITEM_TYPE_MAT_MATERIAL\"", shows[3]);
-			Assert.Matches("TabList_1\\s+txt_num_number label=\"1\"\\s+txt_num_name label=\"ITEM_TYPE_GACHA_TICKET_SR\"", shows[3]);
+			// the raid quest's story (dramas/15900001.txt, RaidPlay's drama) before the battle
+			Assert.Contains("_charaName label=\"Cleo\"", shows[3]);
+			Assert.Contains("_dialogTxt label=\"　「The Titan is back.", shows[3]);
+			Assert.DoesNotContain("panel_battle_gui", shows[3]);
+			Assert.Matches("TabList_0\\s+txt_num_number label=\"2\"\\s+txt_num_name label=\"ITEM_TYPE_MAT_MATERIAL\"", shows[4]);
+			Assert.Matches("TabList_1\\s+txt_num_number label=\"1\"\\s+txt_num_name label=\"ITEM_TYPE_GACHA_TICKET_SR\"", shows[4]);
 			Assert.Matches("\"bp\": 1,", run.Saved);
 			Assert.Matches("\"2\": 2,", run.Saved);
 			Assert.Matches("\"20\": 1\\b", run.Saved);
@@ -200,7 +205,7 @@ public class EventsTests
 		{
 			string m = R + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid/", p = "tap " + R + "/panel_result/resultPanelList_";
 			run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + m + "0005;wait 3;tap " + m + "0005/null_common/null_list/sub_list/grid/0001;wait 20;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 15;" + Skip + "wait 25;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 5;" + p + "5/okButton;wait 60");
-			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/btnRaid;wait 15;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0000;wait 10;tap " + R + "/panel_event_friend_window/btnL;wait 20;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;show;tap " + R + "/panel_event_help_friend_window/btnLeft;wait 5;show;tap " + R + "/panel_event_help_window/btnRequst;wait 5;show");
+			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/btnRaid;wait 15;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0000;wait 10;tap " + R + "/panel_event_friend_window/btnL;wait 20;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 10;tap " + R + "/panel_story/_btnSkip;wait 30;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;show;tap " + R + "/panel_event_help_friend_window/btnLeft;wait 5;show;tap " + R + "/panel_event_help_window/btnRequst;wait 5;show");
 			string[] shows = s.Split("\nadjust_heaven_app");
 			Assert.Contains("txtStatusTitle label=\"EVENT_RAID_REQUEST_HELP_CONFIRM_STATUS_FAIL\"", shows[1]);
 			Assert.Contains("txt_name label=\"Rival Lancer\"", shows[2]);
@@ -381,7 +386,7 @@ public class EventsTests
 		using (GameRun run = new GameRun())
 		{
 			string dialog = R + "/dialog_panel/";
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/btnRaid;wait 15;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0001;wait 10;tap " + R + "/panel_event_friend_window/btnL;wait 20;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 15;" + Skip + "wait 175;"
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/btnRaid;wait 15;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0001;wait 10;tap " + R + "/panel_event_friend_window/btnL;wait 20;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 10;tap " + R + "/panel_story/_btnSkip;wait 10;" + Skip + "wait 175;"
 				+ "tap " + dialog + "panel_continue_select/m_buttonLeftEvent;wait 5;tap " + dialog + "common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 5;tap " + dialog + "common_dialog_normal/buttonCenterLocator/common_button_green(Clone);wait 5;tap " + R + "/panel_result/resultPanelList_6;wait 60;show");
 			System.Text.RegularExpressions.Match damage = System.Text.RegularExpressions.Regex.Match(run.Saved, "\"raid_damage\": \\{\\s*\"7000002\": (\\d+)");
 			Assert.True(damage.Success);

@@ -275,7 +275,7 @@ public static class Events
 
 	// GameRaidPlayResponse: a raid attack (use: its BP) on a living boss of the list: the BP taken, the
 	// battle's one wave with the boss (enemy_type 4, RaidBoss, its hp left in raid_hp), the attack's
-	// coefficients (the atk_info row of that BP) on the player's side
+	// coefficients (the atk_info row of that BP) on the player's side, and the raid quest's story
 	private static Dictionary<string, object> RaidPlay(Player player, long bid, int use, Players players)
 	{
 		var boss = Bosses(player).FirstOrDefault(b => b.id == bid);
@@ -311,7 +311,7 @@ public static class Events
 		{
 			{ "id", d.id }, { "rate", 1.0 }, { "enemy", boss.unit }, { "box_type", d.box }, { "prize_type", d.type }, { "prize_id", d.pid }, { "prize_num", d.num },
 		}).ToList();
-		reply["drama"] = new object[0];
+		reply["drama"] = Quests.BattleDrama(RaidQuest);
 		reply["enemy_rate"] = new Dictionary<string, object> { { "atk", 1f }, { "hp", 1f }, { "def", 1f }, { "agi", 1f } };
 		reply["player_rate"] = new Dictionary<string, object> { { "atk", attack["atk"] }, { "hp", attack["hp"] }, { "def", 1f }, { "agi", 1f } };
 		reply["help_count"] = 0;
