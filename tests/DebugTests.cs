@@ -85,7 +85,7 @@ public class DebugTests
 			run.Play(GameRun.MyPage);
 			string s = run.Play("wait 8;show", boot: "drama_debug");
 			Assert.Contains("gui/3 Button \"[15100000] Briefing\"", s);
-			Assert.Contains("gui/4 Button \"[15300001] Unit Trial\"", s);
+			Assert.Contains("gui/5 Button \"[15300001] Unit Trial\"", s);
 		}
 	}
 
