@@ -28,6 +28,11 @@ public class PVPResultConnector : ConnectBase
 	public bool IsPlayerRankUp { get; private set; }
 
 	/// <summary>
+	/// The result sent (1 won, 0 lost), kept for vs_data.resultType when the answer comes.
+	/// </summary>
+	private int sentResult;
+
+	/// <summary>
 	/// The record of each defeated unit, by its unique id.
 	/// </summary>
 	private Dictionary<long, SSvArenaDefeatInfo> defeatList = new Dictionary<long, SSvArenaDefeatInfo>();
@@ -68,6 +73,7 @@ public class PVPResultConnector : ConnectBase
 
 	public bool RequestQuestMatchResult(int rslt)
 	{
+		sentResult = rslt;
 		MissionDataManager m = MissionDataManager.Inst;
 		return Request(GameQuestVsResultRequest.Create(BattleDataManager.pt, BattleDataManager.quest_id, rslt,
 			PVPBattleManager.Inst._continueCount, PVPWaveManager.Inst.CurrentWave, m.MaximumDamage,
@@ -83,6 +89,7 @@ public class PVPResultConnector : ConnectBase
 
 	public bool RequestArenaSeihaResult(int rslt)
 	{
+		sentResult = rslt;
 		MissionDataManager m = MissionDataManager.Inst;
 		return Request(GameQuestArenaSeihaResultRequest.Create(BattleDataManager.pt, BattleDataManager.quest_id, rslt,
 			PVPWaveManager.Inst.CurrentWave, m.MaximumDamage,
@@ -238,8 +245,10 @@ public class PVPResultConnector : ConnectBase
 		if (success)
 		{
 			res = response;
-			// ReturnMenuMain hands the reply on to the screen the battle returns to.
+			// ReturnMenuMain hands the reply on to the screen the battle returns to, a won one (1) with
+			// its first clear.
 			BattleDataManager.vs_data.resultResponse = response;
+			BattleDataManager.vs_data.resultType = sentResult;
 			int beforeExp = 0;
 			int afterExp = 0;
 			GameQuestVsResultResponse vsRes = response as GameQuestVsResultResponse;

@@ -313,6 +313,9 @@ public class QuestsTests
 			Assert.Contains("panel_pvp_battle_ui", s);
 			Assert.Contains("name label=\"Instructors\"", s);
 			Assert.Contains("panel_mission_selection", s.Substring(s.LastIndexOf("waited 60")));
+			// the result's reply, a win, brings the first clear's window (its three skip passports) back to mission selection
+			Assert.Contains("titleLabel label=\"QUEST_SELECT_GET_FIRST_CLEAR\"", s.Substring(s.LastIndexOf("waited 60")));
+			Assert.Contains("rewardName label=\"ITEM_TYPE_SKIP_PASSPORT\"", s.Substring(s.LastIndexOf("waited 60")));
 			Assert.Matches("\"cleared_quests\": \\[[^\\]]*15400002", run.Saved);
 			Assert.Contains("\"42\": 3", run.Saved);
 			s = run.Play(GameRun.Login + sparring + "tap " + Episodes + "/0000/null_common/null_list/sub_list/grid/0000/battleSkip;wait 5;show;tap " + Root + "/panel_skip_passport/sortieBtn;wait 10");
