@@ -73,7 +73,8 @@ public class EventsTests
 	// The domination's VS mode from the map's VS button (with one other player): its intro, its areas,
 	// the first area's play button into the VS attack formation with the other player's party as its
 	// one wave, the sortie that takes the area's stamina (2 of 20) into the VS battle, and the battle,
-	// after its guide and in auto, won: the area saved as cleared.
+	// after its guide and in auto, won: the area saved as cleared; the win's taps back to the map bring the
+	// result's reply: the first-clear prize's window and the notice of the unit quest the prize opened.
 	[Fact]
 	public void ConquestVsAreaIsWonAgainstTheOtherPlayer()
 	{
@@ -83,8 +84,11 @@ public class EventsTests
 			// the win made certain (the battle's rolls are random): every exp of the saved other player at 0, its units at level 1
 			run.Change(saved => System.Text.RegularExpressions.Regex.Replace(saved, "\"exp\": \\d+", "\"exp\": 0"));
 			string map = R + "/panel_new_challenge_map/", info = R + "/panel_new_challenge_quest_info/";
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnConquest;wait 10;tap " + R + "/panel_story/btnNext;wait 3;tap " + map + "btnChangeBattleMode;wait 10;show;tap " + R + "/panel_story/btnNext;wait 30;tap " + map + "transBaseParent/BasePoint_0;wait 5;tap " + info + "btnPlay;wait 20;show;tap " + R + "/panel_story/_btnSkip;wait 3;tap " + R + "/panel_story/_btnSkip;wait 3;tap " + R + "/panel_pvp_formation/m_btn_battle_seiha;wait 30;show;"
-				+ "tap " + R + "/panel_story/_btnSkip;wait 3;tap " + R + "/panel_story/_btnSkip;wait 3;tap " + R + "/panel_pvp_battle_ui/autoBtn;wait 1500;show");
+			// the area's first-clear prize, the Guard, opens its unit quest (Guard Duty): the player's own Guard taken out of the saved player
+			run.Play(GameRun.MyPage);
+			run.Change(saved => System.Text.RegularExpressions.Regex.Replace(saved, "\\{\\s*\"uniq_id\": 1000102,[^}]*\\},\\s*", "").Replace("1000102,", "0,"));
+			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnConquest;wait 10;tap " + R + "/panel_story/btnNext;wait 3;tap " + map + "btnChangeBattleMode;wait 10;show;tap " + R + "/panel_story/btnNext;wait 30;tap " + map + "transBaseParent/BasePoint_0;wait 5;tap " + info + "btnPlay;wait 20;show;tap " + R + "/panel_story/_btnSkip;wait 3;tap " + R + "/panel_story/_btnSkip;wait 3;tap " + R + "/panel_pvp_formation/m_btn_battle_seiha;wait 30;show;"
+				+ "tap " + R + "/panel_story/_btnSkip;wait 3;tap " + R + "/panel_story/_btnSkip;wait 3;tap " + R + "/panel_pvp_battle_ui/autoBtn;wait 1500;show;tap " + R + "/panel_pvp_result/resultObj_0;wait 10;tap " + R + "/panel_pvp_result/resultExp/okBtn;wait 10;leave 2;wait 10;show;tap " + R + "/panel_get_reward/anc_center/null_window/null_button_ok;wait 10;show");
 			Assert.Contains("title label=\"DOMINATION_VS_TOP_TITLE\"", s);
 			Assert.Contains("_dialogTxt label=\"　「In the VS domination your team takes each area from the other players' teams.」", s);
 			Assert.Contains("title label=\"DOMINATION_VS_ATACK_SETTING_TITLE\"", s);
@@ -95,6 +99,12 @@ public class EventsTests
 			Assert.Matches("\"cleared_quests\": \\[[^\\]]*15700001", run.Saved);
 			// the attack party's units got the area's card exp (2 x 10): the Striker's 900 is 920
 			Assert.Contains("\"exp\": 920", run.Saved);
+			// back on the map (ReturnMenuMain, the result's reply): the first-clear prize's window, then the unit quest's unlock notice
+			string back = s.Substring(s.LastIndexOf("back after 2")), notice = back.Substring(back.LastIndexOf("tapped"));
+			Assert.Contains("titleLabel label=\"DOMINATION_REWARD_GET_TITLE\"", back);
+			Assert.Contains("rewardName label=\"Guard\"", back);
+			Assert.Contains("titleLabel label=\"NOTICE_UNLOCK_UNIT_QUEST_TITLE\"", notice);
+			Assert.Contains("charaQuestTitle label=\"Guard Duty\"", notice);
 		}
 	}
 
