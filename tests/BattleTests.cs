@@ -263,7 +263,7 @@ public class BattleTests
 			run.Change(saved => saved.Replace("\"cleared_quests\": [", "\"cleared_quests\": [ 15100008,"));
 			string story = "tap " + Root + "/panel_story/";
 			string[] shows = run.Play(GameRun.Login + Sortie.Replace("/0004", "/0003").Replace("grid/0002;wait 20;", "grid/0001;wait 20;tap " + Root + "/panel_friend_selection/script_group_transformer/null_postisions/anc_center/holder_p_center/null_friends/scr_list/UIgrid/0000;wait 10;")
-				+ "show;" + story + "btnNext;wait 2;show;" + story + "_btnSkip;wait 20;show;" + Auto + "wait 130;show").Split("\n.\n");
+				+ "show;" + story + "btnNext;wait 2;show;" + story + "_btnSkip;wait 12;" + Skip + "wait 8;show;" + Auto + "wait 130;show").Split("\n.\n");
 			Assert.Contains("_charaName label=\"Cleo\"", shows[0]);
 			Assert.Contains("_dialogTxt label=\"　「The harbor gate is shut. Their guns cover the pier.」", shows[0]);
 			Assert.DoesNotContain("panel_battle_gui", shows[0]);

@@ -178,7 +178,7 @@ public class EventsTests
 		using (GameRun run = new GameRun())
 		{
 			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/btnRaid;wait 15;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0001;wait 10;tap " + R + "/panel_event_friend_window/btnR;wait 10;show;tap " + R + "/panel_event_item_window/itemList_1/useEvent;wait 10;tap " + R + "/dialog_panel/panel_use_item_conf/m_buttonRightEvent;wait 20;show;"
-				+ "tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;tap " + R + "/panel_result/resultPanelList_0;wait 5;show");
+				+ "tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 15;" + Skip + "wait 25;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;tap " + R + "/panel_result/resultPanelList_0;wait 5;show");
 			string[] shows = s.Split("\nadjust_heaven_app");
 			Assert.Contains("name label=\"ITEM_TYPE_POT_POWER\"", shows[1].Substring(shows[1].IndexOf("panel_event_item_window")));
 			Assert.Contains("panel_user_party_window", shows[2]);
@@ -363,7 +363,7 @@ public class EventsTests
 			run.Play(GameRun.MyPage);
 			run.Change(saved => saved.Replace("\"cleared_quests\": [", "\"cleared_quests\": [ 15600001, 15600002,"));
 			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnConquest;wait 10;tap " + R + "/panel_story/btnNext;wait 3;tap " + R + "/panel_new_challenge_map/transBaseParent/BasePoint_2;wait 5;tap " + R + "/panel_new_challenge_quest_info/btnPlay;wait 15;"
-				+ "tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 20;show;tap " + R + "/panel_story/_btnSkip;wait 20;show");
+				+ "tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 20;show;tap " + R + "/panel_story/_btnSkip;wait 12;" + Skip + "wait 8;show");
 			string[] shows = s.Split("\n.\n");
 			Assert.Contains("_dialogTxt label=\"　「The fortress holds the last road of this front.」", shows[0]);
 			Assert.DoesNotContain("panel_battle_gui", shows[0]);
@@ -406,7 +406,7 @@ public class EventsTests
 			run.Play(GameRun.MyPage);
 			run.Change(saved => System.Text.RegularExpressions.Regex.Replace(saved, "\"cleared_quests\": \\[", "\"cleared_quests\": [ 15100006,"));
 			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + R + "/panel_mission_selection/tab/eventTab;wait 8;tap " + m + ";wait 3;show;tap " + m + "/null_common/null_list/sub_list/grid/0000;wait 20;"
-				+ "tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 40;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 60;tap " + R + "/panel_user_party_window/trans_controller/info_root/panel_top_bar(Clone)/backBtnObj/backBtn;wait 10;show");
+				+ "tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 15;" + Skip + "wait 25;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;" + p + "0;wait 5;" + p + "1;wait 5;" + p + "3/okBtn;wait 60;tap " + R + "/panel_user_party_window/trans_controller/info_root/panel_top_bar(Clone)/backBtnObj/backBtn;wait 10;show");
 			string[] shows = s.Split("\nadjust_heaven_app");
 			Assert.Contains("title label=\"Point Rush\"", shows[1]);
 			Assert.Matches("textCount label=\"1200\"[\\s\\S]*textNextCount label=\"3000\"", shows[1]);

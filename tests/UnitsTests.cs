@@ -70,7 +70,7 @@ public class UnitsTests
 			string battle = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_main_button/btn_prepare;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare/btn_unit_normal_battle;wait 10;"
 				+ "tap " + column + "anc_center/holder_p_center/null_scroll_card_slot/scr_main/item_unit_main_01/m_btnSubCard;wait 10;hold " + Grid + "0000/card_pool_0/cardPrefab(Clone)/tex_icon 1;wait 5;show;tap static_manager/ui_manager/detail_parent/panel_unit_card_bg_support/backBtn;wait 5;"
 				+ "tap " + Grid + "0000/card_pool_0/cardPrefab(Clone)/tex_icon;wait 5;tap " + column + "anc_right/holder_p_right/null_battle_formation_parts/btn_decide;wait 10;"
-				+ "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + quests + ";wait 3;tap " + quests + "/null_common/null_list/sub_list/grid/0001;wait 20;tap " + column + "anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 12;show");
+				+ "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + quests + ";wait 3;tap " + quests + "/null_common/null_list/sub_list/grid/0001;wait 20;tap " + column + "anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 15;tap " + R + "/panel_story0/_btnSkip;wait 2;show");
 			string[] shows = battle.Split("\n.\n");
 			Assert.Contains("subMessage label=\"TOP_BAR_SUB_MESSAGE_PARTY_SELECT_SUPPORT\"", shows[0]);
 			Assert.Contains("m_txt_support_name label=\"Carrier\"", shows[0]);
