@@ -62,8 +62,9 @@ public class UnitsTests
 			Assert.Matches("\"uniq_id\": (\\d+),\\s*\"type\": 2,\\s*\"bid\": 50000002,", run.Saved);
 			Assert.Contains("\"album_rewards\": [\n      1\n    ]", run.Saved);
 			// the Carrier (a support card) in the Striker's support slot of the main party (UnitPartySet's
-			// s1), its detail held in the support list, and its Field Repair (defence up, for the Striker
-			// and the Guard) on the Striker's status gauge in a battle
+			// s1), its detail held in the support list, and its Target Relay (hit up, for the Striker
+			// and the Guard) on the Guard's status gauge in a battle (the speed kind's icon, which the Guard
+			// has from nothing else)
 			string carrier = Regex.Match(run.Saved, "\"uniq_id\": (\\d+),\\s*\"type\": 2,").Groups[1].Value;
 			string column = R + "/panel_user_party_window/script_group_transformer/null_postisions/";
 			string quests = R + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid/0005";
@@ -74,9 +75,9 @@ public class UnitsTests
 			string[] shows = battle.Split("\n.\n");
 			Assert.Contains("subMessage label=\"TOP_BAR_SUB_MESSAGE_PARTY_SELECT_SUPPORT\"", shows[0]);
 			Assert.Contains("m_txt_support_name label=\"Carrier\"", shows[0]);
-			Assert.Contains("m_txt_support_skill_name label=\"Field Repair\"", shows[0]);
+			Assert.Contains("m_txt_support_skill_name label=\"Target Relay\"", shows[0]);
 			Assert.Matches("\"units\": \\[\\s*101,\\s*102,\\s*103,\\s*1000,\\s*0,\\s*0\\s*\\],\\s*\"supports\": \\[\\s*" + carrier + ",", run.Saved);
-			Assert.Contains("status_gauge_player\n          sprJobTypeIcon sprite=battle_roleicon_shooter\n          sprFriendMark sprite=battle_friendmark_leader\n          sprMindIcon sprite=\n          skillNoticeTimeNormal label=\"\"\n          progressHp\n          progressHpMax\n          leaderIcon\n          buffIcon_0 sprite=icon_attack_up\n          buffIcon_1 sprite=icon_deffence_up", shows[1]);
+			Assert.Matches("status_gauge_player0\n          sprJobTypeIcon sprite=battle_roleicon_tank\n(?:          [^\n]*\n)*?          buffIcon_\\d sprite=icon_speed_up", shows[1]);
 		}
 	}
 
