@@ -154,6 +154,18 @@ public class PvPTests
 			Assert.Contains("name label=\"Sharp Aim\" color=RGBA(0.500, 0.500, 0.500, 1.000)", open);
 			Assert.DoesNotContain("_pvp_status", s.Substring(s.LastIndexOf("tapped")));
 			Assert.DoesNotContain("panel_window_card_detail_ability", s.Substring(s.LastIndexOf("tapped")));
+			// the opponent's Striker at level 14 (as after the synthesis of tests/UnitsTests.cs) has its
+			// unit quest open (quest_unit Striker Drill: open_lv 14, skill_id Sharp Aim), so its card's
+			// u2_flg unlocks Sharp Aim
+			run.Change(saved =>
+			{
+				JsonNode players = JsonNode.Parse(saved);
+				players["1000000001"]["cards"].AsArray().First(c => (int)c["bid"] == 10000003)["exp"] = 1920;
+				return players.ToJsonString();
+			});
+			s = run.Play(GameRun.Login + Arena + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;tap " + Root + "/panel_pvp_formation/m_formation_left_0/m_BtnIcon;wait 5;tap " + Status + "/pvpStatus/ability/btn;wait 3;show");
+			Assert.Contains("m_txt_unit_param_lv label=\"14\"", s);
+			Assert.Contains("name label=\"Sharp Aim\"\n", s);
 			Assert.DoesNotContain("Exception", run.Errors);
 		}
 	}

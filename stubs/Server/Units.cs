@@ -1320,7 +1320,18 @@ public static class Units
 			{ "p3_uid", PartsIn(player, card, 3, "uid") }, { "p3_bid", PartsIn(player, card, 3, "bid") },
 			{ "m_hp", remodel[0] }, { "m_atk", remodel[1] }, { "m_def", remodel[2] }, { "m_agi", remodel[3] },
 			{ "p_hp", parts[0] }, { "p_atk", parts[1] }, { "p_def", parts[2] }, { "p_agi", parts[3] },
+			{ "u1_flg", AbilityGot(player, card, 1) }, { "u2_flg", AbilityGot(player, card, 2) }, { "u3_flg", AbilityGot(player, card, 3) }, { "u4_flg", AbilityGot(player, card, 4) },
 		};
+	}
+
+	// uN_flg: the unit's N-th V ability (skl_uN) got, as the game gives it (the "got ability" notice
+	// that follows a unit quest's unlock, MissionSelectionController UnlockAbilityNotification; its
+	// level, DataContext.GetAbilityUnlockLv): a unit quest of the card's unit whose quest_unit row
+	// names the ability (skill_id) is open to the player (QuestBattle.UnitQuests)
+	private static int AbilityGot(Player player, OwnedCard card, int n)
+	{
+		int skill = BaseData.Int(Row("unit", "id", card.bid), "skl_u" + n);
+		return skill > 0 && BaseData.Table("quest_unit").Any(row => BaseData.Int(row, "unit_id") == card.bid && BaseData.Int(row, "skill_id") == skill && QuestBattle.UnitQuests(player).Contains(BaseData.Int(row, "story_id"))) ? 1 : 0;
 	}
 
 	// SSvUnitParty: the party's units (positions 1 to 6) and the player's captain
