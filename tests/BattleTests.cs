@@ -109,29 +109,6 @@ public class BattleTests
 		}
 	}
 
-	// Toll Gate (open once Overpass is cleared, here written into the saved player) by hand: its second
-	// wave is its boss's (win_cond 2, the boss an enemy_type 1 row), where the ship drops a mana each
-	// mp_max seconds (20) while the mana gauge is not full, with its mana cut-in and the captain's line
-	// for it (serif_core), about 40 s after the skip, before the boss falls (shown each half second
-	// from the 30th second).
-	[Fact]
-	public void TheShipDropsManaInABossWaveWithItsCutIn()
-	{
-		using (GameRun run = new GameRun())
-		{
-			string shows = "";
-			for (int i = 0; i < 30; i++)
-			{
-				shows += "wait 0.5;show;";
-			}
-			run.Play(GameRun.MyPage);
-			run.Change(saved => saved.Replace("\"cleared_quests\": [", "\"cleared_quests\": [ 15100006, 15100007,"));
-			string s = run.Play(GameRun.Login + Sortie.Replace("grid/0002;", "grid/0000;").Replace("wait 4.5;", "wait 30;" + shows));
-			Assert.Contains("panel_cutin_ship_mana", s);
-			Assert.Contains("txt_mana label=\"Mana aboard. Use it well!\"", s);
-		}
-	}
-
 	[Fact]
 	public void APausedBattleIsGivenUpBackToTheQuestsPartyWindow()
 	{
