@@ -232,13 +232,12 @@ public static class Quests
 		return pt < 0 || pt >= player.parties.Count ? new List<long>() : player.parties[pt].units.Where(u => u != 0).ToList();
 	}
 
-	// Gives each of the unit cards exp, held at the exp of its level cap (as synthesis holds it).
+	// Gives each of the unit cards exp, held at the exp of its level cap (Units.AddExp, as synthesis).
 	internal static void GiveCardExp(Player player, IEnumerable<long> uids, int exp)
 	{
 		foreach (OwnedCard card in player.cards.Where(c => c.type == Units.CardTypeUnit && uids.Contains(c.uniq_id)))
 		{
-			JsonElement unit = BaseData.Table("unit").First(u => BaseData.Int(u, "id") == card.bid);
-			card.exp = Math.Min(card.exp + exp, BaseData.CardExp(BaseData.Int(unit, "exp_type"), Units.MaxLevel(BaseData.Int(unit, "rarity"), card.limit)));
+			Units.AddExp(card, exp);
 		}
 	}
 

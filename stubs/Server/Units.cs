@@ -219,8 +219,7 @@ public static class Units
 			int beforeLv = Level(baseCard);
 			int beforeExp = baseCard.exp;
 			int[] before = Figures(baseCard, beforeLv);
-			int maxLv = MaxLevel(BaseData.Int(Row("unit", "id", baseCard.bid), "rarity"), baseCard.limit);
-			baseCard.exp = Math.Min(baseCard.exp + CombineExp(baseCard, materials), BaseData.CardExp(BaseData.Int(Row("unit", "id", baseCard.bid), "exp_type"), maxLv));
+			AddExp(baseCard, CombineExp(baseCard, materials));
 			player.album = Album(player).ToList();
 			foreach (OwnedCard material in materials)
 			{
@@ -1129,6 +1128,13 @@ public static class Units
 			exp += (int)Math.Round(value * (sameJob ? 1 : 0.6), MidpointRounding.AwayFromZero);
 		}
 		return exp;
+	}
+
+	// Adds exp to a unit card, held at the exp of its level cap (synthesis, a won battle's card exp).
+	internal static void AddExp(OwnedCard card, int exp)
+	{
+		JsonElement unit = Row("unit", "id", card.bid);
+		card.exp = Math.Min(card.exp + exp, BaseData.CardExp(BaseData.Int(unit, "exp_type"), MaxLevel(BaseData.Int(unit, "rarity"), card.limit)));
 	}
 
 	private static JsonElement Row(string table, string key, int id)
