@@ -646,6 +646,19 @@ public static class Items
 		return Sold(player, players, gold, ring);
 	}
 
+	// Spends cp, the free cp first, then the paid; false, taking nothing, when the player has less.
+	public static bool SpendCp(Player player, int cp)
+	{
+		if (player.cp_free + player.cp_buy < cp)
+		{
+			return false;
+		}
+		int free = Math.Min(player.cp_free, cp);
+		player.cp_free -= free;
+		player.cp_buy -= cp - free;
+		return true;
+	}
+
 	// How many of an item the player holds.
 	public static int Count(Player player, int id)
 	{

@@ -378,13 +378,10 @@ public static class PvP
 	{
 		if (reload && paid)
 		{
-			if (player.cp_free + player.cp_buy < ReloadCp)
+			if (!Items.SpendCp(player, ReloadCp))
 			{
 				return GameCalls.Refusal("not enough cp");
 			}
-			int free = Math.Min(player.cp_free, ReloadCp);
-			player.cp_free -= free;
-			player.cp_buy -= ReloadCp - free;
 		}
 		List<Player> others = players.Others(player).OrderBy(other => other.user_id).ToList();
 		if (reload)

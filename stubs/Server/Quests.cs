@@ -1050,13 +1050,10 @@ public static class QuestBattle
 		{
 			return GameCalls.Refusal("no revive item");
 		}
-		if (player.cp_free + player.cp_buy < ContinueCp)
+		if (!Items.SpendCp(player, ContinueCp))
 		{
 			return GameCalls.Refusal("not enough cp");
 		}
-		int free = Math.Min(player.cp_free, ContinueCp);
-		player.cp_free -= free;
-		player.cp_buy -= ContinueCp - free;
 		players.Save();
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["cnt"] = player.cp_free + player.cp_buy;
