@@ -105,8 +105,8 @@ public class PvPTests
 			Assert.Contains("m_txt_leader_skill_detail label=\"Party attack up\"", s);
 			// the captain's arena skill (its skill_captain_arena rows: defence up 10 in the first three
 			// cells, attack up 10 in the next three) marked on the cells it reaches, each mark its
-			// kind's texture and its value
-			Assert.Matches("m_formation_right_0\\n(?:(?!m_formation_right_1\\n)[\\s\\S])*captainSkillList_0\\s+paramVal label=\"10\"[^\\n]*\\s+paramTypeTexture texture=cs_pvp_defence_up_val", s);
+			// kind's texture and its value, drawn in its kind's colour (the formation's file)
+			Assert.Matches("m_formation_right_0\\n(?:(?!m_formation_right_1\\n)[\\s\\S])*captainSkillList_0\\s+paramVal label=\"10\"[^\\n]*\\s+paramTypeTexture texture=cs_pvp_defence_up_val color=RGBA\\(0\\.200, 0\\.500, 1\\.000, 1\\.000\\)", s);
 			Assert.Matches("m_formation_right_3\\n(?:(?!m_formation_right_4\\n)[\\s\\S])*captainSkillList_0\\s+paramVal label=\"10\"[^\\n]*\\s+paramTypeTexture texture=cs_pvp_strength_up_val", s);
 			// saved by the arena party call: the attack party (type 1) with the main party's units
 			Assert.Contains("\"type\": 1", run.Saved);

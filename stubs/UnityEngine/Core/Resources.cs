@@ -50,7 +50,8 @@
 //                                 a.b names the array b in the [Serializable] class field a
 //   array: <field> <count> children   the same with count placeholder children of the object
 //                                 (field_0, field_1, ...), as a prefab's list of its own parts
-//   value: <field> <value>        the number, flag, text, enum or vector ("x y z") field of that name
+//   value: <field> <value>        the number, flag, text, enum, vector ("x y z") or colour ("r g b a",
+//                                 0 to 1) field of that name
 //                                 on the object's components gets the value, as a prefab keeps its settings; a.0.b
 //                                 names the field b of element 0 of the list or array a
 //   solid:                        the object is no placeholder: Find and GetComponent on it make
@@ -434,7 +435,7 @@ namespace UnityEngine
 				if (target != null && info != null)
 				{
 					Type type = info.FieldType;
-					info.SetValue(target, type.IsEnum ? Enum.Parse(type, text) : type == typeof(string) ? text : type == typeof(Vector3) ? ParseVector(text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture));
+					info.SetValue(target, type.IsEnum ? Enum.Parse(type, text) : type == typeof(string) ? text : type == typeof(Vector3) ? ParseVector(text) : type == typeof(Color) ? ParseColor(text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture));
 				}
 			}
 		}
@@ -443,6 +444,12 @@ namespace UnityEngine
 		{
 			string[] xyz = text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 			return new Vector3(float.Parse(xyz[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xyz[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xyz[2], System.Globalization.CultureInfo.InvariantCulture));
+		}
+
+		private static Color ParseColor(string text)
+		{
+			string[] rgba = text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			return new Color(float.Parse(rgba[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(rgba[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(rgba[2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(rgba[3], System.Globalization.CultureInfo.InvariantCulture));
 		}
 
 		// Adds to the list field `field` (of event delegates) of each component on go one delegate
