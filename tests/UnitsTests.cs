@@ -656,6 +656,62 @@ public class UnitsTests
 		}
 	}
 
+	// a player holding the Cruiser (got from the matrix trader) beside the captain's ship
+	static string WithCruiser(string saved)
+	{
+		return saved.Replace("\"ship_levels\": {}", "\"ship_levels\": { \"40000002\": 1 }");
+	}
+
+	[Fact]
+	public void PartyWindowsShipChangeTakesTheCruiserIntoTheBattle()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			run.Change(WithCruiser);
+			string column = R + "/panel_user_party_window/script_group_transformer/null_postisions/";
+			string episodes = R + "/panel_mission_selection/anc_right/episode_list/move_trans_episode/null_chapters/scroll_list/grid/0004";
+			string cutin = "";
+			for (int i = 0; i < 10; i++)
+			{
+				cutin += "wait 0.5;show;";
+			}
+			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_main_button/btn_prepare;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare/btn_unit_normal_battle;wait 10;"
+				+ "tap " + column + "anc_center/holder_p_center/null_scroll_card_slot/scr_main/item_ship_01/null_info_common/btn_robo;wait 10;tap " + Grid + "0001/card_pool_1/cardPrefab(Clone)/tex_icon;wait 5;show;tap " + column + "anc_right/holder_p_right/null_battle_formation_parts/btn_decide;wait 10;"
+				+ "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnQuest;wait 8;tap " + episodes + ";wait 3;tap " + episodes + "/null_common/null_list/sub_list/grid/0002;wait 20;tap " + column + "anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 8;" + cutin);
+			// the ship column: the Cruiser at level 1 with its captain row's hp and rec (UserCardList)
+			string party = s.Split("\n.\n")[0];
+			Assert.Contains("m_txtSP1HP label=\"3000\"\n                      m_txtSP1Recovery label=\"200\"", party);
+			// decided (UnitPartySet's c1) and the main party's ship in Highway Entrance's battle
+			Assert.Matches("\"id\": 0,\\s*\"units\": \\[[^\\]]*\\],\\s*\"supports\": \\[[^\\]]*\\],\\s*\"ship\": 40000002", run.Saved);
+			Assert.Contains("captainNameLabel label=\"Cmdr. Vale\"", s);
+			Assert.Contains("captainSkillNameLabel label=\"【Repair】\"", s);
+			Assert.DoesNotContain("Exception", run.Errors);
+		}
+	}
+
+	[Fact]
+	public void ShipSaleSellsAHeldShipInNoParty()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			run.Change(WithCruiser);
+			string b = R + "/panel_belongs_list";
+			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnList;wait 10;tap " + b + "/tabInfoList_1/tabBtn;wait 5;tap " + b + "/sceneChangeButtons/btnSell;wait 10;"
+				+ "tap " + Grid + "0001/card_pool_1/cardPrefab(Clone)/tex_icon;wait 2;tap " + b + "/decisionBtn;wait 5;show;tap " + R + "/panel_sell_pop/m_BtnOK;wait 5;tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 8;show");
+			string[] shows = s.Split("\n.\n");
+			// the Cruiser at level 1: its captain row's gold times 1 + 9 and its ring
+			Assert.Contains("sellValue label=\"[00ff00]+15000[-]\"", shows[0]);
+			Assert.Contains("chipValue label=\"[00ff00]+60[-]\"", shows[0]);
+			// sold (SellCard): the money up, the captain's ship alone in the list, the Cruiser gone
+			Assert.Contains("num label=\"65000\"", shows[1]);
+			Assert.Single(Regex.Matches(shows[1], "sortText label=\"Lv.1\""));
+			Assert.Matches("\"ship_levels\": \\{\\s*\\}", run.Saved);
+			Assert.Contains("\"13\": 80,", run.Saved);
+		}
+	}
+
 	// The buttons that the game switches off while the player is short take no tap and send nothing:
 	// the skip window's sortie without skip passports (Target Drill cleared), the ship trade's yes for
 	// the Cruiser, whose material D is short, the pilot's rank-up for 10 cp with 5 and the V-part's

@@ -594,15 +594,20 @@ public static class Items
 	}
 
 	// GameSellCardResponse: sells the cards c (their uniq ids): a unit brings its row's gold times
-	// (level + 9), a reinforce card its row's gold, and their rings; a card in a party or locked is
-	// not sold.
+	// (level + 9), a reinforce card its row's gold, a ship the player holds its captain row's gold
+	// times (level + 9), and their rings; a card in a party or locked is not sold.
 	private static Dictionary<string, object> SellCard(Player player, Dictionary<string, string> form, Players players)
 	{
 		List<long> uids = Uids(form, "c");
 		List<OwnedCard> cards = player.cards.FindAll(card => uids.Contains(card.uniq_id));
-		if (cards.Count == 0 || cards.Count != uids.Count)
+		List<int> ships = uids.Select(uid => Units.ShipBid(player, uid)).Where(bid => bid != 0).ToList();
+		if (cards.Count + ships.Count == 0 || cards.Count + ships.Count != uids.Count)
 		{
 			return GameCalls.Error("no such card");
+		}
+		if (ships.Exists(bid => Units.ShipInParty(player, bid) || player.ship_locks.Contains(Traders.ShipUid(player, bid))))
+		{
+			return GameCalls.Error("the card is locked or in a party");
 		}
 		foreach (OwnedCard card in cards)
 		{
@@ -619,6 +624,12 @@ public static class Items
 			gold += card.type == Units.CardTypeUnit ? Int(row, "gold") * (Units.Level(card) + 9) : Int(row, "gold");
 			ring += Int(row, "ring");
 			player.cards.Remove(card);
+		}
+		foreach (int bid in ships)
+		{
+			gold += Int(Row("captain", bid), "gold") * (Traders.ShipLevel(player, bid) + 9);
+			ring += Int(Row("captain", bid), "ring");
+			player.ship_levels.Remove(bid);
 		}
 		Dictionary<string, object> reply = Sold(player, players, gold, ring);
 		reply["get_ss"] = ss;

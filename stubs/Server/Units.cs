@@ -36,6 +36,8 @@ public class OwnedParty
 	// the support cards in the support slots of positions 1 to 6 (0: none; none on a party saved
 	// before the supports)
 	public long[] supports { get; set; }
+	// the party's ship, by its uniq id (Traders.ShipUid; 0: never set, the player's captain)
+	public long ship { get; set; }
 }
 
 // A pilot chip the player owns, on the unit card unit_uid (0: on none).
@@ -345,13 +347,21 @@ public static class Units
 		}
 		case "game/UnitPartySet.do":
 		{
-			// GameUnitPartySetResponse: the party pt_no takes the unit cards u1 to u6 and the support
-			// cards s1 to s6 in their slots (0: none) and, with main 1, becomes the main party; their
-			// cost stays within the rank's ceiling
+			// GameUnitPartySetResponse: the party pt_no takes the ship c1 (a ship the player holds;
+			// 0, which the game sends for none, keeps the party's), the unit cards u1 to u6 and the
+			// support cards s1 to s6 in their slots (0: none) and, with main 1, becomes the main party;
+			// their cost stays within the rank's ceiling
 			int partyNo;
 			if (!int.TryParse(GameCalls.Field(form, "pt_no"), out partyNo) || partyNo < 0 || partyNo >= player.parties.Count)
 			{
 				return GameCalls.Error("no such party");
+			}
+			long ship;
+			long.TryParse(GameCalls.Field(form, "c1"), out ship);
+			ship = ship != 0 ? ship : player.parties[partyNo].ship;
+			if (ship != 0 && ShipBid(player, ship) == 0)
+			{
+				return GameCalls.Error("no such card");
 			}
 			long[] units = new long[PartyUnits];
 			for (int i = 0; i < PartyUnits; i++)
@@ -377,13 +387,14 @@ public static class Units
 			}
 			int cost = units.Where(uid => uid != 0).Sum(uid => BaseData.Int(Row("unit", "id", player.cards.First(card => card.uniq_id == uid).bid), "cost"))
 				+ supports.Where(uid => uid != 0).Sum(uid => BaseData.Int(Row("support", "id", player.cards.First(card => card.uniq_id == uid).bid), "cost"))
-				+ BaseData.Int(Row("captain", "id", player.captain_bid), "cost");
+				+ BaseData.Int(Row("captain", "id", ship != 0 ? ShipBid(player, ship) : player.captain_bid), "cost");
 			if (cost > CostMax(player))
 			{
 				return GameCalls.Error("over the cost");
 			}
 			player.parties[partyNo].units = units;
 			player.parties[partyNo].supports = supports;
+			player.parties[partyNo].ship = ship;
 			if (GameCalls.Field(form, "main") == "1")
 			{
 				player.main_party = partyNo;
@@ -394,7 +405,7 @@ public static class Units
 		case "game/UserCardDetail.do":
 		{
 			// GameUserCardDetailResponse: one of the player's cards (a unit with its chip, a support
-			// card, a reinforce card, or its captain); another player's is Quests.CardDetail's
+			// card, a reinforce card, or a ship it holds); another player's is Quests.CardDetail's
 			int owner = GameCalls.Number(form, "user_id");
 			if (owner > 0 && owner != player.user_id)
 			{
@@ -425,10 +436,10 @@ public static class Units
 				detail["type"] = CardTypeReinforce;
 				detail["rein"] = new Dictionary<string, object> { { "uid", card.uniq_id }, { "bid", card.bid }, { "is_lock", card.is_lock } };
 			}
-			else if (uid == player.captain_uid)
+			else if (ShipBid(player, uid) != 0)
 			{
 				detail["type"] = CardTypeCaptain;
-				detail["cap"] = Captain(player);
+				detail["cap"] = Captain(player, ShipBid(player, uid));
 			}
 			else
 			{
@@ -648,7 +659,7 @@ public static class Units
 			long uid;
 			long.TryParse(GameCalls.Field(form, "uniq_id"), out uid);
 			OwnedCard card = player.cards.FirstOrDefault(c => c.uniq_id == uid);
-			bool ship = card == null && uid != 0 && BaseData.Table("captain").Any(row => Traders.ShipUid(player, BaseData.Int(row, "id")) == uid);
+			bool ship = card == null && ShipBid(player, uid) != 0;
 			if (card == null && !ship)
 			{
 				return GameCalls.Error("no such card");
@@ -1340,7 +1351,7 @@ public static class Units
 		return skill > 0 && BaseData.Table("quest_unit").Any(row => BaseData.Int(row, "unit_id") == card.bid && BaseData.Int(row, "skill_id") == skill && QuestBattle.UnitQuests(player).Contains(BaseData.Int(row, "story_id"))) ? 1 : 0;
 	}
 
-	// SSvUnitParty: the party's units (positions 1 to 6) and the player's captain
+	// SSvUnitParty: the party's units (positions 1 to 6) and its ship
 	public static object[] Parties(Player player)
 	{
 		return player.parties.Select(party => (object)new Dictionary<string, object>
@@ -1350,7 +1361,7 @@ public static class Units
 				.Select((uid, i) => new { card = player.cards.FirstOrDefault(card => card.uniq_id == uid), posi = i + 1 })
 				.Where(entry => entry.card != null)
 				.Select(entry => (object)PartyUnit(player, entry.card, entry.posi)).ToArray() },
-			{ "cap", Captain(player) },
+			{ "cap", Captain(player, ShipBid(player, party.ship)) },
 			{ "sup", (party.supports ?? new long[0])
 				.Select((uid, i) => new { card = player.cards.FirstOrDefault(card => card.uniq_id == uid && card.type == CardTypeSupport), posi = i + 1 })
 				.Where(entry => entry.card != null)
@@ -1369,25 +1380,48 @@ public static class Units
 		};
 	}
 
-	// SSvCaptain: the player's captain
 	// SSvCard: the ships the player holds (its captain and those the matrix trader gave it) as
-	// captain cards at their levels, with the uniq ids the trader gives them; the captain is in
-	// its parties (team 1, which the sale list keeps from being sold)
+	// captain cards at their levels, with the uniq ids the trader gives them and their hp and rec
+	// there; the captain, which a party never set keeps, and a party's ship are in its parties
+	// (team 1, which the sale list keeps from being sold)
 	private static IEnumerable<object> Ships(Player player)
 	{
 		return BaseData.Table("captain").Select(row => BaseData.Int(row, "id")).Where(bid => Traders.ShipLevel(player, bid) > 0).Select(bid => (object)new Dictionary<string, object>
 		{
 			{ "uniq_id", Traders.ShipUid(player, bid) }, { "type", CardTypeCaptain }, { "bid", bid }, { "lv", Traders.ShipLevel(player, bid) },
-			{ "team", bid == player.captain_bid ? 1 : 0 }, { "is_lock", ShipLock(player, Traders.ShipUid(player, bid)) },
+			{ "hp", ShipFigure(player, bid, "hp") }, { "rec", ShipFigure(player, bid, "rec") },
+			{ "team", ShipInParty(player, bid) ? 1 : 0 }, { "is_lock", ShipLock(player, Traders.ShipUid(player, bid)) },
 		});
 	}
 
-	public static Dictionary<string, object> Captain(Player player)
+	// A ship's hp or rec at the player's level of it: its captain row's figure and the figure's
+	// _a a level above 1 (the game's StructDefExtentions.GetHP and GetRec)
+	private static int ShipFigure(Player player, int bid, string name)
 	{
+		JsonElement row = Row("captain", "id", bid);
+		return BaseData.Int(row, name) + BaseData.Int(row, name + "_a") * (Traders.ShipLevel(player, bid) - 1);
+	}
+
+	// the ship bid the player holds by its uniq id (0: none)
+	public static int ShipBid(Player player, long uid)
+	{
+		return BaseData.Table("captain").Select(row => BaseData.Int(row, "id")).FirstOrDefault(bid => Traders.ShipLevel(player, bid) > 0 && Traders.ShipUid(player, bid) == uid);
+	}
+
+	// the ship is the player's captain or a party's ship
+	public static bool ShipInParty(Player player, int bid)
+	{
+		return bid == player.captain_bid || player.parties.Any(party => ShipBid(player, party.ship) == bid);
+	}
+
+	// SSvCaptain: the ship bid the player holds (0: its captain) at its level
+	public static Dictionary<string, object> Captain(Player player, int bid = 0)
+	{
+		bid = bid != 0 ? bid : player.captain_bid;
 		return new Dictionary<string, object>
 		{
-			{ "uid", player.captain_uid }, { "bid", player.captain_bid }, { "lv", Traders.ShipLevel(player, player.captain_bid) }, { "skl_lv", 1 },
-			{ "is_lock", ShipLock(player, player.captain_uid) },
+			{ "uid", Traders.ShipUid(player, bid) }, { "bid", bid }, { "lv", Traders.ShipLevel(player, bid) }, { "skl_lv", 1 },
+			{ "is_lock", ShipLock(player, Traders.ShipUid(player, bid)) },
 		};
 	}
 
