@@ -170,6 +170,40 @@ public class PvPTests
 		}
 	}
 
+	// A card of a defense party is one of its player's team cards (the card list's team 1), which
+	// the game keeps out of the materials: the opponent's synthesis as the README's Units line (its
+	// Striker, its Paladin and a chip) takes the chip alone, the Paladin stays leading its defense,
+	// and the player's arena list shows the opponent without a throw.
+	[Fact]
+	public void ADefensePartysCardStaysOutOfTheSynthesisAndTheArenaListShowsItsPlayer()
+	{
+		using (GameRun run = new GameRun())
+		{
+			const string Grid = Root + "/panel_belongs_list/anc_center/null_move_trans/null_list/unit_card_list/scr_main/UIgrid/";
+			run.Play(GameRun.MyPage, "other1");
+			run.Play(GameRun.MyPage);
+			// the opponent's (Player1's) defense party: its Paladin (105, leading) and Guard (102)
+			run.Change(saved =>
+			{
+				JsonNode players = JsonNode.Parse(RookieOver(saved));
+				players["1000000001"]["arena_parties"] = JsonNode.Parse("[{\"type\": 2, \"pt_no\": 0, \"g1\": 0, \"u\": [105, 102], \"p\": [0, 1], \"l_pos\": 0, \"cap\": 1}]");
+				return players.ToJsonString();
+			});
+			run.Play(GameRun.Login + "tap " + Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnSynthesization;wait 10;"
+				+ "tap " + Grid + "0003/card_pool_3/cardPrefab(Clone)/tex_icon;wait 5;tap " + Root + "/panel_manage_synthesization/materialRange;wait 5;tap " + Grid + "0006/card_pool_6/cardPrefab(Clone)/tex_icon;tap " + Grid + "0007/card_pool_7/cardPrefab(Clone)/tex_icon;wait 2;"
+				+ "tap " + Root + "/panel_belongs_list/decisionBtn;wait 5;tap " + Root + "/panel_manage_synthesization/enhancedBtn;wait 3;tap " + Root + "/panel_syn_confirmation/m_BtnOK;wait 3;"
+				+ "tap " + Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 15;tap " + Root + "/panel_cardcomposi/skipBtn;wait 5", "other1");
+			string s = run.Play(GameRun.Login + Arena + "show");
+			Assert.Contains("name label=\"Player1\"", s);
+			Assert.DoesNotContain("Exception", run.Errors);
+			// the synthesis took the chip (201) alone; the Paladin is kept, in its defense party
+			JsonNode opponent = JsonNode.Parse(run.Saved)["1000000001"];
+			Assert.Contains("uniq_id=101&mat=201&", run.Log);
+			Assert.Contains(opponent["cards"].AsArray(), c => (int)c["uniq_id"] == 105);
+			Assert.Equal("[105,102]", opponent["arena_parties"][0]["u"].ToJsonString());
+		}
+	}
+
 	[Fact]
 	public void LaunchersPrepareMenuOpensTheArenaDefenseFormationWithTheParty()
 	{

@@ -618,7 +618,7 @@ public static class Items
 			JsonElement? row = card.type == Units.CardTypeUnit ? Row("unit", card.bid) : Row("rein_card", card.bid);
 			gold += card.type == Units.CardTypeUnit ? Int(row, "gold") * (Units.Level(card) + 9) : Int(row, "gold");
 			ring += Int(row, "ring");
-			player.cards.Remove(card);
+			Units.RemoveCard(player, card);
 		}
 		Dictionary<string, object> reply = Sold(player, players, gold, ring);
 		reply["get_ss"] = ss;

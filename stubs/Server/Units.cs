@@ -223,12 +223,7 @@ public static class Units
 			player.album = Album(player).ToList();
 			foreach (OwnedCard material in materials)
 			{
-				player.cards.Remove(material);
-				foreach (OwnedParty party in player.parties)
-				{
-					party.units = party.units.Select(uid => uid == material.uniq_id ? 0 : uid).ToArray();
-				}
-				player.pilot_chips.Where(chip => chip.unit_uid == material.uniq_id).ToList().ForEach(chip => chip.unit_uid = 0);
+				RemoveCard(player, material);
 			}
 			player.items[Items.Gold] = Items.Count(player, Items.Gold) - cost;
 			players.Save();
@@ -1016,12 +1011,7 @@ public static class Units
 				return GameCalls.Refusal("not enough money");
 			}
 			Items.AddItem(player, Items.Gold, -CrossomegaGold);
-			player.cards.Remove(material);
-			foreach (OwnedParty party in player.parties)
-			{
-				party.units = party.units.Select(uid => uid == material.uniq_id ? 0 : uid).ToArray();
-			}
-			player.pilot_chips.Where(chip => chip.unit_uid == material.uniq_id).ToList().ForEach(chip => chip.unit_uid = 0);
+			RemoveCard(player, material);
 			unit.bid = BaseData.Int(evolve, "evolve_id");
 			player.album = Album(player).Concat(new[] { material.bid }).Distinct().ToList();
 			players.Save();
@@ -1135,6 +1125,16 @@ public static class Units
 	{
 		JsonElement unit = Row("unit", "id", card.bid);
 		card.exp = Math.Min(card.exp + exp, BaseData.CardExp(BaseData.Int(unit, "exp_type"), MaxLevel(BaseData.Int(unit, "rarity"), card.limit)));
+	}
+
+	// A card leaves the player (a synthesis's material, an evolution's, a sale): out of its cards, of
+	// every party and arena party holding it, and its pilot chip off it.
+	internal static void RemoveCard(Player player, OwnedCard card)
+	{
+		player.cards.Remove(card);
+		player.parties.ForEach(party => party.units = party.units.Select(uid => uid == card.uniq_id ? 0 : uid).ToArray());
+		player.arena_parties.ForEach(party => party.u = party.u.Select(uid => uid == card.uniq_id ? 0 : uid).ToArray());
+		player.pilot_chips.Where(chip => chip.unit_uid == card.uniq_id).ToList().ForEach(chip => chip.unit_uid = 0);
 	}
 
 	private static JsonElement Row(string table, string key, int id)
@@ -1290,7 +1290,8 @@ public static class Units
 			reply["cstm_def"] = card.cstm_def;
 			reply["cstm_agi"] = card.cstm_agi;
 			reply["bns1"] = card.bns1;
-			reply["team"] = player.parties.Count(party => party.units.Contains(card.uniq_id));
+			// 1 in a party or arena party: the game's material, evolution and sale lists keep out a card of team 1
+			reply["team"] = player.parties.Any(party => party.units.Contains(card.uniq_id)) || player.arena_parties.Any(party => party.u.Contains(card.uniq_id)) ? 1 : 0;
 			OwnedPilotChip chip = ChipOn(player, card);
 			reply["p_chip_uid"] = chip != null ? chip.u_id : 0;
 			reply["p_chip_bid"] = chip != null ? chip.b_id : 0;
