@@ -82,7 +82,9 @@ public class PVPBattleShipAttackManager
 	}
 
 	/// <summary>
-	/// Under auto play: true when the battleship has charged for its wait turns and may attack.
+	/// Under auto play, and for the enemy: true when the battleship has charged for its wait turns
+	/// and may attack. The attack that follows counts as a use, as the button's does
+	/// (BattleShipData.AttackActionEnable), so the battleship attacks at most AttackMax times.
 	/// </summary>
 	public bool AutoCondition()
 	{
@@ -90,6 +92,11 @@ public class PVPBattleShipAttackManager
 		{
 			return false;
 		}
-		return chara._battleShipData.IsAutoTurnCondition();
+		if (!chara._battleShipData.IsAutoTurnCondition())
+		{
+			return false;
+		}
+		chara._battleShipData.AttackNum++;
+		return true;
 	}
 }

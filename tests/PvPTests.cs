@@ -227,6 +227,9 @@ public class PvPTests
 			Assert.Contains("textEpTime label=", menu);
 			Assert.DoesNotContain("textEpTime label=\"00:00\"", menu);
 			Assert.NotEqual(0, me.GetProperty("arena_ep_at").GetInt64());
+			// under auto each ship fired its action (its critical rate 0.1) once, its one use a battle:
+			// the opponent's one and the player's one
+			Assert.Equal(2, Regex.Matches(run.Errors, @"\(バフ\)_0\.1\n").Count);
 		}
 	}
 
