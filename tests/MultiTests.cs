@@ -189,16 +189,22 @@ public class MultiTests
 		}
 	}
 
-	// The field's buttons for its room: the member list (MultiMember) and the room's window
-	// (MultiSenikiInfo), whose ok asks before leaving; leaving (MultiSenikiEscape) takes the player
-	// out of the room, back to the lobby, and uses one of the day's escapes.
+	// The field's buttons: the menu button opens the menu (helpBtn leaves the view) and a second tap
+	// closes it, the tap being the button's alone (not the field's too, which closes the menu); the
+	// member list (MultiMember) and the room's window (MultiSenikiInfo), whose ok asks before leaving;
+	// leaving (MultiSenikiEscape) takes the player out of the room, back to the lobby, and uses one of
+	// the day's escapes.
 	[Fact]
 	public void TheFieldListsTheRoomsMembersAndLeavesTheRoom()
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + Field + "tap " + P + "charaListBtn;wait 5;show;tap " + R + "/dialog_panel/panel_multi_chara_order/winBase/m_BtnClose;wait 5;"
+			string s = run.Play(GameRun.MyPage + Field + "tap " + P + "menuBtn;wait 5;show;tap " + P + "menuBtn;wait 5;show;"
+				+ "tap " + P + "charaListBtn;wait 5;show;tap " + R + "/dialog_panel/panel_multi_chara_order/winBase/m_BtnClose;wait 5;"
 				+ "tap " + P + "roomInfoBtn;wait 5;tap " + P + "commandTrans/panel_multi_room/okBtn;wait 5;show;tap " + R + "/dialog_panel/panel_multi_default/okTrans/cancelBtn;wait 30;show");
+			string[] shows = s.Split("asset_bundle_manager");
+			Assert.DoesNotContain("helpBtn", shows[1]);
+			Assert.Contains("helpBtn", shows[2]);
 			Assert.Contains("name label=\"Player1\"", s.Substring(s.IndexOf("panel_multi_chara_order")));
 			Assert.Contains("messageLabel label=\"MULTI_MAP_ESCAPE_MESSAGE\"", s);
 			Assert.Contains("multi_lobby", s.Substring(s.LastIndexOf("scene_manager")));

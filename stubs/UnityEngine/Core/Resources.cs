@@ -15,7 +15,7 @@
 //
 // Prefab file format, one entry a line, blank lines and lines starting with # ignored:
 //   tag: <Tag>                    the root object's tag (default Untagged)
-//   layer: <number>               the root object's layer (default 0)
+//   layer: <number|name>          the root object's layer (default 0; a name: LayerMask.NameToLayer's)
 //   position: <x> <y> <z>         the object's local position (default 0 0 0)
 //   rotation: <x> <y> <z>         the object's local rotation in degrees (default 0 0 0)
 //   component: <FullTypeName>     a component on the root object; the type is looked up by its
@@ -230,7 +230,8 @@ namespace UnityEngine
 					go.tag = value;
 					break;
 				case "layer":
-					go.layer = int.Parse(value);
+					int layer;
+					go.layer = int.TryParse(value, out layer) ? layer : LayerMask.NameToLayer(value);
 					break;
 				case "position":
 					go.transform.localPosition = ParseVector(value);
