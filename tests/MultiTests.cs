@@ -23,8 +23,9 @@ public class MultiTests
 		return JsonDocument.Parse(run.Saved).RootElement.EnumerateObject().Select(p => p.Value).First(p => p.GetProperty("name").GetString() == name);
 	}
 
-	// Two devices' players enter room 2 (its lobby row, ships and warning; the second sees the first
-	// among the room's members). The second then fights the room's big boss (the stand-in's multi_boss_appear
+	// Two devices' players enter room 2 (its lobby row, the ships each holds at their levels, here the
+	// first's own ship at Lv 2 and no Cruiser, and the warning; the second sees the first among the
+	// room's members). The second then fights the room's big boss (the stand-in's multi_boss_appear
 	// rows: a big and a middle boss, both on the field and in the view's icons): after its
 	// appearance (which waits a second or two of the clock: wait 10000) and its intro, its icon's tap
 	// shows its sortie command with its hp; each won battle with it, the first player's unit helping
@@ -37,13 +38,17 @@ public class MultiTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string first = run.Play(GameRun.MyPage + Lobby + "show;" + Enter("0001") + "show;tap " + R + "/dialog_panel/panel_confirm/okBtn;wait 10", "game");
+			run.Play(GameRun.MyPage, "game");
+			run.Change(saved => saved.Replace("\"ship_levels\": {}", "\"ship_levels\": { \"40000001\": 2 }"));
+			string first = run.Play(GameRun.Login + Lobby + "show;" + Enter("0000") + "show;tap " + R + "/dialog_panel/panel_confirm/okBtn;wait 10", "game");
 			Assert.Contains("roomIdLabel label=\"1\"", first);
 			Assert.Contains("roomIdLabel label=\"2\"", first);
-			Assert.Contains("nameLabel label=\"Cruiser\"", first);
+			Assert.Contains("nameLabel label=\"Ship\"", first);
+			Assert.Contains("lvLabel label=\"2\"", first);
+			Assert.DoesNotContain("Cruiser", first);
 			Assert.Contains("panel_confirm", first);
 			Assert.Equal(2, Player(run, "Player1").GetProperty("multi_seniki").GetInt64());
-			Assert.Equal(40000002, Player(run, "Player1").GetProperty("multi_captain").GetInt32());
+			Assert.Equal(40000001, Player(run, "Player1").GetProperty("multi_captain").GetInt32());
 
 			const string Sortie = "tap " + P + "bossIcon_0/icon_tap;wait 10;show;tap " + P + "commandTrans/multi_sortie_command/sortieBtn;wait 30;";
 			const string Won = "tap " + R + "/panel_pvp_result/resultObj_0;wait 60;";
@@ -101,15 +106,15 @@ public class MultiTests
 		}
 	}
 
-	// Entering room 1 with the Cruiser leads to the multi field (multi): the ship at the room's base,
+	// Entering room 1 with the player's ship leads to the multi field (multi): the ship at the room's base,
 	// the player's and the room's points and the full move points that the stand-in's MultiField sent.
 	[Fact]
 	public void EnteringARoomOpensItsField()
 	{
 		using (GameRun run = new GameRun())
 		{
-			string field = run.Play(GameRun.MyPage + Lobby + "tap " + M + "roomTranseform/null_multi_match_area/scrollPanel/m_Grid/0000/clickEvent;wait 5;tap " + M + "shipTranseform/null_multi_match_ship/scrollPanel/m_Grid/0001/clickEvent;wait 5;tap " + M + "entryTranseform/null_multi_match_entry/okEventListener;wait 30;show");
-			Assert.Contains("player_40000002", field);
+			string field = run.Play(GameRun.MyPage + Lobby + "tap " + M + "roomTranseform/null_multi_match_area/scrollPanel/m_Grid/0000/clickEvent;wait 5;tap " + M + "shipTranseform/null_multi_match_ship/scrollPanel/m_Grid/0000/clickEvent;wait 5;tap " + M + "entryTranseform/null_multi_match_entry/okEventListener;wait 30;show");
+			Assert.Contains("player_40000001", field);
 			Assert.Contains("multi_facility_001(Clone)", field);
 			Assert.Contains("userPoint label=\"0\"", field);
 			Assert.Contains("movePoint label=\"10/10\"", field);
@@ -120,13 +125,23 @@ public class MultiTests
 		}
 	}
 
-	// The field after the intros (each ended by its skip): a tap on the ship (1,1) and on the chip
+	// The field after the intros (each ended by its skip), entered with the Cruiser (the lobby's second
+	// ship, search range 2), which the player holds first: a tap on the ship (1,1) and on the chip
 	// (2,1), then the move button, searches there (MultiSearch): the ship moves, spends 2 move points,
 	// finds the treasure at (3,2) and the enemy at (4,3), whose event points go; the points show after the result windows,
 	// and the reward check button lists the point rewards.
 	const string P = "scene_manager/multi/panel_multi/";
 	const string Skip = "tap " + R + "/panel_story/_btnSkip;wait 5;";
 	const string Field = Lobby + Skip + Skip + "tap " + M + "roomTranseform/null_multi_match_area/scrollPanel/m_Grid/0000/clickEvent;wait 5;tap " + M + "shipTranseform/null_multi_match_ship/scrollPanel/m_Grid/0001/clickEvent;wait 5;tap " + M + "entryTranseform/null_multi_match_entry/okEventListener;wait 30;" + Skip + "wait 5;";
+
+	// a finished player holding the Cruiser beside its captain's ship (UnitsTests.WithCruiser): its login
+	static string HoldingTheCruiser(GameRun run)
+	{
+		run.Play(GameRun.MyPage);
+		run.Change(UnitsTests.WithCruiser);
+		return GameRun.Login;
+	}
+
 	const string Search = "swipe 352 330 352 330;wait 2;swipe 416 330 416 330;wait 3;tap " + P + "commandTrans/multi_captain_command/moveBtn;wait 15;";
 
 	[Fact]
@@ -134,7 +149,7 @@ public class MultiTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string field = run.Play(GameRun.MyPage + Field + Search + "show;tap " + P + "commandTrans/null_multi_result/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;show;tap " + P + "rewardCheckBtn;wait 10;show");
+			string field = run.Play(HoldingTheCruiser(run) + Field + Search + "show;tap " + P + "commandTrans/null_multi_result/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;show;tap " + P + "rewardCheckBtn;wait 10;show");
 			Assert.Contains("totalPoint label=\"110\"", field);
 			// the field's reward check (MultiRewardCheckWin, from MultiPointRewardInfo): the points, the
 			// point rewards, the one reached stamped
@@ -169,7 +184,7 @@ public class MultiTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string battle = run.Play(GameRun.MyPage + Field + Search + "tap " + P + "commandTrans/null_multi_result/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;swipe 544 458 544 458;wait 10;tap " + P + "commandTrans/multi_sortie_command/sortieBtn;wait 30;" + Skip + Skip + "show;tap " + R + "/panel_multi_formation/m_btn_battle_arena;wait 60;show;" + Skip + Skip + "tap " + R + "/panel_pvp_battle_ui/autoBtn;wait 900;show;tap " + R + "/panel_pvp_result/resultObj_0;wait 60;show");
+			string battle = run.Play(HoldingTheCruiser(run) + Field + Search + "tap " + P + "commandTrans/null_multi_result/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;swipe 544 458 544 458;wait 10;tap " + P + "commandTrans/multi_sortie_command/sortieBtn;wait 30;" + Skip + Skip + "show;tap " + R + "/panel_multi_formation/m_btn_battle_arena;wait 60;show;" + Skip + Skip + "tap " + R + "/panel_pvp_battle_ui/autoBtn;wait 900;show;tap " + R + "/panel_pvp_result/resultObj_0;wait 60;show");
 			Assert.Contains("txtStage label=\"Enemy fleet 1001\"", battle);
 			Assert.Contains("work_battle", battle);
 			Assert.Contains("Enemy #0", battle);
@@ -199,7 +214,7 @@ public class MultiTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + Field + "tap " + P + "menuBtn;wait 5;show;tap " + P + "menuBtn;wait 5;show;"
+			string s = run.Play(HoldingTheCruiser(run) + Field + "tap " + P + "menuBtn;wait 5;show;tap " + P + "menuBtn;wait 5;show;"
 				+ "tap " + P + "charaListBtn;wait 5;show;tap " + R + "/dialog_panel/panel_multi_chara_order/winBase/m_BtnClose;wait 5;"
 				+ "tap " + P + "roomInfoBtn;wait 5;tap " + P + "commandTrans/panel_multi_room/okBtn;wait 5;show;tap " + R + "/dialog_panel/panel_multi_default/okTrans/cancelBtn;wait 30;show");
 			string[] shows = s.Split("asset_bundle_manager");
@@ -223,8 +238,7 @@ public class MultiTests
 		using (GameRun run = new GameRun())
 		{
 			const string Back = "swipe 416 330 416 330;wait 2;swipe 352 330 352 330;wait 3;tap " + P + "commandTrans/multi_captain_command/moveBtn;wait 15;";
-			run.Play(GameRun.MyPage);
-			string s = run.Play(GameRun.Login + Field + Search + "tap " + P + "commandTrans/null_multi_result/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;"
+			string s = run.Play(HoldingTheCruiser(run) + Field + Search + "tap " + P + "commandTrans/null_multi_result/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;"
 				+ Back + Search + Back + Search + "swipe 416 330 416 330;wait 3;tap " + R + "/panel_ap_recovery_window/cp/useEvent;wait 3;tap " + R + "/dialog_panel/panel_continue_select/m_buttonRightEvent;wait 5;show");
 			Assert.Contains("labelCaution label=\"MULTI_UI_DONT_MOVE_CAUTION\"", s);
 			Assert.Contains("m_message label=\"CP_USE_SUCCESS\"", s);

@@ -200,6 +200,10 @@ public class OptionsTests
 			Assert.Contains("sortText label=\"Lv.1\"", shows[0]);
 			Assert.Contains("labelProfileMessage label=\"Hello pilots\"", shows[1]);
 			Assert.Contains("\"profile_bid\": 10000002,\n    \"profile_type\": 0,\n    \"profile_comment\": \"Hello pilots\"", run.Saved);
+			// the ship tab offers every ship held: the Cruiser beside the captain's, which its tap saves
+			run.Change(UnitsTests.WithCruiser);
+			run.Play(GameRun.Login + friend + "tap " + GameRun.Root + "/panel_friend/profileUnitBtn;wait 8;tap " + GameRun.Root + "/panel_belongs_list/tabInfoList_1/tabBtn;wait 5;tap " + icons + "0001/card_pool_1/cardPrefab(Clone)/tex_icon;wait 5");
+			Assert.Contains("\"profile_bid\": 40000002,\n    \"profile_type\": 1,", run.Saved);
 		}
 	}
 

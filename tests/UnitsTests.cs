@@ -657,7 +657,7 @@ public class UnitsTests
 	}
 
 	// a player holding the Cruiser (got from the matrix trader) beside the captain's ship
-	static string WithCruiser(string saved)
+	internal static string WithCruiser(string saved)
 	{
 		return saved.Replace("\"ship_levels\": {}", "\"ship_levels\": { \"40000002\": 1 }");
 	}

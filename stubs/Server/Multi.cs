@@ -89,7 +89,7 @@ public static class Multi
 				{
 					return GameCalls.Error("the room is full");
 				}
-				if (!BaseData.Table("captain").Any(r => r.GetProperty("id").GetInt32() == captain))
+				if (Traders.ShipLevel(player, captain) == 0)
 				{
 					return GameCalls.Error("no such ship");
 				}
@@ -814,14 +814,15 @@ public static class Multi
 		};
 	}
 
-	// SSvMultiCaptain: the ships (captains of the captain table) a player may take, with its move points
+	// SSvMultiCaptain: the ships a player may take, those of the captain table it holds, at their levels
+	// with their uniq ids, with its move points
 	private static List<object> Captains(Player player)
 	{
-		return BaseData.Table("captain").Select(r => (object)new Dictionary<string, object>
+		return BaseData.Table("captain").Where(r => Traders.ShipLevel(player, BaseData.Int(r, "id")) > 0).Select(r => (object)new Dictionary<string, object>
 		{
-			{ "uid", player.captain_uid },
+			{ "uid", Traders.ShipUid(player, BaseData.Int(r, "id")) },
 			{ "id", r.GetProperty("id").GetInt32() },
-			{ "lv", 1 },
+			{ "lv", Traders.ShipLevel(player, BaseData.Int(r, "id")) },
 			{ "mp", 10 },
 			{ "move", r.GetProperty("move_range").GetInt32() },
 			{ "search", r.GetProperty("search_range").GetInt32() },

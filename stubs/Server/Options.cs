@@ -38,10 +38,10 @@ public static class Options
 		case "game/FavoriteIconList.do":
 		{
 			// GameFavoriteIconListResponse: the icons the profile may show: the units the player has
-			// owned, its ship (captain), its support cards and its pilots
+			// owned, the ships it holds, its support cards and its pilots
 			Dictionary<string, object> icons = GameCalls.Ok();
 			icons["unit_ids"] = Units.Album(player);
-			icons["ship_ids"] = new int[] { player.captain_bid };
+			icons["ship_ids"] = Units.HeldShips(player).ToArray();
 			icons["support_ids"] = player.cards.Where(card => card.type == Units.CardTypeSupport).Select(card => card.bid).Distinct().OrderBy(id => id).ToArray();
 			icons["pilot_ids"] = player.pilot_chips.Select(chip => chip.b_id).Distinct().OrderBy(id => id).ToArray();
 			return icons;
@@ -223,7 +223,7 @@ public static class Options
 		int bid = GameCalls.Number(form, "i_bid");
 		int type = GameCalls.Number(form, "i_type");
 		string comment = GameCalls.Field(form, "comment");
-		bool offered = type == 0 && Units.Album(player).Contains(bid) || type == 1 && bid == player.captain_bid
+		bool offered = type == 0 && Units.Album(player).Contains(bid) || type == 1 && Traders.ShipLevel(player, bid) > 0
 			|| type == 2 && player.cards.Any(card => card.type == Units.CardTypeSupport && card.bid == bid)
 			|| type == 4 && player.pilot_chips.Any(chip => chip.b_id == bid) || bid == 0 || bid == player.profile_bid;
 		if (!offered || comment.Length > 42)

@@ -1387,7 +1387,7 @@ public static class Units
 	// (team 1, which the sale list keeps from being sold)
 	private static IEnumerable<object> Ships(Player player)
 	{
-		return BaseData.Table("captain").Select(row => BaseData.Int(row, "id")).Where(bid => Traders.ShipLevel(player, bid) > 0).Select(bid => (object)new Dictionary<string, object>
+		return HeldShips(player).Select(bid => (object)new Dictionary<string, object>
 		{
 			{ "uniq_id", Traders.ShipUid(player, bid) }, { "type", CardTypeCaptain }, { "bid", bid }, { "lv", Traders.ShipLevel(player, bid) },
 			{ "hp", ShipFigure(player, bid, "hp") }, { "rec", ShipFigure(player, bid, "rec") },
@@ -1403,10 +1403,16 @@ public static class Units
 		return BaseData.Int(row, name) + BaseData.Int(row, name + "_a") * (Traders.ShipLevel(player, bid) - 1);
 	}
 
+	// the ships (bids) the player holds: its captain and those the matrix trader gave it
+	public static IEnumerable<int> HeldShips(Player player)
+	{
+		return BaseData.Table("captain").Select(row => BaseData.Int(row, "id")).Where(bid => Traders.ShipLevel(player, bid) > 0);
+	}
+
 	// the ship bid the player holds by its uniq id (0: none)
 	public static int ShipBid(Player player, long uid)
 	{
-		return BaseData.Table("captain").Select(row => BaseData.Int(row, "id")).FirstOrDefault(bid => Traders.ShipLevel(player, bid) > 0 && Traders.ShipUid(player, bid) == uid);
+		return HeldShips(player).FirstOrDefault(bid => Traders.ShipUid(player, bid) == uid);
 	}
 
 	// the ship is the player's captain or a party's ship
