@@ -70,6 +70,20 @@ public class EventsTests
 		}
 	}
 
+	// The first area's team tab with the player among those who cleared it (written into the saved
+	// player, with its ship at Lv 2): its row shows the ship's saved level (QuestSeihaClearTeam's c_lv).
+	[Fact]
+	public void ConquestTeamTabShowsTheClearingPlayersShipAtItsLevel()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage);
+			run.Change(saved => saved.Replace("\"cleared_quests\": [", "\"cleared_quests\": [ 15600001,").Replace("\"ship_levels\": {}", "\"ship_levels\": { \"40000001\": 2 }"));
+			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/battleBtn;wait 3;tap " + R + "/dialog_panel/panel_sally_type/m_btnConquest;wait 10;tap " + R + "/panel_new_challenge_map/transBaseParent/BasePoint_0;wait 5;tap " + R + "/panel_new_challenge_quest_info/tabTeamInfo;wait 5;show");
+			Assert.Matches("txtUserName label=\"Player1\"\\n.*\\n\\s*txtShipLv label=\"DOMINATION_DETAIL_TEAMINFO_UNIT_LEVEL2\"", s);
+		}
+	}
+
 	// The domination's VS mode from the map's VS button (with one other player): its intro, its areas,
 	// the first area's play button into the VS attack formation with the other player's party as its
 	// one wave, the sortie that takes the area's stamina (2 of 20) into the VS battle, and the battle,

@@ -713,8 +713,8 @@ public static class Events
 			var units = party.u.Select((uid, i) => new { card = p.cards.FirstOrDefault(c => c.uniq_id == uid), posi = party.p[i] }).Where(e => e.card != null);
 			return new Dictionary<string, object>
 			{
-				{ "name", p.name }, { "rank", p.rank }, { "c_id", p.captain_bid }, { "c_lv", 1 }, { "time", p.last_play },
-				{ "unit_list", units.Select(e => new Dictionary<string, object> { { "bid", e.card.bid }, { "lv", 1 }, { "posi", e.posi + 1 }, { "limit", e.card.limit } }).ToList() },
+				{ "name", p.name }, { "rank", p.rank }, { "c_id", p.captain_bid }, { "c_lv", Traders.ShipLevel(p, p.captain_bid) }, { "time", p.last_play },
+				{ "unit_list", units.Select(e => Units.PartyUnit(p, e.card, e.posi + 1)).ToList() },
 			};
 		}).ToList();
 		return reply;
@@ -726,20 +726,22 @@ public static class Events
 	{
 		int area = BaseData.Table("quest_seiha").Select(r => BaseData.Int(r, "id")).ToList().IndexOf(qid);
 		int areas = BaseData.Table("quest_seiha").Count();
-		var teams = players.All.Where(p => p.cleared_quests.Contains(qid)).Select(p => Team(p.name, p.rank, p.captain_bid, p.last_play,
-			p.parties[p.main_party].units.Where(uid => uid != 0).Select(uid => p.cards.First(c => c.uniq_id == uid).bid)))
-			.Concat(Rivals.Where((r, i) => area >= 0 && area < areas - i).Select((r, i) => Team(r.name, 30 + i, BaseData.StartCaptainId, GameCalls.Now() - 3600 * (i + 1), new[] { r.bid })));
+		var teams = players.All.Where(p => p.cleared_quests.Contains(qid)).Select(p => Team(p.name, p.rank, p.captain_bid, Traders.ShipLevel(p, p.captain_bid), p.last_play,
+			p.parties[p.main_party].units.Where(uid => uid != 0).Select((uid, i) => Units.PartyUnit(p, p.cards.First(c => c.uniq_id == uid), i + 1))))
+			.Concat(Rivals.Where((r, i) => area >= 0 && area < areas - i).Select((r, i) => Team(r.name, 30 + i, BaseData.StartCaptainId, 1, GameCalls.Now() - 3600 * (i + 1),
+				new[] { new Dictionary<string, object> { { "posi", 1 }, { "bid", r.bid }, { "lv", 1 }, { "limit", 0 }, { "p_chip_bid", 0 }, { "bonus", 0 } } })));
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["team"] = teams.ToList();
 		return reply;
 	}
 
-	private static Dictionary<string, object> Team(string name, int rank, int captain, long time, IEnumerable<int> units)
+	// SSvSeihaClearTeam: a team's ship at its level and its units (a player's cards as PartyUnit sends them)
+	private static Dictionary<string, object> Team(string name, int rank, int captain, int captainLv, long time, IEnumerable<Dictionary<string, object>> units)
 	{
 		return new Dictionary<string, object>
 		{
-			{ "name", name }, { "rank", rank }, { "c_id", captain }, { "c_lv", 1 }, { "time", time },
-			{ "seiha_unit", units.Select((bid, i) => new Dictionary<string, object> { { "posi", i + 1 }, { "bid", bid }, { "lv", 1 }, { "limit", 0 }, { "p_chip_bid", 0 }, { "bonus", 0 } }).ToList() },
+			{ "name", name }, { "rank", rank }, { "c_id", captain }, { "c_lv", captainLv }, { "time", time },
+			{ "seiha_unit", units.ToList() },
 		};
 	}
 
