@@ -50,8 +50,9 @@ public class EventsTests
 	}
 
 	// The domination from the sortie dialog's conquest button: the map's areas (the first open, the
-	// others locked), the first area's detail and the teams that cleared it, its play button into the
-	// party window for the area, and the sortie that takes its stamina (3 of 20) and starts the battle.
+	// others locked), the first area's detail and the teams that cleared it with their units, its play
+	// button into the party window for the area, and the sortie that takes its stamina (3 of 20) and
+	// starts the battle.
 	[Fact]
 	public void ConquestMapAreaGoesIntoItsBattle()
 	{
@@ -63,6 +64,8 @@ public class EventsTests
 			Assert.Contains("BasePoint_2", s);
 			Assert.Contains("txtQuestTitle label=\"Outpost\"", s);
 			Assert.Contains("txtUserName label=\"Rival Lancer\"", s);
+			// each team's units in its row: a unit's level and icon in its slot
+			Assert.Matches("unit_0\\s+txtUnitLv label=\"DOMINATION_DETAIL_TEAMINFO_UNIT_LEVEL\\d+\"\\s+iconUnit", s);
 			Assert.Contains("m_txtStory label=\"Outpost\"", s);
 			Assert.Matches("\"st\": 17,", run.Saved);
 			// the sortie saved the area as played, or already as cleared where the battle was won in the wait
