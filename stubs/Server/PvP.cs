@@ -26,6 +26,11 @@ public class ArenaLog
 	public long[] tgt { get; set; }
 	public string[] own_defeat { get; set; }
 	public string[] tgt_defeat { get; set; }
+	// the record of the two parties as they fought (PartyReply's: the leader and the units as the
+	// formation sends them), the log owner's and the other's, kept from the match's end whatever
+	// becomes of the cards; none in a log saved before it was kept
+	public System.Text.Json.JsonElement? own_party { get; set; }
+	public System.Text.Json.JsonElement? tgt_party { get; set; }
 	// a match played against the log's owner: 1 once the owner took its revenge (ArenaRevengeResult)
 	public int revenged { get; set; }
 }
@@ -437,14 +442,17 @@ public static class PvP
 		return logs.OrderByDescending(log => log.tm).Select(log =>
 		{
 			Player other = players.ByUserId(log.user_id);
+			// the other's leader as the match's record has it (a log without the record: the other's card now)
+			System.Text.Json.JsonElement? party = log.tgt_party ?? (other != null ? Record(other, log.tgt != null ? LogParty(log.tgt) : Party(other, DefenseParty)) : null);
+			System.Text.Json.JsonElement[] leader = party?.GetProperty("unit").EnumerateArray().Where(u => u.GetProperty("uid").GetInt64() == party.Value.GetProperty("leader").GetInt64()).ToArray() ?? new System.Text.Json.JsonElement[0];
 			return (object)new Dictionary<string, object>
 			{
 				{ "logid", log.logid },
 				{ "user_id", log.user_id },
 				{ "name", other?.name ?? string.Empty },
-				{ "uid", (other != null ? Leader(other, log.tgt != null ? LogParty(log.tgt) : Party(other, DefenseParty))?.bid : 0) ?? 0 },
-				{ "pc_bid", other?.captain_bid ?? 0 },
-				{ "lb", 1 },
+				{ "uid", leader.Select(u => BaseData.Int(u, "bid")).FirstOrDefault() },
+				{ "pc_bid", leader.Select(u => BaseData.Int(u, "p_chip_bid")).FirstOrDefault() },
+				{ "lb", leader.Select(u => BaseData.Int(u, "limit")).FirstOrDefault() },
 				{ "rank", other != null ? Rank(other) : 1 },
 				{ "win_pt", log.pt },
 				{ "rslt", log.rslt },
@@ -507,9 +515,17 @@ public static class PvP
 		long[] tgt = Enumerable.Range(1, 5).Select(i => Id(form, "d" + i)).ToArray();
 		string[] ownDefeat = Enumerable.Range(1, 5).Select(i => GameCalls.Field(form, "adi" + i)).ToArray();
 		string[] tgtDefeat = Enumerable.Range(1, 5).Select(i => GameCalls.Field(form, "ddi" + i)).ToArray();
+		System.Text.Json.JsonElement ownParty = Record(player, LogParty(own));
+		System.Text.Json.JsonElement tgtParty = Record(other, LogParty(tgt));
 		long tm = GameCalls.Now();
-		mine.Add(new ArenaLog { logid = logId, tm = tm, user_id = other.user_id, attacked = 0, rslt = rslt, pt = pt, medal = medals, own = own, tgt = tgt, own_defeat = ownDefeat, tgt_defeat = tgtDefeat });
-		theirs.Add(new ArenaLog { logid = logId, tm = tm, user_id = player.user_id, attacked = 1, rslt = rslt == 1 ? 2 : 1, pt = 0, medal = 0, own = tgt, tgt = own, own_defeat = tgtDefeat, tgt_defeat = ownDefeat });
+		mine.Add(new ArenaLog { logid = logId, tm = tm, user_id = other.user_id, attacked = 0, rslt = rslt, pt = pt, medal = medals, own = own, tgt = tgt, own_defeat = ownDefeat, tgt_defeat = tgtDefeat, own_party = ownParty, tgt_party = tgtParty });
+		theirs.Add(new ArenaLog { logid = logId, tm = tm, user_id = player.user_id, attacked = 1, rslt = rslt == 1 ? 2 : 1, pt = 0, medal = 0, own = tgt, tgt = own, own_defeat = tgtDefeat, tgt_defeat = ownDefeat, own_party = tgtParty, tgt_party = ownParty });
+	}
+
+	// a party's record for a log: PartyReply's as it is now
+	private static System.Text.Json.JsonElement Record(Player player, ArenaParty party)
+	{
+		return System.Text.Json.JsonSerializer.SerializeToElement(PartyReply(player, party));
 	}
 
 	// a party of the log: the unit cards in their order, the first leading
@@ -542,8 +558,8 @@ public static class PvP
 			Player p = (Player)o;
 			return (object)new Dictionary<string, object> { { "user_id", p.user_id }, { "name", p.name }, { "rank", Rank(p) }, { "win_pt", p.arena_pt }, { "win_pt_add", p == player ? log.pt : 0 } };
 		}).ToArray();
-		reply["party_own"] = new object[] { PartyReply(player, LogParty(log.own)) };
-		reply["party_tgt"] = new object[] { PartyReply(other, LogParty(log.tgt)) };
+		reply["party_own"] = new object[] { log.own_party ?? Record(player, LogParty(log.own)) };
+		reply["party_tgt"] = new object[] { log.tgt_party ?? Record(other, LogParty(log.tgt)) };
 		reply["info_state"] = 1;
 		reply["own_info_list"] = Defeats(log.own_defeat);
 		reply["tgt_info_list"] = Defeats(log.tgt_defeat);
