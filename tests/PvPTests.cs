@@ -13,6 +13,28 @@ public class PvPTests
 	const string Menu = Root + "/panel_pvp_main";
 	const string Arena = "tap " + Root + "/panel_my_page/battleBtn;wait 3;tap " + Root + "/dialog_panel/panel_sally_type/m_btnPvP;wait 10;";
 
+	// The README's Units synthesis from my page: the Striker (the card list's 0003) with the cards 0006
+	// and 0007 (the Paladin and a chip)
+	const string Grid = Root + "/panel_belongs_list/anc_center/null_move_trans/null_list/unit_card_list/scr_main/UIgrid/";
+	const string Synthesis = "tap " + Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnSynthesization;wait 10;"
+		+ "tap " + Grid + "0003/card_pool_3/cardPrefab(Clone)/tex_icon;wait 5;tap " + Root + "/panel_manage_synthesization/materialRange;wait 5;tap " + Grid + "0006/card_pool_6/cardPrefab(Clone)/tex_icon;tap " + Grid + "0007/card_pool_7/cardPrefab(Clone)/tex_icon;wait 2;"
+		+ "tap " + Root + "/panel_belongs_list/decisionBtn;wait 5;tap " + Root + "/panel_manage_synthesization/enhancedBtn;wait 3;tap " + Root + "/panel_syn_confirmation/m_BtnOK;wait 3;"
+		+ "tap " + Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 15;tap " + Root + "/panel_cardcomposi/skipBtn;wait 5";
+
+	// Player1 (the device other1) and Player2 registered, their rookie tournaments over, and the
+	// opponent's (Player1's) defense party its Paladin (105, leading) and Guard (102)
+	static void PaladinsDefense(GameRun run)
+	{
+		run.Play(GameRun.MyPage, "other1");
+		run.Play(GameRun.MyPage);
+		run.Change(saved =>
+		{
+			JsonNode players = JsonNode.Parse(RookieOver(saved));
+			players["1000000001"]["arena_parties"] = JsonNode.Parse("[{\"type\": 2, \"pt_no\": 0, \"g1\": 0, \"u\": [105, 102], \"p\": [0, 1], \"l_pos\": 0, \"cap\": 1}]");
+			return players.ToJsonString();
+		});
+	}
+
 	// The saved players' rookie tournaments over (begun long ago, their end told), so that their arena
 	// is the normal one.
 	static string RookieOver(string saved)
@@ -179,20 +201,8 @@ public class PvPTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			const string Grid = Root + "/panel_belongs_list/anc_center/null_move_trans/null_list/unit_card_list/scr_main/UIgrid/";
-			run.Play(GameRun.MyPage, "other1");
-			run.Play(GameRun.MyPage);
-			// the opponent's (Player1's) defense party: its Paladin (105, leading) and Guard (102)
-			run.Change(saved =>
-			{
-				JsonNode players = JsonNode.Parse(RookieOver(saved));
-				players["1000000001"]["arena_parties"] = JsonNode.Parse("[{\"type\": 2, \"pt_no\": 0, \"g1\": 0, \"u\": [105, 102], \"p\": [0, 1], \"l_pos\": 0, \"cap\": 1}]");
-				return players.ToJsonString();
-			});
-			run.Play(GameRun.Login + "tap " + Root + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 2;tap " + Root + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_unit/m_btnSynthesization;wait 10;"
-				+ "tap " + Grid + "0003/card_pool_3/cardPrefab(Clone)/tex_icon;wait 5;tap " + Root + "/panel_manage_synthesization/materialRange;wait 5;tap " + Grid + "0006/card_pool_6/cardPrefab(Clone)/tex_icon;tap " + Grid + "0007/card_pool_7/cardPrefab(Clone)/tex_icon;wait 2;"
-				+ "tap " + Root + "/panel_belongs_list/decisionBtn;wait 5;tap " + Root + "/panel_manage_synthesization/enhancedBtn;wait 3;tap " + Root + "/panel_syn_confirmation/m_BtnOK;wait 3;"
-				+ "tap " + Root + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_green(Clone);wait 15;tap " + Root + "/panel_cardcomposi/skipBtn;wait 5", "other1");
+			PaladinsDefense(run);
+			run.Play(GameRun.Login + Synthesis, "other1");
 			string s = run.Play(GameRun.Login + Arena + "show");
 			Assert.Contains("name label=\"Player1\"", s);
 			Assert.DoesNotContain("Exception", run.Errors);
@@ -201,6 +211,43 @@ public class PvPTests
 			Assert.Contains("uniq_id=101&mat=201&", run.Log);
 			Assert.Contains(opponent["cards"].AsArray(), c => (int)c["uniq_id"] == 105);
 			Assert.Equal("[105,102]", opponent["arena_parties"][0]["u"].ToJsonString());
+		}
+	}
+
+	// A log is the record of its match: after Player2's match against Player1's defense led by its
+	// Paladin (105), Player1 takes the Paladin out of the defense and uses it up by the synthesis above;
+	// Player2's log still shows the row with Player1's leader, the formation with its units and the
+	// detail with both teams and the damage rows.
+	[Fact]
+	public void AUsedUpUnitOfALoggedMatchStaysInItsLog()
+	{
+		using (GameRun run = new GameRun())
+		{
+			const string Skip = "tap " + Root + "/panel_story/_btnSkip;wait 3;";
+			const string Result = "tap " + Root + "/panel_pvp_result";
+			PaladinsDefense(run);
+			run.Play(GameRun.Login + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;" + Skip + Skip
+				+ "tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;" + Result + "/resultObj_0;" + Result + "/resultObj_1;wait 5;" + Result + "/resultObj_2;wait 60");
+			// the Paladin taken out of the defense (as its formation saves it), so that it may be a material
+			run.Change(saved =>
+			{
+				JsonNode players = JsonNode.Parse(saved);
+				players["1000000001"]["arena_parties"][0]["u"] = JsonNode.Parse("[102, 0]");
+				return players.ToJsonString();
+			});
+			run.Play(GameRun.Login + Synthesis, "other1");
+			Assert.DoesNotContain(JsonNode.Parse(run.Saved)["1000000001"]["cards"].AsArray(), c => (int)c["uniq_id"] == 105);
+			string[] shows = run.Play(GameRun.Login + Arena + "tap " + Menu + "/tglLog;wait 5;show;tap " + Menu + "/panelLog/m_Grid/0000/detailBtn;wait 20;show;tap " + Root + "/panel_pvp_formation/btnLogDetail;wait 5;show").Split("adjust_heaven_app");
+			Assert.Single(Regex.Matches(shows[1].Substring(shows[1].IndexOf("panelLog")), "name label=\"Player1\""));
+			Assert.Contains("title label=\"PVP_LOG_TITLE\"", shows[2]);
+			Assert.Matches("m_formation_left_0\\n(?:(?!m_formation_left_1\\n)[\\s\\S])*sortText label=\"Lv.1\"", shows[2]);
+			Assert.Contains("textTeamName_0 label=\"Player2\"", shows[3]);
+			Assert.Contains("textTeamName_1 label=\"Player1\"", shows[3]);
+			Assert.Contains("txtDamage", shows[3]);
+			Assert.DoesNotContain("Exception", run.Errors);
+			// the log keeps the record of Player1's party, the Paladin leading
+			JsonElement me = JsonDocument.Parse(run.Saved).RootElement.EnumerateObject().Select(p => p.Value).First(p => p.GetProperty("name").GetString() == "Player2");
+			Assert.Equal(105, me.GetProperty("arena_log")[0].GetProperty("tgt_party").GetProperty("leader").GetInt64());
 		}
 	}
 
