@@ -44,6 +44,8 @@ public class EventsTests
 			int player = s.IndexOf("textName label=\"Player1\"");
 			int rookie = s.IndexOf("textName label=\"Rival Rookie\"");
 			Assert.True(ace > 0 && ace < player && player < rookie);
+			// the player's row with the pilot face of its leader's (the Striker's) chip
+			Assert.Matches("textName label=\"Player1\"((?!textName)[\\s\\S])*pilotElementTex", s);
 			Assert.Contains("textPt label=\"1200\"", s);
 			Assert.Matches("\"touha_pt\": 1200", run.Saved);
 		}
@@ -315,9 +317,10 @@ public class EventsTests
 		{
 			run.Play(GameRun.MyPage, "helper");
 			string s = run.Play(GameRun.MyPage + Formation + "tap " + R + "/panel_re_window_team_formation/recomendBtn;wait 5;tap " + R + "/panel_re_window_team_formation/decisionBtn;wait 10;show;wait 60;tap " + R + "/panel_premium_present/tapWindow;wait 5;tap " + R + "/panel_re_window_result/btn_detail;wait 5;show");
-			Assert.Matches("icons_21\\s+cardIcon texture=\\s+limitIcon[^\\n]*\\s+specificIcon\\s+levelText label=\"Lv.10\"", s);
+			// the helper's Striker with the pilot face of its chip
+			Assert.Matches("icons_21\\s+cardIcon texture=\\s+limitIcon[^\\n]*\\s+specificIcon\\s+tex_pilotchange texture=\\s+levelText label=\"Lv.10\"", s);
 			Assert.Contains("finish_txt label=\"5359\"", s);
-			Assert.Matches("txtIcon1 label=\"Player1 helps\"\\s+txtIcon2 label=\"379 damage\"[\\s\\S]*?levelText label=\"Lv.10\"", s);
+			Assert.Matches("txtIcon1 label=\"Player1 helps\"\\s+txtIcon2 label=\"379 damage\"((?!txtIcon1)[\\s\\S])*?tex_pilotchange texture=\\s+levelText label=\"Lv.10\"", s);
 			Assert.Matches("\"gekitai_pt\": \\{\\s*\"8100001\": 535\\s*\\}", run.Saved);
 		}
 	}

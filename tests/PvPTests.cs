@@ -39,6 +39,10 @@ public class PvPTests
 				players["1000000001"]["emblem_id"] = 2;
 				players["1000000005"]["arena_wins"] = 3;
 				players["1000000005"]["arena_win_at"] = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+				// Player2's defense leader (its main party's Striker) limit-broken once, its pilot chip off
+				players["1000000002"]["cards"][0]["limit"] = 1;
+				players["1000000002"]["cards"][0]["p_chip_uid"] = 0;
+				players["1000000002"]["pilot_chips"][0]["unit_uid"] = 0;
 				return players.ToJsonString();
 			});
 			string confirm = Root + "/dialog_panel/panel_continue_select/";
@@ -50,6 +54,14 @@ public class PvPTests
 			string first = shown[^7], asked = shown[^6], paid = shown[^5], free = shown[^3];
 			Assert.Contains("name label=\"Player3\"", first);
 			Assert.DoesNotContain("name label=\"Player4\"", first);
+			// each row's leader: Player1's Striker of limit 0 without the limit-break mark, with its
+			// chip's pilot face; Player2's limit-broken one with the mark, no chip and no face
+			string row1 = Regex.Match(first, "name label=\"Player1\"((?!name label=)[\\s\\S])*").Value;
+			string row2 = Regex.Match(first, "name label=\"Player2\"((?!name label=)[\\s\\S])*").Value;
+			Assert.DoesNotContain("limitIcon", row1);
+			Assert.Contains("pilotElementTex", row1);
+			Assert.Contains("limitIcon sprite=card_detail_limit_break_a", row2);
+			Assert.DoesNotContain("pilotElementTex", row2);
 			Assert.Matches("m_caption label=\"PVP_MAIN_RELOAD_TITLE\"(.|\n)*m_haveNum label=\"150\"\\s+m_afterNum label=\"145\"", asked);
 			Assert.Contains("name label=\"Player4\"", paid);
 			Assert.DoesNotContain("name label=\"Player3\"", paid);

@@ -755,8 +755,9 @@ public static class Events
 	internal static Dictionary<string, object> Ranking(Player player, Dictionary<string, string> form, Players players, Func<Player, int> points)
 	{
 		var entries = players.All.Select(p => (uid: p.user_id, name: p.name, rk: p.rank, pt: points(p),
-				bid: p.cards != null && p.cards.Count > 0 ? p.cards[0].bid : 0, cuid: p.cards != null && p.cards.Count > 0 ? p.cards[0].uniq_id : 0L))
-			.Concat(Rivals.Select((r, i) => (uid: r.uid, name: r.name, rk: 30 + i, pt: r.pt, bid: r.bid, cuid: 0L)))
+				bid: p.cards != null && p.cards.Count > 0 ? p.cards[0].bid : 0, cuid: p.cards != null && p.cards.Count > 0 ? p.cards[0].uniq_id : 0L,
+				lb: p.cards != null && p.cards.Count > 0 ? p.cards[0].limit : 0, pc: Units.ChipBid(p, p.cards != null && p.cards.Count > 0 ? p.cards[0] : null)))
+			.Concat(Rivals.Select((r, i) => (uid: r.uid, name: r.name, rk: 30 + i, pt: r.pt, bid: r.bid, cuid: 0L, lb: 0, pc: 0)))
 			.OrderByDescending(e => e.pt).ToList();
 		int mine = entries.FindIndex(e => e.uid == player.user_id) + 1;
 		int st, ed;
@@ -773,7 +774,7 @@ public static class Events
 		reply["list"] = entries.Select((e, i) => (e, rank: i + 1)).Where(x => x.rank >= st && x.rank <= ed).Select(x => new Dictionary<string, object>
 		{
 			{ "uid", x.e.uid }, { "name", x.e.name }, { "rank", x.e.rk }, { "time", 0L }, { "l_bid", x.e.bid }, { "l_uid", x.e.cuid },
-			{ "l_lv", 1 }, { "lb", 0 }, { "rk", x.rank }, { "pt", x.e.pt }, { "pc_bid", 0 }, { "pc_personalize_id", 0 }, { "fcb", 0 },
+			{ "l_lv", 1 }, { "lb", x.e.lb }, { "rk", x.rank }, { "pt", x.e.pt }, { "pc_bid", x.e.pc }, { "pc_personalize_id", 0 }, { "fcb", 0 },
 			{ "skl_omega", 0 }, { "skl_xomega", 0 },
 		}).ToList();
 		return reply;
@@ -1192,7 +1193,7 @@ public static class Gekitai
 			bool bonus = titles.Contains(BaseData.Int(Unit(h.leader.bid), "title"));
 			long hit = Math.Min(gauge - damage, (long)(Convert.ToInt64(Units.Card(h.other, h.leader)["atk"]) * (bonus ? 1.5 : 1)));
 			damage += hit;
-			helpUnits.Add(new Dictionary<string, object> { { "user_id", h.other.user_id }, { "bid", h.leader.bid }, { "lv", Units.Level(h.leader) }, { "limit", h.leader.limit }, { "bonus", bonus ? 1 : 0 }, { "p_chip_bid", 0 }, { "sup_bid", 0 } });
+			helpUnits.Add(new Dictionary<string, object> { { "user_id", h.other.user_id }, { "bid", h.leader.bid }, { "lv", Units.Level(h.leader) }, { "limit", h.leader.limit }, { "bonus", bonus ? 1 : 0 }, { "p_chip_bid", Units.ChipBid(h.other, h.leader) }, { "sup_bid", 0 } });
 			Dictionary<string, object> row = Info(2, 20001, 50003, h.leader.bid, h.other.name, hit.ToString());
 			row["uniq_id"] = (long)h.other.user_id;
 			info.Add(row);

@@ -95,6 +95,8 @@ public static class Friends
 			{
 				row["l_" + key] = card[key == "uid" ? "uniq_id" : key];
 			}
+			row["lb"] = card["limit"];
+			row["p_chip_bid"] = card["p_chip_bid"];
 		}
 		return row;
 	}

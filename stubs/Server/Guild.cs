@@ -207,6 +207,8 @@ public static class Guilds
 			row["m_uid"] = card["uniq_id"];
 			row["m_lv"] = card["lv"];
 			row["m_total"] = card["total"];
+			row["m_lb"] = card["limit"];
+			row["p_chip_bid"] = card["p_chip_bid"];
 			row["i_bid"] = card["bid"];
 		}
 	}
@@ -526,12 +528,13 @@ public static class Guilds
 					{ "comment", string.Empty },
 					{ "authority", guild.members[p.user_id] },
 					{ "lasttime", p.last_play },
-					{ "pc_bid", p.captain_bid },
 					{ "stamina", p.st },
 				};
 				Dictionary<string, object> leader = new Dictionary<string, object>();
 				Leader(p, leader);
 				row["leader_bid"] = leader.ContainsKey("m_bid") ? leader["m_bid"] : 0;
+				row["lb"] = leader.ContainsKey("m_lb") ? leader["m_lb"] : 0;
+				row["pc_bid"] = leader.ContainsKey("p_chip_bid") ? leader["p_chip_bid"] : 0;
 				return (object)row;
 			}).ToArray();
 		return reply;

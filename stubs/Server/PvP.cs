@@ -225,8 +225,8 @@ public static class PvP
 				{ "l_uid", leader?.uniq_id ?? 0 },
 				{ "pt", e.p.arena_pt },
 				{ "rk", Ranking(e.p, players) },
-				{ "pc_bid", e.p.captain_bid },
-				{ "lb", 1 },
+				{ "pc_bid", Units.ChipBid(e.p, leader) },
+				{ "lb", leader?.limit ?? 0 },
 				{ "emblem", Options.Worn(e.p) },
 			};
 		}).ToArray();
@@ -391,18 +391,22 @@ public static class PvP
 			players.Save();
 		}
 		Dictionary<string, object> reply = GameCalls.Ok();
-		reply["list"] = Enumerable.Range(0, Math.Min(MatchCount, others.Count)).Select(i => others[(player.arena_draw + i) % others.Count]).Select(other => (object)new Dictionary<string, object>
+		reply["list"] = Enumerable.Range(0, Math.Min(MatchCount, others.Count)).Select(i => others[(player.arena_draw + i) % others.Count]).Select(other =>
 		{
-			{ "user_id", other.user_id },
-			{ "enemy_type", 0 },
-			{ "name", other.name },
-			{ "leader_bid", Leader(other, Party(other, DefenseParty))?.bid ?? 0 },
-			{ "pc_bid", other.captain_bid },
-			{ "lb", 1 },
-			{ "rank", Rank(other) },
-			{ "win_pt", other.arena_pt },
-			{ "pt", Rookie(player) ? 0 : WinPoints(player, other) },
-			{ "emblem", Options.Worn(other) },
+			OwnedCard leader = Leader(other, Party(other, DefenseParty));
+			return (object)new Dictionary<string, object>
+			{
+				{ "user_id", other.user_id },
+				{ "enemy_type", 0 },
+				{ "name", other.name },
+				{ "leader_bid", leader?.bid ?? 0 },
+				{ "pc_bid", Units.ChipBid(other, leader) },
+				{ "lb", leader?.limit ?? 0 },
+				{ "rank", Rank(other) },
+				{ "win_pt", other.arena_pt },
+				{ "pt", Rookie(player) ? 0 : WinPoints(player, other) },
+				{ "emblem", Options.Worn(other) },
+			};
 		}).ToArray();
 		return reply;
 	}

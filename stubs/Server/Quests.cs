@@ -312,6 +312,8 @@ public static class Quests
 			{
 				row["l_" + key] = card[key];
 			}
+			row["lb"] = card["limit"];
+			row["p_chip_bid"] = card["p_chip_bid"];
 		}
 		return row;
 	}

@@ -1245,6 +1245,14 @@ public static class Units
 		return player.pilot_chips.FirstOrDefault(chip => chip.u_id == card.p_chip_uid);
 	}
 
+	// the pilot chip's id on the card (PartyUnit's p_chip_bid; 0 none, or no card): the pilot face
+	// of a leader on another player's row
+	public static int ChipBid(Player player, OwnedCard card)
+	{
+		OwnedPilotChip chip = card == null ? null : ChipOn(player, card);
+		return chip != null ? chip.b_id : 0;
+	}
+
 	// The SS chips a sale brings (SellUnitMain.CheckSSChipCountAtSell): a sold unit of ss > 0 brings its
 	// ss where the player keeps another card of the same unit, or else of its sell group, at limit
 	// break 4 or more (the one kept: such a card not sold, else the first such card).
