@@ -122,7 +122,8 @@ public class MultiTests
 
 	// The field after the intros (each ended by its skip): a tap on the ship (1,1) and on the chip
 	// (2,1), then the move button, searches there (MultiSearch): the ship moves, spends 2 move points,
-	// finds the treasure at (3,2) and the enemy at (4,3), whose event points go; the points show after the result windows,
+	// finds the treasure at (3,2) and the enemy at (4,3), whose event points go; the search's result shows the treasure's
+	// prize row; the points show after the result windows,
 	// and the reward check button lists the point rewards.
 	const string P = "scene_manager/multi/panel_multi/";
 	const string Skip = "tap " + R + "/panel_story/_btnSkip;wait 5;";
@@ -136,6 +137,8 @@ public class MultiTests
 		{
 			string field = run.Play(GameRun.MyPage + Field + Search + "show;tap " + P + "commandTrans/null_multi_result/okBtn;wait 10;tap " + P + "commandTrans/null_resoult_reward/okBtn;wait 10;show;tap " + P + "rewardCheckBtn;wait 10;show");
 			Assert.Contains("totalPoint label=\"110\"", field);
+			// the result's row of the treasure's prize (itemResultView_0: its icon's number, 500 gold)
+			Assert.Matches("itemResultView_0\\s*\\n\\s*rewardIcon\\s*\\n[^\\n]*\\n\\s*number label=\"×500\"", field);
 			// the field's reward check (MultiRewardCheckWin, from MultiPointRewardInfo): the points, the
 			// point rewards, the one reached stamped
 			string rewards = field.Substring(field.IndexOf("panel_point_info_window"));
