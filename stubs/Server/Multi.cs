@@ -534,7 +534,8 @@ public static class Multi
 		return reply;
 	}
 
-	// the enemy's situation: the enemy's image is its strength (its level and units); attacks and
+	// the enemy's situation: the enemy's image is its strength (its level and units, its reward box
+	// icons, box_num: the sortie command lights icons 0 to it, one a unit of its team); attacks and
 	// defeats drop cores (core_drop_atk, core_drop_death: 0 would seal them), as in the arena
 	private static Dictionary<string, object> Situation(long[] e)
 	{
@@ -542,7 +543,7 @@ public static class Multi
 		{
 			{ "enemy_type", 0 }, { "situation_id", e[0] }, { "name", "Enemy fleet " + e[0] }, { "stamina", MpBattle }, { "lv", e[3] },
 			{ "enemy_id", e[0] }, { "wave_max", 1 }, { "stage_id", 3001 }, { "map", 1 }, { "time_limit_base", 6 }, { "time_limit_param", 0 },
-			{ "core_drop_atk", 1 }, { "core_drop_death", 1 },
+			{ "core_drop_atk", 1 }, { "core_drop_death", 1 }, { "box_num", e[3] },
 		};
 	}
 
