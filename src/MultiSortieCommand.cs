@@ -280,9 +280,7 @@ public class MultiSortieCommand : MonoBehaviour
         // 報酬開封数アイコンON/OFF
         for (int i = 0; i < rewardIcons.Length; ++i)
         {
-            // Uses <=, so icon 0 is always shown and box_num 2 shows icons 0, 1 and 2, i.e.
-            // box_num + 1 icons.
-            rewardIcons[i].SetActive(i <= st.box_num);
+            rewardIcons[i].SetActive(i < st.box_num);
         }
 
         // コンボ情報

@@ -509,6 +509,8 @@ public static class Multi
 	private static readonly int[] Facility = { 0, 2 };
 	private static readonly int[][] Treasure = { new[] { 3, 2, 500 }, new[] { 5, 6, 800 }, new[] { 8, 3, 1000 }, new[] { 10, 8, 1500 } };
 	private static readonly long[][] Enemies = { new long[] { 1001, 4, 3, 1 }, new long[] { 1002, 9, 5, 2 }, new long[] { 1003, 6, 8, 1 } };
+	// the reward boxes a won battle opens: MultiBattleResult's and BossResult's reward_list each hold one
+	private const int WinBoxes = 1;
 	// move points: the most, the cost of a search, seconds a point takes to come back
 	private const int MpMax = 10;
 	private const int MpSearch = 2;
@@ -534,16 +536,16 @@ public static class Multi
 		return reply;
 	}
 
-	// the enemy's situation: the enemy's image is its strength (its level and units, its reward box
-	// icons, box_num: the sortie command lights icons 0 to it, one a unit of its team); attacks and
-	// defeats drop cores (core_drop_atk, core_drop_death: 0 would seal them), as in the arena
+	// the enemy's situation: the enemy's image is its strength (its level and units); box_num the
+	// reward boxes its defeat opens (MultiBattleResult's one box of gold), one icon each on its sortie
+	// command; attacks and defeats drop cores (core_drop_atk, core_drop_death: 0 would seal them), as in the arena
 	private static Dictionary<string, object> Situation(long[] e)
 	{
 		return new Dictionary<string, object>
 		{
 			{ "enemy_type", 0 }, { "situation_id", e[0] }, { "name", "Enemy fleet " + e[0] }, { "stamina", MpBattle }, { "lv", e[3] },
 			{ "enemy_id", e[0] }, { "wave_max", 1 }, { "stage_id", 3001 }, { "map", 1 }, { "time_limit_base", 6 }, { "time_limit_param", 0 },
-			{ "core_drop_atk", 1 }, { "core_drop_death", 1 }, { "box_num", e[3] },
+			{ "core_drop_atk", 1 }, { "core_drop_death", 1 }, { "box_num", WinBoxes },
 		};
 	}
 
@@ -711,14 +713,14 @@ public static class Multi
 		};
 	}
 
-	// the boss's situation: enemy_type 6 a big boss, 5 a middle one, its hp
+	// the boss's situation: enemy_type 6 a big boss, 5 a middle one, its hp; box_num its end's one box (BossResult)
 	private static Dictionary<string, object> BossSituation(long[] b, Dictionary<string, object> boss)
 	{
 		return new Dictionary<string, object>
 		{
 			{ "enemy_type", BaseData.Int(BossRow(b), "type") == 1 ? 6 : 5 }, { "situation_id", b[0] }, { "name", boss["name"] }, { "stamina", MpBattle }, { "lv", b[6] }, { "leader_icon_id", b[5] },
 			{ "enemy_id", b[0] }, { "wave_max", 1 }, { "stage_id", 3001 }, { "map", 1 }, { "time_limit_base", 6 }, { "time_limit_param", 0 },
-			{ "core_drop_atk", 1 }, { "core_drop_death", 1 }, { "boss_lv", b[6] }, { "boss_hp", boss["hp"] }, { "boss_hp_max", b[4] },
+			{ "core_drop_atk", 1 }, { "core_drop_death", 1 }, { "box_num", WinBoxes }, { "boss_lv", b[6] }, { "boss_hp", boss["hp"] }, { "boss_hp_max", b[4] },
 		};
 	}
 
