@@ -189,9 +189,10 @@ public class MultiTests
 		}
 	}
 
-	// The field's buttons: the menu button opens the menu (helpBtn leaves the view) and a second tap
-	// closes it, the tap being the button's alone (not the field's too, which closes the menu); the
-	// member list (MultiMember) and the room's window (MultiSenikiInfo), whose ok asks before leaving;
+	// The field's buttons: on the field zoomed by a pinch and dragged, the menu button opens the menu
+	// (helpBtn leaves the view) and a second tap closes it, the tap being the button's alone (not the
+	// field's too, which closes the menu), and a pinch whose finger starts on the button zooms nothing;
+	// the member list (MultiMember) and the room's window (MultiSenikiInfo), whose ok asks before leaving;
 	// leaving (MultiSenikiEscape) takes the player out of the room, back to the lobby, and uses one of
 	// the day's escapes.
 	[Fact]
@@ -199,10 +200,12 @@ public class MultiTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + Field + "tap " + P + "menuBtn;wait 5;show;tap " + P + "menuBtn;wait 5;show;"
+			string s = run.Play(GameRun.MyPage + Field + "pinch 500 300 700 340 128;wait 1;pinch 500 300 700 340 192;wait 1;pinch 1080 592 900 500 -128;wait 1;swipe 700 400 500 200;wait 2;"
+				+ "tap " + P + "menuBtn;wait 5;show;tap " + P + "menuBtn;wait 5;show;"
 				+ "tap " + P + "charaListBtn;wait 5;show;tap " + R + "/dialog_panel/panel_multi_chara_order/winBase/m_BtnClose;wait 5;"
 				+ "tap " + P + "roomInfoBtn;wait 5;tap " + P + "commandTrans/panel_multi_room/okBtn;wait 5;show;tap " + R + "/dialog_panel/panel_multi_default/okTrans/cancelBtn;wait 30;show");
 			string[] shows = s.Split("asset_bundle_manager");
+			Assert.Contains("fieldCamera size=246.15385", shows[1]);
 			Assert.DoesNotContain("helpBtn", shows[1]);
 			Assert.Contains("helpBtn", shows[2]);
 			Assert.Contains("name label=\"Player1\"", s.Substring(s.IndexOf("panel_multi_chara_order")));
