@@ -182,7 +182,8 @@ public class EventsTests
 		}
 	}
 
-	// A live raid boss's tap opens the sortie confirm with the boss, its attackers and the two attacks.
+	// A live raid boss's tap opens the sortie confirm with the boss (its panel on its normal back), its
+	// attackers, the player's one BP lit of three and the two attacks.
 	[Fact]
 	public void ALiveRaidBossOpensTheSortieConfirm()
 	{
@@ -191,6 +192,9 @@ public class EventsTests
 			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/btnRaid;wait 15;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0001;wait 10;show");
 			string dialog = s.Substring(s.IndexOf("panel_event_friend_window"));
 			Assert.Contains("textBossHP label=\"6500\"", dialog);
+			// the boss panel's parts, its one back (the normal) the last of them
+			Assert.Matches("instObjBossInfo\\(Clone\\)(\\n {12}.*)*\\n {12}rootBackPattern_0\\n {8}scrollList", dialog);
+			Assert.Matches("sprBpMark_0 sprite=icon_bg_on\\s+sprBpMark_1 sprite=icon_bg_off\\s+sprBpMark_2 sprite=icon_bg_off", dialog);
 			Assert.Contains("txt_name label=\"Rival Lancer\"", dialog);
 			Assert.Contains("txt_name label=\"Rival Rookie\"", dialog);
 			Assert.Contains("textBtnRTitle label=\"EVENT_RAID_SORTIE_CONFIRM_FULL_ATTACK\"", dialog);
@@ -225,8 +229,8 @@ public class EventsTests
 	}
 
 	// A found boss (the Outskirts win) attacked in the next start (1 BP) and lost against: the battle's
-	// damage saved on the boss (RaidLose); the help request opens, its "anyone" button lists the rivals
-	// and its request saves them on the boss (RaidCall).
+	// damage saved on the boss (RaidLose); the help request opens (the boss's panel on its normal back),
+	// its "anyone" button lists the rivals and its request saves them on the boss (RaidCall).
 	[Fact]
 	public void ALostRaidBattleAsksForHelp()
 	{
@@ -237,6 +241,7 @@ public class EventsTests
 			string s = run.Play(GameRun.Login + "tap " + R + "/panel_my_page/btnRaid;wait 15;tap " + R + "/panel_mission_selection/raidScrollList/m_Grid/0000;wait 10;tap " + R + "/panel_event_friend_window/btnL;wait 20;tap " + R + "/panel_user_party_window/script_group_transformer/null_postisions/anc_right/holder_p_right/null_team_confirmation_parts/btn_setoff;wait 10;tap " + R + "/panel_story/_btnSkip;wait 30;tap " + R + "/panel_battle_main/panel_battle_gui/panel_button/anc_top/null_button/btn_auto;wait 150;show;tap " + R + "/panel_event_help_friend_window/btnLeft;wait 5;show;tap " + R + "/panel_event_help_window/btnRequst;wait 5;show");
 			string[] shows = s.Split("\nadjust_heaven_app");
 			Assert.Contains("txtStatusTitle label=\"EVENT_RAID_REQUEST_HELP_CONFIRM_STATUS_FAIL\"", shows[1]);
+			Assert.Matches("instObjBossInfo\\(Clone\\)(\\n {12}.*)*\\n {12}rootBackPattern_0\\n {8}txtStatusTitle", shows[1]);
 			Assert.Contains("txt_name label=\"Rival Lancer\"", shows[2]);
 			Assert.Contains("txt_name label=\"Rival Rookie\"", shows[2]);
 			Assert.Contains("m_caption label=\"EVENT_RAID_REQUEST_HELP_COMPLETE_TITLE\"", shows[3]);
