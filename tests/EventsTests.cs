@@ -32,20 +32,27 @@ public class EventsTests
 	}
 
 	// The ranking button: the players and the event's rivals by their points, the player third with
-	// its 1200 points.
+	// its 1200 points, after its main party's leader was changed from its first card (the Striker)
+	// to the Lancer in the party window.
 	[Fact]
 	public void EventDetailRankingListsThePlayersByPoints()
 	{
 		using (GameRun run = new GameRun())
 		{
-			string s = run.Play(GameRun.MyPage + "tap " + R + "/my_page_scroll_banner/grid/0003;wait 10;tap " + R + "/panel_eventinfo/btn3;wait 5;show");
+			const string Party = R + "/panel_user_party_window/script_group_transformer/null_postisions/";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_main_button/btn_prepare;wait 3;"
+				+ "tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare/btn_unit_normal_battle;wait 10;tap " + Party + "anc_center/holder_p_center/null_scroll_card_slot/scr_main/item_unit_main_01/null_info_common/btn_robo;wait 10;"
+				+ "tap " + R + "/panel_belongs_list/anc_center/null_move_trans/null_list/unit_card_list/scr_main/UIgrid/0004/card_pool_4/cardPrefab(Clone)/tex_icon;wait 5;tap " + Party + "anc_right/holder_p_right/null_battle_formation_parts/btn_decide;wait 10;"
+				+ "tap " + R + "/my_page_scroll_banner/grid/0003;wait 10;tap " + R + "/panel_eventinfo/btn3;wait 5;show");
 			Assert.Contains("panel_event_ranking_window", s);
 			int ace = s.IndexOf("textName label=\"Rival Ace\"");
 			int player = s.IndexOf("textName label=\"Player1\"");
 			int rookie = s.IndexOf("textName label=\"Rival Rookie\"");
 			Assert.True(ace > 0 && ace < player && player < rookie);
-			// the player's row with the pilot face of its leader's (the Striker's) chip
-			Assert.Matches("textName label=\"Player1\"((?!textName)[\\s\\S])*pilotElementTex", s);
+			// the player's row with its main party's leader, the Lancer, which carries no pilot chip:
+			// no pilot face (the Striker's chip is on its first card)
+			Assert.Matches("\"units\": \\[\\s*104,", run.Saved);
+			Assert.DoesNotMatch("textName label=\"Player1\"((?!textName)[\\s\\S])*pilotElementTex", s);
 			Assert.Contains("textPt label=\"1200\"", s);
 			Assert.Matches("\"touha_pt\": 1200", run.Saved);
 		}
@@ -356,6 +363,8 @@ public class EventsTests
 			int rookie = s.IndexOf("textName label=\"Rival Rookie\"");
 			Assert.True(ace > 0 && ace < lancer && lancer < rookie);
 			Assert.Contains("textPt label=\"5400\"", s);
+			// the player's row with the pilot face of its main party's leader's (the Striker's) chip
+			Assert.Matches("textName label=\"Player1\"((?!textName)[\\s\\S])*pilotElementTex", s);
 		}
 	}
 

@@ -149,18 +149,27 @@ public class GuildTests
 		}
 	}
 
+	// Player2 joins and saves its guild defense led by its second unit, the Guard (the leader
+	// selection, its intro skipped); Player1's battle menu lists Player2 with that leader, which
+	// carries no pilot chip (the Striker, its main party's leader, does).
 	[Fact]
 	public void TheGuildBattleMenuListsTheOtherMembers()
 	{
 		using (GameRun run = new GameRun())
 		{
+			const string Formation = R + "/panel_pvp_formation/";
 			run.Play(MyPage + Guild + CreateGuild("Blue Wolves", false));
 			run.Play(MyPage + Guild + "tap " + R + "/panel_guild_introduction/searchActionBtn;wait 10;type " + Search + "labelGuildName blue;tap " + Search + "decisionActionBtn;wait 8;"
-				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinBtnRoot/guildJoinActionBtn;wait 2;" + Yes + "wait 15", "game2");
+				+ "tap " + R + "/panel_guild_intro_search_result/listRoot/000/guildJoinBtnRoot/guildJoinActionBtn;wait 2;" + Yes + "wait 15;"
+				+ "tap " + Bottom + "hangerBtnRoot/hangerBtn;wait 15;tap " + R + "/panel_simulated_game/defSettingBtn;wait 20;tap " + R + "/panel_story/_btnSkip;wait 3;"
+				+ "tap " + Formation + "m_btn_leader_sel;wait 2;tap " + Formation + "m_formation_right_1/m_BtnIcon;wait 2;tap " + Formation + "m_btn_leader_decide;wait 2;tap " + Formation + "btnSaveFormation;wait 5;"
+				+ "tap " + R + "/dialog_panel/common_dialog_normal/buttonRightLocator/common_button_blue(Clone);wait 5;" + Ok + "wait 15", "game2");
 			string s = run.Play(GameRun.Login + Guild + "tap " + Bottom + "hangerBtnRoot/hangerBtn;wait 15;show");
 			Assert.Contains("title label=\"GUILD_PVP_TOP_BAR_TITLE\"", s);
 			Assert.Contains("name label=\"Player2\"", s);
 			Assert.DoesNotContain("name label=\"Player1\"", s);
+			Assert.Contains(Player(run, "Player2").GetProperty("arena_parties").EnumerateArray(), p => p.GetProperty("type").GetInt32() == 4 && p.GetProperty("l_pos").GetInt32() == 1);
+			Assert.DoesNotMatch("name label=\"Player2\"((?!clickBtn)[\\s\\S])*pilotElementTex", s);
 		}
 	}
 

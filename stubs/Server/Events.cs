@@ -753,12 +753,13 @@ public static class Events
 		(900003, "Rival Rookie", 300, 10000001),
 	};
 
-	// st..ed (from 1) of the ranking (rk: the place, rank: the player's rank), or with st 0 the ten places around the player's own
+	// st..ed (from 1) of the ranking (rk: the place, rank: the player's rank), or with st 0 the ten places around the player's own;
+	// a player's row with the leader of its main party (the card at its first position)
 	internal static Dictionary<string, object> Ranking(Player player, Dictionary<string, string> form, Players players, Func<Player, int> points)
 	{
-		var entries = players.All.Select(p => (uid: p.user_id, name: p.name, rk: p.rank, pt: points(p),
-				bid: p.cards != null && p.cards.Count > 0 ? p.cards[0].bid : 0, cuid: p.cards != null && p.cards.Count > 0 ? p.cards[0].uniq_id : 0L,
-				lb: p.cards != null && p.cards.Count > 0 ? p.cards[0].limit : 0, pc: Units.ChipBid(p, p.cards != null && p.cards.Count > 0 ? p.cards[0] : null)))
+		var entries = players.All.Select(p => (p, leader: p.cards.FirstOrDefault(c => c.uniq_id == p.parties[p.main_party].units[0])))
+			.Select(e => (uid: e.p.user_id, name: e.p.name, rk: e.p.rank, pt: points(e.p), bid: e.leader?.bid ?? 0, cuid: e.leader?.uniq_id ?? 0L,
+				lb: e.leader?.limit ?? 0, pc: Units.ChipBid(e.p, e.leader)))
 			.Concat(Rivals.Select((r, i) => (uid: r.uid, name: r.name, rk: 30 + i, pt: r.pt, bid: r.bid, cuid: 0L, lb: 0, pc: 0)))
 			.OrderByDescending(e => e.pt).ToList();
 		int mine = entries.FindIndex(e => e.uid == player.user_id) + 1;

@@ -512,7 +512,8 @@ public static class Guilds
 	}
 
 	// The guild battle's opponents (SSvGuildArenaMatchData): the other members of the guild asked
-	// (0: the player's own), with the leader unit of their main parties.
+	// (0: the player's own), with the leader unit of the guild defense party each fights with (the
+	// leader its formation sends, PvP.PartyReply).
 	private static Dictionary<string, object> ArenaMatchList(Player player, int guildId, Players players)
 	{
 		Guild guild = guildId == 0 ? Of(player, players) : players.Guilds.FirstOrDefault(g => g.id == guildId);
@@ -530,11 +531,11 @@ public static class Guilds
 					{ "lasttime", p.last_play },
 					{ "stamina", p.st },
 				};
-				Dictionary<string, object> leader = new Dictionary<string, object>();
-				Leader(p, leader);
-				row["leader_bid"] = leader.ContainsKey("m_bid") ? leader["m_bid"] : 0;
-				row["lb"] = leader.ContainsKey("m_lb") ? leader["m_lb"] : 0;
-				row["pc_bid"] = leader.ContainsKey("p_chip_bid") ? leader["p_chip_bid"] : 0;
+				long uid = (long)PvP.PartyReply(p, PvP.Party(p, GuildDefenseParty))["leader"];
+				OwnedCard leader = p.cards.FirstOrDefault(c => c.uniq_id == uid);
+				row["leader_bid"] = leader?.bid ?? 0;
+				row["lb"] = leader?.limit ?? 0;
+				row["pc_bid"] = Units.ChipBid(p, leader);
 				return (object)row;
 			}).ToArray();
 		return reply;
