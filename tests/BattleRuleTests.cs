@@ -1,6 +1,7 @@
 using BattleData;
 using Xunit;
 
+[Collection("Engine")]
 public class BattleRuleTests
 {
 	[Fact]

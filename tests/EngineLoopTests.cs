@@ -1,8 +1,15 @@
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
+// The tests that run the engine stand-in and the game's statics in this process share them, so they
+// run one at a time, after the others; the tests that start the game and the server stand-in as
+// programs (GameRun) run side by side, each with its own port and folder.
+[CollectionDefinition("Engine", DisableParallelization = true)]
+public class EngineCollection
+{
+}
 
+[Collection("Engine")]
 public class EngineLoopTests
 {
 	static GameObject NewFade()

@@ -3,6 +3,7 @@ using System.IO.Compression;
 using System.Text;
 using Xunit;
 
+[Collection("Engine")]
 public class GZipUtilTests
 {
 	[Fact]

@@ -2,6 +2,7 @@ using System.Text;
 using UnityEngine;
 using Xunit;
 
+[Collection("Engine")]
 public class NetworkTests
 {
 	static void FreshServers()

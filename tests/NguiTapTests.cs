@@ -1,6 +1,7 @@
 using UnityEngine;
 using Xunit;
 
+[Collection("Engine")]
 public class NguiTapTests
 {
 	[Fact]

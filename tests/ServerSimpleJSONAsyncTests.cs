@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Xunit;
 
+[Collection("Engine")]
 public class ServerSimpleJSONAsyncTests
 {
 	static ServerSimpleJSONAsync Parse(string text, bool allString)

@@ -10,6 +10,7 @@ using Xunit;
 // answers unpaid: the game shows its "not purchased" result and the player's cp stays. The paid case
 // runs the game in the test's own process, where the test sets the store stand-in to take the
 // payment.
+[Collection("Engine")]
 public class ShopTests
 {
 	const string R = GameRun.Root;
