@@ -227,9 +227,9 @@ public class PvPTests
 	}
 
 	// A log is the record of its match: after Player2's match against Player1's defense led by its
-	// Paladin (105), Player1 takes the Paladin out of the defense and uses it up by the synthesis above;
-	// Player2's log still shows the row with Player1's leader, the formation with its units and the
-	// detail with both teams and the damage rows.
+	// Paladin (105) from slot 3, the Guard (102) in slot 0, Player1 takes the Paladin out of the defense
+	// and uses it up by the synthesis above; Player2's log still shows the row with Player1's leader,
+	// the formation with its units in their slots and the detail with both teams and the damage rows.
 	[Fact]
 	public void AUsedUpUnitOfALoggedMatchStaysInItsLog()
 	{
@@ -238,6 +238,12 @@ public class PvPTests
 			const string Skip = "tap " + Root + "/panel_story/_btnSkip;wait 3;";
 			const string Result = "tap " + Root + "/panel_pvp_result";
 			PaladinsDefense(run);
+			run.Change(saved =>
+			{
+				JsonNode players = JsonNode.Parse(saved);
+				players["1000000001"]["arena_parties"] = JsonNode.Parse("[{\"type\": 2, \"pt_no\": 0, \"g1\": 0, \"u\": [102, 105], \"p\": [0, 3], \"l_pos\": 3, \"cap\": 1}]");
+				return players.ToJsonString();
+			});
 			run.Play(GameRun.Login + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "tap " + Root + "/panel_pvp_formation/m_btn_battle_arena;wait 60;" + Skip + Skip
 				+ "tap " + Root + "/panel_pvp_battle_ui/autoBtn;wait 900;" + Result + "/resultObj_0;" + Result + "/resultObj_1;wait 5;" + Result + "/resultObj_2;wait 60");
 			// the Paladin taken out of the defense (as its formation saves it), so that it may be a material
@@ -252,12 +258,13 @@ public class PvPTests
 			string[] shows = run.Play(GameRun.Login + Arena + "tap " + Menu + "/tglLog;wait 5;show;tap " + Menu + "/panelLog/m_Grid/0000/detailBtn;wait 20;show;tap " + Root + "/panel_pvp_formation/btnLogDetail;wait 5;show").Split("adjust_heaven_app");
 			Assert.Single(Regex.Matches(shows[1].Substring(shows[1].IndexOf("panelLog")), "name label=\"Player1\""));
 			Assert.Contains("title label=\"PVP_LOG_TITLE\"", shows[2]);
-			Assert.Matches("m_formation_left_0\\n(?:(?!m_formation_left_1\\n)[\\s\\S])*sortText label=\"Lv.1\"", shows[2]);
+			// the used-up Paladin (Lv.1) in the slot it fought in (3), the leader's mark put last in that slot
+			Assert.Matches("m_formation_left_3\\n(?:(?!m_formation_left_4\\n)[\\s\\S])*sortText label=\"Lv.1\"(?:(?!m_formation_left_4\\n)[\\s\\S])*\\n *m_ObjLeaderMark\\n *m_formation_left_4\\n", shows[2]);
 			Assert.Contains("textTeamName_0 label=\"Player2\"", shows[3]);
 			Assert.Contains("textTeamName_1 label=\"Player1\"", shows[3]);
 			Assert.Contains("txtDamage", shows[3]);
 			Assert.DoesNotContain("Exception", run.Errors);
-			// the log keeps the record of Player1's party, the Paladin leading
+			// the log keeps the record of Player1's party as the match's start sent it, the Paladin leading
 			JsonElement me = JsonDocument.Parse(run.Saved).RootElement.EnumerateObject().Select(p => p.Value).First(p => p.GetProperty("name").GetString() == "Player2");
 			Assert.Equal(105, me.GetProperty("arena_log")[0].GetProperty("tgt_party").GetProperty("leader").GetInt64());
 		}

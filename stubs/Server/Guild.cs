@@ -563,7 +563,7 @@ public static class Guilds
 	}
 
 	// A guild battle starts against a member of the player's guild: the battle's log id, the
-	// player's attack party `pt` and the opponent's guild defense party.
+	// player's attack party `pt` and the opponent's guild defense party (kept for the battle's log).
 	private static Dictionary<string, object> ArenaMatchPlay(Player player, int pt, Player other, Players players)
 	{
 		if (other == null || other.user_id == player.user_id || player.guild_id == 0 || other.guild_id != player.guild_id)
@@ -571,11 +571,12 @@ public static class Guilds
 			return GameCalls.Refusal("The opponent is not a member of your guild.");
 		}
 		player.guild_match = GameCalls.Now() * 1000 + player.user_id;
+		player.guild_match_parties = new ArenaParty[] { PvP.Parties(player, PvP.AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? PvP.Party(player, PvP.AttackParty), PvP.Party(other, GuildDefenseParty) };
 		players.Save();
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["log_id"] = player.guild_match;
-		reply["party_own"] = new object[] { PvP.PartyReply(player, PvP.Parties(player, PvP.AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? PvP.Party(player, PvP.AttackParty)) };
-		reply["party_tgt"] = new object[] { PvP.PartyReply(other, PvP.Party(other, GuildDefenseParty)) };
+		reply["party_own"] = new object[] { PvP.PartyReply(player, player.guild_match_parties[0]) };
+		reply["party_tgt"] = new object[] { PvP.PartyReply(other, player.guild_match_parties[1]) };
 		return reply;
 	}
 
@@ -683,7 +684,8 @@ public static class Guilds
 			return GameCalls.Refusal("No such guild battle.");
 		}
 		player.guild_match = 0;
-		PvP.AddLogs(player.guild_log, other.guild_log, player, other, form, logId, rslt, 0, 0);
+		PvP.AddLogs(player.guild_log, other.guild_log, player, other, player.guild_match_parties, form, logId, rslt, 0, 0);
+		player.guild_match_parties = null;
 		players.Save();
 		return GameCalls.Ok();
 	}

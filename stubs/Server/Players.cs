@@ -133,6 +133,8 @@ public class Player
 	// guild battles the player fought or that were fought against it (as the arena log)
 	public long guild_match { get; set; }
 	public List<ArenaLog> guild_log { get; set; } = new List<ArenaLog>();
+	// the player's and the other's parties that the guild battle's start sent, for its log (none: not kept)
+	public ArenaParty[] guild_match_parties { get; set; }
 	// EVENTS group (stubs/Server/Events.cs): the player's points and chips of the running events
 	public int touha_pt { get; set; }
 	public int touha_chip { get; set; }
@@ -203,6 +205,8 @@ public class Player
 	public List<ArenaParty> arena_parties { get; set; } = new List<ArenaParty>();
 	// the log id of the arena match started (ArenaMatchPlay) and not yet ended, 0 none
 	public long arena_match { get; set; }
+	// the player's and the other's parties that the match's start sent, for its log (none: not kept)
+	public ArenaParty[] arena_match_parties { get; set; }
 	// where the arena's match list starts among the other players (PvP.MatchList; a reload moves it on)
 	public int arena_draw { get; set; }
 	// when the arena stamina last counted up (unix seconds; as st_at), and the rival (team id) whose

@@ -342,7 +342,7 @@ public static class PvP
 	}
 
 	// a match against another player starts: one point of arena stamina spent, the battle's log id,
-	// the player's attack party `pt` and the other's defense party
+	// the player's attack party `pt` and the other's defense party (kept for the match's log)
 	private static Dictionary<string, object> MatchPlay(Player player, int pt, Player other, Players players)
 	{
 		if (other == null || other.user_id == player.user_id)
@@ -355,12 +355,12 @@ public static class PvP
 		}
 		player.arena_ep--;
 		player.arena_match = GameCalls.Now() * 1000 + player.user_id;
+		player.arena_match_parties = new ArenaParty[] { Parties(player, AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? Party(player, AttackParty), Party(other, DefenseParty) };
 		players.Save();
-		ArenaParty party = Parties(player, AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? Party(player, AttackParty);
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["log_id"] = player.arena_match;
-		reply["party_own"] = new object[] { PartyReply(player, party) };
-		reply["party_tgt"] = new object[] { PartyReply(other, Party(other, DefenseParty)) };
+		reply["party_own"] = new object[] { PartyReply(player, player.arena_match_parties[0]) };
+		reply["party_tgt"] = new object[] { PartyReply(other, player.arena_match_parties[1]) };
 		return reply;
 	}
 
@@ -498,7 +498,8 @@ public static class PvP
 		player.arena_best_rank = Math.Max(player.arena_best_rank, Rank(player));
 		player.arena_match = 0;
 		Items.AddItem(player, Items.ArenaMedal, medals);
-		AddLogs(player.arena_log, other.arena_log, player, other, form, logId, rslt, pt, medals);
+		AddLogs(player.arena_log, other.arena_log, player, other, player.arena_match_parties, form, logId, rslt, pt, medals);
+		player.arena_match_parties = null;
 		object[] rookieReward = rookie && win ? RookieWin(player) : new object[0];
 		players.Save();
 		Dictionary<string, object> reply = GameCalls.Ok();
@@ -512,15 +513,16 @@ public static class PvP
 	}
 
 	// a match's log for each side (the attacker's `mine`, the other's `theirs`), with the two parties
-	// (a1.., d1..) and their defeats (adi1.., ddi1..) as the result call posts them
-	public static void AddLogs(List<ArenaLog> mine, List<ArenaLog> theirs, Player player, Player other, Dictionary<string, string> form, long logId, int rslt, int pt, int medals)
+	// as the match's start sent them (`sent`: the player's, the other's; none kept: the result call's
+	// a1.., d1..) and their defeats (adi1.., ddi1..) as the result call posts them
+	public static void AddLogs(List<ArenaLog> mine, List<ArenaLog> theirs, Player player, Player other, ArenaParty[] sent, Dictionary<string, string> form, long logId, int rslt, int pt, int medals)
 	{
 		long[] own = Enumerable.Range(1, 5).Select(i => Id(form, "a" + i)).ToArray();
 		long[] tgt = Enumerable.Range(1, 5).Select(i => Id(form, "d" + i)).ToArray();
 		string[] ownDefeat = Enumerable.Range(1, 5).Select(i => GameCalls.Field(form, "adi" + i)).ToArray();
 		string[] tgtDefeat = Enumerable.Range(1, 5).Select(i => GameCalls.Field(form, "ddi" + i)).ToArray();
-		System.Text.Json.JsonElement ownParty = Record(player, LogParty(own));
-		System.Text.Json.JsonElement tgtParty = Record(other, LogParty(tgt));
+		System.Text.Json.JsonElement ownParty = Record(player, sent?[0] ?? LogParty(own));
+		System.Text.Json.JsonElement tgtParty = Record(other, sent?[1] ?? LogParty(tgt));
 		long tm = GameCalls.Now();
 		mine.Add(new ArenaLog { logid = logId, tm = tm, user_id = other.user_id, attacked = 0, rslt = rslt, pt = pt, medal = medals, own = own, tgt = tgt, own_defeat = ownDefeat, tgt_defeat = tgtDefeat, own_party = ownParty, tgt_party = tgtParty });
 		theirs.Add(new ArenaLog { logid = logId, tm = tm, user_id = player.user_id, attacked = 1, rslt = rslt == 1 ? 2 : 1, pt = 0, medal = 0, own = tgt, tgt = own, own_defeat = tgtDefeat, tgt_defeat = ownDefeat, own_party = tgtParty, tgt_party = ownParty });
@@ -754,7 +756,8 @@ public static class PvP
 	}
 
 	// a revenge starts on a match of the log (`id`): one point of arena stamina spent, the player's
-	// attack party `pt` and the attacker's defense party; the battle's log id is the avenged match's
+	// attack party `pt` and the attacker's defense party (kept for the revenge's log); the battle's log
+	// id is the avenged match's
 	private static Dictionary<string, object> RevengePlay(Player player, int pt, long logId, Players players)
 	{
 		ArenaLog log = Avengeable(player, logId);
@@ -769,11 +772,12 @@ public static class PvP
 		}
 		player.arena_ep--;
 		player.arena_match = log.logid;
+		player.arena_match_parties = new ArenaParty[] { Parties(player, AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? Party(player, AttackParty), Party(other, DefenseParty) };
 		players.Save();
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["log_id"] = log.logid;
-		reply["party_own"] = new object[] { PartyReply(player, Parties(player, AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? Party(player, AttackParty)) };
-		reply["party_tgt"] = new object[] { PartyReply(other, Party(other, DefenseParty)) };
+		reply["party_own"] = new object[] { PartyReply(player, player.arena_match_parties[0]) };
+		reply["party_tgt"] = new object[] { PartyReply(other, player.arena_match_parties[1]) };
 		return reply;
 	}
 
