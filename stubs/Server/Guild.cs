@@ -513,7 +513,7 @@ public static class Guilds
 
 	// The guild battle's opponents (SSvGuildArenaMatchData): the other members of the guild asked
 	// (0: the player's own), with the leader unit of the guild defense party each fights with (the
-	// leader its formation sends, PvP.PartyReply).
+	// leader its formation sends, PvP.Leader).
 	private static Dictionary<string, object> ArenaMatchList(Player player, int guildId, Players players)
 	{
 		Guild guild = guildId == 0 ? Of(player, players) : players.Guilds.FirstOrDefault(g => g.id == guildId);
@@ -531,8 +531,7 @@ public static class Guilds
 					{ "lasttime", p.last_play },
 					{ "stamina", p.st },
 				};
-				long uid = (long)PvP.PartyReply(p, PvP.Party(p, GuildDefenseParty))["leader"];
-				OwnedCard leader = p.cards.FirstOrDefault(c => c.uniq_id == uid);
+				OwnedCard leader = PvP.Leader(p, PvP.Party(p, GuildDefenseParty));
 				row["leader_bid"] = leader?.bid ?? 0;
 				row["lb"] = leader?.limit ?? 0;
 				row["pc_bid"] = Units.ChipBid(p, leader);
@@ -572,7 +571,7 @@ public static class Guilds
 			return GameCalls.Refusal("The opponent is not a member of your guild.");
 		}
 		player.guild_match = GameCalls.Now() * 1000 + player.user_id;
-		player.guild_match_parties = new ArenaParty[] { PvP.Parties(player, PvP.AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? PvP.Party(player, PvP.AttackParty), PvP.Party(other, GuildDefenseParty) };
+		player.guild_match_parties = PvP.MatchParties(player, pt, other, GuildDefenseParty);
 		players.Save();
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["log_id"] = player.guild_match;

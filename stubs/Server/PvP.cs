@@ -248,7 +248,7 @@ public static class PvP
 	}
 
 	// the unit card the party leads with (at its leader's slot)
-	private static OwnedCard Leader(Player player, ArenaParty party)
+	public static OwnedCard Leader(Player player, ArenaParty party)
 	{
 		int at = Array.IndexOf(party.p, party.l_pos);
 		long uid = at >= 0 && party.u[at] != 0 ? party.u[at] : party.u.FirstOrDefault(u => u != 0);
@@ -275,6 +275,13 @@ public static class PvP
 	public static ArenaParty Party(Player player, int type)
 	{
 		return Parties(player, type)[0];
+	}
+
+	// the two parties of a match's start, kept for its log: the player's attack party `pt` (none such:
+	// its first) and the other's party of the kind `type` (its defense, or its guild defense)
+	public static ArenaParty[] MatchParties(Player player, int pt, Player other, int type)
+	{
+		return new ArenaParty[] { Parties(player, AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? Party(player, AttackParty), Party(other, type) };
 	}
 
 	// SSvArenaParty
@@ -355,7 +362,7 @@ public static class PvP
 		}
 		player.arena_ep--;
 		player.arena_match = GameCalls.Now() * 1000 + player.user_id;
-		player.arena_match_parties = new ArenaParty[] { Parties(player, AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? Party(player, AttackParty), Party(other, DefenseParty) };
+		player.arena_match_parties = MatchParties(player, pt, other, DefenseParty);
 		players.Save();
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["log_id"] = player.arena_match;
@@ -772,7 +779,7 @@ public static class PvP
 		}
 		player.arena_ep--;
 		player.arena_match = log.logid;
-		player.arena_match_parties = new ArenaParty[] { Parties(player, AttackParty).FirstOrDefault(p => p.pt_no == pt) ?? Party(player, AttackParty), Party(other, DefenseParty) };
+		player.arena_match_parties = MatchParties(player, pt, other, DefenseParty);
 		players.Save();
 		Dictionary<string, object> reply = GameCalls.Ok();
 		reply["log_id"] = log.logid;
