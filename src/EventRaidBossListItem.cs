@@ -144,15 +144,13 @@ public class EventRaidBossListItem : MonoBehaviour
     this.textBossHPMAX.text = bossHPMax.ToString();
     this.textDiscovererName.text = userName;
     this.sprDiscovererType.enabled = type != EventRaidBossListItem.USER_TYPE.NONE;
-    // GUILD falls through to the final assignment. NONE returns early, leaving the sprite disabled
-    // with its previous name.
+    // NONE sets no name, leaving the sprite disabled with its previous name.
     if (type == EventRaidBossListItem.USER_TYPE.MINE)
       this.sprDiscovererType.spriteName = "team_unitbtn_icon_my";
     else if (type == EventRaidBossListItem.USER_TYPE.FRIEND)
       this.sprDiscovererType.spriteName = "team_unitbtn_icon_friend";
-    else if (type != EventRaidBossListItem.USER_TYPE.GUILD)
-      return;
-    this.sprDiscovererType.spriteName = "btlform_friend_icon_guild";
+    else if (type == EventRaidBossListItem.USER_TYPE.GUILD)
+      this.sprDiscovererType.spriteName = "btlform_friend_icon_guild";
   }
 
   public void SetUpper(bool isDisplay, string str, EventRaidBossListItem.LABEL_ICON labelicon)
