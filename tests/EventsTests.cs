@@ -236,8 +236,9 @@ public class EventsTests
 	}
 
 	// A found boss (the Outskirts win) attacked in the next start (1 BP) and lost against: the battle's
-	// damage saved on the boss (RaidLose); the help request opens (the boss's panel on its normal back),
-	// its "anyone" button lists the rivals and its request saves them on the boss (RaidCall).
+	// damage saved on the boss (RaidLose); the help request opens (the boss's panel on its normal back,
+	// the player's own mark), its "anyone" button lists the rivals and its request saves them on the
+	// boss (RaidCall).
 	[Fact]
 	public void ALostRaidBattleAsksForHelp()
 	{
@@ -249,6 +250,7 @@ public class EventsTests
 			string[] shows = s.Split("\nadjust_heaven_app");
 			Assert.Contains("txtStatusTitle label=\"EVENT_RAID_REQUEST_HELP_CONFIRM_STATUS_FAIL\"", shows[1]);
 			Assert.Matches("instObjBossInfo\\(Clone\\)(\\n {12}.*)*\\n {12}rootBackPattern_0\\n {8}txtStatusTitle", shows[1]);
+			Assert.Contains("sprDiscovererType sprite=team_unitbtn_icon_my", shows[1]);
 			Assert.Contains("txt_name label=\"Rival Lancer\"", shows[2]);
 			Assert.Contains("txt_name label=\"Rival Rookie\"", shows[2]);
 			Assert.Contains("m_caption label=\"EVENT_RAID_REQUEST_HELP_COMPLETE_TITLE\"", shows[3]);
