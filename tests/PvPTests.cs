@@ -168,6 +168,27 @@ public class PvPTests
 		}
 	}
 
+	// The leader selection moves the side's one mark to the chosen unit, into a higher slot (2) and
+	// then a lower one (1), which the save keeps; the opponent's leader keeps its side's mark
+	[Fact]
+	public void TheLeaderSelectionTakesAUnitInALowerSlot()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage, "other1");
+			const string Formation = "tap " + Root + "/panel_pvp_formation/";
+			const string Skip = "tap " + Root + "/panel_story/_btnSkip;wait 3;";
+			string choose = Formation + "m_btn_leader_sel;wait 3;" + Formation + "m_formation_right_{0}/m_BtnIcon;wait 3;" + Formation + "m_btn_leader_decide;wait 3;";
+			string s = run.Play(GameRun.MyPage + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + string.Format(choose, 2) + string.Format(choose, 1) + Formation + "btnSaveFormation;wait 5;show");
+			Assert.Contains("l_pos=1&", run.Log);
+			Assert.Contains("\"l_pos\": 1", run.Saved);
+			Assert.Single(Regex.Matches(s, "leader_mark_right"));
+			Assert.Matches("m_formation_right_1\\n(?:(?!m_formation_right_2\\n)[\\s\\S])*\\n *leader_mark_right\\n *m_formation_right_2\\n", s);
+			Assert.Single(Regex.Matches(s, "leader_mark_left"));
+			Assert.Matches("m_formation_left_0\\n(?:(?!m_formation_left_1\\n)[\\s\\S])*\\n *leader_mark_left\\n *m_formation_left_1\\n", s);
+		}
+	}
+
 	// A tap on the other side's slot opens its unit's status, whose ability button opens the unit's
 	// V abilities with their texts; both close
 	[Fact]
@@ -259,7 +280,7 @@ public class PvPTests
 			Assert.Single(Regex.Matches(shows[1].Substring(shows[1].IndexOf("panelLog")), "name label=\"Player1\""));
 			Assert.Contains("title label=\"PVP_LOG_TITLE\"", shows[2]);
 			// the used-up Paladin (Lv.1) in the slot it fought in (3), the leader's mark put last in that slot
-			Assert.Matches("m_formation_left_3\\n(?:(?!m_formation_left_4\\n)[\\s\\S])*sortText label=\"Lv.1\"(?:(?!m_formation_left_4\\n)[\\s\\S])*\\n *m_ObjLeaderMark\\n *m_formation_left_4\\n", shows[2]);
+			Assert.Matches("m_formation_left_3\\n(?:(?!m_formation_left_4\\n)[\\s\\S])*sortText label=\"Lv.1\"(?:(?!m_formation_left_4\\n)[\\s\\S])*\\n *leader_mark_left\\n *m_formation_left_4\\n", shows[2]);
 			Assert.Contains("textTeamName_0 label=\"Player2\"", shows[3]);
 			Assert.Contains("textTeamName_1 label=\"Player1\"", shows[3]);
 			Assert.Contains("txtDamage", shows[3]);
