@@ -136,7 +136,7 @@ public class PvPTests
 			Assert.Contains("title label=\"PVP_FORMATION_ATK_TITLE\"", s);
 			Assert.Contains("m_formation_left_0", s);
 			Assert.Contains("sortTextCost label=\"Lv.10\"", s);
-			Assert.Contains("m_txt_leader_skill_detail label=\"Party attack up\"", s);
+			Assert.Matches("m_leader_skill_right\\n *m_txt_leader_skill_detail label=\"Party attack up\"", s);
 			// the captain's arena skill (its skill_captain_arena rows: defence up 10 in the first three
 			// cells, attack up 10 in the next three) marked on the cells it reaches, each mark its
 			// kind's texture and its value, drawn in its kind's colour (the formation's file)
@@ -169,7 +169,10 @@ public class PvPTests
 	}
 
 	// The leader selection moves the side's one mark to the chosen unit, into a higher slot (2) and
-	// then a lower one (1), which the save keeps; the opponent's leader keeps its side's mark
+	// then a lower one (1), which the save keeps; the opponent's leader keeps its side's mark. The
+	// side's one leader skill column (the panel's m_leader_skill_right, linked by every slot) follows:
+	// the old leader's skill before, the new leader's after (the unit in slot 1 has no pilot chip, so
+	// no leader skill); the opponent's column keeps its leader's, and no slot has a column of its own
 	[Fact]
 	public void TheLeaderSelectionTakesAUnitInALowerSlot()
 	{
@@ -179,13 +182,18 @@ public class PvPTests
 			const string Formation = "tap " + Root + "/panel_pvp_formation/";
 			const string Skip = "tap " + Root + "/panel_story/_btnSkip;wait 3;";
 			string choose = Formation + "m_btn_leader_sel;wait 3;" + Formation + "m_formation_right_{0}/m_BtnIcon;wait 3;" + Formation + "m_btn_leader_decide;wait 3;";
-			string s = run.Play(GameRun.MyPage + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + string.Format(choose, 2) + string.Format(choose, 1) + Formation + "btnSaveFormation;wait 5;show");
+			string s = run.Play(GameRun.MyPage + Arena + Skip + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;wait 20;" + Skip + Skip + "show;" + string.Format(choose, 2) + string.Format(choose, 1) + Formation + "btnSaveFormation;wait 5;show");
 			Assert.Contains("l_pos=1&", run.Log);
 			Assert.Contains("\"l_pos\": 1", run.Saved);
-			Assert.Single(Regex.Matches(s, "leader_mark_right"));
-			Assert.Matches("m_formation_right_1\\n(?:(?!m_formation_right_2\\n)[\\s\\S])*\\n *leader_mark_right\\n *m_formation_right_2\\n", s);
-			Assert.Single(Regex.Matches(s, "leader_mark_left"));
-			Assert.Matches("m_formation_left_0\\n(?:(?!m_formation_left_1\\n)[\\s\\S])*\\n *leader_mark_left\\n *m_formation_left_1\\n", s);
+			string last = s.Substring(s.LastIndexOf("static_manager\n"));
+			Assert.Single(Regex.Matches(last, "leader_mark_right"));
+			Assert.Matches("m_formation_right_1\\n(?:(?!m_formation_right_2\\n)[\\s\\S])*\\n *leader_mark_right\\n *m_formation_right_2\\n", last);
+			Assert.Single(Regex.Matches(last, "leader_mark_left"));
+			Assert.Matches("m_formation_left_0\\n(?:(?!m_formation_left_1\\n)[\\s\\S])*\\n *leader_mark_left\\n *m_formation_left_1\\n", last);
+			string[] right = Regex.Matches(s, "\\n *m_leader_skill_right\\n *m_txt_leader_skill_detail label=\"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray();
+			Assert.Equal(new[] { "Party attack up", "PVP_FORMATION_TXT_NO_LEADER_SKILL" }, right);
+			Assert.Matches("m_leader_skill_left\\n *m_txt_leader_skill_detail label=\"Party attack up\"", last);
+			Assert.DoesNotMatch("\\n( +)m_formation_(?:right|left)_\\d+\\n(?:\\1 [^\\n]*\\n)*?\\1 +m_leader_skill_column\\n", s);
 		}
 	}
 
