@@ -64,7 +64,7 @@ namespace ABBuilder
 
 		public List<string> GetDependencies(string assetName)
 		{
-			var pathList = new List<string>( ABD.NameDictionary[ assetName ].numOfAllDependencies );
+			var pathList = new List<string>( assetName != null && ABD.NameDictionary.ContainsKey( assetName ) ? ABD.NameDictionary[ assetName ].numOfAllDependencies : 0 );
 
 			if( assetName != null )
 				GetDependencies( assetName, pathList );
@@ -74,7 +74,7 @@ namespace ABBuilder
 
 		public List<string> GetDependencies(IEnumerable<string> assetNames)
 		{
-			var pathList = new List<string>( assetNames != null ? assetNames.Select( name => ABD.NameDictionary[ name ].numOfAllDependencies ).Sum() : 1 );
+			var pathList = new List<string>( assetNames != null ? assetNames.Select( name => name != null && ABD.NameDictionary.ContainsKey( name ) ? ABD.NameDictionary[ name ].numOfAllDependencies : 0 ).Sum() : 1 );
 
 			if( assetNames != null ) {
 				foreach (var name in assetNames)
