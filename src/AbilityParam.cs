@@ -256,7 +256,9 @@ public class AbilityParam
 		debuffResistRate = ap.debuffResistRate;
 		shadowCloningResistRate = ap.shadowCloningResistRate;		
 		poisonReduction = ap.poisonReduction;
+		poisonReductionVal = ap.poisonReductionVal;
 		sparkReduction = ap.sparkReduction;
+		sparkReductionVal = ap.sparkReductionVal;
 		blindReduction = ap.blindReduction;
 		slowReduction = ap.slowReduction;
 		timeReduction = ap.timeReduction;
@@ -290,6 +292,7 @@ public class AbilityParam
 		skillTime = ap.skillTime;
 		skillCost = ap.skillCost;
 		healPer = ap.healPer;
+		healVal = ap.healVal;
 		regeneratePer = ap.regeneratePer;
 		intervalTime = ap.intervalTime;
 		manaStartUpVal = ap.manaStartUpVal;
@@ -301,6 +304,7 @@ public class AbilityParam
 		barrierType = ap.barrierType;
 		barrierDamagePer = ap.barrierDamagePer;
 		barrierDamageVal = ap.barrierDamageVal;
+		barrierCount = ap.barrierCount;
 		barrierRatePer = ap.barrierRatePer;
 		barrierRateVal = ap.barrierRateVal;
 		treasureUpPer = ap.treasureUpPer;
