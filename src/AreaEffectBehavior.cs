@@ -118,11 +118,11 @@ public class AreaEffectBehavior : MonoBehaviour {
 		switch(_effectState) {
 		case eAreaEffectState.In:		// 導入部分
 			// エフェクト再生終了後
-			Animation inAnim = _effectInData.GetComponent<Animation>();
+			Animation inAnim = (_effectInData != null) ? _effectInData.GetComponent<Animation>() : null;
 			// With no Animation component the state stays In, because nothing marks the intro as
 			// finished.
-			if(inAnim == null)	break;
-			if(inAnim.isPlaying)	break;
+			if(inAnim == null && _effectInData != null)	break;
+			if(inAnim != null && inAnim.isPlaying)	break;
 			// Erbaループ
 			PlayEffect(eAreaEffectState.Loop);
 			
@@ -165,9 +165,9 @@ public class AreaEffectBehavior : MonoBehaviour {
 			break;
 		case eAreaEffectState.Out:		// 退去部分
 			// エフェクト再生終了後
-			Animation outAnim = _effectOutData.GetComponent<Animation>();
-			if(outAnim == null)	break;
-			if(outAnim.isPlaying)	break;
+			Animation outAnim = (_effectOutData != null) ? _effectOutData.GetComponent<Animation>() : null;
+			if(outAnim == null && _effectOutData != null)	break;
+			if(outAnim != null && outAnim.isPlaying)	break;
 			// Ends the parent's looping skill motion before the area is destroyed.
 			if(_parentChara._charaMotionEvent != null) {
 				_parentChara._charaMotionEvent.OnForceLoopEnd();
