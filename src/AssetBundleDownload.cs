@@ -80,8 +80,9 @@ public class AssetBundleDownload : MonoBehaviour
             {
                 // The callback receives null on success; EndProcess runs first, so the callback
                 // may queue a fresh download.
-                m_DownloadDelegate(m_Exception);
+                Action<Exception> dlgt = m_DownloadDelegate;
                 m_DownloadDelegate = null;
+                dlgt(m_Exception);
             }
         }
     }
