@@ -118,6 +118,7 @@ public class AssetBundleDownloadRoutine : MonoBehaviour
             if ((m_Exception as AssetBundleDownloadException).errorCode == AssetBundleDownloadException.ERRORCODE.FILEIO )
             {
                 m_Proc.FuncExec = Finish;
+                return;
             }
         }
 
