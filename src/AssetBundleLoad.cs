@@ -81,8 +81,9 @@ public class AssetBundleLoad : MonoBehaviour
             // コールバック呼び出し
             if (m_LoadDelegate != null)
             {
-                m_LoadDelegate(!m_Error);
+                Action<bool> callback = m_LoadDelegate;
                 m_LoadDelegate = null;
+                callback(!m_Error);
             }
         }
     }
