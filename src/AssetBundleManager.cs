@@ -889,7 +889,7 @@ public class AssetBundleManager : SingletonBase<AssetBundleManager>
 		case "multi_lobby":
 			UnloadMenuDirectory(MultiLobbyDir);
 			break;
-		case "multi_foramtion":
+		case "multi_formation":
 			UnloadMenuDirectory(MultiFormationDir);
 			break;
 		case "chip_trader":
@@ -898,6 +898,7 @@ public class AssetBundleManager : SingletonBase<AssetBundleManager>
 			UnloadMenuDirectory(CommonTraderDownloadDir);
 			break;
 		case "tutorial_skip":
+		case "tutorial_intermission":
 		case "tutorial_quest_select":
 		case "tutorial_gasha":
 		case "tutorial_mypage":
@@ -1215,10 +1216,18 @@ public class AssetBundleManager : SingletonBase<AssetBundleManager>
 		{
 			m_DownloadMode = AssetBundleManager.Mode.Loading;
 		}
+		else
+		{
+			m_DownloadSuccess = true;
+		}
 		m_LoadSuccess = false;
 		if (AssetBundleLoad.Instance.LoadStart(load, indicator, single))
 		{
 			m_LoadMode = AssetBundleManager.Mode.Loading;
+		}
+		else
+		{
+			m_LoadSuccess = true;
 		}
 		// True means at least one phase is pending and the caller should wait for a callback.
 		// False means nothing was queued, or neither phase started, and no completion callback
@@ -1365,6 +1374,8 @@ public class AssetBundleManager : SingletonBase<AssetBundleManager>
 		{
 			AssetBundleDownload.Instance.Abort();
 			AssetBundleLoad.Instance.Abort();
+			m_DownloadMode = AssetBundleManager.Mode.Wait;
+			m_LoadMode = AssetBundleManager.Mode.Wait;
 			Load(m_RetryScene, m_RetryArgs);
 			if (m_RetryDelegate != null)
 			{
