@@ -61,6 +61,7 @@ public class BGMVolumeSlider : MonoBehaviour {
 	//----------------------------------------
 	protected virtual void OnDestroy()
 	{
+		FingerGestures.OnFingerUp -= OnFingerUp;
 	}
 
 	//----------------------------------------
@@ -77,10 +78,8 @@ public class BGMVolumeSlider : MonoBehaviour {
 		{
 			m_is_value_changed = true;
 		}
-		// slider_value takes the new slider value only when it differs from both the current value
-		// and the last saved one.
-		if( this.slider_value != this.m_slider.value &&
-			this.slider_value_prev != this.m_slider.value)
+		// slider_value takes the new slider value whenever it differs from the current value.
+		if( this.slider_value != this.m_slider.value)
 		{
 			this.slider_value = this.m_slider.value;
 		}
