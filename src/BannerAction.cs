@@ -29,8 +29,8 @@ public class BannerAction {
   private static Queue<int> queueBannerId_;
 
   /// <summary>
-  /// This holds only the filename from the last Settup call, and case 26 uses it, so a campaign
-  /// opened from a banner set up earlier gets whichever image was set up most recently.
+  /// This holds the filename of the banner most recently set up or tapped, and case 26 uses it,
+  /// so a campaign opened from a tapped banner gets that banner's image.
   /// </summary>
   private static string bannerFileName = string.Empty;
   #region public - 外部以上メソッド
@@ -40,12 +40,14 @@ public class BannerAction {
   /// </summary>
   public static void	Settup(GameObject obj, SSvBannerBaseData data, bool isRequestBannerLog = false, string imagePostfix = "") {
     UITexture image = obj.AddComponentOnce<UITexture>();
-    bannerFileName = TextureUtil.GetFilename(TextureUtil.Path.BANNER, data.image, imagePostfix);
+    string fileName = TextureUtil.GetFilename(TextureUtil.Path.BANNER, data.image, imagePostfix);
+    bannerFileName = fileName;
     TextureLoader.Set(image, TextureUtil.Path.BANNER, bannerFileName);
     UIEventListener listener = obj.AddComponentOnce<UIEventListener>();
     listener.onClick = (GameObject go) => {
       SeManager.PlaySE( SECommonDef.BUTTON_OK ); 
       int type = data.action_type;
+      bannerFileName = fileName;
       ActionSetup(type, data.action_param);
       if( isRequestBannerLog ) {
         // Logging is queued after the action runs, so it happens even when the scene move is
