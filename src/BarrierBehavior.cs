@@ -297,7 +297,7 @@ public class BarrierBehavior : MonoBehaviour
             // plays out; the check repeats every frame until then.
             bool destroyReserveFlag = true;
 
-            EffectMotionEvent effect = _effectBarrierData.GetComponent<EffectMotionEvent>();
+            EffectMotionEvent effect = _effectBarrierData != null ? _effectBarrierData.GetComponent<EffectMotionEvent>() : null;
             if (effect != null)
             {
                 if (effect.GetComponent<Animation>().isPlaying)
@@ -344,7 +344,7 @@ public class BarrierBehavior : MonoBehaviour
     private void EndBarrier()
     {
         // ループ終了
-        EffectMotionEvent effect = _effectBarrierData.GetComponent<EffectMotionEvent>();
+        EffectMotionEvent effect = _effectBarrierData != null ? _effectBarrierData.GetComponent<EffectMotionEvent>() : null;
         if(effect != null)
         {
             effect.OnForceLoopEnd();
