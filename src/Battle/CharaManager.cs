@@ -821,16 +821,16 @@ namespace Battle
             // maxIndex is the largest index among all player fighters and is used to wrap the
             // order around; with no player fighters Max() throws on the empty sequence.
             int maxIndex = result.Select(chara => chara._charaParamInfo.index).Max();
-            // Indexes below the current fighter's are pushed past the end by adding maxIndex, so
+            // Indexes below the current fighter's are pushed past the end by adding maxIndex + 1, so
             // the search starts after the current fighter and wraps. Example: indexes 0..3,
             // current 2, gives keys 2,3,4(0),5(1), order 2,3,0,1.
             result.Sort((a, b) =>
             {
                 int ai = a._charaParamInfo.index < current._charaParamInfo.index
-                    ? a._charaParamInfo.index + maxIndex
+                    ? a._charaParamInfo.index + maxIndex + 1
                     : a._charaParamInfo.index;
                 int bi = b._charaParamInfo.index < current._charaParamInfo.index
-                    ? b._charaParamInfo.index + maxIndex
+                    ? b._charaParamInfo.index + maxIndex + 1
                     : b._charaParamInfo.index;
                 return ai.CompareTo(bi);
             });
