@@ -64,9 +64,8 @@ namespace Battle.Effect
         /// <param name="worldPositionStays">親が変わった時に、ワールド空間位置、回転、スケールを維持するかどうか</param>
         public static void PutIntoEffectGlobal( EffectParam childEffect, bool worldPositionStays = false )
         {
-            // The worldPositionStays argument is not forwarded here, so an EffectParam is always
-            // reparented with the default of false.
-            if( childEffect != null ) PutIntoEffectGlobal( childEffect.myTransform );
+            // The worldPositionStays argument is forwarded to the Transform overload.
+            if( childEffect != null ) PutIntoEffectGlobal( childEffect.myTransform, worldPositionStays );
         }
 
         public static void PutIntoEffectGlobal( GameObject childObject, bool worldPositionStays = false )
