@@ -405,7 +405,7 @@ namespace Battle.Effect
         
         public bool IsTrail()
         {
-            return myTrails != null;
+            return myTrails != null && myTrails.Length > 0;
         }
 
         private void SetAnimationSpeed(float speed)
