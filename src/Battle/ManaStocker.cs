@@ -98,34 +98,25 @@ namespace Battle
             // stock.
             if (IsValidArray(manaData))
             {
-                List<int> checkedList = new List<int>();
-                foreach (int manaType in manaData)
+                // Each cost entry is a bit mask; a mask of 3 accepts colour 0 or colour 1.
+                // Each entry needs its own mana: for every set of colours, the entries whose
+                // accepted colours all lie in that set must not outnumber the mana of those
+                // colours plus wildcard mana (key 10), which can stand in for any entry.
+                for (int colourSet = 0; colourSet < 8; colourSet++)
                 {
-                    // Each cost entry is a bit mask; a mask of 3 accepts colour 0 or colour 1.
-                    int[] manaTypes = NeedMana(manaType);
-                    foreach(int checkType in manaTypes)
+                    int needNum = 0;
+                    foreach (int manaType in manaData)
                     {
-                        if (checkType == -1) { continue; }
-                        if(!checkedList.Contains(checkType))
-                        {
-                            checkedList.Add(checkType);
-                        }
+                        if ((manaType & 7 & ~colourSet) == 0) { needNum++; }
                     }
+                    int checkNum = manaCounter[10];
+                    for (int c = 0; c < 3; c++)
+                    {
+                        if ((colourSet & (1 << c)) != 0) { checkNum += manaCounter[c]; }
+                    }
+                    if (needNum > checkNum) { return false; }
                 }
-                // The sum counts every held mana of any accepted colour across the whole cost, not
-                // per entry. Cost {1,4} with two mana of colour 0 gives 2 >= 2 and passes.
-                int checkNum = 0;
-                foreach(int checkType in checkedList)
-                {
-                    checkNum += manaCounter[checkType];
-                }
-                if(checkNum < manaData.Length)
-                {
-                    // Wildcard mana (key 10) only tops up a shortfall; it can stand in for any
-                    // entry.
-                    checkNum += manaCounter[10];
-                }
-                return checkNum >= manaData.Length;
+                return true;
             }
             return false;
         }
