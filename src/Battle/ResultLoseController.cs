@@ -195,8 +195,8 @@ namespace Battle
         private void OnContinue()
         {
             // The server request is made only from SelectContinue, which blocks repeat taps while
-            // a request is waiting. Every other state, and debug mode, continues at once without a
-            // request.
+            // a request is waiting. Debug mode continues at once without a request; other states
+            // are ignored.
             if ( !BattleDataManager.IsDebug
                 && continueState == ContinueState.SelectContinue )
             {
@@ -225,7 +225,7 @@ namespace Battle
                     continueState = ContinueState.BattleContinue;
                 } );
             }
-            else
+            else if ( BattleDataManager.IsDebug )
             {
                 CommonDialog.ClosePeekDialog( false ); //デバッグならポップアップ閉じるだけ
                 continueState = ContinueState.BattleContinue;
