@@ -26,7 +26,7 @@ namespace Battle.UI
             }
 
             var gameObject = UIManager.InstantiatePanel(eventDirectionType.ToPrefabPath(), UIGroupName);
-            var animationController = gameObject.AddComponentOnce<AnimationController>();
+            var animationController = gameObject.GetComponentInChildren<AnimationController>();
 
             if (animationController == null)
             {
