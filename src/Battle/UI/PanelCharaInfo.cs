@@ -262,8 +262,7 @@ namespace Battle.UI
 				_skillName,
 			};
 			// Created after the Set*Enable calls above, so those calls see null button wrappers;
-			// SetOmegaSkillButtonEnable is reached with combi_skill_btn null and dereferences it
-			// before its own null check.
+			// SetOmegaSkillButtonEnable skips the null wrappers and returns early.
 			omega_skill_btn = new OmegaSkillBtn(_omegaSkillButton);
 			combi_skill_btn = new CombiSkillBtn(_combiSkillButton);
 		}
@@ -377,7 +376,7 @@ namespace Battle.UI
 		private void SetOmegaSkillButtonEnable(bool enable) {
 			// Showing the omega button always tears down the combination button first, including
 			// its pending appear coroutine, so the two never run together.
-			combi_skill_btn.Stop ();
+			if (combi_skill_btn != null) combi_skill_btn.Stop ();
 			StopCoroutine ("EnebleCombiSkillButton");
 			if (_combiSkillButtonDisabled.activeSelf) {
 				_combiSkillButtonDisabled.SetActive (false);
