@@ -191,8 +191,15 @@ namespace Battle.UI
                 longestTime.AddOnFinished(this.OnTweenEnd);
             }
 
-            // The panel starts hidden until PlayInternal activates it.
-            myGameObject.SetActive(false);
+            // The panel starts hidden until PlayInternal activates it; if Play already ran, playback starts here.
+            if (this.isPlaying)
+            {
+                this.PlayInternal(this.playEndCallback);
+            }
+            else
+            {
+                myGameObject.SetActive(false);
+            }
         }
 
         /// <summary>更新時処理.</summary>
