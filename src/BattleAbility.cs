@@ -176,6 +176,8 @@ public class BattleAbility
 		atkDownResistRate = 0.0f;
 		defDownResistRate = 0.0f;
 		avoidDownResistRate = 0.0f;
+		debuffResistRate = 0.0f;
+		moveGaugeResistRate = 0.0f;
 		shadowCloningResistRate = 0.0f;
 		poisonReduction = 0.0f;
 		poisonReductionVal = 0;
@@ -3660,8 +3662,11 @@ public class BattleAbility
 				continue;
 			}
 			
-			ParamUpAdd(ap);
-			ap.isActive = true;
+			if (ap.isActive == false)
+			{
+				ParamUpAdd(ap);
+				ap.isActive = true;
+			}
 		}
 	}
 	
