@@ -73,7 +73,7 @@ public class DebugTests
 			Assert.Contains("gui/22 Label \"※ユニットを選択してください\"", s);
 			Assert.Contains("gui/61 Button \"10000001【", s);
 			Assert.Contains("gui/71 Button \"10000006【", s);
-			Assert.Contains("\n  battle_download", s);
+			Assert.Contains("\nwork_battle\n  battle_manager", s);
 		}
 	}
 
@@ -109,7 +109,7 @@ public class DebugTests
 			string s = run.Play("wait 3;show;tap gui/2;wait 10;show", boot: "title_debug_battle");
 			Assert.Contains("gui/2 Button \"No.1\"", s);
 			Assert.Contains("gui/3 Button \"No.2\"", s);
-			Assert.Contains("\n  battle_download", s);
+			Assert.Contains("\nwork_battle\n  battle_manager", s);
 		}
 	}
 

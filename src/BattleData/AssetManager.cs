@@ -81,8 +81,8 @@ namespace BattleData
             // Null results for unknown asset infos are dropped inside MakeAllDownList, so the list
             // may be shorter than the info count or empty.
             AllDownloadList = MakeAllDownList(ai_maker.AllAssetInfo);
-            // With an empty list downloadStart returns before doing anything, so IsDownloadDone
-            // stays false and IsComplete never becomes true.
+            // With an empty list downloadStart marks both phases done without queuing anything,
+            // so IsComplete becomes true at once.
             downloadStart(true);
         }
 
@@ -365,8 +365,9 @@ namespace BattleData
                 }
                 else
                 {
-                    // An exact directory lookup does not check the key first, unlike the tag case.
-                    list.AddRange(ABD.DirectoryDictionary[info.DataName]);
+                    // An exact directory lookup checks the key first, like the tag case.
+                    if (ABD.DirectoryDictionary.ContainsKey(info.DataName))
+                        list.AddRange(ABD.DirectoryDictionary[info.DataName]);
                 }
                 break;
             case AssetType.Tag:
@@ -398,7 +399,12 @@ namespace BattleData
             if (AllDownloadList == null)
                 return;
             if (AllDownloadList.Count == 0)
+            {
+                IsDownloadDone = true;
+                if (load)
+                    IsLoadDone = true;
                 return;
+            }
 
             foreach (DownloadData data in AllDownloadList)
                 AssetBundleDownload.Instance.AddDownload(data);
