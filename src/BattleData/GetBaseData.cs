@@ -66,8 +66,8 @@ namespace BattleData
             var baseDataInfo = MakeInfo(unitInfo, checkArena);
 
             // The custom chip model is set only after the base lookup succeeds; if MakeInfo
-            // returned null, this line throws a NullReferenceException.
-            if (unit.chip != null)
+            // returned null, that null is returned as is.
+            if (unit.chip != null && baseDataInfo != null)
                 baseDataInfo.pilot_chip_custom = new PilotChangePilotCustomModelData.SSvInventoryPilotChipModelData(unit.chip);
 
             return baseDataInfo;
