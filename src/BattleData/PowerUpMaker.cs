@@ -103,8 +103,8 @@ namespace BattleData
 
       var list = new List<int> ();
       foreach (var parts in partsList) {
-        // The cast narrows each long id to int before the comparison with uniq_id.
-        foreach (int uid in uidList) {
+        // Each long id is compared with uniq_id at full width.
+        foreach (long uid in uidList) {
           if (uid == 0) {
             continue;
           }
