@@ -38,7 +38,10 @@ public class BattleKeepConnectWork : MonoBehaviour
             return;
         }
 
-        this.m_connector.RequestGameGetServerTm(OnFinishedRequest);
+        if (!this.m_connector.RequestGameGetServerTm(OnFinishedRequest))
+        {
+            return;
+        }
         // Clearing the step stops Update from sending more requests while this one is in flight;
         // only OnFinishedRequest installs CountTime again.
         this.m_proc.Func = null;
