@@ -803,8 +803,8 @@ public partial class BattleManager : BattleManagerCommon
 			SceneManager.Type.Object,
 			false
 			);
-		// The sequence is set after the scene load is requested, so Update stops advancing battle
-		// states from here on.
+		// The sequence is already NextScene from the moment the scene change began, so Update
+		// does not advance battle states from here on.
 		this.ChangeBattleSequence(eBattleSeq.NextScene);
 	}
 
@@ -817,6 +817,7 @@ public partial class BattleManager : BattleManagerCommon
 		AbilityDataLog.End();
 
 		Cover.Manager.SetActiveCover(true);
+		this.ChangeBattleSequence(eBattleSeq.NextScene);
 		StartCoroutine(this.CoNextScene(returnScene));
 	}
 
