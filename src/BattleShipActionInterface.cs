@@ -62,6 +62,7 @@ public class BattleShipActionInterface
                 else
                 {
                     // Releasing before the threshold drops the hold without firing.
+                    ClearExec();
                     this.battleShiptAttackPressTimeCount = 0.0f;
                     this.battleShiptAttackPressProc.Func = null;
                 }
