@@ -205,6 +205,11 @@ namespace BeginnerMission
 
 						GetPrize();
 					}
+					else
+					{
+						m_missionBtnListener.GetComponent<BoxCollider>().enabled = true;
+						if (SingletonBase<MyPageMain>.Instance != null) SingletonBase<MyPageMain>.Instance.View.AllButtonGuard = false;
+					}
 				} );
 		}
 
