@@ -126,6 +126,15 @@ public class BelongingsListManager : ObjectGroupTransformerBaseView
             }
             else
             {
+                foreach (GameObject line in lineObjs)
+                {
+                    line.SetActive(false);
+                }
+
+                foreach (NumInfo3 info in infos)
+                {
+                    info.obj.SetActive(false);
+                }
                 frame.gameObject.SetActive(true);
 
                 // The frame height is chosen by the number of resource types, so frameSize needs
@@ -309,7 +318,7 @@ public class BelongingsListManager : ObjectGroupTransformerBaseView
             var saveType = saveDisplayTypes.Find(t => t.Item2.tabType == currentTabType);
             // Under an ALWAYS decision state, the decision button keeps its enabled state even
             // through a reset or a selection change.
-            if (saveType.Item2.decisionStateType == BelongingsList.DecisionStateType.ALWAYS)
+            if (saveType.Item2.decisionStateType == BelongingsList.DecisionStateType.ALWAYS && !value)
                 return;
 
             decisionBtn.gameObject.GetComponent<NGUIWidgetSwitch>().SetActive(value, false);
