@@ -37,6 +37,8 @@ public class BgScrollManager : MonoBehaviour
         public BgInfo( BgInfo src )
             : this( src.ScrollType, src.BgGameObject, src.AutoScroll, src.CameraScrollRatio, src.StartPosX, src.StartPosY, src.AutoRotation )
         {
+            this.EffectLine = src.EffectLine;
+            this.AlphaCycleSec = src.AlphaCycleSec;
         }
 
         public static BgInfo[] CopyList( BgInfo[] srcList )
