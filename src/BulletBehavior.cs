@@ -272,7 +272,7 @@ public class BulletBehavior : MonoBehaviour
 				return;
 			}
            
-			if (_parentChara._battleParamInfo.moveType == MOVE_TYPE.STOP_BIG_BOSS) {
+			if (chr._battleParamInfo.moveType == MOVE_TYPE.STOP_BIG_BOSS) {
 				// 殲滅型には攻撃をしない
                 return;
 			}
