@@ -92,11 +92,13 @@ namespace CampaignList
 
 		void OnFinishedContentsStatus(bool isSuccess_)
 		{
+			if (m_instance != this) return;
 			m_instance.m_connect.RequestGameCampaignGetList(m_instance.OnFinishedCampaignGetList);
 		}
 
 		void OnFinishedCampaignGetList(bool isSuccess_)
 		{
+			if (m_instance != this) return;
 			// On failure nothing is filled in: the title, info text and scroll rows keep their
 			// prefab state.
 			if (!isSuccess_) return;
