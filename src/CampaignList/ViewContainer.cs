@@ -55,8 +55,8 @@ namespace CampaignList
 			m_btnMove.onClick = OnClickBtnMove;
 			// TransId 0 has no destination: the button is switched off and the disable plane shown
 			// over it.
+			m_btnMove.transform.GetComponent<NGUIWidgetSwitch>().SetActive(m_data.TransId != 0, false);
 			if (m_data.TransId == 0) {
-				m_btnMove.transform.GetComponent<NGUIWidgetSwitch>().SetActive(false, false);
 				m_btnDisablePlane.SetActive(true);
 			}
 
