@@ -1036,8 +1036,9 @@ public class CardDetailManager : SingletonBase<CardDetailManager>
 			}
 			else
 			{
-				// Unlike the other card types this change is not pushed, so back here finds no
-				// pilot-chip step to undo and goes on to close the screen.
+				// As with the other card types this change is pushed, so back here returns to the
+				// previous pilot-chip step.
+				showPilotChipDetailTypeStack.Push(ShowPilotChipDetailType);
 				ShowPilotChipDetailType = ShowPilotChipDetailTypeDef.PILOT_CHIP;
 			}
 		};
