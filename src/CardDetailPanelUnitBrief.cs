@@ -83,10 +83,10 @@ public class CardDetailPanelUnitBrief : MonoBehaviour
 		{
 			foreach(var o in m_menuObjs.m_objs)
 			{
-				// Listed objects are snapped to their default position, as in WindowSetPosOut, but
+				// Listed objects are snapped to their target position, as in WindowSetPosIn, but
 				// only for those members.
 				if( targets.Contains(o) ){
-					o.SetPosToDefault_cb();
+					o.SetPosToTarget_cb();
 				}
 			}
 		}
