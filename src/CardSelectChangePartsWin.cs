@@ -84,10 +84,9 @@ public class CardSelectChangePartsWin : CardSelectPartsCommon
                             {
                                 partsInfo = changedInfos;
                                 if (partsChagned != null) partsChagned(partsInfo);
-                                // On return the window is rebuilt from the updated slots;
-                                // isUserCard is not passed, so the rebuilt window always uses the
-                                // default of true.
-                                Open(unitUid, partsInfo, maxCost, partsChagned);
+                                // On return the window is rebuilt from the updated slots,
+                                // keeping the same isUserCard value.
+                                Open(unitUid, partsInfo, maxCost, partsChagned, isUserCard);
                             });
                     };
 
