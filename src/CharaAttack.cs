@@ -207,6 +207,7 @@ public class CharaAttack
 		pushPower = this.CalcBlowPower(pushPower, damageType);
 
 		//被弾
+		int targetHpBefore = target._battleParamInfo.hp;
 		int damage = target._attackInfo.Attacked(damageType, myBehavior, baseDamage, pushPower, attackFlag, hitEffectPrefab, checkDamage, dispDelay, overkilledAttack);
 		// Maximum damage is tracked only for hits on enemies; a blocked hit returns 0 and never
 		// raises it.
@@ -236,7 +237,7 @@ public class CharaAttack
 		}
 
 		//アビリティ
-		if (target._battleParamInfo.hp <= 0)
+		if (targetHpBefore > 0 && target._battleParamInfo.hp <= 0)
 		{
 			myBehavior._battleParamInfo.AbilityExecKillBonus();
 		}
