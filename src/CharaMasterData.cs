@@ -118,9 +118,9 @@ public class ShadowCloningData
 		}
 		foreach (string key in _rendererCache.Keys)
 		{
-			// The null test is on sharedMaterial only. A renderer destroyed after caching is not
-			// skipped here, unlike in HideAllMeshes.
-			if (!(_rendererCache[key].sharedMaterial == null))
+			// Renderers destroyed since caching, and renderers without a shared material, are
+			// skipped here.
+			if (_rendererCache[key] != null && !(_rendererCache[key].sharedMaterial == null))
 			{
 				// .materials makes per-renderer material instances, so the alpha change does not
 				// affect shared materials.
