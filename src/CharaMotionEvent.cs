@@ -676,7 +676,7 @@ public class CharaMotionEvent : MonoBehaviour
 		if(m_nextPauseCancel) {
 			m_nextPauseCancel = false;
 		}
-		else {
+		else if(!m_isAnimationPausing) {
 			foreach(AnimationState state in m_animation) {
 				// Captures the current speed rather than the authored one, so a speed changed
 				// during the clip comes back on resume.
