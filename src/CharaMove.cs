@@ -163,8 +163,8 @@ public class CharaMove
 		}
 										// 移動しきれないので途中まで移動
 		var nvec = vec / restDistance * limit;
-		// The partial step always uses the non-skill path, even when isSkill was passed.
-		MoveCore( nvec );
+		// The partial step passes isSkill on, as the full step does.
+		MoveCore( nvec, isSkill );
 		return restDistance - limit;	// 目的地までの距離
 	}
 
