@@ -1875,12 +1875,12 @@ public class CharaStatus
 			return 0.0f;
 		}
 
-		_blindRate -= _myBehavior._battleParamInfo.abilityData.GetBlindReduction();
-		if( _blindRate > 1.0f || _blindRate < 0.0f ){
+		float blindRate = _blindRate - _myBehavior._battleParamInfo.abilityData.GetBlindReduction();
+		if( blindRate > 1.0f || blindRate < 0.0f ){
 			return 0.0f;
 		}
 
-		return _blindRate;
+		return blindRate;
 	}
 
 	/// <summary>
@@ -1902,12 +1902,12 @@ public class CharaStatus
 			return val;
 		}
 
-		_slowRate -= _myBehavior._battleParamInfo.abilityData.GetSlowReduction();
-		if( _slowRate > 1.0f || _slowRate < 0.0f ){
-			return 0.0f;
+		float slowRate = _slowRate - _myBehavior._battleParamInfo.abilityData.GetSlowReduction();
+		if( slowRate > 1.0f || slowRate < 0.0f ){
+			return val;
 		}
 
-		val		-= _slowRate;
+		val		-= slowRate;
 		return val;
 	}
 
