@@ -113,7 +113,9 @@ public class ChatTopView : MonoBehaviour
 	{
 		if( !objTrans.IsTransforming() )
 		{
+			SSvChatList pending = stackMessage;
 			SetMessageOnDefaultPos( this.displayMessage );
+			stackMessage = pending;
 		}
 	}
 	
