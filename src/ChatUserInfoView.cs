@@ -96,6 +96,7 @@ public class ChatUserInfoView : MonoBehaviour
 			textUserFriendCode.text = userInfo.fcd.ToString();
 		}
 		
+		isFriend = ( userInfo.friend != 0 );
 		if( btnFriendRequest )
 		{
 			// Friend request is offered only when friend is 0.
@@ -117,8 +118,8 @@ public class ChatUserInfoView : MonoBehaviour
 	public void SetEnable( bool isEnable )
 	{
 		windowBase.Locked = !isEnable;
-		// isFriend is never set in this class, so it is always false and the request button
-		// follows isEnable alone.
+		// isFriend is set from the last user info, so the request button stays hidden for an
+		// existing friend.
 		btnFriendRequest.GetComponent<NGUIWidgetSwitch>().SetActive( isEnable && !isFriend , false );
 		btnWindowExit.GetComponent<NGUIWidgetSwitch>().SetActive( isEnable , false );
 	}
