@@ -591,9 +591,9 @@ public class ChatViewControllMain : SingletonBase< ChatViewControllMain >
 			()=>{
 				////  まよわう
 				onTapRight = true;
-				// Input is re-enabled only when the join callback runs, whether or not the join
-				// succeeded.
-				RequestRoomJoin( SingletonBase<ChatManager>.Instance.GroupRoomList[ index ].chan , ( success=>{
+				// Input is re-enabled when the join callback runs, whether or not the join
+				// succeeded, or at once if the join request is not accepted.
+				if( !RequestRoomJoin( SingletonBase<ChatManager>.Instance.GroupRoomList[ index ].chan , ( success=>{
 					if( success )
 					{
 						//  入ったよメッセージ
@@ -609,7 +609,10 @@ public class ChatViewControllMain : SingletonBase< ChatViewControllMain >
 					}
 					//  閉じる
 					SetWaitWindowTap();
-				}));
+				})) )
+				{
+					SetWaitWindowTap();
+				}
 				CommonDialog.ClosePeekDialog();
 			},
 			()=>{
