@@ -99,12 +99,10 @@ public class ChooseItemView : MonoBehaviour {
 		};
 		panel.ReplaceDelegate = (int prev, int next, GameObject go) => {
 			var item = itemList[next];
-            // Pooled objects are reused as the list scrolls, so only the first item bound to each
-            // object name is recorded; a later rebind of the same object keeps the earlier ID and
-            // count.
-            if(!Array.Exists(itemInfo.ToArray(), (t) => t.Item1 == go.name)) {
-                this.itemInfo.Add(new Tuple<string,int,int>(go.name, item.id, item.num));
-            }
+            // Pooled objects are reused as the list scrolls, so the entry for each object name is
+            // replaced whenever that object is bound to a new item.
+            this.itemInfo.RemoveAll((t) => t.Item1 == go.name);
+            this.itemInfo.Add(new Tuple<string,int,int>(go.name, item.id, item.num));
             
             var eventListener = go.GetComponent<UIEventListener>();
             
