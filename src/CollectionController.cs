@@ -96,8 +96,9 @@ public class CollectionController : MonoBehaviour {
 
         view.SetupAllNumInfo(datamodel.allCollectedNum);
 
-        // Throws if there are no titles. The ID is still 0 at this point, so the first title is
+        // Throws if there are no titles. The ID is cleared first, so the first title is
         // always shown.
+        this.selectedTitleID = int.MinValue;
         SelectTitleEvent(datamodel.GetTitleIDList[0]);
     }
 
