@@ -22,11 +22,12 @@ public class CommonAssetManager {
 	public bool IsComplete { get; private set; }
 
 	public void DownloadStart(System.Action onEnd = null) {
-		// When no download data is needed, onEnd runs at once and IsComplete stays false.
+		// When no download data is needed, onEnd runs at once and IsComplete is set.
 		if (!ResourceLoader.NeedDownloadData) {
 			if (onEnd != null) { 
 				onEnd();
 			}
+			IsComplete = true;
 			return;
 		}
 
@@ -51,6 +52,9 @@ public class CommonAssetManager {
 
 	private void downloadStart() {
 		if (assetList.Count == 0) {
+			if (onEnd != null) {
+				onEnd();
+			}
 			IsComplete = true;
 			return;
 		}
@@ -59,9 +63,8 @@ public class CommonAssetManager {
 			AssetBundleDownload.Instance.AddDownload(assetName);
 		}
 		bool result = AssetBundleDownload.Instance.DownloadStart(downloadCallback);
-		// A download that did not start is treated as already downloaded only when loading
-		// straight away.
-		if (!result && loadImmidate) {
+		// A download that did not start is treated as already downloaded.
+		if (!result) {
 			downloadCallback(null);
 		}
 	}
