@@ -467,9 +467,9 @@ public class CommonDialog : MonoBehaviour {
 	/// <param name="dialogSE">Dialog SE.</param>
 	public static GameObject ShowOKWithCloseBtn(string title, string message, ButtonColor color = ButtonColor.Red, string label = "", System.Action action = null, System.Action actionClosed = null, CommonDialogSE dialogSE = null, bool ignoreBackKey = false ) {
 
-        // The same callback is passed for both closed and close button, so pressing the close
-        // button runs it twice: once on press and once when the close tween ends.
-        CommonDialog dialog = CreateBaseDialog( CommonDialogNormal, title, message, actionClosed, actionClosed, dialogSE, ignoreBackKey );
+        // The callback is passed only as the closed callback, so pressing the close button runs
+        // it once, when the close tween ends.
+        CommonDialog dialog = CreateBaseDialog( CommonDialogNormal, title, message, actionClosed, null, dialogSE, ignoreBackKey );
 		if(dialog != null) {
 
 			dialog.m_buttonCloseButtonEvent.gameObject.SetActive(true);
