@@ -271,6 +271,11 @@ public class CommonTraderContainerView:MonoBehaviour
                     specificIcon.SetActive(true);
                 }
 
+                if (unitData == null)
+                {
+                    break;
+                }
+
                 bool outerFrameLateBlomer = false;
                 // A grow_type of 2 shows the late-bloomer mark and shifts the voice badge.
                 if (unitData.grow_type == 2)
