@@ -15,6 +15,8 @@ public class CountdownTimer : MonoBehaviour {
 
 	float nextViewSec;
 
+	bool started;
+
 	/// <summary>
 	/// Values are lengths in seconds, used both as the display step and as the divisor in CalcTime.
 	/// </summary>
@@ -29,10 +31,10 @@ public class CountdownTimer : MonoBehaviour {
 	{
 		// Stays disabled until StartTimer sets a positive duration, so Update never runs with no
 		// target.
-		enabled = false;
+		if(!started)	enabled = false;
 
 		// 初期化時にメソッドを登録
-		setViewAction = SetViewAction;
+		if(setViewAction == null)	setViewAction = SetViewAction;
 	}
 
 	void Update () {
@@ -71,6 +73,7 @@ public class CountdownTimer : MonoBehaviour {
 
 		// An end before the start is clamped to 0; the timer then shows 0 once and stays disabled.
 		if(remainingSec < 0)	remainingSec = 0;
+		started = true;
 		enabled = (remainingSec > 0);
 		nextViewSec = remainingSec - (int)dispInterval;
 		SetView((int)remainingSec);
