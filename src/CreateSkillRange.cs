@@ -4,6 +4,7 @@ using System.Collections;
 public class CreateSkillRange : MonoBehaviour
 {
 	private Material material;
+	private Mesh skillMesh;
 
 	void OnDestroy()
 	{
@@ -11,6 +12,10 @@ public class CreateSkillRange : MonoBehaviour
 		StopUVSCorll();
 		StopBlink();
 		material = null;
+		if(skillMesh != null) {
+			Destroy(skillMesh);
+			skillMesh = null;
+		}
 	}
 
 	/// <summary>
@@ -27,6 +32,7 @@ public class CreateSkillRange : MonoBehaviour
 
 
 		Mesh mesh = new Mesh();
+		skillMesh = mesh;
 		mesh.name = "skill_mesh";
 		
 		Vector3[] vertices = new Vector3[]{
