@@ -109,9 +109,9 @@ public class CriMovieManager : SingletonBase<CriMovieManager>
         }
     }
     private void Ready() {
-        // Playing counts as ready too, so a new load issued during playback still proceeds; Error
-        // routes to Stop so onPlayEnd still fires.
-        if (criMovieController.player.status == CriMana.Player.Status.Stop || criMovieController.player.status == CriMana.Player.Status.Ready || criMovieController.player.status == CriMana.Player.Status.Playing) {
+        // A player still playing, or at its end, is stopped first, so a new load issued during
+        // playback still proceeds; Error routes to Stop so onPlayEnd still fires.
+        if (criMovieController.player.status == CriMana.Player.Status.Stop || criMovieController.player.status == CriMana.Player.Status.Ready) {
             if (criMovieController.playOnStart == true) {
                 Play();
             } else {
@@ -119,6 +119,8 @@ public class CriMovieManager : SingletonBase<CriMovieManager>
                 // directly.
                 m_proc.Func = WaitRequest;
             }
+        } else if (criMovieController.player.status == CriMana.Player.Status.Playing || criMovieController.player.status == CriMana.Player.Status.PlayEnd) {
+            criMovieController.player.Stop();
         } else if (criMovieController.player.status == CriMana.Player.Status.Error) {
             Stop();
         }
