@@ -84,7 +84,7 @@ public class CutinLive2DView : MonoBehaviour
 			live2DModel.releaseModel();
 			for (int i = 0; i < texture_cnt; i++)
 			{
-				live2DModel.releaseModelTextureNo (0);
+				live2DModel.releaseModelTextureNo (i);
 			}
 			texture_cnt = 0;
 			live2DModel.setMatrix (Matrix4x4.zero);
@@ -145,6 +145,10 @@ public class CutinLive2DView : MonoBehaviour
 		
 		// The texture comes from the temporary pool and is returned with ReleaseTemporary in
 		// OnDestroy.
+		if (renderCamera.targetTexture != null)
+		{
+			RenderTexture.ReleaseTemporary( renderCamera.targetTexture );
+		}
 		renderCamera.targetTexture = RenderTexture.GetTemporary( (int) width, (int) height, 24, RenderTextureFormat.ARGB32 );
 		
 		// モデルの座標
