@@ -120,9 +120,9 @@ public class DamageManager : MonoBehaviour {
 
 	public float CalcDefenceStatus( CharaBehavior defender, CharaBehavior attacker, bool damage_rate = true )
 	{
-		// def is read before the null check below, so a null _battleParamInfo throws here rather
-		// than returning early.
-		float fix = defender._battleParamInfo.def;
+		// def is read only when _battleParamInfo is set; otherwise 0 is returned by the check
+		// below.
+		float fix = (defender._battleParamInfo != null) ? defender._battleParamInfo.def : 0f;
 		
 		if (defender._battleParamInfo == null)
 		{
@@ -187,8 +187,8 @@ public class DamageManager : MonoBehaviour {
 
 	public float CalcBaseDamage( CharaBehavior attacker, CharaBehavior defender = null, float skillRate = 1f )
 	{
-		// atk is read before the null check, so a null _battleParamInfo throws here.
-		float fix = attacker._battleParamInfo.atk;
+		// atk is read only when _battleParamInfo is set; otherwise 0 is returned by the check below.
+		float fix = (attacker._battleParamInfo != null) ? attacker._battleParamInfo.atk : 0f;
 
 		if (attacker._battleParamInfo == null)
 		{
