@@ -2346,11 +2346,11 @@ public class DataContext
 		{
 			// For example, agi 1000 at size 3 with rank 2 gives 1000*1.0/4*0.2 = 50. Without the
 			// flag, 300 is added for 350.
-			value = agi*size_bonus/adapt_value*0.2f;
+			value = adapt_value > 0 ? agi*size_bonus/adapt_value*0.2f : 0;
 		}
 		else
 		{
-			value = agi*size_bonus/adapt_value*0.2f + 300;
+			value = (adapt_value > 0 ? agi*size_bonus/adapt_value*0.2f : 0) + 300;
 		}
 
 		return value;
