@@ -1188,7 +1188,7 @@ namespace DebugMenu
 		void dispPilotPartsSelect()
 		{
 			// The same slot resolution is used by every edit screen. In PvP the enemy side uses
-			// the pvp_enemy infos but stores its status in the PvP party-status array picked
+			// the pvp_enemy infos and stores its status in the PvP enemy-status array picked
 			// below.
 			UnitInfo[] partyInfos = partyUnitInfos;
 			UnitStatus[] unitStatus = savePartyUnitStatus;
@@ -1201,6 +1201,7 @@ namespace DebugMenu
 				if (unitSelectMode == UnitSelectMode.EnemyWave)
 				{
 					partyInfos = pvp_enemyUnitInfos;
+					unitStatus = savePvpEnemyUnitStatus;
 				}
 				enemyStatus = savePvpEnemyUnitStatus;
 			}
@@ -1385,6 +1386,7 @@ namespace DebugMenu
 				if (unitSelectMode == UnitSelectMode.EnemyWave)
 				{
 					partyInfos = pvp_enemyUnitInfos;
+					unitStatus = savePvpEnemyUnitStatus;
 				}
 				enemyStatus = savePvpEnemyUnitStatus;
 			}
@@ -1570,6 +1572,7 @@ namespace DebugMenu
 				if (unitSelectMode == UnitSelectMode.EnemyWave)
 				{
 					partyInfos = pvp_enemyUnitInfos;
+					unitStatus = savePvpEnemyUnitStatus;
 				}
 				enemyStatus = savePvpEnemyUnitStatus;
 			}
@@ -2375,6 +2378,7 @@ namespace DebugMenu
 				if (unitSelectMode == UnitSelectMode.EnemyWave)
 				{
 					partyInfos = pvp_enemyUnitInfos;
+					unitStatus = savePvpEnemyUnitStatus;
 				}
 				enemyStatus = savePvpEnemyUnitStatus;
 			}
