@@ -560,8 +560,10 @@ namespace DebugSimpleUI.View
 
         void CalcGrid()
         {
-            // Only grids under the left root are recalculated, including after SetCenterScale.
-            DebugSimpleUIViewGrid[] grid_uis = left_tr.GetComponentsInChildren<DebugSimpleUIViewGrid>(true);
+            // Grids under both the left and center roots are recalculated.
+            List<DebugSimpleUIViewGrid> grid_uis = new List<DebugSimpleUIViewGrid>();
+            grid_uis.AddRange(left_tr.GetComponentsInChildren<DebugSimpleUIViewGrid>(true));
+            grid_uis.AddRange(center_tr.GetComponentsInChildren<DebugSimpleUIViewGrid>(true));
 
             foreach (var grid_ui in grid_uis)
             {
