@@ -22,7 +22,7 @@ public class DefeatBattleView : MonoBehaviour
 
 		public void Init()
 		{
-			pos = obj.transform.position;
+			pos = obj.transform.localPosition;
 		}
 		
 		public void Show(DefeatBattleMain.AbilityInfo info)
