@@ -346,13 +346,14 @@ public class DefeatTeamFormationMain : SingletonBase<DefeatTeamFormationMain> {
         string key = icon_list[i];
         int now = dic[key];
 
+        int before = effective.Count;
         bool found = SetEffectiveData(key, now);
 
         TextureLoader.SetBasename(tex[i], TextureUtil.Path.ABILITY_ICON, key + "_base");
         tex[i].color = found ? Color.white : Color.gray;
-        // Indexing effective by i needs SetEffectiveData to add a row for every key; a key missing
-        // from bonus adds none and shifts or breaks this.
-        num[i].text = effective[i][5];
+        // Reads the row SetEffectiveData added for this key; a key missing from bonus adds none and
+        // leaves the label empty.
+        num[i].text = (effective.Count > before) ? effective[effective.Count - 1][5] : null;
         object_list[i].SetActive(found);
       }
     }
