@@ -207,12 +207,12 @@ public class DevCap : MonoBehaviour
     }
 
     /// <summary>
-    /// Clears the static reference whenever any instance is destroyed, including a rejected
-    /// duplicate, after which the live one is no longer reachable.
+    /// Clears the static reference only when the live instance itself is destroyed; a rejected
+    /// duplicate leaves it in place.
     /// </summary>
     private void OnDestroy()
     {
-        if (instance != null)
+        if (instance == this)
         {
             instance = null;
         }
