@@ -493,7 +493,7 @@ public partial class DominationDatamodel : ConnectBase
             SSvQuestSeihaBaseData basedata = DataContext.GetQuestSeihaBaseData( quest.qid, false );
 
             // キャンペーン情報取得
-            SSvCampaignList campaign = System.Array.Find<SSvCampaignList>( resp.c_list, ( SSvCampaignList CampaignListItem ) => { return ( CampaignListItem.qtype == 13 && ( CampaignListItem.sid == 0 || CampaignListItem.sid == basedata.story_id ) ); } );
+            SSvCampaignList campaign = resp.c_list == null ? null : System.Array.Find<SSvCampaignList>( resp.c_list, ( SSvCampaignList CampaignListItem ) => { return ( CampaignListItem.qtype == 13 && ( CampaignListItem.sid == 0 || CampaignListItem.sid == basedata.story_id ) ); } );
             int campaignAp = -1;
             int campaignAp_idx = HeavenLinqForArray.FirstIndex<SSvCampaignApList>( resp.ap_list, ( a ) => { return a.qid == quest.qid; } );
             if( campaignAp_idx >= 0 )
@@ -536,7 +536,7 @@ public partial class DominationDatamodel : ConnectBase
             SSvQuestArenaSeihaBaseData basedata = DataContext.GetQuestArenaSeihaBasedata( quest.qid );
 
             // キャンペーン情報取得
-            SSvCampaignList campaign = System.Array.Find<SSvCampaignList>( resp.c_list, ( SSvCampaignList CampaignListItem ) => { return ( CampaignListItem.qtype == 17 && ( CampaignListItem.sid == 0 || CampaignListItem.sid == basedata.story_id ) ); } );
+            SSvCampaignList campaign = resp.c_list == null ? null : System.Array.Find<SSvCampaignList>( resp.c_list, ( SSvCampaignList CampaignListItem ) => { return ( CampaignListItem.qtype == 17 && ( CampaignListItem.sid == 0 || CampaignListItem.sid == basedata.story_id ) ); } );
             int campaignAp = -1;
 
             int campaignAp_idx = HeavenLinqForArray.FirstIndex<SSvCampaignApList>( resp.ap_list, ( a ) => { return a.qid == quest.qid; } );
