@@ -220,6 +220,7 @@ namespace DramaDebug
             }
             else
             {
+                m_isDisableONGUI = false;
                 m_proc.Func = OnUpdateWaitTouch;
             }
         }
@@ -333,11 +334,13 @@ namespace DramaDebug
                     }
                     else
                     {
+                        m_isDisableONGUI = false;
                         m_proc.Func = OnUpdateWaitTouch;
                     }
                 }
                 else
                 {
+                    m_isDisableONGUI = false;
                     m_proc.Func = OnUpdateWaitTouch;
                 }
             }
