@@ -80,7 +80,7 @@ public class EffectParamManager
 			{
 				if (effectParam.IsTransformRotationOnly)
 				{
-					effectObject.transform.rotation = parentTransform.localRotation;
+					effectObject.transform.rotation = parentTransform.rotation;
 				}
 				if (effectParam.IsTransformScaleOnly)
 				{
