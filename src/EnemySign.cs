@@ -161,11 +161,11 @@ public class EnemySign : IDisposable
 	public void SetWarn(int gridZ, SignMode mode)
 	{
 		eDirectionType dir = eDirectionType.LEFT;
-		// For values of 4 or more, 8 is subtracted and the arrow points right, so only 8 to 11
-		// reach the right arrows as rows 0 to 3; 4 to 7 give a negative index.
+		// For values of 4 or more, 4 is subtracted and the arrow points right, so 4 to 7
+		// reach the right arrows as rows 0 to 3.
 		if( gridZ >= 4 )
 		{
-			gridZ -= 8;
+			gridZ -= 4;
 			dir = eDirectionType.RIGHT;
 		}
 		
