@@ -269,7 +269,8 @@ public class EnhancedAnimController : SingletonBase<EnhancedAnimController>
       int afterLv = this.GetLv(this.exp.after);
       int afterNeedExp = this.GetNeedExp(exp_type, afterLv, afterLv + 1);
       int afterLvExp = this.GetExp(this.exp.after, afterLv, exp_type);
-      float after_bar = afterLvExp * 1000 / afterNeedExp * 0.001f;
+      // The last row has no next level (need 0), so the bar ends empty there, as the view shows max level.
+      float after_bar = afterNeedExp > 0 ? afterLvExp * 1000 / afterNeedExp * 0.001f : 0f;
       int diff_lv = afterLv - beforeLv;
       AnimationController rankUpAnimCtrl = GameObjectExtensions.AddComponentOnce<AnimationController>(this.rankUpAnim.gameObject);
       this.WaitStart(() =>
@@ -306,31 +307,35 @@ public class EnhancedAnimController : SingletonBase<EnhancedAnimController>
 
     public int GetLv(int exp)
     {
+      int lastLv = 1;
       switch (DataContext.GetUnitBaseData(this.unitBaseId, false).exp_type)
       {
         case 0:
           // Returns the level before the first table row whose exp is above the given exp. If exp
-          // reaches every row, it returns 1.
+          // reaches every row, it returns the last row's level.
           foreach (SSvCardExp ssvCardExp in DataContext.card_exp.little)
           {
             if (ssvCardExp.exp > exp)
               return ssvCardExp.lv - 1;
+            lastLv = ssvCardExp.lv;
           }
-          return 1;
+          return lastLv;
         case 1:
           foreach (SSvCardExp ssvCardExp in DataContext.card_exp.normal)
           {
             if (ssvCardExp.exp > exp)
               return ssvCardExp.lv - 1;
+            lastLv = ssvCardExp.lv;
           }
-          return 1;
+          return lastLv;
         default:
           foreach (SSvCardExp ssvCardExp in DataContext.card_exp.many)
           {
             if (ssvCardExp.exp > exp)
               return ssvCardExp.lv - 1;
+            lastLv = ssvCardExp.lv;
           }
-          return 1;
+          return lastLv;
       }
     }
 
