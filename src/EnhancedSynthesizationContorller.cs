@@ -229,7 +229,7 @@ public class EnhancedSynthesizationContorller : MonoBehaviour
                 {
                     if (this.materialIconData == null || this.materialIconData.Count == 0)
                     {
-                        materialIconData = autoSeachedList;
+                        materialIconData = new List<Tuple<SSvCard, int>>(autoSeachedList);
                     }
                     else
                     {
