@@ -155,9 +155,15 @@ public class EnhancedSynthesizationView : ObjectGroupTransformerBaseView
 		{
 			lvMax.text = StructDefExtentions.GetMaxLv(card).ToString();
 			SSvUnitBaseData gud = DataContext.GetUnitBaseData(card.bid);
-			// Reset does not check for max level, so it reads the exp table at lv + 1 even for a
-			// capped card.
-			baseNeededExp.text = (DataContext.GetPilotCaptainExpTable(gud.exp_type,card.lv + 1).exp - card.exp).ToString();
+			// At max level there is no next row to read, so the needed exp is shown as a dash.
+			if (card.lv == StructDefExtentions.GetMaxLv(card))
+			{
+				baseNeededExp.text = "-";
+			}
+			else
+			{
+				baseNeededExp.text = (DataContext.GetPilotCaptainExpTable(gud.exp_type,card.lv + 1).exp - card.exp).ToString();
+			}
 			SetMaterialLimitBreakDisp(false);
 		}
 		
