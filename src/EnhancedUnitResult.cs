@@ -707,6 +707,8 @@ public class EnhancedUnitResult : ObjectGroupTransformerBaseView {
             skill.skillLv.afterMax.SetActive(false);
             skill.arrow.gameObject.SetActive(true);
             skill.skillLv_after_crossomega.text = "-";
+            afterSkillValueList.Add(new Tuple<int, AfterSkillType>(index, AfterSkillType.NONE));
+            lvUpAnimCtrl.Add(skill.lvUpAnim.gameObject.AddComponentOnce<AnimationController>());
             return;
         }
         SSvSkillFinisherBaseData itemData = DataContext.GetSkillFinisherBaseData(skillID);
@@ -780,6 +782,8 @@ public class EnhancedUnitResult : ObjectGroupTransformerBaseView {
             skill.skillLv_arena.afterMax.SetActive(false);
             skill.arrow_arena.gameObject.SetActive(true);
             skill.skillLv_arena_after_crossomega.text = "-";
+            afterArenaSkillValueList.Add(new Tuple<int, AfterSkillType>(index, AfterSkillType.NONE));
+            lvUpArenaAnimCtrl.Add(skill.lvUpAnim_arena.gameObject.AddComponentOnce<AnimationController>());
             return;
         }
         SSvSkillFinisherArenaBaseData itemData = DataContext.GetSkillFinisherArenaBaseData(skillID);
