@@ -20,6 +20,8 @@ public class EpisodeCharaTextureHolder : MonoBehaviour
 
 	private Texture2D m_cachedFaceTex;
 
+	private Texture m_bondedTex;
+
 	public int CharaID
 	{
 		get
@@ -108,6 +110,11 @@ public class EpisodeCharaTextureHolder : MonoBehaviour
 	/// </summary>
 	private bool UpdateTexture(bool judge_face = false)
 	{
+		if (this.m_bondedTex != null)
+		{
+			UnityEngine.Object.Destroy(this.m_bondedTex);
+			this.m_bondedTex = null;
+		}
 		// No body clears the face too, so a face is never shown alone.
 		if (this.m_cachedBodyTex == null)
 		{
@@ -128,7 +135,7 @@ public class EpisodeCharaTextureHolder : MonoBehaviour
 		if (this.m_cachedFaceTex != null && this.m_cachedBodyTex != null)
 		{
 			// A new combined texture is made on each call with both parts.
-			this.m_effectTex.mainTexture = this.m_charaTex.mainTexture = EpisodeCharaTextureMaker.BondStoryTexture(this.m_cachedBodyTex, this.m_cachedFaceTex);
+			this.m_effectTex.mainTexture = this.m_charaTex.mainTexture = (this.m_bondedTex = EpisodeCharaTextureMaker.BondStoryTexture(this.m_cachedBodyTex, this.m_cachedFaceTex));
 			this.m_charaTex.SetDirty();
 			this.m_effectTex.SetDirty();
 			this.ResizeCharaTex();
