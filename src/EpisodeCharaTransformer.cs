@@ -32,17 +32,25 @@ public class EpisodeCharaTransformer : MonoBehaviour
     // ポジションを左右移動させる.
     public void MoveCharaToPosHorizontal(EpisodeParser.CharaPosType from_chara, EpisodeParser.CharaPosType to_pos, Action<EpisodeParser.CharaPosType, EpisodeParser.CharaPosType> switchTex_cb, Action on_finish, float speed = 8f)
     {
+        if (m_obj_transformer == null || m_obj_transformer.m_obj != null)
+        {
+            return;
+        }
         m_switchTex_cb = switchTex_cb;
         m_finish_cb = on_finish;
 
-        // The callbacks are stored before MoveCharaToPos, so a call that is ignored because a move
-        // is running still replaces them.
+        // The callbacks are stored only when no move is running, so a call that is ignored
+        // leaves the running move's callbacks in place.
         MoveCharaToPos(from_chara, to_pos, IsCharaInUpPos(from_chara), speed);
     }
 
     // ポジションを上下に移動させる.
     public void MoveCharaToPosVertical(EpisodeParser.CharaPosType from_chara, bool is_to_up, Action on_finish, float speed = 8f)
     {
+        if (m_obj_transformer == null || m_obj_transformer.m_obj != null)
+        {
+            return;
+        }
         m_finish_cb = on_finish;
 
         MoveCharaToPos(from_chara, from_chara, is_to_up, speed);
@@ -122,15 +130,16 @@ public class EpisodeCharaTransformer : MonoBehaviour
             m_obj_transformer.m_speed_x = 8f;
             m_is_to_up = false;
 
-            // on_finish is cleared after it is called, so it fires only once for each move.
-            if (m_finish_cb != null)
-            {
-                m_finish_cb();
-                m_finish_cb = null;
-            }
-
             // 到着判定を無効化.
             finish_check_proc.Func = null;
+
+            // on_finish is cleared before it is called, so it fires only once for each move.
+            Action finish_cb = m_finish_cb;
+            m_finish_cb = null;
+            if (finish_cb != null)
+            {
+                finish_cb();
+            }
         }
     }
 }
