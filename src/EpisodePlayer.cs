@@ -2177,10 +2177,8 @@ public class EpisodePlayer : MonoBehaviour {
       break;
     }
     if(isNext) {
-      // Damage leaves _charaCommand set after advancing, so taps stay blocked while it is set.
-      if(_charaCommand != EpisodeParser.Chara_CommandType.Damage) {
-        _charaCommand = EpisodeParser.Chara_CommandType.Max;
-      }
+      // Commands that advance at once release _charaCommand, so taps work again.
+      _charaCommand = EpisodeParser.Chara_CommandType.Max;
       _currentDramaIdx++;
       SetEpisode();
     }else {
@@ -2517,7 +2515,8 @@ public class EpisodePlayer : MonoBehaviour {
         // _mulOutNum counts running clears. Each ExecCharaClear decrements it, and the last one
         // advances the story.
         _mulOutNum = 1;
-        isNext = false;
+        isNext = (_charaTex[(int)episodeItem._charaPosType].mainTexture == null
+                  || !_charaTex[(int)episodeItem._charaPosType].enabled);
         break;
         
     case EpisodeParser.Normal_CommandType.FaceClearAll:
@@ -2559,7 +2558,7 @@ public class EpisodePlayer : MonoBehaviour {
             StartCoroutine("ExecCharaClear",(EpisodeParser.CharaPosType)i);
           }
         }
-        isNext = false;
+        isNext = (_mulOutNum == 0);
         break;
       
     case EpisodeParser.Normal_CommandType.Flash: {
@@ -3113,6 +3112,9 @@ public class EpisodePlayer : MonoBehaviour {
       _bgTex.enabled = false;
       _isBGTexReady = true;
       yield return 0;
+      NextNormalEvent();
+      HideSkipButton(false);
+      yield break;
     }
 
     _bgTex.enabled = true;
@@ -3122,6 +3124,9 @@ public class EpisodePlayer : MonoBehaviour {
        && _bgTex.mainTexture.name == cutTexName) {
       _isBGTexReady = true;
       yield return 0;
+      NextNormalEvent();
+      HideSkipButton(false);
+      yield break;
     }
     // The new background is loaded while the wave cover is on screen, then revealed. The skip
     // button is hidden for the whole transition.
@@ -3155,6 +3160,9 @@ public class EpisodePlayer : MonoBehaviour {
       _bgTex.enabled = false;
       _isBGTexReady = true;
       yield return 0;
+      NextNormalEvent();
+      HideSkipButton(false);
+      yield break;
     }
 
     _bgTex.enabled = true;
@@ -3164,6 +3172,9 @@ public class EpisodePlayer : MonoBehaviour {
        && _bgTex.mainTexture.name == cutTexName) {
       _isBGTexReady = true;
       yield return 0;
+      NextNormalEvent();
+      HideSkipButton(false);
+      yield break;
     }
     _bgChangeEffect.Play("Battle_Wave_In_r");
     yield return new WaitForSeconds(0.1f);
