@@ -94,7 +94,7 @@ public class EquipPartsListWin : SingletonBase<EquipPartsListWin>
 		if(filterType == SortAndFilterDef.PartsFilterType.NONE)
 			filterType = currentFilter;
 
-		if(clearCache)
+		if(clearCache && partsList != null)
 			partsList.Clear();
 
 		LoadItemStart(filterType, sortType, null, null, reset, grayoutState);
@@ -148,8 +148,8 @@ public class EquipPartsListWin : SingletonBase<EquipPartsListWin>
 		view.ClearAllItem();
 		
 		partsList.Clear();
-		// Setting the list to null makes the next LoadItemStart refetch, but ReLoad with
-		// clearCache would then throw on the null list.
+		// Setting the list to null makes the next LoadItemStart refetch; ReLoad with
+		// clearCache skips clearing the null list.
 		partsList = null;
 	}
 	
