@@ -209,7 +209,7 @@ public class ErrorDialogManager
 				req.cancelText,
 				req.okButton,
 				req.closeButton,
-				null,
+				req.closed,
 				null,
 				false,
 				() => StaticManager.BackKeyLock = backStatus,
