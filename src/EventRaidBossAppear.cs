@@ -205,6 +205,8 @@ public class EventRaidBossAppear : SingletonBase<EventRaidBossAppear>
 
 	private void MovieSkip()
 	{
+		m_proc.Func = null;
+
 		if (this.moviePlayer != null)
 		{
 			Destroy(this.moviePlayer.gameObject);
