@@ -150,6 +150,7 @@ public class Fade : SingletonBase<Fade> {
 	
 	void _Start(Color destColor, float time, float delay)
 	{
+		StopAllCoroutines();
 		m_FadeStart = true;
 		m_Pause = false;
 
