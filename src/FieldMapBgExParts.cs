@@ -41,6 +41,7 @@ public class FieldMapBgExParts : FieldMapChipBase {
         StopAllCoroutines();
         // 大きな紙
         this.UnLoadData(BGMaterial);
+        this.UnLoadData(GetTexturePath(this.mapId, this.texture_index));
     }
 
     public static FieldMapBgExParts Create(
