@@ -24,8 +24,8 @@ public class FieldMapCamera : MonoBehaviour {
 
     float force_dumping_per = 5.5f;
 
-    float screenWidth = Screen.width;
-    float screenHeight = Screen.height;
+    float screenWidth;
+    float screenHeight;
 
     public float dispScale = 0f;
 
@@ -33,6 +33,8 @@ public class FieldMapCamera : MonoBehaviour {
     void Awake () {
         fieldCamera.orthographicSize = CAMERA_SIZE;
         fieldCamera.cullingMask = 1 << FieldMapResource.Layer;
+        screenWidth = Screen.width;
+        screenHeight = Screen.height;
 	}
 	void Start () {
         dispScale = 1f;
@@ -92,6 +94,7 @@ public class FieldMapCamera : MonoBehaviour {
     {
         force_dumping_per = 5.5f;
         inertia_value = inertia_start;
+        inertia_time = 1.5f;
         if (movementLimit) RangeCorrection(ref tPos);
 
         targetPos = tPos;
