@@ -34,7 +34,7 @@ public class FieldMapChip : FieldMapChipBase {
         gameObject.AddComponent<BoxCollider>();
         float halfSizeX = FieldMapManager.Inst.FieldSizeX * 0.5f;
         float halfSizeY = FieldMapManager.Inst.FieldSizeY * 0.5f;
-        SetWorldPositon(new Vector3(halfSizeX, halfSizeX, 0f));
+        SetWorldPositon(new Vector3(halfSizeX, halfSizeY, 0f));
         SetCreateEnd();
     }
 
