@@ -963,6 +963,10 @@ public class FieldMapManager : MonoBehaviour
                 //フィールドが無い時はマイページに戻していいので戻します
                 SceneManager.ReturnToScene(SceneManager.SceneList.MyPage, SceneManager.Type.Object, true);
             }
+            else if (CurrentStatus == Status.UPDATE_MAP)
+            {
+                CurrentStatus = Status.NONE;
+            }
         }
         );
         return true;
@@ -1740,9 +1744,12 @@ public class FieldMapManager : MonoBehaviour
 
         // BGM_D03 for BossPinch wins over BGM_D02 for BossDuring. A track already playing is not
         // restarted.
-        if (DataModel.BossPinch && BgmManager.CurrentBGM != BGMType.BGM_D03)
+        if (DataModel.BossPinch)
         {
-            BgmManager.StartByType(BGMType.BGM_D03);
+            if (BgmManager.CurrentBGM != BGMType.BGM_D03)
+            {
+                BgmManager.StartByType(BGMType.BGM_D03);
+            }
         }
         else if (DataModel.BossDuring && BgmManager.CurrentBGM != BGMType.BGM_D02)
         {
