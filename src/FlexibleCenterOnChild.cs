@@ -218,11 +218,11 @@ public class FlexibleCenterOnChild : MonoBehaviour
 			Vector3 vector = offset - loc;
 
 			// Constrain on drag
-			if (dragPanel.movement != UIScrollView.Movement.Horizontal)
+			if (dragPanel.movement == UIScrollView.Movement.Vertical)
 			{
 				vector.x = 0f;
 			}
-			if (dragPanel.movement != UIScrollView.Movement.Vertical)
+			if (dragPanel.movement == UIScrollView.Movement.Horizontal)
 			{
 				vector.y = 0f;
 			}
