@@ -45,8 +45,9 @@ public class GachaConnector : ConnectBase
 		// in that case.
 		if (this.m_dlgGameGachaTop != null)
 		{
-			this.m_dlgGameGachaTop(success);
+			Action<bool> dlgGameGachaTop = this.m_dlgGameGachaTop;
 			this.m_dlgGameGachaTop = null;
+			dlgGameGachaTop(success);
 		}
 	}
 
@@ -73,8 +74,9 @@ public class GachaConnector : ConnectBase
 		}
 		if (this.m_dlgGameGachaExec != null)
 		{
-			this.m_dlgGameGachaExec(success);
+			Action<bool> dlgGameGachaExec = this.m_dlgGameGachaExec;
 			this.m_dlgGameGachaExec = null;
+			dlgGameGachaExec(success);
 		}
 	}
 
@@ -100,8 +102,9 @@ public class GachaConnector : ConnectBase
 		}
 		if (this.m_dlgGameGachaList != null)
 		{
-			this.m_dlgGameGachaList(success);
+			Action<bool> dlgGameGachaList = this.m_dlgGameGachaList;
 			this.m_dlgGameGachaList = null;
+			dlgGameGachaList(success);
 		}
 	}
 }
