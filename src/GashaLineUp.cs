@@ -418,6 +418,11 @@ public class GashaLineUp : MonoBehaviour
 				// スクロールリストの、アイテム生成時の呼び出し
 				pickUpScrollInfo.scrollPanel.ReplaceDelegate = delegate(int prev, int next, GameObject obj) {
 					GashaLineUpPickUpContainer c = obj.GetComponent<GashaLineUpPickUpContainer>();
+					if(next >= CurrentUnitList.Count){
+						SSvReinforceCardBaseData card = CurrentReinforceList[next - CurrentUnitList.Count];
+						c.Init(card.id, 3, card.name, 0, 0, 0, 0, 0, false, 0, 0, false, false, false);
+						return;
+					}
 					SSvUnitBaseData data = CurrentUnitList[next];
 
 					SSvUnit unit = new SSvUnit(){ bid = data.id };
@@ -463,7 +468,7 @@ public class GashaLineUp : MonoBehaviour
 						);
 				};
 				pickUpScrollInfo.scrollPanel.ClearItem();
-				pickUpScrollInfo.scrollPanel.StartLoad(UnitDir[TabType.PICK_UP].Count);
+				pickUpScrollInfo.scrollPanel.StartLoad(GetItemNum(TabType.PICK_UP));
 				pickUpScrollInfo.grid.Reposition();
 				break;
 
