@@ -109,13 +109,14 @@ public class GashaMenuBannerItem : UnityEngine.MonoBehaviour
 	void OnUpdateWaitTransformEnd()
 	{
 		if(m_trans_ctrl.IsTransforming() == false){
-			if(m_on_transform_finish != null){
-				m_on_transform_finish();
-				// The callback is cleared after it runs so it fires only once per TransformTo.
-				m_on_transform_finish = null;
-			}
+			// The callback is cleared before it runs so it fires only once per TransformTo.
+			System.Action wk_on_finish = m_on_transform_finish;
+			m_on_transform_finish = null;
 			if(m_proc != null){
 				m_proc.Func = null;
+			}
+			if(wk_on_finish != null){
+				wk_on_finish();
 			}
 		}
 	}
