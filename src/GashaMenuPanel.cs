@@ -520,7 +520,7 @@ public class GashaMenuPanel : ObjectGroupTransformerBaseView {
 									// For the item that was spent, the cost is taken back out of
 									// the old count first, so that spending alone does not look
 									// like a gain.
-									minus_value = pay_cost;
+									minus_value = Mathf.Min(pay_cost, UserInfo.Inst.GetItemCount(i.item_id));
 								}
 								// Example: holding 10 tickets, paying 5, with the response
 								// reporting 7, gives 7 - (10 - 5) = 2 gained. Only positive gains
@@ -2249,7 +2249,7 @@ public class GashaMenuPanel : ObjectGroupTransformerBaseView {
 			{
 				for (int j = 0; j < m_sakaba.Count; j++)
 				{
-					if (m_sakaba [j] != null)
+					if (m_sakaba [j] != null && m_sakaba [j].ids != null)
 					{
 						foreach (var id in m_sakaba[j].ids)
 						{
@@ -2287,10 +2287,14 @@ public class GashaMenuPanel : ObjectGroupTransformerBaseView {
 					}
 					else
 					{ // 違うグループだったら前のグループを保存して新しいグループに上書き
-						// A group is stored when the next ggid differs. Its entries are sorted by
-						// pri2 in ascending order first.
+						// A group within its period is stored when the next ggid differs. Its entries
+						// are sorted by pri2 in ascending order first.
 						tmp_group.gasha_contents.Sort(delegate(SSvGachaList x, SSvGachaList y){ return (x.pri2 - y.pri2); });
-						tgt_cache.Add (tmp_group);
+						bool prev_over_dead_end = (tmp_group.deadend > 0) && (TimeManager.CurrentTime >= tmp_group.deadend - 3);
+						if( prev_over_dead_end == false && TimeManager.CurrentTime >= tmp_group.starttime )
+						{
+							tgt_cache.Add (tmp_group);
+						}
 						// 一時データを初期化
 						tmp_group = new GashaGroupData();
 						SetupNewTmpGroup(s);
