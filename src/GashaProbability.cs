@@ -242,7 +242,7 @@ public class GashaProbability : MonoBehaviour
 		// 天ちゃん記入.
 		if( isSp )
 		{
-			lineupInfo += string.Format( Localization.Get( "GASHA_PROBABILITY_LINE_UP_TITLE_SP" ), bounsNum );
+			lineupInfo += string.Format( Localization.Get( "GASHA_PROBABILITY_LINE_UP_TITLE_SP" ), bounsNum ) + "\n";
 
 
 			prpbValInfo += "\n";
