@@ -120,13 +120,13 @@ public class GetAllRewardWin : ConfirmDialog
 
     private void CreateParts( SSvPrizepack[][] allPrizePacks)
     {
-        // Flattens every bundle and groups the entries by p_id alone. The first entry of each
+        // Flattens every bundle and groups the entries by p_type and p_id. The first entry of each
         // group supplies id, idx, name and p_type, and p_num is summed. For example, p_id 5 with
         // amounts 3 and 2 becomes one entry of 5.
         var q =
             from prizePack in allPrizePacks
             from p in prizePack
-            group p by p.p_id into gp
+            group p by new { p.p_type, p.p_id } into gp
             select new SSvPrizepack
             {
                 id = gp.ElementAt(0).id,
