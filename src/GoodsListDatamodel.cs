@@ -50,6 +50,7 @@ public class GoodsListDatamodel : ConnectBase
 		}
 
 		// The comparer never returns 0, so the order of equal priorities is not defined.
+		if( shopList != null )
 		System.Array.Sort( shopList, (SSvShopList x, SSvShopList y) => {
 			return x.priority < y.priority ? -1 : 1; 
 		});
