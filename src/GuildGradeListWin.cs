@@ -11,8 +11,8 @@ public class GuildGradeListWin : MonoBehaviour {
     private const string Group = "guild_grade_list_win";
     private const string WinPrefabPath = "Assets/Design/MenuUI/MenuFlow/Guild/Prefabs/panel_guild_grade_list.prefab";
     /// <summary>
-    /// The loop falls back to this count only when grade_list is empty, and indexing grade_list[0]
-    /// then throws, so in practice rows come only from grade_list.
+    /// The loop builds one row per grade_list entry and does not use this count, so an empty
+    /// grade_list builds no rows.
     /// </summary>
     private const int MaxContainerNum = 50;
 
@@ -70,7 +70,7 @@ public class GuildGradeListWin : MonoBehaviour {
         var max_num = _gameGuildResponse.grade_list.Length;
         labelPoint.text = _gameGuildResponse.total_point.ToString();
         var guild_grade_list_base = DataContext.guild_grade;
-        for (int i = 0; i < (max_num > 0 ? max_num : MaxContainerNum); i++) {
+        for (int i = 0; i < max_num; i++) {
             var grade_list = _gameGuildResponse.grade_list[i];
             SSvGuildGradeBaseData _baseGradeData = null;
             foreach (var guild_grade in guild_grade_list_base) {
