@@ -255,6 +255,11 @@ public class GuildMemberListContainer : UnityEngine.MonoBehaviour
 		this.guildRefusalActionBtn.onClick = (GameObject self) => {
 			if( _refusalAction != null ){ _refusalAction(this); }
 		};
+
+		// 詳細ボタン設定
+		this.guildDetailActionBtn.onClick = (GameObject self) => {
+			if( _detailAction != null ){ _detailAction(this); }
+		};
 	}
 
 	// 設定する メンバーのプロフィール
@@ -275,6 +280,7 @@ public class GuildMemberListContainer : UnityEngine.MonoBehaviour
 		}
 
 		// アイコンベース生成
+		this.iconBase.gameObject.SetActive(false);
 		if( _guildMemberProfileList.m_bid > 0 )
 		{
 			this.iconBase.gameObject.SetActive(true);
@@ -294,6 +300,7 @@ public class GuildMemberListContainer : UnityEngine.MonoBehaviour
 		}
 
 		// サポートを生成
+		this.iconBaseSupport.gameObject.SetActive(false);
 		if( _guildMemberProfileList.sup_bid > 0 )
 		{
 			this.iconBaseSupport.gameObject.SetActive(true);
