@@ -58,6 +58,15 @@ public class GuildPvPContainerView : MonoBehaviour
         };
         plate = false;
 
+        if (detailBtn != null)
+        {
+            detailBtn.onClick = (GameObject self) =>
+            {
+                if (detailAction != null)
+                    detailAction(id, name, log_id, 0);
+            };
+        }
+
         SetDarkPlate(plate);
         commonInfo.SetInfo(log);
     }
