@@ -155,7 +155,7 @@ public class GuildPvPMenuController : MonoBehaviour
 
 				// ResponseMatchList is now set, so this call draws the panel instead of sending
 				// another request.
-				LoadEnemyList(GuildPvPMenuView.TabType.Player);
+				if(this.view.CurrentType == GuildPvPMenuView.TabType.Player) LoadEnemyList(GuildPvPMenuView.TabType.Player);
 
 				this.seqMode = GuildPvPMenuController.Mode.Select;
 			}
@@ -174,7 +174,7 @@ public class GuildPvPMenuController : MonoBehaviour
 					this.matchListLog = this.datamodel.ResponseMatchListLog.list;
 				}
 
-				this.LoadEnemyList(GuildPvPMenuView.TabType.Log);
+				if(this.view.CurrentType == GuildPvPMenuView.TabType.Log) this.LoadEnemyList(GuildPvPMenuView.TabType.Log);
 				
 				this.seqMode = GuildPvPMenuController.Mode.Select;
 			}
