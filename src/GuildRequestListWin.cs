@@ -285,9 +285,8 @@ public class GuildRequestListWin : MonoBehaviour
 		
 		memberInfoRoot.gameObject.SetActive( false );
 		
-		// An empty list still runs MaxContainerNum times, and the loop indexes
-		// _joinRequestList[i].
-		for ( int i = 0; i < ( joinNum > 0 ? joinNum : MaxContainerNum ); ++i )
+		// One row per request; an empty list builds no rows.
+		for ( int i = 0; i < joinNum; ++i )
 		{
 			// Names are zero padded to three digits, for example 7 becomes "007", so name order
 			// matches list order.
@@ -649,9 +648,9 @@ public class GuildRequestListWin : MonoBehaviour
 	{
 		if ( changeJoinRequstListAction != null )
 		{
-			// More than one request left keeps the window open with code 1; one or none sends code
+			// Any request left keeps the window open with code 1; none sends code
 			// 0 and stops without a rebuild.
-			if ( ( _joinRequestList != null ) && ( _joinRequestList.Length > 1 ) )
+			if ( ( _joinRequestList != null ) && ( _joinRequestList.Length > 0 ) )
 			{
 				// ギルドリクエストリスト詳細から許可・拒否後、リストがある場合.
 				changeJoinRequstListAction( winBase, 1, _joinRequestList, _memberList );
@@ -678,7 +677,7 @@ public class GuildRequestListWin : MonoBehaviour
 		// ギルドリクエストリスト更新.
 		int joinNum = _joinRequestList.Length;
 
-		for ( int i = 0; i < ( joinNum > 0 ? joinNum : MaxContainerNum ); ++i )
+		for ( int i = 0; i < joinNum; ++i )
 		{
 			var guildMemberContainer = SystemFunction.Instantiate( guildMemberListContainerPrefab, listRoot, string.Format( "{0:D3}", i ) ).GetComponent<GuildMemberListContainer>();
 			
