@@ -9,8 +9,8 @@ public class GuildSearchResultWin : MonoBehaviour
 	private const string WinPrefabPath = "Assets/Design/MenuUI/MenuFlow/Guild/Prefabs/panel_guild_intro_search_result.prefab";
 
 	/// <summary>
-	/// Upper bound on rows built when the search result is empty; the loop then indexes guild_list
-	/// with no entries for each row.
+	/// Row count formerly used when the search result was empty; an empty result now builds no
+	/// rows.
 	/// </summary>
 	private const int MaxContainerNum = 50;
 
@@ -115,8 +115,8 @@ public class GuildSearchResultWin : MonoBehaviour
 		int num = _searchResult.guild_list.Length;
 		labelTitle.text = string.Format(Localization.Get("GUILD_SEARCH_RESULT_WIN_TITLE"), num);
 
-		// One row per result; with zero results it tries MaxContainerNum rows instead.
-		for (int j = 0; j < (num > 0 ? num : MaxContainerNum); j++)
+		// One row per result; with zero results no rows are built.
+		for (int j = 0; j < num; j++)
 		{
 			// Rows are named with a three-digit index, so 7 becomes "007", keeping names in list
 			// order up to 999.
