@@ -253,13 +253,13 @@ public class GuildUserDetailWin : MonoBehaviour
 			is_Withdrawaling = false;
 		}
 
-		while (!is_Withdrawaling)
+		// 通信中ダイアログ削除
+		CommonDialog.ClosePeekDialog();
+
+		while (is_Withdrawaling)
 		{
 			yield return null;
 		}
-
-		// 通信中ダイアログ削除
-		CommonDialog.ClosePeekDialog();
 	}
 
 	private void ResultGuildWithdrawal(bool _success)
@@ -327,13 +327,13 @@ public class GuildUserDetailWin : MonoBehaviour
 			is_Leaving = false;
 		}
 
-		while (!is_Leaving)
+		// 通信中ダイアログ削除
+		CommonDialog.ClosePeekDialog();
+
+		while (is_Leaving)
 		{
 			yield return null;
 		}
-
-		// 通信中ダイアログ削除
-		CommonDialog.ClosePeekDialog();
 	}
 
 	private void ResultGuildLeave(bool _success)
@@ -650,15 +650,19 @@ public class GuildUserDetailWin : MonoBehaviour
         else
         {
             is_RoleChanging = false;
-        }
-
-        while (!is_RoleChanging)
-        {
-            yield return null;
+            if (m_objGuardMask != null)
+            {
+                m_objGuardMask.SetActive(false);
+            }
         }
 
         // 通信中ダイアログ削除
         CommonDialog.ClosePeekDialog();
+
+        while (is_RoleChanging)
+        {
+            yield return null;
+        }
     }
 
     private void ResultGuildRole(bool _success)
@@ -705,6 +709,10 @@ public class GuildUserDetailWin : MonoBehaviour
                         m_objGuardMask.SetActive(false);
                     }
                 });
+        }
+        else if (m_objGuardMask != null)
+        {
+            m_objGuardMask.SetActive(false);
         }
 
         is_RoleChanging = false;
