@@ -1108,13 +1108,6 @@ public class IconBaseManager : MonoBehaviour
 
             Vcost = cost;
 
-            // This dereferences sortTextCost before the null check below, so it needs that label
-            // assigned.
-            if (hideLevel)
-            {
-                sortTextCost.text = "Lv.??";
-            }
-
             // Moves the current sort text onto the cost-side label and sends all later SortText
             // writes there.
             if (sortTextCost != null && sortText != null)
@@ -1125,6 +1118,12 @@ public class IconBaseManager : MonoBehaviour
 				this.dispSort = this.sortTextCost;
 				SortText = tempString;
 			}
+
+            // Applied after the sort text is moved so the hidden level stays on the cost label.
+            if (hideLevel && sortTextCost != null)
+            {
+                sortTextCost.text = "Lv.??";
+            }
 		}
 	}
 
@@ -1146,7 +1145,7 @@ public class IconBaseManager : MonoBehaviour
 				{
 					bool existLockStateOriginalUnSelectable = false;
 
-					var listCard  = UserInfo.Inst.CardList.Find(t => t.uniq_id == this.card.uniq_id);
+					var listCard  = UserInfo.Inst.CardList.Find(t => t.uniq_id == cardUID);
 					if (listCard != null)
 					{
 						card = listCard; //毎回引いてくるように
