@@ -16,7 +16,7 @@ public class IconBaseMixedUnit : MonoBehaviour
 		get {
 			// While the item frame is shown, taps are read from it; otherwise they are read from
 			// the icon button.
-			return (m_objItem.activeSelf == true ? m_objItem.GetComponent<UIEventListener>() : m_objIconBtn.GetComponent<UIEventListener>());
+			return (m_objItem != null && m_objItem.activeSelf == true ? m_objItem.GetComponent<UIEventListener>() : m_objIconBtn.GetComponent<UIEventListener>());
 		}
 	}
 
@@ -119,10 +119,14 @@ public class IconBaseMixedUnit : MonoBehaviour
 				// アイテム数が指定されていたら表示する.
 				if (item_num > 0)
 				{
-					// The label is only written when a count is given. With a count of zero, text
-					// from an earlier Init stays on the label.
+					// The label is only written when a count is given. With a count of zero, the
+					// label is cleared.
 					string p = Localization.Get("GASHA_RESULT_ITEM_UNIT");
 					m_lblItemNum.text = string.Format(p, item_num);
+				}
+				else if (m_lblItemNum != null)
+				{
+					m_lblItemNum.text = "";
 				}
 				
 				// Item icons never set m_bid, so tapping them or opening details does nothing.
