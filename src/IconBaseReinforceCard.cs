@@ -619,11 +619,11 @@ public class IconBaseReinforceCard : IconTransformBase
 
             CardDetailManager view = detailParentObj.AddComponentOnce<CardDetailManager>();
 
-            // External close runs the caller's delegate and then the same close path as the back
-            // button.
+            // External close runs the caller's delegate, unless the detail close path will run it,
+            // and then the same close path as the back button.
             view.CloseDelegate = () =>
             {
-                if (back_delegate != null)
+                if (back_delegate != null && m_Proc.Func != ExecIconModeEnforceDetail)
                     back_delegate.Invoke();
                 TouchIconCloseWindow_cb();
             };
