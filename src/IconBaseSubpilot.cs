@@ -235,8 +235,14 @@ public class IconBaseSubpilot : MonoBehaviour
 		if (false == m_trans.IsTransforming ()) {
             if (null != m_on_trans_finish)
             {
-                m_on_trans_finish();
+                System.Action on_finish = m_on_trans_finish;
                 m_on_trans_finish = null;
+                m_proc.Func = null;
+                on_finish();
+                if (null != m_proc.Func)
+                {
+                    return;
+                }
             }
             //閉まったところを見ていて、展開ボタンが押されたら開く
 			if (true == m_trans.IsInTargetPosition(false)) {
