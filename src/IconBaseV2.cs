@@ -166,7 +166,7 @@ public class IconBaseV2 : IconTransformBase
 	/// </summary>
 	private void MemorizeCurrentMode()
 	{
-		if(m_mode != WINDOW_MODE.PILOT_TXT && m_mode != WINDOW_MODE.ROBOT_TXT && m_mode != WINDOW_MODE.PILOT_IMG)
+		if(m_mode != WINDOW_MODE.PILOT_TXT && m_mode != WINDOW_MODE.ROBOT_TXT && m_mode != WINDOW_MODE.PILOT_IMG && m_mode != WINDOW_MODE.ROBOT_IMG)
 		{
 			m_mode_memo_before_viewer = m_mode;
 		}
@@ -202,7 +202,7 @@ public class IconBaseV2 : IconTransformBase
 			CardDetailManager mng = detailParentObj.AddComponentOnce<CardDetailManager>();
 			mng.CloseDelegate = () =>
 				{
-					if( back_delegate != null )
+					if( back_delegate != null && m_Proc.Func != ExecIconModeIconDetail && m_Proc.Func != ExecIconModeIconOther && m_Proc.Func != ExecIconModeIconOther2 )
 					{
 						back_delegate();
 					}
@@ -1196,6 +1196,7 @@ public class IconBaseV2 : IconTransformBase
 
 	private void GotoModePilotText()
 	{
+		MemorizeCurrentMode();
 		ExecChangeMode(WINDOW_MODE.PILOT_TXT);
 		m_Proc.Func = ExecIconModePilotTxtViewer;
 	}
