@@ -60,10 +60,12 @@ public class IconShipViewArenaShipPanel : IconTransformBase
 			// The callback must not run until the slide has finished, so it waits for
 			// IsInTargetPosition(false).
 			if( this.objTransformer.IsInTargetPosition( false ) == true ){
-				// Runs before the field is cleared, so a callback that reopens the formation gets
-				// its own callback wiped right after.
-				this.onPvpFormationClose();
+				// The field is cleared before the callback runs, so a callback that reopens the
+				// formation keeps its own callback and the enabled state it set.
+				var onClose = this.onPvpFormationClose;
 				this.onPvpFormationClose = null;
+				onClose();
+				return;
 			}
 		}
 		var isActive = ( this.onPvpFormationClose != null );
