@@ -293,6 +293,10 @@ public class IconShipViewShipPanel : IconTransformBase
 			{
 				m_txt_chara_from_title.text = DataContext.GetTitleBaseData(captainBaseData.title).title;
 			}
+			else
+			{
+				m_txt_chara_from_title.text = string.Empty;
+			}
 			if (is_card_owner)
 			{
 				m_btn_lock.Init(CardLockController.LOCK_TYPE.CARD, ship_data.uid, ship_data.is_lock, null);
@@ -648,6 +652,10 @@ public class IconShipViewShipPanel : IconTransformBase
 		{
 			captainActionNormal.text = Localization.Get("CARD_DETAIL_SHIP_ACTION_NONE");
 		}
+		if (m_sprShipAction != null)
+		{
+			m_sprShipAction.gameObject.SetActive(false);
+		}
 		if (btnDetailNormal != null)
 		{
 			btnDetailNormal.onClick = delegate
@@ -657,6 +665,10 @@ public class IconShipViewShipPanel : IconTransformBase
 		if (captainActionTrader != null)
 		{
 			captainActionTrader.text = Localization.Get("CARD_DETAIL_SHIP_ACTION_NONE");
+		}
+		if (m_sprShipActionTrade != null)
+		{
+			m_sprShipActionTrade.gameObject.SetActive(false);
 		}
 		if (btnDetailTrader != null)
 		{
