@@ -1343,10 +1343,12 @@ public class IconUnitViewPvpPanel : IconTransformBase
 				//限界突破による拡張スキルによる専用ボーナススキル効果計測（もっとスマートに参照できるならそっちを参照します。）
 				var extend_skill_list = new List<int>();
 				var exInfo = DataContext.GetArenaUnitParam(unit_base.id, false);
+				if(exInfo != null) {
 				if(exInfo.ex_ability_1 > 0 && unit_data.limit >= exInfo.ex_limit_1) { extend_skill_list.Add(exInfo.ex_ability_1); }
 				if(exInfo.ex_ability_2 > 0 && unit_data.limit >= exInfo.ex_limit_2) { extend_skill_list.Add(exInfo.ex_ability_2); }
 				if(exInfo.ex_ability_3 > 0 && unit_data.limit >= exInfo.ex_limit_3) { extend_skill_list.Add(exInfo.ex_ability_3); }
 				if(exInfo.ex_ability_4 > 0 && unit_data.limit >= exInfo.ex_limit_4) { extend_skill_list.Add(exInfo.ex_ability_4); }
+				}
 
 				foreach(var it in extend_skill_list )
 				{
@@ -1642,7 +1644,7 @@ public class IconUnitViewPvpPanel : IconTransformBase
 								}
 
 		                        // レスポンスで返却された情報を当てはめる
-		                        UpdateVParts(tgt_equip_type, changedVParts.GetCardArenaParts());
+		                        UpdateVParts(tgt_equip_type, changedVParts != null ? changedVParts.GetCardArenaParts() : null);
 
 		                        // 兵装情報を更新
 								if( UserInfo.Inst.VPartsList != null ) {
