@@ -74,7 +74,9 @@ namespace Launcher
 		}
 		void OnDestroy()
 		{
-			m_instance = null;
+			if( m_instance == this ) {
+				m_instance = null;
+			}
 		}
 
 
