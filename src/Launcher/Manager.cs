@@ -367,10 +367,12 @@ namespace Launcher
                     if (m_instance.m_onFinishedSetup != null)
                     {
                         m_instance.m_onFinishedSetup(true);
+                        m_instance.m_onFinishedSetup = null;
                     }
                 }
                 else
                 {
+                    m_instance.ButtonSettings();
                     m_instance.gameObject.SetActive(false);
                     m_instance.m_connect.RequestGameCommonMainMenuInfo(m_instance.OnFinishedRequestGameCommonMainMenuInfo);
                 }
@@ -570,9 +572,12 @@ namespace Launcher
             // When the premium pack counter expires, the model state is marked EXPIRED.
             InitLimitTimePremiumPack(m_dataModel.PremiumPackEnd, () => m_dataModel.PremiumPackState = CommonDefine.PremiumPackState.EXPIRED);
 
-            // Ends by running the open/close step, so a successful fetch opens the menu if it is
-            // closed.
-            OnPressBtnOpenMenuCore();
+            // With caching on, ends by running the open/close step, so a successful fetch started
+            // by the open button opens the menu if it is closed.
+            if (Connect.enable_cache)
+            {
+                OnPressBtnOpenMenuCore();
+            }
         }
 
         // 指定のボタンを非活性に
