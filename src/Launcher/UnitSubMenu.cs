@@ -149,7 +149,7 @@ namespace Launcher
 
         private void OnDestroy()
         {
-            m_instance = null;
+            if (m_instance == this) { m_instance = null; }
         }
 
         /// <summary>
