@@ -71,6 +71,14 @@ public class LimitExtensionWin : MonoBehaviour
 			ShopConnect connect = new ShopConnect();
 			connect.GetShopList((success, list) =>
 			{
+				if (!success || list == null)
+				{
+					if (closeAction != null)
+					{
+						closeAction();
+					}
+					return;
+				}
 				SSvShopList targetData = Array.Find(list, t => t.id == showDataID);
 				OpenWindow(winTitle, targetData, num, buyAction, closeAction, loadStartAction);
 			});
