@@ -489,6 +489,7 @@ public class LoginBonusController : MonoBehaviour
             }
         }
 
+        int firstSpecialTabIdx = m_tabStateList.Count;
         if (m_is_valid_special_bonus)
         {
             // One tab is added for every special entry, including entries whose detail rows are
@@ -546,9 +547,9 @@ public class LoginBonusController : MonoBehaviour
                     ShowSpecialInfo();
                     if (m_is_valid_special_bonus)
                     {
-                        // Index 1 is the first special tab only when the continue tab sits at
-                        // index 0.
-                        m_tabStateList[1].toggleValue = true;
+                        // The first special tab comes right after the continue tab, when there is
+                        // one.
+                        m_tabStateList[firstSpecialTabIdx].toggleValue = true;
                     }
                 }
             }
@@ -561,7 +562,7 @@ public class LoginBonusController : MonoBehaviour
                     ShowSpecialInfo();
                     if (m_is_valid_special_bonus)
                     {
-                        m_tabStateList[1].toggleValue = true;
+                        m_tabStateList[firstSpecialTabIdx].toggleValue = true;
                     }
                 }
                 else
@@ -598,7 +599,7 @@ public class LoginBonusController : MonoBehaviour
                 ShowSpecialInfo();
                 if (m_is_valid_special_bonus)
                 {
-                    m_tabStateList[1].toggleValue = true;
+                    m_tabStateList[firstSpecialTabIdx].toggleValue = true;
                 }
             }
         }
@@ -624,7 +625,7 @@ public class LoginBonusController : MonoBehaviour
                 ShowSpecialInfo();
                 if (m_is_valid_special_bonus)
                 {
-                    m_tabStateList[1].toggleValue = true;
+                    m_tabStateList[firstSpecialTabIdx].toggleValue = true;
                 }
             }
             else if (m_is_valid_continuous_bonus)
