@@ -144,9 +144,8 @@ public class LoginContext {
 			stamp_continue.AddRange(m_stamp.continue_stamp_detail);
 		}
 
-		// m_stamp is read here without its own null check; the day is 1-based, so day N selects
-		// index N-1 and day 0 skips all comment lookup.
-		if (stamp_continue != null && m_stamp.continue_stamp_day > 0 &&
+		// The day is 1-based, so day N selects index N-1 and day 0 skips all comment lookup.
+		if (stamp_continue != null && m_stamp != null && m_stamp.continue_stamp_day > 0 &&
 			stamp_continue.Count > (m_stamp.continue_stamp_day - 1)) {
 
 			// 本日のコメント
@@ -255,9 +254,9 @@ public class LoginContext {
 			stamp_continue.AddRange(m_stamp.special_stamp[idx_].special_stamp_detail);
 		}
 
-		// This reads special_stamp[idx_] again without the bounds check above; it relies on the
-		// entry existing whenever m_stamp does.
-		if (stamp_continue != null && m_stamp.special_stamp[idx_].special_stamp_day > 0 &&
+		// This reads special_stamp[idx_] again, only when the entry exists.
+		if (stamp_continue != null && m_stamp != null && m_stamp.special_stamp != null &&
+			m_stamp.special_stamp.Length > idx_ && m_stamp.special_stamp[idx_].special_stamp_day > 0 &&
 			stamp_continue.Count > (m_stamp.special_stamp[idx_].special_stamp_day - 1)) {
 
 			// 本日のコメント
@@ -315,7 +314,7 @@ public class LoginContext {
 
 		// Same 1-based day rule as the continuous stamp: day N reads index N-1, and day 0 skips
 		// the lookup.
-		if (stamp_awake != null && m_stamp.awake_stamp_day > 0 &&
+		if (stamp_awake != null && m_stamp != null && m_stamp.awake_stamp_day > 0 &&
 			stamp_awake.Count > (m_stamp.awake_stamp_day - 1)) {
 
 			// 本日のコメント
