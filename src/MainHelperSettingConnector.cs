@@ -170,9 +170,8 @@ public class MainHelperSettingConnector : ConnectBase
 	// ユーザープロフィール更新コールバック
 	private void OnFinishedRequestGameUserProfileUpdate( bool success, ServerWebResponse response )
 	{
-		// Unlike the other callbacks, this one runs only on success. After a failure the caller is
-		// never told, and the stored callback stays until the next successful update.
-		if( success && m_dlgGameUserProfileUpdate != null )
+		// Like the other callbacks, this one runs on success and on failure, and is then cleared.
+		if( m_dlgGameUserProfileUpdate != null )
 		{
 			m_dlgGameUserProfileUpdate( success );
 			m_dlgGameUserProfileUpdate = null;
