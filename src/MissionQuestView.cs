@@ -449,7 +449,7 @@ public class MissionQuestView : MonoBehaviour {
 				// then throws.
 				normalType.rank.spriteName = Array.Find(rankSpriteDef, t => t.Item1 == rankStatus).Item2;
 				
-				SSvQuestDropBaseData dropData = DataContext.GetQuestDropBaseData(questId);
+				SSvQuestDropBaseData dropData = DataContext.GetQuestDropBaseData(questBaseId);
 				
 				if (dropData != null) {
 					ItemContext.LoadTexture(normalType.dropList[0].tex, dropData.type1, dropData.id1);
