@@ -1282,7 +1282,7 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 					questData.campaignAp != null ? questData.campaignAp.ap : -1,
 					questData.campaignInfo != null ? questData.campaignInfo.end_ms : 0,
 					this.view.startUpCampaignEndTime,
-					questData.baseData.p_cnt > 0 ? questData.data.r_cnt : -1
+					questData.baseData.p_cnt > 0 && questData.data != null ? questData.data.r_cnt : -1
 				)
 			);
 
