@@ -712,7 +712,7 @@ public class MissionSelectionDatamodel
 			list.Sort((MissionDataInfo.MissionEpisodeInfo a, MissionDataInfo.MissionEpisodeInfo b) => a.EpisodeID - b.EpisodeID);
 			foreach (MissionDataInfo.MissionEpisodeInfo missionEpisodeInfo in list)
 			{
-				if (missionEpisodeInfo.UnLock)
+				if (!missionEpisodeInfo.UnLock)
 				{
 					return i;
 				}
@@ -963,7 +963,8 @@ public class MissionSelectionDatamodel
 	{
 		int type = this.GetQuestType(questID);
 		int episodeIdx = this.GetEpisodeID(type, questID);
-		MissionDataInfo.MissionEpisodeInfo missionEpisodeInfo = this._episodeInfo[type].Find((MissionDataInfo.MissionEpisodeInfo t) => t.EpisodeID == episodeIdx);
+		int chapterIdx = this.GetChapterID(type, questID);
+		MissionDataInfo.MissionEpisodeInfo missionEpisodeInfo = this._episodeInfo[type].Find((MissionDataInfo.MissionEpisodeInfo t) => t.ChapterID == chapterIdx && t.EpisodeID == episodeIdx);
 		if (missionEpisodeInfo == null)
 		{
 			return false;
