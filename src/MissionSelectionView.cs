@@ -561,8 +561,8 @@ public class MissionSelectionView: SingletonBase<MissionSelectionView>
 							var userInfo = ConnectManager.Response<GameQuestListResponse>();
 
 							// On failure or a null response, the indicator is hidden but ResetUI
-							// is not run. The tab also stays in addedTabType, so later visits to
-							// this tab take the no-request branch.
+							// is not run. The tab is also removed from addedTabType, so a later
+							// visit to this tab sends the request again.
 							if( success && userInfo != null )
 							{
 								MissionSelectionController.Instance.AddQuestList
@@ -581,6 +581,10 @@ public class MissionSelectionView: SingletonBase<MissionSelectionView>
 
 								LocalPushManager.UpdateUserStatus(userInfo.user);
 
+							}
+							else
+							{
+								addedTabType.Remove( TabType.STORY );
 							}
 						}, null, (int)TabType.STORY, 0 );
 					}
@@ -640,6 +644,10 @@ public class MissionSelectionView: SingletonBase<MissionSelectionView>
 
 								LocalPushManager.UpdateUserStatus(userInfo.user);
 							}
+							else
+							{
+								addedTabType.Remove( TabType.CHARACTER );
+							}
 						}, null, (int)TabType.CHARACTER, 0 );
 					}
 					else
@@ -697,6 +705,10 @@ public class MissionSelectionView: SingletonBase<MissionSelectionView>
 
 								LocalPushManager.UpdateUserStatus(response.user);
 							}
+							else
+							{
+								addedTabType.Remove( TabType.EVENT );
+							}
 						}, null, (int)TabType.EVENT, 0 );
 					}
 					else
@@ -752,6 +764,10 @@ public class MissionSelectionView: SingletonBase<MissionSelectionView>
 								} );
 
 								LocalPushManager.UpdateUserStatus(response.user);
+							}
+							else
+							{
+								addedTabType.Remove( TabType.YOUBI );
 							}
 						}, null, (int)TabType.YOUBI, 0 );
 					}
@@ -842,6 +858,10 @@ public class MissionSelectionView: SingletonBase<MissionSelectionView>
 							} );
 
 							LocalPushManager.UpdateUserStatus(userInfo.user);
+						}
+						else
+						{
+							addedTabType.Remove( TabType.CHALLENGE );
 						}
 					}, null, (int)TabType.CHALLENGE, 0 );
 				}
