@@ -151,7 +151,7 @@ public class ModalDialog : MonoBehaviour {
 	public static void BackGroupName(string groupName)
 	{
 		int index = groupNamePool.IndexOf(groupName);
-		if(index != -1)
+		if(index != -1 && index < count)
 		{
 			count--;
 			groupNamePool[index] = groupNamePool[count];
