@@ -56,11 +56,16 @@ public class MultiBossAppearManager : MonoBehaviour
         {
             case Status.CREATE_OBJ:
                 // Only a boss of base type 1 with status 2 plays the effect; otherwise the
-                // sequence stops without calling onFinish or removing the tap handler.
+                // sequence ends at once, removing the tap handler and calling onFinish.
                 this.boss = FieldMapCharaManager.Inst.BossList.Find(t => t.BossBaseData.type == 1);
                 if (this.boss == null || this.boss.BossData.status != 2)
                 {
+                    FingerGestures.OnTap -= this.SkipClick;
                     currentStatus = Status.NONE;
+                    if (this.onFinish != null)
+                    {
+                        this.onFinish();
+                    }
                     return;
                 }
                 ui = MultiBossAppear.Create();
@@ -133,7 +138,7 @@ public class MultiBossAppearManager : MonoBehaviour
                 {
                     this.onFinish();
                 }
-                // The tap handler added in Play is removed only here, at the normal end of the
+                // The tap handler added in Play is removed here, at the normal end of the
                 // sequence.
                 FingerGestures.OnTap -= this.SkipClick;
                 currentStatus = Status.NONE;
