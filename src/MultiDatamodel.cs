@@ -298,8 +298,8 @@ public class MultiDatamodel
 	{
 		SSvMultiBoss res = null;
 		
-		// BossData must be set before this is called; a response with no boss list before the
-		// first one leaves it null.
+		// Returns null while no boss list has been received.
+		if(null == BossData) return null;
 		foreach(var v in BossData)
 		{
 			var base_data = DataContext.GetMultiBossBaseData(v.boss_id);
@@ -324,6 +324,7 @@ public class MultiDatamodel
 	public SSvMultiBoss GetGuiDeadBigBossData()
 	{
 		SSvMultiBoss res = null;
+		if(null == BossData) return null;
 		
 		foreach(var v in BossData)
 		{
@@ -372,15 +373,14 @@ public class MultiDatamodel
                 }
             }
 
-        // The comparer does not look at v2 when v1 is status 2 or 3, so the order is not
-        // symmetric, and List.Sort may place ties unpredictably; Reverse then flips the result.
+        // List.Sort may place bosses of equal rank unpredictably; Reverse then flips the result.
         res.Sort(delegate(SSvMultiBoss v1, SSvMultiBoss v2)
         {
             switch (v1.status)
             {
                 case 2: //出現
                 case 3: //演出ちぅ
-                    return 1;
+                    return (v2.status == 2 || v2.status == 3) ? 0 : 1;
 
                 case 1: //未擭E
                 case 6: //残HPで出現
@@ -389,6 +389,9 @@ public class MultiDatamodel
                         case 2: //出現
                         case 3: //演出ちぅ
                             return -1;
+                        case 1:
+                        case 6:
+                            return 0;
                         default:
                             return 1;
                     }
@@ -406,7 +409,7 @@ public class MultiDatamodel
                         case 6: //残HPで出現
                             return -1;
                         default:
-                            return 1;
+                            return 0;
                     }
             }
         });
@@ -419,6 +422,7 @@ public class MultiDatamodel
     {
         List<SSvMultiBoss> res = new List<SSvMultiBoss>();
 
+        if (null != BossData)
         foreach (var v in BossData)
         {
             var base_data = DataContext.GetMultiBossBaseData(v.boss_id);
@@ -440,8 +444,8 @@ public class MultiDatamodel
 
 	public SSvMultiBossResult GetBossResultData(long uniq_id)
 	{
-		// Only valid after a response carrying a boss list, since the dictionary is created there.
-		if(BossResultPointDataDict.ContainsKey (uniq_id))
+		// The dictionary is created only when a response carries a boss list.
+		if(BossResultPointDataDict != null && BossResultPointDataDict.ContainsKey (uniq_id))
 		{
 			return BossResultPointDataDict[uniq_id];
 		}
