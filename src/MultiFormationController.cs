@@ -329,9 +329,9 @@ public class MultiFormationController : MonoBehaviour
 		endTime = datamodel.MpTimeMax;
 		if (startTime != endTime)
 		{
-			// Points regained per second: missing points, times 1000, integer-divided by
-			// mp_time_max, then scaled by 0.001. With 50 missing and 100000 that gives 0.5.
-			float increase = (datamodel.max_mp - datamodel.mp) * 1000 / datamodel.mp_time_max * 0.001f;
+			// Points regained per second: missing points, times 1000, divided by
+			// mp_time_max, then scaled by 0.001. With 50 missing and 100000 that gives 0.0005.
+			float increase = (datamodel.max_mp - datamodel.mp) * 1000 / (float)datamodel.mp_time_max * 0.001f;
 			float increaseBar = increase / (float)datamodel.max_mp;
 			float startBarValue = (float)datamodel.mp / (float)datamodel.max_mp;
 			view.MovePointBar = startBarValue;
