@@ -135,7 +135,8 @@ public class MultiFormationMain : SingletonBase<MultiFormationMain>
 		this.controller = gameObject.AddComponent<MultiFormationController>();
         this.controller.SetUp(this.view, multiBattleData, this.response);
 
-        SceneManager.CurrentScene.args.Remove("MultiBattleData");
+        if (SceneManager.CurrentScene.args != null)
+            SceneManager.CurrentScene.args.Remove("MultiBattleData");
 
 		//Fadeを消す
 		Fade.Start(Color.clear);
@@ -146,7 +147,7 @@ public class MultiFormationMain : SingletonBase<MultiFormationMain>
         //from_launcher
         object fromLauncherData = null;
         // Read after the fade wait. IsFromLauncher stays false when the key is absent.
-        if (SceneManager.CurrentScene.args.TryGetValue("from_launcher", out fromLauncherData))
+        if (SceneManager.CurrentScene.args != null && SceneManager.CurrentScene.args.TryGetValue("from_launcher", out fromLauncherData))
             this.IsFromLauncher = (bool)fromLauncherData;
 
         //チュートリアルを起動する(最初の１度のみ)
