@@ -192,13 +192,14 @@ public class MultiLobbyController : MonoBehaviour {
         datamodel.record_senkan = null;
         SeManager.PlaySE(SECommonDef.BUTTON_OK, false);
         Heaven.ToolLog.SetLogAction(Heaven.LogActionType.STATUS);
-        // Status stays TOP until MoveInShipView's animation ends, so other TOP buttons can still
-        // be pressed while this request is running.
+        // The connecting indicator covers the screen while this request runs. Status is EXEC from
+        // the answer until MoveInShipView's animation sets the next one.
         connector.GetSenkanList(AUTO_ROOM_SELECT_ID,
             (bool success, SSvMultiSeniki room, List<SSvMultiCaptain> senkan_list) =>
             {
                 if (success == true)
                 {
+                    status = STATUS.EXEC;
                     datamodel.selectedRoom = room;
                     datamodel.record_senkan = senkan_list;
                     MoveOutTopView();
@@ -226,6 +227,7 @@ public class MultiLobbyController : MonoBehaviour {
             {
                 if (success == true)
                 {
+                    status = STATUS.EXEC;
                     datamodel.record_seniki = list;
                     MoveOutTopView();
                     MoveInRoomView(list, STATUS.SELECTROOM);
@@ -250,6 +252,7 @@ public class MultiLobbyController : MonoBehaviour {
             {
                 if (success == true)
                 {
+                    status = STATUS.EXEC;
                     datamodel.record_seniki = list;
                     MoveOutTopView();
                     MoveInRoomView(list, STATUS.GUILDROOM);
@@ -298,6 +301,7 @@ public class MultiLobbyController : MonoBehaviour {
                 // checked as well.
                 if (success == true && room != null)
                 {
+                    status = STATUS.EXEC;
                     datamodel.selectedRoom = room;
                     // The typed room is shown as a one-item room list. Its captains are stored
                     // now, so the INPUTTROOM click does not make a second request.
@@ -389,14 +393,14 @@ public class MultiLobbyController : MonoBehaviour {
                 {
                     datamodel.selectedRoom = null;
                     datamodel.record_senkan = null;
-                    // Status is not locked while this request runs, so another room click can
-                    // start a second request. The callback that finishes last decides the selected
-                    // room.
+                    // The connecting indicator covers the screen while this request runs; status
+                    // is locked only once the room arrives, so a failed request leaves the list usable.
                     connector.GetSenkanList(container.RoomID,
                         (bool success, SSvMultiSeniki room, List<SSvMultiCaptain> senkan_list) =>
                         {
                             if (success == true && room != null)
                             {
+                                status = STATUS.EXEC;
                                 datamodel.selectedRoom = room;
                                 datamodel.record_senkan = senkan_list;
                                 datamodel.ValidateSelectSeniki();
@@ -407,7 +411,7 @@ public class MultiLobbyController : MonoBehaviour {
                         }
                     );
                 }
-                break;
+                return;
             case STATUS.GUILDROOM:
                 {
                     datamodel.selectedRoom = null;
@@ -417,6 +421,7 @@ public class MultiLobbyController : MonoBehaviour {
                         {
                             if (success == true && room != null)
                             {
+                                status = STATUS.EXEC;
                                 datamodel.selectedRoom = room;
                                 datamodel.record_senkan = senkan_list;
                                 datamodel.ValidateSelectSeniki();
@@ -427,7 +432,7 @@ public class MultiLobbyController : MonoBehaviour {
                         }
                     );
                 }
-                break;
+                return;
             case STATUS.INPUTTROOM:
                 {
                     // A typed room with 20 or more users is refused here on the client. Rooms
@@ -450,8 +455,7 @@ public class MultiLobbyController : MonoBehaviour {
                     return;
                 }
         }
-        // Reached straight after the request starts, so status is EXEC until the ship view
-        // animation ends.
+        // Reached from INPUTTROOM only, so status is EXEC until the ship view animation ends.
         status = STATUS.EXEC;
     }
 
@@ -517,6 +521,7 @@ public class MultiLobbyController : MonoBehaviour {
 					}
 					else
 					{
+                        status = prev;
                         switch (cancel)
                         {
                             case STATUS.SELECTROOM:
@@ -527,10 +532,8 @@ public class MultiLobbyController : MonoBehaviour {
                                 CanCelTop();
                                 break;
                         }
-                        // This runs after CanCelRoom or CanCelTop has set EXEC. That overwrites
-                        // the lock with the entry state while the back animation is still running,
-                        // and the animation callback later sets the real target.
-                        status = prev;
+                        // prev is set first, CanCelRoom or CanCelTop then sets EXEC while the back
+                        // animation runs, and the animation callback later sets the real target.
 					}
 				}
 			);
