@@ -224,7 +224,7 @@ public class MultiMapBattleResult : MonoBehaviour
         totalPoint.text = pointData.pt_my_after.ToString();
         // Positive points get a "+" prefix; e.g. 120 shows "+120". Negative values already carry
         // their own minus sign.
-        addPoint.text = getPrefix(pointData.pt_this) +pointData.pt_this.ToString();
+        addPoint.text = (pointData.pt_this > 0 ? "+" : string.Empty) +pointData.pt_this.ToString();
 
         // A null reward_list throws here; unlike the boss result popup, this count has no null
         // check.
