@@ -134,9 +134,11 @@ public class MultiSearchTreasureResult : MonoBehaviour
     }
 	void OnClosedWindow(WindowBase w)
 	{
-        if (this.OnClosed != null)
+        Action onClosed = this.OnClosed;
+        this.OnClosed = null;
+        if (onClosed != null)
         {
-            this.OnClosed();
+            onClosed();
         }
 
 		// ClearGroup destroys this object, which calls OnDestroy and so this method a second time.
@@ -179,15 +181,10 @@ public class MultiSearchTreasureResult : MonoBehaviour
     {
         string result = string.Empty;
 
-        // Zero gets no sign. A negative point already prints its own '-' from ToString, so adding
-        // this prefix gives "--5".
+        // Zero gets no sign. A negative point already prints its own '-' from ToString.
         if (point > 0)
         {
             result = "+";
-        }
-        else if(point < 0)
-        {
-            result = "-";
         }
 
         return result;
