@@ -99,13 +99,21 @@ public class MultiUserCaptainInfo : MonoBehaviour
             inst = type;
         }
         
-        // Each call makes new friend and team views under the same nodes without removing the old
-        // ones.
+        // Each call replaces the friend and team views under the same nodes.
         inst.Init(pos, onClosed, cap , data  , partyData);
     }
 
     private void Init(Vector3 pos, Action onClosed, FieldMapCaptain cap , SSvFriendList data , SSvMultiSimpleParty partyData)
     {
+        if (this.friendContainerView != null)
+        {
+            GameObject.Destroy(this.friendContainerView.gameObject);
+        }
+        if (this.party_info != null)
+        {
+            GameObject.Destroy(this.party_info.gameObject);
+        }
+
         GameObject origin = (ResourceLoader.Load(FriendContainerPrefabPath)) as GameObject;
         GameObject friend_obj = GameObject.Instantiate(origin);
         this.friendContainerView = friend_obj.GetComponent<FriendContainerView>();
