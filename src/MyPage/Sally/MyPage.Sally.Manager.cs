@@ -205,7 +205,7 @@ namespace MyPage.Sally
 					responseStruct.gameBattleMenuResponse = menu_res;
 				}
 
-				responseStruct.recive_response = true;
+				responseStruct.recive_response = menu_res != null;
 			}, true
 			);
 		}
