@@ -397,6 +397,7 @@ public class MyPageController : SingletonBase<MyPageController> {
 			}
 		}
 
+		currentIconIndex = StartIdx;
 		view.ChangeUnitAction(false, StartIdx);
 
 		// Final step of the startup pop-up chain. The storage-over-capacity prompt is shown only
