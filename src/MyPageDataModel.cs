@@ -367,9 +367,9 @@ public class MyPageDataModel {
 		if (mypagePopupOfferIDs != null && mypagePopupOfferIDs.Count > 0) {
 			List<SSvCpProductDataOffer> dest = new List<SSvCpProductDataOffer>();
 			for (int i = 0; i < mypagePopupOfferIDs.Count; i++) {
-				// offer must not be null here, since Array.FindIndex throws on a null array; IDs
+				// A null offer array gives no match; IDs
 				// with no matching or valid offer are dropped.
-				int index = Array.FindIndex<SSvCpProductDataOffer>(offer, a => a.offer_id == mypagePopupOfferIDs[i]);
+				int index = offer != null ? Array.FindIndex<SSvCpProductDataOffer>(offer, a => a.offer_id == mypagePopupOfferIDs[i]) : -1;
 				if (index >= 0 && IsValidOffer(offer[index])) {
 					dest.Add(offer[index]);
 				}
@@ -507,14 +507,14 @@ public class MyPageDataModel {
 				telopMessageList.Add(tb.msg);
 			}
 			// wk_start から 6 までの間であるかどうか
-			else if(GetCurrentWeek() > tb.wk_start && GetCurrentWeek() < 6)
+			else if(GetCurrentWeek() > tb.wk_start && GetCurrentWeek() <= 6)
 			{
 				// テロップを表示
 				// mesに表示するテロップの情報が入っているので telopMessageList に格納
 				telopMessageList.Add(tb.msg);
 			}
 			// 0 から wk_end までの間であるかどうか
-			else if(GetCurrentWeek() < tb.wk_end && GetCurrentWeek() > 0)
+			else if(GetCurrentWeek() < tb.wk_end && GetCurrentWeek() >= 0)
 			{
 				// テロップを表示
 				// mesに表示するテロップの情報が入っているので telopMessageList に格納
