@@ -150,8 +150,8 @@ public class MyPageModelController : MonoBehaviour
                 charaList.Add(behavior);
                 AnimationController c = behavior.bodyTransform.gameObject.AddComponentOnce<AnimationController>();
                 // animCtrlList gets an entry only when the unit has a behaviour, so its indices
-                // can fall out of step with machineObjList. InitMachineModel indexes both lists
-                // with the same index.
+                // can fall out of step with machineObjList. InitMachineModel finds the controller
+                // through the unit's index in charaList.
                 animCtrlList.Add(c);
                 
                 // The stop angle and wait offset are applied only when the prefab has a
@@ -231,8 +231,8 @@ public class MyPageModelController : MonoBehaviour
 
         //新しいモデルを表示する
         this.currentMachine = this.machineObjList[index].Item1;
-        AnimationController currentAnimCtrl = this.animCtrlList[index];
         CharaMinimumBehavior chara = this.currentMachine.GetComponent<CharaMinimumBehavior>();
+        AnimationController currentAnimCtrl = chara != null ? this.animCtrlList[this.charaList.IndexOf(chara)] : null;
         float rotationStopAngle = chara != null ? chara.RotationStopAngle : 0f;
 
         if (showEffect)
@@ -267,6 +267,7 @@ public class MyPageModelController : MonoBehaviour
         }
         else
         {
+            this.currentMachine.SetActive(true);
             currentAnimCtrl.PlayAnim((int)CharaAnimType.LAND_WAIT, 0.0f);
             // Without the show effect, the previous effects are not stopped, and only looping
             // particles are started.
