@@ -742,10 +742,9 @@ public class MyPageView : MonoBehaviour
                                 }
                                 else
                                 {
-                                    // While every existing entry is larger, add_idx stays -1 and
-                                    // the later check does not insert; only values bigger than, or
-                                    // equal to, an existing entry are kept.
-                                    add_idx = -1;
+                                    // While every existing entry is larger, add_idx moves past it,
+                                    // so a value smaller than all of them is appended at the end.
+                                    add_idx = j + 1;
                                 }
                             }
                         }
