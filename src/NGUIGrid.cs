@@ -168,8 +168,8 @@ public class NGUIGrid : MonoBehaviour
 			obj.transform.localPosition = Vector3.zero;
 			
 			List<UIWidget> widgets = GetAllWidget(obj);
-			// Objects with no UIWidget add no size, leaving itemSizeList shorter than itemList and
-			// misaligning the indices.
+			// Objects with no UIWidget add a size of zero, keeping itemSizeList aligned with
+			// itemList.
 			if(widgets.Count > 0)
 			{
 				// 一番横幅か縦幅の長いやつ
@@ -189,6 +189,10 @@ public class NGUIGrid : MonoBehaviour
 				}
 				
 				itemSizeList.Add(widgetMax);
+			}
+			else
+			{
+				itemSizeList.Add(0f);
 			}
 		}
 	}
