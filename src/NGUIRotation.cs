@@ -119,6 +119,7 @@ public class NGUIRotation : MonoBehaviour {
         if(dir == MoveDir.Next){
             //次のインデックスに向かう
             float targetAngle = itemInitLocatedAngle[targetIdx];
+            currentIndex = targetIdx;
             // Target 0 is treated as 360 so that moving forward onto the first item does not go
             // backwards; when the move ends, the angle is stored as 0 again.
             if(targetAngle == 0f){
@@ -151,6 +152,7 @@ public class NGUIRotation : MonoBehaviour {
         else if( dir == MoveDir.Prev ){
             //前インデックスに移動する
             float targetAngle = itemInitLocatedAngle[targetIdx];
+            currentIndex = targetIdx;
             // In the mirror case, moving back from 0 starts at 360, and a target of 0 is finished
             // as 360.
             if(targetAngle == CircleAngle){
