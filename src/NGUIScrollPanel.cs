@@ -188,7 +188,7 @@ public class NGUIScrollPanel : NGUIScrollBase
                 float contentSize = m_ScrollEnd - m_ScrollStart;
                 // Turns the bar value from 0 to 1 into a target position and moves the panel by
                 // the difference from where it is now.
-                float scrollPosi = contentSize * ScrollBar.value;
+                float scrollPosi = m_ScrollStart + contentSize * ScrollBar.value;
                 if (m_scrollView.movement == UIScrollView.Movement.Vertical)
                 {
                     Vector3 delta = Vector3.up * (scrollPosi - m_scrollView.transform.localPosition.y);
@@ -372,7 +372,7 @@ public class NGUIScrollPanel : NGUIScrollBase
             Vector4 delta = m_InitialClipRange;
             // The clip offset has to move opposite to the panel so the visible area stays fixed on
             // screen while the content moves.
-            delta.y += (m_InitialPosition - x);
+            delta.x += (m_InitialPosition - x);
             m_ScrollPanel.baseClipRegion = new Vector4(0f, 0f, delta.z, delta.w);
             m_ScrollPanel.clipOffset = new Vector2(delta.x, delta.y);
         }
@@ -878,7 +878,7 @@ public class NGUIScrollPanel : NGUIScrollBase
             {
                 // The clamp bounds run from m_ScrollStart to m_ScrollEnd, and in horizontal mode
                 // m_ScrollEnd is the smaller of the two.
-                limitedPosition = Mathf.Clamp(relative.x, m_ScrollStart, m_ScrollEnd);
+                limitedPosition = Mathf.Clamp(relative.x, m_ScrollEnd, m_ScrollStart);
                 relative = new Vector3(limitedPosition, relative.y, relative.z);
             }
             else if (m_Grid.arrangement == UIGrid.Arrangement.Vertical)
