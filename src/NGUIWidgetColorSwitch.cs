@@ -54,6 +54,9 @@ public class NGUIWidgetColorSwitch : MonoBehaviour
 		if(index <= 0) {
 			return;
 		}
+		if(widget == null) {
+			widget = GetComponent<UIWidget>();
+		}
 		widget.color = switchColor[index];
 		widget.SetDirty();
 	}
