@@ -58,6 +58,7 @@ public class NGUIWidgetScale : MonoBehaviour
 
 		// Cache the initial position
 		startPosition = transform.localPosition;
+		currentPosition = startPosition;
 	}
 	
 	/// <summary>
@@ -227,8 +228,9 @@ public class NGUIWidgetScale : MonoBehaviour
 				
 				// horizontal direction
 			case ScaletType.WIDTH:
-				// In this direction only the position and the size counter change; the widget's
-				// dimensions are left as they are.
+				// Width changes do not move the transform, so the widget's own pivot decides which
+				// side shrinks.
+				widget.SetDimensions((int)currentSize, widget.height);
 				break;
 			}
 			
