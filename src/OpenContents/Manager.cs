@@ -109,18 +109,19 @@ namespace OpenContents
                 _overrideBtnAction = m_overrideBtnAction[Connector.CurrentContentsRelaseDef];
             }
             bool _isReturn = false;
+            var _status = Manager.Connector.ResponseGameContentsStatus;
             // For values 2, 6 and 7, _isReturn is true while that feature's open flag in the
             // status response is 0.
             switch ( Connector.CurrentContentsRelaseDef )
             {
                 case 2:
-                    _isReturn = Manager.Connector.ResponseGameContentsStatus.is_open_multi == 0 ? true : false;
+                    _isReturn = _status != null && _status.is_open_multi == 0 ? true : false;
                     break;
                 case 6:
-                    _isReturn = Manager.Connector.ResponseGameContentsStatus.is_open_arena == 0 ? true : false;
+                    _isReturn = _status != null && _status.is_open_arena == 0 ? true : false;
                     break;
                 case 7:
-                    _isReturn = Manager.Connector.ResponseGameContentsStatus.is_open_seiha == 0 ? true : false;
+                    _isReturn = _status != null && _status.is_open_seiha == 0 ? true : false;
                     break;
             }
             UnlockNotice.ShowOpenContentsUnlock( Connector.CurrentContentsRelaseDef, ( isChangeScene_,changeScene_ ) =>
