@@ -2601,7 +2601,10 @@ public class PVPAdditionAbilityParam
                 else
                 {
                     if (param.paramAddMax > 0 && param.paramAddCounter >= param.paramAddMax)
+                    {
+                        param.isActive = false;
                         continue;
+                    }
 
                     bool executed = false;
 
