@@ -762,7 +762,7 @@ public class PVPCharaAttack {
 				isActiveGutsReStateAbnormalEnable = true;
 			}
 
-			if (this.cb.pvpCharaAction.Param.AddAbilityParam.IsGutsActiveReStateDebuffEnable) {
+			if (this.cb.pvpCharaAction.Param.AddFormationParam.IsGutsActiveReStateDebuffEnable) {
 				isActiveGutsReStateDebuffEnable = true;
 			}
 		}
@@ -1019,7 +1019,7 @@ public class PVPCharaAttack {
 			}
 
 			// ボス判定と殲滅ウェーブクリア判定を処理する
-			if (cb.pvpCharaAction.Param.AddUnitParam.IsBossChara)
+			if (lastHp > 0 && cb.pvpCharaAction.Param.AddUnitParam.IsBossChara)
 			{
 				PVPEnemyManager.Inst.CurrentBossNum--;
 				if (cb.pvpCharaAction.Param.AddUnitParam.IsBigBoss)
@@ -1028,7 +1028,7 @@ public class PVPCharaAttack {
 				}
 			}
 
-			if (cb._charaParamInfo.IsEnemyChara) {
+			if (lastHp > 0 && cb._charaParamInfo.IsEnemyChara) {
 				PVPEnemyManager.Inst.CurrentEnemyNum--;
 			}
 
@@ -1918,7 +1918,7 @@ public class PVPCharaAttack {
 		if (isGuard) {
 			type = Battle.UI.DamageTextType.Protect;
 		}
-		else if (isCritical) {
+		else if (attacker != null && attacker.pvpCharaAction.Param.AtkInfo.IsCritical) {
 			type = Battle.UI.DamageTextType.Critical;
 		}
 
