@@ -39,7 +39,7 @@ public class PVPCharaFindBigBossTarget : PVPCharaFindBase
             // 特定条件が満たされなかったら全体攻撃
             findList = CharaManager.Search(TagChara.Player, TagMove.Chara, TagStatus.Alive).Copy();
         }
-        else
+        else if (tCharaInfos != null)
         {
             // Anchors are tried in SeachPosIndex order, and the first anchor that finds anyone
             // ends the search. So front-line hits always win over deeper lines, whatever their HP.
