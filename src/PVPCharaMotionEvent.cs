@@ -710,9 +710,12 @@ public class PVPCharaMotionEvent {
                     if (op != null)
                     {
                         Vector3 pos = (op.HasLocator) ? op.Locator.position : cb._transform.position;
-                        // Reads targetList[0], so a ranged big boss attack needs at least one
-                        // target; an empty list throws here.
-                        pos.z = targetList[0].transform.position.z;
+                        // Takes z from targetList[0] when the list has a target; otherwise the
+                        // z of the spawn position is kept.
+                        if (targetList.Count > 0)
+                        {
+                            pos.z = targetList[0].transform.position.z;
+                        }
 
                         op.Behavior.InitializePVP(cb, pos, type, true);
                     }
@@ -1235,15 +1238,16 @@ public class PVPCharaMotionEvent {
 
     public bool BigBossInSkillArea(CharaBehavior target , int bit )
     {
-        Vector2 pos = PVPCharaFindBase.GetDetectionPos( target );
-		// Bits 0..8 of the range mask are tested in order and each set bit shifts pos further from
-		// where the previous bits left it, so offsets accumulate rather than being measured from
-		// the detection point. Example: bit = 0b111 moves pos by +0, +1, +2, testing x+0, x+1 and
-		// x+3. Returns true on the first shifted position inside the big boss area.
+        Vector2 origin = PVPCharaFindBase.GetDetectionPos( target );
+        Vector2 pos = origin;
+		// Bits 0..8 of the range mask are tested in order and each set bit shifts pos from the
+		// detection point. Example: bit = 0b111 tests x+0, x+1 and x+2.
+		// Returns true on the first shifted position inside the big boss area.
 		for( int i = 0 ; i < 9 ; i++ )
 		{
 			if( ( bit & ( 1<<i ) ) != 0 )
 			{
+				pos = origin;
 				switch( i )
 				{
 				case 0:
