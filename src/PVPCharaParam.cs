@@ -950,7 +950,7 @@ public class PVPCharaParam
         int machineSize = cb._battleParamInfo.machineSize;
 
         // PVPで素早さが増減するパーツを装着中なら
-        if (cb._battleParamInfo.pvpPartsAgi > 0)
+        if (cb._battleParamInfo.pvpPartsAgi != 0)
         {
             speed = DataContext.GetActionParam(cb._battleParamInfo.agi + cb._battleParamInfo.pvpPartsAgi, field, machineSize, false);
         }
@@ -2310,7 +2310,7 @@ public class PVPCharaParam
         }
 
         // 強制命中
-        if (ForceHit())
+        if (addMindParam.IsMindExecForceHit(false) || addAbilityParam.IsExecForceHit() || addFormationParam.IsExecForceHit())
         {
             cb.pvpCharaAction.StatusEffect.SetIconData(StatusIconType.ForceHit);
         }
