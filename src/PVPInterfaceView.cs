@@ -1064,6 +1064,7 @@ public class PVPInterfaceView : MonoBehaviour
 				breakNum = 100;
 			}
 			guardian.limitBreak.spriteName = IconBaseManager.LimitTypeDir[breakNum];
+			guardian.limitBreak.gameObject.SetActive(true);
 		}
 		else
 		{
