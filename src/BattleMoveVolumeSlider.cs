@@ -93,6 +93,7 @@ public class BattleMoveVolumeSlider : MonoBehaviour {
 	
 	protected virtual void OnDestroy()
 	{
+		FingerGestures.OnFingerUp -= OnFingerUp;
 	}
 	
 	// ボタンが押された(ボタンEvent+スライダー値が変化している)
