@@ -94,6 +94,7 @@ public class BattleAttackVolumeSlider : MonoBehaviour {
 	
 	protected virtual void OnDestroy()
 	{
+		FingerGestures.OnFingerUp -= OnFingerUp;
 	}
 	
 	// ボタンが押された(ボタンEvent+スライダー値が変化している)
