@@ -56,6 +56,7 @@ public class VoiceVolumeSlider : MonoBehaviour {
 	
 	protected virtual void OnDestroy()
 	{
+		FingerGestures.OnFingerUp -= OnFingerUp;
 	}
 
 	protected virtual void Update()
