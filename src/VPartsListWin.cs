@@ -99,7 +99,7 @@ public class VPartsListWin : SingletonBase<VPartsListWin>
 		if(filterType == SortAndFilterDef.VPartsFilterType.NONE)
 			filterType = currentFilter;
 
-		if(clearCache)
+		if(clearCache && vpartsList != null)
 			vpartsList.Clear();
 
 		LoadItemStart(filterType, sortType, null, null, reset, grayoutState, false);
