@@ -702,11 +702,11 @@ public class IconBaseSupport : IconTransformBase
 
 			// キー入力取得
 			CardDetailManager card_detail_mgr = detailParentObj.AddComponentOnce<CardDetailManager>();
-			// The back key runs the caller's delegate first and then the normal close. The close
-			// only takes effect in the detail or viewer states.
+			// The back key runs the caller's delegate, unless the detail close path will run it,
+			// and then the normal close. The close only takes effect in the detail or viewer states.
 			card_detail_mgr.CloseDelegate = () =>
 			{
-				if (back_delegate != null)
+				if (back_delegate != null && m_Proc.Func != ExecIconModeSupportDetail)
 				{
 					back_delegate();
 				}
