@@ -224,7 +224,7 @@ public class IconBaseShip : IconTransformBase {
 
 			var cdm = m_detailParentObj.AddComponentOnce<CardDetailManager>();
 			cdm.CloseDelegate = () => {
-				if( back_delegate != null )
+				if( back_delegate != null && m_Proc.Func != ExecIconModeShipDetail )
 				{
 					back_delegate();
 				}
