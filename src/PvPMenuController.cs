@@ -584,7 +584,10 @@ public class PvPMenuController : MonoBehaviour
 				{
 					this.matchList = this.datamodel.ResponseMatchList.list;
 				}
-				this.LoadEnemyList(PvPMenuView.TabType.Player);
+				if (this.view.CurrentType == PvPMenuView.TabType.Player)
+				{
+					this.LoadEnemyList(PvPMenuView.TabType.Player);
+				}
 				this.seqMode = PvPMenuController.Mode.Select;
 			}
 		}
@@ -604,7 +607,10 @@ public class PvPMenuController : MonoBehaviour
 				{
 					this.matchListRival = this.datamodel.ResponseMatchListRival.list;
 				}
-				this.LoadEnemyList(PvPMenuView.TabType.Rival);
+				if (this.view.CurrentType == PvPMenuView.TabType.Rival)
+				{
+					this.LoadEnemyList(PvPMenuView.TabType.Rival);
+				}
 				this.seqMode = PvPMenuController.Mode.Select;
 			}
 		}
@@ -624,7 +630,10 @@ public class PvPMenuController : MonoBehaviour
 				{
 					this.matchListLog = this.datamodel.ResponseMatchListLog.list;
 				}
-				this.LoadEnemyList(PvPMenuView.TabType.Log);
+				if (this.view.CurrentType == PvPMenuView.TabType.Log)
+				{
+					this.LoadEnemyList(PvPMenuView.TabType.Log);
+				}
 				this.seqMode = PvPMenuController.Mode.Select;
 			}
 		}
