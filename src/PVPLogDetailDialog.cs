@@ -32,8 +32,8 @@ public class PVPLogDetailDialog : WindowBase
             // stays empty.
             invalid = resp.info_state != 1;
 
-            // inv is the index of the opponent in user_info_list. If entry 0 is this user, inv is
-            // 1, so own_info comes from index 1 and tgt_info from index 0.
+            // user_id is the opponent's (the log's), so inv is the index of this user's own entry:
+            // if entry 0 is the opponent, inv is 1, so own_info comes from index 1 and tgt_info from 0.
             int inv = resp.user_info_list[0].user_id == user_id ? 1 : 0;
             own_info = resp.user_info_list[inv];
             tgt_info = resp.user_info_list[inv ^ 1];

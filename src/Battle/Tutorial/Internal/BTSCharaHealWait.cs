@@ -3,8 +3,8 @@ using Battle.Tutorial.UI;
 namespace Battle.Tutorial.Internal
 {
 	/// <summary>
-	/// Releases every unit and all touch areas until the given unit is no longer active, then
-	/// freezes everything again.
+	/// Releases every unit and all touch areas until the given unit, docked in the ship for its
+	/// repair (inactive there), is active again, then freezes everything again.
 	/// </summary>
 	public class BTSCharaHealWait : BTSBase
 	{
