@@ -250,6 +250,20 @@ public class BattleTests
 		}
 	}
 
+	// The same button tapped (released before the press's time: no action) gives the finger back to
+	// the field (the release clears DragMarker's button flag): a tap on the Guard at its start (screen
+	// 442,336) then selects it, the unit panel showing its skill, Iron Wall, for the Striker's.
+	[Fact]
+	public void AfterATapOfTheShipsActionButtonATapOnAUnitSelectsIt()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string s = run.Play(GameRun.MyPage + Outskirts.Replace("wait 40;" + Auto, "wait 5;tap " + Root + "/panel_battle_main/panel_ship_hanger/btn/attackBtnEventListener;swipe 442 336 442 336;wait 1;show"));
+			Assert.Contains("tapped\nswiped\n", s);
+			Assert.Contains("_skillName label=\"Iron Wall\"", s.Substring(s.LastIndexOf("swiped\n")));
+		}
+	}
+
 	// Harbor Gate (open once Toll Gate is cleared, here written into the saved player; its special
 	// guest, the supporters' first row, taken) has its story (dramas/15100009.txt, QuestPlay's drama):
 	// the battle plays it before the first wave, the battle's panels hidden; its next button goes on
