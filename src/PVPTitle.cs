@@ -127,9 +127,9 @@ public class PVPTitle : MonoBehaviour
             questTitle.text = Localization.Get("PVP_MULTI_TITLE");
             questSubTitle.text = BattleDataManager.vs_data.MultiSituation.name;
             questEpisodeTitle.text = string.Format(Localization.Get("PVP_MULTI_WAVE_INFO"), BattleDataManager.vs_data.waveCount);
-            // MULTI fills in the quest labels but plays the PVP animation, even though the switch
-            // above activated the quest panel.
-            pvpAnim.Play();
+            // MULTI fills in the quest labels and plays the quest animation, matching the quest
+            // panel activated by the switch above.
+            questAnim.Play();
         }
         else
         {
