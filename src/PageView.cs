@@ -428,7 +428,8 @@ public class PageView : MonoBehaviour
 						// moving; isMoving blocks moves until then.
 						ActivatePage( prevId ,false );
 						isMoving					= false;
-					});
+					}
+					,true );
 		} 
 		else 
 		{
