@@ -54,9 +54,9 @@ public class PanelResultItemList : MonoBehaviour
 		this.raidBouns  = (raidBouns==1)?(true):(false);
 		this.kourinBouns = (kourinBouns==1)?(true):(false);
 
-		// itemNum counts every prize, including ones past the fifth or with no matching drop, so
+		// itemNum counts every prize up to the fifth, including ones with no matching drop, so
 		// ItemOpenIndex still visits those indexes.
-		itemNum = this.prizeList.Length;
+		itemNum = Math.Min(this.prizeList.Length, itemMax);
 
 		for(int i = 0; i < itemMax; i++){
 			if(i < this.prizeList.Length){
@@ -100,7 +100,7 @@ public class PanelResultItemList : MonoBehaviour
 		this.raidBouns  = (raidBouns==1)?(true):(false);
 		this.kourinBouns = (kourinBouns==1)?(true):(false);
 
-		itemNum = this.prizeList.Length;
+		itemNum = Math.Min(this.prizeList.Length, itemMax);
 
 		for(int i = 0; i < itemMax; i++){
 			if(i < this.prizeList.Length){
