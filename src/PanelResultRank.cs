@@ -197,7 +197,7 @@ public class PanelResultRank : MonoBehaviour
 					{
 						// Only an S rank whose reward has not yet been received goes on to play
 						// the reward sequence.
-						if( totalRank != 4 || resultRank.s_prize == 1 )
+						if( totalRank != 4 || resultRank.s_prize == 1 || rankBaseData == null )
 						{
 							MoveNextPanel();
 						}
