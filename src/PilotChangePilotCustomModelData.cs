@@ -102,6 +102,10 @@ public class PilotChangePilotCustomModelData
 	{
 		public SSvInventoryPilotChipModelData(SSvInventoryPilotChip data)
 		{
+			if (data == null)
+			{
+				return;
+			}
 			this.disp_type = data.disp_type;
 			if (data.image != null)
 			{
