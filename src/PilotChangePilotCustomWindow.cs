@@ -112,8 +112,8 @@ public class PilotChangePilotCustomWindow : MonoBehaviour
         // 取得するまで消しておく
         this.pilot_m_tex.gameObject.SetActive(false); 
         this.pilot_m_mask_tex.gameObject.SetActive(false);
-        // The image loads before the window animates in. The main texture stays hidden until
-        // WindowIn.
+        // The image loads before the window animates in. The main and mask textures stay hidden
+        // until WindowIn.
         SetPilotImageTexture(this.unitModelData);
 
         this.close_btn.onClick = this.CloseBtnOnClick;
@@ -155,6 +155,7 @@ public class PilotChangePilotCustomWindow : MonoBehaviour
 
         this.cardDetailPanelUnitBrief.WindowIn();
         this.pilot_m_tex.gameObject.SetActive(true);
+        this.pilot_m_mask_tex.gameObject.SetActive(true);
         this.proc = null;
     }
 
