@@ -35,11 +35,11 @@ public class PilotChangePilotSkinSelectWindow : MonoBehaviour
         
         scroll_view.ReplaceDelegate = (int prev, int next, GameObject go) =>
         {
-            // The line index comes from prev; entry index = line * per line + position, so line 2
+            // The line index comes from next; entry index = line * per line + position, so line 2
             // slot 1 at 3 per line is entry 7.
-            int index = prev;
+            int index = next;
 
-            PilotChangePilotSkinIconElement[] components = go.GetComponentsInChildren<PilotChangePilotSkinIconElement>();
+            PilotChangePilotSkinIconElement[] components = go.GetComponentsInChildren<PilotChangePilotSkinIconElement>(true);
 
             if (components == null) { return; }
 
@@ -57,11 +57,12 @@ public class PilotChangePilotSkinSelectWindow : MonoBehaviour
                     // Assigned, not added, so a reused icon never gets the handler twice.
                     listener.onClick = this.ScrollItemSelect;
 
+                    item.gameObject.SetActive(true);
                     item.SetUp(chipDisp);
                 }
                 else
                 {
-                    // Slots past the end of the list are hidden; they are not shown again if the
+                    // Slots past the end of the list are hidden; they are shown again if the
                     // line is reused for a full line.
                     item.gameObject.SetActive(false);
                 }
