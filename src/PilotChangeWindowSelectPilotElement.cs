@@ -119,6 +119,7 @@ public class PilotChangeWindowSelectPilotElement : MonoBehaviour
         }
         else
         {
+            winBase.ClosedDelegate = selfwinBase => { UIManager.ClearGroup(Group); Instance = null; };
             winBase.Close(SECommonDef.NONE, true);
         }
     }
@@ -152,8 +153,8 @@ public class PilotChangeWindowSelectPilotElement : MonoBehaviour
     void Init()
     {
         uid_unit_been_robbed = 0;
-        // pilotChipToSet may be null. The filter and SetContainerData read equippingPilotChip.u_id
-        // without a null check.
+        // pilotChipToSet may be null. The filter and SetContainerData check equippingPilotChip for
+        // null before reading its u_id.
         equippingPilotChip = pilotChipToSet;
         currentSortType = LoadPilotChipSortInfo(SELECT_PILOT_CHIP_SORT_KEY, SortAndFilterDef.UnitSortType.GET_HIGH);
 
@@ -330,7 +331,7 @@ public class PilotChangeWindowSelectPilotElement : MonoBehaviour
         // unit only when its u_id matches equippingPilotChip.
         if (0 < pilotChipData.unit_bid)
         {
-            if (equippingPilotChip.u_id == pilotChipData.u_id)
+            if (equippingPilotChip != null && equippingPilotChip.u_id == pilotChipData.u_id)
             {
                 status = PilotChipContainerView.PilotChipIconStatus.EQUIPMENT;
                 // unitData と同じだから、比較するメリットを考えると、ForceConvertToCard する。
@@ -588,7 +589,7 @@ public class PilotChangeWindowSelectPilotElement : MonoBehaviour
             if (0 < pilotChip.unit_bid)
             {
                 // 変身パイロットチップ
-                if (equippingPilotChip.u_id == pilotChip.u_id)
+                if (equippingPilotChip != null && equippingPilotChip.u_id == pilotChip.u_id)
                 {
                     sortedList.Add(pilotChip);
                     last_chip = pilotChip;
