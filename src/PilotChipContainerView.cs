@@ -616,8 +616,9 @@ public class PilotChipContainerView : MonoBehaviour
     }
 
 	/// <summary>
-	/// Layers are only ever switched on here, never off, so earlier states stay visible unless the
-	/// prefab hides them; DIMMED also disables selection and button scaling with no path back.
+	/// Layers are switched on here and only NORMAL switches the selected layer off, so other earlier
+	/// states stay visible unless the prefab hides them; DIMMED also disables selection and button
+	/// scaling with no path back.
 	/// </summary>
 	private void ChangeDisplayType(DisplayType type)
 	{
@@ -625,6 +626,7 @@ public class PilotChipContainerView : MonoBehaviour
 		{
 			case DisplayType.NORMAL:
 				displayTypes[0].SetActive(true);
+				displayTypes[1].SetActive(false);
 				break;
 			case DisplayType.SELECTED:
 				displayTypes[1].SetActive(true);
