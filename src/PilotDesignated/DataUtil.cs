@@ -18,7 +18,7 @@ namespace PilotDesignated {
 			// Reads the arena parameters with the second argument false. A unit counts as
 			// dedicated only when personalize_bonus_id is nonzero.
 			UnitParamArenaBaseData ubad = DataContext.GetArenaUnitParam(unitBaseId_, false);
-			if (ubad.personalize_bonus_id == 0) {
+			if (ubad == null || ubad.personalize_bonus_id == 0) {
 				return false;
 			}
 			return true;
