@@ -438,6 +438,7 @@ namespace PilotDesignated.TACTree
 
 			foreach(UIEventListener button in m_customSkinBtns)
 			{
+				button.onClick = null;
 				button.gameObject.SetActive(false);
 			}
 
@@ -461,9 +462,8 @@ namespace PilotDesignated.TACTree
 					if (m_rank_btns.ContainsKey(i.param))
 					{
 						var btn = m_rank_btns[i.param];
-						// This uses += and InitDisp runs again after each animation, so a button
-						// can collect several handlers and open the same window more than once per
-						// click.
+						// This uses +=, but handlers are reset above on every InitDisp, so they do
+						// not pile up across redraws.
 						btn.onClick += (go) =>
 						{
 							CustomSkin.TATreeCustomSkinViewWindow.Create(i);	
