@@ -216,10 +216,11 @@ public class PilotMainMenuView : ObjectGroupTransformerBaseView
 			}
 		}
 		// The deadline label is filled only for an entry with an end time; ResetView hid it, and
-		// nothing here turns it back on.
+		// it is shown again here when a time is set.
 		if (value != string.Empty)
 		{
 			m_txt_deadend.text = Localization.Get("PILOT_MAIN_MENU_TXT_TRADE_DEADEND").Replace("[time]", value);
+			m_txt_deadend.gameObject.SetActive(true);
 		}
 		SetBanner(banner_id);
 	}
