@@ -311,13 +311,14 @@ public class PilotVoiceController : MonoBehaviour
                 {
                     return (x.frameIndex > y.frameIndex) ? 1 : -1;
                 }
-                return -1;
+                return 0;
             });
 
             mindList.Sort((x, y) =>
             {
                 if (x.unitID > y.unitID) return 1;
-                else return -1;
+                else if (x.unitID < y.unitID) return -1;
+                else return 0;
             });
 
             voiceNameList.Clear();
