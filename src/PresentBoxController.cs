@@ -1255,6 +1255,7 @@ public class PresentBoxController : MonoBehaviour
 					datamodel.RemovePresent(sel);
 				}
 				selectList.Clear();
+				getPresentList.Clear();
 				UpdateView();
 				UpdateItemInfo();
 			}
