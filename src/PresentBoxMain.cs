@@ -64,7 +64,7 @@ public class PresentBoxMain : SingletonBase<PresentBoxMain>
 	{
 		// While the controller holds the lock, the back message does nothing and no log action is
 		// recorded.
-		if (controller.LockBack)
+		if (controller != null && controller.LockBack)
 		{//戻る処理をロック
 			return;
 		}
@@ -76,7 +76,7 @@ public class PresentBoxMain : SingletonBase<PresentBoxMain>
 	}
 	private void BackAction()
 	{
-		if (controller.LockBack)
+		if (controller != null && controller.LockBack)
 		{//戻る処理をロック
 			return;
 		}
