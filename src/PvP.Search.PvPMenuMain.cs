@@ -81,7 +81,7 @@ public class PvPMenuMain : SingletonBase<PvPMenuMain>
     /// <returns></returns>
     private IEnumerator BuildScene()
     {
-        if (AssetBundleManager.IsDone == false)
+        while (AssetBundleManager.IsDone == false)
             yield return null;
 
         //-------------------------------------------------------------------
