@@ -751,7 +751,10 @@ public class PvPCharaAction
             }
 
         }
-        PVPInterfaceManager.Inst.RestoreSpeed();
+        if (PVPInterfaceManager.Inst != null)
+        {
+            PVPInterfaceManager.Inst.RestoreSpeed();
+        }
 
         //攻撃終了処理
         if (cb._charaParamInfo.IsPlayerChara)
