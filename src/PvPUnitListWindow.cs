@@ -439,8 +439,8 @@ public class PvPUnitListWindow : SingletonBase<PvPUnitListWindow>
 			}
 		}
 		nameChecker.InitNameListByCard(party_card_digest, sSvCard);
-		// With an empty party, the shown icons keep their old markers.
-		if (list.Count > 0)
+		// With an empty party, the shown icons are still reset.
+		if (iconManagerList != null)
 		{
 			for (int j = 0; j < iconManagerList.Count; j++)
 			{
