@@ -1049,9 +1049,9 @@ public class PvpFormationCardIcon : UIDragDropItem
                 PvpFormationCardIcon icon = m_ObjBossMark.transform.parent.GetComponent<PvpFormationCardIcon>();
                 if (icon != null)
                 {
-                    // This resets m_is_leader on whichever icon held the boss mark; the boss flag
+                    // This resets m_is_boss on whichever icon held the boss mark; the leader flag
                     // is left unchanged.
-                    icon.m_is_leader = false;
+                    icon.m_is_boss = false;
                 }
                 if (m_leader_skill_column != null)
                 {
