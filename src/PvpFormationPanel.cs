@@ -970,7 +970,7 @@ public class PvpFormationPanel : ObjectGroupTransformerBaseView
                             }
                             else if ((nxt_ep_time < 0L) && (rec_time > 0))
                             {
-                                int ep_recover = (int)(-nxt_ep_time) % rec_time + 1;
+                                int ep_recover = (int)(-nxt_ep_time) / rec_time + 1;
                                 ep += ep_recover;
                                 nxt_ep_time += ep_recover * rec_time;
 
@@ -1317,7 +1317,7 @@ public class PvpFormationPanel : ObjectGroupTransformerBaseView
             }
             else if (icon != null && icon.m_main_card != null && !icon.m_is_help_card)
             {
-			    var unit_cache = Array.Find(m_party_ally_cache.unit, a => a.uid == icon.m_main_card.uniq_id);
+			    var unit_cache = (m_party_ally_cache.unit == null) ? null : Array.Find(m_party_ally_cache.unit, a => a.uid == icon.m_main_card.uniq_id);
 			    if(unit_cache != null)
                 {
                     unit_list[i] = unit_cache;
