@@ -184,7 +184,7 @@ public class RelyVpartsConfirmationtWin : MonoBehaviour
 					}
 
 					var beforeParts = UserInfo.Inst.VPartsList.Find(t => t.uniq_id == afterDir[key].uniq_id);
-					if (beforeParts != null)
+					if (beforeParts != null && resUnit != null)
 					{
 						beforeParts.unit_bid = resUnit.bid;
 						beforeParts.unit_id = resUnit.uid;
