@@ -282,13 +282,12 @@ public class RouteManager
 			}
 			bool isOK = true;
 			// The bounding box of three corners must be free of blocked tiles to cut the middle
-			// corner into a diagonal. Unlike OpenNode this indexes grids by raw x without
-			// subtracting groundStartX.
+			// corner into a diagonal. Like OpenNode this indexes grids by x minus groundStartX.
 			for( int yy = minY; yy <= maxY; yy++ )
 			{
 				for( int xx = minX; xx <= maxX; xx++ )
 				{
-					if( xx < 0 || xx >= GroundManager.groundWidth )
+					if( xx < GroundManager.groundStartX || xx >= GroundManager.groundWidth || xx - GroundManager.groundStartX >= grids.GetLength(1) )
 					{
 						continue;
 					}
@@ -296,7 +295,7 @@ public class RouteManager
 					{
 						continue;
 					}
-					if( grids[yy, xx] )
+					if( grids[yy, xx - GroundManager.groundStartX] )
 					{
 						isOK = false;
 						break;
