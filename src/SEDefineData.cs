@@ -58,7 +58,7 @@ public class SEDefineData
 				foreach (string key in indexDic.Keys)
 				{
 					// int型に変換して登録する
-					this.cueIndices.Add(key, (int)indexDic[key]);
+					this.cueIndices.Add(key, System.Convert.ToInt32(indexDic[key]));
 				}
 			}
 		}
