@@ -450,6 +450,8 @@ public class SceneManager : SingletonBase<SceneManager>
 		else {
 			m_SceneObject = obj;
 			m_SceneObject.transform.parent = transform;
+			m_LastScene = new SceneManager.Scene(obj.name, SceneManager.Type.Level, false);
+			m_CurrentScene = m_LastScene;
 		}
 	}
 
