@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Diagnostics;
+using System.Globalization;
 
 /// <summary>サーバー通信レスポンス.Parse支援クラス.</summary>
 public partial class ServerResponseParseHelper
@@ -342,13 +343,13 @@ public partial class ServerResponseParseHelper
 
 
     /// <summary>
-    /// float.TryParse uses the current culture, so text like "1.5" can fail or change meaning on a
-    /// device whose decimal separator is a comma.
+    /// float.TryParse uses the invariant culture, so text like "1.5" reads the same on a device
+    /// whose decimal separator is a comma.
     /// </summary>
     private static void ParseFloat_Core(object item, string stName, ref float fieldFloat, ref StringBuilder stringBuilder)
     {
         // Exception発生しないようにエラーはスルー.
-        if(false == float.TryParse(item.ToString(), out fieldFloat))
+        if(false == float.TryParse(item.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fieldFloat))
         {
             stringBuilder.AppendLine("convert error " + stName);
         }
@@ -409,7 +410,7 @@ public partial class ServerResponseParseHelper
     }
     
     /// <summary>
-    /// Same culture rule as the float parser: the decimal separator follows the device culture.
+    /// Unlike the float parser, the decimal separator here follows the device culture.
     /// </summary>
     private static void ParseDouble_Core(object item, string stName, ref double fieldDouble, ref StringBuilder stringBuilder)
     {
