@@ -105,7 +105,7 @@ namespace SimpleDownloader
             }
 
             // With nothing reserved, this returns without invoking onFinished_.
-            if (AllAssetInfo.Count <= 0)
+            if (AllAssetInfo == null || AllAssetInfo.Count <= 0)
             {
                 return;
             }
