@@ -174,10 +174,15 @@ public class SimpleDrumScroll : UnityEngine.MonoBehaviour
 	}
 
 	private void SetAdditiveMove(int plus_num){
-		// Adds to whatever distance is left. m_num_last stays as it was, so the final digit is
-		// counted from where the move started.
-		m_moveDistance += plus_num * m_height;
-		m_moveDistanceMax = m_moveDistance;
+		// plus_num is counted from m_num. Only the step from the planned goal to the new goal is
+		// added to the distance left, and m_num_last moves on to the planned goal.
+		int goal_num = m_num_last + (int)(m_moveDistanceMax / m_height);
+		int diff_num = (m_num + plus_num - goal_num) % 10;
+		diff_num = diff_num > 5 ? diff_num - 10 : diff_num < -5 ? diff_num + 10 : diff_num;
+		if(diff_num == 0) return;
+		m_num_last = goal_num;
+		m_moveDistance += diff_num * m_height;
+		m_moveDistanceMax = diff_num * m_height;
 	}
 
 	private void UpdateAutoMove(){
