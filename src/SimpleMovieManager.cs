@@ -129,6 +129,8 @@ public class SimpleMovieManager : UnityEngine.MonoBehaviour
 	private void OnMoviePlayReady()
 	{
 		m_moviePanelObject.SetActive(true);
+		// The watchdog only guards preparation, so it stops once the movie is ready.
+		m_proc.Func = null;
 		// Tap-to-skip is subscribed only once the movie is ready. OnFinishedPlayMovie removes it.
 		FingerGestures.OnTap += SkipMovie;
 	}
