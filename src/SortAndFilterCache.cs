@@ -48,7 +48,7 @@ public class SortAndFilterCache
 		{
 			return new List<int>();
 		}
-		if (vsFinisherSkillTypeListCache.ContainsKey(card.bid))
+		if (!StructDefExtentions.HasCrossOmegaFinisher(card) && vsFinisherSkillTypeListCache.ContainsKey(card.bid))
 		{
 			return vsFinisherSkillTypeListCache[card.bid];
 		}
@@ -99,8 +99,8 @@ public class SortAndFilterCache
 					}
 				}
 			}
-			// The cross omega finisher comes from the card, not the unit base data, yet the result
-			// is still cached by bid alone.
+			// The cross omega finisher comes from the card, not the unit base data, so such results
+			// are not cached by bid.
 			if (StructDefExtentions.HasCrossOmegaFinisher(card))
 			{
 				SSvSkillFinisherArenaBaseData ssvSkillFinisherArenaBaseData3 = DataContext.GetSkillFinisherCombiArenaBaseData(card.skl_xomega, true);
@@ -120,7 +120,10 @@ public class SortAndFilterCache
 			// The set removes duplicate types, so the list order is not defined.
 			list = new List<int>(hashSet);
 		}
-		vsFinisherSkillTypeListCache[card.bid] = list;
+		if (!StructDefExtentions.HasCrossOmegaFinisher(card))
+		{
+			vsFinisherSkillTypeListCache[card.bid] = list;
+		}
 		return list;
 	}
 
