@@ -400,7 +400,7 @@ namespace SortAndFilterDef
 			{
 				return (x_dt.type < y_dt.type) ? -1 : 1;
 			}
-			else if (x_dt.type == y_dt.type && x_dt.type == 5 && x_dt.p1_type != y_dt.p1_type)
+			else if (x_dt.type == y_dt.type && x_dt.type == 5 && GetSpeciaType(x_dt.p1_type) != GetSpeciaType(y_dt.p1_type))
 			{
 				return (GetSpeciaType(x_dt.p1_type) > GetSpeciaType(y_dt.p1_type)) ? 1 : -1;
 			}
