@@ -433,9 +433,9 @@ namespace Stage {
 
 			// 判定サイズ内にいるか判定
 			float rangeSize = range + bodyRadius;
-			// The squared offset is compared with an unsquared size, so the effective half-width
-			// is sqrt(range + bodyRadius). Example: 0.2 + 0.3 gives about 0.707.
-			if( ( ( calcDeltaP.x * calcDeltaP.x ) <= rangeSize ) && ( ( calcDeltaP.z * calcDeltaP.z ) <= rangeSize ) ) {
+			// The squared offset is compared with the squared size, so the effective half-width
+			// is range + bodyRadius. Example: 0.2 + 0.3 gives 0.5.
+			if( ( ( calcDeltaP.x * calcDeltaP.x ) <= rangeSize * rangeSize ) && ( ( calcDeltaP.z * calcDeltaP.z ) <= rangeSize * rangeSize ) ) {
 
 				return true;
 			}
