@@ -146,6 +146,10 @@ namespace Stage
                 }
             }
 
+            if (selfFader != null)
+            {
+                selfFader.SetDisp(true);
+            }
             selfFader = null;
             otherCharaFaders.Clear();
 
