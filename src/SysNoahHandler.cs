@@ -316,8 +316,7 @@ public class SysNoahHandler : SingletonBase<SysNoahHandler> , NoahUnity.NoahHand
         Callback_RewardView(hashTable);
 	}
     /// <summary>
-    /// Reward-view results are raised on OnReviewCompleted, so a review listener also receives
-    /// these; OnRewardCompleted is never invoked here.
+    /// Reward-view results are raised on OnRewardCompleted with an empty message.
     /// </summary>
     public void Callback_RewardView(Hashtable hashTable)
     {
@@ -335,9 +334,9 @@ public class SysNoahHandler : SingletonBase<SysNoahHandler> , NoahUnity.NoahHand
             case NoahUnity.Noah.ResultState.COMPLETELY:
                 break;
         }
-        if (OnReviewCompleted != null)
+        if (OnRewardCompleted != null)
         {
-            OnReviewCompleted(NoahUnity.Noah.ConvertResultState(int.Parse(arg)), string.Empty);
+            OnRewardCompleted(NoahUnity.Noah.ConvertResultState(int.Parse(arg)), string.Empty);
         }
     }
 
