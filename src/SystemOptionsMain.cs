@@ -318,10 +318,10 @@ public class SystemOptionsMain : SingletonBase<SystemOptionsMain>
 	/// </summary>
 	void WaitFadeOutBackScene()
 	{
-		// Scene change fires on the first frame IsAnyObjMoving_cb returns true after
+		// Scene change fires on the first frame IsAnyObjMoving_cb returns false after
 		// MoveWindowOut, and clearing Func stops this check from repeating.
 		if( m_trans_controller != null &&
-			m_trans_controller.IsAnyObjMoving_cb() )
+			!m_trans_controller.IsAnyObjMoving_cb() )
 		{
 			SceneManager.BackScene ();
 			m_proc.Func = null;
@@ -334,7 +334,7 @@ public class SystemOptionsMain : SingletonBase<SystemOptionsMain>
 	void WaitFadeOutMyPage()
 	{
 		if( m_trans_controller != null &&
-			m_trans_controller.IsAnyObjMoving_cb() )
+			!m_trans_controller.IsAnyObjMoving_cb() )
 		{
 			SceneManager.ReturnToScene( SceneManager.SceneList.MyPage, SceneManager.Type.Object, true );
 			m_proc.Func = null;
