@@ -102,7 +102,7 @@ public class TouchEffect : MonoBehaviour
 				{
 					for (int idx = 0; idx < m_ParticleInit.Length; ++idx) 
 					{
-						m_ParticleInit[idx].Simulate(Time.fixedDeltaTime);
+						m_ParticleInit[idx].Simulate(Time.fixedDeltaTime, true, false);
 					}
 					m_Paused = true;
 				} 
