@@ -209,6 +209,8 @@ public class TraderMain : SingletonBase<TraderMain>
 
                 bool flg_start_client = true;
 
+                var ships = (this.m_response != null) ? this.m_response.ships : null;
+
                 if (SceneManager.CurrentScene.args != null)
                 {
                     // Scene args pick the starting tab. vparts_start takes precedence over
@@ -221,14 +223,13 @@ public class TraderMain : SingletonBase<TraderMain>
                         if (SceneManager.CurrentScene.args.ContainsKey("vparts_tab")) {
                             tab = (TraderVPartsPanelView.TAB_MODE)SceneManager.CurrentScene.args["vparts_tab"];
                         }
-                        // m_response is null when the request failed, so these calls dereference
-                        // null in that case.
-                        this.m_view.InitStartAtVparts(this.m_response.ships, viewStartUp, obtain, tab);
+                        // m_response is null when the request failed, so ships is null in that case.
+                        this.m_view.InitStartAtVparts(ships, viewStartUp, obtain, tab);
 
                     } else if (SceneManager.CurrentScene.args.ContainsKey("parts_start")) {
                         flg_start_client = false;
                         bool obtain = (bool)SceneManager.CurrentScene.args["parts_start"];
-                        this.m_view.InitStartAtParts(this.m_response.ships, viewStartUp, obtain);
+                        this.m_view.InitStartAtParts(ships, viewStartUp, obtain);
 
                     } else if (SceneManager.CurrentScene.args.ContainsKey("ship_start")) {
                         flg_start_client = false;
@@ -237,14 +238,14 @@ public class TraderMain : SingletonBase<TraderMain>
                         if (SceneManager.CurrentScene.args.ContainsKey("ship_tab")) {
                             tab = (TraderShipPanelView.TAB_MODE)SceneManager.CurrentScene.args["ship_tab"];
                         }
-                        this.m_view.InitStartAtShip(this.m_response.ships, viewStartUp, obtain, tab);
+                        this.m_view.InitStartAtShip(ships, viewStartUp, obtain, tab);
                     }
                 }
 
                 // With no recognised start key, the default initial panel is used.
                 if (flg_start_client)
                 {
-                    this.m_view.InitResponseFromMainScript_cb(this.m_response.ships, viewStartUp);
+                    this.m_view.InitResponseFromMainScript_cb(ships, viewStartUp);
                 }
 
                 Launcher.Manager.Setup(null);
