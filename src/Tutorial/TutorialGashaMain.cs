@@ -123,9 +123,9 @@ namespace Tutorial
 			//クエスト選択のタッチイベントが表示されていないなら処理を行わない
 			GameObject touchEvent = UIManager.GetUIObject(questSelectTouchEvent);
 			if (touchEvent == null) return;
-			// Waits until the quest-select touch event exists but is hidden. A missing object also
+			// Waits until the quest-select touch event exists and is shown. A missing object also
 			// keeps waiting.
-			if (touchEvent.activeInHierarchy) return;
+			if (!touchEvent.activeInHierarchy) return;
 
 			initStory("tutorial_gasha_mypage", true);
 
