@@ -348,7 +348,7 @@ namespace  Tutorial {
 				UITexture tex = item.GetComponent<UITexture>();
 				if (tex != null) listTex.Add(tex);
 				UIWidget wid = item.GetComponent<UIWidget>();
-				if (wid != null) listWidget.Add(wid);
+				if (wid != null && !(wid is UISprite) && !(wid is UILabel) && !(wid is UITexture)) listWidget.Add(wid);
 			}
 			//depth追加
 			foreach(var item in listSpr) {
