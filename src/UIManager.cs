@@ -184,7 +184,7 @@ public class UIManager : SingletonBase<UIManager>
             return;
 
         GameObject go = m_UiList[name];
-        UIGroup[] groups = go.GetComponentsInChildren<UIGroup>();
+        UIGroup[] groups = go != null ? go.GetComponentsInChildren<UIGroup>() : new UIGroup[0];
         foreach (UIGroup g in groups) { m_GroupList.Remove(g); }
         m_UiList.Remove(name);
         GameObject.Destroy(go);
@@ -764,7 +764,8 @@ public class UIManager : SingletonBase<UIManager>
             }
 
             // Only the newest dialog takes input; PopDialog turns the one below back on.
-            frontDialog.SetEventEnabled(false);
+            if (frontDialog != null)
+                frontDialog.SetEventEnabled(false);
             newFrontDialog.PanelDepth = newDepth;
         }
         else
@@ -799,7 +800,8 @@ public class UIManager : SingletonBase<UIManager>
         {
             // The dialog now on top gets its input back; once the stack is empty, the main panel
             // gets it back instead.
-            m_dialogStack.Peek().SetEventEnabled(true);
+            if (m_dialogStack.Peek() != null)
+                m_dialogStack.Peek().SetEventEnabled(true);
         }
         else
         {
