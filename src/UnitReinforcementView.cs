@@ -603,6 +603,33 @@ public class UnitReinforcementView : ObjectGroupTransformerBaseView
 
 			OpenObtainBonusResetWindow();
 		}
+		else if (m_card_set != null)
+		{
+			// 失敗時は差し引いたボーナス分を戻す
+			StartUpParam bonus = BattleData.BonusMaker.CreateRemodel(new int[] { m_card_set.bns1, m_card_set.bns2, m_card_set.bns3 });
+			if(bonus != null)
+			{
+				m_card_set.hp += bonus.hpUpVal;
+				m_card_set.atk += bonus.atkUpVal;
+				m_card_set.def += bonus.defUpVal;
+				m_card_set.agi += bonus.agiUpVal;
+				StructDefExtentions.BasicParam bp = new StructDefExtentions.BasicParam(m_card_set.hp, m_card_set.atk, m_card_set.def, m_card_set.agi, m_card_set.mov);
+				m_card_set.total = bp.GetTotalPower();
+			}
+
+			if (UserInfo.Inst.CardList != null)
+			{
+				var temp = UserInfo.Inst.CardList.Find(t => t.uniq_id == m_card_set.uniq_id);
+				if (temp != null)
+				{
+					temp.hp = m_card_set.hp;
+					temp.atk = m_card_set.atk;
+					temp.def = m_card_set.def;
+					temp.agi = m_card_set.agi;
+					temp.total = m_card_set.total;
+				}
+			}
+		}
 	}
 
 	private void OnClickCancelResetFullBonus()
@@ -821,7 +848,7 @@ public class UnitReinforcementView : ObjectGroupTransformerBaseView
 			if(m_bonus_requesting != null)
 				bonus_name = m_bonus_requesting.name;
 
-			if(m_card_set != null)
+			if(m_card_set != null && m_bonus_requesting != null)
 			{
 				m_card_set.bns1 = m_bonus_requesting.id;
 				if(m_card_cache_in_list != null)
