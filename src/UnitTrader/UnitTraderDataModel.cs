@@ -8,6 +8,7 @@ namespace UnitTrader
 	public class UnitTraderDataModel : ConnectBase
 	{
 		private Action onTradeExec;
+		private int spTradeNum;
 
 
 		public UnitTraderDataModel(TraderMode mode, long now, int itemNum, int itemDef)
@@ -73,6 +74,7 @@ namespace UnitTrader
 			Array.Sort(unitDataList, (a, b) => {
 				// Arms entries sort ahead of units and, never being given a title, fall into the
 				// group for title 0.
+				if (a.ItemType == ItemType.Arms && b.ItemType == ItemType.Arms) { return 0; }
 				if (a.ItemType == ItemType.Arms) { return -1; }
 				if (b.ItemType == ItemType.Arms) { return 1; }
 				var aData = DataContext.GetUnitBaseData(a.BaseID);
@@ -142,6 +144,7 @@ namespace UnitTrader
 			bool result = Request(GameChipChangeSpecialUnitExecRequest.Create(TradeUnit.ID, TradeUnit.ItemType, TradeUnit.BaseID, TradeUnit.Num, TradeUnit.NeedItemNum, changeNum), callbackSpTradeExec);
 			if (result) {
 				onTradeExec = onExec;
+				spTradeNum = changeNum;
 			}
 			return result;
 		}
@@ -187,10 +190,10 @@ namespace UnitTrader
 		{
 			if (success) {
 				var res = response as GameChipChangeSpecialUnitExecResponse;
-				ItemNum -= TradeUnit.NeedItemNum;
-				UserInfo.Inst.SSChip -= TradeUnit.NeedItemNum;
+				ItemNum -= TradeUnit.NeedItemNum * spTradeNum;
+				UserInfo.Inst.SSChip -= TradeUnit.NeedItemNum * spTradeNum;
 				if (TradeUnit.Remain > 0) {
-					TradeUnit.Remain--;
+					TradeUnit.Remain = Math.Max(0, TradeUnit.Remain - spTradeNum);
 				}
 				GetCards = res.get_cards;
 				PresentCards = res.pb_cards;
