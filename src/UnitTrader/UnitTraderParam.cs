@@ -35,6 +35,8 @@ namespace UnitTrader
 
         private Action checkLimit;
 
+        private Color[] defaultColors;
+
         /// <summary>
         /// A null unitData hides the whole cell, which is how the second slot of an odd-length list
         /// stays empty.
@@ -45,6 +47,26 @@ namespace UnitTrader
             {
                 UnitParent.SetActive(false);
                 return;
+            }
+            UnitParent.SetActive(true);
+            UIWidget[] widgets = new UIWidget[] { LimitTime, RemainCount, NeedItemNum, UnitIcon, lateBlomer.GetComponent<UIWidget>(), live2D.GetComponent<UIWidget>() };
+            if (defaultColors == null)
+            {
+                defaultColors = new Color[widgets.Length];
+                for (int i = 0; i < widgets.Length; i++)
+                {
+                    if (widgets[i] != null)
+                    {
+                        defaultColors[i] = widgets[i].color;
+                    }
+                }
+            }
+            for (int i = 0; i < widgets.Length; i++)
+            {
+                if (widgets[i] != null)
+                {
+                    widgets[i].color = defaultColors[i];
+                }
             }
             UnitName.text = unitData.UnitName;
             // Item type 1 takes its icon from unit icons and type 4 from reinforce icons; any
