@@ -246,6 +246,7 @@ public class UnlockNotice : SingletonBase<UnlockNotice>
         charaQuest.Init();
 		singleQuest.Init();
 		multiQuest.Init();
+        openContents.Init();
 
         InitDicUnlockContentsInfo();
     }
@@ -514,10 +515,10 @@ public class UnlockNotice : SingletonBase<UnlockNotice>
 		{
 			sceneChangeBtnEvent.gameObject.SetActive(true);
 			sceneChangeBtnEvent.onClick = (GameObject self) => {
-				// The panel group is cleared before the scene action runs, so onCloseAction fires
-				// through OnSingletonDestroy first.
-				UIManager.ClearGroup(Group);
+				// The scene action runs before the panel group is cleared, so onCloseAction fires
+				// through OnSingletonDestroy afterwards.
 				changeSceneAction.Invoke();
+				UIManager.ClearGroup(Group);
 			};
 			sceneChangeBtnName.text = changeButtonName;
 		}
