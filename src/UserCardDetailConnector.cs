@@ -52,8 +52,9 @@ public class UserCardDetailConnector : ConnectBase
 		}
 		if (this.m_dlgUserCardDetail != null)
 		{
-			this.m_dlgUserCardDetail(success);
+			System.Action<bool> dlgUserCardDetail = this.m_dlgUserCardDetail;
 			this.m_dlgUserCardDetail = null;
+			dlgUserCardDetail(success);
 		}
 	}
 }
