@@ -625,9 +625,9 @@ public partial class UserPartyWindowData
 					if( tmp_num > -1 && tmp_num < m_unit_max ) 
 					{
 						m_user_party_list[res_party.id].unit[ tmp_num ] = DataContext.ForceConvertToCard( item );
-						// Every received unit is appended; repeated SetData calls add the same
-						// unit again, and lookups return the first match.
-						m_cache_unit.Add( item );
+						// A received unit replaces the cached entry with the same uid, or is
+						// appended when none exists.
+						SetCurrentFocusPartyCachedUnit( item );
 						is_obj_contain = true;
 					}
 				}
