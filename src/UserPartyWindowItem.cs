@@ -1319,11 +1319,12 @@ public partial class UserPartyWindowItem : MonoBehaviour
 
 	private void UpdateParts(UILabel name, long uid, int bid, ref UISprite icon)
 	{
-		// A part counts as unequipped unless both bid and uid are positive. This branch leaves the
-		// icon's visibility unchanged.
+		// A part counts as unequipped unless both bid and uid are positive. This branch hides the
+		// icon.
 		if (bid <= 0 || uid <= 0)
 		{
 			name.text = Localization.Get("USER_PARTY_WINDOW_COLUMN_TXT_PARTS_UNEQUIP");
+			icon.gameObject.SetActive(value: false);
 		}
 		else
 		{
