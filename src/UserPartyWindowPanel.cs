@@ -623,13 +623,14 @@ public class UserPartyWindowPanel : ObjectGroupTransformerBaseView
 
             // Ticks once per second until the recovery end time. The label shows CurrentStamina as
             // UserInfo reports it on each tick.
+            float startBar = m_barAp.value;
             while( TimeManager.CurrentTime < endTime )
             {
                 long lapseTime = TimeManager.CurrentTime - startTime;
 
                 m_txtCurrentAp.text = UserInfo.Inst.CurrentStamina.ToString();
                 // The bar is capped at 1 so it never overflows the progress bar range.
-                m_barAp.value = Mathf.Min( m_barAp.value + ( lapseTime * increaseBar ), 1 );
+                m_barAp.value = Mathf.Min( startBar + ( lapseTime * increaseBar ), 1 );
                 m_barApDecrease.value = m_barAp.value;
 
                 long remainTime = endTime - TimeManager.CurrentTime;
