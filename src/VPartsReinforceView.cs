@@ -215,8 +215,8 @@ public class VPartsReinforceView : VPartsDetailView
 	}
 
 	/// <summary>
-	/// This filters the same ctype 11 as the gold sale, so any ctype 11 entry can also become the
-	/// gold success-rate offer.
+	/// This filters ctype 13 entries, which are kept apart from the ctype 11 gold sale, to pick
+	/// the gold success-rate offer.
 	/// </summary>
 	public static void SetCampaignSuccessGold(SSvCampaignList[] c_list)
 	{
@@ -224,7 +224,7 @@ public class VPartsReinforceView : VPartsDetailView
 		{
 			for(int i = 0; i < c_list.Length; i++)
 			{
-				if(c_list[i] != null && c_list[i].ctype == 11 && c_list[i].end_ms > GetCampaignSuccessGoldEndtime())
+				if(c_list[i] != null && c_list[i].ctype == 13 && c_list[i].end_ms > GetCampaignSuccessGoldEndtime())
 				{
 					campaign_success_gold = c_list[i];
 				}
@@ -247,7 +247,7 @@ public class VPartsReinforceView : VPartsDetailView
 		{
 			for(int i = 0; i < c_list.Length; i++)
 			{
-				if(c_list[i] != null && c_list[i].ctype == 11 && c_list[i].end_ms > GetCampaignSuccessCPEndtime())
+				if(c_list[i] != null && c_list[i].ctype == 14 && c_list[i].end_ms > GetCampaignSuccessCPEndtime())
 				{
 					campaign_success_cp = c_list[i];
 				}
