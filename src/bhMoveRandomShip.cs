@@ -68,7 +68,7 @@ public class bhMoveRandomShip : baseBehavior
       return true;
     }
 
-    if ( (_chara._moveInfo.moveTarget - _chara._transform.position).magnitude >= Constants.POSITION_DIFF_THRES ) {
+    if ( (_chara._moveInfo.moveTarget - _chara._transform.position).magnitude < Constants.POSITION_DIFF_THRES ) {
       return true;
     }
 
