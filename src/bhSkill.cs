@@ -547,6 +547,7 @@ public class bhSkill : baseBehavior
 						// motion-end frame can end the skill.
 						finalMovieEnd = true;
 					}
+					return false;
 				}
 				else if (finalMovie)
 				{
@@ -562,9 +563,8 @@ public class bhSkill : baseBehavior
 				}
 
 			}
-			// This is reached when an end is requested, when the motion ended without a final
-			// movie, or right after the final movie is armed. In that last case endExec can still
-			// return true on this frame unless _waitTimer holds it.
+			// This is reached when an end is requested or when the motion ended without a final
+			// movie.
 			return endExec (motionEnd);
 		}
 
@@ -1626,7 +1626,7 @@ public class bhSkill : baseBehavior
 			BattleParam btlPrm = _chara._battleParamInfo;
 			eCharaType targetType = _chara._charaParamInfo.TargetCharaType;
 
-			// This loop always runs once. It keeps going only while the pending count is exactly 0
+			// This loop always runs once. It keeps going while attack requests are still pending
 			// after decrementing. With no stored position, indexing _randomVecList[0] throws.
 			do
 			{
@@ -1648,7 +1648,7 @@ public class bhSkill : baseBehavior
 				--_randomAtkReqCounter;
 				++_randomAtkCounter;
 			}
-			while(_randomAtkReqCounter == 0);
+			while(_randomAtkReqCounter > 0);
 
             if (_randomAtkCounter >= _chara._battleParamInfo.skill.attackCount && _chara._charaMotionEvent != null)
             {
