@@ -170,7 +170,7 @@ public class bhSkillRanbu : baseBehavior
 	
 	public void ExecRanbu(bool attackReq)
 	{
-		if(attackReq == false)
+		if(attackReq == false || _target == null)
 		{
 			return;
 		}
@@ -179,7 +179,10 @@ public class bhSkillRanbu : baseBehavior
 		GameObject effectPrefab = _chara.GetSkillHitEffectPrefab(SKILL_DAMAGE_TYPE.FINISH);
 
 		// Hit stop must end before the launching attack so the blow power can move the target.
-		bhSkill.EndHitStop(_target, _chara._charaParamInfo.type);
+		if (!bhSkill.EndHitStop(_target, _chara._charaParamInfo.type))
+		{
+			return;
+		}
 
 		// 吹っ飛び
 		_chara._attackInfo.Attack(eDamageType.Skill, 
