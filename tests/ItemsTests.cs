@@ -270,6 +270,21 @@ public class ItemsTests
 		}
 	}
 
+	// A pilot chip chosen in the sale list shows its selected look, and a second tap that unchooses
+	// it takes that look away again.
+	[Fact]
+	public void SaleListsPilotChipLosesItsSelectedLookWhenUnchosen()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string chip = "tap " + List + "/pilotChipListView/panel/m_Grid/0000/m_pilotChipContainerViewList_1/select;wait 2;show;";
+			string s = run.Play(GameRun.MyPage + UnitMenu + "m_btnSell;wait 10;tap " + List + "/tabInfoList_4/tabBtn;wait 5;" + chip + chip);
+			string[] shows = s.Split("\n.\n");
+			Assert.Contains("displayTypes_1", shows[0]);
+			Assert.DoesNotContain("displayTypes_1", shows[1]);
+		}
+	}
+
 	// The buttons the game switches off while nothing is chosen take no tap: the present box's
 	// select button and the sale list's decision button (no PresentRecv, no SellCard); a card
 	// chosen switches the decision button on, and it shows what the sale brings.
