@@ -69,8 +69,7 @@ public class GuildPvPMenuMain : SingletonBase<GuildPvPMenuMain>
 	
 	private IEnumerator BuildScene()
 	{
-		// Waits one frame at most; it is not a loop.
-		if(AssetBundleManager.IsDone == false) yield return null;
+		while(AssetBundleManager.IsDone == false) yield return null;
 		
 		GuildPvPMenuView.TabType	initTab = GuildPvPMenuView.TabType.Player;
 		int							arenaResult = 0;
