@@ -1383,8 +1383,9 @@ public class CutinManager : SingletonBase<CutinManager>
             //ムービー中のUIリストの発動防止
             Cover.Manager.SetActiveMovieCover(true);
         }
-        // Fallback end. Each Update adds fixedDeltaTime, not real time, and the movie is ended
-        // once the total passes 50. At 0.02 this takes 2501 frames.
+        // Fallback end while the movie is not ready; OnMoviePlayReady stops it. Each Update adds
+        // fixedDeltaTime, not real time, and the movie is ended once the total passes 50. At 0.02
+        // this takes 2501 frames.
         movieSkipTime = 0;
         m_proc.Func = () =>
         {
@@ -1474,6 +1475,7 @@ public class CutinManager : SingletonBase<CutinManager>
     {
         // 準備完了したら表示
         m_moviePanelObject.SetActive(true);
+        m_proc.Func = null;
         // Tap to skip is enabled only once the movie is ready. Both end handlers unsubscribe it.
         FingerGestures.OnTap += SkipMovie;
     }
