@@ -426,6 +426,28 @@ public class UnitsTests
 		}
 	}
 
+	// A part taken from the Striker for the Guard (its confirmation's ok) leaves the Striker's parts
+	// plate unequipped: its label says so and the part's icon is hidden.
+	[Fact]
+	public void PartyWindowHidesThePartIconOfAUnitThatLostItsPart()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string p = R + "/panel_user_party_window";
+			string column = p + "/script_group_transformer/null_postisions/anc_center/holder_p_center/null_scroll_card_slot/scr_main/item_unit_main_0";
+			string w = R + "/panel_select_change_parts_win";
+			string g = R + "/panel_select_parts_list_win/panel/m_Grid/";
+			string s = run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_launcher;wait 3;"
+				+ "tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_main_button/btn_prepare;wait 3;tap " + R + "/panel_launcher/menu_base/null_anc/anc_bottom/null_sub_menu_prepare/btn_unit_normal_battle;wait 10;"
+				+ "tap " + p + "/m_btnInfoSwitch;tap " + p + "/m_btnInfoSwitch;tap " + p + "/m_btnInfoSwitch;tap " + p + "/m_btnInfoSwitch;wait 2;"
+				+ "tap " + column + "1/m_btn;wait 5;tap " + w + "/emptyInfo_0/0000;wait 5;tap " + g + "0002/select;wait 5;tap " + w + "/winBase/m_BtnClose;wait 5;"
+				+ "tap " + column + "2/m_btn;wait 5;tap " + w + "/emptyInfo_0/0000;wait 5;tap " + g + "0002/select;wait 5;tap " + R + "/panrel_rep_unit_parts_win/okBtn;wait 5;show");
+			Assert.Matches("item_unit_main_01(\\s+\\S+)*?\\s+m_txtUP5Parts1 label=\"USER_PARTY_WINDOW_COLUMN_TXT_PARTS_UNEQUIP\"(\\s+\\S+)*?\\s+item_unit_main_02", s);
+			Assert.DoesNotMatch("m_sprUP5Parts1 sprite=\\S+\\s+m_txtUP5Parts1 label=\"USER_PARTY_WINDOW_COLUMN_TXT_PARTS_UNEQUIP\"", s);
+			Assert.Matches("\"uniq_id\": 401,\\s*\"id\": 3000001,\\s*\"unit_id\": 102,", run.Saved);
+		}
+	}
+
 	// The party window's info switch turns the columns to their finisher plate (twice) and mind plate
 	// (three times), whose button opens the skill window (panel_window_card_detail_skill): a row a
 	// skill of the unit with its name and level; a row's tap chooses it and closes the window, and
