@@ -367,7 +367,7 @@ public class VPartsListWin : SingletonBase<VPartsListWin>
 							{
 								foreach(var item in GetVPartsConView)
 								{
-									if(item.GetUnitBaseID == 0)
+									if(item.GetUnitBaseID == 0 && !vpartsList.Any(v => v.uniq_id == item.GetVPartsUniqID && v.is_lock > 0))
 										item.GrayOut = false;
 								}					
 							}
