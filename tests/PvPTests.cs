@@ -299,6 +299,30 @@ public class PvPTests
 		}
 	}
 
+	// Two points of arena stamina left, the last spent just now, and the app left for 25 minutes
+	// between an opponent's tap and its formation: the formation counts the one point back meanwhile
+	// (one every 20 minutes), three, not the ceiling.
+	[Fact]
+	public void ThePointsOfArenaStaminaBackWhileTheAppWasAwayAreCountedByTheFormation()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play(GameRun.MyPage, "other1");
+			run.Play(GameRun.MyPage);
+			run.Change(saved =>
+			{
+				JsonNode players = JsonNode.Parse(saved);
+				players["1000000002"]["arena_ep"] = 2;
+				players["1000000002"]["arena_ep_at"] = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+				return players.ToJsonString();
+			});
+			string s = run.Play(GameRun.Login + Arena + "tap " + Menu + "/panel/m_Grid/0000/clickBtn;leave 1500;wait 20;show");
+			string formation = s.Substring(s.LastIndexOf("panel_pvp_formation"));
+			Assert.Contains("title label=\"PVP_FORMATION_ATK_TITLE\"", formation);
+			Assert.Matches("m_ep_counter\\s+textEpNum label=\"3\"", formation);
+		}
+	}
+
 	[Fact]
 	public void LaunchersPrepareMenuOpensTheArenaDefenseFormationWithTheParty()
 	{
