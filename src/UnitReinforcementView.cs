@@ -510,13 +510,25 @@ public class UnitReinforcementView : ObjectGroupTransformerBaseView
 	private void OnClickDecideResetFullBonus()
 	{
 		// パラメータから再逆算する
+		AddBonusParam(-1);
+
+		// ここでリクエスト
+		m_UpdateConnector.RequestGameUnitRemodelBonusReset(m_card_set.uniq_id, callback_WaitRequestGameUnitRemodelBonusReset);
+	}
+
+	/// <summary>
+	/// Adds the card's bonus stats (sign 1) or takes them off (sign -1), recomputes the total and
+	/// copies the result to the card's entry in UserInfo.CardList.
+	/// </summary>
+	private void AddBonusParam(int sign)
+	{
 		StartUpParam bonus = BattleData.BonusMaker.CreateRemodel(new int[] { m_card_set.bns1, m_card_set.bns2, m_card_set.bns3 });
 		if(bonus != null)
 		{
-			m_card_set.hp -= bonus.hpUpVal;
-			m_card_set.atk -= bonus.atkUpVal;
-			m_card_set.def -= bonus.defUpVal;
-			m_card_set.agi -= bonus.agiUpVal;
+			m_card_set.hp += sign * bonus.hpUpVal;
+			m_card_set.atk += sign * bonus.atkUpVal;
+			m_card_set.def += sign * bonus.defUpVal;
+			m_card_set.agi += sign * bonus.agiUpVal;
 			StructDefExtentions.BasicParam bp = new StructDefExtentions.BasicParam(m_card_set.hp, m_card_set.atk, m_card_set.def, m_card_set.agi, m_card_set.mov);
 			m_card_set.total = bp.GetTotalPower();
 		}
@@ -534,9 +546,6 @@ public class UnitReinforcementView : ObjectGroupTransformerBaseView
 				temp.total = m_card_set.total;
 			}
 		}
-
-		// ここでリクエスト
-		m_UpdateConnector.RequestGameUnitRemodelBonusReset(m_card_set.uniq_id, callback_WaitRequestGameUnitRemodelBonusReset);
 	}
 
 	/// <summary>
@@ -606,29 +615,7 @@ public class UnitReinforcementView : ObjectGroupTransformerBaseView
 		else if (m_card_set != null)
 		{
 			// 失敗時は差し引いたボーナス分を戻す
-			StartUpParam bonus = BattleData.BonusMaker.CreateRemodel(new int[] { m_card_set.bns1, m_card_set.bns2, m_card_set.bns3 });
-			if(bonus != null)
-			{
-				m_card_set.hp += bonus.hpUpVal;
-				m_card_set.atk += bonus.atkUpVal;
-				m_card_set.def += bonus.defUpVal;
-				m_card_set.agi += bonus.agiUpVal;
-				StructDefExtentions.BasicParam bp = new StructDefExtentions.BasicParam(m_card_set.hp, m_card_set.atk, m_card_set.def, m_card_set.agi, m_card_set.mov);
-				m_card_set.total = bp.GetTotalPower();
-			}
-
-			if (UserInfo.Inst.CardList != null)
-			{
-				var temp = UserInfo.Inst.CardList.Find(t => t.uniq_id == m_card_set.uniq_id);
-				if (temp != null)
-				{
-					temp.hp = m_card_set.hp;
-					temp.atk = m_card_set.atk;
-					temp.def = m_card_set.def;
-					temp.agi = m_card_set.agi;
-					temp.total = m_card_set.total;
-				}
-			}
+			AddBonusParam(1);
 		}
 	}
 
@@ -858,30 +845,7 @@ public class UnitReinforcementView : ObjectGroupTransformerBaseView
 				m_card_icon.Init(m_card_set.bid, -1, m_card_set.uniq_id, m_card_set.limit, 1, false, m_card_set.p_chip_bid, -1, false, m_card_set.skl_omega);
 				m_card_icon.m_objIconBtn.GetComponent<UIEventListener>().onPress = null;    // 押すとエラーが出るので潰しておく
 				// ボーナス初回受け取りで補正値が変わる場合の処理
-				StartUpParam bonus = BattleData.BonusMaker.CreateRemodel(new int[] { m_card_set.bns1, m_card_set.bns2, m_card_set.bns3 });
-				if(bonus != null)
-				{
-					m_card_set.hp += bonus.hpUpVal;
-					m_card_set.atk += bonus.atkUpVal;
-					m_card_set.def += bonus.defUpVal;
-					m_card_set.agi += bonus.agiUpVal;
-					StructDefExtentions.BasicParam bp = new StructDefExtentions.BasicParam(m_card_set.hp, m_card_set.atk, m_card_set.def, m_card_set.agi, m_card_set.mov);
-					m_card_set.total = bp.GetTotalPower();
-				}
-				
-				if (UserInfo.Inst.CardList != null)
-				{
-					var temp = UserInfo.Inst.CardList.Find(t => t.uniq_id == m_card_set.uniq_id);
-					if (temp != null)
-					{
-						temp.bns1 = m_card_set.bns1;	// bnsになにも入ってないとswfでコケる
-						temp.hp = m_card_set.hp;
-						temp.atk = m_card_set.atk;
-						temp.def = m_card_set.def;
-						temp.agi = m_card_set.agi;
-						temp.total = m_card_set.total;
-					}
-				}
+				AddBonusParam(1);
 
 				SetBonusBtnState(true);
 				SetResetBonusBtnState(true);
