@@ -48,7 +48,8 @@ public class SortAndFilterCache
 		{
 			return new List<int>();
 		}
-		if (!StructDefExtentions.HasCrossOmegaFinisher(card) && vsFinisherSkillTypeListCache.ContainsKey(card.bid))
+		bool hasCrossOmega = StructDefExtentions.HasCrossOmegaFinisher(card);
+		if (!hasCrossOmega && vsFinisherSkillTypeListCache.ContainsKey(card.bid))
 		{
 			return vsFinisherSkillTypeListCache[card.bid];
 		}
@@ -101,7 +102,7 @@ public class SortAndFilterCache
 			}
 			// The cross omega finisher comes from the card, not the unit base data, so such results
 			// are not cached by bid.
-			if (StructDefExtentions.HasCrossOmegaFinisher(card))
+			if (hasCrossOmega)
 			{
 				SSvSkillFinisherArenaBaseData ssvSkillFinisherArenaBaseData3 = DataContext.GetSkillFinisherCombiArenaBaseData(card.skl_xomega, true);
 				if (ssvSkillFinisherArenaBaseData3 != null)
@@ -120,7 +121,7 @@ public class SortAndFilterCache
 			// The set removes duplicate types, so the list order is not defined.
 			list = new List<int>(hashSet);
 		}
-		if (!StructDefExtentions.HasCrossOmegaFinisher(card))
+		if (!hasCrossOmega)
 		{
 			vsFinisherSkillTypeListCache[card.bid] = list;
 		}

@@ -170,7 +170,7 @@ public class bhSkillRanbu : baseBehavior
 	
 	public void ExecRanbu(bool attackReq)
 	{
-		if(attackReq == false || _target == null)
+		if(attackReq == false)
 		{
 			return;
 		}
