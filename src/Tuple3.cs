@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// Tuple.cs
+/// Tuple3.cs
 /// タプルクラス
 /// .Net4.0にあるので暫定対処
 /// </summary>
