@@ -1,0 +1,7 @@
+namespace DevCap.CSShare
+{
+    public class BinaryKey
+    {
+        public const string Image = "Capture";
+    }
+}
