@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Builds the post for game/QuestSpecialAbilityList.do with a single "qid" field. The same pattern
-/// repeats in every class below, so a change to how requests are built must be made in each class.
+/// repeats in every other request class, so a change to how requests are built must be made in each class.
 /// </summary>
 public class GameQuestSpecialAbilityListRequest : ServerWebRequestFunctions
 {
@@ -48,7 +48,7 @@ public class GameQuestSpecialAbilityListRequest : ServerWebRequestFunctions
 		form.AddField("qid", qid.ToString());
 						
 		// The label "GameQuestSpecialAbilityList" matches the class name without "Request". Keep
-		// them in step when renaming. Every request in this file sets sessionExist to true and
+		// them in step when renaming. Like the other requests, it sets sessionExist to true and
 		// targets SERVER_TYPE.SIM.
 		return new ServerWebRequest( url, form, rspDelegate, rspErrDelegate, errmsgHandler, errmsgHandlerFatal, "GameQuestSpecialAbilityList", funcs){ sessionExist=true, ServerType = SERVER_TYPE.SIM};
 	}							
