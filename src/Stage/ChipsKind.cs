@@ -16,15 +16,4 @@ namespace Stage
         RecoverBase,
         None
     }
-
-    /// <summary>
-    /// Slow is zero, so an unset attribute reads as Slow.
-    /// </summary>
-    public enum ChipsAttribute
-    {
-        Slow,
-        Damage,
-        NoThrough,
-        Recover
-    }
 }
