@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Reply to a gacha draw. Nested single objects start as instances and arrays start as null; the
-/// same rule holds in every response type in this file.
+/// same rule holds in every response type once kept with it in Request.cs.
 /// </summary>
 public class GameGachaExecResponse : ServerWebResponse {
 	public int cp;

@@ -57,7 +57,7 @@ public class GameGachaResponse : ServerWebResponse {
 		rc_fg = 0;
 		stepup_info = null;
 		// __type is set last and holds the call name without the "Response" suffix; each response
-		// type in this file follows the same rule, so a new type should keep its own name in step
+		// type follows the same rule, so a new type should keep its own name in step
 		// with its parser method.
 		__type = "GameGacha";
 	}

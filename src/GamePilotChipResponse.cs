@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// now is a long, like server_tm and p_time elsewhere in this file, so time values wider than 32
+/// now is a long, like server_tm and p_time in GameHomeResponse, so time values wider than 32
 /// bits are not cut off.
 /// </summary>
 public class GamePilotChipResponse : ServerWebResponse {
