@@ -158,8 +158,8 @@ public partial class ServerResponseParseHelper
 			target = new SSvUnitBaseData();
 			// The value under stName must be a Dictionary<string, object>. Any other shape, or a
 			// null value, throws here instead of being logged.
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ParseStruct_SSvUnitBaseData_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ParseStruct_SSvUnitBaseData_Core(subDictionary, ref target, ref stringBuilder);
 		}
 		else
 		{
@@ -177,20 +177,20 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			List<object> list = (List<object>)dictionary[stName];
-			// The array is sized once from list.Count. num then walks it 0..Count-1 in list order,
+			// The array is sized once from list.Count. index then walks it 0..Count-1 in list order,
 			// so the index always stays in range.
 			target = new SSvUnitBaseData[list.Count];
-			int num = 0;
-			foreach (object current in list)
+			int index = 0;
+			foreach (object element in list)
 			{
 				// Each slot is filled with a new record before parsing. Passing the slot by ref
 				// lets the core write into the array element itself.
-				target[num] = new SSvUnitBaseData();
+				target[index] = new SSvUnitBaseData();
 				// Every list element must be a dictionary; a null or other element throws and
 				// leaves the later slots unfilled.
-				Dictionary<string, object> dictionary2 = (Dictionary<string, object>)current;
-				ParseStruct_SSvUnitBaseData_Core(dictionary2, ref target[num], ref stringBuilder);
-				num++;
+				Dictionary<string, object> subDictionary = (Dictionary<string, object>)element;
+				ParseStruct_SSvUnitBaseData_Core(subDictionary, ref target[index], ref stringBuilder);
+				index++;
 			}
 		}
 		else
@@ -208,22 +208,22 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvUnitBaseData[list.Count][];
-			int num = 0;
+			int index = 0;
 			// The foreach variable type casts each outer element to List<object>. A non-list
 			// element throws InvalidCastException here.
-			foreach (List<object> current in list)
+			foreach (List<object> row in list)
 			{
 				// An empty inner list yields a zero-length row, not null.
-				target[num] = new SSvUnitBaseData[current.Count];
-				int num2 = 0;
-				foreach (object current2 in current)
+				target[index] = new SSvUnitBaseData[row.Count];
+				int innerIndex = 0;
+				foreach (object element in row)
 				{
-					target[num][num2] = new SSvUnitBaseData();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)current2;
-					ParseStruct_SSvUnitBaseData_Core(dictionary2, ref target[num][num2], ref stringBuilder);
-					num2++;
+					target[index][innerIndex] = new SSvUnitBaseData();
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)element;
+					ParseStruct_SSvUnitBaseData_Core(subDictionary, ref target[index][innerIndex], ref stringBuilder);
+					innerIndex++;
 				}
-				num++;
+				index++;
 			}
 		}
 		else
@@ -250,8 +250,8 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			target = new SSvUnitParamArenaBaseData();
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ParseStruct_SSvUnitParamArenaBaseData_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ParseStruct_SSvUnitParamArenaBaseData_Core(subDictionary, ref target, ref stringBuilder);
 		}
 		else
 		{
@@ -259,7 +259,7 @@ public partial class ServerResponseParseHelper
 		}
 	}
 	/// <summary>
-	/// An empty server list yields an empty array. Element order is kept, since num advances once
+	/// An empty server list yields an empty array. Element order is kept, since index advances once
 	/// per element.
 	/// </summary>
 	public static void ParseStructArray_SSvUnitParamArenaBaseData(Dictionary<string, object> dictionary, string stName, ref SSvUnitParamArenaBaseData[] target, ref StringBuilder stringBuilder)
@@ -268,13 +268,13 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvUnitParamArenaBaseData[list.Count];
-			int num = 0;
-			foreach (object current in list)
+			int index = 0;
+			foreach (object element in list)
 			{
-				target[num] = new SSvUnitParamArenaBaseData();
-				Dictionary<string, object> dictionary2 = (Dictionary<string, object>)current;
-				ParseStruct_SSvUnitParamArenaBaseData_Core(dictionary2, ref target[num], ref stringBuilder);
-				num++;
+				target[index] = new SSvUnitParamArenaBaseData();
+				Dictionary<string, object> subDictionary = (Dictionary<string, object>)element;
+				ParseStruct_SSvUnitParamArenaBaseData_Core(subDictionary, ref target[index], ref stringBuilder);
+				index++;
 			}
 		}
 		else
@@ -292,19 +292,19 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvUnitParamArenaBaseData[list.Count][];
-			int num = 0;
-			foreach (List<object> current in list)
+			int index = 0;
+			foreach (List<object> row in list)
 			{
-				target[num] = new SSvUnitParamArenaBaseData[current.Count];
-				int num2 = 0;
-				foreach (object current2 in current)
+				target[index] = new SSvUnitParamArenaBaseData[row.Count];
+				int innerIndex = 0;
+				foreach (object element in row)
 				{
-					target[num][num2] = new SSvUnitParamArenaBaseData();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)current2;
-					ParseStruct_SSvUnitParamArenaBaseData_Core(dictionary2, ref target[num][num2], ref stringBuilder);
-					num2++;
+					target[index][innerIndex] = new SSvUnitParamArenaBaseData();
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)element;
+					ParseStruct_SSvUnitParamArenaBaseData_Core(subDictionary, ref target[index][innerIndex], ref stringBuilder);
+					innerIndex++;
 				}
-				num++;
+				index++;
 			}
 		}
 		else
@@ -370,8 +370,8 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			target = new SSvCaptainBaseData();
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ParseStruct_SSvCaptainBaseData_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ParseStruct_SSvCaptainBaseData_Core(subDictionary, ref target, ref stringBuilder);
 		}
 		else
 		{
@@ -387,13 +387,13 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvCaptainBaseData[list.Count];
-			int num = 0;
-			foreach (object current in list)
+			int index = 0;
+			foreach (object element in list)
 			{
-				target[num] = new SSvCaptainBaseData();
-				Dictionary<string, object> dictionary2 = (Dictionary<string, object>)current;
-				ParseStruct_SSvCaptainBaseData_Core(dictionary2, ref target[num], ref stringBuilder);
-				num++;
+				target[index] = new SSvCaptainBaseData();
+				Dictionary<string, object> subDictionary = (Dictionary<string, object>)element;
+				ParseStruct_SSvCaptainBaseData_Core(subDictionary, ref target[index], ref stringBuilder);
+				index++;
 			}
 		}
 		else
@@ -411,19 +411,19 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvCaptainBaseData[list.Count][];
-			int num = 0;
-			foreach (List<object> current in list)
+			int index = 0;
+			foreach (List<object> row in list)
 			{
-				target[num] = new SSvCaptainBaseData[current.Count];
-				int num2 = 0;
-				foreach (object current2 in current)
+				target[index] = new SSvCaptainBaseData[row.Count];
+				int innerIndex = 0;
+				foreach (object element in row)
 				{
-					target[num][num2] = new SSvCaptainBaseData();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)current2;
-					ParseStruct_SSvCaptainBaseData_Core(dictionary2, ref target[num][num2], ref stringBuilder);
-					num2++;
+					target[index][innerIndex] = new SSvCaptainBaseData();
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)element;
+					ParseStruct_SSvCaptainBaseData_Core(subDictionary, ref target[index][innerIndex], ref stringBuilder);
+					innerIndex++;
 				}
-				num++;
+				index++;
 			}
 		}
 		else
@@ -447,8 +447,8 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			target = new SSvUnitAttributeBaseData();
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ParseStruct_SSvUnitAttributeBaseData_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ParseStruct_SSvUnitAttributeBaseData_Core(subDictionary, ref target, ref stringBuilder);
 		}
 		else
 		{
@@ -464,13 +464,13 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvUnitAttributeBaseData[list.Count];
-			int num = 0;
-			foreach (object current in list)
+			int index = 0;
+			foreach (object element in list)
 			{
-				target[num] = new SSvUnitAttributeBaseData();
-				Dictionary<string, object> dictionary2 = (Dictionary<string, object>)current;
-				ParseStruct_SSvUnitAttributeBaseData_Core(dictionary2, ref target[num], ref stringBuilder);
-				num++;
+				target[index] = new SSvUnitAttributeBaseData();
+				Dictionary<string, object> subDictionary = (Dictionary<string, object>)element;
+				ParseStruct_SSvUnitAttributeBaseData_Core(subDictionary, ref target[index], ref stringBuilder);
+				index++;
 			}
 		}
 		else
@@ -487,19 +487,19 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvUnitAttributeBaseData[list.Count][];
-			int num = 0;
-			foreach (List<object> current in list)
+			int index = 0;
+			foreach (List<object> row in list)
 			{
-				target[num] = new SSvUnitAttributeBaseData[current.Count];
-				int num2 = 0;
-				foreach (object current2 in current)
+				target[index] = new SSvUnitAttributeBaseData[row.Count];
+				int innerIndex = 0;
+				foreach (object element in row)
 				{
-					target[num][num2] = new SSvUnitAttributeBaseData();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)current2;
-					ParseStruct_SSvUnitAttributeBaseData_Core(dictionary2, ref target[num][num2], ref stringBuilder);
-					num2++;
+					target[index][innerIndex] = new SSvUnitAttributeBaseData();
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)element;
+					ParseStruct_SSvUnitAttributeBaseData_Core(subDictionary, ref target[index][innerIndex], ref stringBuilder);
+					innerIndex++;
 				}
-				num++;
+				index++;
 			}
 		}
 		else
@@ -544,8 +544,8 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			target = new SSvSupportBaseData();
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ParseStruct_SSvSupportBaseData_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ParseStruct_SSvSupportBaseData_Core(subDictionary, ref target, ref stringBuilder);
 		}
 		else
 		{
@@ -562,13 +562,13 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvSupportBaseData[list.Count];
-			int num = 0;
-			foreach (object current in list)
+			int index = 0;
+			foreach (object element in list)
 			{
-				target[num] = new SSvSupportBaseData();
-				Dictionary<string, object> dictionary2 = (Dictionary<string, object>)current;
-				ParseStruct_SSvSupportBaseData_Core(dictionary2, ref target[num], ref stringBuilder);
-				num++;
+				target[index] = new SSvSupportBaseData();
+				Dictionary<string, object> subDictionary = (Dictionary<string, object>)element;
+				ParseStruct_SSvSupportBaseData_Core(subDictionary, ref target[index], ref stringBuilder);
+				index++;
 			}
 		}
 		else
@@ -585,19 +585,19 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvSupportBaseData[list.Count][];
-			int num = 0;
-			foreach (List<object> current in list)
+			int index = 0;
+			foreach (List<object> row in list)
 			{
-				target[num] = new SSvSupportBaseData[current.Count];
-				int num2 = 0;
-				foreach (object current2 in current)
+				target[index] = new SSvSupportBaseData[row.Count];
+				int innerIndex = 0;
+				foreach (object element in row)
 				{
-					target[num][num2] = new SSvSupportBaseData();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)current2;
-					ParseStruct_SSvSupportBaseData_Core(dictionary2, ref target[num][num2], ref stringBuilder);
-					num2++;
+					target[index][innerIndex] = new SSvSupportBaseData();
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)element;
+					ParseStruct_SSvSupportBaseData_Core(subDictionary, ref target[index][innerIndex], ref stringBuilder);
+					innerIndex++;
 				}
-				num++;
+				index++;
 			}
 		}
 		else
