@@ -18,25 +18,25 @@ public partial class ServerResponseParseHelper
 			// later cast throws, the caller keeps a partly filled array whose remaining slots are
 			// unset.
 			target = new SSvMessageFilterCategoryBaseData[list.Count][];
-			int num = 0;
+			int index = 0;
 			// The foreach variable's declared type casts every row to List<object>. A row that is
 			// a JSON object or a scalar throws InvalidCastException, and a null row fails on
 			// item.Count.
 			foreach (List<object> item in list)
 			{
-				target[num] = new SSvMessageFilterCategoryBaseData[item.Count];
-				int num2 = 0;
-				foreach (object item2 in item)
+				target[index] = new SSvMessageFilterCategoryBaseData[item.Count];
+				int innerIndex = 0;
+				foreach (object innerItem in item)
 				{
 					// Each slot gets a fresh record before the core parser runs. Fields whose keys
 					// are missing in this element therefore keep the record's initial values,
 					// never values from an earlier element.
-					target[num][num2] = new SSvMessageFilterCategoryBaseData();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item2;
-					ServerResponseParseHelper.ParseStruct_SSvMessageFilterCategoryBaseData_Core(dictionary2, ref target[num][num2], ref stringBuilder);
-					num2++;
+					target[index][innerIndex] = new SSvMessageFilterCategoryBaseData();
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)innerItem;
+					ServerResponseParseHelper.ParseStruct_SSvMessageFilterCategoryBaseData_Core(subDictionary, ref target[index][innerIndex], ref stringBuilder);
+					innerIndex++;
 				}
-				num++;
+				index++;
 			}
 		}
 		else
@@ -68,8 +68,8 @@ public partial class ServerResponseParseHelper
 			target = new SSvMessageFilterEffectBaseData();
 			// Throws InvalidCastException if the value is not a JSON object. A JSON null gives a
 			// null dictionary, and the failure then happens inside the core parser.
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ServerResponseParseHelper.ParseStruct_SSvMessageFilterEffectBaseData_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ServerResponseParseHelper.ParseStruct_SSvMessageFilterEffectBaseData_Core(subDictionary, ref target, ref stringBuilder);
 		}
 		else
 		{
@@ -85,18 +85,18 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			List<object> list = (List<object>)dictionary[stName];
-			// The array length is fixed from list.Count, so num never runs past the end while the
+			// The array length is fixed from list.Count, so index never runs past the end while the
 			// list is not changed during the loop.
 			target = new SSvMessageFilterEffectBaseData[list.Count];
-			int num = 0;
+			int index = 0;
 			foreach (object item in list)
 			{
-				target[num] = new SSvMessageFilterEffectBaseData();
+				target[index] = new SSvMessageFilterEffectBaseData();
 				// Elements must be JSON objects. A number or nested list here throws, and the
 				// array stays assigned with only the earlier slots parsed.
-				Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-				ServerResponseParseHelper.ParseStruct_SSvMessageFilterEffectBaseData_Core(dictionary2, ref target[num], ref stringBuilder);
-				num++;
+				Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+				ServerResponseParseHelper.ParseStruct_SSvMessageFilterEffectBaseData_Core(subDictionary, ref target[index], ref stringBuilder);
+				index++;
 			}
 		}
 		else
@@ -114,19 +114,19 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvMessageFilterEffectBaseData[list.Count][];
-			int num = 0;
+			int index = 0;
 			foreach (List<object> item in list)
 			{
-				target[num] = new SSvMessageFilterEffectBaseData[item.Count];
-				int num2 = 0;
-				foreach (object item2 in item)
+				target[index] = new SSvMessageFilterEffectBaseData[item.Count];
+				int innerIndex = 0;
+				foreach (object innerItem in item)
 				{
-					target[num][num2] = new SSvMessageFilterEffectBaseData();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item2;
-					ServerResponseParseHelper.ParseStruct_SSvMessageFilterEffectBaseData_Core(dictionary2, ref target[num][num2], ref stringBuilder);
-					num2++;
+					target[index][innerIndex] = new SSvMessageFilterEffectBaseData();
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)innerItem;
+					ServerResponseParseHelper.ParseStruct_SSvMessageFilterEffectBaseData_Core(subDictionary, ref target[index][innerIndex], ref stringBuilder);
+					innerIndex++;
 				}
-				num++;
+				index++;
 			}
 		}
 		else
@@ -149,8 +149,8 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			target = new SSvCrossomegaCombinationBaseData();
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ServerResponseParseHelper.ParseStruct_SSvCrossomegaCombinationBaseData_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ServerResponseParseHelper.ParseStruct_SSvCrossomegaCombinationBaseData_Core(subDictionary, ref target, ref stringBuilder);
 		}
 		else
 		{
@@ -163,13 +163,13 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvCrossomegaCombinationBaseData[list.Count];
-			int num = 0;
+			int index = 0;
 			foreach (object item in list)
 			{
-				target[num] = new SSvCrossomegaCombinationBaseData();
-				Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-				ServerResponseParseHelper.ParseStruct_SSvCrossomegaCombinationBaseData_Core(dictionary2, ref target[num], ref stringBuilder);
-				num++;
+				target[index] = new SSvCrossomegaCombinationBaseData();
+				Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+				ServerResponseParseHelper.ParseStruct_SSvCrossomegaCombinationBaseData_Core(subDictionary, ref target[index], ref stringBuilder);
+				index++;
 			}
 		}
 		else
@@ -183,19 +183,19 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvCrossomegaCombinationBaseData[list.Count][];
-			int num = 0;
+			int index = 0;
 			foreach (List<object> item in list)
 			{
-				target[num] = new SSvCrossomegaCombinationBaseData[item.Count];
-				int num2 = 0;
-				foreach (object item2 in item)
+				target[index] = new SSvCrossomegaCombinationBaseData[item.Count];
+				int innerIndex = 0;
+				foreach (object innerItem in item)
 				{
-					target[num][num2] = new SSvCrossomegaCombinationBaseData();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item2;
-					ServerResponseParseHelper.ParseStruct_SSvCrossomegaCombinationBaseData_Core(dictionary2, ref target[num][num2], ref stringBuilder);
-					num2++;
+					target[index][innerIndex] = new SSvCrossomegaCombinationBaseData();
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)innerItem;
+					ServerResponseParseHelper.ParseStruct_SSvCrossomegaCombinationBaseData_Core(subDictionary, ref target[index][innerIndex], ref stringBuilder);
+					innerIndex++;
 				}
-				num++;
+				index++;
 			}
 		}
 		else
@@ -218,8 +218,8 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			target = new SSvCrossomegaEvolveBaseData();
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ServerResponseParseHelper.ParseStruct_SSvCrossomegaEvolveBaseData_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ServerResponseParseHelper.ParseStruct_SSvCrossomegaEvolveBaseData_Core(subDictionary, ref target, ref stringBuilder);
 		}
 		else
 		{
@@ -232,13 +232,13 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvCrossomegaEvolveBaseData[list.Count];
-			int num = 0;
+			int index = 0;
 			foreach (object item in list)
 			{
-				target[num] = new SSvCrossomegaEvolveBaseData();
-				Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-				ServerResponseParseHelper.ParseStruct_SSvCrossomegaEvolveBaseData_Core(dictionary2, ref target[num], ref stringBuilder);
-				num++;
+				target[index] = new SSvCrossomegaEvolveBaseData();
+				Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+				ServerResponseParseHelper.ParseStruct_SSvCrossomegaEvolveBaseData_Core(subDictionary, ref target[index], ref stringBuilder);
+				index++;
 			}
 		}
 		else
@@ -252,19 +252,19 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvCrossomegaEvolveBaseData[list.Count][];
-			int num = 0;
+			int index = 0;
 			foreach (List<object> item in list)
 			{
-				target[num] = new SSvCrossomegaEvolveBaseData[item.Count];
-				int num2 = 0;
-				foreach (object item2 in item)
+				target[index] = new SSvCrossomegaEvolveBaseData[item.Count];
+				int innerIndex = 0;
+				foreach (object innerItem in item)
 				{
-					target[num][num2] = new SSvCrossomegaEvolveBaseData();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item2;
-					ServerResponseParseHelper.ParseStruct_SSvCrossomegaEvolveBaseData_Core(dictionary2, ref target[num][num2], ref stringBuilder);
-					num2++;
+					target[index][innerIndex] = new SSvCrossomegaEvolveBaseData();
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)innerItem;
+					ServerResponseParseHelper.ParseStruct_SSvCrossomegaEvolveBaseData_Core(subDictionary, ref target[index][innerIndex], ref stringBuilder);
+					innerIndex++;
 				}
-				num++;
+				index++;
 			}
 		}
 		else
@@ -286,8 +286,8 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			target = new SSvAssetPrefix();
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ServerResponseParseHelper.ParseStruct_SSvAssetPrefix_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ServerResponseParseHelper.ParseStruct_SSvAssetPrefix_Core(subDictionary, ref target, ref stringBuilder);
 		}
 		else
 		{
@@ -300,13 +300,13 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvAssetPrefix[list.Count];
-			int num = 0;
+			int index = 0;
 			foreach (object item in list)
 			{
-				target[num] = new SSvAssetPrefix();
-				Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-				ServerResponseParseHelper.ParseStruct_SSvAssetPrefix_Core(dictionary2, ref target[num], ref stringBuilder);
-				num++;
+				target[index] = new SSvAssetPrefix();
+				Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+				ServerResponseParseHelper.ParseStruct_SSvAssetPrefix_Core(subDictionary, ref target[index], ref stringBuilder);
+				index++;
 			}
 		}
 		else
@@ -320,19 +320,19 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvAssetPrefix[list.Count][];
-			int num = 0;
+			int index = 0;
 			foreach (List<object> item in list)
 			{
-				target[num] = new SSvAssetPrefix[item.Count];
-				int num2 = 0;
-				foreach (object item2 in item)
+				target[index] = new SSvAssetPrefix[item.Count];
+				int innerIndex = 0;
+				foreach (object innerItem in item)
 				{
-					target[num][num2] = new SSvAssetPrefix();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item2;
-					ServerResponseParseHelper.ParseStruct_SSvAssetPrefix_Core(dictionary2, ref target[num][num2], ref stringBuilder);
-					num2++;
+					target[index][innerIndex] = new SSvAssetPrefix();
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)innerItem;
+					ServerResponseParseHelper.ParseStruct_SSvAssetPrefix_Core(subDictionary, ref target[index][innerIndex], ref stringBuilder);
+					innerIndex++;
 				}
-				num++;
+				index++;
 			}
 		}
 		else
@@ -362,8 +362,8 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			target = new SSvEmblemList();
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ServerResponseParseHelper.ParseStruct_SSvEmblemList_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ServerResponseParseHelper.ParseStruct_SSvEmblemList_Core(subDictionary, ref target, ref stringBuilder);
 		}
 		else
 		{
@@ -376,13 +376,13 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvEmblemList[list.Count];
-			int num = 0;
+			int index = 0;
 			foreach (object item in list)
 			{
-				target[num] = new SSvEmblemList();
-				Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-				ServerResponseParseHelper.ParseStruct_SSvEmblemList_Core(dictionary2, ref target[num], ref stringBuilder);
-				num++;
+				target[index] = new SSvEmblemList();
+				Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+				ServerResponseParseHelper.ParseStruct_SSvEmblemList_Core(subDictionary, ref target[index], ref stringBuilder);
+				index++;
 			}
 		}
 		else
@@ -396,19 +396,19 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvEmblemList[list.Count][];
-			int num = 0;
+			int index = 0;
 			foreach (List<object> item in list)
 			{
-				target[num] = new SSvEmblemList[item.Count];
-				int num2 = 0;
-				foreach (object item2 in item)
+				target[index] = new SSvEmblemList[item.Count];
+				int innerIndex = 0;
+				foreach (object innerItem in item)
 				{
-					target[num][num2] = new SSvEmblemList();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item2;
-					ServerResponseParseHelper.ParseStruct_SSvEmblemList_Core(dictionary2, ref target[num][num2], ref stringBuilder);
-					num2++;
+					target[index][innerIndex] = new SSvEmblemList();
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)innerItem;
+					ServerResponseParseHelper.ParseStruct_SSvEmblemList_Core(subDictionary, ref target[index][innerIndex], ref stringBuilder);
+					innerIndex++;
 				}
-				num++;
+				index++;
 			}
 		}
 		else
@@ -452,8 +452,8 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			target = new SSvTouhaRankingList();
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ServerResponseParseHelper.ParseStruct_SSvTouhaRankingList_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ServerResponseParseHelper.ParseStruct_SSvTouhaRankingList_Core(subDictionary, ref target, ref stringBuilder);
 		}
 		else
 		{
@@ -470,13 +470,13 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvTouhaRankingList[list.Count];
-			int num = 0;
+			int index = 0;
 			foreach (object item in list)
 			{
-				target[num] = new SSvTouhaRankingList();
-				Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-				ServerResponseParseHelper.ParseStruct_SSvTouhaRankingList_Core(dictionary2, ref target[num], ref stringBuilder);
-				num++;
+				target[index] = new SSvTouhaRankingList();
+				Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+				ServerResponseParseHelper.ParseStruct_SSvTouhaRankingList_Core(subDictionary, ref target[index], ref stringBuilder);
+				index++;
 			}
 		}
 		else
@@ -490,19 +490,19 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvTouhaRankingList[list.Count][];
-			int num = 0;
+			int index = 0;
 			foreach (List<object> item in list)
 			{
-				target[num] = new SSvTouhaRankingList[item.Count];
-				int num2 = 0;
-				foreach (object item2 in item)
+				target[index] = new SSvTouhaRankingList[item.Count];
+				int innerIndex = 0;
+				foreach (object innerItem in item)
 				{
-					target[num][num2] = new SSvTouhaRankingList();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item2;
-					ServerResponseParseHelper.ParseStruct_SSvTouhaRankingList_Core(dictionary2, ref target[num][num2], ref stringBuilder);
-					num2++;
+					target[index][innerIndex] = new SSvTouhaRankingList();
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)innerItem;
+					ServerResponseParseHelper.ParseStruct_SSvTouhaRankingList_Core(subDictionary, ref target[index][innerIndex], ref stringBuilder);
+					innerIndex++;
 				}
-				num++;
+				index++;
 			}
 		}
 		else
@@ -529,8 +529,8 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			target = new SSvTouhaRewardList();
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ServerResponseParseHelper.ParseStruct_SSvTouhaRewardList_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ServerResponseParseHelper.ParseStruct_SSvTouhaRewardList_Core(subDictionary, ref target, ref stringBuilder);
 		}
 		else
 		{
@@ -543,13 +543,13 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvTouhaRewardList[list.Count];
-			int num = 0;
+			int index = 0;
 			foreach (object item in list)
 			{
-				target[num] = new SSvTouhaRewardList();
-				Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-				ServerResponseParseHelper.ParseStruct_SSvTouhaRewardList_Core(dictionary2, ref target[num], ref stringBuilder);
-				num++;
+				target[index] = new SSvTouhaRewardList();
+				Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+				ServerResponseParseHelper.ParseStruct_SSvTouhaRewardList_Core(subDictionary, ref target[index], ref stringBuilder);
+				index++;
 			}
 		}
 		else
@@ -563,19 +563,19 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvTouhaRewardList[list.Count][];
-			int num = 0;
+			int index = 0;
 			foreach (List<object> item in list)
 			{
-				target[num] = new SSvTouhaRewardList[item.Count];
-				int num2 = 0;
-				foreach (object item2 in item)
+				target[index] = new SSvTouhaRewardList[item.Count];
+				int innerIndex = 0;
+				foreach (object innerItem in item)
 				{
-					target[num][num2] = new SSvTouhaRewardList();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item2;
-					ServerResponseParseHelper.ParseStruct_SSvTouhaRewardList_Core(dictionary2, ref target[num][num2], ref stringBuilder);
-					num2++;
+					target[index][innerIndex] = new SSvTouhaRewardList();
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)innerItem;
+					ServerResponseParseHelper.ParseStruct_SSvTouhaRewardList_Core(subDictionary, ref target[index][innerIndex], ref stringBuilder);
+					innerIndex++;
 				}
-				num++;
+				index++;
 			}
 		}
 		else
@@ -612,8 +612,8 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			target = new SSvRaidRankingList();
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ServerResponseParseHelper.ParseStruct_SSvRaidRankingList_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ServerResponseParseHelper.ParseStruct_SSvRaidRankingList_Core(subDictionary, ref target, ref stringBuilder);
 		}
 		else
 		{
@@ -626,13 +626,13 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvRaidRankingList[list.Count];
-			int num = 0;
+			int index = 0;
 			foreach (object item in list)
 			{
-				target[num] = new SSvRaidRankingList();
-				Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-				ServerResponseParseHelper.ParseStruct_SSvRaidRankingList_Core(dictionary2, ref target[num], ref stringBuilder);
-				num++;
+				target[index] = new SSvRaidRankingList();
+				Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+				ServerResponseParseHelper.ParseStruct_SSvRaidRankingList_Core(subDictionary, ref target[index], ref stringBuilder);
+				index++;
 			}
 		}
 		else
@@ -646,19 +646,19 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvRaidRankingList[list.Count][];
-			int num = 0;
+			int index = 0;
 			foreach (List<object> item in list)
 			{
-				target[num] = new SSvRaidRankingList[item.Count];
-				int num2 = 0;
-				foreach (object item2 in item)
+				target[index] = new SSvRaidRankingList[item.Count];
+				int innerIndex = 0;
+				foreach (object innerItem in item)
 				{
-					target[num][num2] = new SSvRaidRankingList();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item2;
-					ServerResponseParseHelper.ParseStruct_SSvRaidRankingList_Core(dictionary2, ref target[num][num2], ref stringBuilder);
-					num2++;
+					target[index][innerIndex] = new SSvRaidRankingList();
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)innerItem;
+					ServerResponseParseHelper.ParseStruct_SSvRaidRankingList_Core(subDictionary, ref target[index][innerIndex], ref stringBuilder);
+					innerIndex++;
 				}
-				num++;
+				index++;
 			}
 		}
 		else
@@ -684,8 +684,8 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			target = new SSvRaidRewardList();
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ServerResponseParseHelper.ParseStruct_SSvRaidRewardList_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ServerResponseParseHelper.ParseStruct_SSvRaidRewardList_Core(subDictionary, ref target, ref stringBuilder);
 		}
 		else
 		{
@@ -698,13 +698,13 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvRaidRewardList[list.Count];
-			int num = 0;
+			int index = 0;
 			foreach (object item in list)
 			{
-				target[num] = new SSvRaidRewardList();
-				Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-				ServerResponseParseHelper.ParseStruct_SSvRaidRewardList_Core(dictionary2, ref target[num], ref stringBuilder);
-				num++;
+				target[index] = new SSvRaidRewardList();
+				Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+				ServerResponseParseHelper.ParseStruct_SSvRaidRewardList_Core(subDictionary, ref target[index], ref stringBuilder);
+				index++;
 			}
 		}
 		else
@@ -718,19 +718,19 @@ public partial class ServerResponseParseHelper
 		{
 			List<object> list = (List<object>)dictionary[stName];
 			target = new SSvRaidRewardList[list.Count][];
-			int num = 0;
+			int index = 0;
 			foreach (List<object> item in list)
 			{
-				target[num] = new SSvRaidRewardList[item.Count];
-				int num2 = 0;
-				foreach (object item2 in item)
+				target[index] = new SSvRaidRewardList[item.Count];
+				int innerIndex = 0;
+				foreach (object innerItem in item)
 				{
-					target[num][num2] = new SSvRaidRewardList();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item2;
-					ServerResponseParseHelper.ParseStruct_SSvRaidRewardList_Core(dictionary2, ref target[num][num2], ref stringBuilder);
-					num2++;
+					target[index][innerIndex] = new SSvRaidRewardList();
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)innerItem;
+					ServerResponseParseHelper.ParseStruct_SSvRaidRewardList_Core(subDictionary, ref target[index][innerIndex], ref stringBuilder);
+					innerIndex++;
 				}
-				num++;
+				index++;
 			}
 		}
 		else
