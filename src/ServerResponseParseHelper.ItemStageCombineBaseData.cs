@@ -55,7 +55,7 @@ public partial class ServerResponseParseHelper
 			// array: the earlier slots are parsed and the later ones are default.
 			target = new SSvSocialAchievementBaseData[ list.Count ];
 			int idx1 = 0;
-			foreach( object obj1 in list )
+			foreach( object element in list )
 			{
 				// The slot is filled with a new record before Core runs. Core writes through a ref
 				// into that slot, so the array ends up holding the parsed values whether the
@@ -63,7 +63,7 @@ public partial class ServerResponseParseHelper
 				target[idx1] = new SSvSocialAchievementBaseData();
 				// Every element must be a JSON object. A number, string or nested array in the
 				// list throws InvalidCastException here.
-				Dictionary<string, object> structDic = (Dictionary<string, object>)obj1;
+				Dictionary<string, object> structDic = (Dictionary<string, object>)element;
 
 				ParseStruct_SSvSocialAchievementBaseData_Core( structDic , ref target[idx1] , ref stringBuilder );
 				// The index moves on only after a successful parse, so it stays in step with
@@ -93,16 +93,16 @@ public partial class ServerResponseParseHelper
 			int idx1 = 0;
 			// The typed foreach variable casts each outer element to List<object>. An outer
 			// element that is an object or a scalar, not an array, throws InvalidCastException.
-			foreach( List<object> list2 in list )
+			foreach( List<object> row in list )
 			{
-				target[idx1] = new SSvSocialAchievementBaseData[ list2.Count ];
+				target[idx1] = new SSvSocialAchievementBaseData[ row.Count ];
 				int idx2 = 0;
-				foreach( object obj2 in list2 )
+				foreach( object element in row )
 				{
 					// As in the flat version, the slot is created before Core fills it through a
 					// ref.
 					target[idx1][idx2] = new SSvSocialAchievementBaseData();
-					Dictionary<string, object> structDic = (Dictionary<string, object>)obj2;
+					Dictionary<string, object> structDic = (Dictionary<string, object>)element;
 
 					ParseStruct_SSvSocialAchievementBaseData_Core( structDic , ref target[idx1][idx2] , ref stringBuilder );
 					idx2++;
@@ -160,10 +160,10 @@ public partial class ServerResponseParseHelper
 			// filled array.
 			target = new SSvItemBaseData[ list.Count ];
 			int idx1 = 0;
-			foreach( object obj1 in list )
+			foreach( object element in list )
 			{
 				target[idx1] = new SSvItemBaseData();
-				Dictionary<string, object> structDic = (Dictionary<string, object>)obj1;
+				Dictionary<string, object> structDic = (Dictionary<string, object>)element;
 
 				ParseStruct_SSvItemBaseData_Core( structDic , ref target[idx1] , ref stringBuilder );
 				idx1++;
@@ -185,14 +185,14 @@ public partial class ServerResponseParseHelper
 			List<object> list = (List<object>)dictionary[ stName ];
 			target = new SSvItemBaseData[ list.Count ][];
 			int idx1 = 0;
-			foreach( List<object> list2 in list )
+			foreach( List<object> row in list )
 			{
-				target[idx1] = new SSvItemBaseData[ list2.Count ];
+				target[idx1] = new SSvItemBaseData[ row.Count ];
 				int idx2 = 0;
-				foreach( object obj2 in list2 )
+				foreach( object element in row )
 				{
 					target[idx1][idx2] = new SSvItemBaseData();
-					Dictionary<string, object> structDic = (Dictionary<string, object>)obj2;
+					Dictionary<string, object> structDic = (Dictionary<string, object>)element;
 
 					ParseStruct_SSvItemBaseData_Core( structDic , ref target[idx1][idx2] , ref stringBuilder );
 					idx2++;
@@ -242,10 +242,10 @@ public partial class ServerResponseParseHelper
 			List<object> list = (List<object>)dictionary[ stName ];
 			target = new SSvItemConvertBaseData[ list.Count ];
 			int idx1 = 0;
-			foreach( object obj1 in list )
+			foreach( object element in list )
 			{
 				target[idx1] = new SSvItemConvertBaseData();
-				Dictionary<string, object> structDic = (Dictionary<string, object>)obj1;
+				Dictionary<string, object> structDic = (Dictionary<string, object>)element;
 
 				ParseStruct_SSvItemConvertBaseData_Core( structDic , ref target[idx1] , ref stringBuilder );
 				idx1++;
@@ -268,14 +268,14 @@ public partial class ServerResponseParseHelper
 			List<object> list = (List<object>)dictionary[ stName ];
 			target = new SSvItemConvertBaseData[ list.Count ][];
 			int idx1 = 0;
-			foreach( List<object> list2 in list )
+			foreach( List<object> row in list )
 			{
-				target[idx1] = new SSvItemConvertBaseData[ list2.Count ];
+				target[idx1] = new SSvItemConvertBaseData[ row.Count ];
 				int idx2 = 0;
-				foreach( object obj2 in list2 )
+				foreach( object element in row )
 				{
 					target[idx1][idx2] = new SSvItemConvertBaseData();
-					Dictionary<string, object> structDic = (Dictionary<string, object>)obj2;
+					Dictionary<string, object> structDic = (Dictionary<string, object>)element;
 
 					ParseStruct_SSvItemConvertBaseData_Core( structDic , ref target[idx1][idx2] , ref stringBuilder );
 					idx2++;
@@ -321,10 +321,10 @@ public partial class ServerResponseParseHelper
 			List<object> list = (List<object>)dictionary[ stName ];
 			target = new SSvQuestCat1BaseData[ list.Count ];
 			int idx1 = 0;
-			foreach( object obj1 in list )
+			foreach( object element in list )
 			{
 				target[idx1] = new SSvQuestCat1BaseData();
-				Dictionary<string, object> structDic = (Dictionary<string, object>)obj1;
+				Dictionary<string, object> structDic = (Dictionary<string, object>)element;
 
 				ParseStruct_SSvQuestCat1BaseData_Core( structDic , ref target[idx1] , ref stringBuilder );
 				idx1++;
@@ -346,14 +346,14 @@ public partial class ServerResponseParseHelper
 			List<object> list = (List<object>)dictionary[ stName ];
 			target = new SSvQuestCat1BaseData[ list.Count ][];
 			int idx1 = 0;
-			foreach( List<object> list2 in list )
+			foreach( List<object> row in list )
 			{
-				target[idx1] = new SSvQuestCat1BaseData[ list2.Count ];
+				target[idx1] = new SSvQuestCat1BaseData[ row.Count ];
 				int idx2 = 0;
-				foreach( object obj2 in list2 )
+				foreach( object element in row )
 				{
 					target[idx1][idx2] = new SSvQuestCat1BaseData();
-					Dictionary<string, object> structDic = (Dictionary<string, object>)obj2;
+					Dictionary<string, object> structDic = (Dictionary<string, object>)element;
 
 					ParseStruct_SSvQuestCat1BaseData_Core( structDic , ref target[idx1][idx2] , ref stringBuilder );
 					idx2++;
@@ -400,10 +400,10 @@ public partial class ServerResponseParseHelper
 			List<object> list = (List<object>)dictionary[ stName ];
 			target = new SSvStageBaseData[ list.Count ];
 			int idx1 = 0;
-			foreach( object obj1 in list )
+			foreach( object element in list )
 			{
 				target[idx1] = new SSvStageBaseData();
-				Dictionary<string, object> structDic = (Dictionary<string, object>)obj1;
+				Dictionary<string, object> structDic = (Dictionary<string, object>)element;
 
 				ParseStruct_SSvStageBaseData_Core( structDic , ref target[idx1] , ref stringBuilder );
 				idx1++;
@@ -425,14 +425,14 @@ public partial class ServerResponseParseHelper
 			List<object> list = (List<object>)dictionary[ stName ];
 			target = new SSvStageBaseData[ list.Count ][];
 			int idx1 = 0;
-			foreach( List<object> list2 in list )
+			foreach( List<object> row in list )
 			{
-				target[idx1] = new SSvStageBaseData[ list2.Count ];
+				target[idx1] = new SSvStageBaseData[ row.Count ];
 				int idx2 = 0;
-				foreach( object obj2 in list2 )
+				foreach( object element in row )
 				{
 					target[idx1][idx2] = new SSvStageBaseData();
-					Dictionary<string, object> structDic = (Dictionary<string, object>)obj2;
+					Dictionary<string, object> structDic = (Dictionary<string, object>)element;
 
 					ParseStruct_SSvStageBaseData_Core( structDic , ref target[idx1][idx2] , ref stringBuilder );
 					idx2++;
@@ -476,10 +476,10 @@ public partial class ServerResponseParseHelper
 			List<object> list = (List<object>)dictionary[ stName ];
 			target = new SSvCombineEvolveBaseData[ list.Count ];
 			int idx1 = 0;
-			foreach( object obj1 in list )
+			foreach( object element in list )
 			{
 				target[idx1] = new SSvCombineEvolveBaseData();
-				Dictionary<string, object> structDic = (Dictionary<string, object>)obj1;
+				Dictionary<string, object> structDic = (Dictionary<string, object>)element;
 
 				ParseStruct_SSvCombineEvolveBaseData_Core( structDic , ref target[idx1] , ref stringBuilder );
 				idx1++;
@@ -498,14 +498,14 @@ public partial class ServerResponseParseHelper
 			List<object> list = (List<object>)dictionary[ stName ];
 			target = new SSvCombineEvolveBaseData[ list.Count ][];
 			int idx1 = 0;
-			foreach( List<object> list2 in list )
+			foreach( List<object> row in list )
 			{
-				target[idx1] = new SSvCombineEvolveBaseData[ list2.Count ];
+				target[idx1] = new SSvCombineEvolveBaseData[ row.Count ];
 				int idx2 = 0;
-				foreach( object obj2 in list2 )
+				foreach( object element in row )
 				{
 					target[idx1][idx2] = new SSvCombineEvolveBaseData();
-					Dictionary<string, object> structDic = (Dictionary<string, object>)obj2;
+					Dictionary<string, object> structDic = (Dictionary<string, object>)element;
 
 					ParseStruct_SSvCombineEvolveBaseData_Core( structDic , ref target[idx1][idx2] , ref stringBuilder );
 					idx2++;
@@ -564,10 +564,10 @@ public partial class ServerResponseParseHelper
 			List<object> list = (List<object>)dictionary[ stName ];
 			target = new SSvCombineEvolveCostBaseData[ list.Count ];
 			int idx1 = 0;
-			foreach( object obj1 in list )
+			foreach( object element in list )
 			{
 				target[idx1] = new SSvCombineEvolveCostBaseData();
-				Dictionary<string, object> structDic = (Dictionary<string, object>)obj1;
+				Dictionary<string, object> structDic = (Dictionary<string, object>)element;
 
 				ParseStruct_SSvCombineEvolveCostBaseData_Core( structDic , ref target[idx1] , ref stringBuilder );
 				idx1++;
@@ -589,14 +589,14 @@ public partial class ServerResponseParseHelper
 			List<object> list = (List<object>)dictionary[ stName ];
 			target = new SSvCombineEvolveCostBaseData[ list.Count ][];
 			int idx1 = 0;
-			foreach( List<object> list2 in list )
+			foreach( List<object> row in list )
 			{
-				target[idx1] = new SSvCombineEvolveCostBaseData[ list2.Count ];
+				target[idx1] = new SSvCombineEvolveCostBaseData[ row.Count ];
 				int idx2 = 0;
-				foreach( object obj2 in list2 )
+				foreach( object element in row )
 				{
 					target[idx1][idx2] = new SSvCombineEvolveCostBaseData();
-					Dictionary<string, object> structDic = (Dictionary<string, object>)obj2;
+					Dictionary<string, object> structDic = (Dictionary<string, object>)element;
 
 					ParseStruct_SSvCombineEvolveCostBaseData_Core( structDic , ref target[idx1][idx2] , ref stringBuilder );
 					idx2++;
@@ -646,10 +646,10 @@ public partial class ServerResponseParseHelper
 			List<object> list = (List<object>)dictionary[ stName ];
 			target = new SSvCombineEnergyBaseData[ list.Count ];
 			int idx1 = 0;
-			foreach( object obj1 in list )
+			foreach( object element in list )
 			{
 				target[idx1] = new SSvCombineEnergyBaseData();
-				Dictionary<string, object> structDic = (Dictionary<string, object>)obj1;
+				Dictionary<string, object> structDic = (Dictionary<string, object>)element;
 
 				ParseStruct_SSvCombineEnergyBaseData_Core( structDic , ref target[idx1] , ref stringBuilder );
 				idx1++;
@@ -671,14 +671,14 @@ public partial class ServerResponseParseHelper
 			List<object> list = (List<object>)dictionary[ stName ];
 			target = new SSvCombineEnergyBaseData[ list.Count ][];
 			int idx1 = 0;
-			foreach( List<object> list2 in list )
+			foreach( List<object> row in list )
 			{
-				target[idx1] = new SSvCombineEnergyBaseData[ list2.Count ];
+				target[idx1] = new SSvCombineEnergyBaseData[ row.Count ];
 				int idx2 = 0;
-				foreach( object obj2 in list2 )
+				foreach( object element in row )
 				{
 					target[idx1][idx2] = new SSvCombineEnergyBaseData();
-					Dictionary<string, object> structDic = (Dictionary<string, object>)obj2;
+					Dictionary<string, object> structDic = (Dictionary<string, object>)element;
 
 					ParseStruct_SSvCombineEnergyBaseData_Core( structDic , ref target[idx1][idx2] , ref stringBuilder );
 					idx2++;
@@ -726,10 +726,10 @@ public partial class ServerResponseParseHelper
 			List<object> list = (List<object>)dictionary[ stName ];
 			target = new SSvHelpBaseData[ list.Count ];
 			int idx1 = 0;
-			foreach( object obj1 in list )
+			foreach( object element in list )
 			{
 				target[idx1] = new SSvHelpBaseData();
-				Dictionary<string, object> structDic = (Dictionary<string, object>)obj1;
+				Dictionary<string, object> structDic = (Dictionary<string, object>)element;
 
 				ParseStruct_SSvHelpBaseData_Core( structDic , ref target[idx1] , ref stringBuilder );
 				idx1++;
@@ -751,14 +751,14 @@ public partial class ServerResponseParseHelper
 			List<object> list = (List<object>)dictionary[ stName ];
 			target = new SSvHelpBaseData[ list.Count ][];
 			int idx1 = 0;
-			foreach( List<object> list2 in list )
+			foreach( List<object> row in list )
 			{
-				target[idx1] = new SSvHelpBaseData[ list2.Count ];
+				target[idx1] = new SSvHelpBaseData[ row.Count ];
 				int idx2 = 0;
-				foreach( object obj2 in list2 )
+				foreach( object element in row )
 				{
 					target[idx1][idx2] = new SSvHelpBaseData();
-					Dictionary<string, object> structDic = (Dictionary<string, object>)obj2;
+					Dictionary<string, object> structDic = (Dictionary<string, object>)element;
 
 					ParseStruct_SSvHelpBaseData_Core( structDic , ref target[idx1][idx2] , ref stringBuilder );
 					idx2++;
@@ -813,10 +813,10 @@ public partial class ServerResponseParseHelper
 			List<object> list = (List<object>)dictionary[ stName ];
 			target = new SSvArenaRensyoBonusBaseData[ list.Count ];
 			int idx1 = 0;
-			foreach( object obj1 in list )
+			foreach( object element in list )
 			{
 				target[idx1] = new SSvArenaRensyoBonusBaseData();
-				Dictionary<string, object> structDic = (Dictionary<string, object>)obj1;
+				Dictionary<string, object> structDic = (Dictionary<string, object>)element;
 
 				ParseStruct_SSvArenaRensyoBonusBaseData_Core( structDic , ref target[idx1] , ref stringBuilder );
 				idx1++;
@@ -838,14 +838,14 @@ public partial class ServerResponseParseHelper
 			List<object> list = (List<object>)dictionary[ stName ];
 			target = new SSvArenaRensyoBonusBaseData[ list.Count ][];
 			int idx1 = 0;
-			foreach( List<object> list2 in list )
+			foreach( List<object> row in list )
 			{
-				target[idx1] = new SSvArenaRensyoBonusBaseData[ list2.Count ];
+				target[idx1] = new SSvArenaRensyoBonusBaseData[ row.Count ];
 				int idx2 = 0;
-				foreach( object obj2 in list2 )
+				foreach( object element in row )
 				{
 					target[idx1][idx2] = new SSvArenaRensyoBonusBaseData();
-					Dictionary<string, object> structDic = (Dictionary<string, object>)obj2;
+					Dictionary<string, object> structDic = (Dictionary<string, object>)element;
 
 					ParseStruct_SSvArenaRensyoBonusBaseData_Core( structDic , ref target[idx1][idx2] , ref stringBuilder );
 					idx2++;
