@@ -67,12 +67,12 @@ public partial class ServerResponseParseHelper
 			var count0 = 0;
 			// Each element is cast to List<object> as it is read, so a non-list row throws
 			// InvalidCastException here instead of being logged like a missing key.
-			foreach (List<object> list2 in list) {
+			foreach (List<object> row in list) {
 				// Each row gets its own length from its inner list, so rows may differ in size,
 				// and an empty inner list gives a zero-length row, not null.
-				target [count0] = new SSvMessageSerifBaseData[list2.Count];
+				target [count0] = new SSvMessageSerifBaseData[row.Count];
 				var count1 = 0;
-				foreach (var valueObject in list2) {
+				foreach (var valueObject in row) {
 					target [count0][count1] = new SSvMessageSerifBaseData ();
 					var dict = (Dictionary<string, object>)valueObject;
 					ParseStruct_SSvMessageSerifBaseData_Core (dict, ref target [count0][count1], ref stringBuilder);
@@ -137,10 +137,10 @@ public partial class ServerResponseParseHelper
 			var list = (List<object>)dictionary [stName];
 			target = new SSvMessageGekitaiBaseData[list.Count][];
 			var count0 = 0;
-			foreach (List<object> list2 in list) {
-				target [count0] = new SSvMessageGekitaiBaseData[list2.Count];
+			foreach (List<object> row in list) {
+				target [count0] = new SSvMessageGekitaiBaseData[row.Count];
 				var count1 = 0;
-				foreach (var valueObject in list2) {
+				foreach (var valueObject in row) {
 					target [count0][count1] = new SSvMessageGekitaiBaseData ();
 					var dict = (Dictionary<string, object>)valueObject;
 					ParseStruct_SSvMessageGekitaiBaseData_Core (dict, ref target [count0][count1], ref stringBuilder);
@@ -200,10 +200,10 @@ public partial class ServerResponseParseHelper
 			var list = (List<object>)dictionary [stName];
 			target = new SSvCardExpBaseData[list.Count][];
 			var count0 = 0;
-			foreach (List<object> list2 in list) {
-				target [count0] = new SSvCardExpBaseData[list2.Count];
+			foreach (List<object> row in list) {
+				target [count0] = new SSvCardExpBaseData[row.Count];
 				var count1 = 0;
-				foreach (var valueObject in list2) {
+				foreach (var valueObject in row) {
 					target [count0][count1] = new SSvCardExpBaseData ();
 					var dict = (Dictionary<string, object>)valueObject;
 					ParseStruct_SSvCardExpBaseData_Core (dict, ref target [count0][count1], ref stringBuilder);
@@ -264,10 +264,10 @@ public partial class ServerResponseParseHelper
 			var list = (List<object>)dictionary [stName];
 			target = new SSvCardExp[list.Count][];
 			var count0 = 0;
-			foreach (List<object> list2 in list) {
-				target [count0] = new SSvCardExp[list2.Count];
+			foreach (List<object> row in list) {
+				target [count0] = new SSvCardExp[row.Count];
 				var count1 = 0;
-				foreach (var valueObject in list2) {
+				foreach (var valueObject in row) {
 					target [count0][count1] = new SSvCardExp ();
 					var dict = (Dictionary<string, object>)valueObject;
 					ParseStruct_SSvCardExp_Core (dict, ref target [count0][count1], ref stringBuilder);
@@ -328,10 +328,10 @@ public partial class ServerResponseParseHelper
 			var list = (List<object>)dictionary [stName];
 			target = new SSvUserRankBaseData[list.Count][];
 			var count0 = 0;
-			foreach (List<object> list2 in list) {
-				target [count0] = new SSvUserRankBaseData[list2.Count];
+			foreach (List<object> row in list) {
+				target [count0] = new SSvUserRankBaseData[row.Count];
 				var count1 = 0;
-				foreach (var valueObject in list2) {
+				foreach (var valueObject in row) {
 					target [count0][count1] = new SSvUserRankBaseData ();
 					var dict = (Dictionary<string, object>)valueObject;
 					ParseStruct_SSvUserRankBaseData_Core (dict, ref target [count0][count1], ref stringBuilder);
@@ -397,10 +397,10 @@ public partial class ServerResponseParseHelper
 			var list = (List<object>)dictionary [stName];
 			target = new SSvBannerBaseData[list.Count][];
 			var count0 = 0;
-			foreach (List<object> list2 in list) {
-				target [count0] = new SSvBannerBaseData[list2.Count];
+			foreach (List<object> row in list) {
+				target [count0] = new SSvBannerBaseData[row.Count];
 				var count1 = 0;
-				foreach (var valueObject in list2) {
+				foreach (var valueObject in row) {
 					target [count0][count1] = new SSvBannerBaseData ();
 					var dict = (Dictionary<string, object>)valueObject;
 					ParseStruct_SSvBannerBaseData_Core (dict, ref target [count0][count1], ref stringBuilder);
@@ -462,10 +462,10 @@ public partial class ServerResponseParseHelper
 			var list = (List<object>)dictionary [stName];
 			target = new SSvTelopMessageBaseData[list.Count][];
 			var count0 = 0;
-			foreach (List<object> list2 in list) {
-				target [count0] = new SSvTelopMessageBaseData[list2.Count];
+			foreach (List<object> row in list) {
+				target [count0] = new SSvTelopMessageBaseData[row.Count];
 				var count1 = 0;
-				foreach (var valueObject in list2) {
+				foreach (var valueObject in row) {
 					target [count0][count1] = new SSvTelopMessageBaseData ();
 					var dict = (Dictionary<string, object>)valueObject;
 					ParseStruct_SSvTelopMessageBaseData_Core (dict, ref target [count0][count1], ref stringBuilder);
@@ -533,10 +533,10 @@ public partial class ServerResponseParseHelper
 			var list = (List<object>)dictionary [stName];
 			target = new SSvMissionBaseData[list.Count][];
 			var count0 = 0;
-			foreach (List<object> list2 in list) {
-				target [count0] = new SSvMissionBaseData[list2.Count];
+			foreach (List<object> row in list) {
+				target [count0] = new SSvMissionBaseData[row.Count];
 				var count1 = 0;
-				foreach (var valueObject in list2) {
+				foreach (var valueObject in row) {
 					target [count0][count1] = new SSvMissionBaseData ();
 					var dict = (Dictionary<string, object>)valueObject;
 					ParseStruct_SSvMissionBaseData_Core (dict, ref target [count0][count1], ref stringBuilder);
@@ -601,10 +601,10 @@ public partial class ServerResponseParseHelper
 			var list = (List<object>)dictionary [stName];
 			target = new SSvMissionPremiumBaseData[list.Count][];
 			var count0 = 0;
-			foreach (List<object> list2 in list) {
-				target [count0] = new SSvMissionPremiumBaseData[list2.Count];
+			foreach (List<object> row in list) {
+				target [count0] = new SSvMissionPremiumBaseData[row.Count];
 				var count1 = 0;
-				foreach (var valueObject in list2) {
+				foreach (var valueObject in row) {
 					target [count0][count1] = new SSvMissionPremiumBaseData ();
 					var dict = (Dictionary<string, object>)valueObject;
 					ParseStruct_SSvMissionPremiumBaseData_Core (dict, ref target [count0][count1], ref stringBuilder);
@@ -668,10 +668,10 @@ public partial class ServerResponseParseHelper
 			var list = (List<object>)dictionary [stName];
 			target = new SSvSakabaBaseData[list.Count][];
 			var count0 = 0;
-			foreach (List<object> list2 in list) {
-				target [count0] = new SSvSakabaBaseData[list2.Count];
+			foreach (List<object> row in list) {
+				target [count0] = new SSvSakabaBaseData[row.Count];
 				var count1 = 0;
-				foreach (var valueObject in list2) {
+				foreach (var valueObject in row) {
 					target [count0][count1] = new SSvSakabaBaseData ();
 					var dict = (Dictionary<string, object>)valueObject;
 					ParseStruct_SSvSakabaBaseData_Core (dict, ref target [count0][count1], ref stringBuilder);
