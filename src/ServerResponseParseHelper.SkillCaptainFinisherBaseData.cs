@@ -130,13 +130,13 @@ public partial class ServerResponseParseHelper
 	{
 		if (dictionary.ContainsKey(stName))
 		{
-			System.Collections.Generic.List<object> dic = (System.Collections.Generic.List<object>)dictionary[stName];
+			System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary[stName];
 			// Sized from Count before the loop. index rises once per entry of the same list, so it
 			// stays within 0..Count-1; for example, 3 entries fill slots 0, 1 and 2.
-			target = new SSvSkillFinisherArenaBaseData[dic.Count];
+			target = new SSvSkillFinisherArenaBaseData[list.Count];
 
 			int index = 0;
-			foreach (object d in dic)
+			foreach (object d in list)
 			{
 				target[index] = new SSvSkillFinisherArenaBaseData();
 
@@ -166,13 +166,13 @@ public partial class ServerResponseParseHelper
 			int rootIndex = 0;
 			// The typed foreach variable casts each root entry to List<object>. An entry of
 			// another type throws InvalidCastException, and no later row is filled.
-			foreach (System.Collections.Generic.List<object> dic in rootList)
+			foreach (System.Collections.Generic.List<object> row in rootList)
 			{
 				// Each row is allocated from its own list's Count before its elements are parsed.
-				target[rootIndex] = new SSvSkillFinisherArenaBaseData[dic.Count];
+				target[rootIndex] = new SSvSkillFinisherArenaBaseData[row.Count];
 
 				int childIndex = 0;
-				foreach (object d in dic)
+				foreach (object d in row)
 				{
 					target[rootIndex][childIndex] = new SSvSkillFinisherArenaBaseData();
 
@@ -252,11 +252,11 @@ public partial class ServerResponseParseHelper
 	{
 		if (dictionary.ContainsKey(stName))
 		{
-			System.Collections.Generic.List<object> dic = (System.Collections.Generic.List<object>)dictionary[stName];
-			target = new SSvSkillCaptainBaseData[dic.Count];
+			System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary[stName];
+			target = new SSvSkillCaptainBaseData[list.Count];
 
 			int index = 0;
-			foreach (object d in dic)
+			foreach (object d in list)
 			{
 				target[index] = new SSvSkillCaptainBaseData();
 
@@ -281,12 +281,12 @@ public partial class ServerResponseParseHelper
 			target = new SSvSkillCaptainBaseData[rootList.Count][];
 
 			int rootIndex = 0;
-			foreach (System.Collections.Generic.List<object> dic in rootList)
+			foreach (System.Collections.Generic.List<object> row in rootList)
 			{
-				target[rootIndex] = new SSvSkillCaptainBaseData[dic.Count];
+				target[rootIndex] = new SSvSkillCaptainBaseData[row.Count];
 
 				int childIndex = 0;
-				foreach (object d in dic)
+				foreach (object d in row)
 				{
 					target[rootIndex][childIndex] = new SSvSkillCaptainBaseData();
 
@@ -363,11 +363,11 @@ public partial class ServerResponseParseHelper
 	{
 		if (dictionary.ContainsKey(stName))
 		{
-			System.Collections.Generic.List<object> dic = (System.Collections.Generic.List<object>)dictionary[stName];
-			target = new SSvSkillCaptainArenaBaseData[dic.Count];
+			System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary[stName];
+			target = new SSvSkillCaptainArenaBaseData[list.Count];
 
 			int index = 0;
-			foreach (object d in dic)
+			foreach (object d in list)
 			{
 				target[index] = new SSvSkillCaptainArenaBaseData();
 
@@ -390,12 +390,12 @@ public partial class ServerResponseParseHelper
 			target = new SSvSkillCaptainArenaBaseData[rootList.Count][];
 
 			int rootIndex = 0;
-			foreach (System.Collections.Generic.List<object> dic in rootList)
+			foreach (System.Collections.Generic.List<object> row in rootList)
 			{
-				target[rootIndex] = new SSvSkillCaptainArenaBaseData[dic.Count];
+				target[rootIndex] = new SSvSkillCaptainArenaBaseData[row.Count];
 
 				int childIndex = 0;
-				foreach (object d in dic)
+				foreach (object d in row)
 				{
 					target[rootIndex][childIndex] = new SSvSkillCaptainArenaBaseData();
 
@@ -518,11 +518,11 @@ public partial class ServerResponseParseHelper
 	{
 		if (dictionary.ContainsKey(stName))
 		{
-			System.Collections.Generic.List<object> dic = (System.Collections.Generic.List<object>)dictionary[stName];
-			target = new SSvSkillFinisherCaptainBaseData[dic.Count];
+			System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary[stName];
+			target = new SSvSkillFinisherCaptainBaseData[list.Count];
 
 			int index = 0;
-			foreach (object d in dic)
+			foreach (object d in list)
 			{
 				target[index] = new SSvSkillFinisherCaptainBaseData();
 
@@ -546,12 +546,12 @@ public partial class ServerResponseParseHelper
 			target = new SSvSkillFinisherCaptainBaseData[rootList.Count][];
 
 			int rootIndex = 0;
-			foreach (System.Collections.Generic.List<object> dic in rootList)
+			foreach (System.Collections.Generic.List<object> row in rootList)
 			{
-				target[rootIndex] = new SSvSkillFinisherCaptainBaseData[dic.Count];
+				target[rootIndex] = new SSvSkillFinisherCaptainBaseData[row.Count];
 
 				int childIndex = 0;
-				foreach (object d in dic)
+				foreach (object d in row)
 				{
 					target[rootIndex][childIndex] = new SSvSkillFinisherCaptainBaseData();
 
@@ -678,11 +678,11 @@ public partial class ServerResponseParseHelper
 	{
 		if (dictionary.ContainsKey(stName))
 		{
-			System.Collections.Generic.List<object> dic = (System.Collections.Generic.List<object>)dictionary[stName];
-			target = new SSvSkillFinisherCaptainArenaBaseData[dic.Count];
+			System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary[stName];
+			target = new SSvSkillFinisherCaptainArenaBaseData[list.Count];
 
 			int index = 0;
-			foreach (object d in dic)
+			foreach (object d in list)
 			{
 				target[index] = new SSvSkillFinisherCaptainArenaBaseData();
 
@@ -706,12 +706,12 @@ public partial class ServerResponseParseHelper
 			target = new SSvSkillFinisherCaptainArenaBaseData[rootList.Count][];
 
 			int rootIndex = 0;
-			foreach (System.Collections.Generic.List<object> dic in rootList)
+			foreach (System.Collections.Generic.List<object> row in rootList)
 			{
-				target[rootIndex] = new SSvSkillFinisherCaptainArenaBaseData[dic.Count];
+				target[rootIndex] = new SSvSkillFinisherCaptainArenaBaseData[row.Count];
 
 				int childIndex = 0;
-				foreach (object d in dic)
+				foreach (object d in row)
 				{
 					target[rootIndex][childIndex] = new SSvSkillFinisherCaptainArenaBaseData();
 
@@ -785,11 +785,11 @@ public partial class ServerResponseParseHelper
 	{
 		if (dictionary.ContainsKey(stName))
 		{
-			System.Collections.Generic.List<object> dic = (System.Collections.Generic.List<object>)dictionary[stName];
-			target = new SSvSkillSupportBaseData[dic.Count];
+			System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary[stName];
+			target = new SSvSkillSupportBaseData[list.Count];
 
 			int index = 0;
-			foreach (object d in dic)
+			foreach (object d in list)
 			{
 				target[index] = new SSvSkillSupportBaseData();
 
