@@ -11,24 +11,24 @@ public partial class ServerResponseParseHelper {
             // The key must hold a decoded JSON array, meaning a List<object>. Any other shape
             // throws here, and "convert error" is logged only when the key is absent altogether.
             // An empty list yields a zero-length array, not null.
-            System.Collections.Generic.List<object> obj = (System.Collections.Generic.List<object>)dictionary [stName];
+            System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary [stName];
             // The outer array is assigned through the ref before any element is parsed, so if a
             // cast fails partway through, the caller is left holding a partly filled array whose
             // later slots are still null.
-            target = new SSvMultiBattleEnemyTeam[obj.Count][];
+            target = new SSvMultiBattleEnemyTeam[list.Count][];
             int t0 = 0;
             // Each element of the outer list is cast to a list by the typed foreach variable, so
             // an element that is not a JSON array throws an InvalidCastException instead of being
             // logged. Everything already written into target stays in place when that happens.
-            foreach (System.Collections.Generic.List<object> obj1 in obj) {
-                target[t0] = new SSvMultiBattleEnemyTeam[obj1.Count];
+            foreach (System.Collections.Generic.List<object> innerList in list) {
+                target[t0] = new SSvMultiBattleEnemyTeam[innerList.Count];
                 int t1 = 0;
-                foreach (object obj11 in obj1) {
+                foreach (object item in innerList) {
                     // The slot gets a fresh instance before Core runs, so fields whose keys are
                     // absent keep that instance's defaults rather than values from a previous
                     // element.
                     target[t0][t1] = new SSvMultiBattleEnemyTeam();
-                    System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)obj11;
+                    System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)item;
                     // The element is passed by ref into the array slot, so Core writes straight
                     // into target[t0][t1] and nothing needs to be copied back.
                     ParseStruct_SSvMultiBattleEnemyTeam_Core(dict, ref target[t0][t1], ref stringBuilder);
@@ -124,14 +124,14 @@ public partial class ServerResponseParseHelper {
     public static void ParseStructArray_SSvMultiBattleSituation (System.Collections.Generic.Dictionary<string, object> dictionary, string stName, ref SSvMultiBattleSituation[] target, ref System.Text.StringBuilder stringBuilder)
     {
         if (dictionary.ContainsKey(stName)) {
-            System.Collections.Generic.List<object> obj = (System.Collections.Generic.List<object>)dictionary [stName];
-            target = new SSvMultiBattleSituation[obj.Count];
+            System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary [stName];
+            target = new SSvMultiBattleSituation[list.Count];
             int t0 = 0;
-            foreach (object obj1 in obj) {
+            foreach (object item in list) {
                 target[t0] = new SSvMultiBattleSituation();
                 // Every element must be a JSON object. One element of the wrong type throws and
                 // leaves the earlier slots filled and the later ones unset.
-                System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)obj1;
+                System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)item;
                 ParseStruct_SSvMultiBattleSituation_Core(dict, ref target[t0], ref stringBuilder);
                 t0++; 
             }
@@ -147,15 +147,15 @@ public partial class ServerResponseParseHelper {
     public static void ParseStructArrayArray_SSvMultiBattleSituation(System.Collections.Generic.Dictionary<string, object> dictionary, string stName, ref SSvMultiBattleSituation[][] target, ref System.Text.StringBuilder stringBuilder)
     {
         if (dictionary.ContainsKey(stName)) {
-            System.Collections.Generic.List<object> obj = (System.Collections.Generic.List<object>)dictionary [stName];
-            target = new SSvMultiBattleSituation[obj.Count][];
+            System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary [stName];
+            target = new SSvMultiBattleSituation[list.Count][];
             int t0 = 0;
-            foreach (System.Collections.Generic.List<object> obj1 in obj) {
-                target[t0] = new SSvMultiBattleSituation[obj1.Count];
+            foreach (System.Collections.Generic.List<object> innerList in list) {
+                target[t0] = new SSvMultiBattleSituation[innerList.Count];
                 int t1 = 0;
-                foreach (object obj11 in obj1) {
+                foreach (object item in innerList) {
                     target[t0][t1] = new SSvMultiBattleSituation();
-                    System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)obj11;
+                    System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)item;
                     ParseStruct_SSvMultiBattleSituation_Core(dict, ref target[t0][t1], ref stringBuilder);
                     t1++; 
                 }
@@ -201,12 +201,12 @@ public partial class ServerResponseParseHelper {
     public static void ParseStructArray_SSvMultiBattleAssist (System.Collections.Generic.Dictionary<string, object> dictionary, string stName, ref SSvMultiBattleAssist[] target, ref System.Text.StringBuilder stringBuilder)
     {
         if (dictionary.ContainsKey(stName)) {
-            System.Collections.Generic.List<object> obj = (System.Collections.Generic.List<object>)dictionary [stName];
-            target = new SSvMultiBattleAssist[obj.Count];
+            System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary [stName];
+            target = new SSvMultiBattleAssist[list.Count];
             int t0 = 0;
-            foreach (object obj1 in obj) {
+            foreach (object item in list) {
                 target[t0] = new SSvMultiBattleAssist();
-                System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)obj1;
+                System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)item;
                 ParseStruct_SSvMultiBattleAssist_Core(dict, ref target[t0], ref stringBuilder);
                 t0++; 
             }
@@ -221,15 +221,15 @@ public partial class ServerResponseParseHelper {
     public static void ParseStructArrayArray_SSvMultiBattleAssist(System.Collections.Generic.Dictionary<string, object> dictionary, string stName, ref SSvMultiBattleAssist[][] target, ref System.Text.StringBuilder stringBuilder)
     {
         if (dictionary.ContainsKey(stName)) {
-            System.Collections.Generic.List<object> obj = (System.Collections.Generic.List<object>)dictionary [stName];
-            target = new SSvMultiBattleAssist[obj.Count][];
+            System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary [stName];
+            target = new SSvMultiBattleAssist[list.Count][];
             int t0 = 0;
-            foreach (System.Collections.Generic.List<object> obj1 in obj) {
-                target[t0] = new SSvMultiBattleAssist[obj1.Count];
+            foreach (System.Collections.Generic.List<object> innerList in list) {
+                target[t0] = new SSvMultiBattleAssist[innerList.Count];
                 int t1 = 0;
-                foreach (object obj11 in obj1) {
+                foreach (object item in innerList) {
                     target[t0][t1] = new SSvMultiBattleAssist();
-                    System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)obj11;
+                    System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)item;
                     ParseStruct_SSvMultiBattleAssist_Core(dict, ref target[t0][t1], ref stringBuilder);
                     t1++; 
                 }
@@ -275,12 +275,12 @@ public partial class ServerResponseParseHelper {
     public static void ParseStructArray_SSvOptionList (System.Collections.Generic.Dictionary<string, object> dictionary, string stName, ref SSvOptionList[] target, ref System.Text.StringBuilder stringBuilder)
     {
         if (dictionary.ContainsKey(stName)) {
-            System.Collections.Generic.List<object> obj = (System.Collections.Generic.List<object>)dictionary [stName];
-            target = new SSvOptionList[obj.Count];
+            System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary [stName];
+            target = new SSvOptionList[list.Count];
             int t0 = 0;
-            foreach (object obj1 in obj) {
+            foreach (object item in list) {
                 target[t0] = new SSvOptionList();
-                System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)obj1;
+                System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)item;
                 ParseStruct_SSvOptionList_Core(dict, ref target[t0], ref stringBuilder);
                 t0++; 
             }
@@ -295,15 +295,15 @@ public partial class ServerResponseParseHelper {
     public static void ParseStructArrayArray_SSvOptionList(System.Collections.Generic.Dictionary<string, object> dictionary, string stName, ref SSvOptionList[][] target, ref System.Text.StringBuilder stringBuilder)
     {
         if (dictionary.ContainsKey(stName)) {
-            System.Collections.Generic.List<object> obj = (System.Collections.Generic.List<object>)dictionary [stName];
-            target = new SSvOptionList[obj.Count][];
+            System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary [stName];
+            target = new SSvOptionList[list.Count][];
             int t0 = 0;
-            foreach (System.Collections.Generic.List<object> obj1 in obj) {
-                target[t0] = new SSvOptionList[obj1.Count];
+            foreach (System.Collections.Generic.List<object> innerList in list) {
+                target[t0] = new SSvOptionList[innerList.Count];
                 int t1 = 0;
-                foreach (object obj11 in obj1) {
+                foreach (object item in innerList) {
                     target[t0][t1] = new SSvOptionList();
-                    System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)obj11;
+                    System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)item;
                     ParseStruct_SSvOptionList_Core(dict, ref target[t0][t1], ref stringBuilder);
                     t1++; 
                 }
@@ -347,12 +347,12 @@ public partial class ServerResponseParseHelper {
     public static void ParseStructArray_SSvUserPilotChipSkill (System.Collections.Generic.Dictionary<string, object> dictionary, string stName, ref SSvUserPilotChipSkill[] target, ref System.Text.StringBuilder stringBuilder)
     {
         if (dictionary.ContainsKey(stName)) {
-            System.Collections.Generic.List<object> obj = (System.Collections.Generic.List<object>)dictionary [stName];
-            target = new SSvUserPilotChipSkill[obj.Count];
+            System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary [stName];
+            target = new SSvUserPilotChipSkill[list.Count];
             int t0 = 0;
-            foreach (object obj1 in obj) {
+            foreach (object item in list) {
                 target[t0] = new SSvUserPilotChipSkill();
-                System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)obj1;
+                System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)item;
                 ParseStruct_SSvUserPilotChipSkill_Core(dict, ref target[t0], ref stringBuilder);
                 t0++; 
             }
@@ -367,15 +367,15 @@ public partial class ServerResponseParseHelper {
     public static void ParseStructArrayArray_SSvUserPilotChipSkill(System.Collections.Generic.Dictionary<string, object> dictionary, string stName, ref SSvUserPilotChipSkill[][] target, ref System.Text.StringBuilder stringBuilder)
     {
         if (dictionary.ContainsKey(stName)) {
-            System.Collections.Generic.List<object> obj = (System.Collections.Generic.List<object>)dictionary [stName];
-            target = new SSvUserPilotChipSkill[obj.Count][];
+            System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary [stName];
+            target = new SSvUserPilotChipSkill[list.Count][];
             int t0 = 0;
-            foreach (System.Collections.Generic.List<object> obj1 in obj) {
-                target[t0] = new SSvUserPilotChipSkill[obj1.Count];
+            foreach (System.Collections.Generic.List<object> innerList in list) {
+                target[t0] = new SSvUserPilotChipSkill[innerList.Count];
                 int t1 = 0;
-                foreach (object obj11 in obj1) {
+                foreach (object item in innerList) {
                     target[t0][t1] = new SSvUserPilotChipSkill();
-                    System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)obj11;
+                    System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)item;
                     ParseStruct_SSvUserPilotChipSkill_Core(dict, ref target[t0][t1], ref stringBuilder);
                     t1++; 
                 }
@@ -424,12 +424,12 @@ public partial class ServerResponseParseHelper {
     public static void ParseStructArray_SSvPilotChipDisp (System.Collections.Generic.Dictionary<string, object> dictionary, string stName, ref SSvPilotChipDisp[] target, ref System.Text.StringBuilder stringBuilder)
     {
         if (dictionary.ContainsKey(stName)) {
-            System.Collections.Generic.List<object> obj = (System.Collections.Generic.List<object>)dictionary [stName];
-            target = new SSvPilotChipDisp[obj.Count];
+            System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary [stName];
+            target = new SSvPilotChipDisp[list.Count];
             int t0 = 0;
-            foreach (object obj1 in obj) {
+            foreach (object item in list) {
                 target[t0] = new SSvPilotChipDisp();
-                System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)obj1;
+                System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)item;
                 ParseStruct_SSvPilotChipDisp_Core(dict, ref target[t0], ref stringBuilder);
                 t0++; 
             }
@@ -444,15 +444,15 @@ public partial class ServerResponseParseHelper {
     public static void ParseStructArrayArray_SSvPilotChipDisp(System.Collections.Generic.Dictionary<string, object> dictionary, string stName, ref SSvPilotChipDisp[][] target, ref System.Text.StringBuilder stringBuilder)
     {
         if (dictionary.ContainsKey(stName)) {
-            System.Collections.Generic.List<object> obj = (System.Collections.Generic.List<object>)dictionary [stName];
-            target = new SSvPilotChipDisp[obj.Count][];
+            System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary [stName];
+            target = new SSvPilotChipDisp[list.Count][];
             int t0 = 0;
-            foreach (System.Collections.Generic.List<object> obj1 in obj) {
-                target[t0] = new SSvPilotChipDisp[obj1.Count];
+            foreach (System.Collections.Generic.List<object> innerList in list) {
+                target[t0] = new SSvPilotChipDisp[innerList.Count];
                 int t1 = 0;
-                foreach (object obj11 in obj1) {
+                foreach (object item in innerList) {
                     target[t0][t1] = new SSvPilotChipDisp();
-                    System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)obj11;
+                    System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)item;
                     ParseStruct_SSvPilotChipDisp_Core(dict, ref target[t0][t1], ref stringBuilder);
                     t1++; 
                 }
@@ -495,12 +495,12 @@ public partial class ServerResponseParseHelper {
     public static void ParseStructArray_SSvPilotChipDisp2 (System.Collections.Generic.Dictionary<string, object> dictionary, string stName, ref SSvPilotChipDisp2[] target, ref System.Text.StringBuilder stringBuilder)
     {
         if (dictionary.ContainsKey(stName)) {
-            System.Collections.Generic.List<object> obj = (System.Collections.Generic.List<object>)dictionary [stName];
-            target = new SSvPilotChipDisp2[obj.Count];
+            System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary [stName];
+            target = new SSvPilotChipDisp2[list.Count];
             int t0 = 0;
-            foreach (object obj1 in obj) {
+            foreach (object item in list) {
                 target[t0] = new SSvPilotChipDisp2();
-                System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)obj1;
+                System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)item;
                 ParseStruct_SSvPilotChipDisp2_Core(dict, ref target[t0], ref stringBuilder);
                 t0++; 
             }
@@ -515,15 +515,15 @@ public partial class ServerResponseParseHelper {
     public static void ParseStructArrayArray_SSvPilotChipDisp2(System.Collections.Generic.Dictionary<string, object> dictionary, string stName, ref SSvPilotChipDisp2[][] target, ref System.Text.StringBuilder stringBuilder)
     {
         if (dictionary.ContainsKey(stName)) {
-            System.Collections.Generic.List<object> obj = (System.Collections.Generic.List<object>)dictionary [stName];
-            target = new SSvPilotChipDisp2[obj.Count][];
+            System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary [stName];
+            target = new SSvPilotChipDisp2[list.Count][];
             int t0 = 0;
-            foreach (System.Collections.Generic.List<object> obj1 in obj) {
-                target[t0] = new SSvPilotChipDisp2[obj1.Count];
+            foreach (System.Collections.Generic.List<object> innerList in list) {
+                target[t0] = new SSvPilotChipDisp2[innerList.Count];
                 int t1 = 0;
-                foreach (object obj11 in obj1) {
+                foreach (object item in innerList) {
                     target[t0][t1] = new SSvPilotChipDisp2();
-                    System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)obj11;
+                    System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)item;
                     ParseStruct_SSvPilotChipDisp2_Core(dict, ref target[t0][t1], ref stringBuilder);
                     t1++; 
                 }
@@ -572,12 +572,12 @@ public partial class ServerResponseParseHelper {
     public static void ParseStructArray_SSvPresentList (System.Collections.Generic.Dictionary<string, object> dictionary, string stName, ref SSvPresentList[] target, ref System.Text.StringBuilder stringBuilder)
     {
         if (dictionary.ContainsKey(stName)) {
-            System.Collections.Generic.List<object> obj = (System.Collections.Generic.List<object>)dictionary [stName];
-            target = new SSvPresentList[obj.Count];
+            System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary [stName];
+            target = new SSvPresentList[list.Count];
             int t0 = 0;
-            foreach (object obj1 in obj) {
+            foreach (object item in list) {
                 target[t0] = new SSvPresentList();
-                System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)obj1;
+                System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)item;
                 ParseStruct_SSvPresentList_Core(dict, ref target[t0], ref stringBuilder);
                 t0++; 
             }
@@ -592,15 +592,15 @@ public partial class ServerResponseParseHelper {
     public static void ParseStructArrayArray_SSvPresentList(System.Collections.Generic.Dictionary<string, object> dictionary, string stName, ref SSvPresentList[][] target, ref System.Text.StringBuilder stringBuilder)
     {
         if (dictionary.ContainsKey(stName)) {
-            System.Collections.Generic.List<object> obj = (System.Collections.Generic.List<object>)dictionary [stName];
-            target = new SSvPresentList[obj.Count][];
+            System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary [stName];
+            target = new SSvPresentList[list.Count][];
             int t0 = 0;
-            foreach (System.Collections.Generic.List<object> obj1 in obj) {
-                target[t0] = new SSvPresentList[obj1.Count];
+            foreach (System.Collections.Generic.List<object> innerList in list) {
+                target[t0] = new SSvPresentList[innerList.Count];
                 int t1 = 0;
-                foreach (object obj11 in obj1) {
+                foreach (object item in innerList) {
                     target[t0][t1] = new SSvPresentList();
-                    System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)obj11;
+                    System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)item;
                     ParseStruct_SSvPresentList_Core(dict, ref target[t0][t1], ref stringBuilder);
                     t1++; 
                 }
@@ -652,12 +652,12 @@ public partial class ServerResponseParseHelper {
     public static void ParseStructArray_SSvPresentHistoryList (System.Collections.Generic.Dictionary<string, object> dictionary, string stName, ref SSvPresentHistoryList[] target, ref System.Text.StringBuilder stringBuilder)
     {
         if (dictionary.ContainsKey(stName)) {
-            System.Collections.Generic.List<object> obj = (System.Collections.Generic.List<object>)dictionary [stName];
-            target = new SSvPresentHistoryList[obj.Count];
+            System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary [stName];
+            target = new SSvPresentHistoryList[list.Count];
             int t0 = 0;
-            foreach (object obj1 in obj) {
+            foreach (object item in list) {
                 target[t0] = new SSvPresentHistoryList();
-                System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)obj1;
+                System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)item;
                 ParseStruct_SSvPresentHistoryList_Core(dict, ref target[t0], ref stringBuilder);
                 t0++; 
             }
@@ -672,15 +672,15 @@ public partial class ServerResponseParseHelper {
     public static void ParseStructArrayArray_SSvPresentHistoryList(System.Collections.Generic.Dictionary<string, object> dictionary, string stName, ref SSvPresentHistoryList[][] target, ref System.Text.StringBuilder stringBuilder)
     {
         if (dictionary.ContainsKey(stName)) {
-            System.Collections.Generic.List<object> obj = (System.Collections.Generic.List<object>)dictionary [stName];
-            target = new SSvPresentHistoryList[obj.Count][];
+            System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary [stName];
+            target = new SSvPresentHistoryList[list.Count][];
             int t0 = 0;
-            foreach (System.Collections.Generic.List<object> obj1 in obj) {
-                target[t0] = new SSvPresentHistoryList[obj1.Count];
+            foreach (System.Collections.Generic.List<object> innerList in list) {
+                target[t0] = new SSvPresentHistoryList[innerList.Count];
                 int t1 = 0;
-                foreach (object obj11 in obj1) {
+                foreach (object item in innerList) {
                     target[t0][t1] = new SSvPresentHistoryList();
-                    System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)obj11;
+                    System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)item;
                     ParseStruct_SSvPresentHistoryList_Core(dict, ref target[t0][t1], ref stringBuilder);
                     t1++; 
                 }
@@ -735,12 +735,12 @@ public partial class ServerResponseParseHelper {
     public static void ParseStructArray_SSvPresentArenaParts (System.Collections.Generic.Dictionary<string, object> dictionary, string stName, ref SSvPresentArenaParts[] target, ref System.Text.StringBuilder stringBuilder)
     {
         if (dictionary.ContainsKey(stName)) {
-            System.Collections.Generic.List<object> obj = (System.Collections.Generic.List<object>)dictionary [stName];
-            target = new SSvPresentArenaParts[obj.Count];
+            System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)dictionary [stName];
+            target = new SSvPresentArenaParts[list.Count];
             int t0 = 0;
-            foreach (object obj1 in obj) {
+            foreach (object item in list) {
                 target[t0] = new SSvPresentArenaParts();
-                System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)obj1;
+                System.Collections.Generic.Dictionary<string, object> dict = (System.Collections.Generic.Dictionary<string, object>)item;
                 ParseStruct_SSvPresentArenaParts_Core(dict, ref target[t0], ref stringBuilder);
                 t0++; 
             }
