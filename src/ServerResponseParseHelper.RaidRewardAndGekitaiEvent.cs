@@ -76,18 +76,18 @@ public partial class ServerResponseParseHelper
 	{
 		if (dictionary.ContainsKey(stName))
 		{
-			List<object> _list1 = (List<object>)dictionary[stName];
-			target = new SSvRaidRewardCommon[_list1.Count][];
+			List<object> _list = (List<object>)dictionary[stName];
+			target = new SSvRaidRewardCommon[_list.Count][];
 			int i = 0;
 			// The foreach variable's declared type casts each outer element to List<object>, so an
 			// outer element that is not a list throws here.
-			foreach (List<object> list2 in _list1)
+			foreach (List<object> innerList in _list)
 			{
-				target[i] = new SSvRaidRewardCommon[list2.Count];
+				target[i] = new SSvRaidRewardCommon[innerList.Count];
 				// j restarts at zero for every inner list, while i counts the outer lists. Both
 				// must be incremented after their own parse so rows and columns line up.
 				int j = 0;
-				foreach (var v in list2)
+				foreach (var v in innerList)
 				{
 					target[i][j] = new SSvRaidRewardCommon();
 					Dictionary<string, object> _dictionary = (Dictionary<string, object>)v;
@@ -164,14 +164,14 @@ public partial class ServerResponseParseHelper
 	{
 		if (dictionary.ContainsKey(stName))
 		{
-			List<object> _list1 = (List<object>)dictionary[stName];
-			target = new SSvRaidNotFriend[_list1.Count][];
+			List<object> _list = (List<object>)dictionary[stName];
+			target = new SSvRaidNotFriend[_list.Count][];
 			int i = 0;
-			foreach (List<object> list2 in _list1)
+			foreach (List<object> innerList in _list)
 			{
-				target[i] = new SSvRaidNotFriend[list2.Count];
+				target[i] = new SSvRaidNotFriend[innerList.Count];
 				int j = 0;
-				foreach (var v in list2)
+				foreach (var v in innerList)
 				{
 					target[i][j] = new SSvRaidNotFriend();
 					Dictionary<string, object> _dictionary = (Dictionary<string, object>)v;
@@ -247,14 +247,14 @@ public partial class ServerResponseParseHelper
 	{
 		if (dictionary.ContainsKey(stName))
 		{
-			List<object> _list1 = (List<object>)dictionary[stName];
-			target = new SSvRaidBattleParameter[_list1.Count][];
+			List<object> _list = (List<object>)dictionary[stName];
+			target = new SSvRaidBattleParameter[_list.Count][];
 			int i = 0;
-			foreach (List<object> list2 in _list1)
+			foreach (List<object> innerList in _list)
 			{
-				target[i] = new SSvRaidBattleParameter[list2.Count];
+				target[i] = new SSvRaidBattleParameter[innerList.Count];
 				int j = 0;
-				foreach (var v in list2)
+				foreach (var v in innerList)
 				{
 					target[i][j] = new SSvRaidBattleParameter();
 					Dictionary<string, object> _dictionary = (Dictionary<string, object>)v;
@@ -334,14 +334,14 @@ public partial class ServerResponseParseHelper
 	{
 		if (dictionary.ContainsKey(stName))
 		{
-			List<object> _list1 = (List<object>)dictionary[stName];
-			target = new SSvRaidRewardRare[_list1.Count][];
+			List<object> _list = (List<object>)dictionary[stName];
+			target = new SSvRaidRewardRare[_list.Count][];
 			int i = 0;
-			foreach (List<object> list2 in _list1)
+			foreach (List<object> innerList in _list)
 			{
-				target[i] = new SSvRaidRewardRare[list2.Count];
+				target[i] = new SSvRaidRewardRare[innerList.Count];
 				int j = 0;
-				foreach (var v in list2)
+				foreach (var v in innerList)
 				{
 					target[i][j] = new SSvRaidRewardRare();
 					Dictionary<string, object> _dictionary = (Dictionary<string, object>)v;
@@ -419,14 +419,14 @@ public partial class ServerResponseParseHelper
 	{
 		if (dictionary.ContainsKey(stName))
 		{
-			List<object> _list1 = (List<object>)dictionary[stName];
-			target = new SSvGekitaiEvent[_list1.Count][];
+			List<object> _list = (List<object>)dictionary[stName];
+			target = new SSvGekitaiEvent[_list.Count][];
 			int i = 0;
-			foreach (List<object> list2 in _list1)
+			foreach (List<object> innerList in _list)
 			{
-				target[i] = new SSvGekitaiEvent[list2.Count];
+				target[i] = new SSvGekitaiEvent[innerList.Count];
 				int j = 0;
-				foreach (var v in list2)
+				foreach (var v in innerList)
 				{
 					target[i][j] = new SSvGekitaiEvent();
 					Dictionary<string, object> _dictionary = (Dictionary<string, object>)v;
@@ -514,14 +514,14 @@ public partial class ServerResponseParseHelper
 	{
 		if (dictionary.ContainsKey(stName))
 		{
-			List<object> _list1 = (List<object>)dictionary[stName];
-			target = new SSvGekitaiEventDetailBase[_list1.Count][];
+			List<object> _list = (List<object>)dictionary[stName];
+			target = new SSvGekitaiEventDetailBase[_list.Count][];
 			int i = 0;
-			foreach (List<object> list2 in _list1)
+			foreach (List<object> innerList in _list)
 			{
-				target[i] = new SSvGekitaiEventDetailBase[list2.Count];
+				target[i] = new SSvGekitaiEventDetailBase[innerList.Count];
 				int j = 0;
-				foreach (var v in list2)
+				foreach (var v in innerList)
 				{
 					target[i][j] = new SSvGekitaiEventDetailBase();
 					Dictionary<string, object> _dictionary = (Dictionary<string, object>)v;
@@ -606,14 +606,14 @@ public partial class ServerResponseParseHelper
 	{
 		if (dictionary.ContainsKey(stName))
 		{
-			List<object> _list1 = (List<object>)dictionary[stName];
-			target = new SSvGekitaiEventDetailUser[_list1.Count][];
+			List<object> _list = (List<object>)dictionary[stName];
+			target = new SSvGekitaiEventDetailUser[_list.Count][];
 			int i = 0;
-			foreach (List<object> list2 in _list1)
+			foreach (List<object> innerList in _list)
 			{
-				target[i] = new SSvGekitaiEventDetailUser[list2.Count];
+				target[i] = new SSvGekitaiEventDetailUser[innerList.Count];
 				int j = 0;
-				foreach (var v in list2)
+				foreach (var v in innerList)
 				{
 					target[i][j] = new SSvGekitaiEventDetailUser();
 					Dictionary<string, object> _dictionary = (Dictionary<string, object>)v;
@@ -691,14 +691,14 @@ public partial class ServerResponseParseHelper
 	{
 		if (dictionary.ContainsKey(stName))
 		{
-			List<object> _list1 = (List<object>)dictionary[stName];
-			target = new SSvGekitaiEventDetail[_list1.Count][];
+			List<object> _list = (List<object>)dictionary[stName];
+			target = new SSvGekitaiEventDetail[_list.Count][];
 			int i = 0;
-			foreach (List<object> list2 in _list1)
+			foreach (List<object> innerList in _list)
 			{
-				target[i] = new SSvGekitaiEventDetail[list2.Count];
+				target[i] = new SSvGekitaiEventDetail[innerList.Count];
 				int j = 0;
-				foreach (var v in list2)
+				foreach (var v in innerList)
 				{
 					target[i][j] = new SSvGekitaiEventDetail();
 					Dictionary<string, object> _dictionary = (Dictionary<string, object>)v;
@@ -789,14 +789,14 @@ public partial class ServerResponseParseHelper
 	{
 		if (dictionary.ContainsKey(stName))
 		{
-			List<object> _list1 = (List<object>)dictionary[stName];
-			target = new SSvGekitaiPointRanking[_list1.Count][];
+			List<object> _list = (List<object>)dictionary[stName];
+			target = new SSvGekitaiPointRanking[_list.Count][];
 			int i = 0;
-			foreach (List<object> list2 in _list1)
+			foreach (List<object> innerList in _list)
 			{
-				target[i] = new SSvGekitaiPointRanking[list2.Count];
+				target[i] = new SSvGekitaiPointRanking[innerList.Count];
 				int j = 0;
-				foreach (var v in list2)
+				foreach (var v in innerList)
 				{
 					target[i][j] = new SSvGekitaiPointRanking();
 					Dictionary<string, object> _dictionary = (Dictionary<string, object>)v;
