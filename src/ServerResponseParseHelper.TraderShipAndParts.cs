@@ -36,8 +36,8 @@ public partial class ServerResponseParseHelper
 					target[i][j] = new SSvGachaStepupInfo();
 					// Every inner element must be a string-keyed map; anything else throws on this
 					// cast and is not logged.
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-					ParseStruct_SSvGachaStepupInfo_Core(dictionary2, ref target[i][j], ref stringBuilder);
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+					ParseStruct_SSvGachaStepupInfo_Core(subDictionary, ref target[i][j], ref stringBuilder);
 					j++;
 				}
 				i++;
@@ -75,8 +75,8 @@ public partial class ServerResponseParseHelper
 		{
 			target = new SSvGachaStepInfo();
 			// A present key holding a non-map value throws on this cast and is not logged.
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ParseStruct_SSvGachaStepInfo_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ParseStruct_SSvGachaStepInfo_Core(subDictionary, ref target, ref stringBuilder);
 			return;
 		}
 		stringBuilder.AppendLine("convert error " + stName);
@@ -102,8 +102,8 @@ public partial class ServerResponseParseHelper
 				{
 					object current = enumerator.Current;
 					target[i] = new SSvGachaStepInfo();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)current;
-					ParseStruct_SSvGachaStepInfo_Core(dictionary2, ref target[i], ref stringBuilder);
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)current;
+					ParseStruct_SSvGachaStepInfo_Core(subDictionary, ref target[i], ref stringBuilder);
 					i++;
 				}
 				return;
@@ -130,8 +130,8 @@ public partial class ServerResponseParseHelper
 				foreach (object item in innerList)
 				{
 					target[i][j] = new SSvGachaStepInfo();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-					ParseStruct_SSvGachaStepInfo_Core(dictionary2, ref target[i][j], ref stringBuilder);
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+					ParseStruct_SSvGachaStepInfo_Core(subDictionary, ref target[i][j], ref stringBuilder);
 					j++;
 				}
 				i++;
@@ -162,8 +162,8 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			target = new SSvCrossomegaUnitList();
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ParseStruct_SSvCrossomegaUnitList_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ParseStruct_SSvCrossomegaUnitList_Core(subDictionary, ref target, ref stringBuilder);
 			return;
 		}
 		stringBuilder.AppendLine("convert error " + stName);
@@ -186,8 +186,8 @@ public partial class ServerResponseParseHelper
 				{
 					object current = enumerator.Current;
 					target[i] = new SSvCrossomegaUnitList();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)current;
-					ParseStruct_SSvCrossomegaUnitList_Core(dictionary2, ref target[i], ref stringBuilder);
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)current;
+					ParseStruct_SSvCrossomegaUnitList_Core(subDictionary, ref target[i], ref stringBuilder);
 					i++;
 				}
 				return;
@@ -210,8 +210,8 @@ public partial class ServerResponseParseHelper
 				foreach (object item in innerList)
 				{
 					target[i][j] = new SSvCrossomegaUnitList();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-					ParseStruct_SSvCrossomegaUnitList_Core(dictionary2, ref target[i][j], ref stringBuilder);
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+					ParseStruct_SSvCrossomegaUnitList_Core(subDictionary, ref target[i][j], ref stringBuilder);
 					j++;
 				}
 				i++;
@@ -240,8 +240,8 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			target = new SSvTraderParts();
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ParseStruct_SSvTraderParts_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ParseStruct_SSvTraderParts_Core(subDictionary, ref target, ref stringBuilder);
 			return;
 		}
 		stringBuilder.AppendLine("convert error " + stName);
@@ -260,8 +260,8 @@ public partial class ServerResponseParseHelper
 				{
 					object current = enumerator.Current;
 					target[i] = new SSvTraderParts();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)current;
-					ParseStruct_SSvTraderParts_Core(dictionary2, ref target[i], ref stringBuilder);
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)current;
+					ParseStruct_SSvTraderParts_Core(subDictionary, ref target[i], ref stringBuilder);
 					i++;
 				}
 				return;
@@ -287,8 +287,8 @@ public partial class ServerResponseParseHelper
 				foreach (object item in innerList)
 				{
 					target[i][j] = new SSvTraderParts();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-					ParseStruct_SSvTraderParts_Core(dictionary2, ref target[i][j], ref stringBuilder);
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+					ParseStruct_SSvTraderParts_Core(subDictionary, ref target[i][j], ref stringBuilder);
 					j++;
 				}
 				i++;
@@ -317,8 +317,8 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			target = new SSvTraderShip();
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ParseStruct_SSvTraderShip_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ParseStruct_SSvTraderShip_Core(subDictionary, ref target, ref stringBuilder);
 			return;
 		}
 		stringBuilder.AppendLine("convert error " + stName);
@@ -337,8 +337,8 @@ public partial class ServerResponseParseHelper
 				{
 					object current = enumerator.Current;
 					target[i] = new SSvTraderShip();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)current;
-					ParseStruct_SSvTraderShip_Core(dictionary2, ref target[i], ref stringBuilder);
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)current;
+					ParseStruct_SSvTraderShip_Core(subDictionary, ref target[i], ref stringBuilder);
 					i++;
 				}
 				return;
@@ -361,8 +361,8 @@ public partial class ServerResponseParseHelper
 				foreach (object item in innerList)
 				{
 					target[i][j] = new SSvTraderShip();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-					ParseStruct_SSvTraderShip_Core(dictionary2, ref target[i][j], ref stringBuilder);
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+					ParseStruct_SSvTraderShip_Core(subDictionary, ref target[i][j], ref stringBuilder);
 					j++;
 				}
 				i++;
@@ -386,8 +386,8 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			target = new SSvTimeLimitGacha();
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ParseStruct_SSvTimeLimitGacha_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ParseStruct_SSvTimeLimitGacha_Core(subDictionary, ref target, ref stringBuilder);
 			return;
 		}
 		stringBuilder.AppendLine("convert error " + stName);
@@ -406,8 +406,8 @@ public partial class ServerResponseParseHelper
 				{
 					object current = enumerator.Current;
 					target[i] = new SSvTimeLimitGacha();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)current;
-					ParseStruct_SSvTimeLimitGacha_Core(dictionary2, ref target[i], ref stringBuilder);
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)current;
+					ParseStruct_SSvTimeLimitGacha_Core(subDictionary, ref target[i], ref stringBuilder);
 					i++;
 				}
 				return;
@@ -430,8 +430,8 @@ public partial class ServerResponseParseHelper
 				foreach (object item in innerList)
 				{
 					target[i][j] = new SSvTimeLimitGacha();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-					ParseStruct_SSvTimeLimitGacha_Core(dictionary2, ref target[i][j], ref stringBuilder);
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+					ParseStruct_SSvTimeLimitGacha_Core(subDictionary, ref target[i][j], ref stringBuilder);
 					j++;
 				}
 				i++;
@@ -474,8 +474,8 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			target = new SSvTraderArenaParts();
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ParseStruct_SSvTraderArenaParts_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ParseStruct_SSvTraderArenaParts_Core(subDictionary, ref target, ref stringBuilder);
 			return;
 		}
 		stringBuilder.AppendLine("convert error " + stName);
@@ -494,8 +494,8 @@ public partial class ServerResponseParseHelper
 				{
 					object current = enumerator.Current;
 					target[i] = new SSvTraderArenaParts();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)current;
-					ParseStruct_SSvTraderArenaParts_Core(dictionary2, ref target[i], ref stringBuilder);
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)current;
+					ParseStruct_SSvTraderArenaParts_Core(subDictionary, ref target[i], ref stringBuilder);
 					i++;
 				}
 				return;
@@ -518,8 +518,8 @@ public partial class ServerResponseParseHelper
 				foreach (object item in innerList)
 				{
 					target[i][j] = new SSvTraderArenaParts();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-					ParseStruct_SSvTraderArenaParts_Core(dictionary2, ref target[i][j], ref stringBuilder);
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+					ParseStruct_SSvTraderArenaParts_Core(subDictionary, ref target[i][j], ref stringBuilder);
 					j++;
 				}
 				i++;
@@ -543,8 +543,8 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			target = new SSvSubParts();
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ParseStruct_SSvSubParts_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ParseStruct_SSvSubParts_Core(subDictionary, ref target, ref stringBuilder);
 			return;
 		}
 		stringBuilder.AppendLine("convert error " + stName);
@@ -563,8 +563,8 @@ public partial class ServerResponseParseHelper
 				{
 					object current = enumerator.Current;
 					target[i] = new SSvSubParts();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)current;
-					ParseStruct_SSvSubParts_Core(dictionary2, ref target[i], ref stringBuilder);
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)current;
+					ParseStruct_SSvSubParts_Core(subDictionary, ref target[i], ref stringBuilder);
 					i++;
 				}
 				return;
@@ -587,8 +587,8 @@ public partial class ServerResponseParseHelper
 				foreach (object item in innerList)
 				{
 					target[i][j] = new SSvSubParts();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-					ParseStruct_SSvSubParts_Core(dictionary2, ref target[i][j], ref stringBuilder);
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+					ParseStruct_SSvSubParts_Core(subDictionary, ref target[i][j], ref stringBuilder);
 					j++;
 				}
 				i++;
@@ -626,8 +626,8 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			target = new SSvArenaPartsStrength();
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ParseStruct_SSvArenaPartsStrength_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ParseStruct_SSvArenaPartsStrength_Core(subDictionary, ref target, ref stringBuilder);
 			return;
 		}
 		stringBuilder.AppendLine("convert error " + stName);
@@ -646,8 +646,8 @@ public partial class ServerResponseParseHelper
 				{
 					object current = enumerator.Current;
 					target[i] = new SSvArenaPartsStrength();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)current;
-					ParseStruct_SSvArenaPartsStrength_Core(dictionary2, ref target[i], ref stringBuilder);
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)current;
+					ParseStruct_SSvArenaPartsStrength_Core(subDictionary, ref target[i], ref stringBuilder);
 					i++;
 				}
 				return;
@@ -670,8 +670,8 @@ public partial class ServerResponseParseHelper
 				foreach (object item in innerList)
 				{
 					target[i][j] = new SSvArenaPartsStrength();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-					ParseStruct_SSvArenaPartsStrength_Core(dictionary2, ref target[i][j], ref stringBuilder);
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+					ParseStruct_SSvArenaPartsStrength_Core(subDictionary, ref target[i][j], ref stringBuilder);
 					j++;
 				}
 				i++;
@@ -695,8 +695,8 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			target = new SSvItemTerm();
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ParseStruct_SSvItemTerm_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ParseStruct_SSvItemTerm_Core(subDictionary, ref target, ref stringBuilder);
 			return;
 		}
 		stringBuilder.AppendLine("convert error " + stName);
@@ -715,8 +715,8 @@ public partial class ServerResponseParseHelper
 				{
 					object current = enumerator.Current;
 					target[i] = new SSvItemTerm();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)current;
-					ParseStruct_SSvItemTerm_Core(dictionary2, ref target[i], ref stringBuilder);
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)current;
+					ParseStruct_SSvItemTerm_Core(subDictionary, ref target[i], ref stringBuilder);
 					i++;
 				}
 				return;
@@ -739,8 +739,8 @@ public partial class ServerResponseParseHelper
 				foreach (object item in innerList)
 				{
 					target[i][j] = new SSvItemTerm();
-					Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-					ParseStruct_SSvItemTerm_Core(dictionary2, ref target[i][j], ref stringBuilder);
+					Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+					ParseStruct_SSvItemTerm_Core(subDictionary, ref target[i][j], ref stringBuilder);
 					j++;
 				}
 				i++;
@@ -770,8 +770,8 @@ public partial class ServerResponseParseHelper
 		if (dictionary.ContainsKey(stName))
 		{
 			target = new SSvPremiumBonus();
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-			ParseStruct_SSvPremiumBonus_Core(dictionary2, ref target, ref stringBuilder);
+			Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+			ParseStruct_SSvPremiumBonus_Core(subDictionary, ref target, ref stringBuilder);
 			return;
 		}
 		stringBuilder.AppendLine("convert error " + stName);
