@@ -24,13 +24,13 @@ public partial class ServerResponseParseHelper
             // foreach gives no index, so this counter tracks the slot being written and always
             // equals the number of rows filled so far.
             int arrayCounter1 = 0;
-            foreach (var list2 in list)
+            foreach (var innerList in list)
             {
                 // Each row is sized from its own inner list. An inner element that is not a
                 // List<object> throws here, before any of its items are read.
-                target[arrayCounter1] = new SSvInventoryArenaParts[((List<object>)list2).Count];
+                target[arrayCounter1] = new SSvInventoryArenaParts[((List<object>)innerList).Count];
                 int arrayCounter2 = 0;
-                foreach (var item2 in ((List<object>)list2))
+                foreach (var item in ((List<object>)innerList))
                 {
                     // Every slot gets a new instance before the core fills it by ref, so no slot
                     // keeps an earlier reply's data.
@@ -38,8 +38,8 @@ public partial class ServerResponseParseHelper
                     // Each inner item must be a JSON object. Any other value throws
                     // InvalidCastException and stops the whole parse, leaving target partly
                     // filled.
-                    Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item2;
-                    ParseStruct_SSvInventoryArenaParts_Core(dictionary2, ref target[arrayCounter1][arrayCounter2], ref stringBuilder);
+                    Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+                    ParseStruct_SSvInventoryArenaParts_Core(subDictionary, ref target[arrayCounter1][arrayCounter2], ref stringBuilder);
                     arrayCounter2++;
                 }
                 arrayCounter1++;
@@ -90,8 +90,8 @@ public partial class ServerResponseParseHelper
             target = new SSvInventoryPilotChip();
             // Throws InvalidCastException if the value is a list or a scalar rather than an
             // object.
-            Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-            ParseStruct_SSvInventoryPilotChip_Core(dictionary2, ref target, ref stringBuilder);
+            Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+            ParseStruct_SSvInventoryPilotChip_Core(subDictionary, ref target, ref stringBuilder);
         }
         else
         {
@@ -117,8 +117,8 @@ public partial class ServerResponseParseHelper
                 target[arrayCounter] = new SSvInventoryPilotChip();
                 // Every element must be a JSON object. A null or scalar entry throws and leaves
                 // later slots unset.
-                Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-                ParseStruct_SSvInventoryPilotChip_Core(dictionary2, ref target[arrayCounter], ref stringBuilder);
+                Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+                ParseStruct_SSvInventoryPilotChip_Core(subDictionary, ref target[arrayCounter], ref stringBuilder);
                 arrayCounter++;
             }
         }
@@ -138,16 +138,16 @@ public partial class ServerResponseParseHelper
             List<object> list = (List<object>)dictionary[stName];
             target = new SSvInventoryPilotChip[list.Count][];
             int arrayCounter1 = 0;
-            foreach (var list2 in list)
+            foreach (var innerList in list)
             {
                 // A zero-length inner list yields a zero-length row, not a null one.
-                target[arrayCounter1] = new SSvInventoryPilotChip[((List<object>)list2).Count];
+                target[arrayCounter1] = new SSvInventoryPilotChip[((List<object>)innerList).Count];
                 int arrayCounter2 = 0;
-                foreach (var item2 in ((List<object>)list2))
+                foreach (var item in ((List<object>)innerList))
                 {
                     target[arrayCounter1][arrayCounter2] = new SSvInventoryPilotChip();
-                    Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item2;
-                    ParseStruct_SSvInventoryPilotChip_Core(dictionary2, ref target[arrayCounter1][arrayCounter2], ref stringBuilder);
+                    Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+                    ParseStruct_SSvInventoryPilotChip_Core(subDictionary, ref target[arrayCounter1][arrayCounter2], ref stringBuilder);
                     arrayCounter2++;
                 }
                 arrayCounter1++;
@@ -180,8 +180,8 @@ public partial class ServerResponseParseHelper
         {
             // Reset before filling so this reply's values replace the old record as a whole.
             target = new SSvInventory();
-            Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-            ParseStruct_SSvInventory_Core(dictionary2, ref target, ref stringBuilder);
+            Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+            ParseStruct_SSvInventory_Core(subDictionary, ref target, ref stringBuilder);
         }
         else
         {
@@ -202,8 +202,8 @@ public partial class ServerResponseParseHelper
             foreach (var item in list)
             {
                 target[arrayCounter] = new SSvInventory();
-                Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-                ParseStruct_SSvInventory_Core(dictionary2, ref target[arrayCounter], ref stringBuilder);
+                Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+                ParseStruct_SSvInventory_Core(subDictionary, ref target[arrayCounter], ref stringBuilder);
                 arrayCounter++;
             }
         }
@@ -224,15 +224,15 @@ public partial class ServerResponseParseHelper
             List<object> list = (List<object>)dictionary[stName];
             target = new SSvInventory[list.Count][];
             int arrayCounter1 = 0;
-            foreach (var list2 in list)
+            foreach (var innerList in list)
             {
-                target[arrayCounter1] = new SSvInventory[((List<object>)list2).Count];
+                target[arrayCounter1] = new SSvInventory[((List<object>)innerList).Count];
                 int arrayCounter2 = 0;
-                foreach (var item2 in ((List<object>)list2))
+                foreach (var item in ((List<object>)innerList))
                 {
                     target[arrayCounter1][arrayCounter2] = new SSvInventory();
-                    Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item2;
-                    ParseStruct_SSvInventory_Core(dictionary2, ref target[arrayCounter1][arrayCounter2], ref stringBuilder);
+                    Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+                    ParseStruct_SSvInventory_Core(subDictionary, ref target[arrayCounter1][arrayCounter2], ref stringBuilder);
                     arrayCounter2++;
                 }
                 arrayCounter1++;
@@ -260,8 +260,8 @@ public partial class ServerResponseParseHelper
         if (dictionary.ContainsKey(stName) == true)
         {
             target = new SSvDramaCheck();
-            Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-            ParseStruct_SSvDramaCheck_Core(dictionary2, ref target, ref stringBuilder);
+            Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+            ParseStruct_SSvDramaCheck_Core(subDictionary, ref target, ref stringBuilder);
         }
         else
         {
@@ -282,8 +282,8 @@ public partial class ServerResponseParseHelper
             foreach (var item in list)
             {
                 target[arrayCounter] = new SSvDramaCheck();
-                Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-                ParseStruct_SSvDramaCheck_Core(dictionary2, ref target[arrayCounter], ref stringBuilder);
+                Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+                ParseStruct_SSvDramaCheck_Core(subDictionary, ref target[arrayCounter], ref stringBuilder);
                 arrayCounter++;
             }
         }
@@ -303,15 +303,15 @@ public partial class ServerResponseParseHelper
             List<object> list = (List<object>)dictionary[stName];
             target = new SSvDramaCheck[list.Count][];
             int arrayCounter1 = 0;
-            foreach (var list2 in list)
+            foreach (var innerList in list)
             {
-                target[arrayCounter1] = new SSvDramaCheck[((List<object>)list2).Count];
+                target[arrayCounter1] = new SSvDramaCheck[((List<object>)innerList).Count];
                 int arrayCounter2 = 0;
-                foreach (var item2 in ((List<object>)list2))
+                foreach (var item in ((List<object>)innerList))
                 {
                     target[arrayCounter1][arrayCounter2] = new SSvDramaCheck();
-                    Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item2;
-                    ParseStruct_SSvDramaCheck_Core(dictionary2, ref target[arrayCounter1][arrayCounter2], ref stringBuilder);
+                    Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+                    ParseStruct_SSvDramaCheck_Core(subDictionary, ref target[arrayCounter1][arrayCounter2], ref stringBuilder);
                     arrayCounter2++;
                 }
                 arrayCounter1++;
@@ -343,8 +343,8 @@ public partial class ServerResponseParseHelper
         if (dictionary.ContainsKey(stName) == true)
         {
             target = new SSvPilotChipMainList();
-            Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-            ParseStruct_SSvPilotChipMainList_Core(dictionary2, ref target, ref stringBuilder);
+            Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+            ParseStruct_SSvPilotChipMainList_Core(subDictionary, ref target, ref stringBuilder);
         }
         else
         {
@@ -365,8 +365,8 @@ public partial class ServerResponseParseHelper
             foreach (var item in list)
             {
                 target[arrayCounter] = new SSvPilotChipMainList();
-                Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-                ParseStruct_SSvPilotChipMainList_Core(dictionary2, ref target[arrayCounter], ref stringBuilder);
+                Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+                ParseStruct_SSvPilotChipMainList_Core(subDictionary, ref target[arrayCounter], ref stringBuilder);
                 arrayCounter++;
             }
         }
@@ -386,15 +386,15 @@ public partial class ServerResponseParseHelper
             List<object> list = (List<object>)dictionary[stName];
             target = new SSvPilotChipMainList[list.Count][];
             int arrayCounter1 = 0;
-            foreach (var list2 in list)
+            foreach (var innerList in list)
             {
-                target[arrayCounter1] = new SSvPilotChipMainList[((List<object>)list2).Count];
+                target[arrayCounter1] = new SSvPilotChipMainList[((List<object>)innerList).Count];
                 int arrayCounter2 = 0;
-                foreach (var item2 in ((List<object>)list2))
+                foreach (var item in ((List<object>)innerList))
                 {
                     target[arrayCounter1][arrayCounter2] = new SSvPilotChipMainList();
-                    Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item2;
-                    ParseStruct_SSvPilotChipMainList_Core(dictionary2, ref target[arrayCounter1][arrayCounter2], ref stringBuilder);
+                    Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+                    ParseStruct_SSvPilotChipMainList_Core(subDictionary, ref target[arrayCounter1][arrayCounter2], ref stringBuilder);
                     arrayCounter2++;
                 }
                 arrayCounter1++;
@@ -422,8 +422,8 @@ public partial class ServerResponseParseHelper
         if (dictionary.ContainsKey(stName) == true)
         {
             target = new SSvEventScenario();
-            Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-            ParseStruct_SSvEventScenario_Core(dictionary2, ref target, ref stringBuilder);
+            Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+            ParseStruct_SSvEventScenario_Core(subDictionary, ref target, ref stringBuilder);
         }
         else
         {
@@ -444,8 +444,8 @@ public partial class ServerResponseParseHelper
             foreach (var item in list)
             {
                 target[arrayCounter] = new SSvEventScenario();
-                Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-                ParseStruct_SSvEventScenario_Core(dictionary2, ref target[arrayCounter], ref stringBuilder);
+                Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+                ParseStruct_SSvEventScenario_Core(subDictionary, ref target[arrayCounter], ref stringBuilder);
                 arrayCounter++;
             }
         }
@@ -465,15 +465,15 @@ public partial class ServerResponseParseHelper
             List<object> list = (List<object>)dictionary[stName];
             target = new SSvEventScenario[list.Count][];
             int arrayCounter1 = 0;
-            foreach (var list2 in list)
+            foreach (var innerList in list)
             {
-                target[arrayCounter1] = new SSvEventScenario[((List<object>)list2).Count];
+                target[arrayCounter1] = new SSvEventScenario[((List<object>)innerList).Count];
                 int arrayCounter2 = 0;
-                foreach (var item2 in ((List<object>)list2))
+                foreach (var item in ((List<object>)innerList))
                 {
                     target[arrayCounter1][arrayCounter2] = new SSvEventScenario();
-                    Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item2;
-                    ParseStruct_SSvEventScenario_Core(dictionary2, ref target[arrayCounter1][arrayCounter2], ref stringBuilder);
+                    Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+                    ParseStruct_SSvEventScenario_Core(subDictionary, ref target[arrayCounter1][arrayCounter2], ref stringBuilder);
                     arrayCounter2++;
                 }
                 arrayCounter1++;
@@ -504,8 +504,8 @@ public partial class ServerResponseParseHelper
         if (dictionary.ContainsKey(stName) == true)
         {
             target = new SSvCpOrder();
-            Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-            ParseStruct_SSvCpOrder_Core(dictionary2, ref target, ref stringBuilder);
+            Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+            ParseStruct_SSvCpOrder_Core(subDictionary, ref target, ref stringBuilder);
         }
         else
         {
@@ -527,8 +527,8 @@ public partial class ServerResponseParseHelper
             foreach (var item in list)
             {
                 target[arrayCounter] = new SSvCpOrder();
-                Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-                ParseStruct_SSvCpOrder_Core(dictionary2, ref target[arrayCounter], ref stringBuilder);
+                Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+                ParseStruct_SSvCpOrder_Core(subDictionary, ref target[arrayCounter], ref stringBuilder);
                 arrayCounter++;
             }
         }
@@ -548,15 +548,15 @@ public partial class ServerResponseParseHelper
             List<object> list = (List<object>)dictionary[stName];
             target = new SSvCpOrder[list.Count][];
             int arrayCounter1 = 0;
-            foreach (var list2 in list)
+            foreach (var innerList in list)
             {
-                target[arrayCounter1] = new SSvCpOrder[((List<object>)list2).Count];
+                target[arrayCounter1] = new SSvCpOrder[((List<object>)innerList).Count];
                 int arrayCounter2 = 0;
-                foreach (var item2 in ((List<object>)list2))
+                foreach (var item in ((List<object>)innerList))
                 {
                     target[arrayCounter1][arrayCounter2] = new SSvCpOrder();
-                    Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item2;
-                    ParseStruct_SSvCpOrder_Core(dictionary2, ref target[arrayCounter1][arrayCounter2], ref stringBuilder);
+                    Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+                    ParseStruct_SSvCpOrder_Core(subDictionary, ref target[arrayCounter1][arrayCounter2], ref stringBuilder);
                     arrayCounter2++;
                 }
                 arrayCounter1++;
@@ -586,8 +586,8 @@ public partial class ServerResponseParseHelper
         if (dictionary.ContainsKey(stName) == true)
         {
             target = new SSvBattleMenuInfo();
-            Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-            ParseStruct_SSvBattleMenuInfo_Core(dictionary2, ref target, ref stringBuilder);
+            Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+            ParseStruct_SSvBattleMenuInfo_Core(subDictionary, ref target, ref stringBuilder);
         }
         else
         {
@@ -608,8 +608,8 @@ public partial class ServerResponseParseHelper
             foreach (var item in list)
             {
                 target[arrayCounter] = new SSvBattleMenuInfo();
-                Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-                ParseStruct_SSvBattleMenuInfo_Core(dictionary2, ref target[arrayCounter], ref stringBuilder);
+                Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+                ParseStruct_SSvBattleMenuInfo_Core(subDictionary, ref target[arrayCounter], ref stringBuilder);
                 arrayCounter++;
             }
         }
@@ -629,15 +629,15 @@ public partial class ServerResponseParseHelper
             List<object> list = (List<object>)dictionary[stName];
             target = new SSvBattleMenuInfo[list.Count][];
             int arrayCounter1 = 0;
-            foreach (var list2 in list)
+            foreach (var innerList in list)
             {
-                target[arrayCounter1] = new SSvBattleMenuInfo[((List<object>)list2).Count];
+                target[arrayCounter1] = new SSvBattleMenuInfo[((List<object>)innerList).Count];
                 int arrayCounter2 = 0;
-                foreach (var item2 in ((List<object>)list2))
+                foreach (var item in ((List<object>)innerList))
                 {
                     target[arrayCounter1][arrayCounter2] = new SSvBattleMenuInfo();
-                    Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item2;
-                    ParseStruct_SSvBattleMenuInfo_Core(dictionary2, ref target[arrayCounter1][arrayCounter2], ref stringBuilder);
+                    Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+                    ParseStruct_SSvBattleMenuInfo_Core(subDictionary, ref target[arrayCounter1][arrayCounter2], ref stringBuilder);
                     arrayCounter2++;
                 }
                 arrayCounter1++;
@@ -676,8 +676,8 @@ public partial class ServerResponseParseHelper
         if (dictionary.ContainsKey(stName) == true)
         {
             target = new SSvMissionList();
-            Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-            ParseStruct_SSvMissionList_Core(dictionary2, ref target, ref stringBuilder);
+            Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+            ParseStruct_SSvMissionList_Core(subDictionary, ref target, ref stringBuilder);
         }
         else
         {
@@ -698,8 +698,8 @@ public partial class ServerResponseParseHelper
             foreach (var item in list)
             {
                 target[arrayCounter] = new SSvMissionList();
-                Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-                ParseStruct_SSvMissionList_Core(dictionary2, ref target[arrayCounter], ref stringBuilder);
+                Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+                ParseStruct_SSvMissionList_Core(subDictionary, ref target[arrayCounter], ref stringBuilder);
                 arrayCounter++;
             }
         }
@@ -719,15 +719,15 @@ public partial class ServerResponseParseHelper
             List<object> list = (List<object>)dictionary[stName];
             target = new SSvMissionList[list.Count][];
             int arrayCounter1 = 0;
-            foreach (var list2 in list)
+            foreach (var innerList in list)
             {
-                target[arrayCounter1] = new SSvMissionList[((List<object>)list2).Count];
+                target[arrayCounter1] = new SSvMissionList[((List<object>)innerList).Count];
                 int arrayCounter2 = 0;
-                foreach (var item2 in ((List<object>)list2))
+                foreach (var item in ((List<object>)innerList))
                 {
                     target[arrayCounter1][arrayCounter2] = new SSvMissionList();
-                    Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item2;
-                    ParseStruct_SSvMissionList_Core(dictionary2, ref target[arrayCounter1][arrayCounter2], ref stringBuilder);
+                    Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+                    ParseStruct_SSvMissionList_Core(subDictionary, ref target[arrayCounter1][arrayCounter2], ref stringBuilder);
                     arrayCounter2++;
                 }
                 arrayCounter1++;
@@ -757,8 +757,8 @@ public partial class ServerResponseParseHelper
         if (dictionary.ContainsKey(stName) == true)
         {
             target = new SSvPremiumList();
-            Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-            ParseStruct_SSvPremiumList_Core(dictionary2, ref target, ref stringBuilder);
+            Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+            ParseStruct_SSvPremiumList_Core(subDictionary, ref target, ref stringBuilder);
         }
         else
         {
@@ -779,8 +779,8 @@ public partial class ServerResponseParseHelper
             foreach (var item in list)
             {
                 target[arrayCounter] = new SSvPremiumList();
-                Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-                ParseStruct_SSvPremiumList_Core(dictionary2, ref target[arrayCounter], ref stringBuilder);
+                Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+                ParseStruct_SSvPremiumList_Core(subDictionary, ref target[arrayCounter], ref stringBuilder);
                 arrayCounter++;
             }
         }
@@ -800,15 +800,15 @@ public partial class ServerResponseParseHelper
             List<object> list = (List<object>)dictionary[stName];
             target = new SSvPremiumList[list.Count][];
             int arrayCounter1 = 0;
-            foreach (var list2 in list)
+            foreach (var innerList in list)
             {
-                target[arrayCounter1] = new SSvPremiumList[((List<object>)list2).Count];
+                target[arrayCounter1] = new SSvPremiumList[((List<object>)innerList).Count];
                 int arrayCounter2 = 0;
-                foreach (var item2 in ((List<object>)list2))
+                foreach (var item in ((List<object>)innerList))
                 {
                     target[arrayCounter1][arrayCounter2] = new SSvPremiumList();
-                    Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item2;
-                    ParseStruct_SSvPremiumList_Core(dictionary2, ref target[arrayCounter1][arrayCounter2], ref stringBuilder);
+                    Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+                    ParseStruct_SSvPremiumList_Core(subDictionary, ref target[arrayCounter1][arrayCounter2], ref stringBuilder);
                     arrayCounter2++;
                 }
                 arrayCounter1++;
@@ -839,8 +839,8 @@ public partial class ServerResponseParseHelper
         if (dictionary.ContainsKey(stName) == true)
         {
             target = new SSvMultiOtherField();
-            Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary[stName];
-            ParseStruct_SSvMultiOtherField_Core(dictionary2, ref target, ref stringBuilder);
+            Dictionary<string, object> subDictionary = (Dictionary<string, object>)dictionary[stName];
+            ParseStruct_SSvMultiOtherField_Core(subDictionary, ref target, ref stringBuilder);
         }
         else
         {
@@ -861,8 +861,8 @@ public partial class ServerResponseParseHelper
             foreach (var item in list)
             {
                 target[arrayCounter] = new SSvMultiOtherField();
-                Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item;
-                ParseStruct_SSvMultiOtherField_Core(dictionary2, ref target[arrayCounter], ref stringBuilder);
+                Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+                ParseStruct_SSvMultiOtherField_Core(subDictionary, ref target[arrayCounter], ref stringBuilder);
                 arrayCounter++;
             }
         }
@@ -882,15 +882,15 @@ public partial class ServerResponseParseHelper
             List<object> list = (List<object>)dictionary[stName];
             target = new SSvMultiOtherField[list.Count][];
             int arrayCounter1 = 0;
-            foreach (var list2 in list)
+            foreach (var innerList in list)
             {
-                target[arrayCounter1] = new SSvMultiOtherField[((List<object>)list2).Count];
+                target[arrayCounter1] = new SSvMultiOtherField[((List<object>)innerList).Count];
                 int arrayCounter2 = 0;
-                foreach (var item2 in ((List<object>)list2))
+                foreach (var item in ((List<object>)innerList))
                 {
                     target[arrayCounter1][arrayCounter2] = new SSvMultiOtherField();
-                    Dictionary<string, object> dictionary2 = (Dictionary<string, object>)item2;
-                    ParseStruct_SSvMultiOtherField_Core(dictionary2, ref target[arrayCounter1][arrayCounter2], ref stringBuilder);
+                    Dictionary<string, object> subDictionary = (Dictionary<string, object>)item;
+                    ParseStruct_SSvMultiOtherField_Core(subDictionary, ref target[arrayCounter1][arrayCounter2], ref stringBuilder);
                     arrayCounter2++;
                 }
                 arrayCounter1++;
