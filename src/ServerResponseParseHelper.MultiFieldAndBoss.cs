@@ -71,17 +71,17 @@ public partial class ServerResponseParseHelper
 			Int32 index = 0;
 			// The foreach variable is typed List<object>, so each outer element is cast as it is
 			// read. A non-list element throws InvalidCastException rather than being logged.
-			foreach (List<System.Object> item in list)
+			foreach (List<System.Object> innerList in list)
 			{
 				// An inner empty list gives a zero-length inner array, never a null one.
-				target[index] = new SSvMultiFacility[item.Count];
-				Int32 index2 = 0;
-				foreach(var item2 in item)
+				target[index] = new SSvMultiFacility[innerList.Count];
+				Int32 innerIndex = 0;
+				foreach(var item in innerList)
 				{
-					target[index][index2] = new SSvMultiFacility();
-					Dictionary<string,System.Object> stDictionary = (Dictionary<string,System.Object>)item2;
-					ParseStruct_SSvMultiFacility_Core(stDictionary,ref target[index][index2],ref stringBuilder);
-					++index2;
+					target[index][innerIndex] = new SSvMultiFacility();
+					Dictionary<string,System.Object> stDictionary = (Dictionary<string,System.Object>)item;
+					ParseStruct_SSvMultiFacility_Core(stDictionary,ref target[index][innerIndex],ref stringBuilder);
+					++innerIndex;
 				}
 				++index;
 			}
@@ -154,16 +154,16 @@ public partial class ServerResponseParseHelper
 			List<System.Object> list = (List<System.Object>)dictionary[stName];
 			target = new SSvMultiEventPoint[list.Count][];
 			Int32 index = 0;
-			foreach (List<System.Object> item in list)
+			foreach (List<System.Object> innerList in list)
 			{
-				target[index] = new SSvMultiEventPoint[item.Count];
-				Int32 index2 = 0;
-				foreach(var item2 in item)
+				target[index] = new SSvMultiEventPoint[innerList.Count];
+				Int32 innerIndex = 0;
+				foreach(var item in innerList)
 				{
-					target[index][index2] = new SSvMultiEventPoint();
-					Dictionary<string,System.Object> stDictionary = (Dictionary<string,System.Object>)item2;
-					ParseStruct_SSvMultiEventPoint_Core(stDictionary,ref target[index][index2],ref stringBuilder);
-					++index2;
+					target[index][innerIndex] = new SSvMultiEventPoint();
+					Dictionary<string,System.Object> stDictionary = (Dictionary<string,System.Object>)item;
+					ParseStruct_SSvMultiEventPoint_Core(stDictionary,ref target[index][innerIndex],ref stringBuilder);
+					++innerIndex;
 				}
 				++index;
 			}
@@ -235,16 +235,16 @@ public partial class ServerResponseParseHelper
 			List<System.Object> list = (List<System.Object>)dictionary[stName];
 			target = new SSvMultiEnemy[list.Count][];
 			Int32 index = 0;
-			foreach (List<System.Object> item in list)
+			foreach (List<System.Object> innerList in list)
 			{
-				target[index] = new SSvMultiEnemy[item.Count];
-				Int32 index2 = 0;
-				foreach(var item2 in item)
+				target[index] = new SSvMultiEnemy[innerList.Count];
+				Int32 innerIndex = 0;
+				foreach(var item in innerList)
 				{
-					target[index][index2] = new SSvMultiEnemy();
-					Dictionary<string,System.Object> stDictionary = (Dictionary<string,System.Object>)item2;
-					ParseStruct_SSvMultiEnemy_Core(stDictionary,ref target[index][index2],ref stringBuilder);
-					++index2;
+					target[index][innerIndex] = new SSvMultiEnemy();
+					Dictionary<string,System.Object> stDictionary = (Dictionary<string,System.Object>)item;
+					ParseStruct_SSvMultiEnemy_Core(stDictionary,ref target[index][innerIndex],ref stringBuilder);
+					++innerIndex;
 				}
 				++index;
 			}
@@ -316,16 +316,16 @@ public partial class ServerResponseParseHelper
 			List<System.Object> list = (List<System.Object>)dictionary[stName];
 			target = new SSvMultiTresure[list.Count][];
 			Int32 index = 0;
-			foreach (List<System.Object> item in list)
+			foreach (List<System.Object> innerList in list)
 			{
-				target[index] = new SSvMultiTresure[item.Count];
-				Int32 index2 = 0;
-				foreach(var item2 in item)
+				target[index] = new SSvMultiTresure[innerList.Count];
+				Int32 innerIndex = 0;
+				foreach(var item in innerList)
 				{
-					target[index][index2] = new SSvMultiTresure();
-					Dictionary<string,System.Object> stDictionary = (Dictionary<string,System.Object>)item2;
-					ParseStruct_SSvMultiTresure_Core(stDictionary,ref target[index][index2],ref stringBuilder);
-					++index2;
+					target[index][innerIndex] = new SSvMultiTresure();
+					Dictionary<string,System.Object> stDictionary = (Dictionary<string,System.Object>)item;
+					ParseStruct_SSvMultiTresure_Core(stDictionary,ref target[index][innerIndex],ref stringBuilder);
+					++innerIndex;
 				}
 				++index;
 			}
@@ -400,16 +400,16 @@ public partial class ServerResponseParseHelper
 			List<System.Object> list = (List<System.Object>)dictionary[stName];
 			target = new SSvMultiBehaviorRecord[list.Count][];
 			Int32 index = 0;
-			foreach (List<System.Object> item in list)
+			foreach (List<System.Object> innerList in list)
 			{
-				target[index] = new SSvMultiBehaviorRecord[item.Count];
-				Int32 index2 = 0;
-				foreach(var item2 in item)
+				target[index] = new SSvMultiBehaviorRecord[innerList.Count];
+				Int32 innerIndex = 0;
+				foreach(var item in innerList)
 				{
-					target[index][index2] = new SSvMultiBehaviorRecord();
-					Dictionary<string,System.Object> stDictionary = (Dictionary<string,System.Object>)item2;
-					ParseStruct_SSvMultiBehaviorRecord_Core(stDictionary,ref target[index][index2],ref stringBuilder);
-					++index2;
+					target[index][innerIndex] = new SSvMultiBehaviorRecord();
+					Dictionary<string,System.Object> stDictionary = (Dictionary<string,System.Object>)item;
+					ParseStruct_SSvMultiBehaviorRecord_Core(stDictionary,ref target[index][innerIndex],ref stringBuilder);
+					++innerIndex;
 				}
 				++index;
 			}
@@ -481,16 +481,16 @@ public partial class ServerResponseParseHelper
 			List<System.Object> list = (List<System.Object>)dictionary[stName];
 			target = new SSvBoxRewardPrize[list.Count][];
 			Int32 index = 0;
-			foreach (List<System.Object> item in list)
+			foreach (List<System.Object> innerList in list)
 			{
-				target[index] = new SSvBoxRewardPrize[item.Count];
-				Int32 index2 = 0;
-				foreach(var item2 in item)
+				target[index] = new SSvBoxRewardPrize[innerList.Count];
+				Int32 innerIndex = 0;
+				foreach(var item in innerList)
 				{
-					target[index][index2] = new SSvBoxRewardPrize();
-					Dictionary<string,System.Object> stDictionary = (Dictionary<string,System.Object>)item2;
-					ParseStruct_SSvBoxRewardPrize_Core(stDictionary,ref target[index][index2],ref stringBuilder);
-					++index2;
+					target[index][innerIndex] = new SSvBoxRewardPrize();
+					Dictionary<string,System.Object> stDictionary = (Dictionary<string,System.Object>)item;
+					ParseStruct_SSvBoxRewardPrize_Core(stDictionary,ref target[index][innerIndex],ref stringBuilder);
+					++innerIndex;
 				}
 				++index;
 			}
@@ -559,16 +559,16 @@ public partial class ServerResponseParseHelper
 			List<System.Object> list = (List<System.Object>)dictionary[stName];
 			target = new SSvPointRewardPrize[list.Count][];
 			Int32 index = 0;
-			foreach (List<System.Object> item in list)
+			foreach (List<System.Object> innerList in list)
 			{
-				target[index] = new SSvPointRewardPrize[item.Count];
-				Int32 index2 = 0;
-				foreach(var item2 in item)
+				target[index] = new SSvPointRewardPrize[innerList.Count];
+				Int32 innerIndex = 0;
+				foreach(var item in innerList)
 				{
-					target[index][index2] = new SSvPointRewardPrize();
-					Dictionary<string,System.Object> stDictionary = (Dictionary<string,System.Object>)item2;
-					ParseStruct_SSvPointRewardPrize_Core(stDictionary,ref target[index][index2],ref stringBuilder);
-					++index2;
+					target[index][innerIndex] = new SSvPointRewardPrize();
+					Dictionary<string,System.Object> stDictionary = (Dictionary<string,System.Object>)item;
+					ParseStruct_SSvPointRewardPrize_Core(stDictionary,ref target[index][innerIndex],ref stringBuilder);
+					++innerIndex;
 				}
 				++index;
 			}
@@ -640,16 +640,16 @@ public partial class ServerResponseParseHelper
 			List<System.Object> list = (List<System.Object>)dictionary[stName];
 			target = new SSvMultiPointResult[list.Count][];
 			Int32 index = 0;
-			foreach (List<System.Object> item in list)
+			foreach (List<System.Object> innerList in list)
 			{
-				target[index] = new SSvMultiPointResult[item.Count];
-				Int32 index2 = 0;
-				foreach(var item2 in item)
+				target[index] = new SSvMultiPointResult[innerList.Count];
+				Int32 innerIndex = 0;
+				foreach(var item in innerList)
 				{
-					target[index][index2] = new SSvMultiPointResult();
-					Dictionary<string,System.Object> stDictionary = (Dictionary<string,System.Object>)item2;
-					ParseStruct_SSvMultiPointResult_Core(stDictionary,ref target[index][index2],ref stringBuilder);
-					++index2;
+					target[index][innerIndex] = new SSvMultiPointResult();
+					Dictionary<string,System.Object> stDictionary = (Dictionary<string,System.Object>)item;
+					ParseStruct_SSvMultiPointResult_Core(stDictionary,ref target[index][innerIndex],ref stringBuilder);
+					++innerIndex;
 				}
 				++index;
 			}
@@ -720,16 +720,16 @@ public partial class ServerResponseParseHelper
 			List<System.Object> list = (List<System.Object>)dictionary[stName];
 			target = new SSvMultiBossPoint[list.Count][];
 			Int32 index = 0;
-			foreach (List<System.Object> item in list)
+			foreach (List<System.Object> innerList in list)
 			{
-				target[index] = new SSvMultiBossPoint[item.Count];
-				Int32 index2 = 0;
-				foreach(var item2 in item)
+				target[index] = new SSvMultiBossPoint[innerList.Count];
+				Int32 innerIndex = 0;
+				foreach(var item in innerList)
 				{
-					target[index][index2] = new SSvMultiBossPoint();
-					Dictionary<string,System.Object> stDictionary = (Dictionary<string,System.Object>)item2;
-					ParseStruct_SSvMultiBossPoint_Core(stDictionary,ref target[index][index2],ref stringBuilder);
-					++index2;
+					target[index][innerIndex] = new SSvMultiBossPoint();
+					Dictionary<string,System.Object> stDictionary = (Dictionary<string,System.Object>)item;
+					ParseStruct_SSvMultiBossPoint_Core(stDictionary,ref target[index][innerIndex],ref stringBuilder);
+					++innerIndex;
 				}
 				++index;
 			}
@@ -818,16 +818,16 @@ public partial class ServerResponseParseHelper
 			List<System.Object> list = (List<System.Object>)dictionary[stName];
 			target = new SSvMultiBoss[list.Count][];
 			Int32 index = 0;
-			foreach (List<System.Object> item in list)
+			foreach (List<System.Object> innerList in list)
 			{
-				target[index] = new SSvMultiBoss[item.Count];
-				Int32 index2 = 0;
-				foreach(var item2 in item)
+				target[index] = new SSvMultiBoss[innerList.Count];
+				Int32 innerIndex = 0;
+				foreach(var item in innerList)
 				{
-					target[index][index2] = new SSvMultiBoss();
-					Dictionary<string,System.Object> stDictionary = (Dictionary<string,System.Object>)item2;
-					ParseStruct_SSvMultiBoss_Core(stDictionary,ref target[index][index2],ref stringBuilder);
-					++index2;
+					target[index][innerIndex] = new SSvMultiBoss();
+					Dictionary<string,System.Object> stDictionary = (Dictionary<string,System.Object>)item;
+					ParseStruct_SSvMultiBoss_Core(stDictionary,ref target[index][innerIndex],ref stringBuilder);
+					++innerIndex;
 				}
 				++index;
 			}
