@@ -28,13 +28,13 @@ public partial class ServerResponseParseHelper
             {
                 fieldLongArray[index] = new long[childlist.Count];
 
-                int index2 = 0;
+                int innerIndex = 0;
                 foreach(object item in childlist)
                 {
                     // The logged name carries both indices, e.g. key "pos" with a bad value in row
                     // 1, column 2 logs "convert error pos[1][2]".
-                    ParseLong_Core(childlist[index2], stName + "[" + index + "][" + index2 + "]", ref fieldLongArray[index][index2], ref stringBuilder);
-                    ++index2;
+                    ParseLong_Core(childlist[innerIndex], stName + "[" + index + "][" + innerIndex + "]", ref fieldLongArray[index][innerIndex], ref stringBuilder);
+                    ++innerIndex;
                 }
                 ++index;
             }
@@ -110,11 +110,11 @@ public partial class ServerResponseParseHelper
             {
                 fieldByteArray[index] = new byte[childlist.Count];
                 
-                int index2 = 0;
+                int innerIndex = 0;
                 foreach(object item in childlist)
                 {
-                    ParseByte_Core(childlist[index2], stName + "[" + index + "][" + index2 + "]", ref fieldByteArray[index][index2], ref stringBuilder);
-                    ++index2;
+                    ParseByte_Core(childlist[innerIndex], stName + "[" + index + "][" + innerIndex + "]", ref fieldByteArray[index][innerIndex], ref stringBuilder);
+                    ++innerIndex;
                 }
                 ++index;
             }
@@ -181,11 +181,11 @@ public partial class ServerResponseParseHelper
             {
                 fieldUshortArray[index] = new UInt16[childlist.Count];
                 
-                int index2 = 0;
+                int innerIndex = 0;
                 foreach(object item in childlist)
                 {
-                    ParseUshort_Core(childlist[index2], stName + "[" + index + "][" + index2 + "]", ref fieldUshortArray[index][index2], ref stringBuilder);
-                    ++index2;
+                    ParseUshort_Core(childlist[innerIndex], stName + "[" + index + "][" + innerIndex + "]", ref fieldUshortArray[index][innerIndex], ref stringBuilder);
+                    ++innerIndex;
                 }
                 ++index;
             }
@@ -254,11 +254,11 @@ public partial class ServerResponseParseHelper
             {
                 fieldUintArray[index] = new uint[childlist.Count];
                 
-                int index2 = 0;
+                int innerIndex = 0;
                 foreach(object item in childlist)
                 {
-                    ParseUint_Core(childlist[index2], stName + "[" + index + "][" + index2 + "]", ref fieldUintArray[index][index2], ref stringBuilder);
-                    ++index2;
+                    ParseUint_Core(childlist[innerIndex], stName + "[" + index + "][" + innerIndex + "]", ref fieldUintArray[index][innerIndex], ref stringBuilder);
+                    ++innerIndex;
                 }
                 ++index;
             }
@@ -327,11 +327,11 @@ public partial class ServerResponseParseHelper
             {
                 fieldUlongArray[index] = new ulong[childlist.Count];
                 
-                int index2 = 0;
+                int innerIndex = 0;
                 foreach(object item in childlist)
                 {
-                    ParseUlong_Core(childlist[index2], stName + "[" + index + "][" + index2 + "]", ref fieldUlongArray[index][index2], ref stringBuilder);
-                    ++index2;
+                    ParseUlong_Core(childlist[innerIndex], stName + "[" + index + "][" + innerIndex + "]", ref fieldUlongArray[index][innerIndex], ref stringBuilder);
+                    ++innerIndex;
                 }
                 ++index;
             }
@@ -397,11 +397,11 @@ public partial class ServerResponseParseHelper
             {
                 fieldFloatArray[index] = new float[childlist.Count];
                 
-                int index2 = 0;
+                int innerIndex = 0;
                 foreach(object item in childlist)
                 {
-                    ParseFloat_Core(childlist[index2], stName + "[" + index + "][" + index2 + "]", ref fieldFloatArray[index][index2], ref stringBuilder);
-                    ++index2;
+                    ParseFloat_Core(childlist[innerIndex], stName + "[" + index + "][" + innerIndex + "]", ref fieldFloatArray[index][innerIndex], ref stringBuilder);
+                    ++innerIndex;
                 }
                 ++index;
             }
@@ -461,11 +461,11 @@ public partial class ServerResponseParseHelper
             {
                 fieldDoubleArray[index] = new double[childlist.Count];
                 
-                int index2 = 0;
+                int innerIndex = 0;
                 foreach(object item in childlist)
                 {
-                    ParseDouble_Core(childlist[index2], stName + "[" + index + "][" + index2 + "]", ref fieldDoubleArray[index][index2], ref stringBuilder);
-                    ++index2;
+                    ParseDouble_Core(childlist[innerIndex], stName + "[" + index + "][" + innerIndex + "]", ref fieldDoubleArray[index][innerIndex], ref stringBuilder);
+                    ++innerIndex;
                 }
                 ++index;
             }
@@ -509,11 +509,11 @@ public partial class ServerResponseParseHelper
             {
                 fieldDateTimeArray[index] = new DateTime[childlist.Count];
                 
-                int index2 = 0;
+                int innerIndex = 0;
                 foreach(object item in childlist)
                 {
-                    ParseDateTime_Core(childlist[index2], stName + "[" + index + "][" + index2 + "]", ref fieldDateTimeArray[index][index2], ref stringBuilder);
-                    ++index2;
+                    ParseDateTime_Core(childlist[innerIndex], stName + "[" + index + "][" + innerIndex + "]", ref fieldDateTimeArray[index][innerIndex], ref stringBuilder);
+                    ++innerIndex;
                 }
                 ++index;
             }
