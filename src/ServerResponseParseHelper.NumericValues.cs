@@ -551,7 +551,7 @@ public partial class ServerResponseParseHelper
             // An empty or missing message is replaced so the exception text is never blank.
             stMsg = (!string.IsNullOrEmpty(stMsg)) ? SystemFunction.ParseNewLine(stMsg) : "(no message)";
             
-            target.SetException( new ServerWebResponseException( stMsg, (int)target.res ) );
+            target.SetException( new ServerWebResponseException( stMsg, target.res ) );
 
             // 強制アップデート時にＵＲＬが返ってくる場合があるのでその場合は記憶.
             ParseString( dictionary, "url", ref target.url, ref stringBuilder );
