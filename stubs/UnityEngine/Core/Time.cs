@@ -5,8 +5,8 @@ namespace UnityEngine
 	public static class Time
 	{
 		private static float s_Time;
-		private static float s_DeltaTime = 1f / 30f;
-		private static float s_UnscaledDeltaTime = 1f / 30f;
+		private static float s_DeltaTime = Engine.FrameStep;
+		private static float s_UnscaledDeltaTime = Engine.FrameStep;
 		private static float s_Realtime;
 		private static int s_FrameCount;
 		private static float s_TimeScale = 1f;
