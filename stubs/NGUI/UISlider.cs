@@ -24,9 +24,9 @@ public class UISlider : UIProgressBar
 		}
 		if (thumb != null && (backgroundWidget == null || thumb != backgroundWidget.transform))
 		{
-			UIEventListener fg = UIEventListener.Get(thumb.gameObject);
-			fg.onPress += OnPressThumb;
-			fg.onDrag += OnDragThumb;
+			UIEventListener thumbListener = UIEventListener.Get(thumb.gameObject);
+			thumbListener.onPress += OnPressThumb;
+			thumbListener.onDrag += OnDragThumb;
 		}
 	}
 
