@@ -40,8 +40,7 @@ public class UIPlayTween : MonoBehaviour
 			}
 			tw.Play(forward);
 			mPlaying.Add(tw);
-			UITweener watched = tw;
-			EventDelegate.Add(tw.onFinished, () => OnTweenFinished(watched), true);
+			EventDelegate.Add(tw.onFinished, () => OnTweenFinished(tw), true);
 		}
 		if (mPlaying.Count == 0) EventDelegate.Execute(onFinished);
 	}
