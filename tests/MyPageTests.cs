@@ -1,6 +1,6 @@
 using Xunit;
 
-// My page's own buttons and windows (issue 28), each from a first start that reaches my page.
+// My page's own buttons and windows, each from a first start that reaches my page.
 public class MyPageTests
 {
 	const string Page = GameRun.Root + "/panel_my_page/";

@@ -1,6 +1,6 @@
 using Xunit;
 
-// Issue 13: a new player starts with money, cp and items past the tutorial's rank gates, and a
+// A new player starts with money, cp and items past the tutorial's rank gates, and a
 // second device (another GAME_DATA folder) against the same server data registers its own player.
 public class StartingDataTests
 {

@@ -1,6 +1,6 @@
 using Xunit;
 
-// The tutorial's gasha part (issue 29), headless, for a new player made at step 0: its first start
+// The tutorial's gasha part, headless, for a new player made at step 0: its first start
 // goes to step 10 (ToStep10), and the next start resumes there, at the last quest select
 // (QuestSelect3, tutorial_gasha over the mission selection), marks the way to the gasha menu, draws
 // the tutorial's first gasha (the server saves step 11 and the drawn card) and goes on to my page's

@@ -1,6 +1,6 @@
 using Xunit;
 
-// The tutorial's menu part (issue 29): from step 11 (my page's team, TutorialMyPageTeamMain) through
+// The tutorial's menu part: from step 11 (my page's team, TutorialMyPageTeamMain) through
 // step 12 (the mission, TutorialMissionMain) and the name input (TutorialNameInput, name_change) to
 // the tutorial's finish (step 13 saved, the web view, my page as a finished player).
 public class TutorialMenuTests
