@@ -50,7 +50,7 @@ public class FriendMain : SingletonBase<FriendMain>
 		{
 			return;
 		}
-		Heaven.ToolLog.SetLogAction(1003);
+		Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
 		SystemFunction.DisableEvents(view.gameObject);
 		SeManager.PlaySE(SECommonDef.BUTTON_OK);
 		SceneManager.BackScene();

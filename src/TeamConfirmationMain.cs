@@ -52,7 +52,7 @@ public class TeamConfirmationMain : MonoBehaviour
 		SetTypeButton(m_HelperWindow.m_TopTypeBtn_Event, MissionSelectionView.TabType.EVENT);
 		m_HelperWindow.m_TopBtn_Back.onClick = (go) =>
 		{
-			Heaven.ToolLog.SetLogAction(1002);
+			Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_BACK);
 			SceneMessenger.SCN_MSG_MISSION_BATTLE msg = SceneMessenger.LoadMsgMissionBattle(false);
 			int questHashKey = (msg.quest_id > -1) ? msg.chapter_type : -1;
 			SceneMessenger.SaveMsgFriendSelectBack(MissionSelectionController.ConvQuestType2TabType(questHashKey));
@@ -60,7 +60,7 @@ public class TeamConfirmationMain : MonoBehaviour
 		};
 		m_HelperWindow.m_TopBtn_MyPage.onClick = (go) =>
 		{
-			Heaven.ToolLog.SetLogAction(1001);
+			Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_MYPAGE);
 			Leave(true);
 		};
 	}
