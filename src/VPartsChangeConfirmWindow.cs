@@ -18,7 +18,7 @@ public class VPartsChangeConfirmWindow : MonoBehaviour
 		{
 			for (int i = 0; i < c_list.Length; i++)
 			{
-				if (c_list[i] != null && c_list[i].ctype == 11 && (campaign_gold == null || c_list[i].end_ms > campaign_gold.end_ms))
+				if (c_list[i] != null && c_list[i].ctype == CampaignDef.CAMPAIGN_TYPE_VPARTS_STRENGTH_GOLD_DOWN && (campaign_gold == null || c_list[i].end_ms > campaign_gold.end_ms))
 				{
 					campaign_gold = c_list[i];
 				}

@@ -122,7 +122,7 @@ public class VPartsReinforceMain : SingletonBase<VPartsReinforceMain>
 				}
 				int prob = estimate != null ? (cp == 0 ? estimate.prob : estimate.cp_prob) : 0;
 				estimate = next;
-				view.PlayResult(success, prob, -1, ReinforceParts.lv >= 15, (result) =>
+				view.PlayResult(success, prob, -1, ReinforceParts.lv >= ArenaDef.V_PARTS_MAX_LV, (result) =>
 				{
 					if (result == VPartsReinforceView.PLAY_RESULT.SHOW_RESULT)
 					{
