@@ -53,7 +53,7 @@ public class CardDetailWindowAbility
 				).GetComponent<CardDetailWindowAbility>();
 		UIManager.EndGroup();
 
-		window.winBase.ClosedDelegate = (Action<WindowBase>)CardDetailWindowAbility.OnClickClose;
+		window.winBase.ClosedDelegate = CardDetailWindowAbility.OnClickClose;
 		window.Open( unit, action_quest, mode, title_text, is_user_card, show_unlock_lv );
 		return window;
 	}

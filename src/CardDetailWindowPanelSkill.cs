@@ -39,7 +39,7 @@ public class CardDetailWindowPanelSkill
 				).GetComponent<CardDetailWindowPanelSkill>();
 		UIManager.EndGroup();
 
-		window.winBase.ClosedDelegate = (Action<WindowBase>)CardDetailWindowPanelSkill.OnClickClose;
+		window.winBase.ClosedDelegate = CardDetailWindowPanelSkill.OnClickClose;
 		return window;
 	}
 

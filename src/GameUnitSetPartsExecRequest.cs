@@ -13,7 +13,7 @@ public class GameUnitSetPartsExecRequest : ServerWebRequestFunctions
 	private GameUnitSetPartsExecRequest(long unit_uid, long parts_uid, int slot)
 	{
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-		RespFactoryDelegate = (ServerResponseFactoryDelegate)ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		this.unit_uid = unit_uid;
 		this.parts_uid = parts_uid;
 		this.slot = slot;
