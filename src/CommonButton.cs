@@ -31,7 +31,7 @@ public class CommonButton : MonoBehaviour
 	public static CommonButton Create(ButtonColor color, string label, UIEventListener.VoidDelegate onClick = null)
 	{
 		GameObject prefab = ResourceLoader.Load(string.Format(PrefabPathFormat, color.ToString().ToLower())) as GameObject;
-		GameObject go = (prefab != null) ? (GameObject)Object.Instantiate(prefab) : new GameObject("common_button_" + color.ToString().ToLower());
+		GameObject go = (prefab != null) ? Object.Instantiate(prefab) : new GameObject("common_button_" + color.ToString().ToLower());
 		CommonButton button = go.GetComponent<CommonButton>();
 		if (button == null)
 		{

@@ -82,7 +82,7 @@ namespace Battle.UI
 			{
 				return null;
 			}
-			GameObject obj = Object.Instantiate(basePrefab) as GameObject;
+			GameObject obj = Object.Instantiate(basePrefab);
 			if (obj == null)
 			{
 				return null;
