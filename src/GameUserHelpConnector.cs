@@ -12,12 +12,12 @@ public class GameUserHelpConnector : ConnectBase
 	/// </summary>
 	public bool RequestGameUserHelp(int qid, System.Action<bool> dlgt)
 	{
-		bool flag = base.Request(GameUserHelpRequest.Create(qid), new System.Action<bool, ServerWebResponse>(this.CallbackGameUserHelp), true);
-		if (flag)
+		bool accepted = base.Request(GameUserHelpRequest.Create(qid), new System.Action<bool, ServerWebResponse>(this.CallbackGameUserHelp), true);
+		if (accepted)
 		{
 			this.m_dlgGameUserHelp = dlgt;
 		}
-		return flag;
+		return accepted;
 	}
 
 	/// <summary>
