@@ -297,7 +297,7 @@ public static class Gasha
 			OwnedCard drawn = new OwnedCard { uniq_id = player.next_uid++, type = Units.CardTypeUnit, bid = bid };
 			player.cards.Add(drawn);
 			cards.Add(new Dictionary<string, object> { { "bid", bid }, { "uid", drawn.uniq_id }, { "type", Units.CardTypeUnit }, { "is_new", isNew ? 1 : 0 }, { "is_new_ps", 0 } });
-			prizes.Add(new Dictionary<string, object> { { "idx", i }, { "p_type", 1 }, { "p_id", bid }, { "p_num", 1 } });
+			prizes.Add(new Dictionary<string, object> { { "idx", i }, { "p_type", Items.PrizeUnit }, { "p_id", bid }, { "p_num", 1 } });
 		}
 
 		// the bonuses of each card drawn, one present a prize item
