@@ -508,7 +508,7 @@ public static class Quests
 		{
 			{ "m_id", id }, { "mtype", BaseData.Int(row, "mtype") }, { "cnt", Math.Min(count, goal) }, { "status", status },
 			{ "topic", Text(row, "topic") }, { "hint", Text(row, "hint") }, { "attr", BaseData.Int(row, "attr") },
-			{ "pp", new object[] { new Dictionary<string, object> { { "id", id }, { "idx", 1 }, { "p_type", 7 }, { "p_id", 0 }, { "p_num", goal * 5 }, { "name", string.Empty } } } },
+			{ "pp", new object[] { new Dictionary<string, object> { { "id", id }, { "idx", 1 }, { "p_type", Items.PrizeCp }, { "p_id", 0 }, { "p_num", goal * 5 }, { "name", string.Empty } } } },
 			{ "premium", 0 }, { "premium_num", 0 },
 		};
 	}
