@@ -832,8 +832,8 @@ public static class Units
 			}
 			Dictionary<string, object> teams = GameCalls.Ok();
 			teams["normal"] = player.parties.Where(party => party.units.Contains(uid)).Select(party => party.id + 1).ToArray();
-			teams["arena_atk"] = player.arena_parties.Where(party => party.type == 1 && party.u.Contains(uid)).Select(party => party.pt_no + 1).ToArray();
-			teams["arena_def"] = player.arena_parties.Where(party => party.type == 2 && party.u.Contains(uid)).Select(party => party.pt_no + 1).ToArray();
+			teams["arena_atk"] = player.arena_parties.Where(party => party.type == PvP.AttackParty && party.u.Contains(uid)).Select(party => party.pt_no + 1).ToArray();
+			teams["arena_def"] = player.arena_parties.Where(party => party.type == PvP.DefenseParty && party.u.Contains(uid)).Select(party => party.pt_no + 1).ToArray();
 			foreach (string kind in new[] { "vs", "multi", "guild_def" })
 			{
 				teams[kind] = new int[0];
