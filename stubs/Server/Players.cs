@@ -317,7 +317,7 @@ public class Players
 			// and a ticket; the release notices of what its rank opens are seen
 			items = new Dictionary<int, int>
 			{
-				{ Items.Gold, 50000 }, { Items.ArenaMedal, 300 }, { 1, 5 }, { 2, 3 }, { 4, 2 }, { 11, 1200 }, { 13, 20 },
+				{ Items.Gold, 50000 }, { Items.ArenaMedal, 300 }, { 1, 5 }, { 2, 3 }, { PvP.PotEp, 2 }, { MyPage.FriendCoin, 1200 }, { Items.Ring, 20 },
 				{ 101, 10 }, { 102, 6 }, { 103, 3 }, { 501, 8 }, { 504, 4 }, { 601, 3 }, { 606, 1 }, { 10000, 2 },
 				// UNITS group: remodel material for the unit reinforcement
 				{ Units.MaterialRemodel, 1000 },
