@@ -120,7 +120,7 @@ public static class BaseData
 				{ "exp", RankExp(rank) },
 				{ "sta", RankStamina(rank) },
 				{ "cost", RankCost(rank) },
-				{ "fri", 20 },
+				{ "fri", Friends.FriendMax },
 				{ "cont_rel", Items.ReleasedAt(rank) },
 			};
 		}
