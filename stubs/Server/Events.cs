@@ -1245,7 +1245,7 @@ public static class Gekitai
 		JsonElement rank = BaseData.Table("gekitai_result_rank").FirstOrDefault(r => damage >= BaseData.Int(r, "border_lower") && (BaseData.Int(r, "border_upper") <= 0 || damage < BaseData.Int(r, "border_upper")));
 		var battleRewards = rank.ValueKind == JsonValueKind.Object ? new[] { rank } : new JsonElement[0];
 		var pointRewards = BaseData.Table("gekitai_point_reward").Where(r => BaseData.Int(r, "pt") > before && BaseData.Int(r, "pt") <= before + pt).ToList();
-		foreach (JsonElement r in battleRewards.Concat(pointRewards).Where(r => BaseData.Int(r, "prize_type") == 6))
+		foreach (JsonElement r in battleRewards.Concat(pointRewards).Where(r => BaseData.Int(r, "prize_type") == Items.PrizeItem))
 		{
 			Items.AddItem(player, BaseData.Int(r, "prize_id"), BaseData.Int(r, "prize_num"));
 		}
