@@ -826,7 +826,7 @@ public static class Multi
 			{ "uid", Traders.ShipUid(player, BaseData.Int(r, "id")) },
 			{ "id", r.GetProperty("id").GetInt32() },
 			{ "lv", Traders.ShipLevel(player, BaseData.Int(r, "id")) },
-			{ "mp", 10 },
+			{ "mp", MpMax },
 			{ "move", r.GetProperty("move_range").GetInt32() },
 			{ "search", r.GetProperty("search_range").GetInt32() },
 		}).ToList();
