@@ -258,7 +258,7 @@ public class TraderVPartsPanelView : ObjectGroupTransformerBaseView
 			{
 				// Parts at level 15 or above cannot be upgraded further, so they never enter the
 				// enforce list.
-				if(ids != null && ids.id > 0 && ids.lv < 15)
+				if(ids != null && ids.id > 0 && ids.lv < ArenaDef.V_PARTS_MAX_LV)
 				{
 					// RC-2583 被りでそもそも追加（新規/更新）でないパーツにも、NEWマークが表示される
 					var pItem = ids.MakeInventoryVPartsItemData();
@@ -337,7 +337,7 @@ public class TraderVPartsPanelView : ObjectGroupTransformerBaseView
 		{
 			// Reaching level 15 removes the row and reloads the list. Below 15, only the list
 			// entry and the tapped row are replaced, with no re-sort.
-			if (enforcedParts.lv >= 15)
+			if (enforcedParts.lv >= ArenaDef.V_PARTS_MAX_LV)
 			{
 				m_VPartsEnforceList.RemoveAt(index);
 				ReLoadEnforceList(VPartsFilterType.NONE, VPartsSortType.NONE, true);

@@ -194,7 +194,7 @@ public class VPartsReinforceView : VPartsDetailView
 				// Across all entries with ctype 11, this keeps the one that ends latest. The
 				// getter scales end_ms by 1000, yet the raw end_ms is compared against that scaled
 				// value, so the units on each side of this comparison differ.
-				if(c_list[i] != null && c_list[i].ctype == 11 && c_list[i].end_ms > GetCampaignGoldEndtime())
+				if(c_list[i] != null && c_list[i].ctype == CampaignDef.CAMPAIGN_TYPE_VPARTS_STRENGTH_GOLD_DOWN && c_list[i].end_ms > GetCampaignGoldEndtime())
 				{
 					campaign_gold = c_list[i];
 				}
@@ -224,7 +224,7 @@ public class VPartsReinforceView : VPartsDetailView
 		{
 			for(int i = 0; i < c_list.Length; i++)
 			{
-				if(c_list[i] != null && c_list[i].ctype == 13 && c_list[i].end_ms > GetCampaignSuccessGoldEndtime())
+				if(c_list[i] != null && c_list[i].ctype == CampaignDef.CAMPAIGN_TYPE_VPARTS_STRENGTH_SUCCESS_UP && c_list[i].end_ms > GetCampaignSuccessGoldEndtime())
 				{
 					campaign_success_gold = c_list[i];
 				}
@@ -247,7 +247,7 @@ public class VPartsReinforceView : VPartsDetailView
 		{
 			for(int i = 0; i < c_list.Length; i++)
 			{
-				if(c_list[i] != null && c_list[i].ctype == 14 && c_list[i].end_ms > GetCampaignSuccessCPEndtime())
+				if(c_list[i] != null && c_list[i].ctype == CampaignDef.CAMPAIGN_TYPE_VPARTS_CP_STRENGTH_SUCCESS_UP && c_list[i].end_ms > GetCampaignSuccessCPEndtime())
 				{
 					campaign_success_cp = c_list[i];
 				}
@@ -347,7 +347,7 @@ public class VPartsReinforceView : VPartsDetailView
 	        // VPartsのデータ
 	        txtMainEffAfter.text = DataContext.GetVPartsSubEffectName(vparts_data.m_type, estimateInfo.m_up_val);
 			// 15未満はメインに表記して15でだけ中央の表記にする
-			if(vparts_data.lv < 15)
+			if(vparts_data.lv < ArenaDef.V_PARTS_MAX_LV)
 			{
 				txtMainEffAfter.text = txtMainEffAfter.text;
 				txtMainEffCenter.text = string.Empty;
@@ -367,8 +367,8 @@ public class VPartsReinforceView : VPartsDetailView
 
 			
 			// 表示タイプで調整
-			txtMainEffAfter.gameObject.SetActive(vparts_data.lv < 15);
-			txtMainEffCenter.gameObject.SetActive(vparts_data.lv >= 15);
+			txtMainEffAfter.gameObject.SetActive(vparts_data.lv < ArenaDef.V_PARTS_MAX_LV);
+			txtMainEffCenter.gameObject.SetActive(vparts_data.lv >= ArenaDef.V_PARTS_MAX_LV);
 		}
     }
     public void DrawVPartsInfoSubUp(SSvInventoryArenaParts vparts_data, GameArenaPartsStrengthSelectResponse estimateInfo, int openSubEffectIndex, bool is_success)
@@ -420,7 +420,7 @@ public class VPartsReinforceView : VPartsDetailView
 			{
 	            // Level 15 is the cap. Below it, the current state is saved as the baseline for
 	            // multi-step replay, and the repeat-strengthen button is enabled.
-	            if(parts.lv < 15)
+	            if(parts.lv < ArenaDef.V_PARTS_MAX_LV)
 				{
 					// 多段用の待避
 					this.preResult = new SSvArenaPartsStrength()
@@ -470,7 +470,7 @@ public class VPartsReinforceView : VPartsDetailView
 						// Shows the discount as a percentage. For example, a ratio of 0.8 displays
 						// "20".
 						txtGoldCostSale.text = is_campaign ? ((1.0f - gold_sale_ratio) * 100.0f).ToString("F0") : "0";
-						txtGoldCostSale.gameObject.SetActive(is_campaign && parts.lv < 15);
+						txtGoldCostSale.gameObject.SetActive(is_campaign && parts.lv < ArenaDef.V_PARTS_MAX_LV);
 
 						// Computed inside the delegate so that the button state below uses
 						// whichever price was drawn last. A redraw triggered later by the timer
@@ -569,19 +569,19 @@ public class VPartsReinforceView : VPartsDetailView
 				}
 			}
 
-            txtEnforceEstimate.gameObject.SetActive(parts.lv < 15);
-			txtEnforceEstimate_CP.gameObject.SetActive(parts.lv < 15);
+            txtEnforceEstimate.gameObject.SetActive(parts.lv < ArenaDef.V_PARTS_MAX_LV);
+			txtEnforceEstimate_CP.gameObject.SetActive(parts.lv < ArenaDef.V_PARTS_MAX_LV);
 			
-            txtMainEffAfter.gameObject.SetActive(parts.lv < 15);
+            txtMainEffAfter.gameObject.SetActive(parts.lv < ArenaDef.V_PARTS_MAX_LV);
 			
-			btnGoldEnable = !insufficient_gold && parts.lv < 15;
-			btnCPEnable = parts.lv < 15;
+			btnGoldEnable = !insufficient_gold && parts.lv < ArenaDef.V_PARTS_MAX_LV;
+			btnCPEnable = parts.lv < ArenaDef.V_PARTS_MAX_LV;
 
 #region 新サブ効果解放アニメ
 			int next_level = parts.lv + 1;
             MAIN_EFF_DISPLAY main_display_type = MAIN_EFF_DISPLAY.NONE;
             SUB_EFF_DISPLAY sub_display_type = SUB_EFF_DISPLAY.NONE;
-			if(parts.lv < 15)
+			if(parts.lv < ArenaDef.V_PARTS_MAX_LV)
 			{
 				// Levels 3, 5, 7, 9 and 15 either open a new sub slot or boost an existing one
 				// once all four are open. Level 12 boosts sub values, and level 15 also boosts the
@@ -615,7 +615,7 @@ public class VPartsReinforceView : VPartsDetailView
 				}
 			}
 
-            SetEnforceFlagObjState(main_display_type, sub_display_type, parts.lv >= 15);
+            SetEnforceFlagObjState(main_display_type, sub_display_type, parts.lv >= ArenaDef.V_PARTS_MAX_LV);
 #endregion
         }
 
@@ -864,7 +864,7 @@ public class VPartsReinforceView : VPartsDetailView
         // VPartsのデータ
         txtMainEffAfter.text = DataContext.GetVPartsSubEffectName(vparts_data.m_type, estimateInfo.m_up_val);
 		// 15まで行くと上昇分の表示はいらない
-		if(vparts_data.lv < 15)
+		if(vparts_data.lv < ArenaDef.V_PARTS_MAX_LV)
 		{
 			txtMainEffAfter.text = txtMainEffAfter.text;
 			txtMainEffCenter.text = string.Empty;
@@ -882,10 +882,10 @@ public class VPartsReinforceView : VPartsDetailView
 			txtValMain.text = string.Empty;
 		}
 
-		txtMainEffAfter.gameObject.SetActive(vparts_data.lv < 15);
-		txtMainEffCenter.gameObject.SetActive(vparts_data.lv >= 15);
+		txtMainEffAfter.gameObject.SetActive(vparts_data.lv < ArenaDef.V_PARTS_MAX_LV);
+		txtMainEffCenter.gameObject.SetActive(vparts_data.lv >= ArenaDef.V_PARTS_MAX_LV);
 
-		SetEnforceFlagObjState(MAIN_EFF_DISPLAY.NONE, SUB_EFF_DISPLAY.NONE, vparts_data.lv >= 15);
+		SetEnforceFlagObjState(MAIN_EFF_DISPLAY.NONE, SUB_EFF_DISPLAY.NONE, vparts_data.lv >= ArenaDef.V_PARTS_MAX_LV);
     }
 	
 	private void ShowContinuousEnhancedResult(VPartsSelectEnhanceLevel.ResultInfos info)
@@ -970,7 +970,7 @@ public class VPartsReinforceView : VPartsDetailView
 			yield return null;
 
 
-			if(preResult.lv == 15)
+			if(preResult.lv == ArenaDef.V_PARTS_MAX_LV)
 			{
 				AnimEnforceLvMax.gameObject.SetActive(true);
 	            SeManager.PlaySE(SECommonDef.UNIT_LEVEL_UP, false);
@@ -1032,7 +1032,7 @@ public class VPartsReinforceView : VPartsDetailView
 				{
 					// 今はキャンペーンは一つしか有効にならないので単純比較
 					if(predictionRes.c_list != null 
-						&& System.Array.Exists(predictionRes.c_list, t => t.ctype == 13))
+						&& System.Array.Exists(predictionRes.c_list, t => t.ctype == CampaignDef.CAMPAIGN_TYPE_VPARTS_STRENGTH_SUCCESS_UP))
 					{
 						float campaign = predictionRes.prob;
 						txtEnforceEstimate.text = campaign.ToString();
@@ -1052,8 +1052,8 @@ public class VPartsReinforceView : VPartsDetailView
 					}
 				}
 
-	            txtEnforceEstimate.gameObject.SetActive(currentResult.lv < 15);
-				txtEnforceEstimate_CP.gameObject.SetActive(currentResult.lv < 15);
+	            txtEnforceEstimate.gameObject.SetActive(currentResult.lv < ArenaDef.V_PARTS_MAX_LV);
+				txtEnforceEstimate_CP.gameObject.SetActive(currentResult.lv < ArenaDef.V_PARTS_MAX_LV);
 
 				vpartsContainer.iconVParts.Level = currentResult.lv;
 				vpartsContainer.txtSubEffectNum.text = GetSubEffectNum(currentResult).ToString();
@@ -1187,7 +1187,7 @@ public class VPartsReinforceView : VPartsDetailView
 			{
 				int nextCost = 0;
 				if(predictionRes.c_list != null
-					&& System.Array.Exists(predictionRes.c_list, t => t.ctype == 11))
+					&& System.Array.Exists(predictionRes.c_list, t => t.ctype == CampaignDef.CAMPAIGN_TYPE_VPARTS_STRENGTH_GOLD_DOWN))
 				{
 					nextCost = predictionRes.cpn_n_gold;
 				}
