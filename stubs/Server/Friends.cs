@@ -65,7 +65,6 @@ public static class Friends
 		return null;
 	}
 
-	// A refusal the game shows and goes on from (a res the game neither retries nor treats as
 	// The players who asked this player to be friends.
 	private static IEnumerable<Player> Received(Player player, Players players)
 	{

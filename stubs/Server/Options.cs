@@ -148,7 +148,6 @@ public static class Options
 		}
 	}
 
-	// An ordinary refusal: a res the game hands to the call's own error handler (-1 is its fatal
 	// The player's push switches as SSvOptionList rows (on until the player turns one off), as
 	// OptionGet and the login (GameLoginResponse.param_array) answer them.
 	public static List<object> PushList(Player player)

@@ -1098,7 +1098,6 @@ public static class Units
 		return 50 + player.rank;
 	}
 
-	// The player's money: the gold item of the items group
 	// The cards of a comma-separated list of uniq ids (a form field posted once per card)
 	private static List<OwnedCard> CardsOf(Player player, string uids)
 	{
