@@ -67,7 +67,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Half the view's height at one unit in front of the camera.
+		// Half the view's height at distance z in front of the camera.
 		private float HalfHeightAt(float z)
 		{
 			return orthographic ? orthographicSize : z * (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
