@@ -12,7 +12,7 @@ public class AtomAtomInviteRequest : ServerWebRequestFunctions
 	private AtomAtomInviteRequest(string campaign_id, int platform)
 	{
 		ReqFactoryDelegate = RequestFactory;
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		// The string is stored as given, with no trimming or checks.
 		this.campaign_id = campaign_id;
 		this.platform = platform;

@@ -48,7 +48,7 @@ public class CardDetailWindowShipAction
 		UIManager.EndGroup();
 
 		// When the window closes by any route, the whole group is torn down, not just hidden.
-		window.winBase.ClosedDelegate = (Action<WindowBase>)CardDetailWindowShipAction.OnClickClose;
+		window.winBase.ClosedDelegate = CardDetailWindowShipAction.OnClickClose;
 		return window;
 	}
 

@@ -10,7 +10,7 @@ public class ChatChatEntryRequest : ServerWebRequestFunctions
 	private ChatChatEntryRequest(int alliance_id)
 	{
 		ReqFactoryDelegate = RequestFactory;
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		// alliance_id is stored as given, and whether 0 has a special meaning is up to the server.
 		this.alliance_id = alliance_id;
 	}

@@ -14,7 +14,7 @@ public class ChatChatRequest : ServerWebRequestFunctions
 	private ChatChatRequest(string category, string message, int channel)
 	{
 		ReqFactoryDelegate = RequestFactory;
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		this.category = category;
 		// The message is kept exactly as typed; the form encodes it when posting.
 		this.message = message;

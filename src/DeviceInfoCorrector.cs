@@ -35,7 +35,7 @@ public class IapCpProductListRequest : ServerWebRequestFunctions
 		// The request builder and the response type are bound here. This lets the caller use the
 		// object only through these delegates.
 		ReqFactoryDelegate	= RequestFactory;
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		this.platform	= platform;
 		this.store	= store;
 	}
@@ -93,7 +93,7 @@ public class IapGoogleStartIapPurchaseGoogleRequest : ServerWebRequestFunctions
 	private IapGoogleStartIapPurchaseGoogleRequest(int lang , int platform , int store , string bundle_id , string product_id , long offer_id)
 	{
 		ReqFactoryDelegate	= RequestFactory;
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		this.lang	= lang;
 		this.platform	= platform;
 		this.store	= store;
@@ -163,7 +163,7 @@ public class IapGoogleCompleteIapPurchaseGoogleRequest : ServerWebRequestFunctio
 	private IapGoogleCompleteIapPurchaseGoogleRequest(int lang , int platform , int store , string bundle_id , string transaction_id , string receipt_data , int presentbox , long offer_id)
 	{
 		ReqFactoryDelegate	= RequestFactory;
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		this.lang	= lang;
 		this.platform	= platform;
 		this.store	= store;
@@ -230,7 +230,7 @@ public class IapUserAgeChangeExecRequest : ServerWebRequestFunctions
 	private IapUserAgeChangeExecRequest(int year , int month , int day)
 	{
 		ReqFactoryDelegate	= RequestFactory;
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		this.year	= year;
 		this.month	= month;
 		this.day	= day;
@@ -284,7 +284,7 @@ public class GameNotifyCpShopOfferConfirmedRequest : ServerWebRequestFunctions
 	private GameNotifyCpShopOfferConfirmedRequest(long[] offer_uids)
 	{
 		ReqFactoryDelegate	= RequestFactory;
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		this.offer_uids	= offer_uids;
 	}
 
@@ -406,7 +406,7 @@ public class IapConfirmIapUnderAgeRequest : ServerWebRequestFunctions
 	private IapConfirmIapUnderAgeRequest(string uuid)
 	{
 		ReqFactoryDelegate	= RequestFactory;
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		this.uuid	= uuid;
 	}
 

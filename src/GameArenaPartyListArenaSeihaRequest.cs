@@ -13,7 +13,7 @@ public class GameArenaPartyListArenaSeihaRequest : ServerWebRequestFunctions
 		// Both delegates must be set here, since instances are only made through Create and
 		// nothing else assigns them.
 		ReqFactoryDelegate = RequestFactory;
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		this.quest_id = quest_id;
 	}
 

@@ -10,7 +10,7 @@ public class GameArenaPartyListRivalRequest : ServerWebRequestFunctions
 	private GameArenaPartyListRivalRequest(int team_id)
 	{
 		ReqFactoryDelegate = RequestFactory;
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		this.team_id = team_id;
 	}
 

@@ -42,7 +42,7 @@ public class GameArenaPartySetRequest : ServerWebRequestFunctions
 	private GameArenaPartySetRequest(int type, int pt_no, long g1, long u1, long u2, long u3, long u4, long u5, int p1, int p2, int p3, int p4, int p5, int l_pos, long cap)
 	{
 		ReqFactoryDelegate = RequestFactory;
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		this.type = type;
 		this.pt_no = pt_no;
 		this.g1 = g1;

@@ -10,7 +10,7 @@ public class GameArenaPlayRequest : ServerWebRequestFunctions
 	private GameArenaPlayRequest(int user_id)
 	{
 		ReqFactoryDelegate = RequestFactory;
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		// user_id is stored as an int, so any id above int.MaxValue cannot be carried by this
 		// request.
 		this.user_id = user_id;

@@ -12,7 +12,7 @@ public class GameArenaRankingListRequest : ServerWebRequestFunctions
 	private GameArenaRankingListRequest(int st, int ed)
 	{
 		ReqFactoryDelegate = RequestFactory;
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		// The two values are stored exactly as given, with no check that st is at most ed or that
 		// either is positive.
 		this.st = st;

@@ -8,7 +8,7 @@ public class GameArenaRankingRewardInfoRequest : ServerWebRequestFunctions
 	private GameArenaRankingRewardInfoRequest()
 	{
 		ReqFactoryDelegate = RequestFactory;
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 	}
 
 	public static GameArenaRankingRewardInfoRequest Create()

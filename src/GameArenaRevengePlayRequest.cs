@@ -12,7 +12,7 @@ public class GameArenaRevengePlayRequest : ServerWebRequestFunctions
 	private GameArenaRevengePlayRequest(long id, int pt)
 	{
 		ReqFactoryDelegate = RequestFactory;
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		// id is kept as a long, unlike the int ids used by the other arena requests, so narrowing
 		// it could drop high digits.
 		this.id = id;

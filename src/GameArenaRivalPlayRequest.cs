@@ -12,7 +12,7 @@ public class GameArenaRivalPlayRequest : ServerWebRequestFunctions
 	private GameArenaRivalPlayRequest(int team_id, int pt)
 	{
 		ReqFactoryDelegate = RequestFactory;
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		// No range check is made here; the values travel to the server exactly as they were passed
 		// in.
 		this.team_id = team_id;

@@ -8,7 +8,7 @@ public class GameArenaRookieRewardInfoRequest : ServerWebRequestFunctions
 	private GameArenaRookieRewardInfoRequest()
 	{
 		ReqFactoryDelegate = RequestFactory;
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 	}
 
 	public static GameArenaRookieRewardInfoRequest Create()

@@ -8,7 +8,7 @@ public class GameArenaTopRequest : ServerWebRequestFunctions
 	private GameArenaTopRequest()
 	{
 		ReqFactoryDelegate = RequestFactory;
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 	}
 
 	public static GameArenaTopRequest Create()

@@ -8,7 +8,7 @@ public class GameCampaignGetListRequest : ServerWebRequestFunctions
 	private GameCampaignGetListRequest()
 	{
 		ReqFactoryDelegate = RequestFactory;
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 	}
 
 	public static GameCampaignGetListRequest Create()

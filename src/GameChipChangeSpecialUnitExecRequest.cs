@@ -17,7 +17,7 @@ public class GameChipChangeSpecialUnitExecRequest : ServerWebRequestFunctions
 		// The request delegate reads all six fields when the request is built, not when Create
 		// runs.
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)GameChipChangeSpecialUnitExecRequest.ResponseFactory;
+		RespFactoryDelegate = GameChipChangeSpecialUnitExecRequest.ResponseFactory;
 
 		id = _id;
 		item_type = _item_type;

@@ -9,7 +9,7 @@ public class GameChipChangeSpecialUnitLineupRequest : ServerWebRequestFunctions
 		// The factory delegates are set so the base class can build the request and parse the
 		// reply as GameChipChangeSpecialUnitLineupResponse.
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)GameChipChangeSpecialUnitLineupRequest.ResponseFactory;
+		RespFactoryDelegate = GameChipChangeSpecialUnitLineupRequest.ResponseFactory;
 
 	}
 	/// <summary>

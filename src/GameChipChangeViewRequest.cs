@@ -11,7 +11,7 @@ public class GameChipChangeViewRequest : ServerWebRequestFunctions
 	{
 		// RequestFactory is bound to this instance, so group_id is read when the request is built.
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)GameChipChangeViewRequest.ResponseFactory;
+		RespFactoryDelegate = GameChipChangeViewRequest.ResponseFactory;
 
 		group_id = _group_id;
 	}

@@ -13,7 +13,7 @@ public class GameCrossomegaUnitChangeExecRequest : ServerWebRequestFunctions
 		// The request delegate reads id and unit_id when the request is built, so later edits to
 		// the fields are posted.
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)GameCrossomegaUnitChangeExecRequest.ResponseFactory;
+		RespFactoryDelegate = GameCrossomegaUnitChangeExecRequest.ResponseFactory;
 
 		id = _id;
 		unit_id = _unit_id;

@@ -9,7 +9,7 @@ public class GameCrossomegaUnitLineupRequest : ServerWebRequestFunctions
 		// Both delegates are set here so the base class can issue the request and create
 		// GameCrossomegaUnitLineupResponse.
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)GameCrossomegaUnitLineupRequest.ResponseFactory;
+		RespFactoryDelegate = GameCrossomegaUnitLineupRequest.ResponseFactory;
 
 	}
 	/// <summary>

@@ -12,7 +12,7 @@ public class GameFavoriteIconListRequest : ServerWebRequestFunctions
 		// Both delegates must be set here, or the base class has nothing to build the request or
 		// parse the reply with.
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(this.RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate) ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 	}
 
 	public static GameFavoriteIconListRequest Create()

@@ -9,7 +9,7 @@ public class GameFriendRemoveAllOfferRequest : ServerWebRequestFunctions
 		// Both factory delegates are set here so the base class can build the request and its
 		// response without knowing this type.
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)GameFriendRemoveAllOfferRequest.ResponseFactory;
+		RespFactoryDelegate = GameFriendRemoveAllOfferRequest.ResponseFactory;
 
 	}
 	/// <summary>

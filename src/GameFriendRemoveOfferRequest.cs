@@ -12,7 +12,7 @@ public class GameFriendRemoveOfferRequest : ServerWebRequestFunctions
 		// The request delegate reads user_id when the request is built, so changing the field
 		// after Create changes what is posted.
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)GameFriendRemoveOfferRequest.ResponseFactory;
+		RespFactoryDelegate = GameFriendRemoveOfferRequest.ResponseFactory;
 
 		user_id = _user_id;
 	}

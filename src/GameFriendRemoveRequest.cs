@@ -14,7 +14,7 @@ public class GameFriendRemoveRequest : ServerWebRequestFunctions
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
 		// The response factory is static; every request of this kind yields a fresh
 		// GameFriendRemoveResponse.
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)GameFriendRemoveRequest.ResponseFactory;
+		RespFactoryDelegate = GameFriendRemoveRequest.ResponseFactory;
 
 		uid = _uid;
 	}

@@ -12,7 +12,7 @@ public class GameFriendSearchRequest : ServerWebRequestFunctions
 		// Binding RequestFactory here lets the base class build the post later from the current
 		// field values.
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)GameFriendSearchRequest.ResponseFactory;
+		RespFactoryDelegate = GameFriendSearchRequest.ResponseFactory;
 
 		code = _code;
 	}

@@ -12,7 +12,7 @@ public class GameGachaExecRequest : ServerWebRequestFunctions
 	{
 		// The request delegate reads gacha_id and type when the request is built.
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)GameGachaExecRequest.ResponseFactory;
+		RespFactoryDelegate = GameGachaExecRequest.ResponseFactory;
 
 		gacha_id = _gacha_id;
 		type = _type;

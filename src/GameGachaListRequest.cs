@@ -12,7 +12,7 @@ public class GameGachaListRequest : ServerWebRequestFunctions
 		// RequestFactory is bound here so the base class builds the post from the current
 		// gacha_id.
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)GameGachaListRequest.ResponseFactory;
+		RespFactoryDelegate = GameGachaListRequest.ResponseFactory;
 
 		gacha_id = _gacha_id;
 	}

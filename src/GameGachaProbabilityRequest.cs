@@ -11,7 +11,7 @@ public class GameGachaProbabilityRequest : ServerWebRequestFunctions
 	{
 		// The request delegate reads gacha_id when the request is built, not at construction.
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)GameGachaProbabilityRequest.ResponseFactory;
+		RespFactoryDelegate = GameGachaProbabilityRequest.ResponseFactory;
 
 		gacha_id = _gacha_id;
 	}

@@ -11,7 +11,7 @@ public class GameGachaRequest : ServerWebRequestFunctions
 	{
 		// RequestFactory is bound to this instance, so category is read when the post is built.
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)GameGachaRequest.ResponseFactory;
+		RespFactoryDelegate = GameGachaRequest.ResponseFactory;
 
 		category = _category;
 	}

@@ -9,7 +9,7 @@ public class GamePilotChipRequest : ServerWebRequestFunctions
 		// Both delegates are set so the base class can build the request and create
 		// GamePilotChipResponse.
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)GamePilotChipRequest.ResponseFactory;
+		RespFactoryDelegate = GamePilotChipRequest.ResponseFactory;
 
 	}
 	/// <summary>

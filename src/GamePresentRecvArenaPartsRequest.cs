@@ -19,7 +19,7 @@ public class GamePresentRecvArenaPartsRequest : ServerWebRequestFunctions
         // The delegates wire this instance into the shared request pipeline; leaving either unset
         // breaks the call.
         ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-        RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+        RespFactoryDelegate = ResponseFactory;
 
         this.p = p;
         this.attr = attr;

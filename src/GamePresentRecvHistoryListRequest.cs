@@ -12,7 +12,7 @@ public class GamePresentRecvHistoryListRequest : ServerWebRequestFunctions
     {
         // Both factory delegates are required even for a parameterless call.
         ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-        RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+        RespFactoryDelegate = ResponseFactory;
     }
 
     public static GamePresentRecvHistoryListRequest Create()

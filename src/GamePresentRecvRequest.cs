@@ -19,7 +19,7 @@ public class GamePresentRecvRequest : ServerWebRequestFunctions
         // Both factory delegates must be set here, since the base class uses them to build the
         // request and the matching response.
         ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-        RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+        RespFactoryDelegate = ResponseFactory;
 
         this.p = p;
         this.cmd = cmd;

@@ -16,7 +16,7 @@ public class GamePresentSellRequest : ServerWebRequestFunctions
     {
         // Registers the request and response factories with the base class.
         ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-        RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+        RespFactoryDelegate = ResponseFactory;
 
         this.p = p;
     }

@@ -16,7 +16,7 @@ public class GameQuestArenaSeihaClearTeamRequest : ServerWebRequestFunctions
     {
         // Both delegates must be set so the pipeline can build request and response.
         ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-        RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+        RespFactoryDelegate = ResponseFactory;
 
         this.qid = qid;
     }

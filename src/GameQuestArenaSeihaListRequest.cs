@@ -12,7 +12,7 @@ public class GameQuestArenaSeihaListRequest : ServerWebRequestFunctions
     {
         // Factory delegates are required even though nothing is stored.
         ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-        RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+        RespFactoryDelegate = ResponseFactory;
     }
 
     public static GameQuestArenaSeihaListRequest Create()

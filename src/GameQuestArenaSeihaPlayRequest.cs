@@ -17,7 +17,7 @@ public class GameQuestArenaSeihaPlayRequest : ServerWebRequestFunctions
     {
         // Registers the factories so the base class can build this call.
         ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-        RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+        RespFactoryDelegate = ResponseFactory;
 
         this.qid = qid;
         this.pt = pt;

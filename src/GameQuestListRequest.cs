@@ -17,7 +17,7 @@ public class GameQuestListRequest : ServerWebRequestFunctions
     {
         // Both factory delegates must be assigned for the pipeline to work.
         ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-        RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+        RespFactoryDelegate = ResponseFactory;
 
         this.tab = tab;
         this.t_id = t_id;

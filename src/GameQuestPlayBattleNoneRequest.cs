@@ -16,7 +16,7 @@ public class GameQuestPlayBattleNoneRequest : ServerWebRequestFunctions
     {
         // Both delegates must be set before the request is built.
         ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-        RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+        RespFactoryDelegate = ResponseFactory;
 
         this.quest_id = quest_id;
     }

@@ -19,7 +19,7 @@ public class GameQuestPlayRequest : ServerWebRequestFunctions
     {
         // The factories link this instance to the shared request pipeline.
         ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-        RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+        RespFactoryDelegate = ResponseFactory;
 
         this.qid = qid;
         this.uid = uid;

@@ -16,7 +16,7 @@ public class GameQuestSeihaClearTeamRequest : ServerWebRequestFunctions
     {
         // Factory delegates tie this call to its response type.
         ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-        RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+        RespFactoryDelegate = ResponseFactory;
 
         this.qid = qid;
     }

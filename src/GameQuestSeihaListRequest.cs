@@ -12,7 +12,7 @@ public class GameQuestSeihaListRequest : ServerWebRequestFunctions
     {
         // The factories are registered even though nothing is stored.
         ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-        RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+        RespFactoryDelegate = ResponseFactory;
     }
 
     public static GameQuestSeihaListRequest Create()

@@ -18,7 +18,7 @@ public class GameQuestSeihaPlayRequest : ServerWebRequestFunctions
     {
         // Registers request and response factories.
         ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-        RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+        RespFactoryDelegate = ResponseFactory;
 
         this.qid = qid;
         this.uid = uid;

@@ -18,7 +18,7 @@ public class GameQuestSkipResultRequest : ServerWebRequestFunctions
     {
         // Both delegates are needed for the base class to build the call.
         ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-        RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate)ResponseFactory;
+        RespFactoryDelegate = ResponseFactory;
 
         this.qid = qid;
         this.fe = fe;

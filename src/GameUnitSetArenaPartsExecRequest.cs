@@ -15,7 +15,7 @@ public class GameUnitSetArenaPartsExecRequest : ServerWebRequestFunctions
 	private GameUnitSetArenaPartsExecRequest(long unit_uid, long parts_uid, int equip, int slot)
 	{
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(RequestFactory);
-		RespFactoryDelegate = (ServerResponseFactoryDelegate)ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		this.unit_uid = unit_uid;
 		this.parts_uid = parts_uid;
 		this.equip = equip;

@@ -12,7 +12,7 @@ public class GameUserCardAlbumRequest : ServerWebRequestFunctions
 		// The request and response factories are bound together here, so this request always gets
 		// a GameUserCardAlbumResponse back.
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(this.RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate) ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 	}
 
 	public static GameUserCardAlbumRequest Create()

@@ -11,7 +11,7 @@ public class GameUserHelpRequest : ServerWebRequestFunctions
 	private GameUserHelpRequest(int qid)
 	{
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(this.RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate) ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		this.qid = qid;
 	}
 

@@ -12,7 +12,7 @@ public class GameUserPartyVsListRequest : ServerWebRequestFunctions
 	private GameUserPartyVsListRequest(int qid,int party_no)
 	{
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(this.RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate) ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		this.qid = qid;
 		this.party_no = party_no;
 	}

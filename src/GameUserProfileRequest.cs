@@ -12,7 +12,7 @@ public class GameUserProfileRequest : ServerWebRequestFunctions
 		// Binds the request builder and the response type together, so this call always yields a
 		// GameUserProfileResponse.
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(this.RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate) ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 	}
 
 	public static GameUserProfileRequest Create()

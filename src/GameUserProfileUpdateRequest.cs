@@ -12,7 +12,7 @@ public class GameUserProfileUpdateRequest : ServerWebRequestFunctions
 	private GameUserProfileUpdateRequest(int i_bid,int i_type,string comment)
 	{
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(this.RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate) ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		this.i_bid = i_bid;
 		this.i_type = i_type;
 		this.comment = comment;

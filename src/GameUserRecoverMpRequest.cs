@@ -12,7 +12,7 @@ public class GameUserRecoverMpRequest : ServerWebRequestFunctions
 	private GameUserRecoverMpRequest(int type,int id)
 	{
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(this.RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate) ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		this.type = type;
 		this.id = id;
 	}

@@ -11,7 +11,7 @@ public class GameUserRenameRequest : ServerWebRequestFunctions
 	private GameUserRenameRequest(string name)
 	{
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(this.RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate) ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 		this.name = name;
 	}
 

@@ -12,7 +12,7 @@ public class GameUserStaminaRequest : ServerWebRequestFunctions
 		// Binds the request builder to GameUserStaminaResponse, so the reply is always parsed as
 		// that type.
 		ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(this.RequestFactory);
-		RespFactoryDelegate = (ServerWebRequestFunctions.ServerResponseFactoryDelegate) ResponseFactory;
+		RespFactoryDelegate = ResponseFactory;
 	}
 
 	public static GameUserStaminaRequest Create()
