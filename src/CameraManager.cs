@@ -171,9 +171,9 @@ public class CameraManager : MonoBehaviour
 			{
 				// Linear falloff of the amplitude. Two sine waves are added, the second at
 				// m_ShakeCycle2Scale of the first's strength, to roughen the motion.
-				float num = m_ShakeCount / m_ShakeCountMax;
-				a.y += m_ShakePower * num * Mathf.Sin(m_ShakeCycle1 * ((float)Math.PI / 180f) * m_ShakeCount) * m_ShakeScale;
-				a.y += m_ShakePower * num * m_ShakeCycle2Scale * Mathf.Sin(m_ShakeCycle2 * ((float)Math.PI / 180f) * m_ShakeCount) * m_ShakeScale;
+				float falloff = m_ShakeCount / m_ShakeCountMax;
+				a.y += m_ShakePower * falloff * Mathf.Sin(m_ShakeCycle1 * ((float)Math.PI / 180f) * m_ShakeCount) * m_ShakeScale;
+				a.y += m_ShakePower * falloff * m_ShakeCycle2Scale * Mathf.Sin(m_ShakeCycle2 * ((float)Math.PI / 180f) * m_ShakeCount) * m_ShakeScale;
 			}
 			else
 			{
@@ -190,11 +190,11 @@ public class CameraManager : MonoBehaviour
 			}
 			else
 			{
-				Vector3 b2 = m_DefaultPosition - m_Transform.position;
-				m_Transform.position += b2 * m_ZoomCalcRate;
+				Vector3 toDefault = m_DefaultPosition - m_Transform.position;
+				m_Transform.position += toDefault * m_ZoomCalcRate;
 				// Snaps home once within 0.01, since the proportional step only approaches the
 				// target and would never reach it.
-				if ((m_Transform.position - m_DefaultPosition).magnitude < 0.01f)
+				if ((m_Transform.position - m_DefaultPosition).magnitude < zoomTargetThreshold)
 				{
 					m_Transform.position = m_DefaultPosition;
 					m_ZoomVector = Vector3.zero;
@@ -231,9 +231,9 @@ public class CameraManager : MonoBehaviour
 			m_DynamicShakeCount -= m_DynamicShakeDelta;
 			if (m_DynamicShakeCount > 0f)
 			{
-				float num2 = m_DynamicShakeCount / m_DynamicShakeCountMax;
-				zero.y += m_DynamicShakePower * num2 * Mathf.Sin(m_DynamicShakeCycle1 * ((float)Math.PI / 180f) * m_DynamicShakeCount) * m_DynamicShakeScale;
-				zero.y += m_DynamicShakePower * num2 * m_DynamicShakeCycle2Scale * Mathf.Sin(m_DynamicShakeCycle2 * ((float)Math.PI / 180f) * m_DynamicShakeCount) * m_DynamicShakeScale;
+				float dynamicFalloff = m_DynamicShakeCount / m_DynamicShakeCountMax;
+				zero.y += m_DynamicShakePower * dynamicFalloff * Mathf.Sin(m_DynamicShakeCycle1 * ((float)Math.PI / 180f) * m_DynamicShakeCount) * m_DynamicShakeScale;
+				zero.y += m_DynamicShakePower * dynamicFalloff * m_DynamicShakeCycle2Scale * Mathf.Sin(m_DynamicShakeCycle2 * ((float)Math.PI / 180f) * m_DynamicShakeCount) * m_DynamicShakeScale;
 			}
 			else
 			{
@@ -265,7 +265,7 @@ public class CameraManager : MonoBehaviour
 	public void SetDynamicShake(float time, float scale)
 	{
 		m_DynamicShakeFlag = true;
-		// The max is 100x the start count, so num2 in Update begins at 0.01 and the amplitude
+		// The max is 100x the start count, so dynamicFalloff in Update begins at 0.01 and the amplitude
 		// fades from there. The count drops by a fixed m_DynamicShakeDelta per frame rather than
 		// by time, so duration depends on frame rate.
 		m_DynamicShakeCountMax = time * 100f;
@@ -334,8 +334,7 @@ public class CameraManager : MonoBehaviour
 			return Vector3.zero;
 		}
 		Vector3 position = m_GuiCamera.WorldToScreenPoint(pos);
-		Vector3 result = m_Camera.ScreenToWorldPoint(position);
-		return result;
+		return m_Camera.ScreenToWorldPoint(position);
 	}
 
 	public Vector3 GetPositionScreenToWorld(Vector3 pos)
@@ -344,8 +343,7 @@ public class CameraManager : MonoBehaviour
 		{
 			return Vector3.zero;
 		}
-		Vector3 result = m_Camera.ScreenToWorldPoint(pos);
-		return result;
+		return m_Camera.ScreenToWorldPoint(pos);
 	}
 
 	public Vector3 GetPositionWorldToGui(Vector3 pos)
@@ -355,8 +353,7 @@ public class CameraManager : MonoBehaviour
 			return Vector3.zero;
 		}
 		Vector3 position = m_Camera.WorldToScreenPoint(pos);
-		Vector3 result = m_GuiCamera.ScreenToWorldPoint(position);
-		return result;
+		return m_GuiCamera.ScreenToWorldPoint(position);
 	}
 
 	public float GetGUIWidth()
@@ -371,37 +368,37 @@ public class CameraManager : MonoBehaviour
 
 	public Vector3 GetBGLocalScale()
 	{
-		float num = Mathf.Lerp(1f, 1.3f, fovRatio());
-		return new Vector3(num, num, num);
+		float scale = Mathf.Lerp(1f, maxBGScale, fovRatio());
+		return new Vector3(scale, scale, scale);
 	}
 
 	public Vector3 GetSPBGLocalScae()
 	{
-		float num = Mathf.Lerp(1f, 1.3f, fovRatio());
-		return new Vector3(num, num, 1f);
+		float scale = Mathf.Lerp(1f, maxBGScale, fovRatio());
+		return new Vector3(scale, scale, 1f);
 	}
 
 	public Vector3 GetBGLocalPos(Vector3 pos)
 	{
-		float num = Mathf.Lerp(0f, -1f, fovRatio());
+		float offsetY = Mathf.Lerp(0f, maxBGOffsetY, fovRatio());
 		Vector3 result = pos;
-		result.y += num;
+		result.y += offsetY;
 		return result;
 	}
 
 	private float fovRatio()
 	{
-		float num = calcFov(2048, 1536, m_DefaultFov);
-		float num2 = calcFov(Screen.width, Screen.height, m_DefaultFov);
+		float maxFov = calcFov(maxWidth, maxHeight, m_DefaultFov);
+		float screenFov = calcFov(Screen.width, Screen.height, m_DefaultFov);
 		// Guards the division: with a non-positive default fov the span would be zero or negative.
-		if (num - m_DefaultFov <= 0f)
+		if (maxFov - m_DefaultFov <= 0f)
 		{
 			return 0f;
 		}
 		// Maps the current screen's fov onto 0..1 between the default fov and the fov at
 		// 2048x1536. Screens wider than the default give a negative value, and taller than 4:3
 		// give more than 1; the Lerp callers clamp this to the 1..1.3 scale range.
-		return (num2 - m_DefaultFov) / (num - m_DefaultFov);
+		return (screenFov - m_DefaultFov) / (maxFov - m_DefaultFov);
 	}
 
 	private float calcFov(int width, int height, float defFov)
@@ -421,8 +418,8 @@ public class CameraManager : MonoBehaviour
 			Vector3 a = m_Transform.position - m_DefaultPosition;
 			// Background fov narrows by up to 20% as the camera moves up to 18 units from its
 			// default spot. Example: 9 units away gives t=0.5, fov = 0.9 * m_DefaultFovBg.
-			float t = Mathf.Clamp(a.magnitude / 18f, 0f, 1f);
-			float fieldOfView = (1f - 0.2f * t) * m_DefaultFovBg;
+			float t = Mathf.Clamp(a.magnitude / fovBgZoomMaxLength, 0f, 1f);
+			float fieldOfView = (1f - fovBgZoomRatio * t) * m_DefaultFovBg;
 			GroundManager.Get().GetModelCamera.fieldOfView = fieldOfView;
 		}
 	}
