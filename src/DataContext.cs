@@ -1403,8 +1403,7 @@ public class DataContext
         notFoundMessage<SSvStageBaseData>(stage_id, warning);
             return null ;
         }
-        SSvStageBaseData ret = Array.Find(stage_base, t => t.id == stage_id);
-        return ret;
+        return Array.Find(stage_base, t => t.id == stage_id);
     }
 
 	//合体進化データ取得
@@ -1536,8 +1535,7 @@ public class DataContext
 	static public SSvQuestUnitBaseData GetUnitQuestBaseDataFromDramaId(int dramaId)
 	{
 		if (unit_quest_base == null) return null;
-		SSvQuestUnitBaseData ret = Array.Find(unit_quest_base, t => t.drama_id == dramaId);
-		return ret;
+		return Array.Find(unit_quest_base, t => t.drama_id == dramaId);
 	}
 	
 	//ユニット情報
