@@ -896,13 +896,13 @@ namespace DebugMenu
 			{
 				size = 25;
 			}
-			var text = string.Empty;
+			var finishTypeNote = string.Empty;
 			// A unit whose FinishType is 0 is always drawn red with a note, overriding the
 			// caller's color.
 			if(info.FinishType == 0)
 			{
 				bgName = "red";
-				text = "※必殺タイプ=0";
+				finishTypeNote = "※必殺タイプ=0";
 			}
 
 			UnitButtonMode mode = UnitButtonMode.None;
@@ -933,8 +933,8 @@ namespace DebugMenu
 						unitEdit_popup_movetype = false;
 					}
 				}
-				var text1 = string.Format("pID:{0} / {1} {2}"  , info.PrefabID, info.FinishName, text);
-				DebugGUIStyle.LabelFit(text1);
+				var prefabLabel = string.Format("pID:{0} / {1} {2}"  , info.PrefabID, info.FinishName, finishTypeNote);
+				DebugGUIStyle.LabelFit(prefabLabel);
 			}
 			GUILayout.EndHorizontal();
 
@@ -2318,8 +2318,7 @@ namespace DebugMenu
 			{
 				return null;
 			}
-			var obj = Json.Deserialize(json);
-			return obj;
+			return Json.Deserialize(json);
 		}
 
 		void dispTitleSelect()
