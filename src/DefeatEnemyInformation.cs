@@ -85,28 +85,28 @@ public class DefeatEnemyInformation : MonoBehaviour
 		enemy_name.text = $"{detail_base.seiryoku_name}";
 		gauge.value = (float)detail_user.gauge_now / (float)detail_base.gauge_max;
 		txt_num_participate.text = $"{detail_user.entry_num}";
-		int num = 0;
+		int bonusSlot = 0;
 		if (detail_user.is_entry == 0)
 		{
-			bool flag = detail_user.gauge_now <= 0;
-			bool flag2 = detail_user.gauge_now > 0 && first;
-			select.SetActive(flag2);
-			unselect.SetActive(!flag2);
+			bool defeated = detail_user.gauge_now <= 0;
+			bool selectable = detail_user.gauge_now > 0 && first;
+			select.SetActive(selectable);
+			unselect.SetActive(!selectable);
 			// Bonus slot index: -1 when defeated (no slot), 2 when bonus_max, 0 when selectable,
 			// otherwise 1. bonus_unit needs at least 3 entries.
-			num = ((!flag) ? (bonus_max ? 2 : (flag2 ? 0 : 1)) : (-1));
+			bonusSlot = ((!defeated) ? (bonus_max ? 2 : (selectable ? 0 : 1)) : (-1));
 			for (int i = 0; i < bonus_unit.Length; i++)
 			{
-				bonus_unit[i].obj.SetActive(i == num);
+				bonus_unit[i].obj.SetActive(i == bonusSlot);
 			}
-			finished.SetActive(flag);
+			finished.SetActive(defeated);
 		}
-		// For entered enemies num stays 0, so slot 0's text is set while the visibility of every
+		// For entered enemies bonusSlot stays 0, so slot 0's text is set while the visibility of every
 		// slot is left unchanged.
-		if (num >= 0)
+		if (bonusSlot >= 0)
 		{
-			bonus_unit[num].txt_title.text = Localization.Get("DEFEAT_MENU_BONUS_UNIT_NUM");
-			bonus_unit[num].txt_num.text = detail_user.bonus_unit_num.ToString();
+			bonus_unit[bonusSlot].txt_title.text = Localization.Get("DEFEAT_MENU_BONUS_UNIT_NUM");
+			bonus_unit[bonusSlot].txt_num.text = detail_user.bonus_unit_num.ToString();
 		}
 		btn.onClick = delegate(GameObject g)
 		{
