@@ -579,8 +579,8 @@ public class DefeatEventData : MonoBehaviour
 			{
 				for (int ii = 0; ii < omega_index.Length; ii++)
 				{
-					int num = omega_index[ii];
-					AddDownloadList(global::BattleData.AssetInfo.File(AssetPathUtil.CutinMovieContinueNameToFullPath(s.omega_movie, num)));
+					int movieIndex = omega_index[ii];
+					AddDownloadList(global::BattleData.AssetInfo.File(AssetPathUtil.CutinMovieContinueNameToFullPath(s.omega_movie, movieIndex)));
 				}
 			}
 			else
