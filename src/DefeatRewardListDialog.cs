@@ -35,36 +35,34 @@ public class DefeatRewardListDialog : WindowBase
 	private List<DefeatRewardListItem.Data> createList(SSvGekitaiBattleResultRank[] rewardList)
 	{
 		// The index is result_rank; out-of-range values are clamped to the first or last entry.
-		string[] array = new string[16]
+		string[] rankKeys = new string[16]
 		{
 			"DEFEAT_REWARD_RANK_NONE", "DEFEAT_REWARD_RANK_D", "DEFEAT_REWARD_RANK_DD", "DEFEAT_REWARD_RANK_DDD", "DEFEAT_REWARD_RANK_C", "DEFEAT_REWARD_RANK_CC", "DEFEAT_REWARD_RANK_CCC", "DEFEAT_REWARD_RANK_B", "DEFEAT_REWARD_RANK_BB", "DEFEAT_REWARD_RANK_BBB",
 			"DEFEAT_REWARD_RANK_A", "DEFEAT_REWARD_RANK_AA", "DEFEAT_REWARD_RANK_AAA", "DEFEAT_REWARD_RANK_S", "DEFEAT_REWARD_RANK_SS", "DEFEAT_REWARD_RANK_SSS"
 		};
 		List<DefeatRewardListItem.Data> list = new List<DefeatRewardListItem.Data>();
-		string format = Localization.Get("DEFEAT_REWARD_RANK");
-		string format2 = Localization.Get("DEFEAT_REWARD_POINT");
-		SSvGekitaiBattleResultRank[] array2 = rewardList;
-		foreach (SSvGekitaiBattleResultRank sSvGekitaiBattleResultRank in array2)
+		string rankFormat = Localization.Get("DEFEAT_REWARD_RANK");
+		string pointFormat = Localization.Get("DEFEAT_REWARD_POINT");
+		foreach (SSvGekitaiBattleResultRank rank in rewardList)
 		{
-			int num = sSvGekitaiBattleResultRank.result_rank;
-			if (num < 0)
+			int rankIndex = rank.result_rank;
+			if (rankIndex < 0)
 			{
-				num = 0;
+				rankIndex = 0;
 			}
-			else if (num >= array.Length)
+			else if (rankIndex >= rankKeys.Length)
 			{
-				num = array.Length - 1;
+				rankIndex = rankKeys.Length - 1;
 			}
-			string text = Localization.Get(array[num]);
+			string rankName = Localization.Get(rankKeys[rankIndex]);
 			// The top rank shows no upper border, as in "lower-" with an empty second argument.
-			string text2 = ((num == array.Length - 1) ? string.Empty : sSvGekitaiBattleResultRank.border_upper.ToString());
+			string upperBorder = ((rankIndex == rankKeys.Length - 1) ? string.Empty : rank.border_upper.ToString());
 			// Each rank contributes a header row followed by one row per reward, so the row count
 			// is larger than rewardList.Length.
-			list.Add(new DefeatRewardListItem.Data(string.Format(format, text), string.Format(format2, sSvGekitaiBattleResultRank.border_lower, text2)));
-			SSvGekitaiBattleReward[] reward_detail_list = sSvGekitaiBattleResultRank.reward_detail_list;
-			foreach (SSvGekitaiBattleReward value in reward_detail_list)
+			list.Add(new DefeatRewardListItem.Data(string.Format(rankFormat, rankName), string.Format(pointFormat, rank.border_lower, upperBorder)));
+			foreach (SSvGekitaiBattleReward reward in rank.reward_detail_list)
 			{
-				list.Add(new DefeatRewardListItem.Data(value));
+				list.Add(new DefeatRewardListItem.Data(reward));
 			}
 		}
 		return list;
