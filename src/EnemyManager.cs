@@ -541,23 +541,22 @@ public partial class EnemyManager : MonoBehaviour
 		if (_nNowWave > 0)
 		{
 			infiniteEnemyList.Clear();
-			int num2 = enesetList.enemy.Length;
+			int enemyCount = enesetList.enemy.Length;
 			// The first enemy waits at least 2 s, matching the 2 s warning lead used in
 			// generateEnemy.
-			if (num2 > 0 && enesetList.enemy[0].wait < 2)
+			if (enemyCount > 0 && enesetList.enemy[0].wait < 2)
 			{
 				enesetList.enemy[0].wait = 2;
 			}
 			int j = 0;
-			while (j < num2)
+			while (j < enemyCount)
 			{
 				EnemyInfo enemyInfo = enesetList.enemy[j];
 				SetEnemy(enemyInfo);
 				// Creation is spread at 0.1 s per enemy. For example, 10 enemies take about 1 s
 				// before _nextGenerated becomes true.
 				yield return new WaitForSeconds(0.1f);
-				int num = j + 1;
-				j = num;
+				j++;
 			}
 			SetAbility();
 		}
@@ -652,15 +651,15 @@ public partial class EnemyManager : MonoBehaviour
 
 	private float GetDetailTime()
 	{
-		float num = _battleManager._battleTime - prevBattleTime;
+		float elapsed = _battleManager._battleTime - prevBattleTime;
 		// A negative delta, for example after the battle clock resets, is clamped to 0 so limits
 		// never increase here.
-		if (num < 0f)
+		if (elapsed < 0f)
 		{
-			num = 0f;
+			elapsed = 0f;
 		}
 		prevBattleTime = _battleManager._battleTime;
-		return num;
+		return elapsed;
 	}
 
 	private void LimitTimeCount(float deltaTime)
@@ -734,17 +733,17 @@ public partial class EnemyManager : MonoBehaviour
 		{
 			return;
 		}
-		bool flag = false;
-		bool flag2 = false;
+		bool hasShipPartsMotion = false;
+		bool isShip = false;
 		if (param.moveType == MOVE_TYPE.SHIP)
 		{
 			vector = RotPosUtility.GetShipPos(eCharaType.ENEMY, BattleDataManager.battle.rule.line, daBattleRule.GridScreen.Screen1);
-			flag2 = true;
+			isShip = true;
 			if (BattleDataManager.battle.rule.rule == HeavenRule.PvPDefault)
 			{
 				CutinManager.LoadCaptainTexture(param.img_cap, param.img_ship, param.cid);
 			}
-			flag = DataContext.IsExistBattleShipAction(param.cid);
+			hasShipPartsMotion = DataContext.IsExistBattleShipAction(param.cid);
 		}
 		else if (param.jobType == JOB_TYPE.SHOOTER)
 		{
@@ -782,7 +781,6 @@ public partial class EnemyManager : MonoBehaviour
 		Vector2 pos = vector;
 		eDirectionType directionType = info.directionType;
 		EnemyInfo charaInfo = info;
-		bool hasShipPartsMotion = flag;
 		CharaBehavior charaBehavior = CharacterFactory.CreateCharacterFromPrefab(cType, battleParam, idx, pos, directionType, charaInfo, false, false, hasShipPartsMotion);
 		if (BattleDataManager.battle.rule.rule == HeavenRule.PvPDefault)
 		{
@@ -793,7 +791,7 @@ public partial class EnemyManager : MonoBehaviour
 			}
 		}
 		charaBehavior._moveInfo.RequestMoveTarget(GroundManager.GetPos(info.px, info.pz));
-		_battleManager.addCharaBehavior(charaBehavior, flag2);
+		_battleManager.addCharaBehavior(charaBehavior, isShip);
 		// generateIdx becomes the id FindEnemyByID uses, so it must be set after creation and be
 		// unique per manager.
 		info.generateIdx = _idxEnemy;
@@ -823,14 +821,14 @@ public partial class EnemyManager : MonoBehaviour
 		}
 		else
 		{
-			float num = 0f;
+			float waitSum = 0f;
 			// Waits accumulate from the current enemy onward. An enemy's warning starts 2 s before
 			// lastEmit plus the sum of waits up to it; waits of 2, 3 and 4 put the third enemy's
 			// sign at lastEmit + 7 s.
 			for (int i = _nNowEnemy; i < nowEneset.enemy.Length; i++)
 			{
 				EnemyInfo enemyInfo = nowEneset.enemy[i];
-				num += (float)Mathf.Max(enemyInfo.wait, 0);
+				waitSum += (float)Mathf.Max(enemyInfo.wait, 0);
 				// warningInfo marks an enemy whose warning has already been issued, so it is
 				// scheduled only once.
 				if (enemyInfo.warningInfo)
@@ -844,21 +842,21 @@ public partial class EnemyManager : MonoBehaviour
 				}
 				if (charaBehavior._battleParamInfo.moveType != MOVE_TYPE.SHIP && (enemyInfo.generateIdx < 0 || _battleManager.FindEnemyByID(enemyInfo.generateIdx) != null))
 				{
-					int num2 = enemyInfo.pz;
-					if (_battleManager._battleTime > _lastEmitTime + num - 2f)
+					int lane = enemyInfo.pz;
+					if (_battleManager._battleTime > _lastEmitTime + waitSum - 2f)
 					{
-						StartEnemySign(enemyInfo.px, enemyInfo.pz, _lastEmitTime + num, enemyInfo.isInsideAppear);
+						StartEnemySign(enemyInfo.px, enemyInfo.pz, _lastEmitTime + waitSum, enemyInfo.isInsideAppear);
 						enemyInfo.warningInfo = true;
 					}
 					else if (enemyInfo.isInsideAppear)
 					{
 						// A later enemy still pending on this spot makes the current warning stop
 						// instead of turning off.
-						_warningCircleFlag[GroundManager.EnemyGroundSignPos(enemyInfo.px, num2)] = true;
+						_warningCircleFlag[GroundManager.EnemyGroundSignPos(enemyInfo.px, lane)] = true;
 					}
 					else
 					{
-						_warningFlag[num2] = true;
+						_warningFlag[lane] = true;
 					}
 				}
 				else
@@ -866,23 +864,23 @@ public partial class EnemyManager : MonoBehaviour
 					enemyInfo.warningInfo = true;
 				}
 			}
-			EnemyInfo enemyInfo2 = nowEneset.enemy[_nNowEnemy];
+			EnemyInfo nowEnemyInfo = nowEneset.enemy[_nNowEnemy];
 			// In PvPDefault, enemies appear one per frame with no wait.
-			if (_battleManager._battleTime > _lastEmitTime + enemyInfo2.wait || BattleDataManager.battle.rule.rule == HeavenRule.PvPDefault)
+			if (_battleManager._battleTime > _lastEmitTime + nowEnemyInfo.wait || BattleDataManager.battle.rule.rule == HeavenRule.PvPDefault)
 			{
-				if (enemyInfo2.generateIdx >= 0)
+				if (nowEnemyInfo.generateIdx >= 0)
 				{
-					if (AppearEnemy(enemyInfo2))
+					if (AppearEnemy(nowEnemyInfo))
 					{
 						// The emit clock restarts only when the enemy was actually found and
 						// shown. Otherwise the next enemy's wait counts from the earlier emit.
 						_lastEmitTime = _battleManager._battleTime;
 					}
-					if (enemyInfo2.repeat)
+					if (nowEnemyInfo.repeat)
 					{
 						foreach (InfiniteEnemyData infiniteEnemy in infiniteEnemyList)
 						{
-							if (infiniteEnemy.id == enemyInfo2.generateIdx)
+							if (infiniteEnemy.id == nowEnemyInfo.generateIdx)
 							{
 								infiniteEnemy.isPopStart = true;
 								infiniteEnemy.emitTime = _battleManager._battleTime;
@@ -994,26 +992,26 @@ public partial class EnemyManager : MonoBehaviour
 				continue;
 			}
 			infiniteEnemy.emitTime = _battleManager._battleTime;
-			EnemyInfo enemyInfo2 = null;
+			EnemyInfo lowestHpInfo = null;
 			foreach (EnemyInfo info in infiniteEnemy.infoList)
 			{
 				if (!infiniteEnemy.idxList.Contains(info.generateIdx))
 				{
 					// Among unused copies, the one with the lowest hp is picked; ties keep the
 					// earliest in list order.
-					if (enemyInfo2 == null)
+					if (lowestHpInfo == null)
 					{
-						enemyInfo2 = info;
+						lowestHpInfo = info;
 					}
-					else if (info.hp < enemyInfo2.hp)
+					else if (info.hp < lowestHpInfo.hp)
 					{
-						enemyInfo2 = info;
+						lowestHpInfo = info;
 					}
 				}
 			}
-			if (enemyInfo2 != null && AppearEnemy(enemyInfo2, isInfinity: true))
+			if (lowestHpInfo != null && AppearEnemy(lowestHpInfo, isInfinity: true))
 			{
-				infiniteEnemy.idxList.Add(enemyInfo2.generateIdx);
+				infiniteEnemy.idxList.Add(lowestHpInfo.generateIdx);
 			}
 		}
 	}
@@ -1041,10 +1039,9 @@ public partial class EnemyManager : MonoBehaviour
 	public void StartGenerate()
 	{
 		EnesetList[] enesetList = BattleDataManager.enesetList;
-		foreach (EnesetList obj in enesetList)
+		foreach (EnesetList eneset in enesetList)
 		{
-			EnemyInfo[] enemy = obj.enemy;
-			foreach (EnemyInfo enemyInfo in enemy)
+			foreach (EnemyInfo enemyInfo in eneset.enemy)
 			{
 				enemyInfo.StartGenerate();
 			}
@@ -1053,16 +1050,16 @@ public partial class EnemyManager : MonoBehaviour
 		{
 			return;
 		}
-		EnesetList enesetList2 = enesetList[0];
+		EnesetList firstEneset = enesetList[0];
 		// Outside PvPDefault, the first enemy waits at least 2 s so its warning can show.
-		if (enesetList2.enemy.Length > 0 && enesetList2.enemy[0].wait < 2 && BattleDataManager.battle.rule.rule != HeavenRule.PvPDefault)
+		if (firstEneset.enemy.Length > 0 && firstEneset.enemy[0].wait < 2 && BattleDataManager.battle.rule.rule != HeavenRule.PvPDefault)
 		{
-			enesetList2.enemy[0].wait = 2;
+			firstEneset.enemy[0].wait = 2;
 		}
-		int num = enesetList2.enemy.Length;
-		for (int j = 0; j < num; j++)
+		int enemyCount = firstEneset.enemy.Length;
+		for (int j = 0; j < enemyCount; j++)
 		{
-			EnemyInfo info = enesetList2.enemy[j];
+			EnemyInfo info = firstEneset.enemy[j];
 			SetEnemy(info);
 		}
 		SetAbility();
@@ -1289,12 +1286,12 @@ public partial class EnemyManager : MonoBehaviour
 
 	public void AddMana()
 	{
-		int num = 10;
-		manaStocker.Add(num);
+		int manaType = 10;
+		manaStocker.Add(manaType);
 		if (_interfaceManager._enemyPanelManaGage != null)
 		{
 			Vector3 vector = new Vector3(-1.45f, -0.63f, 0f);
-			_interfaceManager._enemyPanelManaGage.ProduceManaFromGUIPosition(num, vector);
+			_interfaceManager._enemyPanelManaGage.ProduceManaFromGUIPosition(manaType, vector);
 		}
 	}
 
