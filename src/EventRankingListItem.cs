@@ -85,15 +85,15 @@ public class EventRankingListItem : MonoBehaviour
     // On the player's own row, the button components are disabled and onClick is cleared, so
     // tapping it does nothing. Other rows enable them again, because a row may be drawn again for
     // a different entry.
-    UIButton component1 = this.button.GetComponent<UIButton>();
-    if ((bool) (UnityEngine.Object) component1)
-      component1.enabled = PlayerContext.userID != listitem.uid;
-    UIButtonScale component2 = this.button.GetComponent<UIButtonScale>();
-    if ((bool) (UnityEngine.Object) component2)
-      component2.enabled = PlayerContext.userID != listitem.uid;
-    EventSound.EventSound component3 = this.button.GetComponent<EventSound.EventSound>();
-    if ((bool) (UnityEngine.Object) component3)
-      component3.enabled = PlayerContext.userID != listitem.uid;
+    UIButton uiButton = this.button.GetComponent<UIButton>();
+    if ((bool) (UnityEngine.Object) uiButton)
+      uiButton.enabled = PlayerContext.userID != listitem.uid;
+    UIButtonScale buttonScale = this.button.GetComponent<UIButtonScale>();
+    if ((bool) (UnityEngine.Object) buttonScale)
+      buttonScale.enabled = PlayerContext.userID != listitem.uid;
+    EventSound.EventSound eventSound = this.button.GetComponent<EventSound.EventSound>();
+    if ((bool) (UnityEngine.Object) eventSound)
+      eventSound.enabled = PlayerContext.userID != listitem.uid;
     this.button.onClick = PlayerContext.userID != listitem.uid ? ontap : (UIEventListener.VoidDelegate) null;
     IconBaseManager.setLimitBreakAndPilotChange(this.limitIcon, this.pilotElementTex, listitem.lb, listitem.fcb != 0, listitem.pc_bid);
   }
@@ -141,15 +141,15 @@ public class EventRankingListItem : MonoBehaviour
       this.specificIcon.SetActive(unitBaseData.IsSpecificAbility(StructDefExtentions.SpecificAbilityType.ALL));
     this.textUserRank.text = listitem.rank.ToString();
     this.textPt.text = listitem.pt.ToString();
-    UIButton component1 = this.button.GetComponent<UIButton>();
-    if ((bool) (UnityEngine.Object) component1)
-      component1.enabled = PlayerContext.userID != listitem.uid;
-    UIButtonScale component2 = this.button.GetComponent<UIButtonScale>();
-    if ((bool) (UnityEngine.Object) component2)
-      component2.enabled = PlayerContext.userID != listitem.uid;
-    EventSound.EventSound component3 = this.button.GetComponent<EventSound.EventSound>();
-    if ((bool) (UnityEngine.Object) component3)
-      component3.enabled = PlayerContext.userID != listitem.uid;
+    UIButton uiButton = this.button.GetComponent<UIButton>();
+    if ((bool) (UnityEngine.Object) uiButton)
+      uiButton.enabled = PlayerContext.userID != listitem.uid;
+    UIButtonScale buttonScale = this.button.GetComponent<UIButtonScale>();
+    if ((bool) (UnityEngine.Object) buttonScale)
+      buttonScale.enabled = PlayerContext.userID != listitem.uid;
+    EventSound.EventSound eventSound = this.button.GetComponent<EventSound.EventSound>();
+    if ((bool) (UnityEngine.Object) eventSound)
+      eventSound.enabled = PlayerContext.userID != listitem.uid;
     this.button.onClick = PlayerContext.userID != listitem.uid ? ontap : (UIEventListener.VoidDelegate) null;
     IconBaseManager.setLimitBreakAndPilotChange(this.limitIcon, this.pilotElementTex, listitem.lb, listitem.fcb != 0, listitem.pc_bid);
   }
@@ -197,15 +197,15 @@ public class EventRankingListItem : MonoBehaviour
       this.specificIcon.SetActive(unitBaseData.IsSpecificAbility(StructDefExtentions.SpecificAbilityType.ALL));
     this.textUserRank.text = listitem.rank.ToString();
     this.textPt.text = listitem.pt.ToString();
-    UIButton component1 = this.button.GetComponent<UIButton>();
-    if ((bool) (UnityEngine.Object) component1)
-      component1.enabled = PlayerContext.userID != listitem.uid;
-    UIButtonScale component2 = this.button.GetComponent<UIButtonScale>();
-    if ((bool) (UnityEngine.Object) component2)
-      component2.enabled = PlayerContext.userID != listitem.uid;
-    EventSound.EventSound component3 = this.button.GetComponent<EventSound.EventSound>();
-    if ((bool) (UnityEngine.Object) component3)
-      component3.enabled = PlayerContext.userID != listitem.uid;
+    UIButton uiButton = this.button.GetComponent<UIButton>();
+    if ((bool) (UnityEngine.Object) uiButton)
+      uiButton.enabled = PlayerContext.userID != listitem.uid;
+    UIButtonScale buttonScale = this.button.GetComponent<UIButtonScale>();
+    if ((bool) (UnityEngine.Object) buttonScale)
+      buttonScale.enabled = PlayerContext.userID != listitem.uid;
+    EventSound.EventSound eventSound = this.button.GetComponent<EventSound.EventSound>();
+    if ((bool) (UnityEngine.Object) eventSound)
+      eventSound.enabled = PlayerContext.userID != listitem.uid;
     this.button.onClick = PlayerContext.userID != listitem.uid ? ontap : (UIEventListener.VoidDelegate) null;
     IconBaseManager.setLimitBreakAndPilotChange(this.limitIcon, this.pilotElementTex, listitem.lb, listitem.fcb != 0, listitem.pc_bid);
   }
@@ -214,7 +214,7 @@ public class EventRankingListItem : MonoBehaviour
   {
     // Only element 3 (RANK_4) uses the centred digit layout, so only it stores default positions.
     // This must run before any SetRanking call.
-    this.rankingNumber[3].SaveDefaultPos();
+    this.rankingNumber[(int) EventRankingListItem.RANK_NUMBER.RANK_4].SaveDefaultPos();
     this.specificIcon.SetActive(false);
   }
 
@@ -252,20 +252,20 @@ public class EventRankingListItem : MonoBehaviour
     {
       if (ranking <= 0)
         return;
-      EventRankingListItem.RankNumber.SetNumberSprite(this.mark, ranking, isAlignLeft: true, spriteNameFormat: "spr_nb_{0}");
+      EventRankingListItem.RankNumber.SetNumberSprite(this.mark, ranking, isAlignLeft: true, spriteNameFormat: spriteName_2d_number);
       // Digit count, capped at 3 for ranks of 100 and above.
-      int num = 3;
+      int digitCount = 3;
       if (ranking < 10)
-        num = 1;
+        digitCount = 1;
       else if (ranking < 100)
-        num = 2;
-      // Centres the used digits around defaultCenter. With 2 digits, num2 is 1.5, so the digits
+        digitCount = 2;
+      // Centres the used digits around defaultCenter. With 2 digits, midPoint is 1.5, so the digits
       // sit at -0.5 and +0.5 offsets; in the example above, that is x 10 and 30.
-      float num2 = (float) (1 + num) / 2f;
-      for (int index = 0; index < num; ++index)
+      float midPoint = (float) (1 + digitCount) / 2f;
+      for (int index = 0; index < digitCount; ++index)
       {
         if (0 <= index && index < this.mark.Length)
-          this.mark[index].transform.localPosition = this.defaultCenter + this.defaultOffset * ((float) (index + 1) - num2);
+          this.mark[index].transform.localPosition = this.defaultCenter + this.defaultOffset * ((float) (index + 1) - midPoint);
       }
     }
 
@@ -278,61 +278,61 @@ public class EventRankingListItem : MonoBehaviour
       string spriteNameMinus = null)
     {
       if (string.IsNullOrEmpty(spriteNameFormat))
-        spriteNameFormat = "spr_nb_{0}";
+        spriteNameFormat = spriteName_2d_number;
       int length = sprites.Length;
       // Clamps to the largest value the sprites can hold; for example, 3 sprites allow at most
       // 999.
-      int num1 = (int) Math.Pow(10.0, (double) length) - 1;
-      if (num > num1)
-        num = num1;
-      bool flag = false;
+      int maxValue = (int) Math.Pow(10.0, (double) length) - 1;
+      if (num > maxValue)
+        num = maxValue;
+      bool isMinus = false;
       if (num < 0)
       {
-        flag = true;
+        isMinus = true;
         num = -num;
       }
-      int index1 = length - 1;
-      // For left alignment, index1 becomes the slot of the last digit. For example, 42 with 3
-      // sprites gives index1 = 1, and sprite 2 is disabled.
+      int lastSlot = length - 1;
+      // For left alignment, lastSlot becomes the slot of the last digit. For example, 42 with 3
+      // sprites gives lastSlot = 1, and sprite 2 is disabled.
       if (isAlignLeft)
       {
-        int num2 = num / 10;
-        for (int index2 = 1; index2 < length; ++index2)
+        int rest = num / 10;
+        for (int slot = 1; slot < length; ++slot)
         {
-          if (num2 == 0)
+          if (rest == 0)
           {
-            index1 = index2 - 1;
+            lastSlot = slot - 1;
             break;
           }
-          num2 /= 10;
+          rest /= 10;
         }
-        for (int index2 = length - 1; index2 > index1; --index2)
-          sprites[index2].enabled = false;
+        for (int slot = length - 1; slot > lastSlot; --slot)
+          sprites[slot].enabled = false;
         // A minus sign takes one extra slot to the right.
-        if (flag)
-          ++index1;
+        if (isMinus)
+          ++lastSlot;
       }
       // Fills slots from right to left, starting with the least significant digit. Once the digits
       // run out, the remaining slots get the minus sign, a blank, or a zero when isZeroFill is
       // set.
-      for (int index2 = index1; index2 >= 0; --index2)
+      for (int slot = lastSlot; slot >= 0; --slot)
       {
-        if (num <= 0 && index2 < index1 && flag)
+        if (num <= 0 && slot < lastSlot && isMinus)
         {
-          sprites[index2].enabled = true;
-          sprites[index2].spriteName = spriteNameMinus;
-          flag = false;
+          sprites[slot].enabled = true;
+          sprites[slot].spriteName = spriteNameMinus;
+          isMinus = false;
         }
-        else if (num <= 0 && index2 < index1 && !isZeroFill)
+        else if (num <= 0 && slot < lastSlot && !isZeroFill)
         {
-          sprites[index2].enabled = false;
+          sprites[slot].enabled = false;
         }
         else
         {
-          int num2 = num % 10;
+          int digit = num % 10;
           num /= 10;
-          sprites[index2].enabled = true;
-          sprites[index2].spriteName = string.Format(spriteNameFormat, (object) num2);
+          sprites[slot].enabled = true;
+          sprites[slot].spriteName = string.Format(spriteNameFormat, (object) digit);
         }
       }
     }
