@@ -93,46 +93,46 @@ namespace EvolveMenu
 			{
 				return;
 			}
-			bool flag = false;
-			bool flag2 = false;
-			bool flag3 = false;
+			bool lackLevel = false;
+			bool lackEnergy = false;
+			bool lackGold = false;
 			TextureLoader.SetID(this.BeforeIcon, TextureUtil.Path.UNIT_ICON, combineBase.id, null, false);
 			TextureLoader.SetID(this.AfterIcon, TextureUtil.Path.UNIT_ICON, combineBase.e_id, null, false);
 			SSvUnitBaseData unitBaseData = DataContext.GetUnitBaseData(combineBase.id, false);
-			SSvUnitBaseData unitBaseData2 = DataContext.GetUnitBaseData(combineBase.e_id, false);
+			SSvUnitBaseData evolvedBaseData = DataContext.GetUnitBaseData(combineBase.e_id, false);
 			TextureLoader.SetID(this.BeforeRarity, TextureUtil.Path.RARE_ICON, unitBaseData.rarity, null, false);
-			TextureLoader.SetID(this.AfterRarity, TextureUtil.Path.RARE_ICON, unitBaseData2.rarity, null, false);
+			TextureLoader.SetID(this.AfterRarity, TextureUtil.Path.RARE_ICON, evolvedBaseData.rarity, null, false);
 			this.BeforeLV.text = "Lv. " + card.lv;
 			// The post-evolve level defaults to 1 and becomes the rarity's maximum level if the
 			// rarity is listed. For example, rarity 8 needs Lv. 45, so a Lv. 30 card turns
 			// BeforeLV red.
-			int num = 1;
+			int maxLv = 1;
 			if (this.rarityToMaxLV.ContainsKey(unitBaseData.rarity))
 			{
-				num = this.rarityToMaxLV[unitBaseData.rarity];
-				if (card.lv < num)
+				maxLv = this.rarityToMaxLV[unitBaseData.rarity];
+				if (card.lv < maxLv)
 				{
 					this.BeforeLV.color = Color.red;
-					flag = true;
+					lackLevel = true;
 				}
 			}
 			// An evolved unit of rarity 5 always shows Lv. 1.
-			if (unitBaseData2.rarity == 5)
+			if (evolvedBaseData.rarity == 5)
 			{
 				this.AfterLV.text = "Lv. " + 1.ToString();
 			}
 			else
 			{
-				this.AfterLV.text = "Lv. " + num;
+				this.AfterLV.text = "Lv. " + maxLv;
 			}
-			int[] array = new int[]
+			int[] energyTypes = new int[]
 			{
 				costBase.m1_type,
 				costBase.m2_type,
 				costBase.m3_type,
 				costBase.m4_type
 			};
-			int[] array2 = new int[]
+			int[] energyNums = new int[]
 			{
 				costBase.m1_num,
 				costBase.m2_num,
@@ -146,34 +146,34 @@ namespace EvolveMenu
 				EvolveMenuViewWinParam.EnergyWin energyWin = this.NeedEnergyList[i];
 				if (energyWin != null)
 				{
-					int energyType = array[i];
-					int num2 = array2[i];
-					int num3 = 0;
+					int energyType = energyTypes[i];
+					int needNum = energyNums[i];
+					int ownNum = 0;
 					if (energyList != null)
 					{
 						// Matches inventory by item id equal to the energy type; only the first
 						// match is used.
-						SSvInventory sSvInventory = energyList.Find((SSvInventory t) => t.id == energyType);
-						if (sSvInventory != null)
+						SSvInventory inventory = energyList.Find((SSvInventory t) => t.id == energyType);
+						if (inventory != null)
 						{
-							num3 = sSvInventory.num;
+							ownNum = inventory.num;
 						}
 					}
 					TextureLoader.SetID(energyWin.EnergyIcon, TextureUtil.Path.ITEM_ICON, energyType, null, false);
 					// Colour is reset each call because views can be reused after a previous red
 					// warning.
 					energyWin.NeedNum.color = Color.white;
-					if (num2 <= 0)
+					if (needNum <= 0)
 					{
 						energyWin.NeedNum.text = "－/－";
 					}
 					else
 					{
-						energyWin.NeedNum.text = string.Format("{0}/{1}", num3, num2);
-						if (num2 > num3)
+						energyWin.NeedNum.text = string.Format("{0}/{1}", ownNum, needNum);
+						if (needNum > ownNum)
 						{
 							energyWin.NeedNum.color = Color.red;
-							flag2 = true;
+							lackEnergy = true;
 						}
 					}
 				}
@@ -192,38 +192,38 @@ namespace EvolveMenu
 				{
 					this.Gold.color = Color.red;
 				}
-				flag3 = true;
+				lackGold = true;
 			}
 			// Builds the warning as level, energy and gold parts joined by "、", followed by the
 			// lack suffix. For example, energy plus gold gives WARN_ENERGY、WARN_GOLD + WARN_LACK.
-			string text = string.Empty;
-			if (flag)
+			string warning = string.Empty;
+			if (lackLevel)
 			{
-				text += Localization.Get("UNIT_EVOLVE_WARN_LV");
+				warning += Localization.Get("UNIT_EVOLVE_WARN_LV");
 			}
-			if (flag2)
+			if (lackEnergy)
 			{
-				if (flag)
+				if (lackLevel)
 				{
-					text += "、";
+					warning += "、";
 				}
-				text += Localization.Get("UNIT_EVOLVE_WARN_ENERGY");
+				warning += Localization.Get("UNIT_EVOLVE_WARN_ENERGY");
 			}
-			if (flag3)
+			if (lackGold)
 			{
-				if (flag || flag2)
+				if (lackLevel || lackEnergy)
 				{
-					text += "、";
+					warning += "、";
 				}
-				text += Localization.Get("UNIT_EVOLVE_WARN_GOLD");
+				warning += Localization.Get("UNIT_EVOLVE_WARN_GOLD");
 			}
-			if (flag || flag3 || flag2)
+			if (lackLevel || lackGold || lackEnergy)
 			{
-				text += Localization.Get("UNIT_EVOLVE_WARN_LACK");
+				warning += Localization.Get("UNIT_EVOLVE_WARN_LACK");
 			}
-			this.WarningText.text = text;
+			this.WarningText.text = warning;
 			this.WarningText.gameObject.SetActive(true);
-			if (text == string.Empty)
+			if (warning == string.Empty)
 			{
 				this.WarningText.gameObject.SetActive(false);
 				grayOutExecBtn = false;
