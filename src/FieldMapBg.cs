@@ -69,9 +69,9 @@ public class FieldMapBg : FieldMapChipBase
 		this.depth = FieldMapResource.Inst.ResourceDepth[FieldMapResource.ATLAS_TYPE.BG];
 		base.StartCoroutine(this.DelayLoadCorutine());
 		// The background is centred on the field. For example, a 20 x 10 field puts it at (10, 5).
-		float num = FieldMapManager.Inst.FieldSizeX * 0.5f;
-		float num2 = FieldMapManager.Inst.FieldSizeY * 0.5f;
-		this.SetWorldPositon(new Vector3(num, num2, 0f));
+		float centerX = FieldMapManager.Inst.FieldSizeX * 0.5f;
+		float centerY = FieldMapManager.Inst.FieldSizeY * 0.5f;
+		this.SetWorldPositon(new Vector3(centerX, centerY, 0f));
 		this.CreateFrame();
 	}
 
