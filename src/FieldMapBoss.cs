@@ -352,14 +352,14 @@ public class FieldMapBoss : MonoBehaviour
 	public List<Vector2> RangePos()
 	{
 		List<Vector2> list = new List<Vector2>();
-		int num = this.bossBaseData.range;
-		for (int i = 0; i < num; i++)
+		int range = this.bossBaseData.range;
+		for (int i = 0; i < range; i++)
 		{
-			for (int j = 0; j < num; j++)
+			for (int j = 0; j < range; j++)
 			{
-				int num2 = this.bossData.x - (num - 1) / 2 + j;
-				int num3 = this.bossData.y - (num - 1) / 2 + i;
-				list.Add(new Vector2((float)num2, (float)num3));
+				int chipX = this.bossData.x - (range - 1) / 2 + j;
+				int chipY = this.bossData.y - (range - 1) / 2 + i;
+				list.Add(new Vector2((float)chipX, (float)chipY));
 			}
 		}
 		return list;
@@ -519,8 +519,8 @@ public class FieldMapBoss : MonoBehaviour
 			this.proc = null;
 			return;
 		}
-		int num = this.interval_anims.Length;
-		AnimState state = this.interval_anims[UnityEngine.Random.Range(0, num - 1)];
+		int animCount = this.interval_anims.Length;
+		AnimState state = this.interval_anims[UnityEngine.Random.Range(0, animCount - 1)];
 		this.PlayAnim(state);
 		this.proc = new Action(this.Interval);
 	}
