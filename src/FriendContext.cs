@@ -76,8 +76,8 @@ public class FriendContext
 			day = 0L;
 			hour = 0L;
 			min = 0L;
-			long num = TimeManager.CurrentTime - time;
-			day = num / 86400;
+			long elapsed = TimeManager.CurrentTime - time;
+			day = elapsed / 86400;
 			if (day > 100)
 			{
 				day = 100L;
@@ -85,12 +85,12 @@ public class FriendContext
 			if (day <= 0)
 			{
 				day = 0L;
-				long num2 = num / 3600;
-				hour = num2 - day * 24;
-				if (num2 <= 0)
+				long totalHours = elapsed / 3600;
+				hour = totalHours - day * 24;
+				if (totalHours <= 0)
 				{
 					hour = 0L;
-					min = num / 60 - 60 * num2;
+					min = elapsed / 60 - 60 * totalHours;
 					if (min <= 0)
 					{
 						min = 0L;
