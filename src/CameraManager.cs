@@ -163,7 +163,7 @@ public class CameraManager : MonoBehaviour
 
 	private void Update()
 	{
-		Vector3 a = Vector3.zero;
+		Vector3 offset = Vector3.zero;
 		if (m_ShakeFlag)
 		{
 			m_ShakeCount -= Time.deltaTime;
@@ -172,8 +172,8 @@ public class CameraManager : MonoBehaviour
 				// Linear falloff of the amplitude. Two sine waves are added, the second at
 				// m_ShakeCycle2Scale of the first's strength, to roughen the motion.
 				float falloff = m_ShakeCount / m_ShakeCountMax;
-				a.y += m_ShakePower * falloff * Mathf.Sin(m_ShakeCycle1 * ((float)Math.PI / 180f) * m_ShakeCount) * m_ShakeScale;
-				a.y += m_ShakePower * falloff * m_ShakeCycle2Scale * Mathf.Sin(m_ShakeCycle2 * ((float)Math.PI / 180f) * m_ShakeCount) * m_ShakeScale;
+				offset.y += m_ShakePower * falloff * Mathf.Sin(m_ShakeCycle1 * ((float)Math.PI / 180f) * m_ShakeCount) * m_ShakeScale;
+				offset.y += m_ShakePower * falloff * m_ShakeCycle2Scale * Mathf.Sin(m_ShakeCycle2 * ((float)Math.PI / 180f) * m_ShakeCount) * m_ShakeScale;
 			}
 			else
 			{
@@ -185,8 +185,8 @@ public class CameraManager : MonoBehaviour
 			if (m_ZoomTime > 0f)
 			{
 				m_ZoomTime -= Time.deltaTime;
-				Vector3 b = calcZoomVector(m_ZoomTarget.transform.position, m_Transform.position);
-				m_Transform.position += b * m_ZoomCalcRate;
+				Vector3 toTarget = calcZoomVector(m_ZoomTarget.transform.position, m_Transform.position);
+				m_Transform.position += toTarget * m_ZoomCalcRate;
 			}
 			else
 			{
@@ -213,18 +213,18 @@ public class CameraManager : MonoBehaviour
 				// Eases the rate toward 1 while the zoom time runs, then back toward 0, so zooms
 				// blend in and out.
 				m_ZoomRate += (1f - m_ZoomRate) * m_ZoomCalcRate;
-				a += m_ZoomVector * m_ZoomRate;
+				offset += m_ZoomVector * m_ZoomRate;
 			}
 			else
 			{
 				m_ZoomRate += (0f - m_ZoomRate) * m_ZoomCalcRate;
-				a += m_ZoomVector * m_ZoomRate;
+				offset += m_ZoomVector * m_ZoomRate;
 			}
 			// Position is rebuilt from the default each frame here, so shake and zoom offsets do
 			// not build up over frames.
-			m_Transform.position = m_DefaultPosition + a + MiniMapManager.CameraOffset;
+			m_Transform.position = m_DefaultPosition + offset + MiniMapManager.CameraOffset;
 		}
-		Vector3 zero = Vector3.zero;
+		Vector3 dynamicOffset = Vector3.zero;
 		if (m_DynamicShakeFlag)
 		{
 			// Frame-based step: with delta 0.05, a time of 1 lasts 20 frames.
@@ -232,15 +232,15 @@ public class CameraManager : MonoBehaviour
 			if (m_DynamicShakeCount > 0f)
 			{
 				float dynamicFalloff = m_DynamicShakeCount / m_DynamicShakeCountMax;
-				zero.y += m_DynamicShakePower * dynamicFalloff * Mathf.Sin(m_DynamicShakeCycle1 * ((float)Math.PI / 180f) * m_DynamicShakeCount) * m_DynamicShakeScale;
-				zero.y += m_DynamicShakePower * dynamicFalloff * m_DynamicShakeCycle2Scale * Mathf.Sin(m_DynamicShakeCycle2 * ((float)Math.PI / 180f) * m_DynamicShakeCount) * m_DynamicShakeScale;
+				dynamicOffset.y += m_DynamicShakePower * dynamicFalloff * Mathf.Sin(m_DynamicShakeCycle1 * ((float)Math.PI / 180f) * m_DynamicShakeCount) * m_DynamicShakeScale;
+				dynamicOffset.y += m_DynamicShakePower * dynamicFalloff * m_DynamicShakeCycle2Scale * Mathf.Sin(m_DynamicShakeCycle2 * ((float)Math.PI / 180f) * m_DynamicShakeCount) * m_DynamicShakeScale;
 			}
 			else
 			{
 				m_DynamicShakeFlag = false;
 			}
 		}
-		m_Transform.position += zero;
+		m_Transform.position += dynamicOffset;
 		calcBgModelCameraFov();
 		if (m_DebugShakeFlag)
 		{
@@ -415,10 +415,10 @@ public class CameraManager : MonoBehaviour
 		// positive value.
 		if (GroundManager.Get() != null && GroundManager.Get().GetModelCamera != null && m_DefaultFovBg > 0f)
 		{
-			Vector3 a = m_Transform.position - m_DefaultPosition;
+			Vector3 fromDefault = m_Transform.position - m_DefaultPosition;
 			// Background fov narrows by up to 20% as the camera moves up to 18 units from its
 			// default spot. Example: 9 units away gives t=0.5, fov = 0.9 * m_DefaultFovBg.
-			float t = Mathf.Clamp(a.magnitude / fovBgZoomMaxLength, 0f, 1f);
+			float t = Mathf.Clamp(fromDefault.magnitude / fovBgZoomMaxLength, 0f, 1f);
 			float fieldOfView = (1f - fovBgZoomRatio * t) * m_DefaultFovBg;
 			GroundManager.Get().GetModelCamera.fieldOfView = fieldOfView;
 		}
