@@ -1290,8 +1290,8 @@ public partial class EnemyManager : MonoBehaviour
 		manaStocker.Add(manaType);
 		if (_interfaceManager._enemyPanelManaGage != null)
 		{
-			Vector3 vector = new Vector3(-1.45f, -0.63f, 0f);
-			_interfaceManager._enemyPanelManaGage.ProduceManaFromGUIPosition(manaType, vector);
+			Vector3 guiPos = new Vector3(-1.45f, -0.63f, 0f);
+			_interfaceManager._enemyPanelManaGage.ProduceManaFromGUIPosition(manaType, guiPos);
 		}
 	}
 
