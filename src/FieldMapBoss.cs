@@ -193,8 +193,8 @@ public class FieldMapBoss : MonoBehaviour
 
 	public void SetChipPoison(int x, int y)
 	{
-		Vector3 vector = FieldMapChip.ChipPosToWorldPos(x, y);
-		base.transform.position = new Vector3(vector.x, vector.y, base.transform.position.z);
+		Vector3 chipPos = FieldMapChip.ChipPosToWorldPos(x, y);
+		base.transform.position = new Vector3(chipPos.x, chipPos.y, base.transform.position.z);
 	}
 
 	/// <summary>
