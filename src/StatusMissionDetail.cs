@@ -433,7 +433,7 @@ public class StatusMissionDetail : MonoBehaviour
 			{
 				SceneManager.ReturnToScene(SceneManager.SceneList.SystemOptions, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
 				UIManager.ClearGroup("status_mission_detial");
-				ToolLog.SetLogAction(130037);
+				ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_TWITTER_AUTH);
 			};
 			break;
 		case 34:
@@ -449,7 +449,7 @@ public class StatusMissionDetail : MonoBehaviour
 				// Closes through the window rather than clearing the group, so ClosedDelegate runs
 				// onClosed before the group is cleared.
 				winBase.Close(SECommonDef.NONE, true);
-				ToolLog.SetLogAction(130038);
+				ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_TWITTER_POSTS);
 			};
 			break;
 		case 35:
@@ -527,23 +527,23 @@ public class StatusMissionDetail : MonoBehaviour
 		{
 		case 1:
 			SceneManager.ReturnToScene(SceneManager.SceneList.MissionSelection, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
-			ToolLog.SetLogAction(130005);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_QUEST);
 			break;
 		case 2:
 			SceneManager.ReturnToScene(SceneManager.SceneList.UnitReinforcement, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
-			ToolLog.SetLogAction(130006);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_REMODEL);
 			break;
 		case 3:
 			SceneManager.ReturnToScene(SceneManager.SceneList.Synthesization, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
-			ToolLog.SetLogAction(130007);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_COMBINE);
 			break;
 		case 4:
 			SceneManager.ReturnToScene(SceneManager.SceneList.Trader, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
-			ToolLog.SetLogAction(130008);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_TRADER);
 			break;
 		case 5:
 			SceneManager.ReturnToScene(SceneManager.SceneList.GashaMenu, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
-			ToolLog.SetLogAction(130009);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_GASHA);
 			break;
 		case 29:
 		{
@@ -553,7 +553,7 @@ public class StatusMissionDetail : MonoBehaviour
 				new KeyValuePair<string, object>("gasha_tab", GashaMenuPanel.INIT_COMMAND.LIMIT)
 			};
 			SceneManager.ReturnToScene(nextScene, SceneManager.Type.Object, true, 0.3f, true, true, false, true, args);
-			ToolLog.SetLogAction(130033);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_GASHA_LIMITED);
 			break;
 		}
 		case 30:
@@ -564,7 +564,7 @@ public class StatusMissionDetail : MonoBehaviour
 				new KeyValuePair<string, object>("gasha_tab", GashaMenuPanel.INIT_COMMAND.SAKABA)
 			};
 			SceneManager.ReturnToScene(nextScene, SceneManager.Type.Object, true, 0.3f, true, true, false, true, args);
-			ToolLog.SetLogAction(130034);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_GASHA_BASE);
 			break;
 		}
 		case 31:
@@ -575,7 +575,7 @@ public class StatusMissionDetail : MonoBehaviour
 				new KeyValuePair<string, object>("gasha_tab", GashaMenuPanel.INIT_COMMAND.FRIEND)
 			};
 			SceneManager.ReturnToScene(nextScene, SceneManager.Type.Object, true, 0.3f, true, true, false, true, args);
-			ToolLog.SetLogAction(130035);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_GASHA_FRIEND);
 			break;
 		}
 		case 32:
@@ -586,24 +586,24 @@ public class StatusMissionDetail : MonoBehaviour
 				new KeyValuePair<string, object>("gasha_tab", GashaMenuPanel.INIT_COMMAND.EVENT)
 			};
 			SceneManager.ReturnToScene(nextScene, SceneManager.Type.Object, true, 0.3f, true, true, false, true, args);
-			ToolLog.SetLogAction(130036);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_GASHA_EVENT);
 			break;
 		}
 		case 6:
 			SceneManager.ReturnToScene(SceneManager.SceneList.UserPartyWindow, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
-			ToolLog.SetLogAction(130010);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_TEAM);
 			break;
 		case 7:
 			SceneManager.ReturnToScene(SceneManager.SceneList.FriendList, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
-			ToolLog.SetLogAction(130011);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_FRIEND);
 			break;
 		case 8:
 			SceneManager.ReturnToScene(SceneManager.SceneList.Belongings, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
-			ToolLog.SetLogAction(130012);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_UNIT);
 			break;
 		case 9:
 			SceneManager.ReturnToScene(SceneManager.SceneList.OptionList, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
-			ToolLog.SetLogAction(130013);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_OPTION);
 			break;
 		case 13:
 		{
@@ -611,35 +611,35 @@ public class StatusMissionDetail : MonoBehaviour
 			instance.ShowReview_AtClearQuest(delegate
 			{
 			});
-			ToolLog.SetLogAction(130017);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_REVIEW);
 			break;
 		}
 		case 11:
 			SceneManager.ReturnToScene(SceneManager.SceneList.SystemOptions, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
-			ToolLog.SetLogAction(130015);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_OPTION_PUSH);
 			break;
 		case 12:
 			SceneManager.ReturnToScene(SceneManager.SceneList.CreateInheritID, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
-			ToolLog.SetLogAction(130016);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_OPTION_TRANSFER);
 			break;
 		case 14:
 			SceneManager.ReturnToScene(SceneManager.SceneList.Goods, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
-			ToolLog.SetLogAction(130018);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_SHOP);
 			break;
 		case 15:
 			SceneManager.ReturnToScene(SceneManager.SceneList.Sell, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
-			ToolLog.SetLogAction(130019);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_SELL);
 			break;
 		case 18:
 		case 38:
 			// 18 and 38 go to the same scene and differ only in the logged id.
 			if (missionTransition_ == 18)
 			{
-				ToolLog.SetLogAction(130022);
+				ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_QUEST_UNIT);
 			}
 			else
 			{
-				ToolLog.SetLogAction(130042);
+				ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_UNIT_QUEST);
 			}
 			SceneManager.ReturnToScene(SceneManager.SceneList.UnitQuest, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
 			break;
@@ -654,21 +654,21 @@ public class StatusMissionDetail : MonoBehaviour
 			if (missionTransition_ == 19)
 			{
 				tabType = MissionSelectionView.TabType.CHALLENGE;
-				ToolLog.SetLogAction(130023);
+				ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_QUEST_CHALLENGE);
 			}
 			else if (missionTransition_ == 17)
 			{
 				tabType = MissionSelectionView.TabType.STORY;
-				ToolLog.SetLogAction(130021);
+				ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_QUEST_STORY);
 			}
 			else if (missionTransition_ == 39)
 			{
 				tabType = MissionSelectionView.TabType.YOUBI;
-				ToolLog.SetLogAction(130043);
+				ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_QUEST_WEEK);
 			}
 			else
 			{
-				ToolLog.SetLogAction(130020);
+				ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_QUEST_EVENT);
 			}
 			SceneManager.SceneList nextScene = SceneManager.SceneList.MissionSelection;
 			KeyValuePair<string, object>[] args = new KeyValuePair<string, object>[1]
@@ -680,7 +680,7 @@ public class StatusMissionDetail : MonoBehaviour
 		}
 		case 20:
 			SceneManager.ReturnToScene(SceneManager.SceneList.PvPMainMenu, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
-			ToolLog.SetLogAction(130024);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_ARENA);
 			break;
 		case 21:
 		{
@@ -690,7 +690,7 @@ public class StatusMissionDetail : MonoBehaviour
 				new KeyValuePair<string, object>("tab_type", PvPMenuView.TabType.Rival)
 			};
 			SceneManager.ReturnToScene(nextScene, SceneManager.Type.Object, true, 0.3f, true, true, false, true, args);
-			ToolLog.SetLogAction(130025);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_ARENA_RIVAL);
 			break;
 		}
 		case 22:
@@ -701,7 +701,7 @@ public class StatusMissionDetail : MonoBehaviour
 				new KeyValuePair<string, object>("tab_type", PvPMenuView.TabType.Log)
 			};
 			SceneManager.ReturnToScene(nextScene, SceneManager.Type.Object, true, 0.3f, true, true, false, true, args);
-			ToolLog.SetLogAction(130026);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_ARENA_LOG);
 			break;
 		}
 		case 23:
@@ -725,12 +725,12 @@ public class StatusMissionDetail : MonoBehaviour
 			// This is the only jump that passes false as the third argument; every other call
 			// passes true.
 			SceneManager.ReturnToScene(nextScene, SceneManager.Type.Object, false, 0.3f, true, true, false, true, args);
-			ToolLog.SetLogAction(130027);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_ARENA_DEFENCE);
 			break;
 		}
 		case 24:
 			SceneManager.ReturnToScene(SceneManager.SceneList.DominationQuest, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
-			ToolLog.SetLogAction(130028);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_SEIHA);
 			break;
 		case 25:
 		{
@@ -741,7 +741,7 @@ public class StatusMissionDetail : MonoBehaviour
 				new KeyValuePair<string, object>("gasha_tab", GashaMenuPanel.INIT_COMMAND.EVENT)
 			};
 			SceneManager.ReturnToScene(nextScene, SceneManager.Type.Object, true, 0.3f, true, true, false, true, args);
-			ToolLog.SetLogAction(130029);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_SEIHA_GASHA);
 			break;
 		}
 		case 26:
@@ -750,7 +750,7 @@ public class StatusMissionDetail : MonoBehaviour
 			{
 				new KeyValuePair<string, object>("back_scene", true)
 			});
-			ToolLog.SetLogAction(130030);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_EVOLVE_MENU);
 			break;
 		}
 		case 27:
@@ -762,38 +762,38 @@ public class StatusMissionDetail : MonoBehaviour
 			SceneManager.SceneList nextScene = SceneManager.SceneList.ChipTrader;
 			KeyValuePair<string, object>[] args = traderArgs;
 			SceneManager.ReturnToScene(nextScene, SceneManager.Type.Object, true, 0.3f, true, true, false, true, args);
-			ToolLog.SetLogAction(130031);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_EVOLVE_UNIT_TRADER);
 			break;
 		}
 		case 28:
 			SceneManager.ReturnToScene(SceneManager.SceneList.PilotMainMenu, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
-			ToolLog.SetLogAction(130032);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_PILOT_PARTS_MAIN);
 			break;
 		case 35:
 			SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true, new KeyValuePair<string, object>[1]
 			{
 				new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.RaidChip)
 			});
-			ToolLog.SetLogAction(130039);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_RING_CHANGE_RAID);
 			break;
 		case 36:
 			SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true, new KeyValuePair<string, object>[1]
 			{
 				new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.TouhaChip)
 			});
-			ToolLog.SetLogAction(130040);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_RING_CHANGE_TOUHA);
 			break;
 		case 37:
 			SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true, new KeyValuePair<string, object>[1]
 			{
 				new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.KourinChip)
 			});
-			ToolLog.SetLogAction(130041);
+			ToolLog.SetLogAction(LogActionDef.MISSION_TRANSITION_RING_CHANGE_KOURIN);
 			break;
 		case 40:
 			// This case logs before changing scene, and uses id 49 rather than one from the 1300xx
 			// range used by the other cases.
-			ToolLog.SetLogAction(49);
+			ToolLog.SetLogAction(LogActionDef.SCENE_GUILD_SEARCH);
 			SceneManager.ReturnToScene(SceneManager.SceneList.GuildSearch, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
 			break;
 		case 0:

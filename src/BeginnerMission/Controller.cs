@@ -101,7 +101,7 @@ namespace BeginnerMission
 		/// </summary>
 		void OnClickGetReward( GameObject go_ )
 		{
-			Heaven.ToolLog.SetLogAction( 130003 );
+			Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_SELECT_CLEARD_ITEM );
 			m_missionBtnListener.GetComponent<BoxCollider>().enabled = false;
 			if ( SingletonBase<MyPageMain>.Instance != null ) SingletonBase<MyPageMain>.Instance.View.AllButtonGuard = true;
 

@@ -93,7 +93,7 @@ namespace CampaignList
 			{
 			case 1: // クエストトップ
 				SceneManager.ReturnToScene(SceneManager.SceneList.MissionSelection);
-				Heaven.ToolLog.SetLogAction( 130005 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_QUEST );
 				break;
 			case 2: // ユニット強化
 				SceneManager.ReturnToScene(SceneManager.SceneList.UnitReinforcement);
@@ -103,11 +103,11 @@ namespace CampaignList
 				break;
 			case 4: // トレーダー
 				SceneManager.ReturnToScene(SceneManager.SceneList.Trader);
-				Heaven.ToolLog.SetLogAction( 130008 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_TRADER );
 				break;
 			case 5: // ガシャ
 				SceneManager.ReturnToScene(SceneManager.SceneList.GashaMenu);
-				Heaven.ToolLog.SetLogAction( 130009 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_GASHA );
 				break;
 			// Gasha ids 29 to 32 and 25 open the same menu and select a starting tab via the
 			// "gasha_tab" parameter.
@@ -115,41 +115,41 @@ namespace CampaignList
 				SceneManager.SceneList sceneType = SceneManager.SceneList.GashaMenu;
 				System.Collections.Generic.KeyValuePair<string, object>[] parameters = new System.Collections.Generic.KeyValuePair<string, object>[]{ new System.Collections.Generic.KeyValuePair<string, object>("gasha_tab", GashaMenuPanel.INIT_COMMAND.LIMIT) };
                 SceneManager.ReturnToScene(sceneType, SceneManager.Type.Object, true, 0.3f, true, true, false, true, parameters);
-				Heaven.ToolLog.SetLogAction( 130033 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_GASHA_LIMITED );
 				break;
 			case 30: // 酒場ガシャ
 				sceneType = SceneManager.SceneList.GashaMenu;
 				parameters = new System.Collections.Generic.KeyValuePair<string, object>[]{ new System.Collections.Generic.KeyValuePair<string, object>("gasha_tab", GashaMenuPanel.INIT_COMMAND.SAKABA) };
                 SceneManager.ReturnToScene(sceneType, SceneManager.Type.Object, true, 0.3f, true, true, false, true, parameters);
-				Heaven.ToolLog.SetLogAction( 130034 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_GASHA_BASE );
 				break;
 			case 31: // フレンドガシャ
 				sceneType = SceneManager.SceneList.GashaMenu;
 				parameters = new System.Collections.Generic.KeyValuePair<string, object>[]{ new System.Collections.Generic.KeyValuePair<string, object>("gasha_tab", GashaMenuPanel.INIT_COMMAND.FRIEND) };
                 SceneManager.ReturnToScene(sceneType, SceneManager.Type.Object, true, 0.3f, true, true, false, true, parameters);
-				Heaven.ToolLog.SetLogAction( 130035 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_GASHA_FRIEND );
 				break;
 			case 32: // イベントガシャ
 				sceneType = SceneManager.SceneList.GashaMenu;
 				parameters = new System.Collections.Generic.KeyValuePair<string, object>[]{ new System.Collections.Generic.KeyValuePair<string, object>("gasha_tab", GashaMenuPanel.INIT_COMMAND.EVENT) };
                 SceneManager.ReturnToScene(sceneType, SceneManager.Type.Object, true, 0.3f, true, true, false, true, parameters);
-				Heaven.ToolLog.SetLogAction( 130036 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_GASHA_EVENT );
 				break;
 			case 6: // パーティ編成
 				SceneManager.ReturnToScene(SceneManager.SceneList.UserPartyWindow);
-				Heaven.ToolLog.SetLogAction( 130010 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_TEAM );
 				break;
 			case 7: // フレンド
 				SceneManager.ReturnToScene(SceneManager.SceneList.FriendList);
-				Heaven.ToolLog.SetLogAction( 130011 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_FRIEND );
 				break;
 			case 8: // 持ち物
 				SceneManager.ReturnToScene(SceneManager.SceneList.Belongings);
-				Heaven.ToolLog.SetLogAction( 130012 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_UNIT );
 				break;
 			case 9: // オプション
 				SceneManager.ReturnToScene(SceneManager.SceneList.OptionList);
-				Heaven.ToolLog.SetLogAction( 130013 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_OPTION );
 				break;
 			// Opens the review dialog directly instead of changing scene; calling it also stores
 			// the current build as the reviewed version.
@@ -157,31 +157,31 @@ namespace CampaignList
 				ReviewDialogManager instance_review = ReviewDialogManager.Instance;
 				instance_review.ShowReview_AtClearQuest (() => {
 				});
-				Heaven.ToolLog.SetLogAction( 130017 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_REVIEW );
 				break;
 			case 11: // システム設定
 				SceneManager.ReturnToScene(SceneManager.SceneList.SystemOptions);
-				Heaven.ToolLog.SetLogAction( 130015 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_OPTION_PUSH );
 				break;
 			case 12: // 引き継ぎ
 				SceneManager.ReturnToScene(SceneManager.SceneList.CreateInheritID);
-				Heaven.ToolLog.SetLogAction( 130016 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_OPTION_TRANSFER );
 				break;
 			case 14: // ポイント交換
 				SceneManager.ReturnToScene(SceneManager.SceneList.Goods);
-				Heaven.ToolLog.SetLogAction( 130018 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_SHOP );
 				break;
 			case 15: // アイテム売却
 				SceneManager.ReturnToScene(SceneManager.SceneList.Sell);
-				Heaven.ToolLog.SetLogAction( 130019 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_SELL );
 				break;
 			// Both ids open the same scene and differ only in the logged action.
 			case 18:
 			case 38:
 				if (m_data.TransId == 18) {
-					Heaven.ToolLog.SetLogAction( 130022 );
+					Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_QUEST_UNIT );
 				} else {
-					Heaven.ToolLog.SetLogAction( 130042 );
+					Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_UNIT_QUEST );
 				}
 				SceneManager.ReturnToScene(SceneManager.SceneList.UnitQuest);
 				break;
@@ -194,15 +194,15 @@ namespace CampaignList
 				MissionSelectionView.TabType targetTab = MissionSelectionView.TabType.EVENT;
 				if (m_data.TransId == 19) {
 					targetTab = MissionSelectionView.TabType.CHALLENGE;
-					Heaven.ToolLog.SetLogAction( 130023 );
+					Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_QUEST_CHALLENGE );
 				} else if (m_data.TransId == 17) {
 					targetTab = MissionSelectionView.TabType.STORY;
-					Heaven.ToolLog.SetLogAction( 130021 );
+					Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_QUEST_STORY );
 				} else if (m_data.TransId == 39) {
 					targetTab = MissionSelectionView.TabType.YOUBI;
-					Heaven.ToolLog.SetLogAction( 130043 );
+					Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_QUEST_WEEK );
 				} else {
-					Heaven.ToolLog.SetLogAction( 130020 );
+					Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_QUEST_EVENT );
 				}
                 sceneType = SceneManager.SceneList.MissionSelection;
                 parameters = new System.Collections.Generic.KeyValuePair<string, object>[] { new System.Collections.Generic.KeyValuePair<string, object>("tab_type", targetTab) };
@@ -212,19 +212,19 @@ namespace CampaignList
 
 			case 20: // トップメニュー
 				SceneManager.ReturnToScene(SceneManager.SceneList.PvPMainMenu);
-				Heaven.ToolLog.SetLogAction( 130024 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_ARENA );
 				break;
 			case 21: // ライバル戦
 				  sceneType = SceneManager.SceneList.PvPMainMenu;
 					parameters = new System.Collections.Generic.KeyValuePair<string, object>[]{ new System.Collections.Generic.KeyValuePair<string, object>("tab_type", PvPMenuView.TabType.Rival) };
                 SceneManager.ReturnToScene(sceneType, SceneManager.Type.Object, true, 0.3f, true, true, false, true, parameters);
-				Heaven.ToolLog.SetLogAction( 130025 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_ARENA_RIVAL );
 				break;
 			case 22: // 対戦ログ
 				sceneType = SceneManager.SceneList.PvPMainMenu;
 				parameters = new System.Collections.Generic.KeyValuePair<string, object>[]{ new System.Collections.Generic.KeyValuePair<string, object>("tab_type", PvPMenuView.TabType.Log) };
                 SceneManager.ReturnToScene(sceneType, SceneManager.Type.Object, true, 0.3f, true, true, false, true, parameters);
-				Heaven.ToolLog.SetLogAction( 130026 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_ARENA_LOG );
 				break;
 			// Colosseum formation takes the current EP values and time at the moment of the click;
 			// note the third argument is false here, unlike the other parameterised jumps.
@@ -241,41 +241,41 @@ namespace CampaignList
 					new KeyValuePair<string, object>("max_ep_time", (long)UserInfo.Inst.MaxEpTime),
 					new KeyValuePair<string, object>("send_time", TimeManager.CurrentTime),
 				});
-				Heaven.ToolLog.SetLogAction( 130027 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_ARENA_DEFENCE );
 				break;
 			case 24: // ドミネーションクエスト
 				SceneManager.ReturnToScene(SceneManager.SceneList.DominationQuest);
-				Heaven.ToolLog.SetLogAction( 130028 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_SEIHA );
 				break;
 			case 25: // イベントガシャ
 				sceneType = SceneManager.SceneList.GashaMenu;
 				parameters = new System.Collections.Generic.KeyValuePair<string, object>[]{ new System.Collections.Generic.KeyValuePair<string, object>("gasha_tab", GashaMenuPanel.INIT_COMMAND.EVENT) };
                 SceneManager.ReturnToScene(sceneType, SceneManager.Type.Object, true, 0.3f, true, true, false, true, parameters);
-				Heaven.ToolLog.SetLogAction( 130029 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_SEIHA_GASHA );
 				break;
 			case 26: // フレームエボリューション
 				SceneManager.ReturnToScene(SceneManager.SceneList.EvolveMenu, SceneManager.Type.Object, true, 0.3f, true, true, false, true, new System.Collections.Generic.KeyValuePair<string, object>[] { new System.Collections.Generic.KeyValuePair<string, object>("back_scene", true) });
-				Heaven.ToolLog.SetLogAction( 130030 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_EVOLVE_MENU );
 				break;
 			case 27: // ユニットトレーダー
 				SceneManager.ReturnToScene(SceneManager.SceneList.UnitTrader);
-				Heaven.ToolLog.SetLogAction( 130031 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_EVOLVE_UNIT_TRADER );
 				break;
 			case 28: // パイロット
 				SceneManager.ReturnToScene(SceneManager.SceneList.PilotMainMenu);
-				Heaven.ToolLog.SetLogAction( 130032 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_PILOT_PARTS_MAIN );
 				break;
 			case 35: // レイドチップトレーダー
 				SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true, new System.Collections.Generic.KeyValuePair<string, object>[] { new System.Collections.Generic.KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.RaidChip) });
-				Heaven.ToolLog.SetLogAction( 130039 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_RING_CHANGE_RAID );
 				break;
 			case 36: // 討伐チップトレーダー
 				SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true, new System.Collections.Generic.KeyValuePair<string, object>[] { new System.Collections.Generic.KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.TouhaChip) });
-				Heaven.ToolLog.SetLogAction( 130040 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_RING_CHANGE_TOUHA );
 				break;
 			case 37: // 巡回チップトレーダー
 				SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true, new System.Collections.Generic.KeyValuePair<string, object>[] { new System.Collections.Generic.KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.KourinChip) });
-				Heaven.ToolLog.SetLogAction( 130041 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.MISSION_TRANSITION_RING_CHANGE_KOURIN );
 				break;
 			default:
 				break;
