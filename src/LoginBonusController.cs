@@ -1085,7 +1085,7 @@ public class LoginBonusController : MonoBehaviour
 
             // ログインボーナスが終わったので、ログを送信する
             // ログ調査用にログインボーナスコンプリート処理を行ったタイミングでログを送る
-            Heaven.ToolLog.SetLogAction(1001);
+            Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_MYPAGE);
              
 
             // 蟲の巣に帰る

@@ -125,7 +125,7 @@ public class MyPageController : SingletonBase<MyPageController> {
 		bool hasGekitai = datamodel.GekitaiEventFlg > 0;
 		if (hasGekitai) {
 			view.battleDefeat.onClick = (GameObject go) => {
-				Heaven.ToolLog.SetLogAction(2001);
+				Heaven.ToolLog.SetLogAction(LogActionDef.MYPAGE_DEFEAT);
 				SceneManager.ReturnToScene(SceneManager.SceneList.DefeatMenu, SceneManager.Type.Object);
 			};
 		}
@@ -135,18 +135,18 @@ public class MyPageController : SingletonBase<MyPageController> {
 			MyPage.Sally.Manager.Open();
 		};
 		view.gashaBtn.onClick = (GameObject go) => {
-			Heaven.ToolLog.SetLogAction(2008);
+			Heaven.ToolLog.SetLogAction(LogActionDef.MYPAGE_GASHA);
 			SceneManager.ReturnToScene(SceneManager.SceneList.GashaMenu, SceneManager.Type.Object);
 		};
 		view.optionBtn.onClick = (GameObject go) => {
-			Heaven.ToolLog.SetLogAction(2015);
+			Heaven.ToolLog.SetLogAction(LogActionDef.MYPAGE_OPTION_MENU);
 			SceneManager.ReturnToScene(SceneManager.SceneList.OptionList, SceneManager.Type.Object);
 		};
 		view.campaignBtn.onClick = (GameObject go) => {
 			CampaignList.Manager.Setup();
 		};
 		view.specialGashaBtn.onClick = (GameObject go) => {
-			Heaven.ToolLog.SetLogAction(2017);
+			Heaven.ToolLog.SetLogAction(LogActionDef.MYPAGE_SPECIAL_GASHA);
 			SceneManager.ReturnToScene(
 				SceneManager.SceneList.GashaMenu,
 				SceneManager.Type.Object,
@@ -165,7 +165,7 @@ public class MyPageController : SingletonBase<MyPageController> {
 		var offers = datamodel.GetSpecialStoreOffer();
 		view.InitLimitTimeSpecialStore(offers);
 		view.specialStoreBtn.onClick = (GameObject go) => {
-			Heaven.ToolLog.SetLogAction(2018);
+			Heaven.ToolLog.SetLogAction(LogActionDef.MYPAGE_SPECIAL_STORE);
 			offers = datamodel.GetSpecialStoreOffer();
 			PurchaseCpMain.CreateAdditiveSceneSpecialOffer(offers, (int cp) => 
 			{
@@ -176,7 +176,7 @@ public class MyPageController : SingletonBase<MyPageController> {
 		};
 
 		view.eventNotification.onClick = (GameObject go) => {
-			Heaven.ToolLog.SetLogAction(2016);
+			Heaven.ToolLog.SetLogAction(LogActionDef.MYPAGE_INFORMATION);
 			WebViewWin.Open(Localization.Get("MYPAGE_NOTIFICATION"), NetworkContext.noticeWebURL);
 		};
 		view.playerInfoBtn.onClick = (GameObject go) => {
@@ -184,15 +184,15 @@ public class MyPageController : SingletonBase<MyPageController> {
 			if (SingletonBase<MyPageController>.Instance == null){
 				return;
 			}
-			Heaven.ToolLog.SetLogAction(1006);
+			Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_USER_INFO);
 			UserInfoWin.OpenWin(null);
 		};
 		view.statusIconBtn.onClick = (GameObject go) => {
-			Heaven.ToolLog.SetLogAction(2013);
+			Heaven.ToolLog.SetLogAction(LogActionDef.MYPAGE_MISSION);
 			JumpStatusMission(StatusMissionView.TabType.Normal_Mission);
 		};
 		view.btnRaid.onClick = (GameObject go) => {
-			Heaven.ToolLog.SetLogAction(2003);
+			Heaven.ToolLog.SetLogAction(LogActionDef.MYPAGE_QUEST_RAID);
 			BannerAction.EnqueueBannerId(700000);
 			SceneManager.ReturnToScene(
 				SceneManager.SceneList.MissionSelection,
@@ -207,7 +207,7 @@ public class MyPageController : SingletonBase<MyPageController> {
 		};
 		
 		view.btnLoginBonus.onClick = (GameObject go) => {
-			Heaven.ToolLog.SetLogAction(2014);
+			Heaven.ToolLog.SetLogAction(LogActionDef.MYPAGE_LOGIN_BONUS);
 			SceneManager.ReturnToScene(
 				SceneManager.SceneList.LoginBonus,
 				SceneManager.Type.Object,
@@ -221,7 +221,7 @@ public class MyPageController : SingletonBase<MyPageController> {
 		};
 		if (view.unitTraderBtn != null) {
 			view.unitTraderBtn.onClick = (GameObject go) => {
-				Heaven.ToolLog.SetLogAction(2019);
+				Heaven.ToolLog.SetLogAction(LogActionDef.MYPAGE_UNIT_EVOLVE);
 
 				KeyValuePair<string, object>[] setParam = new KeyValuePair<string, object>[1] {
 					// ユニットアウェイクン
@@ -246,7 +246,7 @@ public class MyPageController : SingletonBase<MyPageController> {
 		
 		view.premiumPackBtn.gameObject.SetActive(datamodel.PremiumPackState != CommonDefine.PremiumPackState.DEACTIVE);
 		Action<System.Action> premiumPackExec = (System.Action faileAction) => {
-			Heaven.ToolLog.SetLogAction(2020);
+			Heaven.ToolLog.SetLogAction(LogActionDef.MYPAGE_PREMIUM_PACK);
 			PurchasePremiumPackMain.CreateAdditiveScene(
 				success => {
 					if (success) {
@@ -301,7 +301,7 @@ public class MyPageController : SingletonBase<MyPageController> {
 		}
 		
 		view.presentboxBtn.onClick = (GameObject go) => {
-			Heaven.ToolLog.SetLogAction(2012);
+			Heaven.ToolLog.SetLogAction(LogActionDef.MYPAGE_PRESENT_BOX);
 			SceneManager.ReturnToScene(SceneManager.SceneList.PresentBox, SceneManager.Type.Object);
 		};
 		
@@ -566,7 +566,7 @@ public class MyPageController : SingletonBase<MyPageController> {
 		Launcher.Manager.SetOpenBtnOnClick(view.launcherBtn);
 		Launcher.Manager.SetPremiumPackEventListener(
 			(GameObject go) => {
-				Heaven.ToolLog.SetLogAction(2020);
+				Heaven.ToolLog.SetLogAction(LogActionDef.MYPAGE_PREMIUM_PACK);
 				PurchasePremiumPackMain.CreateAdditiveScene(
 					success => {
 						if (success) {

@@ -121,7 +121,7 @@ namespace Launcher
 		void OnClickBtnMTrader( UnityEngine.GameObject go_ )
 		{
 			if( Manager.CheckMoveScene( "trader" ) ) {
-				ToolLog.SetLogAction( 26 );
+				ToolLog.SetLogAction( LogActionDef.SCENE_MTRADER );
 				SceneManager.ReturnToScene( SceneManager.SceneList.Trader, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null );
 			}
 		}

@@ -1161,7 +1161,7 @@ namespace Launcher
             { return; }
 
 
-            Heaven.ToolLog.SetLogAction(2015);
+            Heaven.ToolLog.SetLogAction(LogActionDef.MYPAGE_OPTION_MENU);
             SceneManager.ReturnToScene(SceneManager.SceneList.SystemOptions, SceneManager.Type.Object);
         }
         // 編成ボタン押下
@@ -1177,7 +1177,7 @@ namespace Launcher
             { return; }
 
 
-            Heaven.ToolLog.SetLogAction(2009);
+            Heaven.ToolLog.SetLogAction(LogActionDef.MYPAGE_SHOP);
             SceneManager.ReturnToScene(SceneManager.SceneList.Goods, SceneManager.Type.Object);
         }
         // チップトレードボタン押下
@@ -1192,7 +1192,7 @@ namespace Launcher
             if (m_checkMoveSceneDelegate("friend_list") == false)
             { return; }
 
-            Heaven.ToolLog.SetLogAction(2011);
+            Heaven.ToolLog.SetLogAction(LogActionDef.MYPAGE_FRIEND);
             SceneManager.ReturnToScene(SceneManager.SceneList.FriendList, SceneManager.Type.Object, true, 0.3f, true, true, false, true,
                         new KeyValuePair<string, object>("friend_notification", m_dataModel.FriendNotificationNum),
                         new KeyValuePair<string, object>("emblem_notification", m_dataModel.EmblemNotificationNum),
@@ -1206,7 +1206,7 @@ namespace Launcher
             { return; }
 
 
-            Heaven.ToolLog.SetLogAction(45);
+            Heaven.ToolLog.SetLogAction(LogActionDef.SCENE_GUILD_INTRO);
             SceneManager.ReturnToScene(SceneManager.SceneList.GuildIntro, SceneManager.Type.Object);
         }
         // ユニットボタン押下
@@ -1222,7 +1222,7 @@ namespace Launcher
             { return; }
 
 
-            Heaven.ToolLog.SetLogAction(2012);
+            Heaven.ToolLog.SetLogAction(LogActionDef.MYPAGE_PRESENT_BOX);
             SceneManager.ReturnToScene(SceneManager.SceneList.PresentBox, SceneManager.Type.Object);
         }
 
@@ -1233,7 +1233,7 @@ namespace Launcher
             if (m_checkMoveSceneDelegate(string.Empty) == false)
             { return; }
 
-            Heaven.ToolLog.SetLogAction(2017);
+            Heaven.ToolLog.SetLogAction(LogActionDef.MYPAGE_SPECIAL_GASHA);
             
             // Opens the gacha menu on the pickup tab with the group of the gacha whose deadline is
             // nearest.
@@ -1245,7 +1245,7 @@ namespace Launcher
         // 割引限定ボタン押下
         void OnClickBtnSpecialStore(GameObject go_)
         {
-            Heaven.ToolLog.SetLogAction(2018);
+            Heaven.ToolLog.SetLogAction(LogActionDef.MYPAGE_SPECIAL_STORE);
             
             var offers = m_dataModel.GetSpecialStoreOffer();
 
@@ -1264,7 +1264,7 @@ namespace Launcher
 
         void OnClickBtnPremium(GameObject obj)
         {
-            Heaven.ToolLog.SetLogAction(2020);
+            Heaven.ToolLog.SetLogAction(LogActionDef.MYPAGE_PREMIUM_PACK);
 
             // pp購入or更新（pp_state：0なら新規購入、それ以外なら更新）画面
             Action<StatusMissionView.TabType> jumpStatusMission = (startTab) =>

@@ -221,7 +221,7 @@ namespace Launcher
             // ignored.
             if (Launcher.Manager.CheckMoveScene(moveName))
             {
-                Heaven.ToolLog.SetLogAction(9008);
+                Heaven.ToolLog.SetLogAction(LogActionDef.UNIT_MENU_COLLECTION);
                 SceneManager.ReturnToScene(SceneManager.SceneList.CardCollections, SceneManager.Type.Object, true, 0.3F, true, true, false, true, null);
             }
         }
@@ -240,7 +240,7 @@ namespace Launcher
             const string moveName = "evolve_menu";
             if (Launcher.Manager.CheckMoveScene(moveName))
             {
-                Heaven.ToolLog.SetLogAction(9003);
+                Heaven.ToolLog.SetLogAction(LogActionDef.UNIT_MENU_EVOLVE);
                 SceneManager.ReturnToScene(SceneManager.SceneList.EvolveMenu, SceneManager.Type.Object, true, 0.3F, true, true, false, true, null);
             }
         }
@@ -250,7 +250,7 @@ namespace Launcher
             const string moveName = "pilot_main_menu";
             if (Launcher.Manager.CheckMoveScene(moveName))
             {
-                Heaven.ToolLog.SetLogAction(2007);
+                Heaven.ToolLog.SetLogAction(LogActionDef.MYPAGE_PILOT);
                 SceneManager.ReturnToScene(SceneManager.SceneList.PilotMainMenu, SceneManager.Type.Object, true, 0.3F, true, true, false, true, null);
             }
         }
@@ -260,7 +260,7 @@ namespace Launcher
             const string moveName = "unit_reinforcement";
             if (Launcher.Manager.CheckMoveScene(moveName))
             {
-                Heaven.ToolLog.SetLogAction(9004);
+                Heaven.ToolLog.SetLogAction(LogActionDef.UNIT_MENU_REINFORCE);
                 // Takes the first campaign with ctype 9, or null. Either way it is passed to the
                 // reinforcement screen under the "campaign" key.
                 var campaign = (m_campaignList != null) ? Array.Find(m_campaignList, t => t.ctype == 9) : null;
@@ -275,7 +275,7 @@ namespace Launcher
             const string moveName = "sell_items";
             if (Launcher.Manager.CheckMoveScene(moveName))
             {
-                Heaven.ToolLog.SetLogAction(9005);
+                Heaven.ToolLog.SetLogAction(LogActionDef.UNIT_MENU_SELL);
                 // Same lookup as for reinforcement, with ctype 10, for the sell screen.
                 var campaign = (m_campaignList != null) ? Array.Find(m_campaignList, t => t.ctype == 10) : null;
                 SceneManager.ReturnToScene(SceneManager.SceneList.Sell, SceneManager.Type.Object, true, 0.3F, true, true, false, true
@@ -288,7 +288,7 @@ namespace Launcher
             const string moveName = "manage_synthesization";
             if (Launcher.Manager.CheckMoveScene(moveName))
             {
-                Heaven.ToolLog.SetLogAction(9002);
+                Heaven.ToolLog.SetLogAction(LogActionDef.UNIT_MENU_SYNTHESIZATION);
                 SceneManager.ReturnToScene(SceneManager.SceneList.Synthesization, SceneManager.Type.Object, true, 0.3F, true, true, false, true, null);
             }
         }
@@ -298,7 +298,7 @@ namespace Launcher
             const string moveName = "belongings";
             if (Launcher.Manager.CheckMoveScene(moveName))
             {
-                Heaven.ToolLog.SetLogAction(9006);
+                Heaven.ToolLog.SetLogAction(LogActionDef.UNIT_MENU_BELONGINGS);
                 // Passes on the manager's stored key/value pairs if any exist; otherwise the
                 // screen opens without parameters.
                 if (Manager.TmpKeyValuePair != null)
