@@ -349,7 +349,7 @@ public class BattleSkipWin : MonoBehaviour
 
 	void QuestPlay(GameObject go)
 	{
-		Heaven.ToolLog.SetLogAction(5021);
+		Heaven.ToolLog.SetLogAction(LogActionDef.QUEST_EXEC_SKIP_PASSPORT);
 		// Closed before any dialog. Success goes to the result screen; recovery ends in ReOpen,
 		// which opens a new instance.
 		winBase.Close();

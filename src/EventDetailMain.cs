@@ -146,7 +146,7 @@ public class EventDetailMain : SingletonBase<EventDetailMain>
 		}
 		else if (this.act == EventDetailView.ACTION.TAP_WEB_DETAIL)
 		{
-			Heaven.ToolLog.SetLogAction(6001);
+			Heaven.ToolLog.SetLogAction(LogActionDef.EVENT_DETAIL_EXPLAIN);
 			if (!string.IsNullOrEmpty(this.data.WebURL))
 			{
 				WebViewWin.Open(Localization.Get("EVENT_WEBVIEW_TITLE"), this.data.WebURL, null, null);
@@ -154,7 +154,7 @@ public class EventDetailMain : SingletonBase<EventDetailMain>
 		}
 		else if (this.act == EventDetailView.ACTION.TAP_RANKING)
 		{
-			Heaven.ToolLog.SetLogAction(6003);
+			Heaven.ToolLog.SetLogAction(LogActionDef.EVENT_DETAIL_RANKING);
 			// Polling stops until the ranking scene calls DelegateSceneRanking to restore WaitTap.
 			this.m_proc.Func = null;
 			EventRankingMain component = SceneManager.LoadAdditive("event_ranking").GetComponent<EventRankingMain>();
@@ -170,7 +170,7 @@ public class EventDetailMain : SingletonBase<EventDetailMain>
 		}
 		else if (this.act == EventDetailView.ACTION.TAP_REWARD_LIST)
 		{
-			Heaven.ToolLog.SetLogAction(6002);
+			Heaven.ToolLog.SetLogAction(LogActionDef.EVENT_DETAIL_REWARD);
 			this.m_proc.Func = null;
 			this.ShowRewardList();
 		}
@@ -186,7 +186,7 @@ public class EventDetailMain : SingletonBase<EventDetailMain>
 		}
 		else if (this.act == EventDetailView.ACTION.TAP_CHANGE_TRADER)
 		{
-			Heaven.ToolLog.SetLogAction(6004);
+			Heaven.ToolLog.SetLogAction(LogActionDef.EVENT_DETAIL_TRADER);
 			KeyValuePair<string, object>[] sceneArgs = new KeyValuePair<string, object>[1];
 			if (this.eventType == EventDetailMain.TYPE.TOUHA)
 			{

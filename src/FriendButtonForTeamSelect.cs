@@ -500,7 +500,7 @@ public class FriendButtonForTeamSelect : UnityEngine.MonoBehaviour
     {
         // Records the helper-tap action in the tool log before any early return, so ignored taps
         // are logged too.
-        Heaven.ToolLog.SetLogAction( 5017 );
+        Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_SELECT_FRIEND );
 
         if( m_parent_controller == null )
         {

@@ -213,7 +213,7 @@ public class MissionEpisodeView : MonoBehaviour
 					// オートボタン
 					() =>
 					{
-						Heaven.ToolLog.SetLogAction(5020);
+						Heaven.ToolLog.SetLogAction(LogActionDef.QUEST_SELECT_SKIP_PASSPORT);
 						MissionSortieCheck.Inst.SetCheckCardLimit().SetCheckPartsLimit().CheckStart(() =>
 						{
 							// Skip battle uses the same campaign-AP-or-stamina rule as sortie. The
@@ -863,7 +863,7 @@ public class MissionEpisodeView : MonoBehaviour
 						// follow does not start the next notice on a screen that is going away.
 						callChangeScene = true;
 						SceneManager.ReturnToScene(SceneManager.SceneList.GashaMenu, SceneManager.Type.Object, false, 0.3f, true, true, false, true, new KeyValuePair<string, object>("gasha_tab", GashaMenuPanel.INIT_COMMAND.SAKABA));
-						Heaven.ToolLog.SetLogAction(5013);
+						Heaven.ToolLog.SetLogAction(LogActionDef.QUEST_UNLOCK_GOTO_GASHA);
 					},
 					// 遷移しないボタン、ｘボタン
 					() =>
@@ -907,7 +907,7 @@ public class MissionEpisodeView : MonoBehaviour
 					{
 						callChangeScenePart = true;
 						SceneManager.ReturnToScene(SceneManager.SceneList.Trader, SceneManager.Type.Object, false, 0.3f, true, true, false, true, null);
-						Heaven.ToolLog.SetLogAction(5014);
+						Heaven.ToolLog.SetLogAction(LogActionDef.QUEST_UNLOCK_GOTO_MTRAER);
 					},
 					// 遷移しないボタン、ｘボタン
 					() =>
@@ -948,7 +948,7 @@ public class MissionEpisodeView : MonoBehaviour
 					{
 						callChangeSceneShip = true;
 						SceneManager.ReturnToScene(SceneManager.SceneList.Trader, SceneManager.Type.Object, false, 0.3f, true, true, false, true, null);
-						Heaven.ToolLog.SetLogAction(5014);
+						Heaven.ToolLog.SetLogAction(LogActionDef.QUEST_UNLOCK_GOTO_MTRAER);
 					},
 					// 遷移しないボタン、ｘボタン
 					() =>

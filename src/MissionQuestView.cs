@@ -269,7 +269,7 @@ public class MissionQuestView : MonoBehaviour {
 			if (!unLocked) {
 				return;
 			}
-			Heaven.ToolLog.SetLogAction(5008);
+			Heaven.ToolLog.SetLogAction(LogActionDef.QUEST_SELECT_QUEST);
 			if (onClickAction != null) {
 				onClickAction(questId, needStamina);
 			}

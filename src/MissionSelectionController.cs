@@ -444,7 +444,7 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 		view.ExpBar = UserInfo.Inst.UserExpBarValue;
 		view.statusBtn.onClick = (GameObject go) =>
 		{
-			Heaven.ToolLog.SetLogAction( 1006 );
+			Heaven.ToolLog.SetLogAction( LogActionDef.COMMON_USER_INFO );
 
 			UserInfoWin.OpenWin(null);
 		};
@@ -682,7 +682,7 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 		this.view.tabYoubi = () => { Load( MissionSelectionView.TabType.YOUBI, datamodel.GetLastChapterID(4) ); };
 		this.view.btnActionUnitQuest = () =>
 		{
-			Heaven.ToolLog.SetLogAction( 5022 );
+			Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_BUTTON_UNIT_QUEST );
 
 			SeManager.PlaySE(SECommonDef.BUTTON_OK);
 			SceneManager.ReturnToScene(SceneManager.SceneList.UnitQuest);
@@ -929,7 +929,7 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 
 			this.view.chapterSelectBtn.onClick = (GameObject go) =>
 			{
-				Heaven.ToolLog.SetLogAction( 5007 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_BUTTON_CHAPTER );
 
 				MissionChapterSelection.Open(Localization.Get("QUEST_SELECT_CHAPTER_SELECT_TITLE_CHAPTER"), 
 											 this.currentChapterID, 
@@ -2219,7 +2219,7 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 					checkType == 6 ||
 					checkType == 10)
 				{
-					Heaven.ToolLog.SetLogAction( 5015 );
+					Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_EVENT_DETAIL );
 
 					// The args are replaced, not merged, so that returning reopens the event tab
 					// on the first quest of the open episode.
@@ -2253,21 +2253,21 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 			} 
 			else if (act == EventTopView.ACTION.BTN_TRADER_KOURIN)
 			{
-				Heaven.ToolLog.SetLogAction( 5010 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_CHIP_TRADER_KOURIN );
 
 				SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true,
 												new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.KourinChip) );
 			}
 			else if (act == EventTopView.ACTION.BTN_TRADER_TOUHA)
 			{
-				Heaven.ToolLog.SetLogAction( 5011 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_CHIP_TRADER_TOUHA );
 
 				SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true,
 												new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.TouhaChip) );
 			}
 			else if (act == EventTopView.ACTION.BTN_TRADER_RAID)
 			{
-				Heaven.ToolLog.SetLogAction( 5012 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_CHIP_TRADER_RAID );
 
 				SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true,
 												new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.RaidChip) );
@@ -2323,12 +2323,12 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 		 			  	// sortie dialog.
 		 			  	if (datamodel.RaidBossList[next].smashed > 0)
 			 			{
-							Heaven.ToolLog.SetLogAction( 5009 );
+							Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_SELECT_DEFEATED_RAID );
 			 			  	this.GetRaidBossDefeatReward(datamodel.RaidBossList[next]);
 			 			}
 			 			else
 			 			{
-							Heaven.ToolLog.SetLogAction( 5008 );
+							Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_SELECT_QUEST );
 			 				this.SortieRaidBoss(datamodel.RaidBossList[next]);
 			 			}
 		 			});
@@ -2376,7 +2376,7 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 		{
 			if(act == EventTopView.ACTION.BTN_DETAIL)
 			{
-				Heaven.ToolLog.SetLogAction( 5015 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_EVENT_DETAIL );
 
 				SceneManager.CurrentScene.args = new System.Collections.Generic.Dictionary<string, object>();
 				SceneManager.CurrentScene.args["tab_type"] = MissionSelectionView.TabType.RAID;
@@ -2389,7 +2389,7 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 			}
 			else if (act == EventTopView.ACTION.BTN_BANNER)
 			{
-				Heaven.ToolLog.SetLogAction( 5016 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_EVENT_BANNER );
 
 				SceneManager.CurrentScene.args = new System.Collections.Generic.Dictionary<string, object>();
 				SceneManager.CurrentScene.args["tab_type"] = MissionSelectionView.TabType.RAID;
@@ -2401,21 +2401,21 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 			}
 			else if (act == EventTopView.ACTION.BTN_TRADER_KOURIN)
 			{
-				Heaven.ToolLog.SetLogAction( 5010 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_CHIP_TRADER_KOURIN );
 
 				SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true,
 												new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.KourinChip) );
 			}
 			else if (act == EventTopView.ACTION.BTN_TRADER_TOUHA)
 			{
-				Heaven.ToolLog.SetLogAction( 5011 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_CHIP_TRADER_TOUHA );
 
 				SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true,
 												new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.TouhaChip) );
 			}
 			else if (act == EventTopView.ACTION.BTN_TRADER_RAID)
 			{
-				Heaven.ToolLog.SetLogAction( 5012 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_CHIP_TRADER_RAID );
 
 				SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true,
 												new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.RaidChip) );

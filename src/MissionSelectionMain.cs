@@ -60,7 +60,7 @@ public class MissionSelectionMain : SingletonBase<MissionSelectionMain>
 
 	private void SendMessageBack()
 	{
-		Heaven.ToolLog.SetLogAction(1003);
+		Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
 		this.BackAction();
 	}
 
@@ -104,7 +104,7 @@ public class MissionSelectionMain : SingletonBase<MissionSelectionMain>
 
 	private IEnumerator BuildScene()
 	{
-		Heaven.ToolLog.SetLogAction(5);
+		Heaven.ToolLog.SetLogAction(LogActionDef.SCENE_QUEST_SELECT);
 		//SceneManagerの生成を待つ
 		while (SingletonBase<SceneManager>.Instance == null)
 		{

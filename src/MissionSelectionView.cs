@@ -498,7 +498,7 @@ public class MissionSelectionView: SingletonBase<MissionSelectionView>
 	{
 		this.myPageBtn.onClick = (GameObject go) =>
 		{
-			Heaven.ToolLog.SetLogAction(1001);
+			Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_MYPAGE);
 			SceneManager.ReturnToScene(
 				SceneManager.SceneList.MyPage, SceneManager.Type.Object, true, 0.3f, true, true, false, true
 			);
@@ -506,7 +506,7 @@ public class MissionSelectionView: SingletonBase<MissionSelectionView>
 		// 戻るボタンでシーンスタックを戻す
 		this.backBtn.onClick = (GameObject self) =>
 		{
-			Heaven.ToolLog.SetLogAction(1002);
+			Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_BACK);
 			if( this.backAction != null )
 			{
 				this.backAction.Invoke();
@@ -546,7 +546,7 @@ public class MissionSelectionView: SingletonBase<MissionSelectionView>
 				if( this.currentTabType != TabType.STORY )
 				{
 					ShowSpecificLineupButton(false);
-					Heaven.ToolLog.SetLogAction(5001);
+					Heaven.ToolLog.SetLogAction(LogActionDef.QUEST_TAB_STROY);
 					SeManager.PlaySE(SECommonDef.BUTTON_OK);
 					// HashSet.Add returns true only on the first visit to a tab, so the server is
 					// asked for the list once per tab. Later visits reuse what AddQuestList
@@ -615,7 +615,7 @@ public class MissionSelectionView: SingletonBase<MissionSelectionView>
 				{
 					ShowSpecificLineupButton(false);
 					DisableExpUpEndTime();
-					Heaven.ToolLog.SetLogAction(5002);
+					Heaven.ToolLog.SetLogAction(LogActionDef.QUEST_TAB_CHARA);
 					SeManager.PlaySE(SECommonDef.BUTTON_OK);
 					if( addedTabType.Add( TabType.CHARACTER ) == true )
 					{
@@ -673,7 +673,7 @@ public class MissionSelectionView: SingletonBase<MissionSelectionView>
 				{
 					ShowSpecificLineupButton(false);
 					DisableExpUpEndTime();
-					Heaven.ToolLog.SetLogAction(5004);
+					Heaven.ToolLog.SetLogAction(LogActionDef.QUEST_TAB_EVENT);
 					SeManager.PlaySE(SECommonDef.BUTTON_OK);
 					if( addedTabType.Add( TabType.EVENT ) == true )
 					{
@@ -735,7 +735,7 @@ public class MissionSelectionView: SingletonBase<MissionSelectionView>
 					ShowSpecificLineupButton(false);
 					DisableExpUpEndTime();
 					// This uses the same log action id as the event tab.
-					Heaven.ToolLog.SetLogAction(5004);
+					Heaven.ToolLog.SetLogAction(LogActionDef.QUEST_TAB_EVENT);
 					SeManager.PlaySE(SECommonDef.BUTTON_OK);
 					if( addedTabType.Add( TabType.YOUBI ) == true )
 					{
@@ -795,7 +795,7 @@ public class MissionSelectionView: SingletonBase<MissionSelectionView>
 				{
 					ShowSpecificLineupButton(false);
 					DisableExpUpEndTime();
-					Heaven.ToolLog.SetLogAction(5005);
+					Heaven.ToolLog.SetLogAction(LogActionDef.QUEST_TAB_RAID);
 					SeManager.PlaySE(SECommonDef.BUTTON_OK);
 
 					// UIのリセットとタブ移動
@@ -830,7 +830,7 @@ public class MissionSelectionView: SingletonBase<MissionSelectionView>
 			{
 				ShowSpecificLineupButton(false);
 				DisableExpUpEndTime();
-				Heaven.ToolLog.SetLogAction(5003);
+				Heaven.ToolLog.SetLogAction(LogActionDef.QUEST_TAB_CHALLENGE);
 				SeManager.PlaySE(SECommonDef.BUTTON_OK);
 				if( addedTabType.Add( TabType.CHALLENGE ) == true )
 				{

@@ -49,7 +49,7 @@ public class UserPartyWindowMain : SingletonBase<UserPartyWindowMain>
             }
         }
 
-        Heaven.ToolLog.SetLogAction(7);
+        Heaven.ToolLog.SetLogAction(LogActionDef.SCENE_TEAMEDIT);
 
 		// NOTE: AssetBundle等の読み込みがあるので初期化処理に移動する
 		m_proc.Func = Init;
@@ -78,7 +78,7 @@ public class UserPartyWindowMain : SingletonBase<UserPartyWindowMain>
 	//---------------------------------------------------
 	void SendMessageBack()
 	{
-        Heaven.ToolLog.SetLogAction(1003);
+        Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
 
 		// ウィンドウが閉まっていなくてもキャッシュが残っていたらキャラクタが破棄されていなかったりするので閉まり始めたタイミングでシーン遷移する。
 		if( SceneManager.CurrentScene.name == m_groupName ) {

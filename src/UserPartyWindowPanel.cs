@@ -383,7 +383,7 @@ public class UserPartyWindowPanel : ObjectGroupTransformerBaseView
 
         m_btnDecide.onClick = ( GameObject btn ) =>
         {
-            Heaven.ToolLog.SetLogAction( 10005 );
+            Heaven.ToolLog.SetLogAction( LogActionDef.TEAMEDIT_DECIDE );
 
             // Saving is only allowed in edit mode.
             if (WindowMode == USER_PARTY_WIN_MODE.EDIT_MODE &&
@@ -399,7 +399,7 @@ public class UserPartyWindowPanel : ObjectGroupTransformerBaseView
 
         m_btnFormation.onClick = ( GameObject btn ) =>
         {
-            Heaven.ToolLog.SetLogAction( 5019 );
+            Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_TEAMSELECT_TEAM_EDIT );
 
             // Edit mode is entered only from view mode, and only when mode change is enabled.
             if( m_enable_mode_exchange == true && WindowMode == USER_PARTY_WIN_MODE.VIEW_MODE )
@@ -410,7 +410,7 @@ public class UserPartyWindowPanel : ObjectGroupTransformerBaseView
 
         m_btnSetOff.onClick = ( GameObject btn ) =>
         {
-            Heaven.ToolLog.SetLogAction( 5018 );
+            Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_TEAMSELECT_PLAY_BATTLLE );
 
             if( m_setoffAction != null )
             {
@@ -468,7 +468,7 @@ public class UserPartyWindowPanel : ObjectGroupTransformerBaseView
     private void SendMessageBack()
     {
         //log
-        Heaven.ToolLog.SetLogAction( 1003 );
+        Heaven.ToolLog.SetLogAction( LogActionDef.COMMON_BACK_ESCAPE );
 
         BackAction();
     }
@@ -1540,7 +1540,7 @@ public class UserPartyWindowPanel : ObjectGroupTransformerBaseView
                     // against the snapshot.
                     m_isDataChanged = true;
 
-                    Heaven.ToolLog.SetLogAction( 10003 );
+                    Heaven.ToolLog.SetLogAction( LogActionDef.TEAMEDIT_TAP_LISTUNIT );
 
 					if( cardList.Count > 0 )
 					{
@@ -1803,7 +1803,7 @@ public class UserPartyWindowPanel : ObjectGroupTransformerBaseView
                 // 決定ボタンのアクションを足す
                 listManager.UnitListController.SelectedAction = ( List<Tuple<SSvCard, int>> cardList ) =>
                 {
-                    Heaven.ToolLog.SetLogAction( 10004 );
+                    Heaven.ToolLog.SetLogAction( LogActionDef.TEAMEDIT_TAP_LISTSUPPORT );
 
 					if( cardList.Count > 0 )
 					{

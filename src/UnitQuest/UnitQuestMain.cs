@@ -43,7 +43,7 @@ namespace UnitQuest
             }
 
         #if RECORD_ACTION_LOG
-                ToolLog.SetLogAction(1003);
+                ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
         #endif
                 BackAction();
         }
@@ -70,7 +70,7 @@ namespace UnitQuest
             }
 
         #if RECORD_ACTION_LOG
-            ToolLog.SetLogAction(43);
+            ToolLog.SetLogAction(LogActionDef.SCENE_UNIT_QUEST);
         #endif
 
             BgmManager.StartByType(BGMType.BGM_M01);
