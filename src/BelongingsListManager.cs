@@ -449,7 +449,7 @@ public class BelongingsListManager : ObjectGroupTransformerBaseView
                         // rebuilding the list.
                         if (info.tabBtn.value && currentTabType != BelongingsList.BelongingsTabType.UNIT)
                         {
-                            ToolLog.SetLogAction(16001);
+                            ToolLog.SetLogAction(LogActionDef.PRIZE_LIST_TAB_UNIT);
                             // The first tab switch after startup is the one triggered by
                             // LoadStart, and it runs silently. playSe is set then, so every later
                             // user tab switch plays the select sound.
@@ -504,7 +504,7 @@ public class BelongingsListManager : ObjectGroupTransformerBaseView
                 {
                     if (info.tabBtn.value && currentTabType != BelongingsList.BelongingsTabType.SHIP)
                     {
-                        ToolLog.SetLogAction(16002);
+                        ToolLog.SetLogAction(LogActionDef.PRIZE_LIST_TAB_SHIP);
                         if (playSe)
                             SeManager.PlaySE(SECommonDef.SELECT);
                         else
@@ -549,7 +549,7 @@ public class BelongingsListManager : ObjectGroupTransformerBaseView
                 {
                     if (info.tabBtn.value && currentTabType != BelongingsList.BelongingsTabType.SUPPORT)
                     {
-                        ToolLog.SetLogAction(16003);
+                        ToolLog.SetLogAction(LogActionDef.PRIZE_LIST_TAB_SUPPORT);
                         if (playSe)
                             SeManager.PlaySE(SECommonDef.SELECT);
                         else
@@ -594,7 +594,7 @@ public class BelongingsListManager : ObjectGroupTransformerBaseView
                 {
                     if (info.tabBtn.value && currentTabType != BelongingsList.BelongingsTabType.PARTS)
                     {
-                        ToolLog.SetLogAction(16004);
+                        ToolLog.SetLogAction(LogActionDef.PRIZE_LIST_TAB_PARTS);
                         if (playSe)
                             SeManager.PlaySE(SECommonDef.SELECT);
                         else
@@ -638,7 +638,7 @@ public class BelongingsListManager : ObjectGroupTransformerBaseView
                 {
                     if (info.tabBtn.value && currentTabType != BelongingsList.BelongingsTabType.PILOT_CHIP)
                     {
-                        ToolLog.SetLogAction(16005);
+                        ToolLog.SetLogAction(LogActionDef.PRIZE_LIST_TAB_PILOT_PARTS);
                         if (playSe)
                             SeManager.PlaySE(SECommonDef.SELECT);
                         else
@@ -682,7 +682,7 @@ public class BelongingsListManager : ObjectGroupTransformerBaseView
                 {
                     if (info.tabBtn.value && currentTabType != BelongingsList.BelongingsTabType.VPARTS)
                     {
-                        ToolLog.SetLogAction(16006);
+                        ToolLog.SetLogAction(LogActionDef.PRIZE_LIST_TAB_VPARTS);
                         if (playSe)
                             SeManager.PlaySE(SECommonDef.SELECT);
                         else
@@ -726,7 +726,7 @@ public class BelongingsListManager : ObjectGroupTransformerBaseView
                 {
                     if (info.tabBtn.value && currentTabType != BelongingsList.BelongingsTabType.ITEM)
                     {
-                        ToolLog.SetLogAction(16007);
+                        ToolLog.SetLogAction(LogActionDef.PRIZE_LIST_TAB_ITEM);
                         if (playSe)
                             SeManager.PlaySE(SECommonDef.SELECT);
                         else
@@ -1051,7 +1051,7 @@ public class BelongingsListManager : ObjectGroupTransformerBaseView
         // Both back paths honour BackLock, which is set whenever TouchEvent disables input.
         if (BackLock) return;
 
-        ToolLog.SetLogAction(1003);
+        ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
         BackAction();
     }
 
@@ -1523,7 +1523,7 @@ public class BelongingsListManager : ObjectGroupTransformerBaseView
         if (ClickedChangeSceneButton != null)
             ClickedChangeSceneButton();
         
-        ToolLog.SetLogAction(9006);
+        ToolLog.SetLogAction(LogActionDef.UNIT_MENU_BELONGINGS);
 
         SceneManager.ReturnToScene(SceneManager.SceneList.Belongings);
     }
@@ -1561,7 +1561,7 @@ public class BelongingsListManager : ObjectGroupTransformerBaseView
         if (ClickedChangeSceneButton != null)
             ClickedChangeSceneButton();
 
-        ToolLog.SetLogAction(15001);
+        ToolLog.SetLogAction(LogActionDef.UNIT_BELONGINGS_TO_SELL);
 
         SceneManager.ReturnToScene(SceneManager.SceneList.Sell, args: arg);
     }
@@ -1572,7 +1572,7 @@ public class BelongingsListManager : ObjectGroupTransformerBaseView
         if (ClickedChangeSceneButton != null)
             ClickedChangeSceneButton();
         
-        ToolLog.SetLogAction(15002);
+        ToolLog.SetLogAction(LogActionDef.UNIT_BELONGINGS_TO_REINFORCE);
 
         SceneManager.ReturnToScene(SceneManager.SceneList.UnitReinforcement);
     }
@@ -1583,7 +1583,7 @@ public class BelongingsListManager : ObjectGroupTransformerBaseView
         if (ClickedChangeSceneButton != null)
             ClickedChangeSceneButton();
         
-        ToolLog.SetLogAction(15003);
+        ToolLog.SetLogAction(LogActionDef.UNIT_BELONGINGS_TO_SYTHESIZATION);
 
         SceneManager.ReturnToScene(SceneManager.SceneList.Synthesization);
     }
@@ -1612,7 +1612,7 @@ public class BelongingsListManager : ObjectGroupTransformerBaseView
         if (ClickedChangeSceneButton != null)
             ClickedChangeSceneButton();
 
-        ToolLog.SetLogAction(15004);
+        ToolLog.SetLogAction(LogActionDef.UNIT_BELONGINGS_TO_MTRADER);
 
         SceneManager.ReturnToScene(SceneManager.SceneList.Trader, args: arg);
     }
@@ -1623,7 +1623,7 @@ public class BelongingsListManager : ObjectGroupTransformerBaseView
         if (ClickedChangeSceneButton != null)
             ClickedChangeSceneButton();
         
-        ToolLog.SetLogAction(15005);
+        ToolLog.SetLogAction(LogActionDef.UNIT_BELONGINGS_TO_PILOT_TRADER);
 
         SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, args: new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.PilotParts));
     }

@@ -64,7 +64,7 @@ public class BelongingsMain : SingletonBase<BelongingsMain>
 		}
 
 		// ログ出力
-		Heaven.ToolLog.SetLogAction( 1003 );
+		Heaven.ToolLog.SetLogAction( LogActionDef.COMMON_BACK_ESCAPE );
 
 		BackAction();
 	}
@@ -105,7 +105,7 @@ public class BelongingsMain : SingletonBase<BelongingsMain>
 		}
 
 		// ログ出力
-		Heaven.ToolLog.SetLogAction( 14 );
+		Heaven.ToolLog.SetLogAction( LogActionDef.SCENE_BELONGINGS );
 
 		// 表示データを作成
 		BelongingsList.DisplayUnitListType[] dispType =

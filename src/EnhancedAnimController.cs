@@ -182,7 +182,7 @@ public class EnhancedAnimController : SingletonBase<EnhancedAnimController>
         this.robotTex.gameObject.SetActive(true);
         this.StartAnim();
       });
-      ToolLog.SetLogAction(11007);
+      ToolLog.SetLogAction(LogActionDef.SYNTHESIZATION_EFFECT_START);
     }
 
     private void StartAnim()

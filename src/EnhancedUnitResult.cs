@@ -206,7 +206,7 @@ public class EnhancedUnitResult : ObjectGroupTransformerBaseView {
         okBtn.onClick = (GameObject go) =>
         {
 #if RECORD_ACTION_LOG
-            ToolLog.SetLogAction(11008);
+            ToolLog.SetLogAction(LogActionDef.SYNTHESIZATION_RESULT_OK_BUTTON);
 #endif
             BackAction();
         };
@@ -526,7 +526,7 @@ public class EnhancedUnitResult : ObjectGroupTransformerBaseView {
         if (!backLock)
         {
  #if RECORD_ACTION_LOG
-			ToolLog.SetLogAction(1003);
+			ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
  #endif
             BackAction();
         }

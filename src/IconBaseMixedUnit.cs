@@ -208,7 +208,7 @@ public class IconBaseMixedUnit : MonoBehaviour
 		// The log call runs only for icons that Init recognised.
 		if (m_bid > 0 && m_IconScript != null)
 		{
-			Heaven.ToolLog.SetLogAction(1007);
+			Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_UNIT_DETTAIL);
 			DataStruct.IDType i = m_bid.GetIDType();
 			if( i == DataStruct.IDType.Unit )
 			{

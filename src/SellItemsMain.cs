@@ -39,7 +39,7 @@ public class SellItemsMain : SingletonBase<SellItemsMain>
 		{
 			return;
 		}
-		ToolLog.SetLogAction(1003);
+		ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
 		this.BackAction();
 	}
 
@@ -67,7 +67,7 @@ public class SellItemsMain : SingletonBase<SellItemsMain>
 		{
 			yield return null;
 		}
-		ToolLog.SetLogAction(15);
+		ToolLog.SetLogAction(LogActionDef.SCENE_SELL);
 		SSvCampaignList campaignInfo = null;
 		// Scene args are optional: campaign may stay null, and the tab defaults to UNIT.
 		if (SceneManager.CurrentScene.args != null)

@@ -29,7 +29,7 @@ public class UnitReinforcementMain : SingletonBase<UnitReinforcementMain>
 
     private void SendMessageBack()
     {
-      ToolLog.SetLogAction(1003);
+      ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
       this.BackAction();
     }
 
@@ -74,7 +74,7 @@ public class UnitReinforcementMain : SingletonBase<UnitReinforcementMain>
     {
       while (SingletonBase<SceneManager>.Instance == null)
         yield return null;
-      ToolLog.SetLogAction(9);
+      ToolLog.SetLogAction(LogActionDef.SCENE_REINFORCE);
       this.m_view = UIManager.InstantiatePanel("Assets/Design/MenuUI/MenuFlow/Unit/UnitReinforcement/EnforceMain/Prefab/panel_unit_reinforcement.prefab", "unit_reinforcement").GetComponent<UnitReinforcementView>();
       // The buttons stay disabled until the consume list update has set the current money.
       this.SetBtnState(false);
