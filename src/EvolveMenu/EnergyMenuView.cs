@@ -45,10 +45,10 @@ namespace EvolveMenu
 				EnergyContainerView con = go.GetComponent<EnergyContainerView>();
 				con.Set(combineRoleList[next],
 					delegate(GameObject goUp1) {
-						Heaven.ToolLog.SetLogAction(13009); SeManager.PlaySE(SECommonDef.BUTTON_OK); if(onGradeUP1 != null)onGradeUP1(combineRoleList[next].GradeUP1); 
+						Heaven.ToolLog.SetLogAction(LogActionDef.EVOLVE_CELL_SELECT_SYNTHESIS); SeManager.PlaySE(SECommonDef.BUTTON_OK); if(onGradeUP1 != null)onGradeUP1(combineRoleList[next].GradeUP1); 
 					},
 					delegate(GameObject goUp2) {
-						Heaven.ToolLog.SetLogAction(13009); SeManager.PlaySE(SECommonDef.BUTTON_OK); if(onGradeUP2 != null)onGradeUP2(combineRoleList[next].GradeUP2); 
+						Heaven.ToolLog.SetLogAction(LogActionDef.EVOLVE_CELL_SELECT_SYNTHESIS); SeManager.PlaySE(SECommonDef.BUTTON_OK); if(onGradeUP2 != null)onGradeUP2(combineRoleList[next].GradeUP2); 
 					}
 				);
 				// If items are reused, the same view can be added more than once. CountUP then

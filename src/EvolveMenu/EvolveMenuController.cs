@@ -145,15 +145,15 @@ namespace EvolveMenu {
 
 			this.viewTop.SetButton (
 				(GameObject go) => {
-					Heaven.ToolLog.SetLogAction(13001);
+					Heaven.ToolLog.SetLogAction(LogActionDef.EVOLVE_MENU_UNIT);
 					this.viewTop.Hide ( () => OpenUnitList ());
 				},
 				(GameObject go) => {
-					Heaven.ToolLog.SetLogAction(13002);
+					Heaven.ToolLog.SetLogAction(LogActionDef.EVOLVE_MENU_CELL);
 					this.viewTop.Hide ( () => OpenEnergyMenu ());
 				},
                 (GameObject go) => {
-                    Heaven.ToolLog.SetLogAction(13003);
+                    Heaven.ToolLog.SetLogAction(LogActionDef.EVOLVE_MENU_TRADER);
 
                     this.viewTop.Hide(() =>
                         SceneManager.ReturnToScene(
@@ -175,7 +175,7 @@ namespace EvolveMenu {
 
 		public void OpenUnitList()
 		{
-			Heaven.ToolLog.SetLogAction(11);
+			Heaven.ToolLog.SetLogAction(LogActionDef.SCENE_EVOLVE_UNIT_LIST);
 			destroyUnitList();
 
 			unitListManager = BelongingsListManager.CreateInstance (Localization.Get ("UNIT_EVOLVE_TITLE"),Localization.Get("TOP_BAR_SUB_MESSAGE_EVOLVE_UNIT_SELECT"),true,10, new BelongingsList.DisplayUnitListType[]{
@@ -229,7 +229,7 @@ namespace EvolveMenu {
 				{
 					return;
 				}
-				Heaven.ToolLog.SetLogAction(13004);
+				Heaven.ToolLog.SetLogAction(LogActionDef.EVOLVE_UNIT_SELECT);
 				
 				// The back key does nothing while the list slides out, until OpenEvolveMenu
 				// installs its own handler.
@@ -291,7 +291,7 @@ namespace EvolveMenu {
                                                                     if (intro != null)
                                                                     {
                                                                         intro.StartAnim(PickupGashaIntroduction.PICK_GASHA_INTRO_TYPE.RARITY_UP, () => {
-                                                                            Heaven.ToolLog.SetLogAction(13008);
+                                                                            Heaven.ToolLog.SetLogAction(LogActionDef.EVOLVE_UNIT_TO_SP_GASHA);
                                                                             destroyUnitList();
                                                                             SceneManager.ReturnToScene(SceneManager.SceneList.GashaMenu, SceneManager.Type.Object, true, 0.3f, true, true, false, true,
                                                                                  new KeyValuePair<string, object>("gasha_tab", GashaMenuPanel.INIT_COMMAND.PICKUP),
@@ -325,7 +325,7 @@ namespace EvolveMenu {
 
 		public void OpenEnergyMenu ()
 		{
-			Heaven.ToolLog.SetLogAction(12);
+			Heaven.ToolLog.SetLogAction(LogActionDef.SCENE_EVOLVE_CELL);
 			this.dataEnergy.SetEnergy (DataContext.combine_energy, UserInfo.Inst.EnergyList, UserInfo.Inst.Gold);
 
 			
@@ -373,7 +373,7 @@ namespace EvolveMenu {
 					confirmWin.SetParam( data.SelectEnergyBase, data.Gold, data.EnergyList, data.SelectEnergyNum);
 					},
 				(GameObject go) => {
-					Heaven.ToolLog.SetLogAction(13010);
+					Heaven.ToolLog.SetLogAction(LogActionDef.EVOLVE_CELL_EXEC_SYNTHESIS);
 					
 					// The list refresh waits for the server reply and the window to close.
 					data.RequestCombineExec( () => {
@@ -391,7 +391,7 @@ namespace EvolveMenu {
 
 		public void OpenEvolveAnime(System.Action on_finish)
 		{
-			Heaven.ToolLog.SetLogAction(13007);
+			Heaven.ToolLog.SetLogAction(LogActionDef.EVOLVE_UNIT_EFFECT);
 			EvolveAnim.Open(dataModel.BeforeUnitBase.id, 
 				dataModel.BeforeUnitBase.img_p,
 				dataModel.AfterUnitBase.img_p,

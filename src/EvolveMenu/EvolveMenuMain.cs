@@ -94,7 +94,7 @@ namespace EvolveMenu
 			{
 				return;
 			}
-			ToolLog.SetLogAction(1003);
+			ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
 			if (this.controller.OnClickAndroidBackKey != null)
 			{
 				this.controller.OnClickAndroidBackKey();
@@ -116,7 +116,7 @@ namespace EvolveMenu
 			{
 				yield return null;
 			}
-			ToolLog.SetLogAction(10);
+			ToolLog.SetLogAction(LogActionDef.SCENE_EVOLVE_MENU);
 			GameObject goEvolveTop = UIManager.InstantiatePanel("Assets/Design/MenuUI/MenuFlow/Unit/EvolveMenu/Prefab/panel_evolve_top.prefab", "evolve");
 			EvolveMenuViewTop viewTop = goEvolveTop.GetComponent<EvolveMenuViewTop>();
 			GameObject goEvolve = UIManager.InstantiatePanel("Assets/Design/MenuUI/MenuFlow/Unit/EvolveMenu/Prefab/panel_evolve_unit.prefab", "evolve");

@@ -51,7 +51,7 @@ namespace UnitTrader
                     }
                     // The logged action id depends on the static trader mode, not on the mode
                     // argument.
-                    ToolLog.SetLogAction((UnitTraderMain.Mode == TraderMode.Evolve) ? 14002 : 21002);
+                    ToolLog.SetLogAction((UnitTraderMain.Mode == TraderMode.Evolve) ? LogActionDef.EVOLVE_TRADER_SELECT_UNIT : LogActionDef.SS_TRADER_SELECT_UNIT);
                 }, delegate(UnityEngine.GameObject go, bool isPress)
                 {
                     // Every press-down or release restarts the long-press timer; only a press-down

@@ -136,7 +136,7 @@ namespace UnitTrader
 					if (dataModel.Mode == TraderMode.SP)
 					{
 #if RECORD_ACTION_LOG
-						Heaven.ToolLog.SetLogAction(21004);
+						Heaven.ToolLog.SetLogAction(LogActionDef.SS_TRADER_TRADE_UNIT);
 #endif
 						dataModel.RequestSpTrade(changeNum, () => {
 							showCardObtain();
@@ -145,7 +145,7 @@ namespace UnitTrader
 					else
 					{
 #if RECORD_ACTION_LOG
-						Heaven.ToolLog.SetLogAction(14004);
+						Heaven.ToolLog.SetLogAction(LogActionDef.EVOLVE_TRADER_TRADE_UNIT);
 #endif
 						dataModel.RequestUnitTrade(changeNum, () => {
 							showCardObtain();
@@ -204,9 +204,9 @@ namespace UnitTrader
 			{
 #if RECORD_ACTION_LOG
 				if (UnitTraderMain.Mode == TraderMode.Evolve)
-					Heaven.ToolLog.SetLogAction(14005);
+					Heaven.ToolLog.SetLogAction(LogActionDef.EVOLVE_TRADER_EFFECT_GET_UNIT);
 				else
-					Heaven.ToolLog.SetLogAction(21005);
+					Heaven.ToolLog.SetLogAction(LogActionDef.SS_TRADER_EFFECT_GET_UNIT);
 #endif
 
 				BackKeyLock = true;

@@ -55,7 +55,7 @@ namespace UnitTrader
             // yet, back is always allowed.
             if (!(controller != null) || !controller.BackKeyLock)
             {
-                ToolLog.SetLogAction(1003);
+                ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
                 BackAction();
             }
         }
@@ -90,14 +90,14 @@ namespace UnitTrader
             // ticket lineup and pays with item 33.
             if (Mode == TraderMode.SP)
             {
-                ToolLog.SetLogAction(31);
+                ToolLog.SetLogAction(LogActionDef.SCENE_SSCHIP_TRADER);
                 GameChipChangeSpecialUnitLineupResponse response = ConnectManager.Response<GameChipChangeSpecialUnitLineupResponse>();
                 dataModel = new UnitTraderDataModel(TraderMode.SP, response.now, response.chip_num, 35);
                 dataModel.SetSpUnitData(response.card_list);
             }
             else
             {
-                ToolLog.SetLogAction(13);
+                ToolLog.SetLogAction(LogActionDef.SCENE_EVOLVE_TRADER);
                 GameTicketAwakeUnitLineupResponse response2 = ConnectManager.Response<GameTicketAwakeUnitLineupResponse>();
                 dataModel = new UnitTraderDataModel(TraderMode.Evolve, response2.now, response2.ticket_num, 33);
                 dataModel.SetEvolveUnitData(response2.card_list);

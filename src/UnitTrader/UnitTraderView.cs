@@ -211,7 +211,7 @@ namespace UnitTrader
                 BackCommonTrader.gameObject.SetActive(true);
                 BackCommonTrader.onClick = delegate
                 {
-                    ToolLog.SetLogAction(21003);
+                    ToolLog.SetLogAction(LogActionDef.SS_TRADER_TO_TRADER);
                     SeManager.PlaySE(SECommonDef.BUTTON_OK);
                     if (onPush != null)
                     {
@@ -225,7 +225,7 @@ namespace UnitTrader
                 BackEvolveTop.gameObject.SetActive(true);
                 BackEvolveTop.onClick = delegate
                 {
-                    ToolLog.SetLogAction(14003);
+                    ToolLog.SetLogAction(LogActionDef.EVOLVE_TRADER_TO_EVOLVE_MENU);
                     SeManager.PlaySE(SECommonDef.BUTTON_OK);
                     if (onTapEvolveTop != null)
                     {
