@@ -240,7 +240,7 @@ public class CommonTraderView : MonoBehaviour {
 		// change. Each handler reacts only when its toggle turns on, not when it turns off.
 		EventDelegate.Add( this.sChipToggle.onChange, () => {
 			if( this.sChipToggle.value ) {
-				Heaven.ToolLog.SetLogAction( 20001 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.TRADER_TAB_S_CHIP );
 				if( OnSwitchChipTraderButton != null ) {
 					OnSwitchChipTraderButton( CommonTrader.TraderType.SChip );
 				}
@@ -248,7 +248,7 @@ public class CommonTraderView : MonoBehaviour {
 		} );
 		EventDelegate.Add( this.raidChipToggle.onChange, () => {
 			if( this.raidChipToggle.value ) {
-				Heaven.ToolLog.SetLogAction( 20003 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.TRADER_TAB_RAID_CHIP );
 				if( OnSwitchChipTraderButton != null ) {
 					OnSwitchChipTraderButton( CommonTrader.TraderType.RaidChip );
 				}
@@ -256,7 +256,7 @@ public class CommonTraderView : MonoBehaviour {
 		} );
 		EventDelegate.Add( this.touhaChipToggle.onChange, () => {
 			if( this.touhaChipToggle.value ) {
-				Heaven.ToolLog.SetLogAction( 20002 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.TRADER_TAB_TOUHA_CHIP );
 				if( OnSwitchChipTraderButton != null ) {
 					OnSwitchChipTraderButton( CommonTrader.TraderType.TouhaChip );
 				}
@@ -264,7 +264,7 @@ public class CommonTraderView : MonoBehaviour {
 		} );
 		EventDelegate.Add( this.kourinChipToggle.onChange, () => {
 			if( this.kourinChipToggle.value ) {
-				Heaven.ToolLog.SetLogAction( 20004 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.TRADER_TAB_KOURIN_CHIP );
 				if( OnSwitchChipTraderButton != null ) {
 					OnSwitchChipTraderButton( CommonTrader.TraderType.KourinChip );
 				}
@@ -272,7 +272,7 @@ public class CommonTraderView : MonoBehaviour {
 		} );
 		EventDelegate.Add( this.spEventToggle.onChange, () => {
 			if( this.spEventToggle.value ) {
-				Heaven.ToolLog.SetLogAction( 20004 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.TRADER_TAB_SPEVENT_TICKET );
 				if( OnSwitchChipTraderButton != null ) {
 					OnSwitchChipTraderButton( CommonTrader.TraderType.SpecialChip );
 				}
@@ -280,7 +280,7 @@ public class CommonTraderView : MonoBehaviour {
 		} );
 		EventDelegate.Add( this.ssChipToggle.onChange, () => {
 			if( this.ssChipToggle.value ) {
-				Heaven.ToolLog.SetLogAction( 20007 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.TRADER_TAB_SS_CHIP );
 				if( OnSwitchChipTraderButton != null ) {
 					OnSwitchChipTraderButton( CommonTrader.TraderType.SSChip );
 				}
@@ -288,7 +288,7 @@ public class CommonTraderView : MonoBehaviour {
 		} );
 		EventDelegate.Add( this.pilotPartsToggle.onChange, () => {
 			if( this.pilotPartsToggle.value ) {
-				Heaven.ToolLog.SetLogAction( 20008 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.TRADER_TAB_PIROT_PARTS );
 				if( OnSwitchChipTraderButton != null ) {
 					OnSwitchChipTraderButton( CommonTrader.TraderType.PilotParts );
 				}
@@ -296,7 +296,7 @@ public class CommonTraderView : MonoBehaviour {
 		} );
 		EventDelegate.Add( this.awakeningUnitToggle.onChange, () => {
 			if( this.awakeningUnitToggle.value ) {
-				Heaven.ToolLog.SetLogAction( 20009 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.TRADER_TAB_AWAKENING_UNIT );
 				if( OnSwitchChipTraderButton != null ) {
 					OnSwitchChipTraderButton( CommonTrader.TraderType.awakeningUnit );
 				}

@@ -83,7 +83,7 @@ public class PilotChangeConfirmWindow : SimpleYNWindow
 		{
 			m_instance.m_OnWindowYes = delegate
 			{
-				Heaven.ToolLog.SetLogAction(80005);
+				Heaven.ToolLog.SetLogAction(LogActionDef.PILOTPARTS_EQUIP_DONE);
 				if (on_click_yes != null)
 				{
 					on_click_yes();
@@ -91,7 +91,7 @@ public class PilotChangeConfirmWindow : SimpleYNWindow
 			};
 			m_instance.m_OnWindowClose = delegate
 			{
-				Heaven.ToolLog.SetLogAction(80006);
+				Heaven.ToolLog.SetLogAction(LogActionDef.PILOTPARTS_EQUIP_CANCEL);
 				if (on_click_no != null)
 				{
 					on_click_no();

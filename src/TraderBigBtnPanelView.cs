@@ -39,7 +39,7 @@ public class TraderBigBtnPanelView : ObjectGroupTransformerBaseView
 				{// 移動中.
 					return;
 				}
-				Heaven.ToolLog.SetLogAction(25001);
+				Heaven.ToolLog.SetLogAction(LogActionDef.MTRADER_TOP_BUTTON_SHIP);
 
 				m_main_view.MoveWindowToShipMode();
 				SeManager.PlaySE(SECommonDef.BUTTON_OK, false);
@@ -59,7 +59,7 @@ public class TraderBigBtnPanelView : ObjectGroupTransformerBaseView
 				{// 移動中.
 					return;
 				}
-				Heaven.ToolLog.SetLogAction(25002);
+				Heaven.ToolLog.SetLogAction(LogActionDef.MTRADER_TOP_BUTTON_PARTS);
 
 				if (m_main_view.m_panel_parts_view != null)
 				{
@@ -84,7 +84,7 @@ public class TraderBigBtnPanelView : ObjectGroupTransformerBaseView
 				{// 移動中.
 					return;
 				}
-				Heaven.ToolLog.SetLogAction(25003);
+				Heaven.ToolLog.SetLogAction(LogActionDef.MTRADER_TOP_BUTTON_VPARTS);
 
 				if (m_main_view.m_panel_v_parts_view != null)
 				{

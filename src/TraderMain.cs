@@ -60,7 +60,7 @@ public class TraderMain : SingletonBase<TraderMain>
 	// 戻るメッセージ送信
 	private void SendMessageBack() {
 		
-        Heaven.ToolLog.SetLogAction(1003);
+        Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
 
         // With no view yet, the back action plays the OK sound and leaves the scene directly.
         BackAction();
@@ -157,7 +157,7 @@ public class TraderMain : SingletonBase<TraderMain>
 
 		m_proc.Func = WaitAssetLoad;
 
-        Heaven.ToolLog.SetLogAction(26);
+        Heaven.ToolLog.SetLogAction(LogActionDef.SCENE_MTRADER);
 	}
 
 	private void WaitAssetLoad() {

@@ -29,7 +29,7 @@ public class TraderPartsConfirmPanelView : ObjectGroupTransformerBaseView
             // Both are set in Init only when the parts base data was found, so unknown parts can
             // never be traded from this panel.
             if (m_trade_requester != null && m_parts_info != null) {
-                Heaven.ToolLog.SetLogAction (25014);
+                Heaven.ToolLog.SetLogAction (LogActionDef.MTRADER_PARTS_CHANGE_EXEC);
                 // Both buttons are switched off before the request is sent, which blocks a second
                 // trade request while this one is pending.
                 SetYesBtnActive(false);
@@ -41,7 +41,7 @@ public class TraderPartsConfirmPanelView : ObjectGroupTransformerBaseView
         m_btn_no.onClick = (UnityEngine.GameObject no_btn_obj) =>
         {
             if (m_main_view != null) {
-                Heaven.ToolLog.SetLogAction (25015);
+                Heaven.ToolLog.SetLogAction (LogActionDef.MTRADER_PARTS_CHANGE_CANCEL);
                 m_main_view.OnClickBackBtn ();
             }
         };

@@ -156,7 +156,7 @@ public class TraderPartsPanelView : ObjectGroupTransformerBaseView
 		{
 			if (null != m_PartsObtainList[list_idx].partsInfo && m_PartsObtainList[list_idx].partsInfo.id == parts_id)
 			{
-				ToolLog.SetLogAction(25013);
+				ToolLog.SetLogAction(LogActionDef.MTRADER_PARTS_SELECT);
 				m_main_view.MoveWindowToPartsConfirmMode(m_PartsObtainList[list_idx]);
 			}
 		}

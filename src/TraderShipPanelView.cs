@@ -300,7 +300,7 @@ public class TraderShipPanelView : ObjectGroupTransformerBaseView
 		{
 			if (null != m_ShipObtainList[list_idx].shipInfo && m_ShipObtainList[list_idx].shipInfo.id == ship_bid)
 			{
-				ToolLog.SetLogAction(25007);
+				ToolLog.SetLogAction(LogActionDef.MTRADER_SHIP_SELECT_CHANGE);
 				// The false argument opens the detail view as an acquisition. The enforce handler
 				// passes true.
 				m_main_view.MoveWindowToShipDetailMode(m_ShipObtainList[list_idx], false);
@@ -318,7 +318,7 @@ public class TraderShipPanelView : ObjectGroupTransformerBaseView
 		{
 			if (null != m_ShipEnforceList[list_idx].shipInfo && m_ShipEnforceList[list_idx].shipInfo.id == ship_bid)
 			{
-				ToolLog.SetLogAction(25010);
+				ToolLog.SetLogAction(LogActionDef.MTRADER_SHIP_SELECT_REINFORCEMENT);
 				m_main_view.MoveWindowToShipDetailMode(m_ShipEnforceList[list_idx], true);
 			}
 		}
@@ -462,7 +462,7 @@ public class TraderShipPanelView : ObjectGroupTransformerBaseView
 	/// <param name="tab_btn_obj">Tab button object.</param>
 	void OnClickTabObtain_cb(GameObject tab_btn_obj = null)
 	{
-		ToolLog.SetLogAction(25005);
+		ToolLog.SetLogAction(LogActionDef.MTRADER_SHIP_TAB_CHANGE);
 		// The dialog is only changed when no pro procedure is running and no obtain or enforce
 		// result dialog is showing. This keeps a result message from being replaced by switching
 		// tabs.
@@ -535,7 +535,7 @@ public class TraderShipPanelView : ObjectGroupTransformerBaseView
 	/// <param name="tab_btn_obj">Tab button object.</param>
 	void OnClickTabEnforce_cb(GameObject tab_btn_obj = null)
 	{
-		ToolLog.SetLogAction(25006);
+		ToolLog.SetLogAction(LogActionDef.MTRADER_SHIP_TAB_REINFORCEMENT);
 		// The enforce tab marks all entries as read as soon as it opens, rather than per row fill
 		// as the obtain tab does.
 		MarkAllShipEnforceListDataAsRead();

@@ -40,7 +40,7 @@ public class TraderVPartsConfirmPanelView : ObjectGroupTransformerBaseView
 	{
 		if(m_btnOK != null)
 			m_btnOK.onClick = (GameObject go) => {
-				Heaven.ToolLog.SetLogAction (25020);
+				Heaven.ToolLog.SetLogAction (LogActionDef.MTRADER_VPARTS_CHANGE_EXEC);
 				// OK turns itself off before the callback runs, which prevents a double submit.
 				// These GetComponent calls have no null check.
 				m_btnOK.GetComponent<BoxCollider>().enabled = false;
@@ -50,7 +50,7 @@ public class TraderVPartsConfirmPanelView : ObjectGroupTransformerBaseView
 		
 		if(m_btnCancel != null)
 			m_btnCancel.onClick = (GameObject go) => {
-				Heaven.ToolLog.SetLogAction (25021);
+				Heaven.ToolLog.SetLogAction (LogActionDef.MTRADER_VPARTS_CHANGE_CANCEL);
 				if(OnClickCancel != null) OnClickCancel();
 			};
 	}

@@ -97,7 +97,7 @@ public class TraderVPartsPanelView : ObjectGroupTransformerBaseView
 		m_btnTabEnforce.onClick = OnClickTabEnforce_cb;
 		
 		m_updateList_btn.onClick = delegate(GameObject got) {
-			Heaven.ToolLog.SetLogAction(25018);
+			Heaven.ToolLog.SetLogAction(LogActionDef.MTRADER_VPARTS_CHANGE_REFRESH_LIST);
 			if (OnClickUpdateButton != null)
 				OnClickUpdateButton();
 		};
@@ -195,7 +195,7 @@ public class TraderVPartsPanelView : ObjectGroupTransformerBaseView
 				if(null != t)
 				{
 					t.Draw(obtain_display_data[next], delegate {
-						Heaven.ToolLog.SetLogAction(25019);
+						Heaven.ToolLog.SetLogAction(LogActionDef.MTRADER_VPARTS_CHANGE_SELECT);
 						if (OnClickObtainList != null)
 							OnClickObtainList(obtain_display_data[next]);
 					});
@@ -303,7 +303,7 @@ public class TraderVPartsPanelView : ObjectGroupTransformerBaseView
 				if(item)
 				{
 					item.Draw(enforce_display_data[next], delegate {
-						Heaven.ToolLog.SetLogAction(25022);
+						Heaven.ToolLog.SetLogAction(LogActionDef.MTRADER_VPARTS_REINFORCEMENT_SELECT);
 						if (OnClickEnforceList != null)
 							OnClickEnforceList(enforce_display_data[next], item);
 					});
@@ -479,7 +479,7 @@ public class TraderVPartsPanelView : ObjectGroupTransformerBaseView
 	#region SORT AND FILTER
 	
 	private void OnClickTabObtain_cb (GameObject tab_btn_obj = null) {
-		Heaven.ToolLog.SetLogAction(25016);
+		Heaven.ToolLog.SetLogAction(LogActionDef.MTRADER_VPARTS_TAB_CHANGE);
 		m_current_tab = TAB_MODE.OBTAIN;
 		// Clearing the filter and sort to NONE makes the next reload use that tab's saved values,
 		// and it blocks the filter and sort buttons until that reload.
@@ -490,7 +490,7 @@ public class TraderVPartsPanelView : ObjectGroupTransformerBaseView
 	}
 
 	private void OnClickTabEnforce_cb (GameObject tab_btn_obj = null) {
-		Heaven.ToolLog.SetLogAction(25017);
+		Heaven.ToolLog.SetLogAction(LogActionDef.MTRADER_VPARTS_TAB_REINFORCEMENT);
 		m_current_tab = TAB_MODE.ENFORCE;
 		currentFilter = SortAndFilterDef.VPartsFilterType.NONE;
 		currentSort = SortAndFilterDef.VPartsSortType.NONE;

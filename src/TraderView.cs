@@ -133,7 +133,7 @@ public class TraderView : ObjectGroupTransformerBaseView
         m_obj_belongings_btn.SetActive(false);
         m_obj_belongings_btn.GetComponent<UIEventListener>().onClick = (GameObject go) =>
         {
-            Heaven.ToolLog.SetLogAction(25004);
+            Heaven.ToolLog.SetLogAction(LogActionDef.MTRADER_TO_BELONGINGS);
         
             var keyValue = GetReturnToSceneKeyValue();
             SceneManager.ReturnToScene(SceneManager.SceneList.Belongings, SceneManager.Type.Object, true, 0.3f, true, true, false, true, keyValue);

@@ -295,7 +295,7 @@ public class VPartsReinforceView : VPartsDetailView
         {
             btnExecReinforce.onClick = delegate (GameObject go)
             {
-				Heaven.ToolLog.SetLogAction(26001);
+				Heaven.ToolLog.SetLogAction(LogActionDef.VPARTS_REINFORCEMENT_WITH_MONEY);
                 if (OnAction != null && isClosing == false)
                 {
                     OnAction(ACTION.CLICK_REINFORCE);
@@ -307,7 +307,7 @@ public class VPartsReinforceView : VPartsDetailView
         {
             btnExecUseCp.onClick = delegate (GameObject go)
             {
-				Heaven.ToolLog.SetLogAction(26002);
+				Heaven.ToolLog.SetLogAction(LogActionDef.VPARTS_REINFORCEMENT_WITH_CP);
                 if (OnAction != null && isClosing == false)
                 {
                     OnAction(ACTION.CLICK_REINFORCE_CP);
@@ -441,7 +441,7 @@ public class VPartsReinforceView : VPartsDetailView
 					btnExecConReinforce.GetComponent<NGUIWidgetSwitch>().SetActive(true);
 					btnExecConReinforce.onClick = delegate (GameObject go)
 			        {
-						Heaven.ToolLog.SetLogAction(26003);
+						Heaven.ToolLog.SetLogAction(LogActionDef.VPARTS_REINFORCEMENT_MULTITIMES);
 			            if (OnAction != null && isClosing == false)
 			            {
 							// 強化選択のダイアログを表示

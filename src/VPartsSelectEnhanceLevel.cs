@@ -121,7 +121,7 @@ public class VPartsSelectEnhanceLevel : MonoBehaviour {
 		UIManager.ClearGroup(Group);
 	}
 
-	private const int logId = 26004;
+	private const int logId = LogActionDef.VPARTS_REINFORCEMENT_MULTITIMES_EXEC;
 
 	private void EnhanceBtnEvent(GameObject obj)
 	{

@@ -60,7 +60,7 @@ namespace CommonTrader
             if (PickupGashaIntroduction.m_Instance != null)
             { return; }
 
-            Heaven.ToolLog.SetLogAction(1003);
+            Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
 
             BackAction();
         }
@@ -91,7 +91,7 @@ namespace CommonTrader
 
             //BGMの再生
             BgmManager.StartByType(BGMType.BGM_M01);
-            Heaven.ToolLog.SetLogAction(16);
+            Heaven.ToolLog.SetLogAction(LogActionDef.SCENE_CHIP_TRADER);
 
             // The view opens on SChip while the data loads; the real first type is decided after
             // the model exists.
