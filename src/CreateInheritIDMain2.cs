@@ -59,7 +59,7 @@ public class CreateInheritIDMain2 : SingletonBase<CreateInheritIDMain2>
 	//! 一つ前の処理に戻るメッセージ
 	void SendMessageBack()
 	{
-		Heaven.ToolLog.SetLogAction(1003);
+		Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
 
 		BackAction();
 	}
@@ -85,7 +85,7 @@ public class CreateInheritIDMain2 : SingletonBase<CreateInheritIDMain2>
 
 	System.Collections.IEnumerator BuildScene()
 	{
-		Heaven.ToolLog.SetLogAction(41);
+		Heaven.ToolLog.SetLogAction(LogActionDef.SCENE_INHERIT_ID);
 		// This yields only once. If SceneManager is still null after one frame, the build carries
 		// on anyway.
 		if (SceneManager.Instance == null)

@@ -73,12 +73,12 @@ public class CreateInheritIDView : ObjectGroupTransformerBaseView
 		account.text = SaveContext.loginAccount + "";
 
 		copyBtn.onClick = delegate(GameObject go) {
-			Heaven.ToolLog.SetLogAction(155002);
+			Heaven.ToolLog.SetLogAction(LogActionDef.INHERIT_ID_COPY_ID);
 			Clipboard.SetTextToClipboard(SaveContext.loginAccount + "");
 		};
 
 		okBtn.onClick = delegate(GameObject go) {
-			Heaven.ToolLog.SetLogAction(155001);
+			Heaven.ToolLog.SetLogAction(LogActionDef.INHERIT_ID_SET_PASSWORD);
 			// The checks run in order: empty, then length from 6 to 12 characters, then a match
 			// with the confirmation field. Only the first failure is shown. For example, "abc"
 			// fails the length check.

@@ -297,7 +297,7 @@ public class WebViewWin : SingletonBase<WebViewWin> {
 		// later.
 		closebtn.GetComponent<BoxCollider>().enabled = false;
 		closebtn.onClick = delegate( GameObject go ) {
-			Heaven.ToolLog.SetLogAction(1005);
+			Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_WEB_CLOSE);
 			this.BackAction();
 		};
 		this.title.text = title;
@@ -314,7 +314,7 @@ public class WebViewWin : SingletonBase<WebViewWin> {
 	{
 		// The HTML path never disables the close button, so it has no wait.
 		closebtn.onClick = delegate( GameObject go ) {
-			Heaven.ToolLog.SetLogAction(1005);
+			Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_WEB_CLOSE);
 			this.SendMessageBack();
 		};
 		this.title.text = title;
@@ -344,7 +344,7 @@ public class WebViewWin : SingletonBase<WebViewWin> {
 
 	private void SendMessageBack()
 	{
-		Heaven.ToolLog.SetLogAction(1003);
+		Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
 		BackAction();
 	}
 	

@@ -94,7 +94,7 @@ public class NameChangeMain : SingletonBase<NameChangeMain>
 	private void SendMessageBack()
 	{
 		// アクションログ.
-		Heaven.ToolLog.SetLogAction( 1003 );
+		Heaven.ToolLog.SetLogAction( LogActionDef.COMMON_BACK_ESCAPE );
 		// Logs action 1003 before leaving, so every non-tutorial exit through WaitFadeOut is
 		// recorded the same way.
 		BackAction();
@@ -380,7 +380,7 @@ public class NameChangeMain : SingletonBase<NameChangeMain>
 						return;
 					}
 					// アクションログ.
-					Heaven.ToolLog.SetLogAction( 154001 );
+					Heaven.ToolLog.SetLogAction( LogActionDef.CHANGE_NAME_CHANGE_BUTTON );
 					
 					// 文字数を判定します.
 					if ( m_name.text.Length > 10 )

@@ -72,7 +72,7 @@ public class NotificationsMain : SingletonBase<NotificationsMain>
 	private void SendMessageBack()
 	{
 		// アクションログ.
-		Heaven.ToolLog.SetLogAction( 1003 );
+		Heaven.ToolLog.SetLogAction( LogActionDef.COMMON_BACK_ESCAPE );
 		BackAction();
 	}
 	

@@ -45,7 +45,7 @@ public class NotificationsView : ObjectGroupTransformerBaseView
 		InfoBtn.onClick = ( GameObject go ) =>
 		{
 			// アクションログ.
-			Heaven.ToolLog.SetLogAction( 152001 );
+			Heaven.ToolLog.SetLogAction( LogActionDef.INFORMATION_INFO );
 			MoveWindowOut( false, null );
 			OpenWebView( Localization.Get( "OPTION_NOTIFICATION_MENU_BTN_TXT_INFO_NEWS" ), NetworkContext.noticeWebURL );
 		};
@@ -53,7 +53,7 @@ public class NotificationsView : ObjectGroupTransformerBaseView
 		PolicyBtn.onClick = ( GameObject go ) =>
 		{
 			// アクションログ.
-			Heaven.ToolLog.SetLogAction( 152002 );
+			Heaven.ToolLog.SetLogAction( LogActionDef.INFORMATION_POLICY );
 			MoveWindowOut( false, null );
 			OpenWebView( Localization.Get( "OPTION_NOTIFICATION_MENU_BTN_TXT_POLICY" ), NetworkContext.policyWebURL );
 		};
@@ -61,7 +61,7 @@ public class NotificationsView : ObjectGroupTransformerBaseView
 		HomepageBtn.onClick = ( GameObject go ) =>
 		{
 			// アクションログ.
-			Heaven.ToolLog.SetLogAction( 152003 );
+			Heaven.ToolLog.SetLogAction( LogActionDef.INFORMATION_OFFICIALSITE );
 			MoveWindowOut( false, null );
 			OpenWebView( Localization.Get( "OPTION_NOTIFICATION_MENU_BTN_TXT_OFFICIAL_WEBPAGE" ), NetworkContext.officialPageURL );
 		};
@@ -69,7 +69,7 @@ public class NotificationsView : ObjectGroupTransformerBaseView
 		CopyrightBtn.onClick = ( GameObject go ) =>
 		{
 			// アクションログ.
-			Heaven.ToolLog.SetLogAction( 152004 );
+			Heaven.ToolLog.SetLogAction( LogActionDef.INFORMATION_COPYRIGHT );
 			// If the licence asset fails to load, the window has already slid out and nothing
 			// brings it back.
 			MoveWindowOut( false, null );
@@ -92,7 +92,7 @@ public class NotificationsView : ObjectGroupTransformerBaseView
 		CreditBtn.onClick = ( GameObject go ) =>
 		{
 			// アクションログ.
-			Heaven.ToolLog.SetLogAction( 152005 );
+			Heaven.ToolLog.SetLogAction( LogActionDef.INFORMATION_CREDIT );
 			MoveWindowOut( false, null );
 			OpenWebView( Localization.Get( "OPTION_NOTIFICATION_MENU_BTN_TXT_CREDIT" ), NetworkContext.creditURL );
 		};

@@ -70,7 +70,7 @@ public class OptionListMain : SingletonBase<OptionListMain>
 	private void SendMessageBack()
 	{
 		// アクションログ.
-		Heaven.ToolLog.SetLogAction( 1003 );
+		Heaven.ToolLog.SetLogAction( LogActionDef.COMMON_BACK_ESCAPE );
 		// Action log 1003 marks the exit, the same as on the other option screens.
 		BackAction();
 	}
@@ -172,7 +172,7 @@ public class OptionListMain : SingletonBase<OptionListMain>
 	private void Init()
 	{
 		// アクションログ.
-		Heaven.ToolLog.SetLogAction( 30 );
+		Heaven.ToolLog.SetLogAction( LogActionDef.SCENE_MENU );
 
 
 		// 次のプロセス.

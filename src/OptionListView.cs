@@ -52,7 +52,7 @@ public class OptionListView : ObjectGroupTransformerBaseView
 		StoryBtn.onClick = (GameObject go) =>
 		{
 #if RECORD_ACTION_LOG
-			ToolLog.SetLogAction(150001);
+			ToolLog.SetLogAction(LogActionDef.MENU_TOP_SCENARIO);
 #endif
 			MoveWindowOut(false, null);
 			SceneManager.ReturnToScene(SceneManager.SceneList.ScenarioSelection,SceneManager.Type.Object,true,0.3f,true,true);
@@ -61,7 +61,7 @@ public class OptionListView : ObjectGroupTransformerBaseView
 		WorkBtn.onClick = (GameObject go) =>
 		{
 #if RECORD_ACTION_LOG
-			ToolLog.SetLogAction(150002);
+			ToolLog.SetLogAction(LogActionDef.MENU_TOP_WORK);
 #endif
 			MoveWindowOut(false, null);
 			OpenWebView(Localization.Get("OPTION_MENU_BTN_TXT_ORIGINAL_WORKS"),NetworkContext.worksURL);
@@ -70,7 +70,7 @@ public class OptionListView : ObjectGroupTransformerBaseView
 		InfoBtn.onClick = (GameObject go) =>
 		{
 #if RECORD_ACTION_LOG
-			ToolLog.SetLogAction(150003);
+			ToolLog.SetLogAction(LogActionDef.MENU_TOP_INFORMATION);
 #endif
 			MoveWindowOut(false, null);
 			SceneManager.ReturnToScene(SceneManager.SceneList.Notifications,SceneManager.Type.Object,true,0.3f,true,true);
@@ -79,7 +79,7 @@ public class OptionListView : ObjectGroupTransformerBaseView
 		HelpBtn.onClick = (GameObject go) =>
 		{
 #if RECORD_ACTION_LOG
-			ToolLog.SetLogAction(150004);
+			ToolLog.SetLogAction(LogActionDef.MENU_TOP_HELP);
 #endif
 			MoveWindowOut(false, null);
 			WebViewWin.Open(
@@ -96,7 +96,7 @@ public class OptionListView : ObjectGroupTransformerBaseView
 		QABtn.onClick = (GameObject go) =>
 		{
 #if RECORD_ACTION_LOG
-			ToolLog.SetLogAction(150005);
+			ToolLog.SetLogAction(LogActionDef.MENU_TOP_CONTACT);
 #endif
 			MoveWindowOut(false, null);
 			OpenWebView(Localization.Get("OPTION_MENU_BTN_TXT_QA"),NetworkContext.QAURL);
@@ -105,7 +105,7 @@ public class OptionListView : ObjectGroupTransformerBaseView
 		SysBtn.onClick = (GameObject go) =>
 		{
 #if RECORD_ACTION_LOG
-			ToolLog.SetLogAction(150006);
+			ToolLog.SetLogAction(LogActionDef.MENU_TOP_OPTION);
 #endif
 			MoveWindowOut(false, null);
 			SceneManager.ReturnToScene(SceneManager.SceneList.SystemOptions,SceneManager.Type.Object,true,0.3f,true,true);
@@ -114,7 +114,7 @@ public class OptionListView : ObjectGroupTransformerBaseView
 		NameBtn.onClick = (GameObject go) =>
 		{
 #if RECORD_ACTION_LOG
-			ToolLog.SetLogAction(150007);
+			ToolLog.SetLogAction(LogActionDef.MENU_TOP_CHANGE_NAME);
 #endif
 			MoveWindowOut(false, null);
 			SceneManager.ReturnToScene(SceneManager.SceneList.NameChange,SceneManager.Type.Object,true,0.3f,true,true);
@@ -123,7 +123,7 @@ public class OptionListView : ObjectGroupTransformerBaseView
 		BirthdayBtn.onClick = (GameObject go) =>
 		{
 #if RECORD_ACTION_LOG
-			ToolLog.SetLogAction(150008);
+			ToolLog.SetLogAction(LogActionDef.MENU_TOP_CHECK_BIRTHDAY);
 #endif
 			//誕生日未設定ならエラーダイアログを表示する
 			if (SaveContext.StrBirthday == string.Empty)
@@ -167,7 +167,7 @@ public class OptionListView : ObjectGroupTransformerBaseView
 		ResourceBtn.onClick = (GameObject go) =>
 		{
 #if RECORD_ACTION_LOG
-			ToolLog.SetLogAction(150009);
+			ToolLog.SetLogAction(LogActionDef.MENU_TOP_RESOURCES);
 #endif
 			MoveWindowOut(false, null);
 			UserInfoWin.OpenWin(() =>
@@ -179,7 +179,7 @@ public class OptionListView : ObjectGroupTransformerBaseView
 		IdBtn.onClick = (GameObject go) =>
 		{
 #if RECORD_ACTION_LOG
-			ToolLog.SetLogAction(150010);
+			ToolLog.SetLogAction(LogActionDef.MENU_TOP_INHERIT_ID);
 #endif
 			MoveWindowOut(false, null);
 			SceneManager.ReturnToScene(SceneManager.SceneList.CreateInheritID,SceneManager.Type.Object,true,0.3f,true,true);
@@ -188,7 +188,7 @@ public class OptionListView : ObjectGroupTransformerBaseView
 		DlBtn.onClick = (GameObject go) =>
 		{
 #if RECORD_ACTION_LOG
-			ToolLog.SetLogAction(150011);
+			ToolLog.SetLogAction(LogActionDef.MENU_TOP_DOWNLOAD);
 #endif
 			MoveWindowOut(false, null);
 			SceneManager.ReturnToScene(SceneManager.SceneList.PackageDownload,SceneManager.Type.Object,false,0.3f,true,true);

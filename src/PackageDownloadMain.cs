@@ -54,7 +54,7 @@ public class PackageDownloadMain : SingletonBase<PackageDownloadMain>
 	/// </summary>
 	protected override void OnSingletonAwake()
 	{
-		Heaven.ToolLog.SetLogAction(38);
+		Heaven.ToolLog.SetLogAction(LogActionDef.SCENE_DOWNLOAD);
 		m_Proc.Func = ConfirmWait;
 		m_ConfirmState = ConfirmState.None;
 		m_ConfirmCloseWait = 0.0f;
@@ -73,7 +73,7 @@ public class PackageDownloadMain : SingletonBase<PackageDownloadMain>
 
 	private void SendMessageBack()
 	{
-		Heaven.ToolLog.SetLogAction(1003);
+		Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
 		// Ignored while the download is already ending or the waiting scene is still coming up, so
 		// a back press cannot abort twice or race scene loading.
 		if (m_Proc != null &&
@@ -234,7 +234,7 @@ public class PackageDownloadMain : SingletonBase<PackageDownloadMain>
 			m_Waiting.CancelButtonEnable = true;
 			m_Waiting.CancelButtonDelegate += () =>
 			{
-				Heaven.ToolLog.SetLogAction(160003);
+				Heaven.ToolLog.SetLogAction(LogActionDef.DOWNLOAD_STOP);
 				// Cancel is ignored until the waiting panel exists and the download has been
 				// started.
 				if (m_Proc != null &&
@@ -277,12 +277,12 @@ public class PackageDownloadMain : SingletonBase<PackageDownloadMain>
 			Localization.Get("DOWNLOAD_BUTTON_NO"),
 			Localization.Get("DOWNLOAD_BUTTON_OK"),
 			() => {	//No
-				Heaven.ToolLog.SetLogAction(160002);
+				Heaven.ToolLog.SetLogAction(LogActionDef.DOWNLOAD_CANCEL);
 				CommonDialog.ClosePeekDialog(false);
 				m_ConfirmState = ConfirmState.Cancel;
 			}
 			,() => {	//Yes
-				Heaven.ToolLog.SetLogAction(160001);
+				Heaven.ToolLog.SetLogAction(LogActionDef.DOWNLOAD_EXEC);
 				CommonDialog.ClosePeekDialog(false);
 				m_ConfirmState = ConfirmState.Ok;
 				m_ConfirmCloseWait = confirmWaitTime;

@@ -29,7 +29,7 @@ public class ScenarioMain : SingletonBase<ScenarioMain>
 	{
         // Waits for both SceneManager and the connect callback before building, because the model
         // needs the stored response.
-        Heaven.ToolLog.SetLogAction(39);
+        Heaven.ToolLog.SetLogAction(LogActionDef.SCENE_SCENARIO);
 		//SceneManagerの準備を待つ
 		while (SceneManager.Instance == null)
         {
@@ -89,7 +89,7 @@ public class ScenarioMain : SingletonBase<ScenarioMain>
 
     private void SendMessageBack()
     {
-        Heaven.ToolLog.SetLogAction(1003);
+        Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
         BackAction();
 	}
     #endregion
