@@ -452,7 +452,7 @@ public class FriendController : MonoBehaviour
 
         view.guildSearchBtn.onClick = (self) =>
         {
-            Heaven.ToolLog.SetLogAction(49);
+            Heaven.ToolLog.SetLogAction(LogActionDef.SCENE_GUILD_SEARCH);
             SceneManager.ReturnToScene(SceneManager.SceneList.GuildSearch, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
         };
 
@@ -674,7 +674,7 @@ public class FriendController : MonoBehaviour
                 m_listManager.UnitListController.SelectedAction = (cardList) =>
                 {
                     //変更実行後マネージャを閉じる
-                    Heaven.ToolLog.SetLogAction(110006);
+                    Heaven.ToolLog.SetLogAction(LogActionDef.FRIEND_SELECT_BATTLE_UNIT);
                     // Only a card with type 0 and a positive uniq_id is accepted. The current sub
                     // unit uid is sent unchanged.
                     if (0 < cardList.Count && cardList[0].Item1 != null && cardList[0].Item1.uniq_id > 0 && cardList[0].Item1.type == 0 && null != view)
@@ -804,7 +804,7 @@ public class FriendController : MonoBehaviour
                 m_listManager.UnitListController.SelectedAction = (cardList) =>
                 {
                     //変更実行後マネージャを閉じる
-                    Heaven.ToolLog.SetLogAction(110008);
+                    Heaven.ToolLog.SetLogAction(LogActionDef.FRIEND_SELECT_SUPPORT_UNIT);
                     // Only type 2 cards are accepted here.
                     if (0 < cardList.Count && cardList[0].Item1 != null && cardList[0].Item1.uniq_id > 0 && cardList[0].Item1.type == 2 && null != view)
                     {
@@ -943,7 +943,7 @@ public class FriendController : MonoBehaviour
         m_listManager.UnitListController.SelectedAction = (cardList) =>
         {
             //管理共通になったので変更実行後マネージャを閉じる
-            Heaven.ToolLog.SetLogAction(110006);
+            Heaven.ToolLog.SetLogAction(LogActionDef.FRIEND_SELECT_BATTLE_UNIT);
             // Card types 0 and 3 are accepted on the unit tab, which shows UNIT and EVO_UNIT. The
             // card's bid is sent with the current message.
             if ((0 < cardList.Count) && (null != cardList[0].Item1) && (0 < cardList[0].Item1.uniq_id) &&

@@ -127,7 +127,7 @@ public class GuildController : MonoBehaviour {
 	/// 検索画面ボタンタップ時.
 	/// </summary>
 	private void OnGuidSearchBtn () {
-		ToolLog.SetLogAction(49);
+		ToolLog.SetLogAction(LogActionDef.SCENE_GUILD_SEARCH);
 		SceneManager.ReturnToScene(SceneManager.SceneList.GuildSearch, SceneManager.Type.Object, true, 0.3f, true, true, false, true);
 	}
 
@@ -422,7 +422,7 @@ public class GuildController : MonoBehaviour {
 	/// ギルド対戦メニューボタンタップ時.
 	/// </summary>
 	private void OnGuidPvPMainMenuBtn () {
-		ToolLog.SetLogAction(59);
+		ToolLog.SetLogAction(LogActionDef.SCENE_GUILD_PVP_MENU);
 		SceneManager.ReturnToScene(SceneManager.SceneList.GuildPvPMainMenu, SceneManager.Type.Object, true, 0.3f, true, true, false, true);
 	}
 

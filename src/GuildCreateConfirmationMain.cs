@@ -58,7 +58,7 @@ public class GuildCreateConfirmationMain : SingletonBase<GuildCreateConfirmation
             return;
         }
 
-		ToolLog.SetLogAction(1003);
+		ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
         BackAction();
     }
 

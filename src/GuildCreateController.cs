@@ -45,7 +45,7 @@ public class GuildCreateController : MonoBehaviour {
         createView.MakeCreateParam();
 
         if (createView.CreateParam.IsGuildNameEntry() && createView.CreateParam.IsFavoriteEntry()) {
-            ToolLog.SetLogAction(48);
+            ToolLog.SetLogAction(LogActionDef.SCENE_GUILD_CREATE_CONFIRMATION);
 
 			// "create_param" is the key GuildCreateConfirmationMain reads in BuildScene.
 			SceneManager.ReturnToScene(SceneManager.SceneList.GuildCreateConfirmation, SceneManager.Type.Object, true, 0.3f, true, true, false, true, new KeyValuePair<string, object>("create_param", createView.CreateParam));

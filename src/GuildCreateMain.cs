@@ -93,7 +93,7 @@ public class GuildCreateMain : SingletonBase<GuildCreateMain> {
 
 	private void SendMessageBack() {
 		if (controller != null && controller.BackLock) { return; }
-		Heaven.ToolLog.SetLogAction(1003);
+		Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
 		BackAction();
 	}
 
@@ -110,7 +110,7 @@ public class GuildCreateMain : SingletonBase<GuildCreateMain> {
 	}
 
 	private IEnumerator BuildScene() {
-		Heaven.ToolLog.SetLogAction(47);
+		Heaven.ToolLog.SetLogAction(LogActionDef.SCENE_GUILD_CREATE);
 		// Waits for the scene manager, then for SendCompleteConnect, before any panel is made.
 		while (SceneManager.Instance == null)	{ yield return null; }
 		// ネットワーク接続が終わるまで何もしない		

@@ -78,15 +78,15 @@ public class GuildDrumrollWin : MonoBehaviour {
 			// The picker does not close itself on OK; closing is left to the callback, which is
 			// handed the window.
 			if (_okAction != null)	{ _okAction(winBase, targetView.Index, targetView.DataID, targetView.ItemName); }
-			Heaven.ToolLog.SetLogAction(1011);
+			Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_DRUMLIST_CONTROLLER_OK);
 		};
 		closeBtn.onClick = delegate(GameObject self) {
 			winBase.Close(SECommonDef.NONE, true);
-			Heaven.ToolLog.SetLogAction(1012);
+			Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_DRUMLIST_CONTROLLER_CANCEL);
 		};
 
 		winBase.CloseButtonDelegate	= delegate(GameObject wb) {
-			Heaven.ToolLog.SetLogAction(1012);
+			Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_DRUMLIST_CONTROLLER_CANCEL);
 		};
 	}
 }

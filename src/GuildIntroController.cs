@@ -44,13 +44,13 @@ public class GuildIntroController : MonoBehaviour
 	private void OnCreateButton(GameObject _go)
 	{
 		// [ActionLog] 47 Guild 작성 페이지 조회
-		Heaven.ToolLog.SetLogAction(47);
+		Heaven.ToolLog.SetLogAction(LogActionDef.SCENE_GUILD_CREATE);
 		SceneManager.ReturnToScene(SceneManager.SceneList.GuildCreate, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
 	}
 	private void OnSearchButton(GameObject _go)
 	{
 		// [ActionLog] 49 Guild 검색 페이지 조회
-		Heaven.ToolLog.SetLogAction(49);
+		Heaven.ToolLog.SetLogAction(LogActionDef.SCENE_GUILD_SEARCH);
 		SceneManager.ReturnToScene(SceneManager.SceneList.GuildSearch, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
 	}
 	#endregion // Button Action

@@ -73,7 +73,7 @@ public class GuildIntroMain : SingletonBase<GuildIntroMain>
 		if( controller != null && controller.BackLock ){
 			return;
 		}
-		Heaven.ToolLog.SetLogAction( 1003 );
+		Heaven.ToolLog.SetLogAction( LogActionDef.COMMON_BACK_ESCAPE );
 		BackAction();
 	}
 
@@ -105,7 +105,7 @@ public class GuildIntroMain : SingletonBase<GuildIntroMain>
 	/// </summary>
 	private IEnumerator BuildScene()
 	{
-		Heaven.ToolLog.SetLogAction( 45 );
+		Heaven.ToolLog.SetLogAction( LogActionDef.SCENE_GUILD_INTRO );
 
 		//// シーンマネージャの初期化.
 		while( SingletonBase<SceneManager>.Instance == null ){

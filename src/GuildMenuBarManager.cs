@@ -93,7 +93,7 @@ public class GuildMenuBarManager : MonoBehaviour
 		// マイページクリック時の処理.
 		topView.myPageAction = delegate() {
 			// The log id is recorded on every tap, whether or not a custom handler was given.
-			ToolLog.SetLogAction(1001);// 1001.ギルドヘッダー:マイページボタンを押下
+			ToolLog.SetLogAction(LogActionDef.COMMON_MYPAGE);// 1001.ギルドヘッダー:マイページボタンを押下
 			//ボタンでマイページへ移動.
 			if ( _myPageDlg != null )
 			{
@@ -113,7 +113,7 @@ public class GuildMenuBarManager : MonoBehaviour
 
 		// The handler is always assigned, but it does nothing when no back handler was given.
 		topView.backAction = delegate() {
-			ToolLog.SetLogAction(1002);// 1002.ギルドヘッダー:戻るボタンを押下
+			ToolLog.SetLogAction(LogActionDef.COMMON_BACK);// 1002.ギルドヘッダー:戻るボタンを押下
 			//バックボタンで前の画面へ.
 			if ( _backDlg != null )
 			{
@@ -243,7 +243,7 @@ public class GuildMenuBarManager : MonoBehaviour
 			// keyHelpText is captured by the delegate, so each call replaces the action with its
 			// own text.
 			menuViewInstance.helpAction = delegate() {
-				ToolLog.SetLogAction(1004);// 1004.ギルドヘッダー:ヘルプボタンを押下
+				ToolLog.SetLogAction(LogActionDef.COMMON_HELP);// 1004.ギルドヘッダー:ヘルプボタンを押下
 				if(!string.IsNullOrEmpty( keyHelpText ))
 				{
 					HelpWindow.OpenHelpWindow_HelpKey( keyHelpText, null );

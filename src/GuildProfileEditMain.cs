@@ -161,7 +161,7 @@ public class GuildProfileEditMain : SingletonBase<GuildProfileEditMain>
 		  && ( controller.BackLock ) )
 			return;// ロック中は何もしない.
 		
-		ToolLog.SetLogAction(1003);// 1003.プロフィール編集画面:戻るボタンを押下
+		ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);// 1003.プロフィール編集画面:戻るボタンを押下
 		
 		BackAction();
 	}
@@ -336,7 +336,7 @@ public class GuildProfileEditMain : SingletonBase<GuildProfileEditMain>
 	/// <returns>The scene.</returns>
 	private IEnumerator BuildScene()
 	{
-		ToolLog.SetLogAction(50);
+		ToolLog.SetLogAction(LogActionDef.SCENE_GUILD_PROFILE_EDIT);
 		// The scene manager singleton must exist before the request can be made.
 		while(SingletonBase<SceneManager>.Instance==null){
 			yield return null;

@@ -123,12 +123,12 @@ public class GuildPvPMenuController : MonoBehaviour
 
 		this.view.tabPlayer	= () => {
 			// [ActionLog] 180001 PVP 메인 플레이어 리스트 클릭
-			Heaven.ToolLog.SetLogAction(180001);
+			Heaven.ToolLog.SetLogAction(LogActionDef.GUILD_PVP_TAB_PLAYER);
 			LoadEnemyList(GuildPvPMenuView.TabType.Player);
 		};
 		this.view.tabLog	= () => {
 			// [ActionLog] 180002 PVP 메인 리벤지 리스트 클릭
-			Heaven.ToolLog.SetLogAction(180002);
+			Heaven.ToolLog.SetLogAction(LogActionDef.GUILD_PVP_TAB_LOG);
 			LoadEnemyList(GuildPvPMenuView.TabType.Log);
 		};
 		
@@ -287,7 +287,7 @@ public class GuildPvPMenuController : MonoBehaviour
 		
 
 		// [ActionLog] 180004 PVP Formation 으로 넘어갈때
-		Heaven.ToolLog.SetLogAction(180004);
+		Heaven.ToolLog.SetLogAction(LogActionDef.GUILD_PVP_SELECT_BATTLE);
 
 		int		user_ep = 0;
 		int		user_ep_max = 0;
@@ -328,7 +328,7 @@ public class GuildPvPMenuController : MonoBehaviour
 		if(this.view.CurrentType != GuildPvPMenuView.TabType.Log) return;
 
 		// [ActionLog] 180004 PVP Formation 으로 넘어갈때
-		Heaven.ToolLog.SetLogAction(180004);
+		Heaven.ToolLog.SetLogAction(LogActionDef.GUILD_PVP_SELECT_BATTLE);
 
 		int		user_ep = 0;
 		int		user_ep_max = 0;
@@ -367,7 +367,7 @@ public class GuildPvPMenuController : MonoBehaviour
 		if(this.view.CurrentType != GuildPvPMenuView.TabType.Log) return;
 		
 		// [ActionLog] 180004 PVP Formation 으로 넘어갈때
-		Heaven.ToolLog.SetLogAction(180004);
+		Heaven.ToolLog.SetLogAction(LogActionDef.GUILD_PVP_SELECT_BATTLE);
 		
 		int		user_ep = 0;
 		int		user_ep_max = 0;
@@ -406,7 +406,7 @@ public class GuildPvPMenuController : MonoBehaviour
 	void OnClickDef( GameObject BtnObj = null )
 	{
 		// [ActionLog] 180003 PVP Formation 으로 넘어갈때
-		Heaven.ToolLog.SetLogAction(180003);
+		Heaven.ToolLog.SetLogAction(LogActionDef.GUILD_PVP_EDIT_DEFENCE);
 
 		int		user_ep = 0;
 		int		user_ep_max = 0;

@@ -27,7 +27,7 @@ public class GuildPvPMenuMain : SingletonBase<GuildPvPMenuMain>
 		this.StartCoroutine("BuildScene");
 
 		// [ActionLog] 59 PVP 메뉴에 들어올때
-		Heaven.ToolLog.SetLogAction(59);
+		Heaven.ToolLog.SetLogAction(LogActionDef.SCENE_GUILD_PVP_MENU);
 	}
 	
 	protected override void OnSingletonDestroy()
@@ -54,7 +54,7 @@ public class GuildPvPMenuMain : SingletonBase<GuildPvPMenuMain>
 	private void SendMessageBack()
 	{
 		// [ActionLog] 1003 PVP 메뉴 이탈
-		Heaven.ToolLog.SetLogAction(1003);
+		Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
 		this.BackAction();
 	}
 	#endregion

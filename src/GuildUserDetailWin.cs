@@ -345,7 +345,7 @@ public class GuildUserDetailWin : MonoBehaviour
 			winBase.Close(SECommonDef.NONE);
 			GuildRequestListWin.Close();
 			ChatManager.Instance.OnGuildLeave();
-			Heaven.ToolLog.SetLogAction(1001);
+			Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_MYPAGE);
 			SceneManager.ReturnToScene(SceneManager.SceneList.MyPage);
 			Debug.Log("ResultGuildLeave : 離脱成功");
 		}
