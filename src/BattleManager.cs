@@ -823,7 +823,7 @@ public partial class BattleManager : BattleManagerCommon
 
 	private bool UpdateInit()
 	{
-		Heaven.ToolLog.SetLogAction(7001);
+		Heaven.ToolLog.SetLogAction(LogActionDef.BATTLE_INIT);
 		
 		MissionDataManager.Inst.ResetAllCache();
 		this._routeManager.Initialize();
@@ -1045,7 +1045,7 @@ public partial class BattleManager : BattleManagerCommon
 		this.ChangeBattleSequence(eBattleSeq.Battle);
 		this._enemyManager.PlayGame();
 
-		Heaven.ToolLog.SetLogAction(7003);
+		Heaven.ToolLog.SetLogAction(LogActionDef.BATTLE_GAME_START_NORMAL);
 	}
 
 	private void UpdateBattle()
@@ -1221,7 +1221,7 @@ public partial class BattleManager : BattleManagerCommon
 			SeManager.PlaySE(Battle.Sound.SEBattleDef.RESULT_WIN, false);
 			PanelResultManager.Show(PanelResultManager.ResultPanelType.WIN_LOGO);
 
-			Heaven.ToolLog.SetLogAction(7008);
+			Heaven.ToolLog.SetLogAction(LogActionDef.BATTLE_LOGO_WIN_START);
 		}
 	}
 	System.Collections.IEnumerator CoEndEpisode()
@@ -1456,7 +1456,7 @@ public partial class BattleManager : BattleManagerCommon
 			this.requestQuestResult(0);
 			this.ChangeBattleSequence(eBattleSeq.ResultLoseWait);
 
-			Heaven.ToolLog.SetLogAction(7009);
+			Heaven.ToolLog.SetLogAction(LogActionDef.BATTLE_LOGO_LOSE_START);
 		}
 	}
 

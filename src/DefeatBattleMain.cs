@@ -23,7 +23,7 @@ public class DefeatBattleMain : SingletonBase<DefeatBattleMain>
         StartCoroutine(waitFunc);
 
 #if RECORD_ACTION_LOG
-		Heaven.ToolLog.SetLogAction(35);	// アクション設定：【バトル開始】(レプキャン戦闘開始)
+		Heaven.ToolLog.SetLogAction(LogActionDef.SCENE_DEFEAT_BATTLE);	// アクション設定：【バトル開始】(レプキャン戦闘開始)
 #endif			// RECORD_ACTION_LOG
 	}
 

@@ -52,7 +52,7 @@ public class DefeatMenuMain : SingletonBase<DefeatMenuMain>
 	/// </summary>
 	void SendMessageBack()
 	{
-		ToolLog.SetLogAction(1003);
+		ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
 		BackAction();
 	}
 	
@@ -74,7 +74,7 @@ public class DefeatMenuMain : SingletonBase<DefeatMenuMain>
 	/// </summary>
 	IEnumerator BuildScene()
 	{
-		ToolLog.SetLogAction(32);
+		ToolLog.SetLogAction(LogActionDef.SCENE_DEFEAT_TOP);
 		
 		//シーンマネージャー
 		while(SceneManager.Instance==null)
@@ -112,7 +112,7 @@ public class DefeatMenuMain : SingletonBase<DefeatMenuMain>
 		view.closeAction = BackAction;							//もどる
 		
 		view.reward_btn.onClick = delegate(UnityEngine.GameObject go) {	//ミッション
-			ToolLog.SetLogAction(90002);
+			ToolLog.SetLogAction(LogActionDef.DEFEAT_TOP_CHECK_REWORD);
 			data.OpenMissionWindow( go );
 		};
 		
@@ -124,7 +124,7 @@ public class DefeatMenuMain : SingletonBase<DefeatMenuMain>
 		
 		// Each enemy button passes its own data to the detail dialog when clicked.
 		view.SetData( data.Event, data.EventResponse.detail_list, delegate(UnityEngine.GameObject go){
-			ToolLog.SetLogAction(90001);
+			ToolLog.SetLogAction(LogActionDef.DEFEAT_TOP_SELECT_ENEMY);
 			data.OpenDetail( go.GetComponent<DefeatEnemyButton>().Data );
 		});
 	}

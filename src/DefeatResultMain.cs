@@ -26,7 +26,7 @@ public class DefeatResultMain : SingletonBase<DefeatResultMain>
 
 	IEnumerator BuildScene()
 	{
-		Heaven.ToolLog.SetLogAction(36);
+		Heaven.ToolLog.SetLogAction(LogActionDef.SCENE_DEFEAT_RESULT);
 
 		var data = DefeatEventData.Instance;
 

@@ -129,7 +129,7 @@ public class DominationDetailView : MonoBehaviour
 		};
 		
 		this.windowBase.CloseButtonDelegate = (GameObject go) => {
-			Heaven.ToolLog.SetLogAction(50004);
+			Heaven.ToolLog.SetLogAction(LogActionDef.SEIHA_CLOSE_DETAIL_WIN);
 			// Sets the backing field directly, so the mask is not refreshed here; it only shows if
 			// something else calls RefreshTouchMask.
 			this.isTouchRejectInternal = true;

@@ -156,7 +156,7 @@ public class DominationMain : SingletonBase<DominationMain>
 		StartCoroutine("BuildScene");
 		
 		// ログ
-		Heaven.ToolLog.SetLogAction(18);
+		Heaven.ToolLog.SetLogAction(LogActionDef.SCENE_SEIHA);
 	}
 
 	//--------------------------------------------------------------------------------
@@ -221,7 +221,7 @@ public class DominationMain : SingletonBase<DominationMain>
 		if (objRejectPanel != null) return;
 		
 		// ログ
-		Heaven.ToolLog.SetLogAction(1003);
+		Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
 		
 		BackAction();
 	}
@@ -732,7 +732,7 @@ public class DominationMain : SingletonBase<DominationMain>
 		if (selectIdx >= 0)
 		{
 			// ログ
-			Heaven.ToolLog.SetLogAction(50003);
+			Heaven.ToolLog.SetLogAction(LogActionDef.SEIHA_SELECT_QUEST);
 			
 			// 制覇戦クエストの表示
 			var challenges = datamodel.SeihaQuestList;
@@ -764,7 +764,7 @@ public class DominationMain : SingletonBase<DominationMain>
 		else if (action == DominationView.ACTION.ClickBuyTicket)
 		{
 			// ログ
-			Heaven.ToolLog.SetLogAction(50006);
+			Heaven.ToolLog.SetLogAction(LogActionDef.SEIHA_GOTO_SP_STORE);
 			
 			int nowCp = UserInfo.Inst.Cp;
 			SeManager.PlaySE(SECommonDef.BUTTON_OK);
@@ -798,7 +798,7 @@ public class DominationMain : SingletonBase<DominationMain>
 		else if (action == DominationView.ACTION.ClickLineup)
 		{
 			// ログ
-			Heaven.ToolLog.SetLogAction(50007);
+			Heaven.ToolLog.SetLogAction(LogActionDef.SEIHA_GOTO_LINEUP);
 			
 			UIManager.BeginGroup(GroupName);
 			SeManager.PlaySE(SECommonDef.WINDOW_OPEN);
@@ -821,12 +821,12 @@ public class DominationMain : SingletonBase<DominationMain>
 			if (BattleMode == DominationDatamodel.BATTLE_MODE.NORMAL)
 			{
 				// ログ
-				Heaven.ToolLog.SetLogAction(50001);
+				Heaven.ToolLog.SetLogAction(LogActionDef.SEIHA_TAP_CAHNGE_MODE_VS);
 			}
 			else
 			{
 				// ログ
-				Heaven.ToolLog.SetLogAction(50002);
+				Heaven.ToolLog.SetLogAction(LogActionDef.SEIHA_TAP_CAHNGE_MODE_NORMAL);
 			}
 			
 			DominationDatamodel.BATTLE_MODE mode = BattleMode == DominationDatamodel.BATTLE_MODE.NORMAL ? 
@@ -894,7 +894,7 @@ public class DominationMain : SingletonBase<DominationMain>
 		if (action == DominationDetailView.Action.ClickPlay)
 		{
 			// ログ
-			Heaven.ToolLog.SetLogAction(50005);
+			Heaven.ToolLog.SetLogAction(LogActionDef.SEIHA_GOTO_TEAMEDIT);
 
 			StartCoroutine("PlayQuest", quest);
 		}

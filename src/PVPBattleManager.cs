@@ -515,7 +515,7 @@ public class PVPBattleManager : BattleManagerCommon
 	private void PVPInit()
 	{
         // 制約ログ用にログ全クリア
-        Heaven.ToolLog.SetLogAction(7001);
+        Heaven.ToolLog.SetLogAction(LogActionDef.BATTLE_INIT);
 
         MissionDataManager.Inst.ResetAllCache();
 		GroundManager.Get().Initialize(true);
@@ -779,7 +779,7 @@ public class PVPBattleManager : BattleManagerCommon
 			ChangeBattleSequence(BattleSequence.TUTORIAL_INIT, false);
 		}
 
-        Heaven.ToolLog.SetLogAction(7004);
+        Heaven.ToolLog.SetLogAction(LogActionDef.BATTLE_GAME_START_VS);
     }
 
 	private void PVPTutorialInit()
@@ -993,12 +993,12 @@ public class PVPBattleManager : BattleManagerCommon
 		// frame.
 		if (Win)
 		{
-            ToolLog.SetLogAction(7008);
+            ToolLog.SetLogAction(LogActionDef.BATTLE_LOGO_WIN_START);
             ChangeBattleSequence(BattleSequence.WIN, false);
 		}
 		else if (Lose)
 		{
-            ToolLog.SetLogAction(7009);
+            ToolLog.SetLogAction(LogActionDef.BATTLE_LOGO_LOSE_START);
             ChangeBattleSequence(BattleSequence.LOSE, false);
 		}
     }

@@ -369,7 +369,7 @@ public class PanelBattleGUI : MonoBehaviour
 	private void OnGiveUp()
 	{
 		// クエストリタイア [弐]
-		Heaven.ToolLog.SetLogAction(7007);
+		Heaven.ToolLog.SetLogAction(LogActionDef.BATTLE_GAME_PAUSE_GIVEUP);
 		CreateGiveUpDialog();
 	}
 

@@ -56,14 +56,14 @@ public class PanelResultFriend : MonoBehaviour
 			view.SetInfo(friend, FriendContainerView.ShowType.GUEST_PARAM, false, null, true, false, false, isVs);
 		}
 		
-		ToolLog.SetLogAction(7010);
+		ToolLog.SetLogAction(LogActionDef.BATTLE_FRIEND_REQ_WINDOW);
 
 		// The buttons are wired only once windowOpened is invoked, so they do nothing until then.
 		windowOpened = () =>
 		{
 			okBtn.onClick = (self) =>
 			{
-				ToolLog.SetLogAction(7011);
+				ToolLog.SetLogAction(LogActionDef.BATTLE_FRIEND_REQ_OK);
 				connecter = new Connecter();
 
 				// In the tutorial no request is sent and the flow moves straight on.
@@ -93,7 +93,7 @@ public class PanelResultFriend : MonoBehaviour
 				{
 					DataContext.AddFriendRequestNGUser(friend.user_id);
 				}
-				ToolLog.SetLogAction(7012);
+				ToolLog.SetLogAction(LogActionDef.BATTLE_FRIEND_REQ_NO);
 				if (MoveNext != null) { MoveNext(); }
 			};
 

@@ -191,7 +191,7 @@ public partial class PvpFormationMain : SingletonBase<PvpFormationMain>
 	//================================================================================
     void Start()
     {
-        Heaven.ToolLog.SetLogAction(20);/* ActionID:20 Format画面起動 */
+        Heaven.ToolLog.SetLogAction(LogActionDef.SCENE_VS_FORMATION);/* ActionID:20 Format画面起動 */
         m_proc.Func = this.Init;
     }
 
@@ -227,7 +227,7 @@ public partial class PvpFormationMain : SingletonBase<PvpFormationMain>
 	//================================================================================
 	void SendMessageBack()
 	{
-		Heaven.ToolLog.SetLogAction( 1003 ); /* ActionID:1003 戻るボタン */
+		Heaven.ToolLog.SetLogAction( LogActionDef.COMMON_BACK_ESCAPE ); /* ActionID:1003 戻るボタン */
 		this.BackAction();
 	}
 
@@ -910,7 +910,7 @@ public partial class PvpFormationMain : SingletonBase<PvpFormationMain>
 				{
 					backButton.onClick = (go) =>
 					{
-						Heaven.ToolLog.SetLogAction(1002);
+						Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_BACK);
 						m_btn_state = BTN_STATE.BACK;
 						SceneMessenger.SCN_MSG_MISSION_BATTLE msg = SceneMessenger.LoadMsgMissionBattle(false);
 						// Without a quest id (-1 or lower), -1 is passed as the quest type when
@@ -925,7 +925,7 @@ public partial class PvpFormationMain : SingletonBase<PvpFormationMain>
 				{
 					mypageButton.onClick = (go) =>
 					{
-						Heaven.ToolLog.SetLogAction(1001);
+						Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_MYPAGE);
 						m_btn_state = BTN_STATE.MYPAGE;
 					};
 				}
