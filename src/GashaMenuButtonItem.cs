@@ -65,7 +65,7 @@ public class GashaMenuButtonItem : UnityEngine.MonoBehaviour
 				if (m_btn_action != null
 				    && m_gasha_info != null) {
 					//ガチャトップで「アイテムをつかう」をタップ
-					Heaven.ToolLog.SetLogAction(30011);
+					Heaven.ToolLog.SetLogAction(LogActionDef.GASHA_EXEC_BUTTON);
 					m_btn_action(m_gasha_info);
 				}
 			};
@@ -345,7 +345,7 @@ public class GashaMenuButtonItem : UnityEngine.MonoBehaviour
 	private void OnClickPercentage(UnityEngine.GameObject obj)
 	{
 		//ガチャトップで「パーセンテージ」をタップ
-		Heaven.ToolLog.SetLogAction(30010);
+		Heaven.ToolLog.SetLogAction(LogActionDef.GASHA_GET_RATIO);
 		GashaProbability.Open(m_gasha_info, this.groupData);
 	}
 

@@ -138,7 +138,7 @@ public class GashaMenuTicketItem : MonoBehaviour
                 {
                     if (gasha_data != null)
                     {
-                        ToolLog.SetLogAction(30013);
+                        ToolLog.SetLogAction(LogActionDef.GASHA_SELECT_TICKET_LIST_ITEM);
 						on_btn_click(gasha_data);
                     }
                 };
@@ -191,7 +191,7 @@ public class GashaMenuTicketItem : MonoBehaviour
 
     private void OnClickPercentage(GameObject obj)
     {
-        ToolLog.SetLogAction(30010);
+        ToolLog.SetLogAction(LogActionDef.GASHA_GET_RATIO);
 		GashaProbability.Open(gasha_data, groupData);
 	}
 }

@@ -56,7 +56,7 @@ public class GoodsListController : MonoBehaviour
 			
 			container.Setup(datamodel.ShopList[next],
 			                (GoodsListContainerView cView, SSvShopList shopData) => {
-				Heaven.ToolLog.SetLogAction(100001); // ショップリスト画面　表示
+				Heaven.ToolLog.SetLogAction(LogActionDef.SHOP_SELECT_ITEM); // ショップリスト画面　表示
 				ClickContainer(cView, shopData);
 			});
 		};
@@ -515,7 +515,7 @@ public class GoodsListController : MonoBehaviour
 	/// </summary>
 	/// <param name="btnObj">Button object.</param>
 	void PolicyBtnEvent(GameObject btnObj) {
-		Heaven.ToolLog.SetLogAction(100003); // 特商法　表示
+		Heaven.ToolLog.SetLogAction(LogActionDef.SHOP_POLICY); // 特商法　表示
 		WebViewWin.Open(Localization.Get("PURCHASE_CP_LIST_SPECIFIED_COMMERCIAL_TRANSACTION_ACT"),
 		                NetworkContext.transactionWebURL, () => {
 			SystemFunction.DisableEvents(view.gameObject, true);
@@ -529,7 +529,7 @@ public class GoodsListController : MonoBehaviour
 	/// </summary>
 	/// <param name="btnObj">Button object.</param>
 	void BuyCpBtnEvent(GameObject btnObj) {
-		Heaven.ToolLog.SetLogAction(100002); // CP購入画面　表示
+		Heaven.ToolLog.SetLogAction(LogActionDef.SHOP_PURCHASE_CP); // CP購入画面　表示
 		SystemFunction.DisableEvents(view.gameObject, true);
 		var script = SceneManager.LoadAdditive("purchase_cp").GetComponent<PurchaseCpMain>();
 		// The label is set to the returned total minus the stored free amount. CPFree is not
@@ -546,7 +546,7 @@ public class GoodsListController : MonoBehaviour
 	/// </summary>
 	/// <param name="btnObj">Button object.</param>
 	void CpHistoryBtnEvent(GameObject btnObj) {
-		Heaven.ToolLog.SetLogAction(100004); // CP使用履歴　表示
+		Heaven.ToolLog.SetLogAction(LogActionDef.SHOP_CHECK_CP_LIST); // CP使用履歴　表示
 		CpOrderWin.Open();
 	}
 	

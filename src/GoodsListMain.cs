@@ -60,7 +60,7 @@ public class GoodsListMain : SingletonBase<GoodsListMain>
 		{
 			return;
 		}
-		ToolLog.SetLogAction(0x3EB);
+		ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
 		this.BackAction();
 	}
 
@@ -80,7 +80,7 @@ public class GoodsListMain : SingletonBase<GoodsListMain>
 
 	private IEnumerator BuildScene()
 	{
-		ToolLog.SetLogAction(0x25);
+		ToolLog.SetLogAction(LogActionDef.SCENE_SHOP);
 		// The panel and BGM need SceneManager to exist first.
 		while (!SingletonBase<SceneManager>.Instance)
 		{

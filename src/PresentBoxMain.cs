@@ -70,7 +70,7 @@ public class PresentBoxMain : SingletonBase<PresentBoxMain>
 		}
 		//本来は ManagerItemAction から渡すが、あっちはあっちでまだ処理中の処理があるので、
 		//とりあえずこちらでログを出しておく（暫定）
-		Heaven.ToolLog.SetLogAction(1003);
+		Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_BACK_ESCAPE);
 
 		BackAction();
 	}
@@ -98,7 +98,7 @@ public class PresentBoxMain : SingletonBase<PresentBoxMain>
 	IEnumerator BuildScene()
 	{
 		//ボックスシーン
-		Heaven.ToolLog.SetLogAction(28);
+		Heaven.ToolLog.SetLogAction(LogActionDef.SCENE_PRESENT_BOX);
 
 		//シーンマネージャーの初期化は必ず済ませる
 		while( SceneManager.Instance == null ){ yield return null; }

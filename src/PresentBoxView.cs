@@ -408,7 +408,7 @@ public class PresentBoxView : MonoBehaviour
 					tabAllAction();
 				}
 
-				Heaven.ToolLog.SetLogAction(120001);
+				Heaven.ToolLog.SetLogAction(LogActionDef.PRESENTBOX_TAB_ALL);
 			}
 		}
 	   );
@@ -424,7 +424,7 @@ public class PresentBoxView : MonoBehaviour
 					tabUnitAction();
 				}
 
-				Heaven.ToolLog.SetLogAction(120002);
+				Heaven.ToolLog.SetLogAction(LogActionDef.PRESENTBOX_TAB_UNIT);
 			}
 		}
 		);
@@ -439,7 +439,7 @@ public class PresentBoxView : MonoBehaviour
 					tabPartsAction();
 				}
 
-				Heaven.ToolLog.SetLogAction(120005);
+				Heaven.ToolLog.SetLogAction(LogActionDef.PRESENTBOX_TAB_PARTS);
 			}
 		}
 		);
@@ -454,7 +454,7 @@ public class PresentBoxView : MonoBehaviour
 					tabVPartsAction();
 				}
 
-				Heaven.ToolLog.SetLogAction(120006);
+				Heaven.ToolLog.SetLogAction(LogActionDef.PRESENTBOX_TAB_VPARTS);
 			}
 		}
 	   );
@@ -469,7 +469,7 @@ public class PresentBoxView : MonoBehaviour
 					tabPilotChipAction();
 				}
 
-				Heaven.ToolLog.SetLogAction(120008);
+				Heaven.ToolLog.SetLogAction(LogActionDef.PRESENTBOX_TAB_PILOTPARTS);
 			}
 		}
 	   );
@@ -484,7 +484,7 @@ public class PresentBoxView : MonoBehaviour
 					tabItemAndOtherAction();
 				}
 
-				Heaven.ToolLog.SetLogAction(120007);
+				Heaven.ToolLog.SetLogAction(LogActionDef.PRESENTBOX_TAB_ITEM);
 			}
 		}
 		);
@@ -499,7 +499,7 @@ public class PresentBoxView : MonoBehaviour
 					tabShipAction();
 				}
 
-				Heaven.ToolLog.SetLogAction(120003);
+				Heaven.ToolLog.SetLogAction(LogActionDef.PRESENTBOX_TAB_SHIP);
 			}
 		}
 		);
@@ -514,7 +514,7 @@ public class PresentBoxView : MonoBehaviour
 					tabSupportAction();
 				}
 
-				Heaven.ToolLog.SetLogAction(120004);
+				Heaven.ToolLog.SetLogAction(LogActionDef.PRESENTBOX_TAB_SUPPORT);
 			}
 		}
 		);

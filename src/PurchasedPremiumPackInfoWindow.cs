@@ -66,7 +66,7 @@ public class PurchasedPremiumPackInfoWindow : MonoBehaviour
             }
         };
         this.winBase.CloseButtonDelegate = delegate(GameObject went) {
-            Heaven.ToolLog.SetLogAction(140002);
+            Heaven.ToolLog.SetLogAction(LogActionDef.PREMIUMPACK_INFOWIN_CLOSE);
         };
         this.btnPackInfo.onClick = delegate (GameObject go) { // プレミアムパック情報クリック
             // Clicks are ignored while the window opens or closes, so no action or sound fires
@@ -83,7 +83,7 @@ public class PurchasedPremiumPackInfoWindow : MonoBehaviour
             if(winBase.IsClosing || winBase.IsOpening) {
                 return;
             }
-            Heaven.ToolLog.SetLogAction(140003);
+            Heaven.ToolLog.SetLogAction(LogActionDef.PREMIUMPACK_INFOWIN_MISSION);
             SeManager.PlaySE(SECommonDef.BUTTON_OK, false);
             if(this.OnAction != null) {
                 this.OnAction(Action.CLICK_MISSION);
@@ -93,7 +93,7 @@ public class PurchasedPremiumPackInfoWindow : MonoBehaviour
             if(winBase.IsClosing || winBase.IsOpening) {
                 return;
             }
-            Heaven.ToolLog.SetLogAction(140004);
+            Heaven.ToolLog.SetLogAction(LogActionDef.PREMIUMPACK_INFOWIN_SSCHIP);
             SeManager.PlaySE(SECommonDef.BUTTON_OK, false);
             if(this.OnAction != null) {
                 this.OnAction(Action.CLICK_SSCHIP);
