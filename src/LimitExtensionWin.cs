@@ -171,7 +171,7 @@ public class LimitExtensionWin : MonoBehaviour
 			}
 			winBase.Close(SECommonDef.NONE, true);
 #if RECORD_ACTION_LOG
-			ToolLog.SetLogAction(1013);
+			ToolLog.SetLogAction(LogActionDef.COMMON_LIMIT_EXTENTION_WIN_OK);
 #endif
 		};
 
@@ -184,7 +184,7 @@ public class LimitExtensionWin : MonoBehaviour
 			}
 			UIManager.ClearGroup(Group);
 #if RECORD_ACTION_LOG
-			ToolLog.SetLogAction(1014);
+			ToolLog.SetLogAction(LogActionDef.COMMON_LIMIT_EXTENTION_WIN_CANCEL);
 #endif
 		};
 
@@ -219,7 +219,7 @@ public class LimitExtensionWin : MonoBehaviour
 		SeManager.PlaySE(SECommonDef.BUTTON_NG);
 		winBase.Close(SECommonDef.NONE, true);
 #if RECORD_ACTION_LOG
-		ToolLog.SetLogAction(1014);
+		ToolLog.SetLogAction(LogActionDef.COMMON_LIMIT_EXTENTION_WIN_CANCEL);
 #endif
 	}
 

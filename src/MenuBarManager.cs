@@ -84,7 +84,7 @@ public partial class MenuBarManager : MonoBehaviour
 		// MyPage over 0.3 seconds.
 		menuBarView.myPageAction =  () => 
 		{ 
-			ToolLog.SetLogAction(1001);
+			ToolLog.SetLogAction(LogActionDef.COMMON_MYPAGE);
 			if (myPageDlg != null)
             {
                 myPageDlg();
@@ -99,7 +99,7 @@ public partial class MenuBarManager : MonoBehaviour
         menuBarView.backAction = () =>
         {
 			// The click is logged as 1002 even when there is no callback.
-			ToolLog.SetLogAction(1002);
+			ToolLog.SetLogAction(LogActionDef.COMMON_BACK);
 
 			if (backDlg != null)
             {
@@ -216,7 +216,7 @@ public partial class MenuBarManager : MonoBehaviour
             menuViewInstance.HideHelpBtn  = isHelpType;
             menuViewInstance.helpAction   = () =>
             {
-                ToolLog.SetLogAction(1004);
+                ToolLog.SetLogAction(LogActionDef.COMMON_HELP);
                 // Logs 1004 on every press, but opens help only when a message was found.
                 if (!string.IsNullOrEmpty(keyHelpText))
                 {
