@@ -14,9 +14,3 @@ public class SSvCombineEvolveList
 	public long[] mat4 = null;	// Material 4
 	public long[] mat5 = null;	// Material 5
 }
-
-public class SSvAlbumReward
-{
-	public string		title;	// Prize title
-	public SSvPrize[]	prize;	// Prize List
-}
