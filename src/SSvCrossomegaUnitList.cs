@@ -12,21 +12,3 @@ public class SSvCrossomegaUnitList
 	public int remain;	// Retention amount
 	public int sort;	// Sort order
 }
-
-public class SSvTraderParts
-{
-	public int	id;			// Item ID
-	public int	num;		// Quantity
-	public int	ma;			// PMaterial 1 Quantity
-	public int	mb;			// Material 2 quantity
-	public int	mc;			// Material 3 quantity
-	public int	md;			// Material 4 quantity
-}
-/// <summary>
-/// Reset time for the time-limited gacha group.
-/// </summary>
-public class SSvTimeLimitGacha
-{
-	public int	gg_id;					// Gacha group ID
-	public long	rg_time;				// Gacha reset time
-}
