@@ -1,0 +1,14 @@
+using System;
+using UnityEngine;
+using System.Collections.Generic;
+using Ionic.Zip;
+
+public class SSvEventRankingPrize
+{
+	public int prize_type;				// Prize type
+	public int prize_id;				// Prize ID
+	public int prize_num;				// Prize amount
+	public string vparts_name;			// Suit parts name
+	public int vparts_rarity;			// Suit parts rarity
+	public int vparts_equip;			// Suit parts equipment position
+}
