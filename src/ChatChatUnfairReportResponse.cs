@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+
+/*
+ * 
+ * ChatChatUnfairReportResponceパーサー自動生成部分
+ * csv形式のxmlファイル『api_Chat_chat_unfair_report.xml』から生成。
+ * GenerativeClassesに定義しているクラスにマッピングし、
+ * responceへ置換する処理を生成。
+ * 
+ * 再度行う場合はapi_Chat_chat_unfair_report.xml内のparam⇒responceへ
+ * 必要事項を記入し、再生成する。
+ * 
+*/
+public class ChatChatUnfairReportResponse : ServerWebResponse
+{
+    public ChatChatUnfairReportResponse()
+    {
+        this.__type = "ChatChatUnfairReport";
+    }
+
+    // REQUEST
+    // RESPONCE
+    public override System.Collections.IEnumerator ParseResponse(Dictionary<string, object> dictionary)
+    {
+        System.Collections.IEnumerator en = ServerResponseParseHelper.ParseClass_ChatChatUnfairReportResponse(dictionary, this);
+
+        while (true)
+        {
+            try
+            {
+                if (!en.MoveNext())
+                {
+                    break;
+                }
+            }
+            catch (System.Exception ex)
+            {
+                SetException(ex);
+                break;
+            }
+
+            yield return en;
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+
+/*
+ * 
+ * GameGetBaseDataQuestVsDropResponceパーサー自動生成部分
+ * csv形式のxmlファイル『api_Game_get_base_data_quest_vs_drop.xml』から生成。
+ * GenerativeClassesに定義しているクラスにマッピングし、
+ * responceへ置換する処理を生成。
+ * 
+ * 再度行う場合はapi_Game_get_base_data_quest_vs_drop.xml内のparam⇒responceへ
+ * 必要事項を記入し、再生成する。
+ * 
+*/
+public class GameGetBaseDataQuestVsDropResponse : ServerWebResponse
+{
+    public GameGetBaseDataQuestVsDropResponse()
+    {
+        this.quest_vs_drop = null;
+        this.__type = "GameGetBaseDataQuestVsDrop";
+    }
+
+    // REQUEST
+    // RESPONCE
+    public SSvQuestDropBaseData2[] quest_vs_drop = null;
+
+    public override System.Collections.IEnumerator ParseResponse(Dictionary<string, object> dictionary)
+    {
+        System.Collections.IEnumerator en = ServerResponseParseHelper.ParseClass_GameGetBaseDataQuestVsDropResponse(dictionary, this);
+
+        while (true)
+        {
+            try
+            {
+                if (!en.MoveNext())
+                {
+                    break;
+                }
+            }
+            catch (System.Exception ex)
+            {
+                SetException(ex);
+                break;
+            }
+
+            yield return en;
+        }
+    }
+}
