@@ -38,7 +38,7 @@ public class GameArenaCardListResponse : ServerWebResponse
     /// The parse is driven step by step: each call to MoveNext on the helper's enumerator fills in
     /// some more fields of this object. The MoveNext call sits inside try, but the yield sits
     /// outside it, because C# does not allow yield return inside a try block that has a catch
-    /// clause. The same shape repeats in every response class below.
+    /// clause. The same shape repeats in every response class once kept with it in GenerativeClasses.cs.
     /// </summary>
     public override System.Collections.IEnumerator ParseResponse(Dictionary<string, object> dictionary)
     {
