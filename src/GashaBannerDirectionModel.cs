@@ -109,11 +109,11 @@ public class GashaBannerDirectionModel : GashaBannerDirectionBase
 			break;
 		case GashaBannerDirectionModel.Phase.Attack:
 		{
-			bool flag = !this.anim.IsPlaying(this.clipAttack.name);
-			bool flag2 = !this.behavior.bodyAnimation.IsPlaying(this.behavior.AttackClipName);
+			bool bannerClipDone = !this.anim.IsPlaying(this.clipAttack.name);
+			bool bodyClipDone = !this.behavior.bodyAnimation.IsPlaying(this.behavior.AttackClipName);
 			// Both the banner clip and the body clip must be finished, so the longer of the two
 			// sets the Attack length.
-			if (flag && flag2)
+			if (bannerClipDone && bodyClipDone)
 			{
 				// Turns the model to rotationStopAngle about the vertical axis over a quarter
 				// second while the wait clip starts.
