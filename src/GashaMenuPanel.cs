@@ -3132,9 +3132,9 @@ public class GashaMenuPanel : ObjectGroupTransformerBaseView {
 							Object instObj = ResourceLoader.Load (special_banner_path);
 							if (instObj != null)
 							{
-								GameObject obj1 = Object.Instantiate (instObj) as GameObject;
+								GameObject banner3DObj = Object.Instantiate (instObj) as GameObject;
 								
-								m_active3DBanner = obj1 == null ? null : obj1.GetComponent<GashaBannerView> ();
+								m_active3DBanner = banner3DObj == null ? null : banner3DObj.GetComponent<GashaBannerView> ();
 								
 								if (m_active3DBanner != null)
 								{
@@ -3196,7 +3196,7 @@ public class GashaMenuPanel : ObjectGroupTransformerBaseView {
 				bannerObj.transform.parent = m_trans_banner_parent;
 				bannerObj.transform.localPosition = parentTrans.localPosition;
 				
-				GashaMenuBannerItem banner_tex =  bannerObj.GetComponent<GashaMenuBannerItem>() as GashaMenuBannerItem;
+				GashaMenuBannerItem banner_tex =  bannerObj.GetComponent<GashaMenuBannerItem>();
 				if (banner_tex != null)
 				{
 					banner_tex.UpdateScale(); // スケールが不正とのことなので修正対応
