@@ -137,8 +137,8 @@ public class IconBasePilotElement : MonoBehaviour
 		{
 			// Manhattan distance of the moving object since the press began; more than 7 units
 			// means the list scrolled, so the press is cancelled.
-			float num = (float)(Math.Abs(this.m_movingObj.localPosition.x - this.m_TouchPos.x) + Math.Abs(this.m_movingObj.localPosition.y - this.m_TouchPos.y));
-			if (num > 7f)
+			float moveDistance = Math.Abs(this.m_movingObj.localPosition.x - this.m_TouchPos.x) + Math.Abs(this.m_movingObj.localPosition.y - this.m_TouchPos.y);
+			if (moveDistance > 7f)
 			{
 				this.m_TouchPos = Vector2.zero;
 				this.m_Press = false;
@@ -225,14 +225,14 @@ public class IconBasePilotElement : MonoBehaviour
 	public void InitPanelBG(System.Action back_delegate = null)
 	{
 		UIManager.BeginGroup(this.m_groupName);
-		GameObject gameObject = UIManager.Instantiate(PanelType.Dialog, ResourceLoader.Load("Assets/Design/MenuUI/Card/Prefab/PilotChange/panel_unit_card_bg_pilot_element.prefab"));
-		gameObject.transform.parent = this.GetDetailParentObj().transform;
+		GameObject bgPanelObj = UIManager.Instantiate(PanelType.Dialog, ResourceLoader.Load("Assets/Design/MenuUI/Card/Prefab/PilotChange/panel_unit_card_bg_pilot_element.prefab"));
+		bgPanelObj.transform.parent = this.GetDetailParentObj().transform;
 		// Handlers are added with +=, so calling this more than once on the same panel stacks
 		// duplicate callbacks.
 		UIManager.GetUIObject("panel_unit_card_bg_pilot_element/anc_top_right/panel_btns/btn_back").GetComponent<UIEventListener>().onClick += new UIEventListener.VoidDelegate(this.TouchIconCloseWindow_cb);
 		this.m_on_detail_close = back_delegate;
 		UIManager.GetUIObject("panel_unit_card_bg_pilot_element/anc_top_right/panel_btns/btn_detail").GetComponent<UIEventListener>().onClick += new UIEventListener.VoidDelegate(this.TouchIconShowPilotElementDetail_cb);
-		this.m_view_bg_panel = gameObject.GetComponent<IconPilotElementViewBGPanel>();
+		this.m_view_bg_panel = bgPanelObj.GetComponent<IconPilotElementViewBGPanel>();
 		UIManager.EndGroup();
 	}
 
@@ -282,12 +282,11 @@ public class IconBasePilotElement : MonoBehaviour
 			return false;
 		}
 		// The base data may be null; later readers check it before use.
-		SSvPilotChipBaseData icon_pilot_element_base_data = DataContext.GetPilotChipBaseData(pilot_element_data.b_id, true);
-		this.m_icon_pilot_element_base_data = icon_pilot_element_base_data;
-		UITexture component = this.m_objIconBtn.GetComponent<UITexture>();
-		if (component != null)
+		this.m_icon_pilot_element_base_data = DataContext.GetPilotChipBaseData(pilot_element_data.b_id, true);
+		UITexture iconTexture = this.m_objIconBtn.GetComponent<UITexture>();
+		if (iconTexture != null)
 		{
-			TextureLoader.SetID(component, TextureUtil.Path.PILOT_ELEMENT_ICON, pilot_element_data.b_id, this.m_on_2d_load_finish, false);
+			TextureLoader.SetID(iconTexture, TextureUtil.Path.PILOT_ELEMENT_ICON, pilot_element_data.b_id, this.m_on_2d_load_finish, false);
 		}
 		return true;
 	}
@@ -299,8 +298,8 @@ public class IconBasePilotElement : MonoBehaviour
 
 	public static bool IsAnyIconWindowOpening()
 	{
-		GameObject uIObject = UIManager.GetUIObject("panel_detial_parent_pilotchip/panel_unit_card_detail_pilot_element");
-		return uIObject != null && uIObject.activeSelf;
+		GameObject detailPanelObj = UIManager.GetUIObject("panel_detial_parent_pilotchip/panel_unit_card_detail_pilot_element");
+		return detailPanelObj != null && detailPanelObj.activeSelf;
 	}
 
 	public void TouchIconCloseWindow_cb(GameObject go = null)
@@ -331,10 +330,10 @@ public class IconBasePilotElement : MonoBehaviour
 
 	private void SetWindowVisibleState(bool is_show_detail_window)
 	{
-		GameObject uIObject = UIManager.GetUIObject("panel_detial_parent_pilotchip/panel_unit_card_detail_pilot_element");
-		if (uIObject != null)
+		GameObject detailPanelObj = UIManager.GetUIObject("panel_detial_parent_pilotchip/panel_unit_card_detail_pilot_element");
+		if (detailPanelObj != null)
 		{
-			uIObject.SetActive(is_show_detail_window);
+			detailPanelObj.SetActive(is_show_detail_window);
 			if (is_show_detail_window)
 			{
 				this.UpdatePilotElementParameters();
@@ -348,18 +347,18 @@ public class IconBasePilotElement : MonoBehaviour
 		{
 			UIManager.GetUIObject("panel_detial_parent_pilotchip/panel_unit_card_detail_pilot_element/holder_p_bottomleft/null_window_left/txt_name_pilot_element").GetComponent<UILabel>().text = this.m_icon_pilot_element_base_data.pilot_chip_name;
 			// The leader skill name label is always set to empty; only the detail text is filled.
-			string text = string.Empty;
-			string text2 = string.Empty;
+			string leaderSkillName = string.Empty;
+			string leaderSkillDetail = string.Empty;
 			if (this.m_icon_pilot_element_base_data.l_skill_id > 0)
 			{
 				SSvSkillLeaderBaseData skillLeaderBaseData = DataContext.GetSkillLeaderBaseData(this.m_icon_pilot_element_base_data.l_skill_id, true);
 				if (skillLeaderBaseData != null)
 				{
-					text2 = skillLeaderBaseData.detail;
+					leaderSkillDetail = skillLeaderBaseData.detail;
 				}
 			}
-			UIManager.GetUIObject("panel_detial_parent_pilotchip/panel_unit_card_detail_pilot_element/anc_bottom_right/holder_p_bottomright/null_panel_skill_leader/txt_name_leaderskill").GetComponent<UILabel>().text = text;
-			UIManager.GetUIObject("panel_detial_parent_pilotchip/panel_unit_card_detail_pilot_element/anc_bottom_right/holder_p_bottomright/null_panel_skill_leader/txt_detail_leaderskill").GetComponent<UILabel>().text = text2;
+			UIManager.GetUIObject("panel_detial_parent_pilotchip/panel_unit_card_detail_pilot_element/anc_bottom_right/holder_p_bottomright/null_panel_skill_leader/txt_name_leaderskill").GetComponent<UILabel>().text = leaderSkillName;
+			UIManager.GetUIObject("panel_detial_parent_pilotchip/panel_unit_card_detail_pilot_element/anc_bottom_right/holder_p_bottomright/null_panel_skill_leader/txt_detail_leaderskill").GetComponent<UILabel>().text = leaderSkillDetail;
 		}
 	}
 
@@ -367,29 +366,29 @@ public class IconBasePilotElement : MonoBehaviour
 	{
 		this.ResetTouchStates();
 		// The background panel is created only when absent, so an existing one is reused.
-		GameObject uIObject = UIManager.GetUIObject("panel_unit_card_bg_pilot_element");
-		if (uIObject == null)
+		GameObject bgPanelObj = UIManager.GetUIObject("panel_unit_card_bg_pilot_element");
+		if (bgPanelObj == null)
 		{
 			this.InitPanelBG(null);
 		}
-		GameObject uIObject2 = UIManager.GetUIObject("panel_unit_card_bg_pilot_element/anc_top_right/panel_btns/btn_detail");
-		GameObject gameObject = UIManager.GetUIObject("panel_detial_parent_pilotchip/panel_unit_card_detail_pilot_element");
-		if (gameObject == null)
+		GameObject detailBtnObj = UIManager.GetUIObject("panel_unit_card_bg_pilot_element/anc_top_right/panel_btns/btn_detail");
+		GameObject detailPanelObj = UIManager.GetUIObject("panel_detial_parent_pilotchip/panel_unit_card_detail_pilot_element");
+		if (detailPanelObj == null)
 		{
 			UIManager.BeginGroup(this.m_groupName);
-			gameObject = UIManager.Instantiate(PanelType.Dialog, ResourceLoader.Load("Assets/Design/MenuUI/Card/Prefab/PilotChange/panel_unit_card_detail_pilot_element.prefab"));
-			gameObject.transform.parent = this.GetDetailParentObj().transform;
-			this.m_view_pilot_element_panel = gameObject.GetComponent<IconPilotElementViewPilotElementPanel>();
+			detailPanelObj = UIManager.Instantiate(PanelType.Dialog, ResourceLoader.Load("Assets/Design/MenuUI/Card/Prefab/PilotChange/panel_unit_card_detail_pilot_element.prefab"));
+			detailPanelObj.transform.parent = this.GetDetailParentObj().transform;
+			this.m_view_pilot_element_panel = detailPanelObj.GetComponent<IconPilotElementViewPilotElementPanel>();
 			UIManager.EndGroup();
 		}
-		if (gameObject != null)
+		if (detailPanelObj != null)
 		{
-			gameObject.GetComponent<CardDetailPanelPilotElement>().WindowSetPosOut();
-			gameObject.GetComponent<CardDetailPanelPilotElement>().WindowIn();
+			detailPanelObj.GetComponent<CardDetailPanelPilotElement>().WindowSetPosOut();
+			detailPanelObj.GetComponent<CardDetailPanelPilotElement>().WindowIn();
 		}
 		// Hides the detail button while the window is open; this throws if the background panel
 		// could not be found.
-		uIObject2.SetActive(false);
+		detailBtnObj.SetActive(false);
 		this.TransformPilotElementDetailMode();
 		this.m_mode = IconBasePilotElement.WINDOW_MODE.PILOT_ELEMENT_MAIN;
 		this.m_Proc.Func = new System.Action(this.ExecIconModePilotElementDetail);
@@ -397,10 +396,10 @@ public class IconBasePilotElement : MonoBehaviour
 
 	private ObjectGroupTransformer GetCharaController()
 	{
-		GameObject uIObject = UIManager.GetUIObject("panel_unit_card_bg_pilot_element/anc_bottom_left/script_characontroller");
-		if (uIObject != null)
+		GameObject charaControllerObj = UIManager.GetUIObject("panel_unit_card_bg_pilot_element/anc_bottom_left/script_characontroller");
+		if (charaControllerObj != null)
 		{
-			return uIObject.GetComponent<ObjectGroupTransformer>();
+			return charaControllerObj.GetComponent<ObjectGroupTransformer>();
 		}
 		return null;
 	}
@@ -528,19 +527,19 @@ public class IconBasePilotElement : MonoBehaviour
 
 	private void SetIconVisible(bool is_visible)
 	{
-		UITexture component = this.m_objIconBtn.GetComponent<UITexture>();
-		if (component != null)
+		UITexture iconTexture = this.m_objIconBtn.GetComponent<UITexture>();
+		if (iconTexture != null)
 		{
 			if (!is_visible)
 			{
 				// The alpha is nearly zero rather than zero, so the icon still looks hidden
 				// without being fully transparent.
-				component.mainTexture = (ResourceLoader.Load("Assets/Resources/MenuUI/system/Texture/system_null") as Texture2D);
-				component.alpha = 0.005f;
+				iconTexture.mainTexture = (ResourceLoader.Load("Assets/Resources/MenuUI/system/Texture/system_null") as Texture2D);
+				iconTexture.alpha = 0.005f;
 			}
 			else
 			{
-				component.alpha = 1f;
+				iconTexture.alpha = 1f;
 			}
 		}
 	}
