@@ -156,14 +156,14 @@ public class IconShipViewShipPanel : IconTransformBase
 		m_txt_ship_info_lv_max.gameObject.SetActive(false);
 		if (m_pvp_panel_btn_script != null)
 		{
-			string text = string.Empty;
+			string sceneName = string.Empty;
 			if (SceneManager.CurrentScene != null)
 			{
-				text = SceneManager.CurrentScene.name;
+				sceneName = SceneManager.CurrentScene.name;
 			}
 			// These scenes open the PvP variant of both the normal and trader panels; every other
 			// scene, including having no current scene, uses the normal variant.
-			switch (text)
+			switch (sceneName)
 			{
 			case "pvp_menu":
 			case "pvp_formation":
@@ -230,8 +230,8 @@ public class IconShipViewShipPanel : IconTransformBase
 		SSvCaptainBaseData captainBaseData = DataContext.GetCaptainBaseData(ship_data.bid);
 		if (captainBaseData != null)
 		{
-			bool flag = DataContext.skill_finisher_captain.ContainsKey(captainBaseData.f_skl_id);
-			if (captainActionNormal != null && flag)
+			bool hasFinisher = DataContext.skill_finisher_captain.ContainsKey(captainBaseData.f_skl_id);
+			if (captainActionNormal != null && hasFinisher)
 			{
 				captainActionNormal.text = DataContext.skill_finisher_captain[captainBaseData.f_skl_id].name;
 				if (m_sprShipAction != null)
@@ -247,7 +247,7 @@ public class IconShipViewShipPanel : IconTransformBase
 			}
 			if (btnDetailNormal != null)
 			{
-				btnDetailNormal.gameObject.SetActive(flag);
+				btnDetailNormal.gameObject.SetActive(hasFinisher);
 				btnDetailNormal.onClick = delegate
 				{
 					CardDetailWindowShipAction.CreateWindow().NormalOpen(captainBaseData);
@@ -258,10 +258,10 @@ public class IconShipViewShipPanel : IconTransformBase
 			m_txt_ship_name_captain.text = captainBaseData.cap_name;
 			m_txt_ship_name_detail.text = captainBaseData.nick_name;
 			m_txt_ship_param_lv.text = ship_data.lv.ToString();
-			m_txt_ship_param_lv_max.text = "/" + 10.ToString();
+			m_txt_ship_param_lv_max.text = "/" + GameDef.SHIP_MAXLV.ToString();
 			// The max-level hint stays visible only below level 10, the cap shown in the "/10"
 			// label.
-			m_txt_ship_info_lv_max.gameObject.SetActive(ship_data.lv < 10);
+			m_txt_ship_info_lv_max.gameObject.SetActive(ship_data.lv < GameDef.SHIP_MAXLV);
 			m_txt_ship_param_hp.text = ship_data.GetHP(-1).ToString();
 			m_txt_ship_param_recover.text = ship_data.GetRec(-1).ToString();
 			m_txt_ship_param_atk.text = ship_data.GetAtk(-1).ToString();
@@ -338,12 +338,12 @@ public class IconShipViewShipPanel : IconTransformBase
 			SSvCaptainBaseData ship_base = DataContext.GetCaptainBaseData(shipInfo.id);
 			if (ship_base != null)
 			{
-				bool flag = DataContext.skill_finisher_captain.ContainsKey(ship_base.f_skl_id);
+				bool hasFinisher = DataContext.skill_finisher_captain.ContainsKey(ship_base.f_skl_id);
 				if (vCost != null)
 				{
 					vCost.text = ship_base.cost_arena.ToString();
 				}
-				if (captainActionTrader != null && flag)
+				if (captainActionTrader != null && hasFinisher)
 				{
 					captainActionTrader.text = DataContext.skill_finisher_captain[ship_base.f_skl_id].name;
 					if (m_sprShipActionTrade != null)
@@ -355,7 +355,7 @@ public class IconShipViewShipPanel : IconTransformBase
 				}
 				if (btnDetailTrader != null)
 				{
-					btnDetailTrader.gameObject.SetActive(flag);
+					btnDetailTrader.gameObject.SetActive(hasFinisher);
 					btnDetailTrader.onClick = delegate
 					{
 						CardDetailWindowShipAction.CreateWindow().NormalOpen(ship_base);
@@ -368,31 +368,31 @@ public class IconShipViewShipPanel : IconTransformBase
 				}
 				m_trade_txt_ship_name_ship.text = ship_base.ship_name;
 				m_trade_txt_ship_name_captain.text = ship_base.cap_name;
-				UILabel uILabel = m_trade_txt_ship_param_lv_max;
-				int num = 10;
-				m_trade_txt_ship_param_lv_max_enforce.text = "/" + num.ToString();
-				uILabel.text = "/" + num.ToString();
+				UILabel lvMaxLabel = m_trade_txt_ship_param_lv_max;
+				int lvMax = GameDef.SHIP_MAXLV;
+				m_trade_txt_ship_param_lv_max_enforce.text = "/" + lvMax.ToString();
+				lvMaxLabel.text = "/" + lvMax.ToString();
 				m_trade_txt_ship_param_atk.text = ship_base.GetAtk(shipInfo.lv).ToString();
 				m_txt_ship_info_lv_max.gameObject.SetActive(true);
 				// Level the confirm button acts on: the current level, raised by one below when
 				// upgrading, so the level-10 skill check previews the skill unlocked by this
 				// upgrade.
-				int num2 = shipInfo.lv;
+				int confirmLv = shipInfo.lv;
 				if (is_enforce)
 				{
 					// Level N shows base + per-level gain * (N - 1), so level 1 is the bare base
 					// stat. Example: hp 100, hp_a 20, lv 3 gives 140 before and 160 at level 4
 					// after.
-					int num3 = num2;
-					int num4 = num2 - 1;
-					num2++;
-					int num5 = num2 - 1;
-					m_trade_txt_ship_param_lv_before.text = num3.ToString();
-					m_trade_txt_ship_param_hp_before.text = (ship_base.hp + ship_base.hp_a * num4).ToString();
-					m_trade_txt_ship_param_recover_before.text = (ship_base.rec + ship_base.rec_a * num4).ToString();
-					m_trade_txt_ship_param_lv_after.text = num2.ToString();
-					m_trade_txt_ship_param_hp_after.text = (ship_base.hp + ship_base.hp_a * num5).ToString();
-					m_trade_txt_ship_param_recover_after.text = (ship_base.rec + ship_base.rec_a * num5).ToString();
+					int lvBefore = confirmLv;
+					int gainStepsBefore = confirmLv - 1;
+					confirmLv++;
+					int gainStepsAfter = confirmLv - 1;
+					m_trade_txt_ship_param_lv_before.text = lvBefore.ToString();
+					m_trade_txt_ship_param_hp_before.text = (ship_base.hp + ship_base.hp_a * gainStepsBefore).ToString();
+					m_trade_txt_ship_param_recover_before.text = (ship_base.rec + ship_base.rec_a * gainStepsBefore).ToString();
+					m_trade_txt_ship_param_lv_after.text = confirmLv.ToString();
+					m_trade_txt_ship_param_hp_after.text = (ship_base.hp + ship_base.hp_a * gainStepsAfter).ToString();
+					m_trade_txt_ship_param_recover_after.text = (ship_base.rec + ship_base.rec_a * gainStepsAfter).ToString();
 					SetTradeObjectActive(false, true);
 				}
 				else
@@ -402,13 +402,13 @@ public class IconShipViewShipPanel : IconTransformBase
 					m_trade_txt_ship_param_recover.text = ship_base.rec.ToString();
 					SetTradeObjectActive(true, false);
 				}
-				UILabel uILabel2 = m_trade_txt_btn_yes_normal;
+				UILabel yesBtnNormalLabel = m_trade_txt_btn_yes_normal;
 				// A level of 0 or lower means the ship is not owned, so the button reads as
 				// obtain; otherwise it reads as upgrade.
-				string text = ((shipInfo.lv <= 0) ? Localization.Get("TRADER_PANEL_PARTS_CONFIRM_BTN_YES") : Localization.Get("TRADER_PANEL_SHIP_CONFIRM_BTN_ENFORCE"));
-				m_trade_txt_btn_yes_pvp.text = text;
-				uILabel2.text = text;
-				if (num2 >= 10)
+				string yesBtnLabel = ((shipInfo.lv <= 0) ? Localization.Get("TRADER_PANEL_PARTS_CONFIRM_BTN_YES") : Localization.Get("TRADER_PANEL_SHIP_CONFIRM_BTN_ENFORCE"));
+				m_trade_txt_btn_yes_pvp.text = yesBtnLabel;
+				yesBtnNormalLabel.text = yesBtnLabel;
+				if (confirmLv >= 10)
 				{
 					if (ship_base.skl_id2 > 0)
 					{
@@ -524,9 +524,9 @@ public class IconShipViewShipPanel : IconTransformBase
 		// Confirm is enabled only when every material is affordable and the ship is below level
 		// 10. At level 10 the help text names the level cap, and that takes priority over the
 		// material message.
-		SetYesBtnActive(!is_active && shipInfo.lv < 10);
+		SetYesBtnActive(!is_active && shipInfo.lv < GameDef.SHIP_MAXLV);
 		SetNoBtnActive(true);
-		if (shipInfo.lv >= 10)
+		if (shipInfo.lv >= GameDef.SHIP_MAXLV)
 		{
 			m_trade_txt_HelpText.text = Localization.Get("TRADER_PANEL_SHIP_CONFIRM_TXT_SHIP_ALREADY_LV_MAX");
 		}
@@ -557,34 +557,34 @@ public class IconShipViewShipPanel : IconTransformBase
 	/// </summary>
 	public void SetYesBtnActive(bool is_active)
 	{
-		UIEventListener[] array = new UIEventListener[2] { m_btn_yes_normal, m_btn_yes_pvp };
-		foreach (UIEventListener uIEventListener in array)
+		UIEventListener[] yesBtns = new UIEventListener[2] { m_btn_yes_normal, m_btn_yes_pvp };
+		foreach (UIEventListener btn in yesBtns)
 		{
-			if (!(uIEventListener != null))
+			if (!(btn != null))
 			{
 				continue;
 			}
-			NGUIWidgetSwitch component = uIEventListener.GetComponent<NGUIWidgetSwitch>();
-			if (component != null)
+			NGUIWidgetSwitch widgetSwitch = btn.GetComponent<NGUIWidgetSwitch>();
+			if (widgetSwitch != null)
 			{
-				component.SetActive(is_active, false);
+				widgetSwitch.SetActive(is_active, false);
 			}
 		}
 	}
 
 	public void SetNoBtnActive(bool is_active)
 	{
-		UIEventListener[] array = new UIEventListener[2] { m_btn_no_normal, m_btn_no_pvp };
-		foreach (UIEventListener uIEventListener in array)
+		UIEventListener[] noBtns = new UIEventListener[2] { m_btn_no_normal, m_btn_no_pvp };
+		foreach (UIEventListener btn in noBtns)
 		{
-			if (!(uIEventListener != null))
+			if (!(btn != null))
 			{
 				continue;
 			}
-			NGUIWidgetSwitch component = uIEventListener.GetComponent<NGUIWidgetSwitch>();
-			if (component != null)
+			NGUIWidgetSwitch widgetSwitch = btn.GetComponent<NGUIWidgetSwitch>();
+			if (widgetSwitch != null)
 			{
-				component.SetActive(is_active, false);
+				widgetSwitch.SetActive(is_active, false);
 			}
 		}
 	}
