@@ -14,24 +14,24 @@ public class MultiFormationController : MonoBehaviour
 		/// </summary>
 		public bool RequestPartySet(int formation_type, int partyNo, List<PvpFormationCardIcon> party, Action<bool> dlgt)
 		{
-			long num = 0L;
-			long num2 = 0L;
+			long guardianId = 0L;
+			long captainId = 0L;
 			int mainIndex = 0;
 			if (party != null)
 			{
-				List<Tuple<long, long, int>> list = new List<Tuple<long, long, int>>();
-				long num3 = 0L;
-				long num4 = 0L;
+				List<Tuple<long, long, int>> members = new List<Tuple<long, long, int>>();
+				long mainId = 0L;
+				long subId = 0L;
 				// Stops two short of the end because the last two icons are the separate slots
 				// read below.
 				for (int i = 0; i < party.Count - 2; i++)
 				{
-					num3 = 0L;
-					num4 = 0L;
+					mainId = 0L;
+					subId = 0L;
 					if (!(party[i] == null) && party[i].m_main_card != null)
 					{
-						num3 = party[i].m_main_card.uniq_id;
-						if (num3 <= 0)
+						mainId = party[i].m_main_card.uniq_id;
+						if (mainId <= 0)
 						{
 							// Empty slots are skipped, but the leader index still refers to the
 							// position in party, not in the compacted list.
@@ -43,33 +43,33 @@ public class MultiFormationController : MonoBehaviour
 						}
 						if (party[i].m_sub_card != null)
 						{
-							num4 = party[i].m_sub_card.uniq_id;
+							subId = party[i].m_sub_card.uniq_id;
 						}
-						if (list.Count >= 5)
+						if (members.Count >= 5)
 						{
 							break;
 						}
-						list.Add(new Tuple<long, long, int>(num3, num4, i));
+						members.Add(new Tuple<long, long, int>(mainId, subId, i));
 					}
 				}
 				// The request always takes five members, so unused ones are padded with zero ids
 				// and index 0.
-				for (int j = list.Count; j < 5; j++)
+				for (int j = members.Count; j < 5; j++)
 				{
-					list.Add(new Tuple<long, long, int>(0L, 0L, 0));
+					members.Add(new Tuple<long, long, int>(0L, 0L, 0));
 				}
 				if (party.Count > 0)
 				{
 					if (party[party.Count - 1] != null && party[party.Count - 1].m_main_card != null)
 					{
-						num = party[party.Count - 1].m_main_card.uniq_id;
+						guardianId = party[party.Count - 1].m_main_card.uniq_id;
 					}
 					if (party[party.Count - 2] != null && party[party.Count - 2].m_main_card != null)
 					{
-						num2 = party[party.Count - 2].m_main_card.uniq_id;
+						captainId = party[party.Count - 2].m_main_card.uniq_id;
 					}
 				}
-				return Request(GameMultiBattlePartySetRequest.Create(partyNo, num2, num, list[0].Item1, list[1].Item1, list[2].Item1, list[3].Item1, list[4].Item1, list[0].Item3, list[1].Item3, list[2].Item3, list[3].Item3, list[4].Item3, mainIndex), delegate(bool success, ServerWebResponse res)
+				return Request(GameMultiBattlePartySetRequest.Create(partyNo, captainId, guardianId, members[0].Item1, members[1].Item1, members[2].Item1, members[3].Item1, members[4].Item1, members[0].Item3, members[1].Item3, members[2].Item3, members[3].Item3, members[4].Item3, mainIndex), delegate(bool success, ServerWebResponse res)
 				{
 					if (dlgt != null)
 					{
@@ -178,19 +178,19 @@ public class MultiFormationController : MonoBehaviour
 			view.SeihaBackground = stageBaseData.name;
 		}
 		view.SetEnemyInfo(resp.enemy_wave);
-		List<SSvArenaParty> list = new List<SSvArenaParty>();
+		List<SSvArenaParty> allyParties = new List<SSvArenaParty>();
 		SSvMultiBattleParty[] party_own = resp.party_own;
-		foreach (SSvMultiBattleParty sSvMultiBattleParty in party_own)
+		foreach (SSvMultiBattleParty multiParty in party_own)
 		{
-			SSvArenaParty sSvArenaParty = new SSvArenaParty();
-			sSvArenaParty.pt_no = sSvMultiBattleParty.pt_no;
-			sSvArenaParty.leader = sSvMultiBattleParty.leader;
-			sSvArenaParty.unit = sSvMultiBattleParty.unit;
-			sSvArenaParty.gunit = sSvMultiBattleParty.gunit;
-			sSvArenaParty.captain = sSvMultiBattleParty.captain;
-			list.Add(sSvArenaParty);
+			SSvArenaParty arenaParty = new SSvArenaParty();
+			arenaParty.pt_no = multiParty.pt_no;
+			arenaParty.leader = multiParty.leader;
+			arenaParty.unit = multiParty.unit;
+			arenaParty.gunit = multiParty.gunit;
+			arenaParty.captain = multiParty.captain;
+			allyParties.Add(arenaParty);
 		}
-		view.SetAllyInfo(list.ToArray(), GetSelectPartyIndex(), TeamIndexDelegate);
+		view.SetAllyInfo(allyParties.ToArray(), GetSelectPartyIndex(), TeamIndexDelegate);
 		view.UpdateIconStatus();
 		view.MoveWindowIn(is_reset_pos: false, delegate
 		{
@@ -357,10 +357,10 @@ public class MultiFormationController : MonoBehaviour
 
 	private void ManaPointFull()
 	{
-		int num = datamodel.CurrentMp;
+		int currentMp = datamodel.CurrentMp;
 		view.MovePointBar = 1f;
 		// Points above the maximum are shown in yellow using NGUI colour markup.
-		view.MovePoint = ((num > datamodel.max_mp) ? $"[ffff00]{num}[-]/{datamodel.max_mp}" : $"{num}/{datamodel.max_mp}");
+		view.MovePoint = ((currentMp > datamodel.max_mp) ? $"[ffff00]{currentMp}[-]/{datamodel.max_mp}" : $"{currentMp}/{datamodel.max_mp}");
 		view.WaitTimeText = TimeUtil.Time2String(0L, TimeUtil.TIME_TYPE.AUTO_TOP);
 	}
 
