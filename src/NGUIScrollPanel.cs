@@ -123,14 +123,14 @@ public class NGUIScrollPanel : NGUIScrollBase
                 _manualHeight = 640;
             }
 
-            Vector4 vector = m_ScrollPanel.baseClipRegion;
+            Vector4 clipRegion = m_ScrollPanel.baseClipRegion;
 
             // The clip height, the grid, the scroll bar and the backgrounds all grow by the same
             // amount. With manualHeight 760 that is +120 height, and the grid moves up 60 so the
             // top edge stays aligned.
-            vector.w += _manualHeight - 640;
+            clipRegion.w += _manualHeight - 640;
 
-            m_ScrollPanel.baseClipRegion = vector;
+            m_ScrollPanel.baseClipRegion = clipRegion;
 
             Vector3 v = Grid.transform.localPosition;
             v.y += (_manualHeight - 640) * 0.5f;
@@ -138,8 +138,8 @@ public class NGUIScrollPanel : NGUIScrollBase
 
             if (m_ScrollBar != null)
             {
-                m_ScrollBar.foregroundWidget.height += (int)(_manualHeight - 640);
-                m_ScrollBar.backgroundWidget.height += (int)(_manualHeight - 640);
+                m_ScrollBar.foregroundWidget.height += _manualHeight - 640;
+                m_ScrollBar.backgroundWidget.height += _manualHeight - 640;
             }
 
             if (m_PanelBackGround != null)
@@ -147,7 +147,7 @@ public class NGUIScrollPanel : NGUIScrollBase
                 var backGrounds = m_PanelBackGround.GetComponentsInChildren<UIWidget>();
                 foreach (var background in backGrounds)
                 {
-                    background.height += (int)(_manualHeight - 640);
+                    background.height += _manualHeight - 640;
                 }
             }
         }
@@ -659,15 +659,15 @@ public class NGUIScrollPanel : NGUIScrollBase
                 {
                     if (m_EndOfIndex < m_ItemNum - 1)
                     {
-                        // Content has moved toward higher indices when the panel x drops; num1 is
+                        // Content has moved toward higher indices when the panel x drops; passedItems is
                         // how many whole items the panel has passed beyond m_ScrollStartFirst, so
                         // it is the first index that should still be kept.
-                        int num1 = Mathf.FloorToInt((m_ScrollStartFirst - m_Position) / m_ItemSize);
+                        int passedItems = Mathf.FloorToInt((m_ScrollStartFirst - m_Position) / m_ItemSize);
                         int index = m_EndOfIndex - (m_ScrollInItemMax - 1);
                         // Works out how many items have fallen off the leading edge. Example:
-                        // m_ScrollInItemMax 10, m_EndOfIndex 9, num1 3 gives index 0 and end 3, so
+                        // m_ScrollInItemMax 10, m_EndOfIndex 9, passedItems 3 gives index 0 and end 3, so
                         // items 0, 1 and 2 are moved forward to become 10, 11 and 12.
-                        int end = index + ((num1 + (m_ScrollInItemMax - 1)) - m_EndOfIndex);
+                        int end = index + ((passedItems + (m_ScrollInItemMax - 1)) - m_EndOfIndex);
                         // Caps recycling so the window of m_ScrollInItemMax items never runs past
                         // the last item.
                         if (end > m_ItemNum - m_ScrollInItemMax)
@@ -702,12 +702,12 @@ public class NGUIScrollPanel : NGUIScrollBase
                 {
                     if (m_EndOfIndex > m_ScrollInItemMax - 1)
                     {
-                        // Scrolling back: num1 counts how many whole items the panel sits before
-                        // m_ScrollStartLast, and items above (m_ItemNum - 1) - num1 get recycled
+                        // Scrolling back: passedItems counts how many whole items the panel sits before
+                        // m_ScrollStartLast, and items above (m_ItemNum - 1) - passedItems get recycled
                         // to the front.
-                        int num1 = Mathf.FloorToInt((m_Position - m_ScrollStartLast) / m_ItemSize);
+                        int passedItems = Mathf.FloorToInt((m_Position - m_ScrollStartLast) / m_ItemSize);
                         int index = (m_EndOfIndex);
-                        int end = (m_ItemNum - 1) - num1;
+                        int end = (m_ItemNum - 1) - passedItems;
                         // Stops the window from moving below index 0, because the lowest valid
                         // m_EndOfIndex is m_ScrollInItemMax - 1.
                         if (end < m_ScrollInItemMax - 1)
@@ -749,9 +749,9 @@ public class NGUIScrollPanel : NGUIScrollBase
                     {
                         // The same window calculation as the horizontal case, with the subtraction
                         // flipped because y grows while x shrinks.
-                        int num1 = Mathf.FloorToInt((m_Position - m_ScrollStartFirst) / m_ItemSize);
+                        int passedItems = Mathf.FloorToInt((m_Position - m_ScrollStartFirst) / m_ItemSize);
                         int index = m_EndOfIndex - (m_ScrollInItemMax - 1);
-                        int end = index + ((num1 + (m_ScrollInItemMax - 1)) - m_EndOfIndex);
+                        int end = index + ((passedItems + (m_ScrollInItemMax - 1)) - m_EndOfIndex);
                         if (end > m_ItemNum - m_ScrollInItemMax)
                         {
                             end = m_ItemNum - m_ScrollInItemMax;
@@ -782,9 +782,9 @@ public class NGUIScrollPanel : NGUIScrollBase
                         // Mirror of the forward case: the number of whole items between the panel
                         // and m_ScrollStartLast decides where the window ends after scrolling
                         // back.
-                        int num1 = Mathf.FloorToInt((m_ScrollStartLast - m_Position) / m_ItemSize);
+                        int passedItems = Mathf.FloorToInt((m_ScrollStartLast - m_Position) / m_ItemSize);
                         int index = (m_EndOfIndex);
-                        int end = (m_ItemNum - 1) - num1;
+                        int end = (m_ItemNum - 1) - passedItems;
                         if (end < m_ScrollInItemMax - 1)
                         {
                             end = m_ScrollInItemMax - 1;
