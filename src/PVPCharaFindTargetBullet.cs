@@ -21,39 +21,38 @@ public class PVPCharaFindTargetBullet : PVPCharaFindBase
 					if (!t._charaStatus.IsInvisibleCheck() || isSkill)
 					{
 						Vector3 position = t._transform.position;
-						Vector3 vector = hitLocator;
+						Vector3 bulletPos = hitLocator;
 						if (t.pvpCharaAction.Param.AddUnitParam.IsBigBoss)
 						{
-							if (vector.x <= t._transform.position.x)
+							if (bulletPos.x <= t._transform.position.x)
 							{
-								targetInfo.Add(new Pair<CharaBehavior, float>(t, vector.x - t._transform.position.x));
+								targetInfo.Add(new Pair<CharaBehavior, float>(t, bulletPos.x - t._transform.position.x));
 							}
 						}
 						else
 						{
 							// The check is flattened onto the shooter's height and the start
 							// depth, so only the x travel between frames matters.
-							vector.y = myBehavior.transform.position.y;
-							vector.z = startZ;
-							float num = radius + t._battleParamInfo.bodyRadius;
-							Vector3 vector2 = prevLocatorPos;
-							vector2.y = myBehavior.transform.position.y;
-							vector2.z = startZ;
-							Vector3 rhs = vector2 - position;
-							Vector3 rhs2 = vector - position;
+							bulletPos.y = myBehavior.transform.position.y;
+							bulletPos.z = startZ;
+							float hitRange = radius + t._battleParamInfo.bodyRadius;
+							Vector3 prevBulletPos = prevLocatorPos;
+							prevBulletPos.y = myBehavior.transform.position.y;
+							prevBulletPos.z = startZ;
+							Vector3 toPrev = prevBulletPos - position;
+							Vector3 toCurrent = bulletPos - position;
 							// When the previous and current positions lie on opposite sides of the
 							// unit (the cosine is below -0.9), the bullet passed through it within
 							// one frame. The step length widens the radius so the hit is not
 							// missed.
-							if (Vector3.Dot(rhs.normalized, rhs2.normalized) < -0.9f)
+							if (Vector3.Dot(toPrev.normalized, toCurrent.normalized) < -0.9f)
 							{
-								float magnitude = (vector - vector2).magnitude;
-								num += magnitude;
+								hitRange += (bulletPos - prevBulletPos).magnitude;
 							}
-							float num2 = IsCircleToCircleHitCheck(position, vector, num);
-							if (num2 > 0f)
+							float sqrDistance = IsCircleToCircleHitCheck(position, bulletPos, hitRange);
+							if (sqrDistance > 0f)
 							{
-								targetInfo.Add(new Pair<CharaBehavior, float>(t, num2));
+								targetInfo.Add(new Pair<CharaBehavior, float>(t, sqrDistance));
 							}
 						}
 					}
