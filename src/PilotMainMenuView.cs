@@ -47,7 +47,7 @@ public class PilotMainMenuView : ObjectGroupTransformerBaseView
 	{
 		if (validBannerList != null)
 		{
-			long num = 0L;
+			long currentTimeMs = 0L;
 			for (int i = 0; i < validBannerList.Count; i++)
 			{
 				if (validBannerList[i] != null && validBannerList[i].id == banner_id)
@@ -55,10 +55,10 @@ public class PilotMainMenuView : ObjectGroupTransformerBaseView
 					// Banner start and end are compared against TimeManager.CurrentTime scaled by
 					// 1000, so they are in a unit 1000 times finer than CurrentTime; for example
 					// CurrentTime 1700000000 compares as 1700000000000.
-					num = TimeManager.CurrentTime * 1000L;
+					currentTimeMs = TimeManager.CurrentTime * 1000L;
 					// A start or end of zero means that bound is open, so a banner with both zero
 					// is always inside its window.
-					if ((num >= validBannerList[i].start || validBannerList[i].start == 0L) && (num < validBannerList[i].end || validBannerList[i].end == 0L))
+					if ((currentTimeMs >= validBannerList[i].start || validBannerList[i].start == 0L) && (currentTimeMs < validBannerList[i].end || validBannerList[i].end == 0L))
 					{
 						return true;
 					}
@@ -127,10 +127,10 @@ public class PilotMainMenuView : ObjectGroupTransformerBaseView
 	public void SetView(SSvPilotChipMainList[] info_data)
 	{
 		ResetView();
-		List<SSvPilotChipMainList> list = new List<SSvPilotChipMainList>();
-		List<SSvPilotChipMainList> list2 = new List<SSvPilotChipMainList>();
-		SSvPilotChipMainList sSvPilotChipMainList = null;
-		long num = TimeManager.CurrentTime * 1000L;
+		List<SSvPilotChipMainList> timedEntries = new List<SSvPilotChipMainList>();
+		List<SSvPilotChipMainList> bannerEntries = new List<SSvPilotChipMainList>();
+		SSvPilotChipMainList fallbackEntry = null;
+		long currentTimeMs = TimeManager.CurrentTime * 1000L;
 		if (info_data != null)
 		{
 			for (int i = 0; i < info_data.Length; i++)
@@ -141,66 +141,66 @@ public class PilotMainMenuView : ObjectGroupTransformerBaseView
 					// random; it is only shown when no timed entry is left.
 					if (info_data[i].id == 0)
 					{
-						sSvPilotChipMainList = info_data[i];
+						fallbackEntry = info_data[i];
 					}
-					else if (info_data[i].end == 0L || num < info_data[i].end)
+					else if (info_data[i].end == 0L || currentTimeMs < info_data[i].end)
 					{
-						list.Add(info_data[i]);
+						timedEntries.Add(info_data[i]);
 					}
 				}
 			}
 			// This second pass keeps only the entries whose linked banner is still inside its time
 			// window, so the random pick below prefers entries that can show a banner.
-			if (list.Count > 0)
+			if (timedEntries.Count > 0)
 			{
-				for (int j = 0; j < list.Count; j++)
+				for (int j = 0; j < timedEntries.Count; j++)
 				{
-					if (IsBannerValid(list[j].bid))
+					if (IsBannerValid(timedEntries[j].bid))
 					{
-						list2.Add(list[j]);
+						bannerEntries.Add(timedEntries[j]);
 					}
 				}
 			}
 		}
-		int num2 = 0;
+		int pilotBid = 0;
 		int banner_id = -1;
-		string value = string.Empty;
-		if (list2.Count > 0)
+		string deadlineText = string.Empty;
+		if (bannerEntries.Count > 0)
 		{
 			// Random.Range with int arguments excludes the upper bound, so the index is always
 			// within the list; a list of three gives 0, 1 or 2.
-			SSvPilotChipMainList sSvPilotChipMainList2 = list2[UnityEngine.Random.Range(0, list2.Count)];
-			num2 = sSvPilotChipMainList2.p_bid;
-			banner_id = sSvPilotChipMainList2.bid;
-			if (sSvPilotChipMainList2.end > 0)
+			SSvPilotChipMainList pickedEntry = bannerEntries[UnityEngine.Random.Range(0, bannerEntries.Count)];
+			pilotBid = pickedEntry.p_bid;
+			banner_id = pickedEntry.bid;
+			if (pickedEntry.end > 0)
 			{
-				DateTime dateTime = TimeUtil.GetDateTime(sSvPilotChipMainList2.end, true);
-				value = TimeUtil.Date2String(dateTime, TimeUtil.DATE_TYPE.DATETIME_S);
+				DateTime endDate = TimeUtil.GetDateTime(pickedEntry.end, true);
+				deadlineText = TimeUtil.Date2String(endDate, TimeUtil.DATE_TYPE.DATETIME_S);
 			}
 		}
-		else if (list.Count > 0)
+		else if (timedEntries.Count > 0)
 		{
-			SSvPilotChipMainList sSvPilotChipMainList3 = list[UnityEngine.Random.Range(0, list.Count)];
-			num2 = sSvPilotChipMainList3.p_bid;
-			banner_id = sSvPilotChipMainList3.bid;
-			if (sSvPilotChipMainList3.end > 0)
+			SSvPilotChipMainList pickedEntry = timedEntries[UnityEngine.Random.Range(0, timedEntries.Count)];
+			pilotBid = pickedEntry.p_bid;
+			banner_id = pickedEntry.bid;
+			if (pickedEntry.end > 0)
 			{
-				DateTime dateTime2 = TimeUtil.GetDateTime(sSvPilotChipMainList3.end, true);
-				value = TimeUtil.Date2String(dateTime2, TimeUtil.DATE_TYPE.DATETIME_S);
+				DateTime endDate = TimeUtil.GetDateTime(pickedEntry.end, true);
+				deadlineText = TimeUtil.Date2String(endDate, TimeUtil.DATE_TYPE.DATETIME_S);
 			}
 		}
-		else if (sSvPilotChipMainList != null)
+		else if (fallbackEntry != null)
 		{
-			num2 = sSvPilotChipMainList.p_bid;
-			if (sSvPilotChipMainList.end > 0)
+			pilotBid = fallbackEntry.p_bid;
+			if (fallbackEntry.end > 0)
 			{
-				DateTime dateTime3 = TimeUtil.GetDateTime(sSvPilotChipMainList.end, true);
-				value = TimeUtil.Date2String(dateTime3, TimeUtil.DATE_TYPE.DATETIME_S);
+				DateTime endDate = TimeUtil.GetDateTime(fallbackEntry.end, true);
+				deadlineText = TimeUtil.Date2String(endDate, TimeUtil.DATE_TYPE.DATETIME_S);
 			}
 		}
-		// num2 stays 0 when info_data is null or empty; a null base-data result just leaves the
+		// pilotBid stays 0 when info_data is null or empty; a null base-data result just leaves the
 		// cleared labels and texture empty.
-		SSvPilotChipBaseData pilotChipBaseData = DataContext.GetPilotChipBaseData(num2, false);
+		SSvPilotChipBaseData pilotChipBaseData = DataContext.GetPilotChipBaseData(pilotBid, false);
 		if (pilotChipBaseData != null)
 		{
 			m_txt_pilot_name.text = pilotChipBaseData.pilot_chip_name;
@@ -217,9 +217,9 @@ public class PilotMainMenuView : ObjectGroupTransformerBaseView
 		}
 		// The deadline label is filled only for an entry with an end time; ResetView hid it, and
 		// it is shown again here when a time is set.
-		if (value != string.Empty)
+		if (deadlineText != string.Empty)
 		{
-			m_txt_deadend.text = Localization.Get("PILOT_MAIN_MENU_TXT_TRADE_DEADEND").Replace("[time]", value);
+			m_txt_deadend.text = Localization.Get("PILOT_MAIN_MENU_TXT_TRADE_DEADEND").Replace("[time]", deadlineText);
 			m_txt_deadend.gameObject.SetActive(true);
 		}
 		SetBanner(banner_id);
@@ -257,33 +257,33 @@ public class PilotMainMenuView : ObjectGroupTransformerBaseView
 		{
 			return;
 		}
-		SSvBannerBaseData sSvBannerBaseData = null;
+		SSvBannerBaseData banner = null;
 		if (validBannerList != null && validBannerList.Count > 0)
 		{
-			long num = TimeManager.CurrentTime * 1000L;
+			long currentTimeMs = TimeManager.CurrentTime * 1000L;
 			// The loop walks backwards so RemoveAt does not shift the items still to be checked,
 			// and banners that expired since Init are pruned from the cached list as it goes.
-			for (int num2 = validBannerList.Count - 1; num2 >= 0; num2--)
+			for (int i = validBannerList.Count - 1; i >= 0; i--)
 			{
-				if (validBannerList[num2] == null)
+				if (validBannerList[i] == null)
 				{
-					validBannerList.RemoveAt(num2);
+					validBannerList.RemoveAt(i);
 				}
-				else if (num < validBannerList[num2].start && validBannerList[num2].start != 0L)
+				else if (currentTimeMs < validBannerList[i].start && validBannerList[i].start != 0L)
 				{
-					validBannerList.RemoveAt(num2);
+					validBannerList.RemoveAt(i);
 				}
-				else if (num >= validBannerList[num2].end && validBannerList[num2].end != 0L)
+				else if (currentTimeMs >= validBannerList[i].end && validBannerList[i].end != 0L)
 				{
-					validBannerList.RemoveAt(num2);
+					validBannerList.RemoveAt(i);
 				}
-				else if (validBannerList[num2].id == banner_id)
+				else if (validBannerList[i].id == banner_id)
 				{
-					sSvBannerBaseData = validBannerList[num2];
+					banner = validBannerList[i];
 				}
 			}
 		}
-		if (sSvBannerBaseData != null)
+		if (banner != null)
 		{
 			m_current_banner = UIManager.InstantiateObj(m_bannerPrefab, null, string.Empty, PanelType.Main);
 			// The banner is made without a parent and then moved under m_parent_banner, so scale
@@ -291,7 +291,7 @@ public class PilotMainMenuView : ObjectGroupTransformerBaseView
 			m_current_banner.transform.parent = m_parent_banner;
 			m_current_banner.transform.localScale = Vector3.one;
 			m_current_banner.transform.localPosition = Vector3.zero;
-			BannerAction.Settup(m_current_banner, sSvBannerBaseData, true, string.Empty);
+			BannerAction.Settup(m_current_banner, banner, true, string.Empty);
 			m_parent_banner.gameObject.SetActive(true);
 		}
 	}
@@ -320,10 +320,10 @@ public class PilotMainMenuView : ObjectGroupTransformerBaseView
 			validBannerList = new List<SSvBannerBaseData>();
 			if (bannerData != null)
 			{
-				long num = TimeManager.CurrentTime * 1000L;
+				long currentTimeMs = TimeManager.CurrentTime * 1000L;
 				for (int i = 0; i < bannerData.Count; i++)
 				{
-					if (bannerData[i] != null && (num >= bannerData[i].start || bannerData[i].start == 0L) && (num < bannerData[i].end || bannerData[i].end == 0L))
+					if (bannerData[i] != null && (currentTimeMs >= bannerData[i].start || bannerData[i].start == 0L) && (currentTimeMs < bannerData[i].end || bannerData[i].end == 0L))
 					{
 						validBannerList.Add(bannerData[i]);
 					}
@@ -384,13 +384,13 @@ public class PilotMainMenuView : ObjectGroupTransformerBaseView
 					// A uid of zero or less is treated as no selection.
 					if (m_listManager != null && pilotChipList.Count > 0 && pilotChipList[0] != null && pilotChipList[0].Item1 > 0L)
 					{
-						SSvInventoryPilotChip sSvInventoryPilotChip = UserInfo.Inst.PilotChipList.Find((SSvInventoryPilotChip t) => t.u_id == pilotChipList[0].Item1);
-						if (sSvInventoryPilotChip != null)
+						SSvInventoryPilotChip selectedChip = UserInfo.Inst.PilotChipList.Find((SSvInventoryPilotChip t) => t.u_id == pilotChipList[0].Item1);
+						if (selectedChip != null)
 						{
-							SSvPilotChipBaseData pilotChipBaseData = DataContext.GetPilotChipBaseData(sSvInventoryPilotChip.b_id, false);
+							SSvPilotChipBaseData pilotChipBaseData = DataContext.GetPilotChipBaseData(selectedChip.b_id, false);
 							if (pilotChipBaseData != null)
 							{
-								GotoUnitSelectMode(sSvInventoryPilotChip, pilotChipBaseData);
+								GotoUnitSelectMode(selectedChip, pilotChipBaseData);
 							}
 						}
 					}
@@ -412,7 +412,7 @@ public class PilotMainMenuView : ObjectGroupTransformerBaseView
 		// The specific-unit filter is cleared before it is rebuilt so units from an earlier chip
 		// do not stay in the list.
 		UnitCardListDataModel.ClearSpecificUnit();
-		bool flag = false;
+		bool hasCapableUnit = false;
 		if (UserInfo.Inst.CardList != null && pilotChipCapableUnits.Count > 0)
 		{
 			for (int i = 0; i < UserInfo.Inst.CardList.Count; i++)
@@ -426,11 +426,11 @@ public class PilotMainMenuView : ObjectGroupTransformerBaseView
 						continue;
 					}
 					UnitCardListDataModel.Instance.AddSpecificUnit(UserInfo.Inst.CardList[i].uniq_id);
-					flag = true;
+					hasCapableUnit = true;
 				}
 			}
 		}
-		if (!flag)
+		if (!hasCapableUnit)
 		{
 			CommonDialog.ShowOKDialog(Localization.Get("PILOT_MAIN_MENU_EQUIP_POP_WINDOW_UNIT_NOT_EXIST_TXT_TITLE"), Localization.Get("PILOT_MAIN_MENU_EQUIP_POP_WINDOW_UNIT_NOT_EXIST_TXT_DETAIL"), Localization.Get("PILOT_MAIN_MENU_EQUIP_POP_WINDOW_UNIT_NOT_EXIST_TXT_BTN_OK"), null, null, null, false);
 			return;
@@ -480,16 +480,16 @@ public class PilotMainMenuView : ObjectGroupTransformerBaseView
 					ToolLog.SetLogAction(80004);
 					if (cardList.Count > 0 && cardList[0].Item1 != null)
 					{
-						SSvCard sSvCard = UserInfo.Inst.CardList.Find((SSvCard t) => t.uniq_id == cardList[0].Item1.uniq_id);
+						SSvCard selectedCard = UserInfo.Inst.CardList.Find((SSvCard t) => t.uniq_id == cardList[0].Item1.uniq_id);
 						// The chip is looked up again from the live inventory so the personalize
 						// and unit_uid values are current; the lookup result is used without a
 						// null check.
-						SSvInventoryPilotChip sSvInventoryPilotChip = UserInfo.Inst.PilotChipList.Find((SSvInventoryPilotChip t) => t.u_id == pilot_chip.u_id);
-						if (sSvCard != null)
+						SSvInventoryPilotChip liveChip = UserInfo.Inst.PilotChipList.Find((SSvInventoryPilotChip t) => t.u_id == pilot_chip.u_id);
+						if (selectedCard != null)
 						{
 							// A personalize_id of zero means the chip can go on any capable unit;
 							// otherwise it must match the unit's bid.
-							if (sSvInventoryPilotChip.personalize_id != 0 && sSvInventoryPilotChip.personalize_id != sSvCard.bid)
+							if (liveChip.personalize_id != 0 && liveChip.personalize_id != selectedCard.bid)
 							{
 								CommonDialog.ShowOKDialog(Localization.Get("PILOT_MAIN_MENU_EQUIP_POP_WINDOW_UNIT_PERSONALIZE_ERROR_TXT_TITLE"), Localization.Get("PILOT_MAIN_MENU_EQUIP_POP_WINDOW_UNIT_PERSONALIZE_ERROR_TXT_DETAIL"), Localization.Get("PILOT_MAIN_MENU_EQUIP_POP_WINDOW_UNIT_PERSONALIZE_ERROR_TXT_BTN_OK"), null, null, null, false);
 							}
@@ -497,7 +497,7 @@ public class PilotMainMenuView : ObjectGroupTransformerBaseView
 							{
 								// The chip's current unit_uid is passed as the unit to unequip, so
 								// moving a chip off another unit is confirmed in the same step.
-								PilotChangeConfirm(pilot_chip.u_id, pilot_chip_base, sSvCard, sSvInventoryPilotChip.unit_uid);
+								PilotChangeConfirm(pilot_chip.u_id, pilot_chip_base, selectedCard, liveChip.unit_uid);
 							}
 							MoveWindowIn();
 						}
