@@ -138,7 +138,7 @@ public class PvPMenuController : MonoBehaviour
 				this.SetWinData(this.view.nowInfo, this.datamodel.ResponseTop.rank, this.datamodel.ResponseTop.ranking, this.datamodel.ResponseTop.win_pt);
 				this.SetWinData(this.view.beforeInfo, this.datamodel.ResponseTop.last_rank, this.datamodel.ResponseTop.last_ranking, this.datamodel.ResponseTop.last_win_pt);
 				this.SetWinData(this.view.bestInfo, this.datamodel.ResponseTop.best_rank, this.datamodel.ResponseTop.best_ranking, this.datamodel.ResponseTop.best_win_pt);
-				bool flag = this.datamodel.ResponseTop.is_rookie == 1;
+				bool isRookie = this.datamodel.ResponseTop.is_rookie == 1;
 				this.SetStreakInfo(this.datamodel.ResponseTop.wins, this.datamodel.BonusEndTime);
 				this.view.CostLimit = this.datamodel.ResponseTop.cost_limit;
 				if (this.datamodel.ResponseTop.is_week == 1)
@@ -152,23 +152,23 @@ public class PvPMenuController : MonoBehaviour
 						// A ranking of zero or less means unranked and is shown as "-".
 						this.view.rankPoint.text = ((this.datamodel.ResponseTop.ranking <= 0) ? "-" : this.datamodel.ResponseTop.ranking.ToString());
 					}
-					if (flag)
+					if (isRookie)
 					{
 						TextureLoader.Set(this.view.rankIcon, TextureUtil.Path.PVP_RANK_ICON, "title_icon_00.png", null, false);
 					}
 					else
 					{
-						int num = this.datamodel.ResponseTop.rank;
-						if (this.datamodel.ResponseTop.is_rankup > 0 && num > 0)
+						int shownRank = this.datamodel.ResponseTop.rank;
+						if (this.datamodel.ResponseTop.is_rankup > 0 && shownRank > 0)
 						{
 							// While a rank-up is pending the icon first shows the previous rank.
 							// Coroutine_PopupInfo swaps in the new rank after the rank-up effect,
 							// so both steps must use the same rankIconName keys.
-							num--;
+							shownRank--;
 						}
-						if (this.view.rankIcon != null && PvPMenuController.rankIconName.ContainsKey(num))
+						if (this.view.rankIcon != null && PvPMenuController.rankIconName.ContainsKey(shownRank))
 						{
-							TextureLoader.Set(this.view.rankIcon, TextureUtil.Path.PVP_RANK_ICON, PvPMenuController.rankIconName[num], null, false);
+							TextureLoader.Set(this.view.rankIcon, TextureUtil.Path.PVP_RANK_ICON, PvPMenuController.rankIconName[shownRank], null, false);
 						}
 					}
 					this.view.rankIconEffect.SetActive(true);
@@ -244,19 +244,19 @@ public class PvPMenuController : MonoBehaviour
 				this.view.nextRewardNum1.text = string.Empty;
 				this.view.nextRewardNum2.text = string.Empty;
 				// Only the first reward tier is shown, with at most two prizes.
-				SSvArenaRewardList sSvArenaRewardList = (this.datamodel.ResponseTop.reward.Length <= 0) ? null : this.datamodel.ResponseTop.reward[0];
-				if (sSvArenaRewardList != null)
+				SSvArenaRewardList firstReward = (this.datamodel.ResponseTop.reward.Length <= 0) ? null : this.datamodel.ResponseTop.reward[0];
+				if (firstReward != null)
 				{
 					if (this.view.nextRewardItem1 != null)
 					{
-						if (sSvArenaRewardList.pp_list.Length > 0)
+						if (firstReward.pp_list.Length > 0)
 						{
 							this.view.nextRewardItem1.enabled = true;
-							ItemContext.LoadTexture(this.view.nextRewardItem1, sSvArenaRewardList.pp_list[0].prize_type, sSvArenaRewardList.pp_list[0].prize_id);
+							ItemContext.LoadTexture(this.view.nextRewardItem1, firstReward.pp_list[0].prize_type, firstReward.pp_list[0].prize_id);
 							// The count label is left empty for a single prize.
-							if (sSvArenaRewardList.pp_list[0].prize_num > 1)
+							if (firstReward.pp_list[0].prize_num > 1)
 							{
-								this.view.nextRewardNum1.text = "×" + sSvArenaRewardList.pp_list[0].prize_num.ToString();
+								this.view.nextRewardNum1.text = "×" + firstReward.pp_list[0].prize_num.ToString();
 							}
 						}
 						else
@@ -266,13 +266,13 @@ public class PvPMenuController : MonoBehaviour
 					}
 					if (this.view.nextRewardItem2 != null)
 					{
-						if (sSvArenaRewardList.pp_list.Length > 1)
+						if (firstReward.pp_list.Length > 1)
 						{
 							this.view.nextRewardItem2.enabled = true;
-							ItemContext.LoadTexture(this.view.nextRewardItem2, sSvArenaRewardList.pp_list[1].prize_type, sSvArenaRewardList.pp_list[1].prize_id);
-							if (sSvArenaRewardList.pp_list[1].prize_num > 1)
+							ItemContext.LoadTexture(this.view.nextRewardItem2, firstReward.pp_list[1].prize_type, firstReward.pp_list[1].prize_id);
+							if (firstReward.pp_list[1].prize_num > 1)
 							{
-								this.view.nextRewardNum2.text = "×" + sSvArenaRewardList.pp_list[1].prize_num.ToString();
+								this.view.nextRewardNum2.text = "×" + firstReward.pp_list[1].prize_num.ToString();
 							}
 						}
 						else
@@ -294,11 +294,11 @@ public class PvPMenuController : MonoBehaviour
 				this.view.objShieldTabLog.SetActive(false);
 				this.view.objShieldRankingBtn.SetActive(false);
 				this.view.objShieldRewardBtn.SetActive(false);
-				bool flag2 = true;
-				bool flag3 = true;
-				bool flag4 = true;
-				bool flag5 = true;
-				bool flag6 = true;
+				bool rewardBtnEnabled = true;
+				bool rankingBtnEnabled = true;
+				bool playerTabEnabled = true;
+				bool rivalTabEnabled = true;
+				bool logTabEnabled = true;
 				// Outside the weekly period, only the rival tab can be used. Player, log, ranking
 				// and reward are covered by shields and their colliders are turned off.
 				if (this.datamodel.ResponseTop.is_week == 0)
@@ -307,10 +307,10 @@ public class PvPMenuController : MonoBehaviour
 					{
 						tabType = PvPMenuView.TabType.Rival;
 					}
-					flag2 = false;
-					flag3 = false;
-					flag4 = false;
-					flag6 = false;
+					rewardBtnEnabled = false;
+					rankingBtnEnabled = false;
+					playerTabEnabled = false;
+					logTabEnabled = false;
 					this.view.objShieldTabPlayer.SetActive(true);
 					this.view.objShieldTabLog.SetActive(true);
 					this.view.objShieldRankingBtn.SetActive(true);
@@ -325,25 +325,25 @@ public class PvPMenuController : MonoBehaviour
 						tabType = PvPMenuView.TabType.Player;
 					}
 					this.view.objShieldTabRival.SetActive(true);
-					flag5 = false;
+					rivalTabEnabled = false;
 				}
 				this.view.CurrentType = tabType;
-				this.view.rankingBtn.GetComponent<BoxCollider>().enabled = flag3;
-				this.view.rewardBtn.GetComponent<BoxCollider>().enabled = flag2;
-				this.view.SetTabCollider(flag4, flag5, flag6);
+				this.view.rankingBtn.GetComponent<BoxCollider>().enabled = rankingBtnEnabled;
+				this.view.rewardBtn.GetComponent<BoxCollider>().enabled = rewardBtnEnabled;
+				this.view.SetTabCollider(playerTabEnabled, rivalTabEnabled, logTabEnabled);
 				// Reload stays usable while either the weekly arena or rivals are open.
 				this.view.reloadBtn.GetComponent<NGUIWidgetSwitch>().SetActive(this.datamodel.ResponseTop.is_week + this.datamodel.ResponseTop.is_rival > 0, false);
-				if (flag)
+				if (isRookie)
 				{
 					GameArenaTopResponse responseTop = this.datamodel.ResponseTop;
 					// The server sends a remaining time. Adding the current time turns it into an
 					// absolute end time for the ranking window.
 					this.lookie_end_time = responseTop.rookie_end_tm + TimeManager.CurrentTime;
 					this.view.SetRookieMode(responseTop.rookie_end_win, responseTop.rookie_end_tm);
-					SSvArenaRookieRewardList sSvArenaRookieRewardList = (responseTop.rookie_reward.Length <= 0) ? null : responseTop.rookie_reward[0];
-					if (sSvArenaRookieRewardList != null)
+					SSvArenaRookieRewardList firstRookieReward = (responseTop.rookie_reward.Length <= 0) ? null : responseTop.rookie_reward[0];
+					if (firstRookieReward != null)
 					{
-						SSvRewardPrize[] pp_list = sSvArenaRookieRewardList.pp_list;
+						SSvRewardPrize[] pp_list = firstRookieReward.pp_list;
 						if (pp_list != null)
 						{
 							this.SetPrizeTexture(this.view.nextRewardItem1, this.view.nextRewardNum1, pp_list, 0);
@@ -393,11 +393,11 @@ public class PvPMenuController : MonoBehaviour
 			if (plist.Length > idx)
 			{
 				tex.enabled = true;
-				SSvRewardPrize sSvRewardPrize = plist[idx];
-				ItemContext.LoadTexture(tex, sSvRewardPrize.prize_type, sSvRewardPrize.prize_id);
-				if (sSvRewardPrize.prize_num > 1)
+				SSvRewardPrize prize = plist[idx];
+				ItemContext.LoadTexture(tex, prize.prize_type, prize.prize_id);
+				if (prize.prize_num > 1)
 				{
-					txt.text = "×" + sSvRewardPrize.prize_num.ToString();
+					txt.text = "×" + prize.prize_num.ToString();
 				}
 			}
 			else
@@ -541,11 +541,11 @@ public class PvPMenuController : MonoBehaviour
 			{
 				for (int i = 0; i < this.datamodel.ResponseMatchListRival.list.Length; i++)
 				{
-					SSvArenaRivalList sSvArenaRivalList = this.datamodel.ResponseMatchListRival.list[i];
+					SSvArenaRivalList rival = this.datamodel.ResponseMatchListRival.list[i];
 					// A rival entry with a positive time that has already passed makes the cached
 					// rival list stale. Clearing it makes the LoadEnemyList call below fetch a
 					// fresh list.
-					if (0L < sSvArenaRivalList.time && sSvArenaRivalList.time < TimeManager.CurrentTime)
+					if (0L < rival.time && rival.time < TimeManager.CurrentTime)
 					{
 						this.datamodel.ClearResponseListRival();
 						break;
@@ -736,57 +736,57 @@ public class PvPMenuController : MonoBehaviour
 			{
 				this.seqMode = PvPMenuController.Mode.Select;
 			}
-			bool flag = true;
-			string empty = string.Empty;
+			bool isListEmpty = true;
+			string emptyLabelKey = string.Empty;
 			if (type == PvPMenuView.TabType.Player)
 			{
 				// The empty-list message is chosen per tab. When the list for that tab is null or
 				// has no entries, nothing is loaded into the panel.
-				flag = (this.matchList == null || this.matchList.Length <= 0);
-				if (flag)
+				isListEmpty = (this.matchList == null || this.matchList.Length <= 0);
+				if (isListEmpty)
 				{
-					empty = "PVP_MAIN_LIST_NONE";
+					emptyLabelKey = "PVP_MAIN_LIST_NONE";
 				}
 			}
 			if (type == PvPMenuView.TabType.Rival)
 			{
-				flag = (this.matchListRival == null || this.matchListRival.Length <= 0);
-				if (flag)
+				isListEmpty = (this.matchListRival == null || this.matchListRival.Length <= 0);
+				if (isListEmpty)
 				{
-					empty = "PVP_MAIN_RIVAL_LIST_NONE";
+					emptyLabelKey = "PVP_MAIN_RIVAL_LIST_NONE";
 				}
 			}
 			if (type == PvPMenuView.TabType.Log)
 			{
-				flag = (this.matchListLog == null || this.matchListLog.Length <= 0);
-				if (flag)
+				isListEmpty = (this.matchListLog == null || this.matchListLog.Length <= 0);
+				if (isListEmpty)
 				{
-					empty = "PVP_MAIN_DEF_LIST_NONE";
+					emptyLabelKey = "PVP_MAIN_DEF_LIST_NONE";
 				}
 			}
-			this.view.SetEmptyLabel(empty);
-			if (!flag)
+			this.view.SetEmptyLabel(emptyLabelKey);
+			if (!isListEmpty)
 			{
 				// The panel calls this for each row index as it builds rows. next indexes the
 				// array of the current tab, so the array must not be replaced while the panel is
 				// loading.
 				this.view.Panel.ReplaceDelegate = delegate(int pref, int next, GameObject go)
 				{
-					PvPContainerView component = go.GetComponent<PvPContainerView>();
-					component.IsRookie = (this.datamodel.ResponseTop.is_rookie == 1);
+					PvPContainerView container = go.GetComponent<PvPContainerView>();
+					container.IsRookie = (this.datamodel.ResponseTop.is_rookie == 1);
 					if (type == PvPMenuView.TabType.Player)
 					{
-						component.SetInfo(this.matchList[next], new PvPContainerView.VoidDelegate(this.OnClickVsPlayer));
+						container.SetInfo(this.matchList[next], new PvPContainerView.VoidDelegate(this.OnClickVsPlayer));
 					}
 					else if (type == PvPMenuView.TabType.Rival)
 					{
-						component.SetInfo(this.matchListRival[next], new PvPContainerView.VoidDelegate(this.OnClickVsRival), new Action(this.OnReloadRivalList));
+						container.SetInfo(this.matchListRival[next], new PvPContainerView.VoidDelegate(this.OnClickVsRival), new Action(this.OnReloadRivalList));
 					}
 					else if (type == PvPMenuView.TabType.Log)
 					{
-						component.SetInfo(this.matchListLog[next], new PvPContainerView.VoidDelegate(this.OnClickRevenge), new PvPContainerView.VoidDelegate(this.OnClickLogDetail));
+						container.SetInfo(this.matchListLog[next], new PvPContainerView.VoidDelegate(this.OnClickRevenge), new PvPContainerView.VoidDelegate(this.OnClickLogDetail));
 					}
-					this.pvpConList.Add(component);
+					this.pvpConList.Add(container);
 				};
 				if (type == PvPMenuView.TabType.Player)
 				{
@@ -824,20 +824,20 @@ public class PvPMenuController : MonoBehaviour
 			nxt_ep_time = this.view.epGauge.NextEpRecoverTime;
 			max_ep_time = this.view.epGauge.RemainSecEpRecover;
 		}
-		int num = 0;
+		int wonCount = 0;
 		PvPMenuController.isAllWinLastOne = false;
 		for (int i = 0; i < this.datamodel.ResponseMatchList.list.Length; i++)
 		{
-			SSvArenaMatchList sSvArenaMatchList = this.datamodel.ResponseMatchList.list[i];
-			if (sSvArenaMatchList.result == 1)
+			SSvArenaMatchList match = this.datamodel.ResponseMatchList.list[i];
+			if (match.result == 1)
 			{
-				num++;
+				wonCount++;
 			}
 		}
 		// A static flag survives the trip to the formation scene. It is true when every opponent
 		// but one already has result == 1, so winning the coming battle clears the whole list. For
 		// example, 4 of 5 entries won gives 4 == 5 - 1. Setup reads it once and then clears it.
-		PvPMenuController.isAllWinLastOne = (num == this.datamodel.ResponseMatchList.list.Length - 1);
+		PvPMenuController.isAllWinLastOne = (wonCount == this.datamodel.ResponseMatchList.list.Length - 1);
 		if (SceneManager.CurrentScene.args == null)
 		{
 			SceneManager.CurrentScene.args = new Dictionary<string, object>();
@@ -1285,13 +1285,13 @@ public class PvPMenuController : MonoBehaviour
 			if (streakWinNum >= this.MinStreakWinCombo && TimeManager.CurrentTime < bonusEndTime)
 			{
 				this.SwitchStreakBonusBtn(true);
-				LimitTimeCounter component = this.view.streakInfo.streakOnObj.GetComponent<LimitTimeCounter>();
-				if (component != null)
+				LimitTimeCounter streakCounter = this.view.streakInfo.streakOnObj.GetComponent<LimitTimeCounter>();
+				if (streakCounter != null)
 				{
-					component.SetTimeDisplayFormat(Localization.Get("PVP_MAIN_STREAKWIN_FORMAT_MORE_THAN_A_DAY"), Localization.Get("PVP_MAIN_STREAKWIN_FORMAT_MORE_THAN_AN_HOUR"), Localization.Get("PVP_MAIN_STREAKWIN_FORMAT_LESS_THAN_AN_HOUR"));
-					component.SetTimeFormatter(string.Empty, "00", "00", "00");
+					streakCounter.SetTimeDisplayFormat(Localization.Get("PVP_MAIN_STREAKWIN_FORMAT_MORE_THAN_A_DAY"), Localization.Get("PVP_MAIN_STREAKWIN_FORMAT_MORE_THAN_AN_HOUR"), Localization.Get("PVP_MAIN_STREAKWIN_FORMAT_LESS_THAN_AN_HOUR"));
+					streakCounter.SetTimeFormatter(string.Empty, "00", "00", "00");
 					// The bonus end time is kept in seconds, while the counter takes milliseconds.
-					component.SetTimeByDeadend(bonusEndTime * 1000L, delegate
+					streakCounter.SetTimeByDeadend(bonusEndTime * 1000L, delegate
 					{
 						this.SwitchStreakBonusBtn(false);
 					});
@@ -1359,51 +1359,51 @@ public class PvPMenuController : MonoBehaviour
 			// label unchanged.
 			if (DataContext.arena_rensho_bonus[i].st <= streakNum && streakNum <= DataContext.arena_rensho_bonus[i].ed)
 			{
-				SSvArenaRensyoBonusBaseData sSvArenaRensyoBonusBaseData = DataContext.arena_rensho_bonus[i];
-				string text = string.Empty;
-				if (sSvArenaRensyoBonusBaseData.hp > 0)
+				SSvArenaRensyoBonusBaseData bonus = DataContext.arena_rensho_bonus[i];
+				string bonusInfo = string.Empty;
+				if (bonus.hp > 0)
 				{
-					text += string.Format(Localization.Get("PVP_MAIN_STREAKWIN_BONUSINFO_HP"), new object[0]);
-					text += this.GetPercentString(sSvArenaRensyoBonusBaseData.hp);
-					text += Localization.Get("PVP_MAIN_STREAKWIN_BONUSINFO_PERCENT");
+					bonusInfo += string.Format(Localization.Get("PVP_MAIN_STREAKWIN_BONUSINFO_HP"), new object[0]);
+					bonusInfo += this.GetPercentString(bonus.hp);
+					bonusInfo += Localization.Get("PVP_MAIN_STREAKWIN_BONUSINFO_PERCENT");
 				}
-				if (sSvArenaRensyoBonusBaseData.atk > 0)
+				if (bonus.atk > 0)
 				{
-					if (!string.IsNullOrEmpty(text))
+					if (!string.IsNullOrEmpty(bonusInfo))
 					{
-						text += "<br>";
+						bonusInfo += "<br>";
 					}
-					text += string.Format(Localization.Get("PVP_MAIN_STREAKWIN_BONUSINFO_ATTACK"), new object[0]);
-					text += this.GetPercentString(sSvArenaRensyoBonusBaseData.atk);
-					text += Localization.Get("PVP_MAIN_STREAKWIN_BONUSINFO_PERCENT");
+					bonusInfo += string.Format(Localization.Get("PVP_MAIN_STREAKWIN_BONUSINFO_ATTACK"), new object[0]);
+					bonusInfo += this.GetPercentString(bonus.atk);
+					bonusInfo += Localization.Get("PVP_MAIN_STREAKWIN_BONUSINFO_PERCENT");
 				}
 				// Medal bonuses are left out of the text for rookies.
-				if (sSvArenaRensyoBonusBaseData.medal > 0 && this.datamodel.ResponseTop.is_rookie == 0)
+				if (bonus.medal > 0 && this.datamodel.ResponseTop.is_rookie == 0)
 				{
-					if (!string.IsNullOrEmpty(text))
+					if (!string.IsNullOrEmpty(bonusInfo))
 					{
-						text += "<br>";
+						bonusInfo += "<br>";
 					}
-					text += string.Format(Localization.Get("PVP_MAIN_STREAKWIN_BONUSINFO_MDEAL"), sSvArenaRensyoBonusBaseData.medal);
+					bonusInfo += string.Format(Localization.Get("PVP_MAIN_STREAKWIN_BONUSINFO_MDEAL"), bonus.medal);
 				}
-				return text;
+				return bonusInfo;
 			}
 		}
 		return null;
 	}
 
-	private string GetPercentString(int num)
+	private string GetPercentString(int bonusValue)
 	{
-		// num is read in hundredths, and the format is picked by its lowest nonzero digit. For
+		// bonusValue is read in hundredths, and the format is picked by its lowest nonzero digit. For
 		// example, 1255 gives 12.55 with the F2 format, 1250 gives 12.5 with F1, and 1200 gives 12
 		// with the integer format.
-		float num2 = (float)num / 100f;
+		float percent = (float)bonusValue / 100f;
 		string format = null;
-		if (num % 10 > 0)
+		if (bonusValue % 10 > 0)
 		{
 			format = Localization.Get("PVP_MAIN_STREAKWIN_BONUSINFO_NUM_F2");
 		}
-		else if (num % 100 > 0)
+		else if (bonusValue % 100 > 0)
 		{
 			format = Localization.Get("PVP_MAIN_STREAKWIN_BONUSINFO_NUM_F1");
 		}
@@ -1411,6 +1411,6 @@ public class PvPMenuController : MonoBehaviour
 		{
 			format = Localization.Get("PVP_MAIN_STREAKWIN_BONUSINFO_NUM_INT");
 		}
-		return string.Format(format, num2);
+		return string.Format(format, percent);
 	}
 }
