@@ -85,24 +85,24 @@ public class PvPUnitListWindow : SingletonBase<PvPUnitListWindow>
 		{
 			if (party_icons != null)
 			{
-				List<SSvCard> list = new List<SSvCard>();
+				List<SSvCard> partyCards = new List<SSvCard>();
 				for (int i = 0; i < party_icons.Count; i++)
 				{
 					if (!(party_icons[i] == null) && !party_icons[i].m_is_help_card)
 					{
 						if (party_icons[i].m_main_card != null)
 						{
-							list.AddSafely(party_icons[i].m_main_card);
+							partyCards.AddSafely(party_icons[i].m_main_card);
 						}
 						if (party_icons[i].m_sub_card != null)
 						{
-							list.AddSafely(party_icons[i].m_sub_card);
+							partyCards.AddSafely(party_icons[i].m_sub_card);
 						}
 					}
 				}
-				if (list.Count > 0)
+				if (partyCards.Count > 0)
 				{
-					return list.ToArray();
+					return partyCards.ToArray();
 				}
 			}
 			return null;
@@ -167,13 +167,13 @@ public class PvPUnitListWindow : SingletonBase<PvPUnitListWindow>
 
 	public static PvPUnitListWindow Open(long caller_uid, List<PvpFormationCardIcon> icons, Transform parent, PvPUnitListView.TabType type, Func<int, bool> isCostOver, Action<PvPUnitListView.TabType> tabAction = null, Action closeActon = null, Action onLoadStart = null, Action onLoaded = null, bool vs_quest = false)
 	{
-		PvPUnitListWindow pvPUnitListWindow = null;
-		GameObject gameObject = UIManager.InstantiatePanel("Assets/Design/MenuUI/MenuFlow/PvP/PvpFormation/Prefab/panel_pvp_unit_list.prefab", "pvp_unit_list");
-		if (gameObject != null)
+		PvPUnitListWindow window = null;
+		GameObject panelObj = UIManager.InstantiatePanel("Assets/Design/MenuUI/MenuFlow/PvP/PvpFormation/Prefab/panel_pvp_unit_list.prefab", "pvp_unit_list");
+		if (panelObj != null)
 		{
 			if (SingletonBase<PvPUnitListWindow>.Instance != null)
 			{
-				SingletonBase<PvPUnitListWindow>.Instance.view = gameObject.GetComponent<PvPUnitListView>();
+				SingletonBase<PvPUnitListWindow>.Instance.view = panelObj.GetComponent<PvPUnitListView>();
 				if (SingletonBase<PvPUnitListWindow>.Instance.view != null)
 				{
 					SingletonBase<PvPUnitListWindow>.Instance.view.BtnClose.onClick = delegate
@@ -183,22 +183,22 @@ public class PvPUnitListWindow : SingletonBase<PvPUnitListWindow>
 					// The returned window is the component on the new panel, not the singleton
 					// itself. It gets the settings, and the singleton only keeps the view
 					// reference.
-					pvPUnitListWindow = SingletonBase<PvPUnitListWindow>.Instance.view.GetComponent<PvPUnitListWindow>();
-					if (pvPUnitListWindow != null)
+					window = SingletonBase<PvPUnitListWindow>.Instance.view.GetComponent<PvPUnitListWindow>();
+					if (window != null)
 					{
-						pvPUnitListWindow.isVsQuest = vs_quest;
-						pvPUnitListWindow.view.transform.SetParent(parent, false);
-						pvPUnitListWindow.Initialize(caller_uid, icons, SingletonBase<PvPUnitListWindow>.Instance.view.objEmptyHint, type, onLoadStart, onLoaded);
-						pvPUnitListWindow.selectTabAction = tabAction;
-						pvPUnitListWindow.closeAction = closeActon;
-						pvPUnitListWindow.isCostOver = isCostOver;
-						return pvPUnitListWindow;
+						window.isVsQuest = vs_quest;
+						window.view.transform.SetParent(parent, false);
+						window.Initialize(caller_uid, icons, SingletonBase<PvPUnitListWindow>.Instance.view.objEmptyHint, type, onLoadStart, onLoaded);
+						window.selectTabAction = tabAction;
+						window.closeAction = closeActon;
+						window.isCostOver = isCostOver;
+						return window;
 					}
 				}
 			}
 			// If the singleton, the view or the component is missing, the new panel is destroyed
 			// at once so that no half-built window stays on screen.
-			UnityEngine.Object.DestroyImmediate(gameObject);
+			UnityEngine.Object.DestroyImmediate(panelObj);
 		}
 		return null;
 	}
@@ -411,34 +411,34 @@ public class PvPUnitListWindow : SingletonBase<PvPUnitListWindow>
 	public void UpdateIconStatus(long focus_card_uid = 0L)
 	{
 		callerCardUid = focus_card_uid;
-		List<long> list = new List<long>();
-		List<long> list2 = new List<long>();
-		SSvCard sSvCard = null;
+		List<long> iconPartyUids = new List<long>();
+		List<long> cardPartyUids = new List<long>();
+		SSvCard callerCard = null;
 		for (int i = 0; i < party_icons.Count; i++)
 		{
 			if (party_icons[i] != null)
 			{
 				if (party_icons[i].m_main_card != null && party_icons[i].m_main_card.uniq_id > 0)
 				{
-					list.Add(party_icons[i].m_main_card.uniq_id);
-					list2.Add(party_icons[i].m_main_card.uniq_id);
+					iconPartyUids.Add(party_icons[i].m_main_card.uniq_id);
+					cardPartyUids.Add(party_icons[i].m_main_card.uniq_id);
 					if (callerCardUid > 0 && party_icons[i].m_main_card.uniq_id == callerCardUid)
 					{
-						sSvCard = party_icons[i].m_main_card;
+						callerCard = party_icons[i].m_main_card;
 					}
 				}
 				if (party_icons[i].m_sub_card != null && party_icons[i].m_sub_card.uniq_id > 0)
 				{
-					list.Add(party_icons[i].m_sub_card.uniq_id);
-					list2.Add(party_icons[i].m_sub_card.uniq_id);
+					iconPartyUids.Add(party_icons[i].m_sub_card.uniq_id);
+					cardPartyUids.Add(party_icons[i].m_sub_card.uniq_id);
 					if (callerCardUid > 0 && party_icons[i].m_sub_card.uniq_id == callerCardUid)
 					{
-						sSvCard = party_icons[i].m_sub_card;
+						callerCard = party_icons[i].m_sub_card;
 					}
 				}
 			}
 		}
-		nameChecker.InitNameListByCard(party_card_digest, sSvCard);
+		nameChecker.InitNameListByCard(party_card_digest, callerCard);
 		// With an empty party, the shown icons are still reset.
 		if (iconManagerList != null)
 		{
@@ -465,18 +465,18 @@ public class PvPUnitListWindow : SingletonBase<PvPUnitListWindow>
 					{
 						iconManagerList[j].SetIconType(IconBaseManager.IconType.NameUsed, true);
 					}
-					if (list == null)
+					if (iconPartyUids == null)
 					{
 						continue;
 					}
 					// Each party uid is removed once matched, so one party slot marks at most one
 					// icon.
-					for (int num = list.Count - 1; num > -1; num--)
+					for (int uidIdx = iconPartyUids.Count - 1; uidIdx > -1; uidIdx--)
 					{
-						if (iconManagerList[j].CardUID == list[num])
+						if (iconManagerList[j].CardUID == iconPartyUids[uidIdx])
 						{
 							iconManagerList[j].SetIconType(IconBaseManager.IconType.Team);
-							list.RemoveAt(num);
+							iconPartyUids.RemoveAt(uidIdx);
 							break;
 						}
 					}
@@ -486,24 +486,24 @@ public class PvPUnitListWindow : SingletonBase<PvPUnitListWindow>
 		iconStateList = new List<Tuple<IconBaseManager.IconType, bool, int, SSvCard>>();
 		// Keeps one entry per card, and the last call wins. The bool is false for Selected, Team
 		// and CostOver. Item3 is always -1 here.
-		Action<IconBaseManager.IconType, SSvCard> action = delegate(IconBaseManager.IconType status, SSvCard card)
+		Action<IconBaseManager.IconType, SSvCard> setIconState = delegate(IconBaseManager.IconType status, SSvCard card)
 		{
-			for (int num2 = iconStateList.Count - 1; num2 > -1; num2--)
+			for (int stateIdx = iconStateList.Count - 1; stateIdx > -1; stateIdx--)
 			{
-				if (iconStateList[num2] != null && iconStateList[num2].Item4 == card)
+				if (iconStateList[stateIdx] != null && iconStateList[stateIdx].Item4 == card)
 				{
-					iconStateList.RemoveAt(num2);
+					iconStateList.RemoveAt(stateIdx);
 				}
 			}
-			bool item = true;
+			bool grayOut = true;
 			if (status == IconBaseManager.IconType.Selected || status == IconBaseManager.IconType.Team || status == IconBaseManager.IconType.CostOver)
 			{
-				item = false;
+				grayOut = false;
 			}
-			iconStateList.Add(new Tuple<IconBaseManager.IconType, bool, int, SSvCard>(status, item, -1, card));
+			iconStateList.Add(new Tuple<IconBaseManager.IconType, bool, int, SSvCard>(status, grayOut, -1, card));
 		};
 		UnselectableIcons = new List<long>();
-		bool flag = false;
+		bool isUnselectable = false;
 		if (UserInfo.Inst != null && UserInfo.Inst.CardList != null)
 		{
 			for (int k = 0; k < UserInfo.Inst.CardList.Count; k++)
@@ -514,45 +514,45 @@ public class PvPUnitListWindow : SingletonBase<PvPUnitListWindow>
 				}
 				if (callerCardUid > 0 && UserInfo.Inst.CardList[k].uniq_id == callerCardUid)
 				{
-					action(IconBaseManager.IconType.Selected, UserInfo.Inst.CardList[k]);
+					setIconState(IconBaseManager.IconType.Selected, UserInfo.Inst.CardList[k]);
 					continue;
 				}
-				flag = false;
+				isUnselectable = false;
 				if (nameChecker.IsNameInList(UserInfo.Inst.CardList[k].bid))
 				{
-					action(IconBaseManager.IconType.NameUsed, UserInfo.Inst.CardList[k]);
-					flag = true;
+					setIconState(IconBaseManager.IconType.NameUsed, UserInfo.Inst.CardList[k]);
+					isUnselectable = true;
 				}
-				if (list2 != null)
+				if (cardPartyUids != null)
 				{
-					for (int num2 = list2.Count - 1; num2 > -1; num2--)
+					for (int uidIdx = cardPartyUids.Count - 1; uidIdx > -1; uidIdx--)
 					{
-						if (UserInfo.Inst.CardList[k].uniq_id == list2[num2])
+						if (UserInfo.Inst.CardList[k].uniq_id == cardPartyUids[uidIdx])
 						{
-							action(IconBaseManager.IconType.Team, UserInfo.Inst.CardList[k]);
-							list2.RemoveAt(num2);
+							setIconState(IconBaseManager.IconType.Team, UserInfo.Inst.CardList[k]);
+							cardPartyUids.RemoveAt(uidIdx);
 							// A team card is not added to UnselectableIcons even when its name is
 							// in use. Only name-only clashes block selection.
-							flag = false;
+							isUnselectable = false;
 							break;
 						}
 					}
 				}
 				SSvInventoryPilotChip pilotChipBySSvCard = UserInfo.Inst.GetPilotChipBySSvCard(UserInfo.Inst.CardList[k]);
-				int num3 = 0;
+				int vcost = 0;
 				// Only type 0 cards get a pilot-adjusted cost. Other types are checked with a cost
 				// of 0.
 				if (UserInfo.Inst.CardList[k].type == 0)
 				{
-					num3 = DataContext.GetUnitVCostReflectedPilotRankBonus(UserInfo.Inst.CardList[k].bid, pilotChipBySSvCard);
+					vcost = DataContext.GetUnitVCostReflectedPilotRankBonus(UserInfo.Inst.CardList[k].bid, pilotChipBySSvCard);
 				}
 				// CostOver is recorded last, so it replaces NameUsed or Team for this card in
 				// iconStateList.
-				if (isCostOver(num3))
+				if (isCostOver(vcost))
 				{
-					action(IconBaseManager.IconType.CostOver, UserInfo.Inst.CardList[k]);
+					setIconState(IconBaseManager.IconType.CostOver, UserInfo.Inst.CardList[k]);
 				}
-				if (flag)
+				if (isUnselectable)
 				{
 					UnselectableIcons.Add(UserInfo.Inst.CardList[k].uniq_id);
 				}
@@ -658,58 +658,58 @@ public class PvPUnitListWindow : SingletonBase<PvPUnitListWindow>
 	private SSvCard[] GetPvpFilterAndSortList(List<FilterGroup> filterTypeList, List<SortAndFilterDef.UnitSortType> sortTypeList)
 	{
 		List<SSvCard> cardList = UnitCardListDataModel.Instance.GetAddFilterCardList(showFilterType, UserInfo.Inst.CardList, currentFilterList);
-		List<SSvCard> list = UnitCardListDataModel.Instance.sortStart(cardList, sortTypeList);
+		List<SSvCard> sortedCards = UnitCardListDataModel.Instance.sortStart(cardList, sortTypeList);
 		if (isVsQuest)
 		{
-			List<SSvCard> list2 = list.FindAll((SSvCard card) => card.type == 0 && DataContext.GetUnitBaseData(card.bid, false)?.IsSpecificAbility(StructDefExtentions.SpecificAbilityType.VS) == true);
-			if (list2 != null)
+			List<SSvCard> vsUnits = sortedCards.FindAll((SSvCard card) => card.type == 0 && DataContext.GetUnitBaseData(card.bid, false)?.IsSpecificAbility(StructDefExtentions.SpecificAbilityType.VS) == true);
+			if (vsUnits != null)
 			{
-				UnitCardListDataModel.Instance.CardSort(list2, sortTypeList);
+				UnitCardListDataModel.Instance.CardSort(vsUnits, sortTypeList);
 				// Walking backwards and inserting each card at index 0 keeps the sorted order of
 				// the VS units. For example, sorted [A,B,C] ends up as A,B,C at the head.
-				for (int num = list2.Count - 1; num >= 0; num--)
+				for (int vsIdx = vsUnits.Count - 1; vsIdx >= 0; vsIdx--)
 				{
-					list.Remove(list2[num]);
-					list.Insert(0, list2[num]);
+					sortedCards.Remove(vsUnits[vsIdx]);
+					sortedCards.Insert(0, vsUnits[vsIdx]);
 				}
 			}
 		}
 		// Only main cards count as team cards here. Sub cards stay in their sorted place.
-		List<SSvCard> list3 = UnitCardListDataModel.Instance.sortStart(GetSelectedCard(list), sortTypeList);
-		foreach (SSvCard card2 in list3)
+		List<SSvCard> teamCards = UnitCardListDataModel.Instance.sortStart(GetSelectedCard(sortedCards), sortTypeList);
+		foreach (SSvCard card2 in teamCards)
 		{
-			SSvCard sSvCard = list.Find((SSvCard t) => t.uniq_id == card2.uniq_id);
-			if (sSvCard != null)
+			SSvCard listedCard = sortedCards.Find((SSvCard t) => t.uniq_id == card2.uniq_id);
+			if (listedCard != null)
 			{
-				list.Remove(sSvCard);
+				sortedCards.Remove(listedCard);
 			}
 		}
-		SSvCard sSvCard2 = null;
-		if (list3 != null && callerCardUid > 0)
+		SSvCard callerCard = null;
+		if (teamCards != null && callerCardUid > 0)
 		{
-			for (int num2 = list3.Count - 1; num2 > -1; num2--)
+			for (int teamIdx = teamCards.Count - 1; teamIdx > -1; teamIdx--)
 			{
-				if (list3[num2] != null && list3[num2].uniq_id == callerCardUid)
+				if (teamCards[teamIdx] != null && teamCards[teamIdx].uniq_id == callerCardUid)
 				{
-					sSvCard2 = list3[num2];
-					list3.RemoveAt(num2);
+					callerCard = teamCards[teamIdx];
+					teamCards.RemoveAt(teamIdx);
 					break;
 				}
 			}
 		}
 		// The caller card is inserted after the range so that it lands at index 0, ahead of the
 		// other team cards.
-		list.InsertRange(0, list3);
-		if (sSvCard2 != null)
+		sortedCards.InsertRange(0, teamCards);
+		if (callerCard != null)
 		{
-			list.Insert(0, sSvCard2);
+			sortedCards.Insert(0, callerCard);
 		}
-		return list.ToArray();
+		return sortedCards.ToArray();
 	}
 
 	private List<SSvCard> GetSelectedCard(List<SSvCard> allCardList)
 	{
-		List<SSvCard> list = new List<SSvCard>();
+		List<SSvCard> selectedCards = new List<SSvCard>();
 		for (int i = 0; i < party_icons.Count; i++)
 		{
 			if (!(party_icons[i] == null) && party_icons[i].m_main_card != null)
@@ -718,11 +718,11 @@ public class PvPUnitListWindow : SingletonBase<PvPUnitListWindow>
 				{
 					if (allCardList[j] != null && allCardList[j].uniq_id == party_icons[i].m_main_card.uniq_id)
 					{
-						list.Add(allCardList[j]);
+						selectedCards.Add(allCardList[j]);
 					}
 				}
 			}
 		}
-		return list;
+		return selectedCards;
 	}
 }
