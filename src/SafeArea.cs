@@ -39,8 +39,7 @@ public class SafeArea
 		Rect? rect = safeAreaCache;
 		if (rect.HasValue)
 		{
-			Rect? rect2 = safeAreaCache;
-			return rect2.Value;
+			return safeAreaCache.Value;
 		}
 		// Screen.height / 9 is integer division: with a height of 1125 this gives 124*16 = 1984,
 		// not 2000. Screens wider than that get a centred 16:9 band, others the full screen.
@@ -50,19 +49,18 @@ public class SafeArea
 			rect = new Rect(0f, 0f, Screen.width, Screen.height);
 		}
 		safeAreaCache = rect.Value;
-		Rect? rect3 = safeAreaCache;
-		return rect3.Value;
+		return safeAreaCache.Value;
 	}
 
 	private static Rect? GetVirtualSafeArea()
 	{
-		float num = Screen.height / 9 * 16;
-		if (num >= (float)Screen.width)
+		float bandWidth = Screen.height / 9 * 16;
+		if (bandWidth >= (float)Screen.width)
 		{
 			return null;
 		}
-		float num2 = (float)Screen.width - num;
-		return new Rect(num2 / 2f, 0f, num, Screen.height);
+		float margin = (float)Screen.width - bandWidth;
+		return new Rect(margin / 2f, 0f, bandWidth, Screen.height);
 	}
 
 	public static Rect? GetDebugSafeArea()
@@ -79,13 +77,11 @@ public class SafeArea
 		}
 		else
 		{
-			Rect? rect2 = target;
-			rect = rect2.Value;
+			rect = target.Value;
 		}
-		Rect rect3 = rect;
 		// x is doubled to cover both side margins as a fraction of the width; y is taken over the
 		// height. A zero width or height gives infinity or NaN.
-		return new Vector2(rect3.x * 2f / rect3.width, rect3.y / rect3.height);
+		return new Vector2(rect.x * 2f / rect.width, rect.y / rect.height);
 	}
 
 	public static Rect GetArea()
@@ -93,22 +89,21 @@ public class SafeArea
 		Rect result = GetSafeArea();
 		// Rebuilds a 16:9 width from the safe height, so the area stays centred even when the safe
 		// rect is the full screen.
-		float width = result.height / 9f * 16f;
-		result.width = width;
+		result.width = result.height / 9f * 16f;
 		result.x = ((float)Screen.width - result.width) / 2f;
 		return result;
 	}
 
 	private static Rect Round16X9(Rect target)
 	{
-		float num = target.height / 9f;
-		float num2 = num * 16f;
-		if (num2 > target.width)
+		float unit = target.height / 9f;
+		float width = unit * 16f;
+		if (width > target.width)
 		{
-			num -= (num2 - (float)Screen.width) / 16f;
-			target.height = num * 9f;
+			unit -= (width - (float)Screen.width) / 16f;
+			target.height = unit * 9f;
 		}
-		target.width = num * 16f;
+		target.width = unit * 16f;
 		target.x = ((float)Screen.width - target.width) / 2f;
 		target.y = (float)Screen.height - target.height;
 		return target;
@@ -120,18 +115,18 @@ public class SafeArea
 	/// </summary>
 	public static Rect GetArea1136x640()
 	{
-		float num = 0f;
-		float num2 = 0f;
-		float num3 = 0f;
-		float num4 = 0f;
+		float x = 0f;
+		float y = 0f;
+		float width = 0f;
+		float height = 0f;
 		Rect area = GetArea();
-		float num5 = area.width / (float)Screen.width;
-		float num6 = area.height / (float)Screen.height;
-		num3 = 1136f * num5;
-		num4 = 640f * num6;
-		num = (1136f - num3) / 2f;
-		num2 = 640f - num4;
-		return new Rect(num, num2, num3, num4);
+		float widthRatio = area.width / (float)Screen.width;
+		float heightRatio = area.height / (float)Screen.height;
+		width = StaticManager.BASE_SCREEN_WIDTH * widthRatio;
+		height = StaticManager.BASE_SCREEN_HEIGHT * heightRatio;
+		x = (StaticManager.BASE_SCREEN_WIDTH - width) / 2f;
+		y = StaticManager.BASE_SCREEN_HEIGHT - height;
+		return new Rect(x, y, width, height);
 	}
 
 	/// <summary>
@@ -175,10 +170,10 @@ public class SafeArea
 
 	public static GameObject CreateFrameObject(Transform parent_)
 	{
-		GameObject gameObject = SystemFunction.Instantiate("Assets/WorkAssets/IPhoneX/root_iPhoneXFrame.prefab");
-		gameObject.transform.parent = parent_;
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.transform.localScale = Vector3.one;
-		return gameObject;
+		GameObject frameObj = SystemFunction.Instantiate("Assets/WorkAssets/IPhoneX/root_iPhoneXFrame.prefab");
+		frameObj.transform.parent = parent_;
+		frameObj.transform.localPosition = Vector3.zero;
+		frameObj.transform.localScale = Vector3.one;
+		return frameObj;
 	}
 }
