@@ -52,10 +52,10 @@ public class SellParts : SellCommon
 			while (enumerator.MoveNext())
 			{
 				Tuple<long, int> item = enumerator.Current;
-				SSvInventoryParts sSvInventoryParts = UserInfo.Inst.PartsList.Find((SSvInventoryParts t) => t.uniq_id == item.Item1);
-				if (sSvInventoryParts != null)
+				SSvInventoryParts parts = UserInfo.Inst.PartsList.Find((SSvInventoryParts t) => t.uniq_id == item.Item1);
+				if (parts != null)
 				{
-					selectedList.Add(sSvInventoryParts);
+					selectedList.Add(parts);
 				}
 			}
 		}
@@ -72,10 +72,10 @@ public class SellParts : SellCommon
 			while (enumerator.MoveNext())
 			{
 				long uid = enumerator.Current;
-				SSvInventoryParts sSvInventoryParts = UserInfo.Inst.PartsList.Find((SSvInventoryParts t) => t.uniq_id == uid);
-				if (sSvInventoryParts != null)
+				SSvInventoryParts parts = UserInfo.Inst.PartsList.Find((SSvInventoryParts t) => t.uniq_id == uid);
+				if (parts != null)
 				{
-					partsList.Add(sSvInventoryParts);
+					partsList.Add(parts);
 				}
 			}
 		}
@@ -98,20 +98,20 @@ public class SellParts : SellCommon
 	/// </summary>
 	private Tuple<int, int> GetSellPartsAddNum(List<SSvInventoryParts> selectedData)
 	{
-		float num = (this.campaignInfo != null) ? this.campaignInfo.param : 1f;
-		int num2 = 0;
-		int num3 = 0;
+		float campaignRate = (this.campaignInfo != null) ? this.campaignInfo.param : 1f;
+		int gold = 0;
+		int ring = 0;
 		foreach (SSvInventoryParts current in selectedData)
 		{
 			SSvPartsBaseData powerUpBaseData = DataContext.GetPowerUpBaseData(current.id, false);
 			if (powerUpBaseData != null)
 			{
-				num2 += powerUpBaseData.sell_gold;
-				num3 += powerUpBaseData.sell_ring;
+				gold += powerUpBaseData.sell_gold;
+				ring += powerUpBaseData.sell_ring;
 			}
 		}
-		num3 = UnityEngine.Mathf.RoundToInt((float)num3 * num);
-		return new Tuple<int, int>(num3, num2);
+		ring = UnityEngine.Mathf.RoundToInt((float)ring * campaignRate);
+		return new Tuple<int, int>(ring, gold);
 	}
 
 	private void CheckCampaign(List<SSvInventoryParts> partsList)
@@ -162,12 +162,12 @@ public class SellParts : SellCommon
 
 	private void SellPartsStart(SSvInventoryParts[] partsList, Action<bool> del)
 	{
-		List<long> list = new List<long>();
-		foreach (SSvInventoryParts sSvInventoryParts in partsList)
+		List<long> uniqIdList = new List<long>();
+		foreach (SSvInventoryParts parts in partsList)
 		{
-			list.Add(sSvInventoryParts.uniq_id);
+			uniqIdList.Add(parts.uniq_id);
 		}
-		this.SellPartsRequest(list.ToArray(), del);
+		this.SellPartsRequest(uniqIdList.ToArray(), del);
 	}
 
 	private void SellPartsRequest(long[] uniqIds, Action<bool> del)
@@ -184,10 +184,9 @@ public class SellParts : SellCommon
 					// The owned count drops by the number of IDs sent, not by the number actually
 					// removed from the list.
 					UserInfo.Inst.PartsNum -= uniqIds.Length;
-					long[] array = uniqIds;
-					for (int i = 0; i < array.Length; i++)
+					for (int i = 0; i < uniqIds.Length; i++)
 					{
-						long uid = array[i];
+						long uid = uniqIds[i];
 						UserInfo.Inst.PartsList.RemoveAll((SSvInventoryParts t) => t.uniq_id == uid);
 					}
 				}
@@ -214,23 +213,23 @@ public class SellParts : SellCommon
 			CommonDialog.ShowOKDialog(null, Localization.Get("SELL_EXTRACT_PARTS_WARNING_MESSAGE"), Localization.Get("SELL_EXTRACT_WARNING_BUTTON"), null, null, null, false, null);
 			return;
 		}
-		List<Tuple<long, int>> list = new List<Tuple<long, int>>();
+		List<Tuple<long, int>> selection = new List<Tuple<long, int>>();
 		// Assigns descending selection numbers. For example, 3 parts get 3, 2, 1 via the
 		// post-decrement.
-		int num = partsList.Count;
+		int selectNo = partsList.Count;
 		using (List<SSvInventoryParts>.Enumerator enumerator = partsList.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
 			{
 				SSvInventoryParts current = enumerator.Current;
-				list.Add(new Tuple<long, int>(current.uniq_id, num--));
+				selection.Add(new Tuple<long, int>(current.uniq_id, selectNo--));
 			}
 		}
 		// Possession counts are refreshed first, then the selection marks are set before the
 		// reload so the reloaded list shows them.
 		this.LoadStartInit();
-		this.manager.PartsListController.PartsState(list);
+		this.manager.PartsListController.PartsState(selection);
 		this.manager.PartsListController.ReLoad(SortAndFilterDef.PartsFilterType.NONE, SortAndFilterDef.PartsSortType.NONE, false, false);
-		this.SelectPartsAction(list);
+		this.SelectPartsAction(selection);
 	}
 }
