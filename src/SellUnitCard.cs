@@ -79,34 +79,34 @@ public class SellUnitCard : SellCommon
 		this.manager.PossessionNum = UserInfo.Inst.CardNum;
 		this.manager.PossessionMax = UserInfo.Inst.CardMax;
 		this.manager.SelectMax = -1;
-		List<Tuple<IconBaseManager.IconType, bool, int, SSvCard>> list = new List<Tuple<IconBaseManager.IconType, bool, int, SSvCard>>();
+		List<Tuple<IconBaseManager.IconType, bool, int, SSvCard>> iconStates = new List<Tuple<IconBaseManager.IconType, bool, int, SSvCard>>();
 		foreach (SSvCard current in UserInfo.Inst.CardList)
 		{
 			// The team check comes first, so a team card is marked Team even if it is also
 			// unsellable. Cards of type 3 are never marked NotSell here.
 			if (current.team == 1)
 			{
-				list.Add(new Tuple<IconBaseManager.IconType, bool, int, SSvCard>(IconBaseManager.IconType.Team, true, -1, current));
+				iconStates.Add(new Tuple<IconBaseManager.IconType, bool, int, SSvCard>(IconBaseManager.IconType.Team, true, -1, current));
 			}
 			else if (current.type == 0)
 			{
 				if (DataContext.GetUnitBaseData(current.bid, false).ng_sell == 1 || EvolveUtility.IsEvovleUnit(current.bid))
 				{
-					list.Add(new Tuple<IconBaseManager.IconType, bool, int, SSvCard>(IconBaseManager.IconType.NotSell, true, -1, current));
+					iconStates.Add(new Tuple<IconBaseManager.IconType, bool, int, SSvCard>(IconBaseManager.IconType.NotSell, true, -1, current));
 				}
 			}
 			else if (current.type == 1)
 			{
 				if (DataContext.GetCaptainBaseData(current.bid, false).ng_sell == 1)
 				{
-					list.Add(new Tuple<IconBaseManager.IconType, bool, int, SSvCard>(IconBaseManager.IconType.NotSell, true, -1, current));
+					iconStates.Add(new Tuple<IconBaseManager.IconType, bool, int, SSvCard>(IconBaseManager.IconType.NotSell, true, -1, current));
 				}
 			}
 			else if (current.type == 2)
 			{
 				if (DataContext.GetSupportBaseData(current.bid, false).ng_sell == 1)
 				{
-					list.Add(new Tuple<IconBaseManager.IconType, bool, int, SSvCard>(IconBaseManager.IconType.NotSell, true, -1, current));
+					iconStates.Add(new Tuple<IconBaseManager.IconType, bool, int, SSvCard>(IconBaseManager.IconType.NotSell, true, -1, current));
 				}
 			}
 		}
@@ -122,12 +122,12 @@ public class SellUnitCard : SellCommon
 				while (enumerator2.MoveNext())
 				{
 					SSvCard current2 = enumerator2.Current;
-					list.Add(new Tuple<IconBaseManager.IconType, bool, int, SSvCard>(IconBaseManager.IconType.SelectedNum, false, count, current2));
+					iconStates.Add(new Tuple<IconBaseManager.IconType, bool, int, SSvCard>(IconBaseManager.IconType.SelectedNum, false, count, current2));
 					count--;
 				}
 			}
 		}
-		this.manager.UnitListController.IconState(list);
+		this.manager.UnitListController.IconState(iconStates);
 	}
 
 	/// <summary>
@@ -271,40 +271,40 @@ public class SellUnitCard : SellCommon
 	/// </summary>
 	private Tuple<int, int> GetSellCardAddNum(List<SSvCard> cardList)
 	{
-		float num = (this.campaignInfo != null) ? this.campaignInfo.param : 1f;
-		int num2 = 0;
-		int num3 = 0;
+		float campaignRate = (this.campaignInfo != null) ? this.campaignInfo.param : 1f;
+		int gold = 0;
+		int ring = 0;
 		foreach (SSvCard current in cardList)
 		{
 			if (current.type == 0)
 			{
 				SSvUnitBaseData unitBaseData = DataContext.GetUnitBaseData(current.bid, false);
-				num2 += unitBaseData.gold * (current.lv + 9);
-				num3 += unitBaseData.ring;
+				gold += unitBaseData.gold * (current.lv + 9);
+				ring += unitBaseData.ring;
 			}
 			else if (current.type == 1)
 			{
 				SSvCaptainBaseData captainBaseData = DataContext.GetCaptainBaseData(current.bid, false);
-				num2 += captainBaseData.gold * (current.lv + 9);
-				num3 += captainBaseData.ring;
+				gold += captainBaseData.gold * (current.lv + 9);
+				ring += captainBaseData.ring;
 			}
 			else if (current.type == 2)
 			{
 				SSvSupportBaseData supportBaseData = DataContext.GetSupportBaseData(current.bid, false);
-				num2 += supportBaseData.gold;
-				num3 += supportBaseData.ring;
+				gold += supportBaseData.gold;
+				ring += supportBaseData.ring;
 			}
 			else if (current.type == 3)
 			{
 				SSvReinforceCardBaseData reinforceCardBaseData = DataContext.GetReinforceCardBaseData(current.bid, false);
-				num2 += reinforceCardBaseData.gold;
-				num3 += reinforceCardBaseData.ring;
+				gold += reinforceCardBaseData.gold;
+				ring += reinforceCardBaseData.ring;
 			}
 		}
 		// For example, a ring total of 15 with param 1.5 gives 22.5, which rounds to 22 because
 		// Mathf.RoundToInt rounds halves to even.
-		num3 = Mathf.RoundToInt((float)num3 * num);
-		return new Tuple<int, int>(num3, num2);
+		ring = Mathf.RoundToInt((float)ring * campaignRate);
+		return new Tuple<int, int>(ring, gold);
 	}
 
 	private void SellCardStart(SSvCard[] cardList, UnitCardListWin win)
@@ -329,12 +329,12 @@ public class SellUnitCard : SellCommon
 
 	private void SellCard(SSvCard[] cardList, Action<bool> del)
 	{
-		List<long> list = new List<long>();
-		foreach (SSvCard sSvCard in cardList)
+		List<long> uniqIdList = new List<long>();
+		foreach (SSvCard card in cardList)
 		{
-			list.Add(sSvCard.uniq_id);
+			uniqIdList.Add(card.uniq_id);
 		}
-		this.SellCardRequest(list.ToArray(), del);
+		this.SellCardRequest(uniqIdList.ToArray(), del);
 	}
 
 	private void SellCardRequest(long[] cardUniqIds, Action<bool> del)
@@ -349,10 +349,9 @@ public class SellUnitCard : SellCommon
 					UserInfo.Inst.Gold = gameSellCardResponse.after_gold;
 					UserInfo.Inst.SChip += gameSellCardResponse.get_ring;
 					UserInfo.Inst.SSChip += gameSellCardResponse.get_ss;
-					long[] array = cardUniqIds;
-					for (int i = 0; i < array.Length; i++)
+					for (int i = 0; i < cardUniqIds.Length; i++)
 					{
-						long uid = array[i];
+						long uid = cardUniqIds[i];
 						// Only type 0 and type 3 removals are counted against their own totals.
 						// Other card types are removed later in UpdateList.
 						UserInfo.Inst.UnitCardNum -= UserInfo.Inst.CardList.RemoveAll((SSvCard t) => t.uniq_id == uid && t.type == 0);
@@ -369,10 +368,9 @@ public class SellUnitCard : SellCommon
 
 	private void UpdateList(SSvCard[] deleteCards, UnitCardListWin win)
 	{
-		SSvCard[] array = deleteCards;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < deleteCards.Length; i++)
 		{
-			SSvCard deleteCard = array[i];
+			SSvCard deleteCard = deleteCards[i];
 			UserInfo.Inst.CardList.RemoveAll((SSvCard t) => t.uniq_id == deleteCard.uniq_id);
 		}
 		win.ReLoadMultiCondition(null, null, true);
@@ -436,15 +434,15 @@ public class SellUnitCard : SellCommon
 				BelongingsListManager.Instance.FilterName = SortAndFilterDef.SortAndFilterContext.GetUnitAndHelperFilterName(new List<FilterGroup>());
 			}
 		}
-		List<Tuple<SSvCard, int>> list = new List<Tuple<SSvCard, int>>();
+		List<Tuple<SSvCard, int>> selection = new List<Tuple<SSvCard, int>>();
 		// The selection numbers count down the same way as in LoadStartInit, so the counts stay in
 		// step with the icon numbers.
-		int num = cardList.Count;
+		int selectNo = cardList.Count;
 		foreach (SSvCard current in cardList)
 		{
-			list.Add(new Tuple<SSvCard, int>(current, num));
-			num--;
+			selection.Add(new Tuple<SSvCard, int>(current, selectNo));
+			selectNo--;
 		}
-		this.SelectUnitAction(list);
+		this.SelectUnitAction(selection);
 	}
 }
