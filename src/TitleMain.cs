@@ -192,14 +192,14 @@ public class TitleMain : SingletonBase<TitleMain>
 
 	private void SetNodeActive(string root, string path, bool active, Action<GameObject> object_callback = null)
 	{
-		GameObject uIObject = UIManager.GetUIObject(root + path);
-		if (uIObject != null)
+		GameObject nodeObj = UIManager.GetUIObject(root + path);
+		if (nodeObj != null)
 		{
 			if (object_callback != null)
 			{
-				object_callback(uIObject);
+				object_callback(nodeObj);
 			}
-			uIObject.SetActive(active);
+			nodeObj.SetActive(active);
 		}
 	}
 
@@ -215,24 +215,24 @@ public class TitleMain : SingletonBase<TitleMain>
 			Heaven.ToolLog.SetLogAction(1010);
 			touchToNext = ((!string.IsNullOrEmpty(SaveContext.loginAccount)) ? TouchToNext.Login : TouchToNext.Regist);
 		};
-		string text = "panel_title_frame/anc_bottom_right/null_btn_id/btn_id_copy";
-		UIManager.GetUIObject(text).SetActive(value: true);
-		UIManager.GetUIObject(text).GetComponent<UIEventListener>().onClick += onClickIDCopy;
-		string text2 = "panel_title_frame/anc_bottom_right/null_btn_cache_clear/btn_cache_clear";
-		UIManager.GetUIObject(text2).SetActive(value: true);
-		UIManager.GetUIObject(text2).GetComponent<UIEventListener>().onClick += onClickCacheClear;
-		string text3 = "panel_title_frame/anc_bottom_left/null_id/txt_id";
-		string text4 = "panel_title_frame/anc_bottom_left/null_ver/txt_ver";
-		UIManager.GetUIObject(text3).GetComponent<UILabel>().text = SaveContext.loginAccount;
-		UIManager.GetUIObject(text4).GetComponent<UILabel>().text = BundleVersion.GetBuildVersion();
-		string text5 = "panel_title_frame/anc_bottom_left/null_btn_google_play/btn_google_play_service";
-		googlePlayButtonSprite = UIManager.GetUIObject(text5).GetComponent<UISprite>();
-		UIManager.GetUIObject(text5).SetActive(value: true);
-		UIManager.GetUIObject(text5).GetComponent<UIEventListener>().onClick += onClickGooglePlay;
-		string text6 = "panel_title_frame/anc_bottom_left/null_btn_achievements/btn_achievements";
-		achievementsButtonSprite = UIManager.GetUIObject(text6).GetComponent<UISprite>();
-		UIManager.GetUIObject(text6).SetActive(value: true);
-		UIManager.GetUIObject(text6).GetComponent<UIEventListener>().onClick += onClickAchievements;
+		string idCopyBtnPath = "panel_title_frame/anc_bottom_right/null_btn_id/btn_id_copy";
+		UIManager.GetUIObject(idCopyBtnPath).SetActive(value: true);
+		UIManager.GetUIObject(idCopyBtnPath).GetComponent<UIEventListener>().onClick += onClickIDCopy;
+		string cacheClearBtnPath = "panel_title_frame/anc_bottom_right/null_btn_cache_clear/btn_cache_clear";
+		UIManager.GetUIObject(cacheClearBtnPath).SetActive(value: true);
+		UIManager.GetUIObject(cacheClearBtnPath).GetComponent<UIEventListener>().onClick += onClickCacheClear;
+		string idLabelPath = "panel_title_frame/anc_bottom_left/null_id/txt_id";
+		string verLabelPath = "panel_title_frame/anc_bottom_left/null_ver/txt_ver";
+		UIManager.GetUIObject(idLabelPath).GetComponent<UILabel>().text = SaveContext.loginAccount;
+		UIManager.GetUIObject(verLabelPath).GetComponent<UILabel>().text = BundleVersion.GetBuildVersion();
+		string googlePlayBtnPath = "panel_title_frame/anc_bottom_left/null_btn_google_play/btn_google_play_service";
+		googlePlayButtonSprite = UIManager.GetUIObject(googlePlayBtnPath).GetComponent<UISprite>();
+		UIManager.GetUIObject(googlePlayBtnPath).SetActive(value: true);
+		UIManager.GetUIObject(googlePlayBtnPath).GetComponent<UIEventListener>().onClick += onClickGooglePlay;
+		string achievementsBtnPath = "panel_title_frame/anc_bottom_left/null_btn_achievements/btn_achievements";
+		achievementsButtonSprite = UIManager.GetUIObject(achievementsBtnPath).GetComponent<UISprite>();
+		UIManager.GetUIObject(achievementsBtnPath).SetActive(value: true);
+		UIManager.GetUIObject(achievementsBtnPath).GetComponent<UIEventListener>().onClick += onClickAchievements;
 		UpdateGooglePlayButtonLabel(SingletonBase<SocialPlatformManager>.Instance.IsAuthenticated);
 		if (DataContext.IsShowNoahBanner)
 		{
