@@ -54,32 +54,31 @@ namespace Tutorial
 			DebugMenu.DebugGUIStyle.LabelFit("デバッグバトル番号を選択してください");
 			// Starts a new box row, alternating gray and blue, whenever a number reaches the next
 			// multiple of 10. For example, 3, 12 and 25 fall on three rows.
-			int num = 10;
-			string text = "gray";
-			GUILayout.BeginHorizontal(DebugMenu.DebugGUIStyle.BoxStyle(text));
-			int[] array = battleNoList;
-			foreach (int num2 in array)
+			int rowLimit = 10;
+			string rowColor = "gray";
+			GUILayout.BeginHorizontal(DebugMenu.DebugGUIStyle.BoxStyle(rowColor));
+			foreach (int battleNo in battleNoList)
 			{
-				if (num2 >= num)
+				if (battleNo >= rowLimit)
 				{
-					text = ((!(text == "gray")) ? "gray" : "blue");
+					rowColor = ((!(rowColor == "gray")) ? "gray" : "blue");
 					GUILayout.EndHorizontal();
-					GUILayout.BeginHorizontal(DebugMenu.DebugGUIStyle.BoxStyle(text));
-					num += 10;
+					GUILayout.BeginHorizontal(DebugMenu.DebugGUIStyle.BoxStyle(rowColor));
+					rowLimit += 10;
 				}
-				if (DebugMenu.DebugGUIStyle.Button("No." + num2, 100f, 40f))
+				if (DebugMenu.DebugGUIStyle.Button("No." + battleNo, 100f, 40f))
 				{
 					decide = true;
-					selectBattleNo = num2;
+					selectBattleNo = battleNo;
 				}
 			}
 			GUILayout.EndHorizontal();
 			GUILayout.EndScrollView();
 			GUILayout.BeginHorizontal(DebugMenu.DebugGUIStyle.BoxStyle("pink"));
 			DebugMenu.DebugGUIStyle.ButtonLabel("DBパラメータを使用", ref selectDBData, 150f);
-			string text2 = DebugMenu.DebugGUIStyle.TextFieldLabel("特攻確認用イベントID", selectEventID.ToString(), 200f, 30f);
+			string eventIdText = DebugMenu.DebugGUIStyle.TextFieldLabel("特攻確認用イベントID", selectEventID.ToString(), 200f, 30f);
 			// Reparsed every GUI pass, so the text field always shows the parsed integer.
-			selectEventID = text2.ToInt();
+			selectEventID = eventIdText.ToInt();
 			GUILayout.EndHorizontal();
 			GUILayout.BeginHorizontal(DebugMenu.DebugGUIStyle.BoxStyle("pink"));
 			if (DebugMenu.DebugGUIStyle.Button("タイトルに戻る", 300f, 40f))
