@@ -456,10 +456,10 @@ public partial class UserPartyWindowItem : MonoBehaviour
 				m_helper = helper;
 				if (m_texIconMain.IconScript != null)
 				{
-					IconBaseV2 component = m_texIconMain.IconScript.GetComponent<IconBaseV2>();
-					if (component != null)
+					IconBaseV2 iconBase = m_texIconMain.IconScript.GetComponent<IconBaseV2>();
+					if (iconBase != null)
 					{
-						component.SetEnableSPGuestUI(is_enable: false);
+						iconBase.SetEnableSPGuestUI(is_enable: false);
 					}
 				}
 				RequestHelperUnitIfConnectFinished();
@@ -478,11 +478,11 @@ public partial class UserPartyWindowItem : MonoBehaviour
 			SetUnitColumnDetails(spGuest);
 			if (m_texIconMain.IconScript != null)
 			{
-				IconBaseV2 component2 = m_texIconMain.IconScript.GetComponent<IconBaseV2>();
-				if (component2 != null)
+				IconBaseV2 iconBase = m_texIconMain.IconScript.GetComponent<IconBaseV2>();
+				if (iconBase != null)
 				{
-					component2.SetEnableSPGuestUI(is_enable: true);
-					component2.Init(spGuest);
+					iconBase.SetEnableSPGuestUI(is_enable: true);
+					iconBase.Init(spGuest);
 				}
 			}
 		}
@@ -545,7 +545,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 			ChangeInfoPlate(ref m_infoPanelShip, -1);
 			ChangeInfoPlate(ref m_infoPanelUnit, curUnitPanelIndex);
 			// The player's own cards get a "change" caption, while helpers and guests get "view".
-			string text = (!m_isUserCard) ? Localization.Get("USER_PARTY_WINDOW_COLUMN_BTN_VIEW") : Localization.Get("USER_PARTY_WINDOW_COLUMN_BTN_CHANGE");
+			string changeBtnCaption = (!m_isUserCard) ? Localization.Get("USER_PARTY_WINDOW_COLUMN_BTN_VIEW") : Localization.Get("USER_PARTY_WINDOW_COLUMN_BTN_CHANGE");
 			switch (curUnitPanelIndex)
 			{
 			case 0:
@@ -575,7 +575,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 				};
 				break;
 			case 2:
-				m_txtBtn.text = text;
+				m_txtBtn.text = changeBtnCaption;
 				m_btn.gameObject.SetActive(value: true);
 				m_btn.GetComponent<NGUIWidgetSwitch>().SetActive(m_main_slot != null);
 				m_btn.onClick = delegate
@@ -587,7 +587,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 				};
 				break;
 			case 3:
-				m_txtBtn.text = text;
+				m_txtBtn.text = changeBtnCaption;
 				m_btn.gameObject.SetActive(value: true);
 				m_btn.GetComponent<NGUIWidgetSwitch>().SetActive(m_main_slot != null);
 				m_btn.onClick = delegate
@@ -599,7 +599,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 				};
 				break;
 			case 4:
-				m_txtBtn.text = text;
+				m_txtBtn.text = changeBtnCaption;
 				// The parts plate button is hidden for special guests, empty slots and cross omega
 				// base cards.
 				m_btn.gameObject.SetActive(!m_isSpGuest && m_main_slot != null && !m_main_slot.IsCrossOmegaBase());
@@ -650,7 +650,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 		{
 			ChangeInfoPlate(ref m_infoPanelShip, -1);
 			ChangeInfoPlate(ref m_infoPanelUnit, curUnitPanelIndex);
-			string text = (!m_isUserCard) ? Localization.Get("USER_PARTY_WINDOW_COLUMN_BTN_VIEW") : Localization.Get("USER_PARTY_WINDOW_COLUMN_BTN_CHANGE");
+			string changeBtnCaption = (!m_isUserCard) ? Localization.Get("USER_PARTY_WINDOW_COLUMN_BTN_VIEW") : Localization.Get("USER_PARTY_WINDOW_COLUMN_BTN_CHANGE");
 			switch (curUnitPanelIndex)
 			{
 			case 0:
@@ -680,7 +680,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 				};
 				break;
 			case 2:
-				m_txtBtn.text = text;
+				m_txtBtn.text = changeBtnCaption;
 				m_btn.gameObject.SetActive(value: true);
 				m_btn.GetComponent<NGUIWidgetSwitch>().SetActive(m_main_slot != null);
 				m_btn.onClick = delegate
@@ -692,7 +692,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 				};
 				break;
 			case 3:
-				m_txtBtn.text = text;
+				m_txtBtn.text = changeBtnCaption;
 				m_btn.gameObject.SetActive(value: true);
 				m_btn.GetComponent<NGUIWidgetSwitch>().SetActive(m_main_slot != null);
 				m_btn.onClick = delegate
@@ -704,7 +704,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 				};
 				break;
 			case 4:
-				m_txtBtn.text = text;
+				m_txtBtn.text = changeBtnCaption;
 				m_btn.gameObject.SetActive(!m_isSpGuest && m_main_slot != null && !m_main_slot.IsCrossOmegaBase());
 				m_btn.onClick = delegate
 				{
@@ -750,7 +750,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 		{
 			return;
 		}
-		bool flag = true;
+		bool btnEnabled = true;
 		// On the ship action plates, the button is enabled only when the captain data exists and
 		// has an action.
 		if (curShipPanelIndex > 1)
@@ -760,9 +760,9 @@ public partial class UserPartyWindowItem : MonoBehaviour
 			{
 				captainBaseData = DataContext.GetCaptainBaseData(m_main_slot.bid);
 			}
-			flag = (captainBaseData != null && captainBaseData.IsAction());
+			btnEnabled = (captainBaseData != null && captainBaseData.IsAction());
 		}
-		m_btn.GetComponent<NGUIWidgetSwitch>().SetActive(flag);
+		m_btn.GetComponent<NGUIWidgetSwitch>().SetActive(btnEnabled);
 	}
 
 	public void ClearModelControl()
@@ -865,11 +865,11 @@ public partial class UserPartyWindowItem : MonoBehaviour
 			}
 			if (m_paramCostOver != null)
 			{
-				foreach (GameObject item2 in m_paramCostOver)
+				foreach (GameObject item in m_paramCostOver)
 				{
-					if (item2 != null)
+					if (item != null)
 					{
-						item2.SetActive(value: false);
+						item.SetActive(value: false);
 					}
 				}
 			}
@@ -1075,25 +1075,25 @@ public partial class UserPartyWindowItem : MonoBehaviour
 			m_texBG.mainTexture = UserPartyWindowCaller.GetInstance().GetRobotBgTex(unitBaseData.rarity);
 			TextureLoader.SetID(m_texUP1Rarity, TextureUtil.Path.RARE_ICON, card.GetRarity());
 			specificIcon.SetActive(unitBaseData.IsSpecificAbility(StructDefExtentions.SpecificType));
-			string text = card.lv.ToString();
-			string text2 = card.GetMaxLv().ToString();
+			string lvText = card.lv.ToString();
+			string maxLvText = card.GetMaxLv().ToString();
 			// Special-guest levels are masked as "??" on both level plates.
 			if (m_isSpGuest)
 			{
-				text = (text2 = "??");
+				lvText = (maxLvText = "??");
 			}
 			// The chained assignment writes the same text to the plate-1 and plate-2 labels.
-			m_txtUP2LvCurrent.text = (m_txtUP1LvCurrent.text = text);
-			m_txtUP2LvMax.text = (m_txtUP1LvMax.text = text2);
+			m_txtUP2LvCurrent.text = (m_txtUP1LvCurrent.text = lvText);
+			m_txtUP2LvMax.text = (m_txtUP1LvMax.text = maxLvText);
 			m_txtUP1Cost.text = card.GetCost().ToString();
-			bool flag = card.IsUnitLimitBreakOK();
+			bool canLimitBreak = card.IsUnitLimitBreakOK();
 			for (int i = 0; i < m_sprUP2LimitBreak.Count; i++)
 			{
 				// There is one pip per sprite, and pips below card.limit are filled. For example,
 				// a limit of 2 with 4 sprites gives two filled pips and two frames. All pips are
 				// hidden when limit break is not allowed.
 				m_sprUP2LimitBreak[i].spriteName = ((card.limit <= i) ? "team_organization_icon_limit_break_frame" : "team_organization_icon_limit_break");
-				m_sprUP2LimitBreak[i].gameObject.SetActive(flag);
+				m_sprUP2LimitBreak[i].gameObject.SetActive(canLimitBreak);
 			}
 			// Only the player's own cards start the server detail request. Helpers and guests get
 			// their details through other paths.
@@ -1145,19 +1145,19 @@ public partial class UserPartyWindowItem : MonoBehaviour
 	{
 		if (unit_data != null)
 		{
-			float num = UserPartyWindowCaller.GetCostOverRatio();
+			float costOverRatio = UserPartyWindowCaller.GetCostOverRatio();
 			// Helper and special-guest units are always shown at a ratio of 1, so the team's
 			// cost-over penalty never reduces their stats.
 			if (m_isSpGuest || m_isHelper)
 			{
-				num = 1f;
+				costOverRatio = 1f;
 			}
 			StructDefExtentions.BasicParam basicParam = unit_data.GetBasicParam();
-			m_txtUP1TotalStrength.text = GetCostOverParamString(basicParam.GetTotalPower(), num);
-			m_txtUP2HP.text = GetCostOverParamString(basicParam.Hp, num);
-			m_txtUP2ATK.text = GetCostOverParamString(basicParam.Atk, num);
-			m_txtUP2DEF.text = GetCostOverParamString(basicParam.Def, num);
-			m_txtUP2AGI.text = GetCostOverParamString(basicParam.Agi, num);
+			m_txtUP1TotalStrength.text = GetCostOverParamString(basicParam.GetTotalPower(), costOverRatio);
+			m_txtUP2HP.text = GetCostOverParamString(basicParam.Hp, costOverRatio);
+			m_txtUP2ATK.text = GetCostOverParamString(basicParam.Atk, costOverRatio);
+			m_txtUP2DEF.text = GetCostOverParamString(basicParam.Def, costOverRatio);
+			m_txtUP2AGI.text = GetCostOverParamString(basicParam.Agi, costOverRatio);
 			SSvPilotChipBaseData pilotChipBaseData = DataContext.GetPilotChipBaseData(unit_data.p_chip_bid);
 			if (pilotChipBaseData != null && pilotChipBaseData.l_skill_id > 0)
 			{
@@ -1247,7 +1247,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 		{
 			return;
 		}
-		bool flag = false;
+		bool isOmega = false;
 		SSvSkillFinisherBaseData skillFinisherBaseData = DataContext.GetSkillFinisherBaseData(finisherId);
 		// When the unit has omega, the omega version of the finisher replaces the normal one if it
 		// exists. The name, cost and level then come from it, and it is tinted yellow.
@@ -1257,24 +1257,24 @@ public partial class UserPartyWindowItem : MonoBehaviour
 			if (skillFinisherOmegaBaseData != null)
 			{
 				skillFinisherBaseData = skillFinisherOmegaBaseData;
-				flag = true;
+				isOmega = true;
 			}
 		}
 		m_txtUP3NameSkillFinish.text = TranslateName(skillFinisherBaseData.name, 7);
 		m_sprUP3CostSkillFinish.gameObject.SetActive(value: true);
 		m_txtUP3CostSkillFinish.text = skillFinisherBaseData.cost.ToString();
-		UILabel component = m_objUP3LevelSkillFinishMax.GetComponent<UILabel>();
+		UILabel finishMaxLabel = m_objUP3LevelSkillFinishMax.GetComponent<UILabel>();
 		int finishLv = unitData.GetFinishLv(unitBaseData, skillFinisherBaseData.id, isMix: false);
 		// Level 6 and above counts as maxed, so a MAX badge replaces the number. An omega finisher
 		// relabels that badge.
-		if (finishLv >= 6)
+		if (finishLv >= GameDef.FINISHER_SKILL_MAX_LEVEL)
 		{
-			component.text = Localization.Get("CARD_DETAIL_MAX");
+			finishMaxLabel.text = Localization.Get("CARD_DETAIL_MAX");
 			m_objUP3LevelSkillFinishMax.SetActive(value: true);
 			m_txtUP3LevelSkillFinish.text = Localization.Get("CARD_DETAIL_LEVEL");
-			if (flag)
+			if (isOmega)
 			{
-				component.text = Localization.Get("CARD_DETAIL_OMEGA");
+				finishMaxLabel.text = Localization.Get("CARD_DETAIL_OMEGA");
 			}
 		}
 		else
@@ -1284,12 +1284,12 @@ public partial class UserPartyWindowItem : MonoBehaviour
 		}
 		// Yellow marks an omega finisher and white a normal one. All three finisher labels share
 		// the color.
-		Color color = m_txtUP3CostSkillFinish.color = (m_txtUP3LevelSkillFinish.color = (m_txtUP3NameSkillFinish.color = ((!flag) ? Color.white : Color.yellow)));
+		m_txtUP3CostSkillFinish.color = (m_txtUP3LevelSkillFinish.color = (m_txtUP3NameSkillFinish.color = ((!isOmega) ? Color.white : Color.yellow)));
 	}
 
 	private void UpdateMind(SSvUnit unitData, int mindId)
 	{
-		string text = string.Empty;
+		string mindName = string.Empty;
 		if (mindId > 0 && unitData != null)
 		{
 			SSvUnitBaseData unitBaseData = DataContext.GetUnitBaseData(unitData.bid);
@@ -1298,7 +1298,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 				SSvSkillMindBaseData skillMindBaseData = DataContext.GetSkillMindBaseData(mindId);
 				if (skillMindBaseData != null)
 				{
-					text = TranslateName(skillMindBaseData.name, 7);
+					mindName = TranslateName(skillMindBaseData.name, 7);
 					int mindLv = unitData.GetMindLv(unitBaseData, skillMindBaseData.id, isMix: false);
 					// At mind level 2 the omega mind name is shown, and it is not truncated like
 					// the normal name.
@@ -1308,13 +1308,13 @@ public partial class UserPartyWindowItem : MonoBehaviour
 						SSvSkillMindBaseData targetOmegaMindBase = StructDefExtentions.GetTargetOmegaMindBase(unitData, mindId, type);
 						if (targetOmegaMindBase != null)
 						{
-							text = targetOmegaMindBase.name;
+							mindName = targetOmegaMindBase.name;
 						}
 					}
 				}
 			}
 		}
-		m_txtUP4NameMind.text = text;
+		m_txtUP4NameMind.text = mindName;
 	}
 
 	private void UpdateParts(UILabel name, long uid, int bid, ref UISprite icon)
@@ -1410,7 +1410,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 
 	private void ChangeInfoPlate(ref List<GameObject> info_plates, int visible_plate_no)
 	{
-		GameObject gameObject = null;
+		GameObject visiblePlate = null;
 		if (info_plates == null)
 		{
 			return;
@@ -1421,7 +1421,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 			{
 				if (i == visible_plate_no)
 				{
-					gameObject = info_plates[i];
+					visiblePlate = info_plates[i];
 				}
 				else
 				{
@@ -1431,9 +1431,9 @@ public partial class UserPartyWindowItem : MonoBehaviour
 				}
 			}
 		}
-		if (gameObject != null)
+		if (visiblePlate != null)
 		{
-			gameObject.SetActive(value: true);
+			visiblePlate.SetActive(value: true);
 		}
 	}
 
@@ -1494,7 +1494,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 		{
 			return;
 		}
-		string text = unitBase.img_p;
+		string pilotImage = unitBase.img_p;
 		if (m_main_slot.p_chip_bid > 0)
 		{
 			// Pilot image precedence is: the unit base image, then the pilot chip image if it is
@@ -1502,14 +1502,14 @@ public partial class UserPartyWindowItem : MonoBehaviour
 			SSvPilotChipBaseData pilotChipBaseData = DataContext.GetPilotChipBaseData(m_main_slot.p_chip_bid);
 			if (pilotChipBaseData != null && pilotChipBaseData.image != string.Empty)
 			{
-				text = pilotChipBaseData.image;
+				pilotImage = pilotChipBaseData.image;
 			}
 		}
 		if (!string.IsNullOrEmpty(custom_pilot_image))
 		{
-			text = custom_pilot_image;
+			pilotImage = custom_pilot_image;
 		}
-		TextureLoader.SetBasename(m_texPilot, TextureUtil.Path.PILOT_M, text, delegate
+		TextureLoader.SetBasename(m_texPilot, TextureUtil.Path.PILOT_M, pilotImage, delegate
 		{
 			SetResizePilotTexture(m_texPilot, disp_type);
 		});
@@ -1536,10 +1536,10 @@ public partial class UserPartyWindowItem : MonoBehaviour
 		}
 		else
 		{
-			Animation component = m_texRobot.GetComponent<Animation>();
-			if (component != null)
+			Animation robotAnim = m_texRobot.GetComponent<Animation>();
+			if (robotAnim != null)
 			{
-				if (!component.isPlaying)
+				if (!robotAnim.isPlaying)
 				{
 					// Once the appear animation has finished, the scale is reset and the widgets
 					// are redrawn, and then polling stops.
@@ -1569,31 +1569,31 @@ public partial class UserPartyWindowItem : MonoBehaviour
 		if (max_height > 0 && max_width > 0 && bottom_cut >= 0)
 		{
 			max_height += bottom_cut;
-			float num = 0f;
-			float num2 = 0f;
-			float num3 = 0f;
-			float num4 = 0f;
+			float leftTrim = 0f;
+			float rightTrim = 0f;
+			float bottomTrim = 0f;
+			float topTrim = 0f;
 			if (m_texPilot.mainTexture != null && m_texPilot.mainTexture.height > 0 && m_texPilot.mainTexture.width > 0)
 			{
 				// Crops the pilot texture to fit the frame by UV instead of scaling it. max_height
-				// has already had bottom_cut added to it. num4 is the fraction trimmed off the top
-				// and num3 is the fraction cut from the bottom. num2 is the fraction trimmed from
-				// the right, and num, the left trim, stays 0. For example, with a 600x1000 texture
-				// and arguments (670, 522, 300): max_height becomes 970, num4 = 30/1000 = 0.03,
-				// num3 = 300/1000 = 0.3, num2 = 78/600 = 0.13. The widget ends up 522x670 and
+				// has already had bottom_cut added to it. topTrim is the fraction trimmed off the top
+				// and bottomTrim is the fraction cut from the bottom. rightTrim is the fraction trimmed from
+				// the right, and leftTrim stays 0. For example, with a 600x1000 texture
+				// and arguments (670, 522, 300): max_height becomes 970, topTrim = 30/1000 = 0.03,
+				// bottomTrim = 300/1000 = 0.3, rightTrim = 78/600 = 0.13. The widget ends up 522x670 and
 				// shows that cropped region.
-				num4 = ((m_texPilot.mainTexture.height <= max_height) ? 0f : ((float)(m_texPilot.mainTexture.height - max_height) / (float)m_texPilot.mainTexture.height));
-				num4 = Mathf.Clamp(num4, 0f, 1f);
-				num3 = ((m_texPilot.mainTexture.height <= bottom_cut) ? 1f : ((float)bottom_cut / (float)m_texPilot.mainTexture.height));
-				// The bottom cut is capped at 1 - num4, so the top and bottom trims together never
-				// exceed the whole height. When the texture is no taller than bottom_cut, num3
+				topTrim = ((m_texPilot.mainTexture.height <= max_height) ? 0f : ((float)(m_texPilot.mainTexture.height - max_height) / (float)m_texPilot.mainTexture.height));
+				topTrim = Mathf.Clamp(topTrim, 0f, 1f);
+				bottomTrim = ((m_texPilot.mainTexture.height <= bottom_cut) ? 1f : ((float)bottom_cut / (float)m_texPilot.mainTexture.height));
+				// The bottom cut is capped at 1 - topTrim, so the top and bottom trims together never
+				// exceed the whole height. When the texture is no taller than bottom_cut, bottomTrim
 				// starts at 1 and is then limited by this cap.
-				num3 = Mathf.Clamp(num3, 0f, 1f - num4);
-				num2 = ((m_texPilot.mainTexture.width <= max_width) ? 0f : ((float)(m_texPilot.mainTexture.width - max_width) / (float)m_texPilot.mainTexture.width));
-				num2 = Mathf.Clamp(num2, 0f, 1f);
+				bottomTrim = Mathf.Clamp(bottomTrim, 0f, 1f - topTrim);
+				rightTrim = ((m_texPilot.mainTexture.width <= max_width) ? 0f : ((float)(m_texPilot.mainTexture.width - max_width) / (float)m_texPilot.mainTexture.width));
+				rightTrim = Mathf.Clamp(rightTrim, 0f, 1f);
 				m_texPilot.transform.localPosition = Vector3.zero;
-				m_texPilot.SetRect(0f, 0f, (float)m_texPilot.mainTexture.width * (1f - num - num2), (float)m_texPilot.mainTexture.height * (1f - num3 - num4));
-				m_texPilot.uvRect = new Rect(num, num3, 1f - num - num2, 1f - num3 - num4);
+				m_texPilot.SetRect(0f, 0f, (float)m_texPilot.mainTexture.width * (1f - leftTrim - rightTrim), (float)m_texPilot.mainTexture.height * (1f - bottomTrim - topTrim));
+				m_texPilot.uvRect = new Rect(leftTrim, bottomTrim, 1f - leftTrim - rightTrim, 1f - bottomTrim - topTrim);
 				m_texPilot.transform.localScale = Vector3.one;
 			}
 		}
@@ -1601,34 +1601,34 @@ public partial class UserPartyWindowItem : MonoBehaviour
 
 	private void ResizeShipTexture(int max_height, int max_width)
 	{
-		float num = 1f;
-		float num2 = 1f;
+		float scaleY = 1f;
+		float scaleX = 1f;
 		if (max_height > 0 && max_width > 0 && m_texShip.mainTexture.height > 0 && m_texShip.mainTexture.width > 0)
 		{
 			if (m_texShip.mainTexture.height > max_height)
 			{
-				num = (float)max_height / (float)m_texShip.mainTexture.height;
+				scaleY = (float)max_height / (float)m_texShip.mainTexture.height;
 			}
 			if (m_texShip.mainTexture.width > max_width)
 			{
-				num2 = (float)max_width / (float)m_texShip.mainTexture.width;
+				scaleX = (float)max_width / (float)m_texShip.mainTexture.width;
 			}
 			// Both axes take the smaller ratio, so the ship keeps its aspect ratio. For example, a
-			// 420x300 texture with a 210x210 limit gives num 0.5 and num2 0.7, and both become
+			// 420x300 texture with a 210x210 limit gives scaleY 0.5 and scaleX 0.7, and both become
 			// 0.5. A texture already inside the limit keeps a scale of 1.
-			if (num2 > num)
+			if (scaleX > scaleY)
 			{
-				num2 = num;
+				scaleX = scaleY;
 			}
 			else
 			{
-				num = num2;
+				scaleY = scaleX;
 			}
 		}
 		// MakePixelPerfect sets the widget to the texture's native size first. The scale below is
 		// then applied on top of that size.
 		m_texShip.MakePixelPerfect();
-		m_texShip.transform.localScale = new Vector3(num2, num, 1f);
+		m_texShip.transform.localScale = new Vector3(scaleX, scaleY, 1f);
 	}
 
 	private void CancelRobotAppearAnimation()
@@ -1645,10 +1645,10 @@ public partial class UserPartyWindowItem : MonoBehaviour
 	{
 		if (tex != null)
 		{
-			Animation component = tex.GetComponent<Animation>();
-			if (component != null && component.isPlaying)
+			Animation appearAnim = tex.GetComponent<Animation>();
+			if (appearAnim != null && appearAnim.isPlaying)
 			{
-				component.Stop();
+				appearAnim.Stop();
 			}
 			if (tex.transform != null)
 			{
