@@ -144,16 +144,16 @@ public class GashaBannerDirectionModel : GashaBannerDirectionBase
 	{
 		if (null != this.miniPrefab)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.miniPrefab);
-			if (null != gameObject)
+			GameObject modelObj = UnityEngine.Object.Instantiate<GameObject>(this.miniPrefab);
+			if (null != modelObj)
 			{
-				this.behavior = gameObject.GetComponent<CharaMinimumBehavior>();
-				gameObject.SetParent(this.modelParent);
-				gameObject.ResetLocalTransform();
-				gameObject.transform.localRotation = Quaternion.Euler(0f, 90f, 0f);
+				this.behavior = modelObj.GetComponent<CharaMinimumBehavior>();
+				modelObj.SetParent(this.modelParent);
+				modelObj.ResetLocalTransform();
+				modelObj.transform.localRotation = Quaternion.Euler(0f, 90f, 0f);
 				// Puts the whole model on the gasha_3d layer, presumably so only the banner camera
 				// draws it.
-				gameObject.SetLayerRecrusively(LayerMask.NameToLayer("gasha_3d"));
+				modelObj.SetLayerRecrusively(LayerMask.NameToLayer("gasha_3d"));
 				this.phase = GashaBannerDirectionModel.Phase.Ready;
 			}
 		}
