@@ -281,11 +281,11 @@ public class IconShipViewShipPanel : IconTransformBase
 			}
 			else if (captainBaseData.skl_id > 0)
 			{
-				SSvSkillCaptainBaseData skillCaptainBaseData2 = DataContext.GetSkillCaptainBaseData(captainBaseData.skl_id);
-				if (skillCaptainBaseData2 != null)
+				SSvSkillCaptainBaseData skillCaptainBaseData = DataContext.GetSkillCaptainBaseData(captainBaseData.skl_id);
+				if (skillCaptainBaseData != null)
 				{
-					m_txt_ship_skill_name.text = skillCaptainBaseData2.name;
-					m_txt_ship_skill_detail.text = skillCaptainBaseData2.detail;
+					m_txt_ship_skill_name.text = skillCaptainBaseData.name;
+					m_txt_ship_skill_detail.text = skillCaptainBaseData.detail;
 				}
 			}
 			m_txt_ship_cost.text = captainBaseData.cost.ToString();
@@ -425,11 +425,11 @@ public class IconShipViewShipPanel : IconTransformBase
 				}
 				else if (ship_base.skl_id > 0)
 				{
-					SSvSkillCaptainBaseData skillCaptainBaseData2 = DataContext.GetSkillCaptainBaseData(ship_base.skl_id);
-					if (skillCaptainBaseData2 != null)
+					SSvSkillCaptainBaseData skillCaptainBaseData = DataContext.GetSkillCaptainBaseData(ship_base.skl_id);
+					if (skillCaptainBaseData != null)
 					{
-						m_trade_txt_ship_skill_name.text = skillCaptainBaseData2.name;
-						m_trade_txt_ship_skill_detail.text = skillCaptainBaseData2.detail;
+						m_trade_txt_ship_skill_name.text = skillCaptainBaseData.name;
+						m_trade_txt_ship_skill_detail.text = skillCaptainBaseData.detail;
 					}
 				}
 				m_txt_ship_cost.text = ship_base.cost.ToString();
@@ -607,11 +607,11 @@ public class IconShipViewShipPanel : IconTransformBase
 		}
 		if (m_obj_param_enforce_ship != null)
 		{
-			foreach (GameObject item2 in m_obj_param_enforce_ship)
+			foreach (GameObject item in m_obj_param_enforce_ship)
 			{
-				if (item2 != null)
+				if (item != null)
 				{
-					item2.SetActive(is_enforce_obj_active);
+					item.SetActive(is_enforce_obj_active);
 				}
 			}
 		}
