@@ -211,21 +211,21 @@ public class PvPUnitListWindow : SingletonBase<PvPUnitListWindow>
 		selectedIcon = null;
 		UnselectableIcons = new List<long>();
 		view.SetUp_UnitOnly();
-		DispInfo.ShowTarget showTarget = DispInfo.ShowTarget.UNIT;
-		DispInfo.ShowTarget showTarget2 = DispInfo.ShowTarget.UNIT;
+		DispInfo.ShowTarget filterTarget = DispInfo.ShowTarget.UNIT;
+		DispInfo.ShowTarget sortTarget = DispInfo.ShowTarget.UNIT;
 		if (type == PvPUnitListView.TabType.Ship)
 		{
-			showTarget = DispInfo.ShowTarget.SHIP;
-			showTarget2 = DispInfo.ShowTarget.SHIP;
+			filterTarget = DispInfo.ShowTarget.SHIP;
+			sortTarget = DispInfo.ShowTarget.SHIP;
 		}
 		else if (type == PvPUnitListView.TabType.Support)
 		{
-			showTarget = DispInfo.ShowTarget.SUPPORT;
-			showTarget2 = DispInfo.ShowTarget.SUPPORT;
+			filterTarget = DispInfo.ShowTarget.SUPPORT;
+			sortTarget = DispInfo.ShowTarget.SUPPORT;
 		}
 		tabType = type;
 		List<SortAndFilterDef.UnitSortType> sortTypeList = UnitSortWin.Load(GetCurrentSortKey(), GetCurrentSortKeyDefaultValue());
-		LoadItemStart(currentFilterList, sortTypeList, showTarget, showTarget2, onLoadStart, onLoaded);
+		LoadItemStart(currentFilterList, sortTypeList, filterTarget, sortTarget, onLoadStart, onLoaded);
 		view.AddTabEvent();
 		view.tabUnit = delegate
 		{
