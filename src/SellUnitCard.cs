@@ -117,12 +117,12 @@ public class SellUnitCard : SellCommon
 			// Numbers count down from the list size. For 3 extracted cards the numbers are 3, 2, 1
 			// in list order.
 			int count = this.cardExtractList.Count;
-			using (List<SSvCard>.Enumerator enumerator2 = this.cardExtractList.GetEnumerator())
+			using (List<SSvCard>.Enumerator enumerator = this.cardExtractList.GetEnumerator())
 			{
-				while (enumerator2.MoveNext())
+				while (enumerator.MoveNext())
 				{
-					SSvCard current2 = enumerator2.Current;
-					iconStates.Add(new Tuple<IconBaseManager.IconType, bool, int, SSvCard>(IconBaseManager.IconType.SelectedNum, false, count, current2));
+					SSvCard extractCard = enumerator.Current;
+					iconStates.Add(new Tuple<IconBaseManager.IconType, bool, int, SSvCard>(IconBaseManager.IconType.SelectedNum, false, count, extractCard));
 					count--;
 				}
 			}
