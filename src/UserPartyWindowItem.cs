@@ -879,15 +879,15 @@ public partial class UserPartyWindowItem : MonoBehaviour
 				{
 				case 0:
 				{
-					SSvUnit cacheUnit2 = m_cacheUnit;
-					if (cacheUnit2 != null)
+					SSvUnit cacheUnit = m_cacheUnit;
+					if (cacheUnit != null)
 					{
-						StructDefExtentions.BasicParam basicParam2 = cacheUnit2.GetBasicParam();
-						m_txtUP1TotalStrength.text = basicParam2.GetTotalPower().ToString();
-						m_txtUP2HP.text = basicParam2.Hp.ToString();
-						m_txtUP2ATK.text = basicParam2.Atk.ToString();
-						m_txtUP2DEF.text = basicParam2.Def.ToString();
-						m_txtUP2AGI.text = basicParam2.Agi.ToString();
+						StructDefExtentions.BasicParam basicParam = cacheUnit.GetBasicParam();
+						m_txtUP1TotalStrength.text = basicParam.GetTotalPower().ToString();
+						m_txtUP2HP.text = basicParam.Hp.ToString();
+						m_txtUP2ATK.text = basicParam.Atk.ToString();
+						m_txtUP2DEF.text = basicParam.Def.ToString();
+						m_txtUP2AGI.text = basicParam.Agi.ToString();
 					}
 					break;
 				}
