@@ -88,21 +88,21 @@ public class SellUnitCard : SellCommon
 			{
 				iconStates.Add(new Tuple<IconBaseManager.IconType, bool, int, SSvCard>(IconBaseManager.IconType.Team, true, -1, current));
 			}
-			else if (current.type == 0)
+			else if (current.type == GameDef.CARD_TYPE_UNIT)
 			{
 				if (DataContext.GetUnitBaseData(current.bid, false).ng_sell == 1 || EvolveUtility.IsEvovleUnit(current.bid))
 				{
 					iconStates.Add(new Tuple<IconBaseManager.IconType, bool, int, SSvCard>(IconBaseManager.IconType.NotSell, true, -1, current));
 				}
 			}
-			else if (current.type == 1)
+			else if (current.type == GameDef.CARD_TYPE_CAPTAIN)
 			{
 				if (DataContext.GetCaptainBaseData(current.bid, false).ng_sell == 1)
 				{
 					iconStates.Add(new Tuple<IconBaseManager.IconType, bool, int, SSvCard>(IconBaseManager.IconType.NotSell, true, -1, current));
 				}
 			}
-			else if (current.type == 2)
+			else if (current.type == GameDef.CARD_TYPE_SUPPORT)
 			{
 				if (DataContext.GetSupportBaseData(current.bid, false).ng_sell == 1)
 				{
@@ -276,25 +276,25 @@ public class SellUnitCard : SellCommon
 		int ring = 0;
 		foreach (SSvCard current in cardList)
 		{
-			if (current.type == 0)
+			if (current.type == GameDef.CARD_TYPE_UNIT)
 			{
 				SSvUnitBaseData unitBaseData = DataContext.GetUnitBaseData(current.bid, false);
 				gold += unitBaseData.gold * (current.lv + 9);
 				ring += unitBaseData.ring;
 			}
-			else if (current.type == 1)
+			else if (current.type == GameDef.CARD_TYPE_CAPTAIN)
 			{
 				SSvCaptainBaseData captainBaseData = DataContext.GetCaptainBaseData(current.bid, false);
 				gold += captainBaseData.gold * (current.lv + 9);
 				ring += captainBaseData.ring;
 			}
-			else if (current.type == 2)
+			else if (current.type == GameDef.CARD_TYPE_SUPPORT)
 			{
 				SSvSupportBaseData supportBaseData = DataContext.GetSupportBaseData(current.bid, false);
 				gold += supportBaseData.gold;
 				ring += supportBaseData.ring;
 			}
-			else if (current.type == 3)
+			else if (current.type == GameDef.CARD_TYPE_REINFORCE)
 			{
 				SSvReinforceCardBaseData reinforceCardBaseData = DataContext.GetReinforceCardBaseData(current.bid, false);
 				gold += reinforceCardBaseData.gold;
@@ -354,8 +354,8 @@ public class SellUnitCard : SellCommon
 						long uid = cardUniqIds[i];
 						// Only type 0 and type 3 removals are counted against their own totals.
 						// Other card types are removed later in UpdateList.
-						UserInfo.Inst.UnitCardNum -= UserInfo.Inst.CardList.RemoveAll((SSvCard t) => t.uniq_id == uid && t.type == 0);
-						UserInfo.Inst.ReinforceCardNum -= UserInfo.Inst.CardList.RemoveAll((SSvCard t) => t.uniq_id == uid && t.type == 3);
+						UserInfo.Inst.UnitCardNum -= UserInfo.Inst.CardList.RemoveAll((SSvCard t) => t.uniq_id == uid && t.type == GameDef.CARD_TYPE_UNIT);
+						UserInfo.Inst.ReinforceCardNum -= UserInfo.Inst.CardList.RemoveAll((SSvCard t) => t.uniq_id == uid && t.type == GameDef.CARD_TYPE_REINFORCE);
 					}
 				}
 			}
