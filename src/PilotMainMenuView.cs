@@ -417,7 +417,7 @@ public class PilotMainMenuView : ObjectGroupTransformerBaseView
 		{
 			for (int i = 0; i < UserInfo.Inst.CardList.Count; i++)
 			{
-				if (UserInfo.Inst.CardList[i] != null && UserInfo.Inst.CardList[i].type == 0 && pilotChipCapableUnits.Contains(UserInfo.Inst.CardList[i].bid))
+				if (UserInfo.Inst.CardList[i] != null && UserInfo.Inst.CardList[i].type == GameDef.CARD_TYPE_UNIT && pilotChipCapableUnits.Contains(UserInfo.Inst.CardList[i].bid))
 				{
 					// Units that report IsCrossOmegaBase are left out of the selectable set even
 					// when their bid is capable.
