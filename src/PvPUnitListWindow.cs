@@ -542,7 +542,7 @@ public class PvPUnitListWindow : SingletonBase<PvPUnitListWindow>
 				int vcost = 0;
 				// Only type 0 cards get a pilot-adjusted cost. Other types are checked with a cost
 				// of 0.
-				if (UserInfo.Inst.CardList[k].type == 0)
+				if (UserInfo.Inst.CardList[k].type == GameDef.CARD_TYPE_UNIT)
 				{
 					vcost = DataContext.GetUnitVCostReflectedPilotRankBonus(UserInfo.Inst.CardList[k].bid, pilotChipBySSvCard);
 				}
@@ -661,7 +661,7 @@ public class PvPUnitListWindow : SingletonBase<PvPUnitListWindow>
 		List<SSvCard> sortedCards = UnitCardListDataModel.Instance.sortStart(cardList, sortTypeList);
 		if (isVsQuest)
 		{
-			List<SSvCard> vsUnits = sortedCards.FindAll((SSvCard card) => card.type == 0 && DataContext.GetUnitBaseData(card.bid, false)?.IsSpecificAbility(StructDefExtentions.SpecificAbilityType.VS) == true);
+			List<SSvCard> vsUnits = sortedCards.FindAll((SSvCard card) => card.type == GameDef.CARD_TYPE_UNIT && DataContext.GetUnitBaseData(card.bid, false)?.IsSpecificAbility(StructDefExtentions.SpecificAbilityType.VS) == true);
 			if (vsUnits != null)
 			{
 				UnitCardListDataModel.Instance.CardSort(vsUnits, sortTypeList);
