@@ -1302,7 +1302,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 					int mindLv = unitData.GetMindLv(unitBaseData, skillMindBaseData.id, isMix: false);
 					// At mind level 2 the omega mind name is shown, and it is not truncated like
 					// the normal name.
-					if (mindLv == 2)
+					if (mindLv == GameDef.MIND_SKILL_MAX_LEVEL)
 					{
 						bool type = unitData.IsMindIdPilot(mindId);
 						SSvSkillMindBaseData targetOmegaMindBase = StructDefExtentions.GetTargetOmegaMindBase(unitData, mindId, type);
