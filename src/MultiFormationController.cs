@@ -152,16 +152,16 @@ public class MultiFormationController : MonoBehaviour
 		{
 			// The key spelling must match the one used when the scene is pushed in BattleStart and
 			// BackAction.
-			if (SceneManager.CurrentScene.args.TryGetValue("LastSelectPosion", out object value))
+			if (SceneManager.CurrentScene.args.TryGetValue("LastSelectPosion", out object lastPositionArg))
 			{
-				lastPosition = (value as FieldMapManager.FieldPosition);
+				lastPosition = (lastPositionArg as FieldMapManager.FieldPosition);
 			}
 			// Both args are removed after reading so a later visit to the scene does not pick up
 			// stale values.
 			SceneManager.CurrentScene.args.Remove("LastSelectPosion");
-			if (SceneManager.CurrentScene.args.TryGetValue("MultiDatamodel", out object value2))
+			if (SceneManager.CurrentScene.args.TryGetValue("MultiDatamodel", out object datamodelArg))
 			{
-				datamodel = (value2 as MultiDatamodel);
+				datamodel = (datamodelArg as MultiDatamodel);
 			}
 			SceneManager.CurrentScene.args.Remove("MultiDatamodel");
 		}
