@@ -196,8 +196,8 @@ public class NGUIScrollPanel : NGUIScrollBase
                 }
                 else if (m_scrollView.movement == UIScrollView.Movement.Horizontal)
                 {
-                    Vector3 delta2 = Vector3.right * (scrollPosi - m_scrollView.transform.localPosition.x);
-                    this.MoveToPanel(delta2);
+                    Vector3 delta = Vector3.right * (scrollPosi - m_scrollView.transform.localPosition.x);
+                    this.MoveToPanel(delta);
                 }
             });
         }
