@@ -422,11 +422,11 @@ public class PvPMenuController : MonoBehaviour
 		if (this.datamodel.ResponseTop.is_last_reward > 0)
 		{
 			isWait = true;
-			PvPRankingGetRewardView pvPRankingGetRewardView = PvPRankingGetRewardView.OpenWindow(PvPMenuMain.Group, this.datamodel.ResponseTop.last_rank, this.datamodel.ResponseTop.last_ranking, this.datamodel.ResponseTop.last_win_pt);
-			if (pvPRankingGetRewardView)
+			PvPRankingGetRewardView rewardView = PvPRankingGetRewardView.OpenWindow(PvPMenuMain.Group, this.datamodel.ResponseTop.last_rank, this.datamodel.ResponseTop.last_ranking, this.datamodel.ResponseTop.last_win_pt);
+			if (rewardView)
 			{
-				removeObject = pvPRankingGetRewardView.gameObject;
-				pvPRankingGetRewardView.WinBase.ClosedDelegate = delegate(WindowBase wb)
+				removeObject = rewardView.gameObject;
+				rewardView.WinBase.ClosedDelegate = delegate(WindowBase wb)
 				{
 					isWait = false;
 				};
