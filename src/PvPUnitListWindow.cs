@@ -676,9 +676,9 @@ public class PvPUnitListWindow : SingletonBase<PvPUnitListWindow>
 		}
 		// Only main cards count as team cards here. Sub cards stay in their sorted place.
 		List<SSvCard> teamCards = UnitCardListDataModel.Instance.sortStart(GetSelectedCard(sortedCards), sortTypeList);
-		foreach (SSvCard card2 in teamCards)
+		foreach (SSvCard teamCard in teamCards)
 		{
-			SSvCard listedCard = sortedCards.Find((SSvCard t) => t.uniq_id == card2.uniq_id);
+			SSvCard listedCard = sortedCards.Find((SSvCard t) => t.uniq_id == teamCard.uniq_id);
 			if (listedCard != null)
 			{
 				sortedCards.Remove(listedCard);
