@@ -178,11 +178,11 @@ public class SellUnitCard : SellCommon
 		if (cardList != null)
 		{
 			Heaven.ToolLog.SetLogAction(17001);
-			Tuple<int, long[]> tuple = SellUnitMain.CheckSSChipCountAtSell(cardList.ToArray());
+			Tuple<int, long[]> ssChipCheck = SellUnitMain.CheckSSChipCountAtSell(cardList.ToArray());
 			// A positive first value from the SS chip check switches the title to the full-limit
 			// warning instead of the count title.
-			string title = (tuple.Item1 <= 0) ? string.Format(Localization.Get("SELL_CONFIRMATION_TITLE"), cardList.Count) : Localization.Get("FULL_LIMIT_SELL_SELLITEM_MESSAGE");
-			SellConfirmation.OpenSellCardWin(title, cardList.ToArray(), sellCardAddNum.Item2, sellCardAddNum.Item1, tuple.Item1, tuple.Item2, null, null, delegate
+			string title = (ssChipCheck.Item1 <= 0) ? string.Format(Localization.Get("SELL_CONFIRMATION_TITLE"), cardList.Count) : Localization.Get("FULL_LIMIT_SELL_SELLITEM_MESSAGE");
+			SellConfirmation.OpenSellCardWin(title, cardList.ToArray(), sellCardAddNum.Item2, sellCardAddNum.Item1, ssChipCheck.Item1, ssChipCheck.Item2, null, null, delegate
 			{
 				SeManager.PlaySE(SECommonDef.WINDOW_CLOSE, false);
 			}, delegate
