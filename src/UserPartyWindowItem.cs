@@ -168,7 +168,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 		{
 			// The cached unit exists only for unit slots holding a unit card. Ship and empty slots
 			// always read null.
-			if (m_slot_card_type == 0 && UserPartyWindowCaller.IsInstanceExist() && m_main_slot != null && m_main_slot.type == 0)
+			if (m_slot_card_type == GameDef.CARD_TYPE_UNIT && UserPartyWindowCaller.IsInstanceExist() && m_main_slot != null && m_main_slot.type == GameDef.CARD_TYPE_UNIT)
 			{
 				return UserPartyWindowCaller.GetInstance().GetCurrentTeamCachedUnit(m_main_slot);
 			}
@@ -176,7 +176,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 		}
 		set
 		{
-			if (m_slot_card_type == 0 && UserPartyWindowCaller.IsInstanceExist() && m_main_slot.type == 0)
+			if (m_slot_card_type == GameDef.CARD_TYPE_UNIT && UserPartyWindowCaller.IsInstanceExist() && m_main_slot.type == GameDef.CARD_TYPE_UNIT)
 			{
 				UserPartyWindowCaller.GetInstance().SetCurrentTeamCachedUnit(value);
 			}
@@ -247,11 +247,11 @@ public partial class UserPartyWindowItem : MonoBehaviour
 	{
 		// Only types 0 (unit) and 1 (ship) set up the slot. Type 2 and -1 both mark it as having
 		// no type, and no columns are cleared in that case.
-		if (card_type != 2 && card_type != -1)
+		if (card_type != GameDef.CARD_TYPE_SUPPORT && card_type != -1)
 		{
 			m_slot_card_type = card_type;
-			m_objRoleBase.SetActive(m_slot_card_type == 0);
-			m_btnSubCard.gameObject.SetActive(m_slot_card_type == 0);
+			m_objRoleBase.SetActive(m_slot_card_type == GameDef.CARD_TYPE_UNIT);
+			m_btnSubCard.gameObject.SetActive(m_slot_card_type == GameDef.CARD_TYPE_UNIT);
 			ClearUnitColumns();
 			ClearShipColumns();
 			ClearSupportColumns();
@@ -366,7 +366,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 		if (card == null)
 		{
 			ClearUnitColumns();
-			if (m_slot_card_type == 0 && base.gameObject != null && UserPartyWindowCaller.IsInstanceExist())
+			if (m_slot_card_type == GameDef.CARD_TYPE_UNIT && base.gameObject != null && UserPartyWindowCaller.IsInstanceExist())
 			{
 				UserPartyWindowCaller.GetInstance().ClearCurrentTeamUnit(ObjectParameterMemorizer.GetMemo(base.gameObject));
 			}
@@ -374,7 +374,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 		else
 		{
 			ClearUnitColumns();
-			if (m_slot_card_type == 0 && card.type == 0)
+			if (m_slot_card_type == GameDef.CARD_TYPE_UNIT && card.type == GameDef.CARD_TYPE_UNIT)
 			{
 				SetUnitColumns(card, false, false, null, custom_pilot_image, disp_type);
 			}
@@ -408,7 +408,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 		if (card == null)
 		{
 			ClearShipColumns();
-			if (m_slot_card_type == 1 && UserPartyWindowCaller.IsInstanceExist())
+			if (m_slot_card_type == GameDef.CARD_TYPE_CAPTAIN && UserPartyWindowCaller.IsInstanceExist())
 			{
 				UserPartyWindowCaller.GetInstance().ClearCurrentTeamShip();
 			}
@@ -416,7 +416,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 		else
 		{
 			ClearShipColumns();
-			if (m_slot_card_type == 1 && card.type == 1)
+			if (m_slot_card_type == GameDef.CARD_TYPE_CAPTAIN && card.type == GameDef.CARD_TYPE_CAPTAIN)
 			{
 				SetShipColumns(card);
 			}
@@ -430,12 +430,12 @@ public partial class UserPartyWindowItem : MonoBehaviour
 		if (card == null)
 		{
 			ClearSupportColumns();
-			if (m_slot_card_type == 0 && base.gameObject != null && UserPartyWindowCaller.IsInstanceExist())
+			if (m_slot_card_type == GameDef.CARD_TYPE_UNIT && base.gameObject != null && UserPartyWindowCaller.IsInstanceExist())
 			{
 				UserPartyWindowCaller.GetInstance().ClearCurrentTeamSupport(ObjectParameterMemorizer.GetMemo(base.gameObject));
 			}
 		}
-		else if (m_slot_card_type == 0 && card.type == 2)
+		else if (m_slot_card_type == GameDef.CARD_TYPE_UNIT && card.type == GameDef.CARD_TYPE_SUPPORT)
 		{
 			SetSupportColumns(card);
 		}
@@ -499,7 +499,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 
 	public void ShowFirstInfoPlate()
 	{
-		if (m_slot_card_type == 0)
+		if (m_slot_card_type == GameDef.CARD_TYPE_UNIT)
 		{
 			ChangeInfoPlate(ref m_infoPanelShip, -1);
 			ChangeInfoPlate(ref m_infoPanelUnit, 0);
@@ -514,7 +514,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 				}
 			};
 		}
-		else if (m_slot_card_type == 1)
+		else if (m_slot_card_type == GameDef.CARD_TYPE_CAPTAIN)
 		{
 			ChangeInfoPlate(ref m_infoPanelUnit, -1);
 			ChangeInfoPlate(ref m_infoPanelShip, 0);
@@ -539,7 +539,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 
 	public void ShowNextInfoPlate()
 	{
-		if (m_slot_card_type == 0)
+		if (m_slot_card_type == GameDef.CARD_TYPE_UNIT)
 		{
 			curUnitPanelIndex = GetNextPlateNumber(curUnitPanelIndex, m_infoPanelUnit.Count - 1);
 			ChangeInfoPlate(ref m_infoPanelShip, -1);
@@ -613,7 +613,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 				break;
 			}
 		}
-		else if (m_slot_card_type == 1)
+		else if (m_slot_card_type == GameDef.CARD_TYPE_CAPTAIN)
 		{
 			ChangeInfoPlate(ref m_infoPanelUnit, -1);
 			curShipPanelIndex = GetNextPlateNumber(curShipPanelIndex, m_infoPanelShip.Count - 1);
@@ -646,7 +646,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 
 	public void RenewInfoPlate()
 	{
-		if (m_slot_card_type == 0)
+		if (m_slot_card_type == GameDef.CARD_TYPE_UNIT)
 		{
 			ChangeInfoPlate(ref m_infoPanelShip, -1);
 			ChangeInfoPlate(ref m_infoPanelUnit, curUnitPanelIndex);
@@ -716,7 +716,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 				break;
 			}
 		}
-		else if (m_slot_card_type == 1)
+		else if (m_slot_card_type == GameDef.CARD_TYPE_CAPTAIN)
 		{
 			ChangeInfoPlate(ref m_infoPanelUnit, -1);
 			ChangeInfoPlate(ref m_infoPanelShip, curShipPanelIndex);
@@ -746,7 +746,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 
 	private void SetShipDetailBtnActive()
 	{
-		if (m_slot_card_type != 1)
+		if (m_slot_card_type != GameDef.CARD_TYPE_CAPTAIN)
 		{
 			return;
 		}
@@ -775,11 +775,11 @@ public partial class UserPartyWindowItem : MonoBehaviour
 
 	public void ShowModelIfBaseExist(string custom_pilot_image, int disp_type)
 	{
-		if (m_main_slot.type == 1)
+		if (m_main_slot.type == GameDef.CARD_TYPE_CAPTAIN)
 		{
 			ShowShip2D();
 		}
-		else if (m_main_slot.type == 0)
+		else if (m_main_slot.type == GameDef.CARD_TYPE_UNIT)
 		{
 			ShowUnitModel(custom_pilot_image, disp_type);
 		}
@@ -810,7 +810,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 		// are shown. The empty-support marker is only toggled while no support card is set.
 		if (costOverRatio < 1f)
 		{
-			if (m_slot_card_type == 0)
+			if (m_slot_card_type == GameDef.CARD_TYPE_UNIT)
 			{
 				if (m_sub_slot == null)
 				{
@@ -832,7 +832,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 			{
 				switch (m_main_slot.type)
 				{
-				case 0:
+				case GameDef.CARD_TYPE_UNIT:
 				{
 					SSvUnit cacheUnit = m_cacheUnit;
 					if (cacheUnit != null)
@@ -846,7 +846,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 					}
 					break;
 				}
-				case 1:
+				case GameDef.CARD_TYPE_CAPTAIN:
 					m_txtSP1HP.text = GetCostOverParamString(m_main_slot.hp, costOverRatio);
 					m_txtSP1Recovery.text = GetCostOverParamString(m_main_slot.rec, costOverRatio);
 					break;
@@ -855,7 +855,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 		}
 		else
 		{
-			if (m_slot_card_type == 0)
+			if (m_slot_card_type == GameDef.CARD_TYPE_UNIT)
 			{
 				if (m_sub_slot == null)
 				{
@@ -877,7 +877,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 			{
 				switch (m_main_slot.type)
 				{
-				case 0:
+				case GameDef.CARD_TYPE_UNIT:
 				{
 					SSvUnit cacheUnit = m_cacheUnit;
 					if (cacheUnit != null)
@@ -891,7 +891,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 					}
 					break;
 				}
-				case 1:
+				case GameDef.CARD_TYPE_CAPTAIN:
 					m_txtSP1HP.text = m_main_slot.hp.ToString();
 					m_txtSP1Recovery.text = m_main_slot.rec.ToString();
 					break;
@@ -1049,11 +1049,11 @@ public partial class UserPartyWindowItem : MonoBehaviour
 	private void ClearSupportColumns()
 	{
 		m_sub_slot = null;
-		if (m_slot_card_type == 0)
+		if (m_slot_card_type == GameDef.CARD_TYPE_UNIT)
 		{
 			m_supportEmpty.gameObject.SetActive(value: true);
 		}
-		else if (m_slot_card_type == 1)
+		else if (m_slot_card_type == GameDef.CARD_TYPE_CAPTAIN)
 		{
 			m_supportEmpty.gameObject.SetActive(value: false);
 		}
