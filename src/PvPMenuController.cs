@@ -528,7 +528,7 @@ public class PvPMenuController : MonoBehaviour
 		this.view.CurrentType = startTab;
 		this.view.tabPlayer = delegate
 		{
-			Heaven.ToolLog.SetLogAction(60001);
+			Heaven.ToolLog.SetLogAction(LogActionDef.ARENA_TAB_PLAYER);
 			this.LoadEnemyList(PvPMenuView.TabType.Player);
 			// The streak widgets are shown only on the player tab.
 			this.view.streakInfo.streakOnObj.GetComponent<NGUIWidgetSwitch>().SetActive(true, false);
@@ -536,7 +536,7 @@ public class PvPMenuController : MonoBehaviour
 		};
 		this.view.tabRival = delegate
 		{
-			Heaven.ToolLog.SetLogAction(60002);
+			Heaven.ToolLog.SetLogAction(LogActionDef.ARENA_TAB_RIVAL);
 			if (this.datamodel.ResponseMatchListRival != null)
 			{
 				for (int i = 0; i < this.datamodel.ResponseMatchListRival.list.Length; i++)
@@ -558,7 +558,7 @@ public class PvPMenuController : MonoBehaviour
 		};
 		this.view.tabLog = delegate
 		{
-			Heaven.ToolLog.SetLogAction(60003);
+			Heaven.ToolLog.SetLogAction(LogActionDef.ARENA_TAB_LOG);
 			this.LoadEnemyList(PvPMenuView.TabType.Log);
 			this.view.streakInfo.streakOnObj.GetComponent<NGUIWidgetSwitch>().SetActive(false, false);
 			this.view.streakInfo.streakOffObj.GetComponent<NGUIWidgetSwitch>().SetActive(false, false);
@@ -811,7 +811,7 @@ public class PvPMenuController : MonoBehaviour
 		{
 			return;
 		}
-		Heaven.ToolLog.SetLogAction(60008);
+		Heaven.ToolLog.SetLogAction(LogActionDef.ARENA_SELECT_BATTLE);
 		int ep = 0;
 		int ep_max = 0;
 		long nxt_ep_time = 0L;
@@ -869,7 +869,7 @@ public class PvPMenuController : MonoBehaviour
 		{
 			return;
 		}
-		Heaven.ToolLog.SetLogAction(60008);
+		Heaven.ToolLog.SetLogAction(LogActionDef.ARENA_SELECT_BATTLE);
 		int ep = 0;
 		int ep_max = 0;
 		long nxt_ep_time = 0L;
@@ -911,7 +911,7 @@ public class PvPMenuController : MonoBehaviour
 		{
 			return;
 		}
-		Heaven.ToolLog.SetLogAction(60008);
+		Heaven.ToolLog.SetLogAction(LogActionDef.ARENA_SELECT_BATTLE);
 		int ep = 0;
 		int ep_max = 0;
 		long nxt_ep_time = 0L;
@@ -955,7 +955,7 @@ public class PvPMenuController : MonoBehaviour
 		{
 			return;
 		}
-		Heaven.ToolLog.SetLogAction(60008);
+		Heaven.ToolLog.SetLogAction(LogActionDef.ARENA_SELECT_BATTLE);
 		int ep = 0;
 		int ep_max = 0;
 		long nxt_ep_time = 0L;
@@ -993,7 +993,7 @@ public class PvPMenuController : MonoBehaviour
 
 	private void OnClickDef(GameObject BtnObj = null)
 	{
-		Heaven.ToolLog.SetLogAction(60005);
+		Heaven.ToolLog.SetLogAction(LogActionDef.ARENA_EDIT_DEFENCE);
 		int ep = 0;
 		int ep_max = 0;
 		long nxt_ep_time = 0L;
@@ -1027,7 +1027,7 @@ public class PvPMenuController : MonoBehaviour
 
 	private void OnClickTrader(GameObject BtnObj = null)
 	{
-		Heaven.ToolLog.SetLogAction(60004);
+		Heaven.ToolLog.SetLogAction(LogActionDef.ARENA_MEDAL_TRADER);
 		if (SceneManager.CurrentScene.args == null)
 		{
 			SceneManager.CurrentScene.args = new Dictionary<string, object>();
@@ -1057,19 +1057,19 @@ public class PvPMenuController : MonoBehaviour
 
 	private void OnClickRanking(GameObject BtnObj = null)
 	{
-		Heaven.ToolLog.SetLogAction(60006);
+		Heaven.ToolLog.SetLogAction(LogActionDef.ARENA_RANKING);
 		this.OpenRankingWindow(PvPRankingView.TabType.Self, false);
 	}
 
 	private void OnClickReward(GameObject BtnObj = null)
 	{
-		Heaven.ToolLog.SetLogAction(60007);
+		Heaven.ToolLog.SetLogAction(LogActionDef.ARENA_REWARD);
 		this.OpenRankingWindow(PvPRankingView.TabType.Reward, false);
 	}
 
 	private void OnClickRookieReward(GameObject BtnObj = null)
 	{
-		Heaven.ToolLog.SetLogAction(60007);
+		Heaven.ToolLog.SetLogAction(LogActionDef.ARENA_REWARD);
 		this.OpenRankingWindow(PvPRankingView.TabType.Reward, true);
 	}
 
