@@ -78,12 +78,12 @@ public class PilotMainMenuView : ObjectGroupTransformerBaseView
 		MenuBarManager.CreateMenuBar(topMenuParent, bottomMenuParent, Localization.Get("PILOT_MAIN_MENU_TITLE"), Localization.Get("TOP_BAR_SUB_MESSAGE_PILOT_MAIN_MENU"), closeAction, null, 5);
 		m_btn_equip.onClick = delegate
 		{
-			ToolLog.SetLogAction(80001);
+			ToolLog.SetLogAction(LogActionDef.PILOTPARTS_TOP_EQUIP);
 			GotoPilotPartsSelectMode();
 		};
 		m_btn_trade.onClick = delegate
 		{
-			ToolLog.SetLogAction(16);
+			ToolLog.SetLogAction(LogActionDef.SCENE_CHIP_TRADER);
 			SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true, new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.PilotParts));
 		};
 		m_btn_question.onClick = delegate
@@ -380,7 +380,7 @@ public class PilotMainMenuView : ObjectGroupTransformerBaseView
 				});
 				m_listManager.PilotChipListController.SelectedAction = delegate(List<Tuple<long, int>> pilotChipList)
 				{
-					ToolLog.SetLogAction(80003);
+					ToolLog.SetLogAction(LogActionDef.PILOTPARTS_EQUIP_SELECT_PILOT);
 					// A uid of zero or less is treated as no selection.
 					if (m_listManager != null && pilotChipList.Count > 0 && pilotChipList[0] != null && pilotChipList[0].Item1 > 0L)
 					{
@@ -477,7 +477,7 @@ public class PilotMainMenuView : ObjectGroupTransformerBaseView
 				});
 				m_listManager.UnitListController.SelectedAction = delegate(List<Tuple<SSvCard, int>> cardList)
 				{
-					ToolLog.SetLogAction(80004);
+					ToolLog.SetLogAction(LogActionDef.PILOTPARTS_EQUIP_SELECT_UNIT);
 					if (cardList.Count > 0 && cardList[0].Item1 != null)
 					{
 						SSvCard selectedCard = UserInfo.Inst.CardList.Find((SSvCard t) => t.uniq_id == cardList[0].Item1.uniq_id);
