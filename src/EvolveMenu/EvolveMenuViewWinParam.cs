@@ -243,7 +243,7 @@ namespace EvolveMenu
 			}
 			this.stopButton = CommonButton.Create(ButtonColor.Red, Localization.Get("UNIT_EVOLVE_STOP_BUTTON"), delegate(GameObject go)
 			{
-				ToolLog.SetLogAction(13006);
+				ToolLog.SetLogAction(LogActionDef.EVOLVE_UNIT_EXEC_CANCEL);
 				SeManager.PlaySE(SECommonDef.BUTTON_OK, false);
 				stop(go);
 			});
@@ -255,7 +255,7 @@ namespace EvolveMenu
 			}
 			this.execButton = CommonButton.Create(ButtonColor.Green, Localization.Get("UNIT_EVOLVE_EXEC_BUTTON"), delegate(GameObject go)
 			{
-				ToolLog.SetLogAction(13005);
+				ToolLog.SetLogAction(LogActionDef.EVOLVE_UNIT_EXEC);
 				SeManager.PlaySE(SECommonDef.BUTTON_OK, false);
 				exec(go);
 			});
