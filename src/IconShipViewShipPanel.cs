@@ -449,7 +449,7 @@ public class IconShipViewShipPanel : IconTransformBase
 			{
 				// The log action id depends on whether the ship is unowned (lv 0, obtain) or owned
 				// (upgrade). The same split is used for the back button.
-				Heaven.ToolLog.SetLogAction((m_ship_info != null && m_ship_info.lv == 0) ? 25008 : 25011);
+				Heaven.ToolLog.SetLogAction((m_ship_info != null && m_ship_info.lv == 0) ? LogActionDef.MTRADER_SHIP_CHANGE_EXEC : LogActionDef.MTRADER_SHIP_REINFORCEMENT_EXEC);
 				// Both buttons are turned off before the request is sent, so a second tap cannot
 				// send the same trade again while it is pending.
 				SetYesBtnActive(false);
@@ -464,7 +464,7 @@ public class IconShipViewShipPanel : IconTransformBase
 		{
 			if (BackDelegate != null)
 			{
-				Heaven.ToolLog.SetLogAction((m_ship_info != null && m_ship_info.lv == 0) ? 25009 : 25012);
+				Heaven.ToolLog.SetLogAction((m_ship_info != null && m_ship_info.lv == 0) ? LogActionDef.MTRADER_SHIP_CHANGE_CANCEL : LogActionDef.MTRADER_SHIP_REINFORCEMENT_CANCEL);
 				traderView.UpdateMaterialCountDown();
 				BackDelegate();
 			}
