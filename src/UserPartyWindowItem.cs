@@ -278,7 +278,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 					// Clicks count only in edit mode and after model downloads have finished.
 					if (base.gameObject != null && UserPartyWindowCaller.GetInstance().WindowMode == UserPartyWindowPanel.USER_PARTY_WIN_MODE.EDIT_MODE && UserPartyWindowModelController.IsDownloadLoadFinished())
 					{
-						Heaven.ToolLog.SetLogAction(10001);
+						Heaven.ToolLog.SetLogAction(LogActionDef.TEAMEDIT_TAP_SLOT_UNIT);
 						SeManager.PlaySE(SECommonDef.BUTTON_OK);
 						main_btn(ObjectParameterMemorizer.GetMemo(base.gameObject));
 					}
@@ -312,7 +312,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 		{
 			if (UserPartyWindowModelController.IsDownloadLoadFinished())
 			{
-				Heaven.ToolLog.SetLogAction(10002);
+				Heaven.ToolLog.SetLogAction(LogActionDef.TEAMEDIT_TAP_SLOT_SUPPORT);
 				SeManager.PlaySE(SECommonDef.BUTTON_OK);
 				if (UserPartyWindowCaller.GetInstance().WindowMode == UserPartyWindowPanel.USER_PARTY_WIN_MODE.EDIT_MODE)
 				{
@@ -509,7 +509,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 			{
 				if (m_actionDetail != null)
 				{
-					Heaven.ToolLog.SetLogAction(1007);
+					Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_UNIT_DETTAIL);
 					m_actionDetail();
 				}
 			};
@@ -524,7 +524,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 			{
 				if (m_actionDetail != null)
 				{
-					Heaven.ToolLog.SetLogAction(1007);
+					Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_UNIT_DETTAIL);
 					m_actionDetail();
 				}
 			};
@@ -556,7 +556,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 				{
 					if (m_actionDetail != null)
 					{
-						Heaven.ToolLog.SetLogAction(1007);
+						Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_UNIT_DETTAIL);
 						m_actionDetail();
 					}
 				};
@@ -569,7 +569,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 				{
 					if (m_actionDetail != null)
 					{
-						Heaven.ToolLog.SetLogAction(1007);
+						Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_UNIT_DETTAIL);
 						m_actionDetail();
 					}
 				};
@@ -630,7 +630,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 				}
 				else if (m_actionDetail != null)
 				{
-					Heaven.ToolLog.SetLogAction(1007);
+					Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_UNIT_DETTAIL);
 					m_actionDetail();
 				}
 			};
@@ -661,7 +661,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 				{
 					if (m_actionDetail != null)
 					{
-						Heaven.ToolLog.SetLogAction(1007);
+						Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_UNIT_DETTAIL);
 						m_actionDetail();
 					}
 				};
@@ -674,7 +674,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 				{
 					if (m_actionDetail != null)
 					{
-						Heaven.ToolLog.SetLogAction(1007);
+						Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_UNIT_DETTAIL);
 						m_actionDetail();
 					}
 				};
@@ -730,7 +730,7 @@ public partial class UserPartyWindowItem : MonoBehaviour
 				}
 				else if (m_actionDetail != null)
 				{
-					Heaven.ToolLog.SetLogAction(1007);
+					Heaven.ToolLog.SetLogAction(LogActionDef.COMMON_UNIT_DETTAIL);
 					m_actionDetail();
 				}
 			};
