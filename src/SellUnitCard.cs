@@ -177,7 +177,7 @@ public class SellUnitCard : SellCommon
 		Tuple<int, int> sellCardAddNum = this.GetSellCardAddNum(cardList);
 		if (cardList != null)
 		{
-			Heaven.ToolLog.SetLogAction(17001);
+			Heaven.ToolLog.SetLogAction(LogActionDef.SELL_ITEM);
 			Tuple<int, long[]> ssChipCheck = SellUnitMain.CheckSSChipCountAtSell(cardList.ToArray());
 			// A positive first value from the SS chip check switches the title to the full-limit
 			// warning instead of the count title.
