@@ -89,7 +89,7 @@ public class TitleMain : SingletonBase<TitleMain>
 	private void Start()
 	{
 		proc.Func = Init;
-		global::Heaven.ToolLog.SetLogAction(1);
+		global::Heaven.ToolLog.SetLogAction(LogActionDef.SCENE_TITLE);
 		LocalPushManager.ResetStatus();
 	}
 
@@ -212,7 +212,7 @@ public class TitleMain : SingletonBase<TitleMain>
 		// an account is saved and registration otherwise.
 		UIManager.GetUIObject("panel_title_frame/anc_center/btn_screen").GetComponent<UIEventListener>().onClick += delegate
 		{
-			Heaven.ToolLog.SetLogAction(1010);
+			Heaven.ToolLog.SetLogAction(LogActionDef.TITLE_TAP);
 			touchToNext = ((!string.IsNullOrEmpty(SaveContext.loginAccount)) ? TouchToNext.Login : TouchToNext.Regist);
 		};
 		string idCopyBtnPath = "panel_title_frame/anc_bottom_right/null_btn_id/btn_id_copy";
