@@ -5,7 +5,7 @@
 public class SSvCard
 {
     public long uniq_id;	// Card uniq_id
-    public int type;		// type: 0 -> own card, 1 -> guild skirmish card
+    public int type;		// type: GameDef.CARD_TYPE_* (unit, captain, support, reinforce)
     public int bid;		// bid (card id normal)
     public byte is_lock;	// lock
     public byte limit;		// limit break count
