@@ -308,12 +308,12 @@ public class EnhancedSynthesizationContorller : MonoBehaviour
                     {
                         // Base candidates exclude ng_base units, other card types, fully grown
                         // units, and team units that are cross omega bases.
-                        if (card.type == 0 && DataContext.GetUnitBaseData(card.bid).ng_base == 1)
+                        if (card.type == GameDef.CARD_TYPE_UNIT && DataContext.GetUnitBaseData(card.bid).ng_base == 1)
                         {
                             // 除外対象
                             iconData.Add(new Tuple<IconBaseManager.IconType, bool, int, SSvCard>(IconBaseManager.IconType.Unselectable, true, -1, card));
                         }
-                        else if (card.type == 1 || card.type == 2 || card.type == 3)
+                        else if (card.type == GameDef.CARD_TYPE_CAPTAIN || card.type == GameDef.CARD_TYPE_SUPPORT || card.type == GameDef.CARD_TYPE_REINFORCE)
                         {
                             iconData.Add(new Tuple<IconBaseManager.IconType, bool, int, SSvCard>(IconBaseManager.IconType.Unselectable, true, -1, card));
                         }
@@ -495,7 +495,7 @@ public class EnhancedSynthesizationContorller : MonoBehaviour
                             bool is_show_suffix = (base_unit_data.skl_f_omega != 0 && BaseIconData.skl_omega == 0);
                             foreach (var card in UserInfo.Inst.CardList)
                             {
-                                if (card.type == 0)
+                                if (card.type == GameDef.CARD_TYPE_UNIT)
                                 {
                                     // Materials flagged ng_mat and evolve units can never be
                                     // selected.
@@ -588,12 +588,12 @@ public class EnhancedSynthesizationContorller : MonoBehaviour
                                         }
                                     }
                                 }
-                                else if (card.type == 1 || card.type == 2)
+                                else if (card.type == GameDef.CARD_TYPE_CAPTAIN || card.type == GameDef.CARD_TYPE_SUPPORT)
                                 {
                                     // パイロット、パートナーは除外対象
                                     iconData.Add(new Tuple<IconBaseManager.IconType, bool, int, SSvCard>(IconBaseManager.IconType.Unselectable, true, -1, card));
                                 }
-                                else if (card.type == 3)
+                                else if (card.type == GameDef.CARD_TYPE_REINFORCE)
                                 {
                                     if (CheckReinforcedEnable(BaseIconData, false) == false)
                                     {
@@ -657,7 +657,7 @@ public class EnhancedSynthesizationContorller : MonoBehaviour
                         if (is_crossomega_base == true)
                         {
                             // 扱いがユニットで、対象のオメガクロス進化がBaseIconと一致するかどうか
-                            if (card.type == 0 && card.IsCrossOmegaMaterial(BaseIconData.bid) == true)
+                            if (card.type == GameDef.CARD_TYPE_UNIT && card.IsCrossOmegaMaterial(BaseIconData.bid) == true)
                             {
                                 list.Add(card);
                             }
@@ -813,7 +813,7 @@ public class EnhancedSynthesizationContorller : MonoBehaviour
 
         // The preview request is sent only for type 0 bases. Other types update nothing and
         // onFinished is never called.
-        if (BaseIconData.type == 0)     //ユニットの強化？
+        if (BaseIconData.type == GameDef.CARD_TYPE_UNIT)     //ユニットの強化？
         {
             // Input stays disabled until the server reply arrives. Each reply callback turns
             // events back on first, before anything else.
@@ -1004,7 +1004,7 @@ public class EnhancedSynthesizationContorller : MonoBehaviour
     {
         if (resetPredictive)
         {
-            if (BaseIconData != null && BaseIconData.type == 0)
+            if (BaseIconData != null && BaseIconData.type == GameDef.CARD_TYPE_UNIT)
             {
                 SSvUnitBaseData base_data = DataContext.GetUnitBaseData(BaseIconData.bid);
                 view.SetBaseUnitRate(base_data.skl_f1 != 0 ? 0 : -1, base_data.skl_f2 != 0 ? 0 : -1, base_data.skl_f3 != 0 ? 0 : -1,
@@ -1191,7 +1191,7 @@ public class EnhancedSynthesizationContorller : MonoBehaviour
             for (int i = 0; i < MaterialIconData.Length; i++)
             {
                 var card = MaterialIconData[i];
-                if (card.type == 3)
+                if (card.type == GameDef.CARD_TYPE_REINFORCE)
                 {
                     SSvReinforceCardBaseData data = DataContext.GetReinforceCardBaseData(card.bid);
                     // The warning applies only when every skill is already 6 and some reinforce
@@ -1299,7 +1299,7 @@ public class EnhancedSynthesizationContorller : MonoBehaviour
             for (int i = 0; i < MaterialIconData.Length; i++)
             {
                 var card = MaterialIconData[i];
-                if (card.type == 3)
+                if (card.type == GameDef.CARD_TYPE_REINFORCE)
                 {
                     SSvReinforceCardBaseData data = DataContext.GetReinforceCardBaseData(card.bid);
                     if (data.exp_u > 0)
@@ -1550,7 +1550,7 @@ public class EnhancedSynthesizationContorller : MonoBehaviour
         int exp = 0;
         foreach (var card in mCardList)
         {
-            if (card.type == 0) // ユニット
+            if (card.type == GameDef.CARD_TYPE_UNIT) // ユニット
             {
                 var unit = DataContext.GetUnitBaseData(card.bid);
                 bool isSameJob = unit.role == 5 || BattleDataUtil.GetJobType(unit.role) == baseJob;
@@ -1559,7 +1559,7 @@ public class EnhancedSynthesizationContorller : MonoBehaviour
                 // lv 3 of another job gives round((500 + 2000) * 0.6) = 1500.
                 exp += Mathf.RoundToInt((DataContext.GetUnitBaseData(card.bid).exp + ((card.lv - 1) * 1000)) * (isSameJob ? 1 : CORRECTIONVALUE));
             }
-            else if (card.type == 3) // 強化カード
+            else if (card.type == GameDef.CARD_TYPE_REINFORCE) // 強化カード
             {
                 var rcardbase = DataContext.GetReinforceCardBaseData(card.bid);
                 bool isSameJob = rcardbase.role == 5 || BattleDataUtil.GetJobType(rcardbase.role) == baseJob;
@@ -1576,7 +1576,7 @@ public class EnhancedSynthesizationContorller : MonoBehaviour
         // Cost is the base level times the model's unit cost times the number of materials; a base
         // of type 2 uses its skill level in place of its level. Example: lv 30, cost 10, 4
         // materials gives 1200. An empty list costs 0.
-        return (BaseIconData.type == 2 ? BaseIconData.skl_lv : BaseIconData.lv) * datamodel.Cost * mCardList.Length;
+        return (BaseIconData.type == GameDef.CARD_TYPE_SUPPORT ? BaseIconData.skl_lv : BaseIconData.lv) * datamodel.Cost * mCardList.Length;
     }
 
     /// <summary>

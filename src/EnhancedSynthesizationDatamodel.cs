@@ -112,10 +112,10 @@ public class EnhancedSynthesizationDatamodel : ConnectBase
             UserInfo.Inst.CardList = new List<SSvCard>(res.list);
 
             // FindAll never returns null, so the null checks only guard the count.
-            var unitCards = UserInfo.Inst.CardList.FindAll(t => t.type == 0);
+            var unitCards = UserInfo.Inst.CardList.FindAll(t => t.type == GameDef.CARD_TYPE_UNIT);
             UserInfo.Inst.UnitCardNum = unitCards != null ? unitCards.Count : 0;
 
-            var reinforceCards = UserInfo.Inst.CardList.FindAll(t => t.type == 3);
+            var reinforceCards = UserInfo.Inst.CardList.FindAll(t => t.type == GameDef.CARD_TYPE_REINFORCE);
             UserInfo.Inst.ReinforceCardNum = reinforceCards != null ? reinforceCards.Count : 0;
 
             UserInfo.Inst.Gold = res.gold;
