@@ -677,7 +677,7 @@ public class FriendController : MonoBehaviour
                     Heaven.ToolLog.SetLogAction(LogActionDef.FRIEND_SELECT_BATTLE_UNIT);
                     // Only a card with type 0 and a positive uniq_id is accepted. The current sub
                     // unit uid is sent unchanged.
-                    if (0 < cardList.Count && cardList[0].Item1 != null && cardList[0].Item1.uniq_id > 0 && cardList[0].Item1.type == 0 && null != view)
+                    if (0 < cardList.Count && cardList[0].Item1 != null && cardList[0].Item1.uniq_id > 0 && cardList[0].Item1.type == GameDef.CARD_TYPE_UNIT && null != view)
                     {
                         m_UpdateConnector.RequestGameUnitSetMain(cardList[0].Item1.uniq_id, view.SubUnitUid, (success) =>
                         {
@@ -806,7 +806,7 @@ public class FriendController : MonoBehaviour
                     //変更実行後マネージャを閉じる
                     Heaven.ToolLog.SetLogAction(LogActionDef.FRIEND_SELECT_SUPPORT_UNIT);
                     // Only type 2 cards are accepted here.
-                    if (0 < cardList.Count && cardList[0].Item1 != null && cardList[0].Item1.uniq_id > 0 && cardList[0].Item1.type == 2 && null != view)
+                    if (0 < cardList.Count && cardList[0].Item1 != null && cardList[0].Item1.uniq_id > 0 && cardList[0].Item1.type == GameDef.CARD_TYPE_SUPPORT && null != view)
                     {
                         // Picking the support that is already set sends 0 as the support uid, and
                         // the main uid is kept. For example, if SubUnitUid is 57 and card 57 is
@@ -1005,7 +1005,7 @@ public class FriendController : MonoBehaviour
             //変更実行後マネージャを閉じる
             Heaven.ToolLog.SetLogAction(110006);
             // Only type 1 cards are accepted on the ship tab.
-            if (0 < cardList.Count && cardList[0].Item1 != null && cardList[0].Item1.uniq_id > 0 && cardList[0].Item1.type == 1 && null != view)
+            if (0 < cardList.Count && cardList[0].Item1 != null && cardList[0].Item1.uniq_id > 0 && cardList[0].Item1.type == GameDef.CARD_TYPE_CAPTAIN && null != view)
             {
                 m_UpdateConnector.RequestUserProfileUpdate(cardList[0].Item1.bid, view.ProfileMessage, (isSuccess_) =>
                 {
@@ -1057,7 +1057,7 @@ public class FriendController : MonoBehaviour
             Heaven.ToolLog.SetLogAction(110006);
             // Only type 2 cards are accepted on the support tab.
             if (0 < cardList.Count && cardList[0].Item1 != null && cardList[0].Item1.uniq_id > 0 &&
-                cardList[0].Item1.type == 2 && null != view)
+                cardList[0].Item1.type == GameDef.CARD_TYPE_SUPPORT && null != view)
             {
                 m_UpdateConnector.RequestUserProfileUpdate(cardList[0].Item1.bid, view.ProfileMessage, (isSuccess_) =>
                 {

@@ -1360,7 +1360,7 @@ public class PvpFormationPanel : ObjectGroupTransformerBaseView
                 {
 					if(help || (icon.m_is_help_card == false))
                     {
-                        if (icon.m_main_card.type == 0)
+                        if (icon.m_main_card.type == GameDef.CARD_TYPE_UNIT)
                         {
                             cnt++;
                         }
@@ -2372,7 +2372,7 @@ public class PvpFormationPanel : ObjectGroupTransformerBaseView
 			if (m_window_caller.IconStatus == PvpFormationCardIcon.PVP_FORMATION_ICON_STATUS.PVP_ICON_UNIT_MODE_WAIT_SELECT
 				|| m_window_caller.IconStatus == PvpFormationCardIcon.PVP_FORMATION_ICON_STATUS.PVP_ICON_UNIT_MODE_OCCUPIED)
 			{
-				if (card_selected.type == 0) {
+				if (card_selected.type == GameDef.CARD_TYPE_UNIT) {
 					int overlap_idx = -1;
 					if (m_formation_right != null) {
 						for (int i = 0; i < m_formation_right.Count; ++i) {
@@ -2414,7 +2414,7 @@ public class PvpFormationPanel : ObjectGroupTransformerBaseView
 						}
 					}
 					CloseCardSelectWindow();
-				} else if(card_selected.type == 1) {
+				} else if(card_selected.type == GameDef.CARD_TYPE_CAPTAIN) {
 					if (m_window_caller.m_main_card != null && m_window_caller.m_main_card.uniq_id == card_selected.uniq_id) {
 						card_selected = null;
 					}
@@ -2428,7 +2428,7 @@ public class PvpFormationPanel : ObjectGroupTransformerBaseView
 			else if (m_window_caller.IconStatus == PvpFormationCardIcon.PVP_FORMATION_ICON_STATUS.PVP_ICON_SUPPORT_MODE_WAIT_SELECT
 				|| m_window_caller.IconStatus == PvpFormationCardIcon.PVP_FORMATION_ICON_STATUS.PVP_ICON_SUPPORT_MODE_OCCUPIED)
 			{
-				if (card_selected.type == 2) {
+				if (card_selected.type == GameDef.CARD_TYPE_SUPPORT) {
 					int overlap_idx = -1;
 					if (m_formation_right != null) {
 						for (int i = 0; i < m_formation_right.Count; ++i) {

@@ -104,7 +104,7 @@ public class RoleBonus
 		foreach( SSvCard card in cardList )
 		{
 			// Only card type 0 counts towards the party composition.
-			if( card.type != 0 ) continue;		// Skip: カード種別が不正
+			if( card.type != GameDef.CARD_TYPE_UNIT ) continue;		// Skip: カード種別が不正
 			
 			SSvUnitBaseData baseUnit = DataContext.GetUnitBaseData( card.bid );
 			if( baseUnit == null ) continue;	// Skip: ユニットマスタデータ取得失敗

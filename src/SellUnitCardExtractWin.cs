@@ -223,7 +223,7 @@ public class SellUnitCardExtractWin : SellExtractWinCommon
 			switch (currentCardExtractType)
 			{
 			case CardExtractType.UNIT:
-				if (allCard.type == 0)
+				if (allCard.type == GameDef.CARD_TYPE_UNIT)
 				{
 					list.Add(allCard);
 				}
@@ -261,7 +261,7 @@ public class SellUnitCardExtractWin : SellExtractWinCommon
 			case CardExtractType.ALL:
 				// ALL means unit cards (type 0) plus reinforce cards (type 3). Cards of any other
 				// type never pass.
-				if (allCard.type == 0 || allCard.type == 3)
+				if (allCard.type == GameDef.CARD_TYPE_UNIT || allCard.type == GameDef.CARD_TYPE_REINFORCE)
 				{
 					list.Add(allCard);
 				}
@@ -365,7 +365,7 @@ public class SellUnitCardExtractWin : SellExtractWinCommon
 	/// </summary>
 	private bool CheckReinforceType(SSvCard card, int checkType)
 	{
-		if (card.type != 3)
+		if (card.type != GameDef.CARD_TYPE_REINFORCE)
 		{
 			return false;
 		}

@@ -117,7 +117,7 @@ public class SellUnitMain : SingletonBase<SellUnitMain>
             {
                 var card = sellUnits[i];
 
-                if (card.type == 0)
+                if (card.type == GameDef.CARD_TYPE_UNIT)
                 {
                     var unit = DataContext.GetUnitBaseData(card.bid);
 
@@ -187,7 +187,7 @@ public class SellUnitMain : SingletonBase<SellUnitMain>
         for (int i = 0; i < sellUnits.Length; i++)
         {
             var sellUnit = sellUnits[i];
-            if (sellUnit.type != 0)
+            if (sellUnit.type != GameDef.CARD_TYPE_UNIT)
             {
                 continue;
             }
@@ -248,7 +248,7 @@ public class SellUnitMain : SingletonBase<SellUnitMain>
         for (int i = 0; i < sellUnits.Length; i++)
         {
             var sellUnit = sellUnits[i];
-            if (sellUnit.type != 0)
+            if (sellUnit.type != GameDef.CARD_TYPE_UNIT)
             {
                 continue;
             }
@@ -265,7 +265,7 @@ public class SellUnitMain : SingletonBase<SellUnitMain>
                 List<SSvCard> unit = UserInfo.Inst.CardList.FindAll(delegate (SSvCard a)
                 {
                     // Only unit cards are matched, as the base data lookup is for units.
-                    if (a.type != 0)
+                    if (a.type != GameDef.CARD_TYPE_UNIT)
                     {
                         return false;
                     }
@@ -396,8 +396,8 @@ public class SellUnitMain : SingletonBase<SellUnitMain>
                         {
                             // RemoveAll returns how many were removed, so the counters drop by
                             // exactly the cards taken out for each type.
-                            UserInfo.Inst.UnitCardNum -= UserInfo.Inst.CardList.RemoveAll(t => t.uniq_id == uid && t.type == 0);
-                            UserInfo.Inst.ReinforceCardNum -= UserInfo.Inst.CardList.RemoveAll(t => t.uniq_id == uid && t.type == 3);
+                            UserInfo.Inst.UnitCardNum -= UserInfo.Inst.CardList.RemoveAll(t => t.uniq_id == uid && t.type == GameDef.CARD_TYPE_UNIT);
+                            UserInfo.Inst.ReinforceCardNum -= UserInfo.Inst.CardList.RemoveAll(t => t.uniq_id == uid && t.type == GameDef.CARD_TYPE_REINFORCE);
                         }
                     }
 
@@ -488,7 +488,7 @@ public class SellUnitMain : SingletonBase<SellUnitMain>
 
         foreach (var card in cardList)
         {
-            if (card.type == 0)
+            if (card.type == GameDef.CARD_TYPE_UNIT)
             {
                 var unit = DataContext.GetUnitBaseData(card.bid);
                 // Units and captains scale with level, e.g. gold 100 at lv 1 gives 100 × 10 =
@@ -496,19 +496,19 @@ public class SellUnitMain : SingletonBase<SellUnitMain>
                 gold += unit.gold * (card.lv + 9);
                 ring += unit.ring;
             }
-            else if (card.type == 1)
+            else if (card.type == GameDef.CARD_TYPE_CAPTAIN)
             {
                 var character = DataContext.GetCaptainBaseData(card.bid);
                 gold += character.gold * (card.lv + 9);
                 ring += character.ring;
             }
-            else if (card.type == 2)
+            else if (card.type == GameDef.CARD_TYPE_SUPPORT)
             {
                 var support = DataContext.GetSupportBaseData(card.bid);
                 gold += support.gold;
                 ring += support.ring;
             }
-            else if (card.type == 3)
+            else if (card.type == GameDef.CARD_TYPE_REINFORCE)
             {
                 var reinforce = DataContext.GetReinforceCardBaseData(card.bid);
                 gold += reinforce.gold;

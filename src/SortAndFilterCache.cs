@@ -44,7 +44,7 @@ public class SortAndFilterCache
 	/// </summary>
 	public static List<int> GetVsFinisherSkillTypeList(CardUtilData card)
 	{
-		if (card.type != 0)
+		if (card.type != GameDef.CARD_TYPE_UNIT)
 		{
 			return new List<int>();
 		}
@@ -134,7 +134,7 @@ public class SortAndFilterCache
 	/// </summary>
 	public static List<int> GetVsSkillTypeList(CardUtilData card)
 	{
-		if (card.type != 0)
+		if (card.type != GameDef.CARD_TYPE_UNIT)
 		{
 			return new List<int>();
 		}
@@ -198,7 +198,7 @@ public class SortAndFilterCache
 	/// </summary>
 	public static List<int> GetSkillTypeList(CardUtilData card)
 	{
-		if (card.type != 0)
+		if (card.type != GameDef.CARD_TYPE_UNIT)
 		{
 			return new List<int>();
 		}

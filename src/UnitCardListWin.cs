@@ -895,7 +895,7 @@ public class UnitCardListWin : SingletonBase<UnitCardListWin>
 		//対象の能力を持っているカードがあったら、先頭に持ってくる
 		List<SSvCard> hasSpecificAbilityCards = cardsSort.FindAll(card =>
 		{
-			if (card.type != 0)
+			if (card.type != GameDef.CARD_TYPE_UNIT)
 			{
 				return false;
 			}
