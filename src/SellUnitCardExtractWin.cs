@@ -229,31 +229,31 @@ public class SellUnitCardExtractWin : SellExtractWinCommon
 				}
 				break;
 			case CardExtractType.SELL_MATERIAL:
-				if (CheckReinforceType(allCard, 3))
+				if (CheckReinforceType(allCard, GameDef.REINFORCE_CARD_TYPE_SALE))
 				{
 					list.Add(allCard);
 				}
 				break;
 			case CardExtractType.REINFORCE_EXP:
-				if (CheckReinforceType(allCard, 0))
+				if (CheckReinforceType(allCard, GameDef.REINFORCE_CARD_TYPE_NORMAL))
 				{
 					list.Add(allCard);
 				}
 				break;
 			case CardExtractType.REINFORCE_SKILL:
-				if (CheckReinforceType(allCard, 1))
+				if (CheckReinforceType(allCard, GameDef.REINFORCE_CARD_TYPE_FINISHER))
 				{
 					list.Add(allCard);
 				}
 				break;
 			case CardExtractType.REINFORCE_BREAK:
-				if (CheckReinforceType(allCard, 2))
+				if (CheckReinforceType(allCard, GameDef.REINFORCE_CARD_TYPE_BREAK))
 				{
 					list.Add(allCard);
 				}
 				break;
 			case CardExtractType.REINFORCE_TRANS:
-				if (CheckReinforceType(allCard, 4))
+				if (CheckReinforceType(allCard, GameDef.REINFORCE_CARD_TYPE_SHIFT))
 				{
 					list.Add(allCard);
 				}
