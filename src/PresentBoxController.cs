@@ -942,11 +942,11 @@ public class PresentBoxController : MonoBehaviour
 			card = new SSvCard();
 			card.uniq_id = present.uid;
 			card.bid = present.pid;
-			card.type = present.type == 1 ? 0
-				: present.type == 2 ? 1
-					: present.type == 3 ? 2
-						: present.type == 4 ? 3
-						: present.type == 9 ? 4 : 0;
+			card.type = present.type == 1 ? GameDef.CARD_TYPE_UNIT
+				: present.type == 2 ? GameDef.CARD_TYPE_CAPTAIN
+					: present.type == 3 ? GameDef.CARD_TYPE_SUPPORT
+						: present.type == 4 ? GameDef.CARD_TYPE_REINFORCE
+						: present.type == 9 ? GameDef.CARD_TYPE_PILOT_CHIP : GameDef.CARD_TYPE_UNIT;
 			card.team = 0;
 			card.is_lock = 0;
 			card.lv = 1;
@@ -1057,19 +1057,19 @@ public class PresentBoxController : MonoBehaviour
 		int ring = 0;
 		
 		foreach (var item in cardList) {
-			if (item.type == 0) {
+			if (item.type == GameDef.CARD_TYPE_UNIT) {
 				SSvUnitBaseData unitBase = DataContext.GetUnitBaseData(item.bid);
 				gold += unitBase.gold * (item.lv + 9);
 				ring += unitBase.ring;
-			} else if (item.type == 1) {
+			} else if (item.type == GameDef.CARD_TYPE_CAPTAIN) {
 				SSvCaptainBaseData captainBase = DataContext.GetCaptainBaseData(item.bid);
 				gold += captainBase.gold * (item.lv + 9);
 				ring += captainBase.ring;
-			} else if (item.type == 2) {
+			} else if (item.type == GameDef.CARD_TYPE_SUPPORT) {
 				SSvSupportBaseData support = DataContext.GetSupportBaseData(item.bid);
 				gold += support.gold;
 				ring += support.ring;
-			} else if (item.type == 3) {
+			} else if (item.type == GameDef.CARD_TYPE_REINFORCE) {
 				SSvReinforceCardBaseData reinforceCard = DataContext.GetReinforceCardBaseData(item.bid);
 				gold += reinforceCard.gold;
 				ring += reinforceCard.ring;
