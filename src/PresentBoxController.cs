@@ -597,7 +597,7 @@ public class PresentBoxController : MonoBehaviour
 			}
 		}
 		
-		if (selectPresenutArenaParts != null && selectPresenutArenaParts.type == 10) {
+		if (selectPresenutArenaParts != null && selectPresenutArenaParts.type == GameDef.PRIZE_TYPE_ARENA_PARTS) {
 			var vpartsBase = DataContext.GetVPartsBaseData(selectPresenutArenaParts.pid);
 
 			if (vpartsBase != null && vpartsBase.attr == ARENA_PARTS_ATTR.NONE) {
@@ -611,8 +611,8 @@ public class PresentBoxController : MonoBehaviour
 	private void CheckGetUnitError(System.Action onClose = null) {
 		GET_PRESENT_TYPE errorType = GET_PRESENT_TYPE.SUCCESS;
 		
-		if (errorPresentList.Exists(t => t.type == 1 || t.type == 2 || t.type == 3 || t.type == 4 || t.type == 9)) {
-			List<SSvPresentList> successList = getPresentList.FindAll(t => t.type == 1 || t.type == 2  || t.type == 3 || t.type == 4 || t.type == 9);
+		if (errorPresentList.Exists(t => t.type == GameDef.PRIZE_TYPE_CARD_UNIT || t.type == GameDef.PRIZE_TYPE_CARD_CAPTAIN || t.type == GameDef.PRIZE_TYPE_CARD_SUPPORT || t.type == GameDef.PRIZE_TYPE_CARD_REINFORCE || t.type == GameDef.PRIZE_TYPE_PILOT_CHIP)) {
+			List<SSvPresentList> successList = getPresentList.FindAll(t => t.type == GameDef.PRIZE_TYPE_CARD_UNIT || t.type == GameDef.PRIZE_TYPE_CARD_CAPTAIN  || t.type == GameDef.PRIZE_TYPE_CARD_SUPPORT || t.type == GameDef.PRIZE_TYPE_CARD_REINFORCE || t.type == GameDef.PRIZE_TYPE_PILOT_CHIP);
 			if (successList != null && successList.Count > 0) {
 				errorType = GET_PRESENT_TYPE.ERROR_PART;
 			}
@@ -643,8 +643,8 @@ public class PresentBoxController : MonoBehaviour
 	private void CheckGetPartsError(System.Action onClose = null) {
 		GET_PRESENT_TYPE errorType = GET_PRESENT_TYPE.SUCCESS;
 		
-		if (errorPresentList.Exists(t => t.type == 5)) {
-			List<SSvPresentList> successList = getPresentList.FindAll(t => t.type == 5);
+		if (errorPresentList.Exists(t => t.type == GameDef.PRIZE_TYPE_PARTS)) {
+			List<SSvPresentList> successList = getPresentList.FindAll(t => t.type == GameDef.PRIZE_TYPE_PARTS);
 			if (successList != null && successList.Count > 0) {
 				errorType = GET_PRESENT_TYPE.ERROR_PART;
 			}
@@ -675,8 +675,8 @@ public class PresentBoxController : MonoBehaviour
 	private void CheckGetVPartsError(int err_vparts, System.Action onClose = null) {
 		GET_PRESENT_TYPE errorType = GET_PRESENT_TYPE.SUCCESS;
 		
-		if (errorPresentList.Exists(t => t.type == 10)) {
-			List<SSvPresentList> successList = getPresentList.FindAll(t => t.type == 10);
+		if (errorPresentList.Exists(t => t.type == GameDef.PRIZE_TYPE_ARENA_PARTS)) {
+			List<SSvPresentList> successList = getPresentList.FindAll(t => t.type == GameDef.PRIZE_TYPE_ARENA_PARTS);
 			if (successList != null && successList.Count > 0) {
 				errorType = GET_PRESENT_TYPE.ERROR_PART;
 			}
@@ -778,7 +778,7 @@ public class PresentBoxController : MonoBehaviour
 		}
 		var present = getPresentList.Find(t => t.pid == getPresentList[index].pid);
 
-		if (present.type == 10)
+		if (present.type == GameDef.PRIZE_TYPE_ARENA_PARTS)
 		{
 			if (newIdList.Exists(t => t == present.pid))
 			{
@@ -807,7 +807,7 @@ public class PresentBoxController : MonoBehaviour
 		}
 		else if (newIdList.Count > 0 && newIdList.Exists(t =>  t == present.pid || newPilotChipSkinIdList.Exists(v => v == present.pid))) {
 				
-			if (present.type == 9) {
+			if (present.type == GameDef.PRIZE_TYPE_PILOT_CHIP) {
 				SSvPilotChipBaseData baseData = DataContext.GetPilotChipBaseData(getPresentList[index].pid);
 				if (baseData != null) {
 					PilotChipObtain.ShowPilotChipObtain(baseData,()=> {
@@ -819,17 +819,17 @@ public class PresentBoxController : MonoBehaviour
 				bool isNewPilotChipSkinFlag = false;
 
 				switch (present.type) {
-				case 1:
+				case GameDef.PRIZE_TYPE_CARD_UNIT:
 					unitBid = DataContext.GetUnitBaseData(getPresentList[index].pid).id;
 					isNewPilotChipSkinFlag = newPilotChipSkinIdList.Exists( v => v == getPresentList[index].pid); 
 					break;
-				case 2:
+				case GameDef.PRIZE_TYPE_CARD_CAPTAIN:
 					unitBid = DataContext.GetCaptainBaseData(getPresentList[index].pid).id;
 					break;
-				case 3:
+				case GameDef.PRIZE_TYPE_CARD_SUPPORT:
 					unitBid = DataContext.GetSupportBaseData(getPresentList[index].pid).id; 
 					break;
-				case 4:
+				case GameDef.PRIZE_TYPE_CARD_REINFORCE:
 					unitBid = DataContext.GetReinforceCardBaseData(getPresentList[index].pid).id;
 					break;
 
@@ -938,15 +938,15 @@ public class PresentBoxController : MonoBehaviour
 		SSvCard card = null;
 
 		// カード
-		if (present.type == 1 || present.type == 2 || present.type == 3 || present.type == 4 || present.type == 9) {
+		if (present.type == GameDef.PRIZE_TYPE_CARD_UNIT || present.type == GameDef.PRIZE_TYPE_CARD_CAPTAIN || present.type == GameDef.PRIZE_TYPE_CARD_SUPPORT || present.type == GameDef.PRIZE_TYPE_CARD_REINFORCE || present.type == GameDef.PRIZE_TYPE_PILOT_CHIP) {
 			card = new SSvCard();
 			card.uniq_id = present.uid;
 			card.bid = present.pid;
-			card.type = present.type == 1 ? GameDef.CARD_TYPE_UNIT
-				: present.type == 2 ? GameDef.CARD_TYPE_CAPTAIN
-					: present.type == 3 ? GameDef.CARD_TYPE_SUPPORT
-						: present.type == 4 ? GameDef.CARD_TYPE_REINFORCE
-						: present.type == 9 ? GameDef.CARD_TYPE_PILOT_CHIP : GameDef.CARD_TYPE_UNIT;
+			card.type = present.type == GameDef.PRIZE_TYPE_CARD_UNIT ? GameDef.CARD_TYPE_UNIT
+				: present.type == GameDef.PRIZE_TYPE_CARD_CAPTAIN ? GameDef.CARD_TYPE_CAPTAIN
+					: present.type == GameDef.PRIZE_TYPE_CARD_SUPPORT ? GameDef.CARD_TYPE_SUPPORT
+						: present.type == GameDef.PRIZE_TYPE_CARD_REINFORCE ? GameDef.CARD_TYPE_REINFORCE
+						: present.type == GameDef.PRIZE_TYPE_PILOT_CHIP ? GameDef.CARD_TYPE_PILOT_CHIP : GameDef.CARD_TYPE_UNIT;
 			card.team = 0;
 			card.is_lock = 0;
 			card.lv = 1;
@@ -1039,16 +1039,16 @@ public class PresentBoxController : MonoBehaviour
 	}
 
 	private bool CanSell(SSvPresentList present) {
-		if (present.type == 1) {
+		if (present.type == GameDef.PRIZE_TYPE_CARD_UNIT) {
 			SSvUnitBaseData unitBase = DataContext.GetUnitBaseData(present.pid);
 			return (unitBase != null && 0 < unitBase.rarity && unitBase.rarity <= 6);
 		}
 		
-		return (present.type == 2 || present.type == 3 || present.type == 4 || present.type == 5 || present.type == 9 || present.type == 10);
+		return (present.type == GameDef.PRIZE_TYPE_CARD_CAPTAIN || present.type == GameDef.PRIZE_TYPE_CARD_SUPPORT || present.type == GameDef.PRIZE_TYPE_CARD_REINFORCE || present.type == GameDef.PRIZE_TYPE_PARTS || present.type == GameDef.PRIZE_TYPE_PILOT_CHIP || present.type == GameDef.PRIZE_TYPE_ARENA_PARTS);
 	}
 	
 	private bool isCard(SSvPresentList present) {
-		return (present.type == 1 || present.type == 2 || present.type == 3 || present.type == 4);
+		return (present.type == GameDef.PRIZE_TYPE_CARD_UNIT || present.type == GameDef.PRIZE_TYPE_CARD_CAPTAIN || present.type == GameDef.PRIZE_TYPE_CARD_SUPPORT || present.type == GameDef.PRIZE_TYPE_CARD_REINFORCE);
 	}
 
 	private Tuple<int, int> GetSellCardAddNum(List<SSvCard> cardList) {
@@ -1087,7 +1087,7 @@ public class PresentBoxController : MonoBehaviour
 		int ring = 0;
 		
 		foreach (var item in presentList) {
-			if (item.type == 5) {
+			if (item.type == GameDef.PRIZE_TYPE_PARTS) {
 				
 				SSvPartsBaseData powerUpBase = DataContext.GetPowerUpBaseData(item.pid);
 				
@@ -1108,7 +1108,7 @@ public class PresentBoxController : MonoBehaviour
 		int ring = 0;
 
 		foreach (var item in presentList) {
-			if (item.type == 10) {
+			if (item.type == GameDef.PRIZE_TYPE_ARENA_PARTS) {
 
 				SSvArenaPartsBaseData vpartsBase = DataContext.GetVPartsBaseData(item.pid);
 
@@ -1126,7 +1126,7 @@ public class PresentBoxController : MonoBehaviour
 		int ring = 0;
 		
 		foreach (var item in presentList) {
-			if (item.type == 9) {
+			if (item.type == GameDef.PRIZE_TYPE_PILOT_CHIP) {
 
 				SSvPilotChipBaseData pilotChipBase = DataContext.GetPilotChipBaseData(item.pid);
 
