@@ -238,16 +238,16 @@ public class CardObtainView : MonoBehaviour {
 		// An ID type outside these cases keeps the previous cardType, which starts at -1.
 		switch(StructDefExtentions.GetIDType(card_bid)){
 		case DataStruct.IDType.Unit:
-			cardType = 0;
+			cardType = GameDef.CARD_TYPE_UNIT;
 			break;
 		case DataStruct.IDType.Captain:
-			cardType = 1;
+			cardType = GameDef.CARD_TYPE_CAPTAIN;
 			break;
 		case DataStruct.IDType.Support:
-			cardType = 2;
+			cardType = GameDef.CARD_TYPE_SUPPORT;
 			break;
 		case DataStruct.IDType.Reinforce:
-			cardType = 3;
+			cardType = GameDef.CARD_TYPE_REINFORCE;
 			break;
 		case DataStruct.IDType.PilotElement:
 			cardType = CARD_TYPE_PILOT_ELEMENT;
@@ -256,8 +256,8 @@ public class CardObtainView : MonoBehaviour {
 
 		// Support, reinforce and pilot element cards use flat icons and need no 3D model or
 		// character download.
-		if(	cardType == 2 || 
-			cardType == 3 ||
+		if(	cardType == GameDef.CARD_TYPE_SUPPORT || 
+			cardType == GameDef.CARD_TYPE_REINFORCE ||
 			cardType == CARD_TYPE_PILOT_ELEMENT){
 			StartAnimation(card_bid);
 		}else{
@@ -284,7 +284,7 @@ public class CardObtainView : MonoBehaviour {
 	{
 		rarity = 0;
 
-		if(cardType == 0)
+		if(cardType == GameDef.CARD_TYPE_UNIT)
 		{
 
 			SSvUnitBaseData unitBaseData = DataContext.GetUnitBaseData(m_cardID);
@@ -325,7 +325,7 @@ public class CardObtainView : MonoBehaviour {
 			});
 			rarity = unitBaseData.rarity;
 		}
-		else if(cardType == 1)
+		else if(cardType == GameDef.CARD_TYPE_CAPTAIN)
 		{
 			SSvCaptainBaseData captainBaseData = DataContext.GetCaptainBaseData(m_cardID);
 			
@@ -346,7 +346,7 @@ public class CardObtainView : MonoBehaviour {
 			});
 			rarity = captainBaseData.rarity;
 		}
-		else if(cardType == 2)
+		else if(cardType == GameDef.CARD_TYPE_SUPPORT)
 		{
 			SSvSupportBaseData supportBaseData = DataContext.GetSupportBaseData(m_cardID);
 			
@@ -359,7 +359,7 @@ public class CardObtainView : MonoBehaviour {
 			});
 			rarity = supportBaseData.rarity;
 		}
-		else if(cardType == 3)
+		else if(cardType == GameDef.CARD_TYPE_REINFORCE)
 		{
 			SSvReinforceCardBaseData reinforceBaseData = DataContext.GetReinforceCardBaseData(m_cardID);
 			
@@ -489,14 +489,14 @@ public class CardObtainView : MonoBehaviour {
 		// frame, proc stays here and the sequence stalls.
 		if(m_anim_status.isPlaying == true)
 		{
-			if(cardType == 0){
+			if(cardType == GameDef.CARD_TYPE_UNIT){
 				cardModelCtrl.DefaultObjAnimCtrl.PlayAnim(0);
 			}
 
 			m_anim_rarity.gameObject.SetActive(true);
 			m_anim_rarity.Play();
 			
-			if(cardType == 0 || cardType == 1)
+			if(cardType == GameDef.CARD_TYPE_UNIT || cardType == GameDef.CARD_TYPE_CAPTAIN)
 			{
 				m_anim_pilot.gameObject.SetActive(true);
 				m_anim_pilot.Play();
@@ -585,16 +585,16 @@ public class CardObtainView : MonoBehaviour {
 	{
 		// Weapon, DEF and AGI rows show only for units; name, HP and ATK rows show for units and
 		// captains.
-		m_obj_name_weapon.SetActive(cardType == 0);
-		m_obj_name_chara.SetActive(cardType == 0 || cardType == 1);
-		m_obj_hp.SetActive(cardType == 0 || cardType == 1);
-		m_obj_atk.SetActive(cardType == 0 || cardType == 1);
-		m_obj_def.SetActive(cardType == 0);
-		m_obj_agi.SetActive(cardType == 0);
+		m_obj_name_weapon.SetActive(cardType == GameDef.CARD_TYPE_UNIT);
+		m_obj_name_chara.SetActive(cardType == GameDef.CARD_TYPE_UNIT || cardType == GameDef.CARD_TYPE_CAPTAIN);
+		m_obj_hp.SetActive(cardType == GameDef.CARD_TYPE_UNIT || cardType == GameDef.CARD_TYPE_CAPTAIN);
+		m_obj_atk.SetActive(cardType == GameDef.CARD_TYPE_UNIT || cardType == GameDef.CARD_TYPE_CAPTAIN);
+		m_obj_def.SetActive(cardType == GameDef.CARD_TYPE_UNIT);
+		m_obj_agi.SetActive(cardType == GameDef.CARD_TYPE_UNIT);
 		
-		if(cardType == 1){
+		if(cardType == GameDef.CARD_TYPE_CAPTAIN){
 			m_txt_label_atk.text = Localization.Get("CARD_DETAIL_PARAM_RECOVER");
-		}else if(cardType == 0){
+		}else if(cardType == GameDef.CARD_TYPE_UNIT){
 			m_txt_label_atk.text = Localization.Get("CARD_DETAIL_PARAM_ATK");
 		}
 	}
