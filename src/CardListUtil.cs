@@ -180,14 +180,14 @@ internal class CardListUtil
 		var ret	= (int) -1;
 		switch( card.type )
 		{
-		case 0:
+		case GameDef.CARD_TYPE_UNIT:
 			var unitBaseData	= DataContext.GetUnitBaseData( card.bid, false );
 			if( unitBaseData != null )
 			{
 				ret	= unitBaseData.role;
 			}
 			break;
-		case 3:
+		case GameDef.CARD_TYPE_REINFORCE:
 			var reinforceCardBaseData	= DataContext.GetReinforceCardBaseData( card.bid, false );
 			if( reinforceCardBaseData != null )
 			{
@@ -297,8 +297,8 @@ internal class CardListUtil
                     {
                         // Type 0 always maps to BASE; a type 3 card whose data type is not a
                         // defined MATERIATYPE value, or which has no data, maps to NONE.
-                        case 0/*BASE*/: return SortAndFilterDef.MATERIATYPE.BASE;
-                        case 3/*Trans*/:
+                        case GameDef.CARD_TYPE_UNIT/*BASE*/: return SortAndFilterDef.MATERIATYPE.BASE;
+                        case GameDef.CARD_TYPE_REINFORCE/*Trans*/:
                             var transBaseData = DataContext.GetReinforceCardBaseData(card.bid, false);
                             return transBaseData != null ?
                                 Enum.IsDefined(typeof(SortAndFilterDef.MATERIATYPE), (int)transBaseData.type) ? (SortAndFilterDef.MATERIATYPE)transBaseData.type : SortAndFilterDef.MATERIATYPE.NONE

@@ -70,14 +70,14 @@ public class EnhancedSynthesizationContorller : MonoBehaviour
             {
                 switch (card.type)
                 {
-                    case 0:
+                    case GameDef.CARD_TYPE_UNIT:
                         SSvUnitBaseData unitBase = DataContext.GetUnitBaseData(card.bid);
                         if (unitBase != null)
                         {
                             rarities.Add(unitBase.rarity);
                         }
                         break;
-                    case 3:
+                    case GameDef.CARD_TYPE_REINFORCE:
                         SSvReinforceCardBaseData rcBase = DataContext.GetReinforceCardBaseData(card.bid);
                         if (rcBase != null)
                         {
@@ -489,7 +489,7 @@ public class EnhancedSynthesizationContorller : MonoBehaviour
 
                     switch (BaseIconData.type)
                     {
-                        case 0: // ユニット
+                        case GameDef.CARD_TYPE_UNIT: // ユニット
                             SSvUnitBaseData base_unit_data = DataContext.GetUnitBaseData(BaseIconData.bid);
                             bool is_limit_over = (BaseIconData.limit >= 4);
                             bool is_show_suffix = (base_unit_data.skl_f_omega != 0 && BaseIconData.skl_omega == 0);
@@ -617,9 +617,9 @@ public class EnhancedSynthesizationContorller : MonoBehaviour
                                 }
                             }
                             break;
-                        case 1: // パイロット
-                        case 2: // パートナー
-                        case 3: // 強化カード
+                        case GameDef.CARD_TYPE_CAPTAIN: // パイロット
+                        case GameDef.CARD_TYPE_SUPPORT: // パートナー
+                        case GameDef.CARD_TYPE_REINFORCE: // 強化カード
                                 // 素材使用不可能設定
                             foreach (var card in UserInfo.Inst.CardList)
                             {
@@ -1362,7 +1362,7 @@ public class EnhancedSynthesizationContorller : MonoBehaviour
                         // 結果表示
                         switch (card.type)
                         {
-                            case 0: // ユニット
+                            case GameDef.CARD_TYPE_UNIT: // ユニット
                                 EnhancedUnitResult.OpenUnitResult(card, (resultParam.before_exp == card.exp) ? -1 : resultParam.result,
                                                                   resultParam.before_total, resultParam.before_hp, resultParam.before_atk, resultParam.before_def, resultParam.before_agi,
                                                                   resultParam.before_lv, resultParam.before_f1, resultParam.before_f2, resultParam.before_f3,

@@ -170,7 +170,7 @@ public class SellShipCardExtractWin : SellExtractWinCommon
 			// Types other than 1 and 2 have no master-data check and pass through.
 			switch (allCard.type)
 			{
-			case 1:
+			case GameDef.CARD_TYPE_CAPTAIN:
 			{
 				// Missing master data, or ng_sell 1, excludes the card.
 				SSvCaptainBaseData captainBaseData = DataContext.GetCaptainBaseData(allCard.bid, false);
@@ -184,7 +184,7 @@ public class SellShipCardExtractWin : SellExtractWinCommon
 				}
 				break;
 			}
-			case 2:
+			case GameDef.CARD_TYPE_SUPPORT:
 			{
 				SSvSupportBaseData supportBaseData = DataContext.GetSupportBaseData(allCard.bid, false);
 				if (supportBaseData == null)

@@ -330,7 +330,7 @@ public class SellUnitCardExtractWin : SellExtractWinCommon
 			}
 			switch (allCard.type)
 			{
-			case 0:
+			case GameDef.CARD_TYPE_UNIT:
 			{
 				SSvUnitBaseData unitBaseData = DataContext.GetUnitBaseData(allCard.bid, false);
 				// A unit with no master data cannot be checked for ng_sell, so it is left out.
@@ -344,7 +344,7 @@ public class SellUnitCardExtractWin : SellExtractWinCommon
 				}
 				break;
 			}
-			case 3:
+			case GameDef.CARD_TYPE_REINFORCE:
 			{
 				SSvReinforceCardBaseData reinforceCardBaseData = DataContext.GetReinforceCardBaseData(allCard.bid, false);
 				if (reinforceCardBaseData == null)
