@@ -47,7 +47,7 @@ public class MultiShipContainer : MonoBehaviour {
 		card.uniq_id = ship_data.uid;
 		// Builds a card only to drive the icon; type 1 is the value this icon uses for the ship
 		// card.
-		card.type = 1;
+		card.type = GameDef.CARD_TYPE_CAPTAIN;
 		
 		if (icon != null) {
 			icon.Setup (card);
