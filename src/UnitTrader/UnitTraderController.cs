@@ -243,7 +243,7 @@ namespace UnitTrader
 
 			if(dataModel.PresentCards != null && dataModel.PresentCards.Length > 0) {
 				foreach(var presentCard in dataModel.PresentCards) {
-					if(presentCard.type == 0 || presentCard.type == 3) {
+					if(presentCard.type == GameDef.CARD_TYPE_UNIT || presentCard.type == GameDef.CARD_TYPE_REINFORCE) {
 						finishMessage = Localization.Get("UNIT_TRADER_CONFIRM_RESULT_PBOX");
 						break;
 					}
