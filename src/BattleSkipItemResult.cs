@@ -62,9 +62,9 @@ public class BattleSkipItemResult : MonoBehaviour
 				this.fever.spriteName = feverDir[feverType];
 			}
 
-			this.showTouhaBonus = touhaBonus && dropData[0].type == 6 && (dropData[0].id == 14 || dropData[0].id == 17);
-			this.showRaidBouns = raidBouns && dropData[0].type == 6 && (dropData[0].id == 19 || dropData[0].id == 40);
-			this.showKourinBouns = kourinBouns && dropData[0].type == 6 && dropData[0].id == 41;
+			this.showTouhaBonus = touhaBonus && dropData[0].type == GameDef.PRIZE_TYPE_ITEM && (dropData[0].id == 14 || dropData[0].id == 17);
+			this.showRaidBouns = raidBouns && dropData[0].type == GameDef.PRIZE_TYPE_ITEM && (dropData[0].id == 19 || dropData[0].id == 40);
+			this.showKourinBouns = kourinBouns && dropData[0].type == GameDef.PRIZE_TYPE_ITEM && dropData[0].id == 41;
 		}
 		
 		public void Clear()
@@ -88,7 +88,7 @@ public class BattleSkipItemResult : MonoBehaviour
 
 		public bool IsFeverItem(SSvQuestResultPrize dropData)
 		{
-			return dropData.type == 6 && (dropData.id == 14 || dropData.id == 17);
+			return dropData.type == GameDef.PRIZE_TYPE_ITEM && (dropData.id == 14 || dropData.id == 17);
 		}
 	}
 

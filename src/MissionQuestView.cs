@@ -326,7 +326,7 @@ public class MissionQuestView : MonoBehaviour {
 			}
 			
 			if (info.questFirstClear) {
-				if (info.questData.baseData.prize_type == 9) {
+				if (info.questData.baseData.prize_type == GameDef.PRIZE_TYPE_PILOT_CHIP) {
 					clearAnimAction = () => {
 						int is_new_u = PickupGashaIntroduction.BattleResultIsPilotNewFirstClear;
 						bool is_new_ps = false;
@@ -496,10 +496,10 @@ public class MissionQuestView : MonoBehaviour {
 							if ( dropCompAnim == false ) {
 								NewQuestNotification();
 							} else {
-								if (dropComp.type == 1
-								    || dropComp.type == 2
-								    || dropComp.type == 3
-								    || dropComp.type == 4)
+								if (dropComp.type == GameDef.PRIZE_TYPE_CARD_UNIT
+								    || dropComp.type == GameDef.PRIZE_TYPE_CARD_CAPTAIN
+								    || dropComp.type == GameDef.PRIZE_TYPE_CARD_SUPPORT
+								    || dropComp.type == GameDef.PRIZE_TYPE_CARD_REINFORCE)
 								{
 									if (dropComp.is_new_u == 1 || dropComp.is_new_ps == 1)
 									{
@@ -517,7 +517,7 @@ public class MissionQuestView : MonoBehaviour {
 										return;
 									}
 								}
-								if (dropComp.type == 9 && dropComp.is_new_u == 1) {
+								if (dropComp.type == GameDef.PRIZE_TYPE_PILOT_CHIP && dropComp.is_new_u == 1) {
 									ExecPilotChipObtain(dropComp.id, () =>
 									{
 										LoadNextRewardTex(false);
