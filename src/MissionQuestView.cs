@@ -381,7 +381,7 @@ public class MissionQuestView : MonoBehaviour {
 			
 			// Locked character quests that have an open level show that level in yellow; any other
 			// locked quest keeps its name in grey.
-			if ( info.questData.baseData.type == 3 && info.questData.charaQuestBase.open_lv > 0) {
+			if ( info.questData.baseData.type == GameDef.QUEST_TYPE_CHARACTER && info.questData.charaQuestBase.open_lv > 0) {
 				title.color = Color.yellow;
 				title.text = string.Format( Localization.Get( "QUEST_SELECT_CHARA_LOCKED_TITLE" ), info.questData.charaQuestBase.open_lv );
 			} else {
@@ -397,7 +397,7 @@ public class MissionQuestView : MonoBehaviour {
 			CellDisable = true;
 		}
 		
-		if (info.questData.baseData.type == 8 && isAppeardRaid) {
+		if (info.questData.baseData.type == GameDef.QUEST_TYPE_RAID && isAppeardRaid) {
 			rootCampaignInfo.SetActive(true);
 			textCampaignExpire.text = Localization.Get("EVENT_RAID_QUEST_VIEW_RAID_APPEARD");
 			textCampaignName.text = string.Empty;
@@ -420,7 +420,7 @@ public class MissionQuestView : MonoBehaviour {
 		// whether it is active.
 		ResizeCellCover();
 		
-		if (info.questData.baseData.type == 3) {
+		if (info.questData.baseData.type == GameDef.QUEST_TYPE_CHARACTER) {
 			if (info.questData.charaQuestBase != null && info.questData.charaQuestBase.skill_id > 0) {
 				charaType.itemObj.SetActive(false);
 				charaType.abilityObj.SetActive(true);

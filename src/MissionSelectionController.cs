@@ -897,7 +897,7 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 			{
 				// FindLast returns the last story quest in the master data. It throws if there is
 				// none.
-				SSvQuestBaseData firstProgress = Array.FindLast( DataContext.quest, t => t.type == 1 );
+				SSvQuestBaseData firstProgress = Array.FindLast( DataContext.quest, t => t.type == GameDef.QUEST_TYPE_STORY );
 				this.view.SetDefaultTex = string.Format( "{0}", DataContext.GetQuestStoryBaseData( firstProgress.story_id ).bg );
 			}
 			else
@@ -1684,13 +1684,13 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 			SSvQuestBaseData tmpBaseData = DataContext.GetQuestBaseData(questID);
 
 			// チュートリアル完結複数解放の場合はストーリー通知気味にしない
-			if (tmpBaseData.type != 1)
+			if (tmpBaseData.type != GameDef.QUEST_TYPE_STORY)
 			{
 				// When a story quest is present anywhere in the list, it is shown first. With
 				// several, the last story quest in the list wins, because the loop does not break.
 				foreach (int id in this.resultInfo.unLockQuestIDList)
 				{
-					if (DataContext.GetQuestBaseData(id).type == 1)
+					if (DataContext.GetQuestBaseData(id).type == GameDef.QUEST_TYPE_STORY)
 					{
 						questID = id;
 						tmpBaseData = DataContext.GetQuestBaseData(questID);
@@ -1703,7 +1703,7 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 			this.resultInfo.unLockQuestIDList.Remove(questID);
 
 
-			if( tmpBaseData.type == 2 )
+			if( tmpBaseData.type == GameDef.QUEST_TYPE_CHALLENGE )
 			{
 				UnlockNotice.ShowQuestUnlock(Localization.Get("NOTICE_UNLOCK_QUEST_TITLE"),
 											Localization.Get("NOTICE_UNLOCK_QUEST_MESSAGE"),
@@ -1712,13 +1712,13 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 					ShowUnLoadQuestNotification(0, onFinished);
 				});
 			}
-			else if (tmpBaseData.type == 1)
+			else if (tmpBaseData.type == GameDef.QUEST_TYPE_STORY)
 			{
 				// チャレンジがあったら一緒に表示
 				int challengeQuestID = 0;
 				foreach (int id in this.resultInfo.unLockQuestIDList)
 				{
-					if (DataContext.GetQuestBaseData(id).type == 2)
+					if (DataContext.GetQuestBaseData(id).type == GameDef.QUEST_TYPE_CHALLENGE)
 					{
 						challengeQuestID = id;
 						this.resultInfo.unLockQuestIDList.Remove(challengeQuestID);
@@ -1733,12 +1733,12 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 					ShowUnLoadQuestNotification(0, onFinished);
 				});
 			}
-			else if (tmpBaseData.type == 5 ||
-					 tmpBaseData.type == 14 ||
-					 tmpBaseData.type == 8 ||
-					 tmpBaseData.type == 15 ||
-					 tmpBaseData.type == 12 ||
-					 tmpBaseData.type == 16)
+			else if (tmpBaseData.type == GameDef.QUEST_TYPE_TOUHA ||
+					 tmpBaseData.type == GameDef.QUEST_TYPE_TOUHA_BONUS ||
+					 tmpBaseData.type == GameDef.QUEST_TYPE_RAID ||
+					 tmpBaseData.type == GameDef.QUEST_TYPE_RAID_BONUS ||
+					 tmpBaseData.type == GameDef.QUEST_TYPE_KOURIN ||
+					 tmpBaseData.type == GameDef.QUEST_TYPE_KOURIN_BONUS)
 			{
 				UnlockNotice.ShowQuestUnlock(Localization.Get("NOTICE_UNLOCK_QUEST_TITLE"),
 											 Localization.Get("NOTICE_UNLOCK_QUEST_MESSAGE"),

@@ -426,20 +426,20 @@ public class MissionSelectionDatamodel
 		{
 			SSvCampaignApList campaignAp = (this.campaignApList != null) ? Array.Find<SSvCampaignApList>(this.campaignApList, (SSvCampaignApList a) => a.qid == data.qid) : null;
 			SSvQuestBaseData questBaseData = DataContext.GetQuestBaseData(data.qid, false);
-			SSvQuestUnitBaseData unitQuestBasedataQID = (questBaseData.type != 3) ? null : DataContext.GetUnitQuestBasedataQID(data.qid, false);
+			SSvQuestUnitBaseData unitQuestBasedataQID = (questBaseData.type != GameDef.QUEST_TYPE_CHARACTER) ? null : DataContext.GetUnitQuestBasedataQID(data.qid, false);
 			this._questInfo.Add(new MissionDataInfo.MissionQuestData(questBaseData, data, unitQuestBasedataQID, this.GetCampaignInfo(questBaseData), campaignAp));
 			// Statuses 0, -1 and 2 move the latest pointer. Because questList is normally sorted
 			// by qid (see AddQuestList), the last matching quest wins.
 			if (data.status == 0 || data.status == -1 || data.status == 2)
 			{
-				if (questBaseData.type == 1)
+				if (questBaseData.type == GameDef.QUEST_TYPE_STORY)
 				{
 					this.latestStoryInfo.chapterID = questBaseData.cat1;
 					this.latestStoryInfo.episodeID = questBaseData.cat2;
 					this.latestStoryInfo.questIndex = questBaseData.cat3;
 					this.latestStoryInfo.questID = data.qid;
 				}
-				else if (questBaseData.type == 2)
+				else if (questBaseData.type == GameDef.QUEST_TYPE_CHALLENGE)
 				{
 					this.latestChallengeInfo.chapterID = questBaseData.cat1;
 					this.latestChallengeInfo.episodeID = questBaseData.cat2;
@@ -447,7 +447,7 @@ public class MissionSelectionDatamodel
 					this.latestChallengeInfo.questID = data.qid;
 				}
 			}
-			if (questBaseData.type == 8)
+			if (questBaseData.type == GameDef.QUEST_TYPE_RAID)
 			{
 				this.IsRaidMainTerm = true;
 			}
@@ -464,7 +464,7 @@ public class MissionSelectionDatamodel
 					// Story quests are added only in the current chapter, up to 6 episodes past
 					// the latest one. For example, with latest episode 3, episodes up to 9 are
 					// listed. Quests in closeStoryQuestList are left out.
-					if (quest.type == 1 && quest.cat1 == this.latestStoryInfo.chapterID && quest.cat2 <= this.latestStoryInfo.episodeID + 6)
+					if (quest.type == GameDef.QUEST_TYPE_STORY && quest.cat1 == this.latestStoryInfo.chapterID && quest.cat2 <= this.latestStoryInfo.episodeID + 6)
 					{
 						if (!this.closeStoryQuestList.Contains(quest.id))
 						{
@@ -472,7 +472,7 @@ public class MissionSelectionDatamodel
 							this.StoryQuestAllClear = false;
 						}
 					}
-					else if (2 == quest.type)
+					else if (GameDef.QUEST_TYPE_CHALLENGE == quest.type)
 					{
 						// When no challenge progress exists yet (questID -1), chapter 1 episodes 1
 						// to 6 are shown. Unlike story quests, ChallengeQuestAllClear is cleared
@@ -490,7 +490,7 @@ public class MissionSelectionDatamodel
 						}
 						this.ChallengeQuestAllClear = false;
 					}
-					else if (quest.type == 5 || quest.type == 8)
+					else if (quest.type == GameDef.QUEST_TYPE_TOUHA || quest.type == GameDef.QUEST_TYPE_RAID)
 					{
 						// Types 5 and 8 are padded only for a cat1/cat2 episode that already has
 						// at least one quest in the server list.
@@ -1163,11 +1163,11 @@ public class MissionSelectionDatamodel
 				// rank threshold (1 and 5), so their chapter, episode and quest tables stay empty.
 				if (hashSet.Add(qInfo.baseData.type))
 				{
-					if (qInfo.baseData.type == 3 && UserInfo.Inst.Rank < 1)
+					if (qInfo.baseData.type == GameDef.QUEST_TYPE_CHARACTER && UserInfo.Inst.Rank < 1)
 					{
 						continue;
 					}
-					if (qInfo.baseData.type == 2 && UserInfo.Inst.Rank < 5)
+					if (qInfo.baseData.type == GameDef.QUEST_TYPE_CHALLENGE && UserInfo.Inst.Rank < 5)
 					{
 						continue;
 					}
@@ -1185,7 +1185,7 @@ public class MissionSelectionDatamodel
 								// a type 3 entry whose lookup came back null would fail here.
 								if (hashSet2.Add(qInfo2.baseData.cat1))
 								{
-									if (qInfo2.baseData.type == 3)
+									if (qInfo2.baseData.type == GameDef.QUEST_TYPE_CHARACTER)
 									{
 										SSvUnitBaseData unitBaseData = DataContext.GetUnitBaseData(qInfo2.charaQuestBase.unit_id, false);
 										this._chapterList[qInfo2.baseData.type].Add(new MissionDataInfo.MissionChapterInfo(qInfo2.baseData.cat1, DataContext.GetTitleBaseData(unitBaseData.title, false).title));
@@ -1230,7 +1230,7 @@ public class MissionSelectionDatamodel
 													{
 														newBg = campaignInfo.name;
 													}
-													if (qInfo3.baseData.type == 3)
+													if (qInfo3.baseData.type == GameDef.QUEST_TYPE_CHARACTER)
 													{
 														if (qInfo3.charaQuestBase != null)
 														{
