@@ -484,39 +484,39 @@ public class AbilityCreator
 	/// </summary>
 	private bool LeaderAbilityAvailable(int questType)
 	{
-		if (BattleDataManager.quest_base.type == 1)
+		if (BattleDataManager.quest_base.type == GameDef.QUEST_TYPE_STORY)
 		{
 			return true;
 		}
-		if (BattleDataManager.quest_base.type == 2)
+		if (BattleDataManager.quest_base.type == GameDef.QUEST_TYPE_CHALLENGE)
 		{
 			return true;
 		}
-		if (BattleDataManager.quest_base.type == 3)
+		if (BattleDataManager.quest_base.type == GameDef.QUEST_TYPE_CHARACTER)
 		{
 			return true;
 		}
-		if (BattleDataManager.quest_base.type == 13)
+		if (BattleDataManager.quest_base.type == GameDef.QUEST_TYPE_SEIHA)
 		{
 			return true;
 		}
-		if (BattleDataManager.quest_base.type == 4)
+		if (BattleDataManager.quest_base.type == GameDef.QUEST_TYPE_YOUBI)
 		{
 			return true;
 		}
-		if (BattleDataManager.quest_base.type == 12)
+		if (BattleDataManager.quest_base.type == GameDef.QUEST_TYPE_KOURIN)
 		{
 			return true;
 		}
-		if (BattleDataManager.quest_base.type == 16)
+		if (BattleDataManager.quest_base.type == GameDef.QUEST_TYPE_KOURIN_BONUS)
 		{
 			return true;
 		}
-		if (BattleDataManager.quest_base.type == 14)
+		if (BattleDataManager.quest_base.type == GameDef.QUEST_TYPE_TOUHA_BONUS)
 		{
 			return true;
 		}
-		if (BattleDataManager.quest_base.type == 15)
+		if (BattleDataManager.quest_base.type == GameDef.QUEST_TYPE_RAID_BONUS)
 		{
 			return true;
 		}

@@ -176,7 +176,7 @@ public class BattleDataManager : ScriptableObject
 		get {
 			// There is no rank limit for quest type 3, tutorials, raid bosses or battles with
 			// seiha data.
-			if (quest_base != null && quest_base.type == 3)
+			if (quest_base != null && quest_base.type == GameDef.QUEST_TYPE_CHARACTER)
 			{
 				return false;
 			}

@@ -184,7 +184,7 @@ public class PanelResultManager : SingletonBase<PanelResultManager>
                 { 
                     // Rank changes are skipped for quest type 3, tutorials, raid bosses and
                     // conquest battles.
-                    if ((BattleDataManager.quest_base != null && BattleDataManager.quest_base.type == 3) || Tutorial.TutorialManager.IsTutorial || BattleDataManager.is_raid_boss || BattleDataManager.seiha_base != null)
+                    if ((BattleDataManager.quest_base != null && BattleDataManager.quest_base.type == GameDef.QUEST_TYPE_CHARACTER) || Tutorial.TutorialManager.IsTutorial || BattleDataManager.is_raid_boss || BattleDataManager.seiha_base != null)
                     {
                         SeManager.PlaySE(SECommonDef.WINDOW_OPEN);
                         ShowPanel(NextPanel);
@@ -390,7 +390,7 @@ public class PanelResultManager : SingletonBase<PanelResultManager>
             //ランク変動有無
             case ResultPanelType.BATTLE_RANK_RESULT:
                 {
-                    if ((BattleDataManager.quest_base != null && BattleDataManager.quest_base.type == 3) || Tutorial.TutorialManager.IsTutorial || BattleDataManager.is_raid_boss || BattleDataManager.seiha_base != null)
+                    if ((BattleDataManager.quest_base != null && BattleDataManager.quest_base.type == GameDef.QUEST_TYPE_CHARACTER) || Tutorial.TutorialManager.IsTutorial || BattleDataManager.is_raid_boss || BattleDataManager.seiha_base != null)
                     {
                         SeManager.PlaySE(SECommonDef.WINDOW_OPEN);
                         ShowPanelVS(NextPanel);
