@@ -239,31 +239,31 @@ public class SellPartsExtractWin : SellExtractWinCommon
 				switch (item.Key)
 				{
 				case CategoryExtractType.HP:
-					if (item.Value && powerUpBaseData.type == 4)
+					if (item.Value && powerUpBaseData.type == GameDef.PARTS_TYPE_HP)
 					{
 						list.Add(allParts);
 					}
 					break;
 				case CategoryExtractType.ATK:
-					if (item.Value && powerUpBaseData.type == 1)
+					if (item.Value && powerUpBaseData.type == GameDef.PARTS_TYPE_ATTACK)
 					{
 						list.Add(allParts);
 					}
 					break;
 				case CategoryExtractType.DEF:
-					if (item.Value && powerUpBaseData.type == 2)
+					if (item.Value && powerUpBaseData.type == GameDef.PARTS_TYPE_DEFENCE)
 					{
 						list.Add(allParts);
 					}
 					break;
 				case CategoryExtractType.AGI:
-					if (item.Value && powerUpBaseData.type == 3)
+					if (item.Value && powerUpBaseData.type == GameDef.PARTS_TYPE_MOBILITY)
 					{
 						list.Add(allParts);
 					}
 					break;
 				case CategoryExtractType.SPECIAL:
-					if (item.Value && powerUpBaseData.type == 5)
+					if (item.Value && powerUpBaseData.type == GameDef.PARTS_TYPE_SPECIAL)
 					{
 						list.Add(allParts);
 					}

@@ -344,15 +344,15 @@ namespace SortAndFilterDef
 			switch (tabType)
 			{
 				case PartsFilterType.HP:
-					return Array.FindAll(partsList, (SSvInventoryParts t) => DataContext.GetPowerUpBaseData(t.id, false).type == 4);
+					return Array.FindAll(partsList, (SSvInventoryParts t) => DataContext.GetPowerUpBaseData(t.id, false).type == GameDef.PARTS_TYPE_HP);
 				case PartsFilterType.ATTACK:
-					return Array.FindAll(partsList, (SSvInventoryParts t) => DataContext.GetPowerUpBaseData(t.id, false).type == 1);
+					return Array.FindAll(partsList, (SSvInventoryParts t) => DataContext.GetPowerUpBaseData(t.id, false).type == GameDef.PARTS_TYPE_ATTACK);
 				case PartsFilterType.DEF:
-					return Array.FindAll(partsList, (SSvInventoryParts t) => DataContext.GetPowerUpBaseData(t.id, false).type == 2);
+					return Array.FindAll(partsList, (SSvInventoryParts t) => DataContext.GetPowerUpBaseData(t.id, false).type == GameDef.PARTS_TYPE_DEFENCE);
 				case PartsFilterType.AGI:
-					return Array.FindAll(partsList, (SSvInventoryParts t) => DataContext.GetPowerUpBaseData(t.id, false).type == 3);
+					return Array.FindAll(partsList, (SSvInventoryParts t) => DataContext.GetPowerUpBaseData(t.id, false).type == GameDef.PARTS_TYPE_MOBILITY);
 				case PartsFilterType.SPECIAL:
-					return Array.FindAll(partsList, (SSvInventoryParts t) => DataContext.GetPowerUpBaseData(t.id, false).type == 5);
+					return Array.FindAll(partsList, (SSvInventoryParts t) => DataContext.GetPowerUpBaseData(t.id, false).type == GameDef.PARTS_TYPE_SPECIAL);
 				default:
 					return partsList;
 			}
@@ -400,7 +400,7 @@ namespace SortAndFilterDef
 			{
 				return (x_dt.type < y_dt.type) ? -1 : 1;
 			}
-			else if (x_dt.type == y_dt.type && x_dt.type == 5 && GetSpeciaType(x_dt.p1_type) != GetSpeciaType(y_dt.p1_type))
+			else if (x_dt.type == y_dt.type && x_dt.type == GameDef.PARTS_TYPE_SPECIAL && GetSpeciaType(x_dt.p1_type) != GetSpeciaType(y_dt.p1_type))
 			{
 				return (GetSpeciaType(x_dt.p1_type) > GetSpeciaType(y_dt.p1_type)) ? 1 : -1;
 			}
