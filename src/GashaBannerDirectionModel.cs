@@ -109,11 +109,11 @@ public class GashaBannerDirectionModel : GashaBannerDirectionBase
 			break;
 		case GashaBannerDirectionModel.Phase.Attack:
 		{
-			bool flag = !this.anim.IsPlaying(this.clipAttack.name);
-			bool flag2 = !this.behavior.bodyAnimation.IsPlaying(this.behavior.AttackClipName);
+			bool bannerClipDone = !this.anim.IsPlaying(this.clipAttack.name);
+			bool bodyClipDone = !this.behavior.bodyAnimation.IsPlaying(this.behavior.AttackClipName);
 			// Both the banner clip and the body clip must be finished, so the longer of the two
 			// sets the Attack length.
-			if (flag && flag2)
+			if (bannerClipDone && bodyClipDone)
 			{
 				// Turns the model to rotationStopAngle about the vertical axis over a quarter
 				// second while the wait clip starts.
@@ -144,16 +144,16 @@ public class GashaBannerDirectionModel : GashaBannerDirectionBase
 	{
 		if (null != this.miniPrefab)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.miniPrefab);
-			if (null != gameObject)
+			GameObject modelObj = UnityEngine.Object.Instantiate<GameObject>(this.miniPrefab);
+			if (null != modelObj)
 			{
-				this.behavior = gameObject.GetComponent<CharaMinimumBehavior>();
-				gameObject.SetParent(this.modelParent);
-				gameObject.ResetLocalTransform();
-				gameObject.transform.localRotation = Quaternion.Euler(0f, 90f, 0f);
+				this.behavior = modelObj.GetComponent<CharaMinimumBehavior>();
+				modelObj.SetParent(this.modelParent);
+				modelObj.ResetLocalTransform();
+				modelObj.transform.localRotation = Quaternion.Euler(0f, 90f, 0f);
 				// Puts the whole model on the gasha_3d layer, presumably so only the banner camera
 				// draws it.
-				gameObject.SetLayerRecrusively(LayerMask.NameToLayer("gasha_3d"));
+				modelObj.SetLayerRecrusively(LayerMask.NameToLayer("gasha_3d"));
 				this.phase = GashaBannerDirectionModel.Phase.Ready;
 			}
 		}

@@ -269,7 +269,7 @@ public class MissionQuestView : MonoBehaviour {
 			if (!unLocked) {
 				return;
 			}
-			Heaven.ToolLog.SetLogAction(5008);
+			Heaven.ToolLog.SetLogAction(LogActionDef.QUEST_SELECT_QUEST);
 			if (onClickAction != null) {
 				onClickAction(questId, needStamina);
 			}
@@ -326,7 +326,7 @@ public class MissionQuestView : MonoBehaviour {
 			}
 			
 			if (info.questFirstClear) {
-				if (info.questData.baseData.prize_type == 9) {
+				if (info.questData.baseData.prize_type == GameDef.PRIZE_TYPE_PILOT_CHIP) {
 					clearAnimAction = () => {
 						int is_new_u = PickupGashaIntroduction.BattleResultIsPilotNewFirstClear;
 						bool is_new_ps = false;
@@ -381,7 +381,7 @@ public class MissionQuestView : MonoBehaviour {
 			
 			// Locked character quests that have an open level show that level in yellow; any other
 			// locked quest keeps its name in grey.
-			if ( info.questData.baseData.type == 3 && info.questData.charaQuestBase.open_lv > 0) {
+			if ( info.questData.baseData.type == GameDef.QUEST_TYPE_CHARACTER && info.questData.charaQuestBase.open_lv > 0) {
 				title.color = Color.yellow;
 				title.text = string.Format( Localization.Get( "QUEST_SELECT_CHARA_LOCKED_TITLE" ), info.questData.charaQuestBase.open_lv );
 			} else {
@@ -397,7 +397,7 @@ public class MissionQuestView : MonoBehaviour {
 			CellDisable = true;
 		}
 		
-		if (info.questData.baseData.type == 8 && isAppeardRaid) {
+		if (info.questData.baseData.type == GameDef.QUEST_TYPE_RAID && isAppeardRaid) {
 			rootCampaignInfo.SetActive(true);
 			textCampaignExpire.text = Localization.Get("EVENT_RAID_QUEST_VIEW_RAID_APPEARD");
 			textCampaignName.text = string.Empty;
@@ -420,7 +420,7 @@ public class MissionQuestView : MonoBehaviour {
 		// whether it is active.
 		ResizeCellCover();
 		
-		if (info.questData.baseData.type == 3) {
+		if (info.questData.baseData.type == GameDef.QUEST_TYPE_CHARACTER) {
 			if (info.questData.charaQuestBase != null && info.questData.charaQuestBase.skill_id > 0) {
 				charaType.itemObj.SetActive(false);
 				charaType.abilityObj.SetActive(true);
@@ -496,10 +496,10 @@ public class MissionQuestView : MonoBehaviour {
 							if ( dropCompAnim == false ) {
 								NewQuestNotification();
 							} else {
-								if (dropComp.type == 1
-								    || dropComp.type == 2
-								    || dropComp.type == 3
-								    || dropComp.type == 4)
+								if (dropComp.type == GameDef.PRIZE_TYPE_CARD_UNIT
+								    || dropComp.type == GameDef.PRIZE_TYPE_CARD_CAPTAIN
+								    || dropComp.type == GameDef.PRIZE_TYPE_CARD_SUPPORT
+								    || dropComp.type == GameDef.PRIZE_TYPE_CARD_REINFORCE)
 								{
 									if (dropComp.is_new_u == 1 || dropComp.is_new_ps == 1)
 									{
@@ -517,7 +517,7 @@ public class MissionQuestView : MonoBehaviour {
 										return;
 									}
 								}
-								if (dropComp.type == 9 && dropComp.is_new_u == 1) {
+								if (dropComp.type == GameDef.PRIZE_TYPE_PILOT_CHIP && dropComp.is_new_u == 1) {
 									ExecPilotChipObtain(dropComp.id, () =>
 									{
 										LoadNextRewardTex(false);

@@ -444,7 +444,7 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 		view.ExpBar = UserInfo.Inst.UserExpBarValue;
 		view.statusBtn.onClick = (GameObject go) =>
 		{
-			Heaven.ToolLog.SetLogAction( 1006 );
+			Heaven.ToolLog.SetLogAction( LogActionDef.COMMON_USER_INFO );
 
 			UserInfoWin.OpenWin(null);
 		};
@@ -682,7 +682,7 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 		this.view.tabYoubi = () => { Load( MissionSelectionView.TabType.YOUBI, datamodel.GetLastChapterID(4) ); };
 		this.view.btnActionUnitQuest = () =>
 		{
-			Heaven.ToolLog.SetLogAction( 5022 );
+			Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_BUTTON_UNIT_QUEST );
 
 			SeManager.PlaySE(SECommonDef.BUTTON_OK);
 			SceneManager.ReturnToScene(SceneManager.SceneList.UnitQuest);
@@ -897,7 +897,7 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 			{
 				// FindLast returns the last story quest in the master data. It throws if there is
 				// none.
-				SSvQuestBaseData firstProgress = Array.FindLast( DataContext.quest, t => t.type == 1 );
+				SSvQuestBaseData firstProgress = Array.FindLast( DataContext.quest, t => t.type == GameDef.QUEST_TYPE_STORY );
 				this.view.SetDefaultTex = string.Format( "{0}", DataContext.GetQuestStoryBaseData( firstProgress.story_id ).bg );
 			}
 			else
@@ -929,7 +929,7 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 
 			this.view.chapterSelectBtn.onClick = (GameObject go) =>
 			{
-				Heaven.ToolLog.SetLogAction( 5007 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_BUTTON_CHAPTER );
 
 				MissionChapterSelection.Open(Localization.Get("QUEST_SELECT_CHAPTER_SELECT_TITLE_CHAPTER"), 
 											 this.currentChapterID, 
@@ -1684,13 +1684,13 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 			SSvQuestBaseData tmpBaseData = DataContext.GetQuestBaseData(questID);
 
 			// チュートリアル完結複数解放の場合はストーリー通知気味にしない
-			if (tmpBaseData.type != 1)
+			if (tmpBaseData.type != GameDef.QUEST_TYPE_STORY)
 			{
 				// When a story quest is present anywhere in the list, it is shown first. With
 				// several, the last story quest in the list wins, because the loop does not break.
 				foreach (int id in this.resultInfo.unLockQuestIDList)
 				{
-					if (DataContext.GetQuestBaseData(id).type == 1)
+					if (DataContext.GetQuestBaseData(id).type == GameDef.QUEST_TYPE_STORY)
 					{
 						questID = id;
 						tmpBaseData = DataContext.GetQuestBaseData(questID);
@@ -1703,7 +1703,7 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 			this.resultInfo.unLockQuestIDList.Remove(questID);
 
 
-			if( tmpBaseData.type == 2 )
+			if( tmpBaseData.type == GameDef.QUEST_TYPE_CHALLENGE )
 			{
 				UnlockNotice.ShowQuestUnlock(Localization.Get("NOTICE_UNLOCK_QUEST_TITLE"),
 											Localization.Get("NOTICE_UNLOCK_QUEST_MESSAGE"),
@@ -1712,13 +1712,13 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 					ShowUnLoadQuestNotification(0, onFinished);
 				});
 			}
-			else if (tmpBaseData.type == 1)
+			else if (tmpBaseData.type == GameDef.QUEST_TYPE_STORY)
 			{
 				// チャレンジがあったら一緒に表示
 				int challengeQuestID = 0;
 				foreach (int id in this.resultInfo.unLockQuestIDList)
 				{
-					if (DataContext.GetQuestBaseData(id).type == 2)
+					if (DataContext.GetQuestBaseData(id).type == GameDef.QUEST_TYPE_CHALLENGE)
 					{
 						challengeQuestID = id;
 						this.resultInfo.unLockQuestIDList.Remove(challengeQuestID);
@@ -1733,12 +1733,12 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 					ShowUnLoadQuestNotification(0, onFinished);
 				});
 			}
-			else if (tmpBaseData.type == 5 ||
-					 tmpBaseData.type == 14 ||
-					 tmpBaseData.type == 8 ||
-					 tmpBaseData.type == 15 ||
-					 tmpBaseData.type == 12 ||
-					 tmpBaseData.type == 16)
+			else if (tmpBaseData.type == GameDef.QUEST_TYPE_TOUHA ||
+					 tmpBaseData.type == GameDef.QUEST_TYPE_TOUHA_BONUS ||
+					 tmpBaseData.type == GameDef.QUEST_TYPE_RAID ||
+					 tmpBaseData.type == GameDef.QUEST_TYPE_RAID_BONUS ||
+					 tmpBaseData.type == GameDef.QUEST_TYPE_KOURIN ||
+					 tmpBaseData.type == GameDef.QUEST_TYPE_KOURIN_BONUS)
 			{
 				UnlockNotice.ShowQuestUnlock(Localization.Get("NOTICE_UNLOCK_QUEST_TITLE"),
 											 Localization.Get("NOTICE_UNLOCK_QUEST_MESSAGE"),
@@ -2219,7 +2219,7 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 					checkType == 6 ||
 					checkType == 10)
 				{
-					Heaven.ToolLog.SetLogAction( 5015 );
+					Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_EVENT_DETAIL );
 
 					// The args are replaced, not merged, so that returning reopens the event tab
 					// on the first quest of the open episode.
@@ -2253,21 +2253,21 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 			} 
 			else if (act == EventTopView.ACTION.BTN_TRADER_KOURIN)
 			{
-				Heaven.ToolLog.SetLogAction( 5010 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_CHIP_TRADER_KOURIN );
 
 				SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true,
 												new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.KourinChip) );
 			}
 			else if (act == EventTopView.ACTION.BTN_TRADER_TOUHA)
 			{
-				Heaven.ToolLog.SetLogAction( 5011 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_CHIP_TRADER_TOUHA );
 
 				SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true,
 												new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.TouhaChip) );
 			}
 			else if (act == EventTopView.ACTION.BTN_TRADER_RAID)
 			{
-				Heaven.ToolLog.SetLogAction( 5012 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_CHIP_TRADER_RAID );
 
 				SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true,
 												new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.RaidChip) );
@@ -2323,12 +2323,12 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 		 			  	// sortie dialog.
 		 			  	if (datamodel.RaidBossList[next].smashed > 0)
 			 			{
-							Heaven.ToolLog.SetLogAction( 5009 );
+							Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_SELECT_DEFEATED_RAID );
 			 			  	this.GetRaidBossDefeatReward(datamodel.RaidBossList[next]);
 			 			}
 			 			else
 			 			{
-							Heaven.ToolLog.SetLogAction( 5008 );
+							Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_SELECT_QUEST );
 			 				this.SortieRaidBoss(datamodel.RaidBossList[next]);
 			 			}
 		 			});
@@ -2376,7 +2376,7 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 		{
 			if(act == EventTopView.ACTION.BTN_DETAIL)
 			{
-				Heaven.ToolLog.SetLogAction( 5015 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_EVENT_DETAIL );
 
 				SceneManager.CurrentScene.args = new System.Collections.Generic.Dictionary<string, object>();
 				SceneManager.CurrentScene.args["tab_type"] = MissionSelectionView.TabType.RAID;
@@ -2389,7 +2389,7 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 			}
 			else if (act == EventTopView.ACTION.BTN_BANNER)
 			{
-				Heaven.ToolLog.SetLogAction( 5016 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_EVENT_BANNER );
 
 				SceneManager.CurrentScene.args = new System.Collections.Generic.Dictionary<string, object>();
 				SceneManager.CurrentScene.args["tab_type"] = MissionSelectionView.TabType.RAID;
@@ -2401,21 +2401,21 @@ public class MissionSelectionController : SingletonBase<MissionSelectionControll
 			}
 			else if (act == EventTopView.ACTION.BTN_TRADER_KOURIN)
 			{
-				Heaven.ToolLog.SetLogAction( 5010 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_CHIP_TRADER_KOURIN );
 
 				SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true,
 												new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.KourinChip) );
 			}
 			else if (act == EventTopView.ACTION.BTN_TRADER_TOUHA)
 			{
-				Heaven.ToolLog.SetLogAction( 5011 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_CHIP_TRADER_TOUHA );
 
 				SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true,
 												new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.TouhaChip) );
 			}
 			else if (act == EventTopView.ACTION.BTN_TRADER_RAID)
 			{
-				Heaven.ToolLog.SetLogAction( 5012 );
+				Heaven.ToolLog.SetLogAction( LogActionDef.QUEST_CHIP_TRADER_RAID );
 
 				SceneManager.ReturnToScene(SceneManager.SceneList.ChipTrader, SceneManager.Type.Object, true, 0.3f, true, true, false, true,
 												new KeyValuePair<string, object>("trader_type", CommonTrader.TraderType.RaidChip) );

@@ -223,37 +223,37 @@ public class SellUnitCardExtractWin : SellExtractWinCommon
 			switch (currentCardExtractType)
 			{
 			case CardExtractType.UNIT:
-				if (allCard.type == 0)
+				if (allCard.type == GameDef.CARD_TYPE_UNIT)
 				{
 					list.Add(allCard);
 				}
 				break;
 			case CardExtractType.SELL_MATERIAL:
-				if (CheckReinforceType(allCard, 3))
+				if (CheckReinforceType(allCard, GameDef.REINFORCE_CARD_TYPE_SALE))
 				{
 					list.Add(allCard);
 				}
 				break;
 			case CardExtractType.REINFORCE_EXP:
-				if (CheckReinforceType(allCard, 0))
+				if (CheckReinforceType(allCard, GameDef.REINFORCE_CARD_TYPE_NORMAL))
 				{
 					list.Add(allCard);
 				}
 				break;
 			case CardExtractType.REINFORCE_SKILL:
-				if (CheckReinforceType(allCard, 1))
+				if (CheckReinforceType(allCard, GameDef.REINFORCE_CARD_TYPE_FINISHER))
 				{
 					list.Add(allCard);
 				}
 				break;
 			case CardExtractType.REINFORCE_BREAK:
-				if (CheckReinforceType(allCard, 2))
+				if (CheckReinforceType(allCard, GameDef.REINFORCE_CARD_TYPE_BREAK))
 				{
 					list.Add(allCard);
 				}
 				break;
 			case CardExtractType.REINFORCE_TRANS:
-				if (CheckReinforceType(allCard, 4))
+				if (CheckReinforceType(allCard, GameDef.REINFORCE_CARD_TYPE_SHIFT))
 				{
 					list.Add(allCard);
 				}
@@ -261,7 +261,7 @@ public class SellUnitCardExtractWin : SellExtractWinCommon
 			case CardExtractType.ALL:
 				// ALL means unit cards (type 0) plus reinforce cards (type 3). Cards of any other
 				// type never pass.
-				if (allCard.type == 0 || allCard.type == 3)
+				if (allCard.type == GameDef.CARD_TYPE_UNIT || allCard.type == GameDef.CARD_TYPE_REINFORCE)
 				{
 					list.Add(allCard);
 				}
@@ -330,7 +330,7 @@ public class SellUnitCardExtractWin : SellExtractWinCommon
 			}
 			switch (allCard.type)
 			{
-			case 0:
+			case GameDef.CARD_TYPE_UNIT:
 			{
 				SSvUnitBaseData unitBaseData = DataContext.GetUnitBaseData(allCard.bid, false);
 				// A unit with no master data cannot be checked for ng_sell, so it is left out.
@@ -344,7 +344,7 @@ public class SellUnitCardExtractWin : SellExtractWinCommon
 				}
 				break;
 			}
-			case 3:
+			case GameDef.CARD_TYPE_REINFORCE:
 			{
 				SSvReinforceCardBaseData reinforceCardBaseData = DataContext.GetReinforceCardBaseData(allCard.bid, false);
 				if (reinforceCardBaseData == null)
@@ -365,7 +365,7 @@ public class SellUnitCardExtractWin : SellExtractWinCommon
 	/// </summary>
 	private bool CheckReinforceType(SSvCard card, int checkType)
 	{
-		if (card.type != 3)
+		if (card.type != GameDef.CARD_TYPE_REINFORCE)
 		{
 			return false;
 		}
