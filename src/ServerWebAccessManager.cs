@@ -214,7 +214,13 @@ public class ServerWebAccessManager : MonoBehaviour {
 					m_Phase = Phase.Error;
 				} else if (m_RetryFlg) {
 					// リトライボタンの追加
+					// A request aborted while the dialog is open is not resent: Abort already dropped
+					// it and its response.
+					ServerWebRequest retryRequest = m_CurrentWebRequest;
 					NetworkExceptionDialog.Request(NetworkExceptionDialog.CALLER_ID.WEBACCESS_RETRY, m_Exception, () => {
+						if (m_CurrentWebRequest != retryRequest) {
+							return;
+						}
                   GetResponseData();
 
 						m_CurrentWebRequest.ResetForRetry();
@@ -391,12 +397,16 @@ public class ServerWebAccessManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Aborting the current request drops it without an Error phase or callbacks. A queued request
-	/// is removed by rebuilding the queue, which keeps the order of the others.
+	/// Aborting the current request drops it without an Error phase or callbacks, and drops its
+	/// response when that waits on the retry dialog. A queued request is removed by rebuilding the
+	/// queue, which keeps the order of the others.
 	/// </summary>
 	public void Abort(ServerWebRequest oServerWebRequest) {
 		if (m_CurrentWebRequest == oServerWebRequest) {
 			mController.Abort(m_CurrentWebRequest);
+			if (m_Phase == Phase.WaitRetry) {
+				GetResponseData();
+			}
 			m_CurrentWebRequest = null;
 			m_Phase = Phase.Idle;
 		} else {

@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 using Xunit;
@@ -68,5 +72,78 @@ public class NetworkTests
 
 		var lost = Reply(GameSellCardRequest.Create(null), "");
 		Assert.IsType<JSONFormatException>(lost.exception);
+	}
+
+	// The request manager of SIM (and the CHAT control every reply sets) against a server on 127.0.0.1 that answers each call with the next
+	// of `replies`.
+	static HttpListener Serve(params string[] replies)
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		var listener = new HttpListener();
+		listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+		listener.Start();
+		System.Threading.Tasks.Task.Run(() =>
+		{
+			foreach (string reply in replies)
+			{
+				HttpListenerContext call = listener.GetContext();
+				byte[] body = Encoding.UTF8.GetBytes(reply);
+				call.Response.OutputStream.Write(body, 0, body.Length);
+				call.Response.Close();
+			}
+		});
+		Engine.Reset();
+		NetworkContext.baseURL = "http://127.0.0.1:" + port + "/";
+		var go = new GameObject("server_sim");
+		var control = go.AddComponent<ServerWebAccessControl>().Init(ServerWebRequestFunctions.SERVER_TYPE.SIM, new ServerWebAccessControl.ConfigParam());
+		Assert.NotNull(go.AddComponent<ServerWebAccessManager>().Init(ServerWebRequestFunctions.SERVER_TYPE.SIM, control, new ServerWebAccessManager.ConfigParam()));
+		new GameObject("server_chat").AddComponent<ServerWebAccessControl>().Init(ServerWebRequestFunctions.SERVER_TYPE.CHAT, new ServerWebAccessControl.ConfigParam());
+		new GameObject("facade").AddComponent<ServerWebRequestFacade>();
+		return listener;
+	}
+
+	static void StepUntil(System.Func<bool> done)
+	{
+		for (int i = 0; i < 600 && !done(); i++)
+		{
+			Engine.Step();
+		}
+	}
+
+	[Fact]
+	public void RetryOfARequestAbortedUnderItsDialogDoesNothing()
+	{
+		using (Serve("{\"res\":10}", "{\"res\":0,\"get_gold\":5,\"after_gold\":105}"))
+		{
+			// a dialog already showing: the retry dialog waits in the queue, where its close is taken
+			FieldInfo opened = typeof(ErrorDialogManager).GetField("m_Opened", BindingFlags.NonPublic | BindingFlags.Static);
+			var queue = (Queue<ErrorDialogManager.Data>)typeof(ErrorDialogManager).GetField("m_RequestQueue", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			opened.SetValue(null, true);
+			try
+			{
+				var first = new ConnectBase();
+				first.Request(GameSellCardRequest.Create(new long[] { 1 }), (ok, r) => Assert.Fail("aborted"), false);
+				StepUntil(() => queue.Count == 1);
+				Engine.Step();
+				ErrorDialogManager.Data retry = queue.Peek();
+				first.Abort();
+
+				var results = new List<bool>();
+				new ConnectBase().Request(GameSellCardRequest.Create(new long[] { 1 }), (ok, r) => results.Add(ok), false);
+				StepUntil(() => results.Count == 1);
+				retry.closed();
+				Engine.Step();
+				Assert.Equal(new[] { true }, results);
+				Assert.False(ServerWebAccessManager.Instance(ServerWebRequestFunctions.SERVER_TYPE.SIM).IsConnecting);
+			}
+			finally
+			{
+				opened.SetValue(null, false);
+				queue.Clear();
+			}
+		}
 	}
 }
