@@ -263,6 +263,8 @@ public class ServerWebAccessManager : MonoBehaviour {
 
          // エラー終了時
          m_ErrorFlg = false;
+			// A fatal response can have set the retry flag too.
+			m_RetryFlg = false;
 
 			// Fatal, data-update and maintenance errors discard every queued request and response.
 			// A plain error keeps the queue, and the next request starts from Idle.

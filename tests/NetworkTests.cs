@@ -114,6 +114,28 @@ public class NetworkTests
 	}
 
 	[Fact]
+	public void SuccessAfterAFatalRetryableErrorReachesItsCaller()
+	{
+		using (Serve("{\"res\":10,\"state\":1}", "{\"res\":0,\"get_gold\":5,\"after_gold\":105}"))
+		{
+			NetworkExceptionDialog.Disabled = true;
+			try
+			{
+				var results = new List<bool>();
+				new ConnectBase().Request(GameSellCardRequest.Create(new long[] { 1 }), (ok, r) => results.Add(ok), false);
+				StepUntil(() => results.Count == 1);
+				new ConnectBase().Request(GameSellCardRequest.Create(new long[] { 1 }), (ok, r) => results.Add(ok), false);
+				StepUntil(() => results.Count == 2);
+				Assert.Equal(new[] { false, true }, results);
+			}
+			finally
+			{
+				NetworkExceptionDialog.Disabled = false;
+			}
+		}
+	}
+
+	[Fact]
 	public void RetryOfARequestAbortedUnderItsDialogDoesNothing()
 	{
 		using (Serve("{\"res\":10}", "{\"res\":0,\"get_gold\":5,\"after_gold\":105}"))
