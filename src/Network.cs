@@ -340,9 +340,6 @@ public class ServerWebAccessControl : MonoBehaviour {
 			// データの送信
 			byte[] bytes = serverWebRequest.oWWWForm.data;
 			oRequest.headers.Set( "Content-Type", "application/x-www-form-urlencoded");
-			// Content-Length is the plain form size even when the body is replaced by the
-			// encrypted param.
-			oRequest.headers.Set( "Content-Length", bytes.Length.ToString() );
 			if (Config.encryptParam) {
 				// The whole form body is encrypted and sent as a single "param" field.
 				string param = "param=" + ServerParamsUtil.Encrypt(Encoding.ASCII.GetString(bytes), serverWebRequest.sessionExist);
@@ -350,6 +347,8 @@ public class ServerWebAccessControl : MonoBehaviour {
 			} else {
 				oRequest.bytes = bytes;
 			}
+			// Content-Length is the size of the body sent, the encrypted param when there is one.
+			oRequest.headers.Set( "Content-Length", oRequest.bytes.Length.ToString() );
 			oRequest.headers.Set("User-Agent", Config.stUserAgent);
 			
 			// BASIC認証
