@@ -200,15 +200,14 @@ public class ErrorDialogManager
 				() => StaticManager.BackKeyLock = backStatus );
 			break;
 		case Dialog.Confirm:
-			// The confirm dialog is passed okButton and closeButton; req.cancelButton is not given
-			// to it.
+			// The confirm dialog is passed okButton and cancelButton, each with its own label.
 			CommonDialog.ShowYesNoDialog(
 				string.Empty,
 				req.message,
 				req.okText,
 				req.cancelText,
 				req.okButton,
-				req.closeButton,
+				req.cancelButton,
 				req.closed,
 				null,
 				false,
