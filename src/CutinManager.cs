@@ -498,7 +498,7 @@ public class CutinManager : SingletonBase<CutinManager>
                         pilotName = skillText = string.Empty;
                     }
 
-                    return Instance.StartSkillMovieCutin(jobType, pilotName, skillName, skillText, param.skill.cutinName, isAwake, playCutin, onCutinEnd, movie_number, onSkiped);
+                    Instance.StartSkillMovieCutin(jobType, pilotName, skillName, skillText, param.skill.cutinName, isAwake, playCutin, onCutinEnd, movie_number, onSkiped);
                 }
                 else
                 {
@@ -508,7 +508,7 @@ public class CutinManager : SingletonBase<CutinManager>
                     }
                 }
                 //コンビスキル発動時のみ、敵がデカキャラで再出現演出発生時
-                if (isReinforcement && !forceMoviewSkip)
+                if (isReinforcement && playCutin && !forceMoviewSkip)
                 {
                     if (movie_number <= 1)
                     {
