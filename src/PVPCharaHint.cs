@@ -315,7 +315,7 @@ public class PVPCharaHint
 		else
 		{
 			// 通常時はフロントラインのキャラを狙う
-			selectableCharaList = PVPCharaFindTargetAtk.FindFrontChara(eCharaType.ENEMY);
+			selectableCharaList = PVPCharaFindTargetAtk.FindFrontChara(eCharaType.ENEMY) ?? new List<CharaBehavior>();
 		}
 
 		// 選択可能キャラにアイコン表示
