@@ -58,4 +58,15 @@ public class EngineLoopTests
 		Engine.Reset();
 		Assert.Null(SingletonBase<Fade>.Instance);
 	}
+
+	[Fact]
+	public void DownloadOfAFileAbsentFromTheBundleDataStillFinishes()
+	{
+		Engine.Reset();
+		ABD.Clear();
+		SimpleDownloader.Control.State? result = null;
+		SimpleDownloader.Manager.DownloadFile("Assets/Design/Movie/absent.usm", state => result = state, true);
+		Assert.Equal(SimpleDownloader.Control.State.SUCCESS, result);
+		Assert.True(SimpleDownloader.Control.IsComplete);
+	}
 }

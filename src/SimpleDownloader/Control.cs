@@ -270,8 +270,12 @@ namespace SimpleDownloader
                 return;
             }
 
+            // Nothing of the request is in the bundle data: done, as when there is nothing to
+            // download, so the caller's callback still runs.
             if (AllDownloadList.Count == 0)
             {
+                IsDownloadDone = true;
+                loadCallback(true);
                 return;
             }
 
