@@ -136,10 +136,10 @@ public abstract class SysNoahFacade : SingletonBase<SysNoahFacade>
                     {
                         case DeviceOrientation.Portrait:
                         case DeviceOrientation.PortraitUpsideDown:
-                            return Noah.Orientation.Landscape;
+                            return Noah.Orientation.Portrait;
                         case DeviceOrientation.LandscapeLeft:
                         case DeviceOrientation.LandscapeRight:
-                            return Noah.Orientation.Portrait;
+                            return Noah.Orientation.Landscape;
                     }
                     // FaceUp, FaceDown and Unknown device orientations fall through and yield
                     // AutoRotation, which isHDScreen and BannerSize treat as neither mode.
