@@ -31,9 +31,9 @@ public abstract class SysNoahFacade : SingletonBase<SysNoahFacade>
     /// </summary>
     private static bool noahUnavailable = false;
     /// <summary>
-    /// Counts every Connect call, including manual and resume reconnects, and is never reset here.
-    /// With the default max of 3, three attempts in total are allowed before a retryable failure
-    /// marks Noah unavailable.
+    /// Counts the Connect calls since start or the last resume, manual ones included; a resume
+    /// starts it again. With the default max of 3, three attempts are allowed before a retryable
+    /// failure marks Noah unavailable.
     /// </summary>
     private int connectCount = 0;
     /// <summary>
@@ -406,6 +406,7 @@ public abstract class SysNoahFacade : SingletonBase<SysNoahFacade>
             // connect callback arrives. Methods gated on Connected do nothing meanwhile.
             InitResultStatus();
             Noah.Instance.Resume();
+            connectCount = 0;
             Instance.Connect();
         }
     }
@@ -428,8 +429,8 @@ public abstract class SysNoahFacade : SingletonBase<SysNoahFacade>
     /// </summary>
     public void Connect()
     {
-        // A manual or resume Connect lifts the unavailable flag, but connectCount keeps counting
-        // from earlier attempts.
+        // A manual or resume Connect lifts the unavailable flag. connectCount keeps counting from
+        // earlier attempts; only a resume sets it back to 0 first.
         noahUnavailable = false;
         connectCount++;
         Noah.Instance.Connect(Consumer_key, Secret_key, Action_id,
