@@ -15,10 +15,10 @@ public class Pnote
     }
 
     /// <summary>
-    /// Instance is always a PnoteAndroid. The base methods are empty no-ops, so only the overrides
-    /// do any work.
+    /// Instance is a PnoteiOS on iOS and a PnoteAndroid elsewhere. The base methods are empty
+    /// no-ops, so only the overrides do any work.
     /// </summary>
-    public static readonly Pnote Instance = new PnoteAndroid();
+    public static readonly Pnote Instance = Application.platform == RuntimePlatform.IPhonePlayer ? (Pnote)new PnoteiOS() : new PnoteAndroid();
 
     private static Pnote PnoteInstance
     {
