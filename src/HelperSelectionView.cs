@@ -239,13 +239,13 @@ public class HelperSelectionView : ObjectGroupTransformerBaseView
 			}
 		};
 
-		// The back button is hidden by the IsHideMyPage flag, and the my-page button by
-		// IsHideBackPage. The flags are crossed as written.
+		// The my-page button is hidden by the IsHideMyPage flag, and the back button by
+		// IsHideBackPage.
 		if (Tutorial.TutorialManager.IsHideMyPage) {
-			m_TopBtn_Back.gameObject.SetActive(false);
+			m_TopBtn_MyPage.gameObject.SetActive(false);
 		}
 		if (Tutorial.TutorialManager.IsHideBackPage) {
-			m_TopBtn_MyPage.gameObject.SetActive(false);
+			m_TopBtn_Back.gameObject.SetActive(false);
 		}
 	}
 
