@@ -50,8 +50,8 @@ public class NGUIWidgetColorSwitch : MonoBehaviour
 
 	void SetColor(int index)
 	{
-		// Index 0 leaves the widget's current colour unchanged and does not apply switchColor[0].
-		if(index <= 0) {
+		// An index with no colour (no colours at all) leaves the widget's current colour unchanged.
+		if(index < 0 || index >= Length) {
 			return;
 		}
 		if(widget == null) {
