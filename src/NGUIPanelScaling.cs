@@ -156,8 +156,9 @@ public class NGUIPanelScaling : MonoBehaviour {
                 currentPanelSize.x = Mathf.Max(currentPanelSize.x -= speed, toSize.x);
 
             sizeOffset = new Vector2( currentPanelSize.x - startPanelSize.x , currentPanelSize.y - startPanelSize.y);
-            // TOP keeps the top edge in place by moving the centre by half the height change;
-            // BOTTOM keeps the bottom edge in place. CENTER leaves the position unchanged.
+            // TOP grows toward the top, keeping the bottom edge in place by moving the centre by
+            // half the height change; BOTTOM grows toward the bottom, keeping the top edge in
+            // place. CENTER leaves the position unchanged.
             switch(scaleType){
                 case ScaleType.TOP:
                     currentCenterPosition.y = startCenterPosition.y + (sizeOffset.y * 0.5f);
