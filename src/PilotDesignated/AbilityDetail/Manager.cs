@@ -171,8 +171,7 @@ namespace PilotDesignated.AbilityDetail
 			m_instance.m_onFinished = OnFinished_;
 
 	        // The window only opens once the price flag request succeeds. On failure nothing is
-	        // shown, but m_instance stays set, so IsOpen stays true and later Setups are ignored
-	        // until Clear runs.
+	        // shown and the dialog is cleared, so a later Setup can open it again.
 	        m_instance.RequestPremiumState();
 	    }
 
@@ -274,6 +273,10 @@ namespace PilotDesignated.AbilityDetail
 				// price.
 				m_isDiscount = m_connect.ResponseGamePilotChipGetPriceFlg.is_ppack_price == 1 ? true : false;
 				OnFinishedAllRequest();
+			}
+			else
+			{
+				Clear();
 			}
 		}
 
