@@ -64,6 +64,9 @@ public class MissionTypeChagneScene
             case (int)Constants.MissionJumpTypeTransitionType.FRIEND_LIST:
                 SceneManager.ReturnToScene(SceneManager.SceneList.FriendList, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
                 break;
+            case (int)Constants.MissionJumpTypeTransitionType.GOODS:
+                SceneManager.ReturnToScene(SceneManager.SceneList.Belongings, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
+                break;
             case (int)Constants.MissionJumpTypeTransitionType.SHOP:
                 SceneManager.ReturnToScene(SceneManager.SceneList.Goods, SceneManager.Type.Object, true, 0.3f, true, true, false, true, null);
                 break;
