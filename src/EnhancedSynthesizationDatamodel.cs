@@ -299,7 +299,7 @@ public class EnhancedSynthesizationDatamodel : ConnectBase
                         UserInfo.Inst.CardList.Add(card);
 
                         // 素材削除
-                        UserInfo.Inst.CardList.RemoveAll(t => t.uniq_id == base_uid || t.uniq_id == mat_uid);
+                        UserInfo.Inst.CardList.RemoveAll(t => t != card && (t.uniq_id == base_uid || t.uniq_id == mat_uid));
 
                         UserInfo.Inst.Gold -= r.gold;
                     }

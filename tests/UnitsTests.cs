@@ -658,6 +658,23 @@ public class UnitsTests
 	}
 
 	[Fact]
+	public void CrossOmegaEvolvedBaseTakesAFurtherSynthesis()
+	{
+		using (GameRun run = new GameRun())
+		{
+			string d = R + "/dialog_panel/common_dialog_normal/";
+			run.Play(GameRun.MyPage + "tap " + R + "/panel_my_page/null_anc/anc_center/null_rotation_main_button/btn_gasha;wait 30;tap " + R + "/panel_gasha_menu/m_ArrowBtnLeft;wait 5;tap " + R + "/panel_gasha_menu/anc_center/holder_p_main/null_btn_group/btn_pos_center/gashamenu_btn_2000121;wait 3;tap " + d + "buttonRightLocator/common_button_green(Clone);wait 40;tap " + R + "/panel_limit_relief/m_BtnCancel;wait 20");
+			string s = run.Play(GameRun.Login + Synthesis + "tap " + Grid + "0007/card_pool_7/cardPrefab(Clone)/tex_icon;wait 5;tap " + R + "/panel_manage_synthesization/materialRange;wait 5;tap " + Grid + "0000/card_pool_0/cardPrefab(Clone)/tex_icon;wait 5;"
+				+ Enhance + "tap " + R + "/panel_syn_confirmation/m_BtnOK;wait 3;tap " + d + "buttonRightLocator/common_button_green(Clone);wait 15;tap " + R + "/panel_cardcomposi/skipBtn;wait 10;tap " + R + "/panel_syn_result_unit/okBtn;wait 5;"
+				+ "tap " + R + "/panel_manage_synthesization/autoSelectMaterial;wait 5;" + Enhance + "tap " + R + "/panel_syn_confirmation/m_BtnOK;wait 15;tap " + R + "/panel_cardcomposi/skipBtn;wait 5;show");
+			// the Scout Omega, kept in the card list under the Scout Ace's uid, is the next synthesis' base: its result shows
+			Assert.Contains("subMessage label=\"TOP_BAR_SUB_MESSAGE_SYNTHESIZATION_RESULT\"", s);
+			Assert.Contains("robotName label=\"Scout Omega\"", s);
+			Assert.Contains("afterLv label=\"3\"", s);
+		}
+	}
+
+	[Fact]
 	public void TacTreesDesignationDedicatesAFreshPilotToItsUnit()
 	{
 		using (GameRun run = new GameRun())
