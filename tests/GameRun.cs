@@ -66,11 +66,18 @@ public sealed class GameRun : IDisposable
 
 	public GameRun()
 	{
+		port = FreePort().ToString();
+		Serve();
+	}
+
+	// a port of 127.0.0.1 that nothing listens on
+	public static int FreePort()
+	{
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
-		port = ((IPEndPoint)probe.LocalEndpoint).Port.ToString();
+		int free = ((IPEndPoint)probe.LocalEndpoint).Port;
 		probe.Stop();
-		Serve();
+		return free;
 	}
 
 	void Serve()

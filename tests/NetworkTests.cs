@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
@@ -78,10 +77,7 @@ public class NetworkTests
 	// of `replies`.
 	static HttpListener Serve(params string[] replies)
 	{
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
+		int port = GameRun.FreePort();
 		var listener = new HttpListener();
 		listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 		listener.Start();
@@ -95,13 +91,10 @@ public class NetworkTests
 				call.Response.Close();
 			}
 		});
-		Engine.Reset();
+		FreshServers();
 		NetworkContext.baseURL = "http://127.0.0.1:" + port + "/";
-		var go = new GameObject("server_sim");
-		var control = go.AddComponent<ServerWebAccessControl>().Init(ServerWebRequestFunctions.SERVER_TYPE.SIM, new ServerWebAccessControl.ConfigParam());
-		Assert.NotNull(go.AddComponent<ServerWebAccessManager>().Init(ServerWebRequestFunctions.SERVER_TYPE.SIM, control, new ServerWebAccessManager.ConfigParam()));
-		new GameObject("server_chat").AddComponent<ServerWebAccessControl>().Init(ServerWebRequestFunctions.SERVER_TYPE.CHAT, new ServerWebAccessControl.ConfigParam());
-		new GameObject("facade").AddComponent<ServerWebRequestFacade>();
+		var go = GameObject.Find("server_SIM");
+		Assert.NotNull(go.AddComponent<ServerWebAccessManager>().Init(ServerWebRequestFunctions.SERVER_TYPE.SIM, go.GetComponent<ServerWebAccessControl>(), new ServerWebAccessManager.ConfigParam()));
 		return listener;
 	}
 
